@@ -306,11 +306,6 @@ namespace DevExpress.Xpo
     }
 
     /// <summary>An XPCollection of the given class that loads nothing from the store: it holds only what is added to it.</summary>
-    public class XPEmptyCollection : XPCollection
-    {
-        public XPEmptyCollection(Session session, Type objType) : base(session, objType, false) { }
-    }
-
     public class XPCollection<T> : XPBaseCollection, IList<T> where T : class
     {
         public XPCollection() : this(Session.DefaultSession) { }

@@ -2,6 +2,7 @@
 // application object, its documents (SuDokument, SuPozycja), goods (Towar, TwCena, TwZakup, TwCecha),
 // contractors (Kontrahent) and users. VARIANT values are typed dynamic, as the embedded interop types
 // give them. The data lives in memory in a BazaGT (DaneGT.Baza), one per server and database.
+// Navireo (Navireo.cs) works on the same objects and databases.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -18,16 +19,27 @@ namespace InsERT
     {
         gtaSubiektDokumentFZ = 1, gtaSubiektDokumentFS = 2, gtaSubiektDokumentPZ = 10, gtaSubiektDokumentWZ = 11,
         gtaSubiektDokumentPW = 12, gtaSubiektDokumentRW = 13, gtaSubiektDokumentMM = 9, gtaSubiektDokumentZD = 15,
-        gtaSubiektDokumentZK = 16, gtaSubiektDokumentPA = 21, gtaSubiektDokumentZKzal = 39
+        gtaSubiektDokumentZK = 16, gtaSubiektDokumentPA = 21, gtaSubiektDokumentZKzal = 39,
+        /// <summary>Navireo: receipt of a special service (issued instead of a PW of one such line).</summary>
+        gtaSubiektDokumentPK = 14
     }
 
     public enum SubiektDokumentStatusEnum
     {
         gtaSubiektDokumentStatusOdlozony = 5, gtaSubiektDokumentStatusWykonany = 6, gtaSubiektDokumentStatusZamNiezr = 7,
-        gtaSubiektDokumentStatusZarezerwowany = 8, gtaSubiektDokumentStatusWywolany = 9
+        gtaSubiektDokumentStatusZarezerwowany = 8, gtaSubiektDokumentStatusWywolany = 9,
+        /// <summary>Navireo names of the same statuses.</summary>
+        sdsOdlozony = gtaSubiektDokumentStatusOdlozony, sdsWykonany = gtaSubiektDokumentStatusWykonany
     }
 
-    public enum TowarRodzajEnum { gtaTowarRodzajTowar = 1, gtaTowarRodzajUsluga = 2, gtaTowarRodzajOpakowanieZwrotne = 4, gtaTowarRodzajKomplet = 8 }
+    public enum TowarRodzajEnum
+    {
+        gtaTowarRodzajTowar = 1, gtaTowarRodzajUsluga = 2, gtaTowarRodzajOpakowanieZwrotne = 4, gtaTowarRodzajKomplet = 8,
+        /// <summary>Navireo: a special service, whose price a receipt adds to the stock price.</summary>
+        gtaTowarRodzajUslugaSpecjalna = 32,
+        /// <summary>Navireo's name of a service.</summary>
+        twrUsluga = gtaTowarRodzajUsluga
+    }
     public enum TowarParamWyszukEnum { gtaTowarWgIdentyfikatora = 0, gtaTowarWgSymbolu = 1, gtaTowarWgKoduKreskowego = 2 }
     public enum SgObiektId { sgoPodmiot = -1, sgoDokumentZakupu = 1, sgoDokumentSprzedazy = 2, sgoDokumentMagazynowy = 3 }
 
@@ -188,17 +200,26 @@ namespace InsERT
     public class SuDokumenty : _Kolekcja
     {
         private readonly BazaGT baza;
-        private readonly Subiekt subiekt;
+        private readonly Func<object> magazynSesji;
+        private readonly bool obiektIdWgTypu;
 
-        internal SuDokumenty(BazaGT baza, Subiekt subiekt) { this.baza = baza; this.subiekt = subiekt; }
+        internal SuDokumenty(BazaGT baza, Subiekt subiekt) : this(baza, () => subiekt.MagazynId, false) { }
+
+        /// <summary>Documents of a session whose current warehouse magazynSesji gives; in Navireo (obiektIdWgTypu) a document's ObiektId is its type.</summary>
+        internal SuDokumenty(BazaGT baza, Func<object> magazynSesji, bool obiektIdWgTypu)
+        {
+            this.baza = baza;
+            this.magazynSesji = magazynSesji;
+            this.obiektIdWgTypu = obiektIdWgTypu;
+        }
 
         public int Liczba { get { return baza.Dokumenty.Count; } }
 
         /// <summary>A new, unsaved document of the given kind in the session's warehouse.</summary>
         public dynamic Dodaj(object typ)
         {
-            int magazyn = Convert.ToInt32((object)subiekt.MagazynId);
-            return new SuDokument(baza, (SubiektDokumentEnum)Convert.ToInt32(typ)) { MagazynNadawczyId = magazyn };
+            int magazyn = Convert.ToInt32(magazynSesji());
+            return new SuDokument(baza, (SubiektDokumentEnum)Convert.ToInt32(typ), obiektIdWgTypu) { MagazynNadawczyId = magazyn };
         }
 
         public dynamic Wczytaj(object idLubNumer)
@@ -214,7 +235,7 @@ namespace InsERT
         public IEnumerator GetEnumerator() { return baza.Dokumenty.GetEnumerator(); }
     }
 
-    public class SuDokumentyManager
+    public class SuDokumentyManager : IEnumerable
     {
         private readonly SuDokumenty dokumenty;
         internal SuDokumentyManager(SuDokumenty dokumenty) { this.dokumenty = dokumenty; }
@@ -222,6 +243,15 @@ namespace InsERT
         public SuDokument DodajWZ() { return dokumenty.Dodaj(SubiektDokumentEnum.gtaSubiektDokumentWZ); }
         public SuDokument DodajFS() { return dokumenty.Dodaj(SubiektDokumentEnum.gtaSubiektDokumentFS); }
         public SuDokument DodajPA() { return dokumenty.Dodaj(SubiektDokumentEnum.gtaSubiektDokumentPA); }
+        public SuDokument DodajRW() { return dokumenty.Dodaj(SubiektDokumentEnum.gtaSubiektDokumentRW); }
+        public SuDokument DodajPW() { return dokumenty.Dodaj(SubiektDokumentEnum.gtaSubiektDokumentPW); }
+        public SuDokument DodajPZ() { return dokumenty.Dodaj(SubiektDokumentEnum.gtaSubiektDokumentPZ); }
+        public SuDokument DodajZD() { return dokumenty.Dodaj(SubiektDokumentEnum.gtaSubiektDokumentZD); }
+        public SuDokument DodajMM() { return dokumenty.Dodaj(SubiektDokumentEnum.gtaSubiektDokumentMM); }
+        public dynamic Wczytaj(object idLubNumer) { return dokumenty.Wczytaj(idLubNumer); }
+        public bool Istnieje(object idLubNumer) { return dokumenty.Istnieje(idLubNumer); }
+        public SuDokument DodajZK() { return dokumenty.Dodaj(SubiektDokumentEnum.gtaSubiektDokumentZK); }
+        public IEnumerator GetEnumerator() { return dokumenty.GetEnumerator(); }
     }
 
     /// <summary>A document; saving it numbers it and moves stock (issues take, receipts add, reservations book).</summary>
@@ -232,7 +262,7 @@ namespace InsERT
         private List<Tuple<int, int, decimal>> skutek = new List<Tuple<int, int, decimal>>();
         private List<Tuple<int, int, decimal>> rezerwacja = new List<Tuple<int, int, decimal>>();
 
-        internal SuDokument(BazaGT baza, SubiektDokumentEnum typ)
+        internal SuDokument(BazaGT baza, SubiektDokumentEnum typ, bool obiektIdWgTypu = false)
         {
             this.baza = baza;
             Typ = (int)typ;
@@ -240,11 +270,13 @@ namespace InsERT
             DataWystawienia = DateTime.Now;
             ObiektId = typ == SubiektDokumentEnum.gtaSubiektDokumentFS || typ == SubiektDokumentEnum.gtaSubiektDokumentPA ? (int)SgObiektId.sgoDokumentSprzedazy
                 : typ == SubiektDokumentEnum.gtaSubiektDokumentFZ ? (int)SgObiektId.sgoDokumentZakupu : (int)SgObiektId.sgoDokumentMagazynowy;
+            if (obiektIdWgTypu)
+                ObiektId = (int)typ;
         }
 
         public dynamic Identyfikator { get; private set; } = DBNull.Value;
         public dynamic Typ { get; }
-        public dynamic ObiektId { get; }
+        public dynamic ObiektId { get; private set; }
         public dynamic NumerPelny { get; private set; } = "";
         public dynamic NumerOryginalny { get; set; } = "";
         public dynamic DataWystawienia { get; set; }
@@ -322,13 +354,16 @@ namespace InsERT
                 baza.Dokumenty.Add(this);
             }
             Cofnij();
+            // A deferred document (odłożony) holds no stock until its effect is called again.
+            if (StatusDokumentu != null && Convert.ToInt32((object)StatusDokumentu) == (int)SubiektDokumentStatusEnum.gtaSubiektDokumentStatusOdlozony)
+                return;
             int mag = Convert.ToInt32((object)MagazynNadawczyId);
             int znak = Znak();
             foreach (var p in Pozycje.Lista)
             {
                 int tow = (int)p.TowarId;
                 decimal ilosc = (decimal)p.IloscJm;
-                if (p.TowarRodzaj == TowarRodzajEnum.gtaTowarRodzajUsluga)
+                if (p.TowarRodzaj == TowarRodzajEnum.gtaTowarRodzajUsluga || p.TowarRodzaj == TowarRodzajEnum.gtaTowarRodzajUslugaSpecjalna)
                     continue;
                 if (znak != 0)
                     skutek.Add(Tuple.Create(mag, tow, znak * ilosc));
@@ -404,7 +439,8 @@ namespace InsERT
         /// <summary>Positions are numbered from 1.</summary>
         public dynamic this[int idx] { get { return Lista[idx - 1]; } }
 
-        public dynamic Element(int idx) { return this[idx]; }
+        /// <summary>The indexed property Element[idx] of the automation collection.</summary>
+        public ElementKolekcji Element { get { return new ElementKolekcji(i => this[i]); } }
 
         /// <summary>A new position of the goods with this id (or symbol), quantity 1, at the stock price.</summary>
         public dynamic Dodaj(object towar)
@@ -499,6 +535,8 @@ namespace InsERT
         }
 
         public bool Istnieje(object idLubSymbol) { return baza.ZnajdzTowar(idLubSymbol) != null; }
+
+        public Towar WczytajTowar(object idLubSymbol) { return Wczytaj(idLubSymbol); }
 
         /// <summary>A new goods card of the given kind; it joins the database when saved.</summary>
         public dynamic Dodaj(object rodzaj)
@@ -602,13 +640,22 @@ namespace InsERT
         public dynamic IloscZarezerwowana { get; set; }
     }
 
+    /// <summary>The indexed property Element of an automation collection (1-based).</summary>
+    public class ElementKolekcji
+    {
+        private readonly Func<int, object> element;
+        internal ElementKolekcji(Func<int, object> element) { this.element = element; }
+        public dynamic this[int idx] { get { return element(idx); } }
+    }
+
     /// <summary>A 1-based collection of automation objects.</summary>
     public class KolekcjaGT<T> : _Kolekcja
     {
         internal readonly List<T> Lista = new List<T>();
         public int Liczba { get { return Lista.Count; } }
         public dynamic this[int idx] { get { return Lista[idx - 1]; } }
-        public dynamic Element(int idx) { return this[idx]; }
+        /// <summary>The indexed property Element[idx] of the automation collection.</summary>
+        public ElementKolekcji Element { get { return new ElementKolekcji(i => this[i]); } }
         public IEnumerator GetEnumerator() { return Lista.GetEnumerator(); }
     }
 

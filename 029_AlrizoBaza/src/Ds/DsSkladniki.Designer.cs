@@ -316,253 +316,253 @@ namespace Alrizo.Baza.Ds {
                 }
             }
             
-            internal System.Data.DataColumn IdColumn {
+            public System.Data.DataColumn IdColumn {
                 get {
                     return this.columnId;
                 }
             }
             
-            internal System.Data.DataColumn TowarIdColumn {
+            public System.Data.DataColumn TowarIdColumn {
                 get {
                     return this.columnTowarId;
                 }
             }
             
-            internal System.Data.DataColumn IdTowaruColumn {
+            public System.Data.DataColumn IdTowaruColumn {
                 get {
                     return this.columnIdTowaru;
                 }
             }
             
-            internal System.Data.DataColumn IdMagazynuColumn {
+            public System.Data.DataColumn IdMagazynuColumn {
                 get {
                     return this.columnIdMagazynu;
                 }
             }
             
-            internal System.Data.DataColumn IdWariantColumn {
+            public System.Data.DataColumn IdWariantColumn {
                 get {
                     return this.columnIdWariant;
                 }
             }
             
-            internal System.Data.DataColumn KodColumn {
+            public System.Data.DataColumn KodColumn {
                 get {
                     return this.columnKod;
                 }
             }
             
-            internal System.Data.DataColumn NazwaColumn {
+            public System.Data.DataColumn NazwaColumn {
                 get {
                     return this.columnNazwa;
                 }
             }
             
-            internal System.Data.DataColumn JmColumn {
+            public System.Data.DataColumn JmColumn {
                 get {
                     return this.columnJm;
                 }
             }
             
-            internal System.Data.DataColumn TypColumn {
+            public System.Data.DataColumn TypColumn {
                 get {
                     return this.columnTyp;
                 }
             }
             
-            internal System.Data.DataColumn RodzajColumn {
+            public System.Data.DataColumn RodzajColumn {
                 get {
                     return this.columnRodzaj;
                 }
             }
             
-            internal System.Data.DataColumn OpisColumn {
+            public System.Data.DataColumn OpisColumn {
                 get {
                     return this.columnOpis;
                 }
             }
             
-            internal System.Data.DataColumn UwagiColumn {
+            public System.Data.DataColumn UwagiColumn {
                 get {
                     return this.columnUwagi;
                 }
             }
             
-            internal System.Data.DataColumn KhKodColumn {
+            public System.Data.DataColumn KhKodColumn {
                 get {
                     return this.columnKhKod;
                 }
             }
             
-            internal System.Data.DataColumn DataIZamowieniaColumn {
+            public System.Data.DataColumn DataIZamowieniaColumn {
                 get {
                     return this.columnDataIZamowienia;
                 }
             }
             
-            internal System.Data.DataColumn DataIZamowieniaOryginalneColumn {
+            public System.Data.DataColumn DataIZamowieniaOryginalneColumn {
                 get {
                     return this.columnDataIZamowieniaOryginalne;
                 }
             }
             
-            internal System.Data.DataColumn ZamowieniaColumn {
+            public System.Data.DataColumn ZamowieniaColumn {
                 get {
                     return this.columnZamowienia;
                 }
             }
             
-            internal System.Data.DataColumn ZamowieniaOryginalneColumn {
+            public System.Data.DataColumn ZamowieniaOryginalneColumn {
                 get {
                     return this.columnZamowieniaOryginalne;
                 }
             }
             
-            internal System.Data.DataColumn ZleceniaColumn {
+            public System.Data.DataColumn ZleceniaColumn {
                 get {
                     return this.columnZlecenia;
                 }
             }
             
-            internal System.Data.DataColumn IloscColumn {
+            public System.Data.DataColumn IloscColumn {
                 get {
                     return this.columnIlosc;
                 }
             }
             
-            internal System.Data.DataColumn IloscNettoColumn {
+            public System.Data.DataColumn IloscNettoColumn {
                 get {
                     return this.columnIloscNetto;
                 }
             }
             
-            internal System.Data.DataColumn PotrzebyColumn {
+            public System.Data.DataColumn PotrzebyColumn {
                 get {
                     return this.columnPotrzeby;
                 }
             }
             
-            internal System.Data.DataColumn BrakiColumn {
+            public System.Data.DataColumn BrakiColumn {
                 get {
                     return this.columnBraki;
                 }
             }
             
-            internal System.Data.DataColumn CenaColumn {
+            public System.Data.DataColumn CenaColumn {
                 get {
                     return this.columnCena;
                 }
             }
             
-            internal System.Data.DataColumn WartoscColumn {
+            public System.Data.DataColumn WartoscColumn {
                 get {
                     return this.columnWartosc;
                 }
             }
             
-            internal System.Data.DataColumn WartoscBrakiColumn {
+            public System.Data.DataColumn WartoscBrakiColumn {
                 get {
                     return this.columnWartoscBraki;
                 }
             }
             
-            internal System.Data.DataColumn StanColumn {
+            public System.Data.DataColumn StanColumn {
                 get {
                     return this.columnStan;
                 }
             }
             
-            internal System.Data.DataColumn StanCalkowityColumn {
+            public System.Data.DataColumn StanCalkowityColumn {
                 get {
                     return this.columnStanCalkowity;
                 }
             }
             
-            internal System.Data.DataColumn StanMinColumn {
+            public System.Data.DataColumn StanMinColumn {
                 get {
                     return this.columnStanMin;
                 }
             }
             
-            internal System.Data.DataColumn RezerwColumn {
+            public System.Data.DataColumn RezerwColumn {
                 get {
                     return this.columnRezerw;
                 }
             }
             
-            internal System.Data.DataColumn RezZlecColumn {
+            public System.Data.DataColumn RezZlecColumn {
                 get {
                     return this.columnRezZlec;
                 }
             }
             
-            internal System.Data.DataColumn ZlecRezColumn {
+            public System.Data.DataColumn ZlecRezColumn {
                 get {
                     return this.columnZlecRez;
                 }
             }
             
-            internal System.Data.DataColumn NaZlecColumn {
+            public System.Data.DataColumn NaZlecColumn {
                 get {
                     return this.columnNaZlec;
                 }
             }
             
-            internal System.Data.DataColumn NaZlecMagColumn {
+            public System.Data.DataColumn NaZlecMagColumn {
                 get {
                     return this.columnNaZlecMag;
                 }
             }
             
-            internal System.Data.DataColumn ZoColumn {
+            public System.Data.DataColumn ZoColumn {
                 get {
                     return this.columnZo;
                 }
             }
             
-            internal System.Data.DataColumn ZdColumn {
+            public System.Data.DataColumn ZdColumn {
                 get {
                     return this.columnZd;
                 }
             }
             
-            internal System.Data.DataColumn WydanoColumn {
+            public System.Data.DataColumn WydanoColumn {
                 get {
                     return this.columnWydano;
                 }
             }
             
-            internal System.Data.DataColumn WielkoscPartiiColumn {
+            public System.Data.DataColumn WielkoscPartiiColumn {
                 get {
                     return this.columnWielkoscPartii;
                 }
             }
             
-            internal System.Data.DataColumn IloscNaZleceniachColumn {
+            public System.Data.DataColumn IloscNaZleceniachColumn {
                 get {
                     return this.columnIloscNaZleceniach;
                 }
             }
             
-            internal System.Data.DataColumn IloscTowaruColumn {
+            public System.Data.DataColumn IloscTowaruColumn {
                 get {
                     return this.columnIloscTowaru;
                 }
             }
             
-            internal System.Data.DataColumn IloscZrealizowanaColumn {
+            public System.Data.DataColumn IloscZrealizowanaColumn {
                 get {
                     return this.columnIloscZrealizowana;
                 }
             }
             
-            internal System.Data.DataColumn CzasPotrzebnyColumn {
+            public System.Data.DataColumn CzasPotrzebnyColumn {
                 get {
                     return this.columnCzasPotrzebny;
                 }
             }
             
-            internal System.Data.DataColumn JestColumn {
+            public System.Data.DataColumn JestColumn {
                 get {
                     return this.columnJest;
                 }
@@ -1912,37 +1912,37 @@ namespace Alrizo.Baza.Ds {
                 }
             }
             
-            internal System.Data.DataColumn NumerColumn {
+            public System.Data.DataColumn NumerColumn {
                 get {
                     return this.columnNumer;
                 }
             }
             
-            internal System.Data.DataColumn DataColumn {
+            public System.Data.DataColumn DataColumn {
                 get {
                     return this.columnData;
                 }
             }
             
-            internal System.Data.DataColumn JmColumn {
+            public System.Data.DataColumn JmColumn {
                 get {
                     return this.columnJm;
                 }
             }
             
-            internal System.Data.DataColumn IloscColumn {
+            public System.Data.DataColumn IloscColumn {
                 get {
                     return this.columnIlosc;
                 }
             }
             
-            internal System.Data.DataColumn CenaColumn {
+            public System.Data.DataColumn CenaColumn {
                 get {
                     return this.columnCena;
                 }
             }
             
-            internal System.Data.DataColumn WartoscColumn {
+            public System.Data.DataColumn WartoscColumn {
                 get {
                     return this.columnWartosc;
                 }

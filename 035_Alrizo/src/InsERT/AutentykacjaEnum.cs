@@ -9,6 +9,9 @@ namespace InsERT
         /// through COM.
         /// </summary>
         gtaAutentykacjaMieszana,
-        gtaAutentykacjaWindows
+        gtaAutentykacjaWindows,
+        // Navireo's names of the same two values
+        autSQL = gtaAutentykacjaMieszana,
+        autWindows = gtaAutentykacjaWindows
     }
 }

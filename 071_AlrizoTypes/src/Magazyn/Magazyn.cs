@@ -191,6 +191,50 @@ namespace Alrizo.Types
             Mag.GetPozDok(argDokId, argDokNr, argTowId, out argIlosc, out argWart, out argKoszt);
         }
 
+        /// <summary>
+        /// Ids of the receipt (PW) documents whose deliveries of the product issued by the given RW
+        /// document were taken: the RW lines of the product name their deliveries (NumerPartii),
+        /// and each delivery names the document that brought it in.
+        /// </summary>
+        public int[] GetPwPozDok(int argDokRwId, int argTowId)
+        {
+            Dokument rw = Mag.PobierzDokument(argDokRwId, null);
+            List<int> wynik = new List<int>();
+            if (rw == null) return wynik.ToArray();
+            IEnumerable<string> kodyDostaw = rw.PozycjeDokumentow
+                .Where(p => p.IdTowaru == argTowId && !string.IsNullOrEmpty(p.NumerPartii))
+                .Select(p => p.NumerPartii).Distinct();
+            foreach (string kod in kodyDostaw)
+            {
+                foreach (Dostawa dostawa in Mag.PobierzDostawyTowaru(argTowId, kod, null))
+                {
+                    int idPw = Mag.GetDokId(dostawa.NrDokumentu);
+                    if (idPw != 0 && !wynik.Contains(idPw))
+                        wynik.Add(idPw);
+                }
+            }
+            return wynik.ToArray();
+        }
+
+        /// <summary>
+        /// Ids of the receipt (PW) documents whose deliveries still lie in stock, of one product or,
+        /// with argTowId 0, of all; argMagId 0 takes every warehouse.
+        /// </summary>
+        public int[] GetDokInStan(int argTowId, int argMagId)
+        {
+            DodatkoweFiltryDokumentow filtry = new DodatkoweFiltryDokumentow();
+            if (argTowId != 0) filtry.IdTowarow.Add(argTowId);
+            if (argMagId != 0) filtry.IdMagazynow.Add(argMagId);
+            IList<Dokument> przyjecia = Mag.PobierzDokumenty(TypDokumentu.PW, null, null, filtry) ?? new List<Dokument>();
+            int[] towary = przyjecia.SelectMany(d => d.PozycjeDokumentow).Select(p => p.IdTowaru)
+                .Where(id => argTowId == 0 || id == argTowId).Distinct().ToArray();
+            if (towary.Length == 0) return new int[0];
+            HashSet<string> naStanie = new HashSet<string>(
+                Mag.PobierzDostawyDlaTowarow(towary, null, argMagId != 0 ? argMagId : (int?)null)
+                    .Where(d => d.IloscPozostala > 0).Select(d => d.NrDokumentu));
+            return przyjecia.Where(d => naStanie.Contains(d.Numer)).Select(d => d.Id).Distinct().ToArray();
+        }
+
         public void UstawWartoscPolaDokumentu(int idDokumentu, string nazwaPola, string numerDokumentu, object wartoscPola)
         {
             Mag.UstawWartoscPolaDokumentu(idDokumentu, nazwaPola, numerDokumentu, wartoscPola);

@@ -411,7 +411,8 @@ namespace Alrizo.DbMagazyn
 		{
 			if (this.Obiekt != null)
 			{
-				Marshal.ReleaseComObject(this.Obiekt);
+				if (Marshal.IsComObject(this.Obiekt)) // the stand-in's objects are plain managed objects
+					Marshal.ReleaseComObject(this.Obiekt);
 				this.obiekt = default(T);
 			}
 		}

@@ -12,6 +12,8 @@ using System.Windows.Forms;
 
 namespace Alrizo.Navireo.DbMagazyn
 {
+    using Magazyn = Alrizo.Types.Magazyn;
+
     public class MagazynLoader : IMagazynLoader
     {
         private Alrizo.Tools.Logowanie.Logger logger = new Alrizo.Tools.Logowanie.Logger("MagazynLoader");
