@@ -8,7 +8,7 @@ using Alrizo;
 using Alrizo.Dodatki.Harmonogramowanie.AdapteryMozarta.UI.Alrizo;
 using Alrizo.Dodatki.Harmonogramowanie.AdapteryMozarta.Logika.Alrizo;
 using Alrizo.Baza;
-using Alrizo.Baza.Db;
+using static Alrizo.Baza.Db;
 using Alrizo.Baza.Forms;
 using Alrizo.Baza.Tabele;
 using Alrizo.Baza.Tabele.Kalendarze;

@@ -2,7 +2,6 @@ using DevExpress.Xpo;
 using Alrizo.Baza.Tabele;
 using Alrizo.Dodatki.Harmonogramowanie.AdapteryMozarta.Modele.Alrizo.SerializacjaHarmonogramu;
 using Alrizo.Dodatki.Harmonogramowanie.Modele;
-using Alrizo.Dodatki.Harmonogramowanie.Modele.Komunikacja;
 using Alrizo.Dodatki.Harmonogramowanie.Modele.Alrizo.Operacje;
 using Alrizo.Dodatki.Harmonogramowanie.Modele.Alrizo.Zasoby;
 using Alrizo.Types.Modele.Kalendarze;
