@@ -4,6 +4,7 @@ namespace Alrizo.LegacyBridge
     using System.Collections.Generic;
     using System.IO;
     using System.IO.Pipes;
+    using System.Runtime.InteropServices;
     using System.Security.AccessControl;
     using System.Security.Principal;
     using System.Threading;
@@ -62,7 +63,7 @@ namespace Alrizo.LegacyBridge
 
         private async void Execute(JobExecutionContext context, int messageNumber, Stream stream, CancellationToken cancellationToken)
         {
-            appServer = new TaskJob(context.JobType, context.TriggerKeyName);
+            appServer = TaskJobBridge.Create(context.JobType, context.TriggerKeyName);
 
             // Handed to the job so it can report its process id. Each report goes out as a
             // SetProcessId frame under the request's message number.
@@ -186,7 +187,7 @@ namespace Alrizo.LegacyBridge
             var bw = new BinaryWriter(ms);
             bw.Write((int)messageType);
             bw.Write(messageNumber);
-            Writer.Serialize(bw, payload, null);
+            Writer.SerializeValue(bw, payload);
 
             return ms.ToArray();
         }
@@ -200,7 +201,7 @@ namespace Alrizo.LegacyBridge
                 var messageType = (MessageType)br.ReadInt32();
                 var messageNumber = br.ReadInt32();
 
-                var payload = Reader.Deserialize(br, null);
+                var payload = Reader.DeserializeValue(br);
                 return (messageType, messageNumber, payload);
             }
             catch (Exception ex)
@@ -317,8 +318,9 @@ namespace Alrizo.LegacyBridge
                 throw new ArgumentNullException(nameof(process));
 
             // The pipe security holds a single rule, which grants full control to the account
-            // running this process.
+            // running this process. Pipes carry no ACL outside Windows, where the account has no SID.
             var pipeSecurity = new PipeSecurity();
+            if (RuntimeInformation.IsOSPlatform(OSPlatform.Windows))
             using (var currentIdentity = WindowsIdentity.GetCurrent())
             {
                 var pipeAccessRule = new PipeAccessRule(currentIdentity.User, PipeAccessRights.FullControl, AccessControlType.Allow);
