@@ -8,11 +8,10 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.Utils.Commands;
-using DevExpress.Utils.Design.DataAccess;
+using DevExpress.XtraTreeList;
 using DevExpress.Utils.Extensions;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGantt.Ribbon;
-using DevExpress.XtraGantt.ToolboxIcons;
 using DevExpress.XtraTreeList.Data;
 using DevExpress.XtraTreeList.Nodes;
 namespace DevExpress.XtraGantt {

@@ -10,7 +10,6 @@ namespace DevExpress.XtraGantt {
 	using System.Windows.Forms;
 	using DevExpress.Data.Helpers;
 	using DevExpress.Utils;
-	using DevExpress.Utils.Design;
 	using DevExpress.Utils.Drawing;
 	using DevExpress.Utils.Serializing;
 	using DevExpress.XtraEditors;
@@ -19,14 +18,10 @@ namespace DevExpress.XtraGantt {
 	using DevExpress.XtraGantt.Options;
 	using DevExpress.XtraGantt.Ribbon;
 	using DevExpress.XtraGantt.Scheduling;
-	using DevExpress.XtraGantt.ToolboxIcons;
 	using DevExpress.XtraGantt.ViewInfo;
 	using DevExpress.XtraTreeList;
 	using DevExpress.XtraTreeList.Data;
-	using DevExpress.XtraTreeList.Handler;
 	using DevExpress.XtraTreeList.Nodes;
-	using DevExpress.XtraTreeList.StyleFormatConditions;
-	using DevExpress.XtraTreeList.ToolTip;
 	using DevExpress.Utils.Commands;
 	using DevExpress.XtraGantt.Base.Scheduling;
 	using ExceptionRuleCollection = DevExpress.XtraGantt.Exceptions.ExceptionRuleCollection;

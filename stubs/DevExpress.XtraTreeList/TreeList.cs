@@ -99,7 +99,7 @@ namespace DevExpress.XtraTreeList
     public delegate void FocusedNodeChangedEventHandler(object sender, FocusedNodeChangedEventArgs e);
     public class BeforeFocusNodeEventArgs : NodeEventArgs { public BeforeFocusNodeEventArgs(TreeListNode oldNode, TreeListNode node) : base(node) { OldNode = oldNode; } public TreeListNode OldNode { get; } public bool CanFocus { get; set; } = true; }
     public delegate void BeforeFocusNodeEventHandler(object sender, BeforeFocusNodeEventArgs e);
-    public class CellValueChangedEventArgs : NodeEventArgs { public CellValueChangedEventArgs(TreeListColumn column, TreeListNode node, object value) : base(node) { Column = column; Value = value; } public TreeListColumn Column { get; } public object Value { get; } public object OldValue { get; internal set; } public string ChangedByUser { get; } }
+    public class CellValueChangedEventArgs : NodeEventArgs { public CellValueChangedEventArgs(TreeListColumn column, TreeListNode node, object value) : base(node) { Column = column; Value = value; } public CellValueChangedEventArgs(TreeListColumn column, TreeListNode node, object value, bool fromEditor) : this(column, node, value) { } public TreeListColumn Column { get; } public object Value { get; } public object OldValue { get; internal set; } public string ChangedByUser { get; } }
     public delegate void CellValueChangedEventHandler(object sender, CellValueChangedEventArgs e);
     public class GetNodeDisplayValueEventArgs : NodeEventArgs { public GetNodeDisplayValueEventArgs(TreeListColumn column, TreeListNode node, object value) : base(node) { Column = column; Value = value; } public TreeListColumn Column { get; } public object Value { get; set; } }
     public delegate void GetNodeDisplayValueEventHandler(object sender, GetNodeDisplayValueEventArgs e);
@@ -163,7 +163,7 @@ namespace DevExpress.XtraTreeList
     }
 
     /// <summary>A tree of nodes with columns, shown in a TreeView.</summary>
-    public class TreeList : UserControl, ISupportInitialize, DevExpress.XtraPrinting.IPrintable
+    public partial class TreeList : UserControl, ISupportInitialize, DevExpress.XtraPrinting.IPrintable
     {
         readonly TreeView view;
         object dataSource;
@@ -176,7 +176,7 @@ namespace DevExpress.XtraTreeList
         public TreeList()
         {
             Columns = new TreeListColumnCollection(this);
-            Nodes = new TreeListNodes(this, null);
+            Nodes = CreateNodesCollection();
             view = new TreeView { Dock = DockStyle.Fill, HideSelection = false, FullRowSelect = true };
             Controls.Add(view);
             view.AfterSelect += (s, e) => { if (!syncing && e.Node?.Tag is TreeListNode n) SetFocusedNode(n); };
@@ -265,12 +265,18 @@ namespace DevExpress.XtraTreeList
                 DataSourceChanged2?.Invoke(this, EventArgs.Empty);
             }
         }
-        void Source_ListChanged(object sender, ListChangedEventArgs e) { if (updateCount == 0 && e.ListChangedType != ListChangedType.ItemChanged) RefreshDataSource(); }
+        void Source_ListChanged(object sender, ListChangedEventArgs e)
+        {
+            if (lockListChanged > 0) return;
+            if (e.ListChangedType == ListChangedType.ItemChanged) { if (e.NewIndex >= 0) OnSourceItemChanged(e.NewIndex, e.PropertyDescriptor); return; }
+            if (updateCount == 0 && !(e.ListChangedType == ListChangedType.ItemAdded && TryAppendSourceRow(e.NewIndex))) RefreshDataSource();
+        }
 
         public void BeginInit() { IsLoading = true; }
         public void EndInit() { IsLoading = false; ShowNodes(); }
-        public void BeginUpdate() { updateCount++; }
-        public void EndUpdate() { if (updateCount > 0 && --updateCount == 0) ShowNodes(); }
+        public virtual void BeginUpdate() { updateCount++; }
+        public virtual void EndUpdate() { if (updateCount > 0 && --updateCount == 0) ShowNodes(); }
+        public virtual void CancelUpdate() { if (updateCount > 0) updateCount--; }
         public void BeginUnboundLoad() => BeginUpdate();
         public void EndUnboundLoad() => EndUpdate();
         public void LockReloadNodes() => BeginUpdate();
@@ -295,12 +301,14 @@ namespace DevExpress.XtraTreeList
             if (List != null)
             {
                 if (Columns.Count == 0 && OptionsBehavior.AutoPopulateColumns) PopulateColumns();
+                data = null;
+                OnColumnInfosPopulated();
                 var rows = List.Cast<object>().ToList();
                 var byKey = new Dictionary<object, TreeListNode>();
                 var nodes = new List<(TreeListNode node, object parent)>();
                 foreach (var row in rows)
                 {
-                    var node = new TreeListNode(nextId++, this) { Row = row };
+                    var node = CreateNode(nextId++, Nodes, null); node.Row = row;
                     var key = RowValues.Get(row, KeyFieldName);
                     if (key != null && !(key is DBNull) && !byKey.ContainsKey(key)) byKey[key] = node;
                     nodes.Add((node, RowValues.Get(row, ParentFieldName)));
@@ -312,6 +320,8 @@ namespace DevExpress.XtraTreeList
                     else byKey[parent].Nodes.AddInternal(node);
                 }
             }
+            data = null;
+            OnNodesLoaded();
             TreeListNode refocus = focusedRow == null ? null : FindNode(n => Equals(n.Row, focusedRow));
             focusedNode = null;
             ShowNodes();
@@ -335,11 +345,12 @@ namespace DevExpress.XtraTreeList
         public TreeListNode AppendNode(object nodeData, int parentNodeId) => AppendNode(nodeData, FindNodeByID(parentNodeId), null);
         public TreeListNode AppendNode(object nodeData, TreeListNode parentNode, object tag)
         {
-            var node = new TreeListNode(nextId++, this) { Tag = tag };
+            var node = CreateNode(nextId++, parentNode?.Nodes ?? Nodes, tag);
             if (nodeData is object[] values) { for (int i = 0; i < values.Length && i < Columns.Count; i++) node.SetValueInternal(Columns[i], values[i]); }
             else if (nodeData is DataRow dr) { foreach (var c in Columns) if (dr.Table.Columns.Contains(c.FieldName)) node.SetValueInternal(c, dr[c.FieldName]); }
             else if (nodeData != null) node.Row = nodeData;
             (parentNode?.Nodes ?? Nodes).AddInternal(node);
+            OnAfterAddingNode(node);
             NodeChanged?.Invoke(this, new NodeChangedEventArgs(node, NodeChangeTypeEnum.Add));
             ShowNodes();
             return node;
@@ -347,15 +358,20 @@ namespace DevExpress.XtraTreeList
         public void DeleteNode(TreeListNode node)
         {
             if (node == null) return;
-            (node.ParentNode?.Nodes ?? Nodes).RemoveInternal(node);
-            if (node.Row != null && List != null && !List.IsReadOnly && !List.IsFixedSize) List.Remove(node.Row);
+            var owner = node.ParentNode?.Nodes ?? Nodes;
+            var ids = node.SelfAndDescendants().Select(n => n.Id).ToList();
+            InternalDeleteNodeCore(node, false);
+            OnNodeRemoved(owner, node);
+            OnAfterDeletingNodes(ids);
+            if (List != null) { foreach (var n in AllNodes()) { int i = n.Row == null ? -1 : List.IndexOf(n.Row); if (i >= 0) n.Id = i; } nextId = Math.Max(List.Count, AllNodes().Select(n => n.Id + 1).DefaultIfEmpty(0).Max()); }
             if (focusedNode == node || (focusedNode != null && IsDescendant(focusedNode, node))) SetFocusedNode(node.ParentNode ?? (Nodes.Count > 0 ? Nodes[0] : null));
             NodeChanged?.Invoke(this, new NodeChangedEventArgs(node, NodeChangeTypeEnum.Remove));
             ShowNodes();
         }
         public void DeleteSelectedNodes() { foreach (var n in Selection.ToList()) DeleteNode(n); }
         public void MoveNode(TreeListNode node, TreeListNode destination) => MoveNode(node, destination, false);
-        public bool MoveNode(TreeListNode node, TreeListNode destination, bool modifySource)
+        public bool MoveNode(TreeListNode node, TreeListNode destination, bool modifySource) => MoveNodesCore(new[] { node }, destination, modifySource, -1);
+        bool MoveNodeCore(TreeListNode node, TreeListNode destination, bool modifySource)
         {
             if (node == null || node == destination || (destination != null && IsDescendant(destination, node))) return false;
             (node.ParentNode?.Nodes ?? Nodes).RemoveInternal(node);
@@ -442,7 +458,7 @@ namespace DevExpress.XtraTreeList
         public TreeListNode FindNodeByFieldValue(string fieldName, object value) => FindNode(n => Equals(n.GetValue(fieldName), value));
         public TreeListNode FindNode(Predicate<TreeListNode> match) => AllNodes().FirstOrDefault(n => match(n));
         public TreeListNode GetNodeByVisibleIndex(int index) => VisibleNodesList().ElementAtOrDefault(index);
-        public int GetVisibleIndexByNode(TreeListNode node) => VisibleNodesList().ToList().IndexOf(node);
+        public int GetVisibleIndexByNode(TreeListNode node) => GetVisibleIndexByNodeCore(node);
         public int VisibleNodesCount => VisibleNodesList().Count();
         public int AllNodesCount => AllNodes().Count();
         public void ExpandAll() { foreach (var n in AllNodes()) n.ExpandedValue = true; ShowNodes(); }
@@ -468,7 +484,7 @@ namespace DevExpress.XtraTreeList
         public void ShowEditor() { var e = new CancelEventArgs(); ShowingEditor?.Invoke(this, e); if (!e.Cancel) ShownEditor?.Invoke(this, EventArgs.Empty); }
         public void HideEditor() { }
         public void CloseEditor() { }
-        public bool PostEditor() => true;
+        public bool PostEditor() { PostEditor(true); return true; }
         public void ShowCustomization() { }
         public void ColumnsCustomization() { }
         public void BestFitColumns() { }
@@ -540,6 +556,7 @@ namespace DevExpress.XtraTreeList
         internal void ShowNodes()
         {
             if (updateCount > 0 || IsLoading) return;
+            ClearVisibleIndicesCache();
             syncing = true;
             try
             {
@@ -637,7 +654,7 @@ namespace DevExpress.XtraTreeList
         IEnumerator IEnumerable.GetEnumerator() => items.GetEnumerator();
     }
 
-    public class TreeListNodesIterator
+    public partial class TreeListNodesIterator
     {
         readonly TreeList tree;
         public TreeListNodesIterator(TreeList tree) { this.tree = tree; }
@@ -662,7 +679,8 @@ namespace DevExpress.XtraTreeList.Nodes
     public class TreeListNode
     {
         internal readonly Dictionary<TreeListColumn, object> Unbound = new Dictionary<TreeListColumn, object>();
-        public TreeListNode(int id, TreeList owner) { Id = id; TreeList = owner; Nodes = new TreeListNodes(owner, this); }
+        public TreeListNode(int id, TreeList owner) { Id = id; TreeList = owner; Nodes = CreateChildNodes(owner); }
+        protected virtual TreeListNodes CreateChildNodes(TreeList owner) => new TreeListNodes(owner, this);
         public int Id { get; internal set; }
         public TreeList TreeList { get; }
         public TreeListNodes Nodes { get; }
