@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using Alrizo.Data;
 using Alrizo.Common;
 using Alrizo.Text;
+using LinqToDB;
 using LinqToDB.Data;
 
 namespace Alrizo.DataActions
@@ -124,7 +125,7 @@ namespace Alrizo.DataActions
       }
       var schema = FilterColumns(info.Handler.GetSchema());
 
-      using( var provider = new DataTableQuery(db) )
+      using( var provider = new DataTableBulkCopy(db) )
       {
         // All source rows are materialised before the copy begins.
         var destRows = schema.AsEnumerable(source, args, mappings).ToArray();

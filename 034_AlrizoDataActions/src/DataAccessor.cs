@@ -201,18 +201,13 @@ namespace Alrizo.DataActions
             return info;
         }
 
-        private static readonly ICommandExec csvExec = new CsvExec();
-
         /// <summary>
-        /// The executor of a command type. ExecRegistry, which holds the bulk-copy and sqlcmd
-        /// executors too, is not built yet: until it is, CSV commands run here and the others are
-        /// refused.
+        /// The executor of a command type, from ExecRegistry (CSV, bulk copy, sqlcmd); a type without
+        /// one is refused.
         /// </summary>
         private static ICommandExec GetExec(ExtendedType type)
         {
-            if (type == ExtendedType.Csv)
-                return csvExec;
-            throw new NotSupportedException($"{type} commands are not available yet.");
+            return ExecRegistry.GetExec(type) ?? throw new NotSupportedException($"{type} commands have no executor.");
         }
 
         /// <summary>

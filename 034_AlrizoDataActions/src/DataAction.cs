@@ -34,6 +34,12 @@ namespace Alrizo.DataActions
         [DefaultValue(null)]
         public string DataSource { get; set; }
 
+        public DateTime LastUpdate { get; set; }
+
+        public DateTime LastAccess { get; set; }
+
+        public long AccessCount { get; set; }
+
         [DataMember]
         public DataCommandCollection Commands
         {

@@ -40,6 +40,26 @@ namespace Alrizo.DataActions
 
         public string DataSource => underlyingAction.DataSource;
 
+        public DateTime LastUpdate
+        {
+            get => underlyingAction.LastUpdate;
+            set => underlyingAction.LastUpdate = value;
+        }
+
+        public DateTime LastAccess
+        {
+            get => underlyingAction.LastAccess;
+            set => underlyingAction.LastAccess = value;
+        }
+
+        public long AccessCount
+        {
+            get => underlyingAction.AccessCount;
+            set => underlyingAction.AccessCount = value;
+        }
+
+        public DataCommandCollection Commands => underlyingAction.Commands;
+
         public bool IsDataSourceUsed(string dataSourceName) => underlyingAction.IsDataSourceUsed(dataSourceName);
 
         public IDataAction Clone() => new DataActionReference(underlyingAction);

@@ -17,7 +17,7 @@ namespace Alrizo.DataActions
     [Serializable]
     [DataContract]
     [DebuggerDisplay("DataSource={Name}")]
-    public class DataSource : ICompactSerialization
+    public class DataSource : ICompactSerialization, IManagedItem
     {
         private string name = string.Empty;    // name cannot be null
         [DataMember]
@@ -103,6 +103,12 @@ namespace Alrizo.DataActions
         [DataMember]
         [AmbientValue("")]
         public string Description { get; set; }
+
+        public DateTime LastUpdate { get; set; }
+
+        public DateTime LastAccess { get; set; }
+
+        public long AccessCount { get; set; }
 
         #endregion
 

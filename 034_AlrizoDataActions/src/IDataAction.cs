@@ -12,6 +12,12 @@ namespace Alrizo.DataActions
         string Description { get; set; }
         string? DataSource { get; }
 
+        // Managed-item counters and the commands, which the metadata tables (Schema/Extensions) list.
+        DateTime LastUpdate { get; set; }
+        DateTime LastAccess { get; set; }
+        long AccessCount { get; set; }
+        DataCommandCollection Commands { get; }
+
         /// <summary>
         /// Lets callers find which data sources are still referenced.
         /// </summary>

@@ -109,7 +109,7 @@ namespace Alrizo.DataActions
     private static bool IsWithinDirectory(string baseDir, string path)
     {
       var root = Path.GetFullPath(baseDir);
-      if( !Path.EndsInDirectorySeparator(root) ) { root += Path.DirectorySeparatorChar; }
+      if( !root.EndsWith(Path.DirectorySeparatorChar.ToString()) ) { root += Path.DirectorySeparatorChar; }
       return Path.GetFullPath(path).StartsWith(root, StringComparison.Ordinal);
     }
 

@@ -9,16 +9,16 @@ using System.Reflection;
 
 using LinqToDB;
 using LinqToDB.Common;
-using LinqToDB.Common.Internal;
+using LinqToDB.Internal.Common;
 using LinqToDB.Expressions;
 
 using System.Data.Common;
 using LinqToDB.Interceptors;
 using LinqToDB.Mapping;
-using LinqToDB.SqlProvider;
+using LinqToDB.Internal.SqlProvider;
 using LinqToDB.Async;
 using LinqToDB.Data;
-using LinqToDB.Data.Internal;
+using LinqToDB.Internal.Linq;
 using LinqToDB.Linq;
 using LinqToDB.Tools;
 using LinqToDB.Extensions;
@@ -26,8 +26,6 @@ using LinqToDB.Extensions;
 namespace Alrizo.Data
 {
     using LinqToDB.DataProvider;
-    using Alrizo.Data.Access;
-    using Alrizo.Extensions;
     using Alrizo.Mapping;
     using System.Threading.Tasks;
 
@@ -348,7 +346,7 @@ namespace Alrizo.Data
             /// readers. Every other member throws.
             /// </summary>
             void IDataContext.AddInterceptor(IInterceptor interceptor) => throw new NotSupportedException();
-            Func<ISqlBuilder> IDataContext.CreateSqlProvider => throw new NotSupportedException();
+            Func<ISqlBuilder> IDataContext.CreateSqlBuilder => throw new NotSupportedException();
 
             SqlProviderFlags IDataContext.SqlProviderFlags => throw new NotSupportedException();
 
@@ -366,8 +364,6 @@ namespace Alrizo.Data
 
             string IDataContext.ContextName => throw new NotSupportedException();
 
-            IUnwrapDataObjectInterceptor IDataContext.UnwrapDataObjectInterceptor => throw new NotSupportedException();
-
             public Func<DataOptions, ISqlOptimizer> GetSqlOptimizer => throw new NotSupportedException();
 
             public DataOptions Options => throw new NotSupportedException();
@@ -383,9 +379,12 @@ namespace Alrizo.Data
 
             #region IDataContext Members
 
-            IDataContext IDataContext.Clone(bool forNestedQuery) => throw new NotSupportedException();
+            IDisposable IDataContext.UseOptions(Func<DataOptions, DataOptions> optionsSetter) => throw new NotSupportedException();
+            IDisposable IDataContext.UseMappingSchema(MappingSchema mappingSchema) => throw new NotSupportedException();
+            void IDataContext.AddMappingSchema(MappingSchema mappingSchema) => throw new NotSupportedException();
+            void IDataContext.SetMappingSchema(MappingSchema mappingSchema) => throw new NotSupportedException();
 
-            IQueryRunner IDataContext.GetQueryRunner(Query query, int queryNumber, Expression expression, object[] parameters, object[] preambles) => throw new NotSupportedException();
+            IQueryRunner IDataContext.GetQueryRunner(Query query, IDataContext parametersContext, int queryNumber, IQueryExpressions expressions, object[] parameters, object[] preambles) => throw new NotSupportedException();
             void IDataContext.Close() => ((IDisposable)this).Dispose();
 
             Task IDataContext.CloseAsync()

@@ -88,7 +88,7 @@ internal class SqlServerDataProviderEx : DataProviderEx
 	{
 		// The credential arguments are appended after the table or query and the direction in the
 		// bcp modes.
-		string text = string.Format("-U {0} -P {1} -S {2} ", QuoteArgument(options.UserID), QuoteArgument(options.Password), QuoteArgument(options.DataSource));
+		string text = string.Format(" -U {0} -P {1} -S {2} ", QuoteArgument(options.UserID), QuoteArgument(options.Password), QuoteArgument(options.DataSource));
 		if (!string.IsNullOrEmpty(options.Database))
 		{
 			// The database argument is added before any other arguments are set. The script branch

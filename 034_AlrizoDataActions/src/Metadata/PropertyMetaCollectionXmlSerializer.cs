@@ -12,7 +12,7 @@ namespace Alrizo.DataActions.Metadata
         /// </summary>
         protected override bool IsSerializableItem(XmlSerializationManager manager, object item)
         {
-            if (item is PropertyMeta && ((PropertyMeta)item).IsProtected && !((PropertyMeta)item).IsOverride)
+            if (item is PropertyMeta && ((PropertyMeta)item).IsLock && !((PropertyMeta)item).IsOverride)
                 return false;
 
             return true;

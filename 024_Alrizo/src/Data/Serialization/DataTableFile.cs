@@ -232,7 +232,7 @@ namespace Alrizo.Data.Serialization
         /// Returns null for an unknown header version. Only version 1 streams go through
         /// Reader1Factory.
         /// </summary>
-        public static DataTableFileReader OpenRead(Stream stream, DataTable schema)
+        public static DataTableFileReader OpenRead(Stream stream, DataTable schema = null)
         {
 
             DataTableFileReader? rst = null;

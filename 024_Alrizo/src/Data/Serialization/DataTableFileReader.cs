@@ -186,10 +186,11 @@ public class DataTableFileReader : DbDataReader
             }
 
             // A stream that ends after the header, or that is too short to hold the count, leaves
-            // RowCount at 0, so HasRows is false and Read returns false.
+            // RowCount at 0, so HasRows is false and Read returns false. A stream without a
+            // position (a zip entry) is read for the count directly.
             try
             {
-                if (this.reader.BaseStream.Position < this.reader.BaseStream.Length)
+                if (!this.reader.BaseStream.CanSeek || this.reader.BaseStream.Position < this.reader.BaseStream.Length)
                     this.RowCount = this.reader.ReadInt32();
             }
             catch
