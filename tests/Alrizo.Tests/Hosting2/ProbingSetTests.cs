@@ -1,7 +1,7 @@
 using System;
 using System.IO;
-using System.Reflection;
-using System.Reflection.Emit;
+using System.CodeDom.Compiler;
+using Microsoft.CSharp;
 using Alrizo.ProcessHosting;
 using Alrizo.ProcessHosting.AppFramework;
 using Xunit;
@@ -20,10 +20,11 @@ namespace Alrizo.Tests.Hosting2
             var folder = Path.Combine(Path.GetTempPath(), "probing-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             var name = "Probed" + Guid.NewGuid().ToString("N");
-            var builder = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName(name), AssemblyBuilderAccess.Save, folder);
-            builder.DefineDynamicModule(name, name + ".dll").DefineType("Probed.Marker", TypeAttributes.Public).CreateType();
-            builder.Save(name + ".dll");
             var path = Path.Combine(folder, name + ".dll");
+            var compiled = new CSharpCodeProvider().CompileAssemblyFromSource(
+                new CompilerParameters { OutputAssembly = path, GenerateInMemory = false },
+                "namespace Probed { public class Marker { } }");
+            Assert.False(compiled.Errors.HasErrors);
 
             new Server().Initialize(new ProbingSet(assemblyPaths: new[] { path }));
 
