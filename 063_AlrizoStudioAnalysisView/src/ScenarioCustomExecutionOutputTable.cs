@@ -62,7 +62,7 @@ namespace Alrizo.Studio.AnalysisView
 			ILocalAccessor accessor = null;
 			// An unknown execution yields null instead of throwing.
 			if (execution != null) {
-				accessor = execution.LocalAccessorFor(tableName, Alrizo.Task.Analyzer.DataStorageType.ScenarioCustomExecution);
+				accessor = execution.LocalAccessorFor(tableName, Alrizo.Task.Analyzer.DataStorageType.CustomExecutionOutput);
 			}
 			return accessor;
 		}

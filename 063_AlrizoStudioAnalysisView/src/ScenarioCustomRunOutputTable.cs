@@ -16,7 +16,7 @@ namespace Alrizo.Studio.AnalysisView
 		/// </summary>
 		public override DataStorageType DataType {
 			// Selects custom run storage when the base class asks the run for its accessor.
-			get { return DataStorageType.ScenarioCustomRun; }
+			get { return DataStorageType.CustomRunOutput; }
 		}
 
 		#endregion

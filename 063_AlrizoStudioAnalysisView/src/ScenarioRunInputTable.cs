@@ -16,7 +16,7 @@ namespace Alrizo.Studio.AnalysisView
 		/// </summary>
 		public override DataStorageType DataType {
 			// Selects run input storage when the base class asks the run for its accessor.
-			get { return DataStorageType.ScenarioRunInput; }
+			get { return DataStorageType.Input; }
 		}
 
 		#endregion

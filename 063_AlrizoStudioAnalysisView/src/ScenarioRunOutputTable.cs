@@ -17,7 +17,7 @@ namespace Alrizo.Studio.AnalysisView
 		public override DataStorageType DataType {
 			// Selects regular run output storage when the base class asks the run for its
 			// accessor.
-			get { return DataStorageType.ScenarioRun; }
+			get { return DataStorageType.Output; }
 		}
 
 		#endregion

@@ -7,7 +7,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraPivotGrid;
 using DevExpress.XtraPivotGrid.Data;
 using Alrizo.Studio.AnalysisView.Browser;
-using Alrizo.Studio.TaskModel.DataSources.XmlWebService;
 using Alrizo.Studio.TaskModel.UserLibrary;
 using Newtonsoft.Json;
 using System;
