@@ -32,6 +32,12 @@ namespace Alrizo.Api.Controllers
             OrderStatusType.Delayed
         };
 
+        public OrdersController(AlrizoContext dbContext, IOptions<UISettings> settings)
+        {
+            _dbContext = dbContext;
+            _settings = settings.Value;
+        }
+
         [HttpGet]
         public ActionResult<OrdersState> Get()
         {
