@@ -37,10 +37,18 @@ namespace Alrizo.ServiceHosting
                     }
                     else if (service is IServiceInternal internalService)
                     {
-                        var channel = new System.ServiceModel.ServiceHost(service);
-                        channel.Open();
-                        channels.Add(channel);
                         internalService.Start(this);
+                        var channel = new System.ServiceModel.ServiceHost(service);
+                        try
+                        {
+                            channel.Open();
+                        }
+                        catch
+                        {
+                            internalService.Stop();
+                            throw;
+                        }
+                        channels.Add(channel);
                     }
                     services.Add(service);
                     Log(name + " started.");

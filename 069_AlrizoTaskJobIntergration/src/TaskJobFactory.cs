@@ -303,8 +303,6 @@ namespace Alrizo.Task.JobIntergration
 
         /// <summary>
         /// The scenario file loaded and packed, or null when it does not exist.
-        /// Not yet: ScenarioEngine (066) does not build yet; once it does, the file is packed as
-        /// Deflater.Serialize(Alrizo.Task.Analyzer.ScenarioEngine.Load(path, taskService)).
         /// </summary>
         public byte[] GetScenario(string scenarioPath, string privatePath)
         {
@@ -314,7 +312,7 @@ namespace Alrizo.Task.JobIntergration
                 return null;
             }
 
-            throw new NotSupportedException("Scenarios cannot be loaded yet: ScenarioEngine (066) is not built.");
+            return Deflater.Serialize(Alrizo.Task.Analyzer.ScenarioEngine.Load(path, taskService));
         }
 
         public void DeleteJobType(string jobKey)

@@ -29,5 +29,25 @@ namespace Alrizo.Utility
             Buffer.BlockCopy(hash, 0, stored, SaltSize, HashSize);
             return Convert.ToBase64String(stored);
         }
+
+        /// <summary>
+        /// Whether the password gives the stored form (EncyptBase64) again with that form's salt.
+        /// </summary>
+        public static bool Verify(string password, string stored)
+        {
+            byte[] bytes;
+            try { bytes = Convert.FromBase64String(stored ?? string.Empty); }
+            catch (FormatException) { return false; }
+            if (bytes.Length != SaltSize + HashSize) return false;
+            var salt = new byte[SaltSize];
+            Buffer.BlockCopy(bytes, 0, salt, 0, SaltSize);
+            byte[] hash;
+            using (var pbkdf2 = new Rfc2898DeriveBytes(password, salt, Iterations, HashAlgorithmName.SHA256))
+                hash = pbkdf2.GetBytes(HashSize);
+            int diff = 0;
+            for (int i = 0; i < HashSize; i++)
+                diff |= hash[i] ^ bytes[SaltSize + i];
+            return diff == 0;
+        }
     }
 }

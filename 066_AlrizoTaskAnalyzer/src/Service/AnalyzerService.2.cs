@@ -1,4 +1,3 @@
-using Alrizo.Core.ServiceModel;
 using Alrizo.Deployment.JobScheduler;
 using Alrizo.JobScheduler;
 using Alrizo.Task.DeployManagement.DataModel;

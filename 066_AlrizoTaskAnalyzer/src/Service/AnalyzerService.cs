@@ -1,7 +1,6 @@
 using Alrizo.Common;
 using Alrizo.Compression;
 using Alrizo.JobScheduler;
-using Alrizo.Studio.TaskManager2.Tools;
 using Alrizo.Task.DeployManagement;
 using Alrizo.Task.DeployManagement.DataModel;
 using Alrizo.Task.Framework;
@@ -721,11 +720,11 @@ namespace Alrizo.Task.Analyzer.Service
             {
                 bool toAdd = false;
 
-                ArgumentInfo info = null;
+                Alrizo.Task.Model.ArgumentInfo info = null;
 
                 if (!collection.TryGetValue(definition.Name, out info))
                 {
-                    info = new ArgumentInfo(definition.Name);
+                    info = new Alrizo.Task.Model.ArgumentInfo(definition.Name);
                     toAdd = true;
                 }
 
@@ -1047,7 +1046,7 @@ namespace Alrizo.Task.Analyzer.Service
                 throw new ServiceOperationFailedException(ServiceFunction.ScheduleScenario, "Valudate Scenario", null, "GetTriggerNames");
             }
 
-            return ServiceHelper.GetJobScheduler().GetTriggerKeys(null).ToArray();
+            return ServiceHelper.GetJobScheduler().GetTriggerKeys((string)null).ToArray();
         }
 
         public DateTime GetServerTime()
@@ -1259,6 +1258,7 @@ namespace Alrizo.Task.Analyzer.Service
         void IServiceInternal.Start(IServiceHost host)
         {
             this.host = host;
+            AnalyzerDatabase.EnsureModel(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location));
             TryAddExtendedDefinitions();
         }
 

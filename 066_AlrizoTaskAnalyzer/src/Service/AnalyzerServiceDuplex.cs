@@ -18,7 +18,6 @@ namespace Alrizo.Task.Analyzer.Service
     using Alrizo.Task.DeployManagement.DataModel;
     using Alrizo.Task.Framework;
     using Alrizo.Task.Model;
-    using Alrizo.Task.Analyzer.Configuration;
     using Alrizo.Text;
 
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Reentrant)]
@@ -904,10 +903,10 @@ namespace Alrizo.Task.Analyzer.Service
             foreach (var def in definitionList)
             {
                 bool isNewInfo = false;
-                ArgumentInfo info = null;
+                Alrizo.Task.Model.ArgumentInfo info = null;
                 if (!result.TryGetValue(def.Name, out info))
                 {
-                    info = new ArgumentInfo(def.Name);
+                    info = new Alrizo.Task.Model.ArgumentInfo(def.Name);
                     isNewInfo = true;
                 }
                 info.InitialValue = def.InitialValue;
@@ -915,7 +914,7 @@ namespace Alrizo.Task.Analyzer.Service
                 info.Category = def.Category;
                 info.Description = def.Description;
                 info.ValueRange = def.ValueRange;
-                info.TypeEnum = (ArgumentType)Enum.Parse(typeof(ArgumentType), Convert.ToString(def.Type));
+                info.TypeEnum = (Alrizo.Task.Model.ArgumentType)Enum.Parse(typeof(Alrizo.Task.Model.ArgumentType), Convert.ToString(def.Type));
                 if (isNewInfo)
                 {
                     result.Add(info);
@@ -1264,7 +1263,7 @@ namespace Alrizo.Task.Analyzer.Service
                 {
                     throw new ServiceOperationFailedException(ServiceFunction.ScheduleScenario, "Valudate Scenario");
                 }
-                return ServiceHelper.GetJobScheduler().GetTriggerKeys().ToArray();
+                return ServiceHelper.GetJobScheduler().GetTriggerKeys((string)null).ToArray();
             }
             catch (Exception ex)
             {
@@ -1517,6 +1516,7 @@ namespace Alrizo.Task.Analyzer.Service
         void IServiceInternal.Start(IServiceHost host)
         {
             this.host = host;
+            AnalyzerDatabase.EnsureModel(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location));
             this.TryAddExtendedDefinitions();
         }
 

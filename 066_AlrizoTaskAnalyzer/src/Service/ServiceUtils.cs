@@ -632,7 +632,7 @@ namespace Alrizo.Task.Analyzer.Service
         /// <param name="source"></param>
         /// <param name="args"></param>
         /// <returns></returns>
-        private static int SaveRows<T>(string tableName, IEnumerable<T> source, Dictionary<string, object> args)
+        private static int SaveRows<T>(string tableName, IEnumerable<T> source, Dictionary<string, object> args) where T : class
         {
             lock (lockObject)
             {
@@ -661,7 +661,7 @@ namespace Alrizo.Task.Analyzer.Service
         /// <param name="source"></param>
         /// <param name="args"></param>
         /// <returns></returns>
-        private static int UpdateRows<T>(string tableName, IEnumerable<T> source, Dictionary<string, object> args = null)
+        private static int UpdateRows<T>(string tableName, IEnumerable<T> source, Dictionary<string, object> args = null) where T : class
         {
             lock (lockObject)
             {
@@ -691,7 +691,7 @@ namespace Alrizo.Task.Analyzer.Service
         /// <param name="source"></param>
         /// <param name="args"></param>
         /// <returns></returns>
-        private static int RemoveRows<T>(string tableName, IEnumerable<T> source, Dictionary<string, object> args = null)
+        private static int RemoveRows<T>(string tableName, IEnumerable<T> source, Dictionary<string, object> args = null) where T : class
         {
             lock (lockObject)
             {
@@ -826,7 +826,7 @@ namespace Alrizo.Task.Analyzer.Service
         /// <param name="sender">전송자</param>
         /// <param name="args">이벤트 인자</param>
         /// <returns></returns>
-        private static int TryUnlockDatabase(object sender, OnSaveErrorEventArgs args)
+        private static int TryUnlockDatabase(object sender, Alrizo.Task.Model.OnSaveErrorEventArgs args)
         {
             var detail = args.Exception;
             while (detail.InnerException != null)
@@ -865,7 +865,7 @@ namespace Alrizo.Task.Analyzer.Service
             else
             {
                 result = args.Action();
-                if (result == (int)ErrorType.OK)
+                if (result > 0)
                 {
                     WebLogger?.Info("Finished to unlock local database");
                 }
