@@ -164,7 +164,7 @@ namespace Alrizo
 
                 switch (dodatkowePole.Typ)
                 {
-                    case TypDodatkowegoPola.Calkowitoliczbowe:
+                    case TypDodatkowegoPola.Calkowite:
                         var spinEditCalkowity = new DevExpress.XtraEditors.SpinEdit();
                         spinEditCalkowity.Name = string.Format("spinEditDla_{0}", dodatkowePole.NazwaPola);
                         if (dodatkowePoleKlasy != null)
@@ -180,7 +180,7 @@ namespace Alrizo
                         }
                         layoutControl.Control = spinEditCalkowity;
                         break;
-                    case TypDodatkowegoPola.Decimalowe:
+                    case TypDodatkowegoPola.Liczbowe:
                         var spinEditMoney = new DevExpress.XtraEditors.SpinEdit();
                         spinEditMoney.Name = string.Format("spinEditDla_{0}", dodatkowePole.NazwaPola);
                         if (dodatkowePoleKlasy != null)
@@ -283,7 +283,7 @@ namespace Alrizo
 
                 switch (_dodatkowePola[i].Typ)
                 {
-                    case TypDodatkowegoPola.Calkowitoliczbowe:
+                    case TypDodatkowegoPola.Calkowite:
                         // The editors sit inside layoutControl1, which is nested in
                         // kontenerKontrolek. Find therefore needs searchAllChildren set to true.
                         // If no editor is found, the cast yields null and the next line throws.
@@ -293,7 +293,7 @@ namespace Alrizo
                         // The cast truncates toward zero, so 2.7 is stored as 2 and -2.7 as -2.
                         polaObiektu.WartoscCalkowita = (int)calkowitoliczbowe.Value;
                         break;
-                    case TypDodatkowegoPola.Decimalowe:
+                    case TypDodatkowegoPola.Liczbowe:
                         var decimalowe =
                             this.kontenerKontrolek.Controls.Find(string.Format("spinEditDla_{0}", _dodatkowePola[i].NazwaPola), true).
                             FirstOrDefault() as SpinEdit;

@@ -140,7 +140,7 @@ namespace Alrizo
 				TypDodatkowegoPolaStandardowego typ = dodatkowePoleStandardowe.Typ;
 				switch (typ)
 				{
-				case TypDodatkowegoPolaStandardowego.Slownik:
+				case TypDodatkowegoPolaStandardowego.Tekstowe:
 					// A dictionary field with no defined values falls back to a free-text memo.
 					if (dodatkowePoleStandardowe.WartosciSlownikowe.Count > 0)
 					{
@@ -199,7 +199,7 @@ namespace Alrizo
 						memoEdit.Text = text2;
 					}
 					break;
-				case TypDodatkowegoPolaStandardowego.BooleanComboBox:
+				case TypDodatkowegoPolaStandardowego.Logiczne:
 				{
 					CheckEdit checkEdit = new CheckEdit
 					{
@@ -211,7 +211,7 @@ namespace Alrizo
 					layoutControlItem.Control = checkEdit;
 					break;
 				}
-				case TypDodatkowegoPolaStandardowego.SpinEditLong:
+				case TypDodatkowegoPolaStandardowego.Calkowite:
 				{
 					SpinEdit spinEdit2 = new SpinEdit
 					{
@@ -224,7 +224,7 @@ namespace Alrizo
 					layoutControlItem.Control = spinEdit2;
 					break;
 				}
-				case TypDodatkowegoPolaStandardowego.SpinEditDouble:
+				case TypDodatkowegoPolaStandardowego.Liczbowe:
 				{
 					SpinEdit spinEdit = new SpinEdit
 					{
@@ -259,9 +259,9 @@ namespace Alrizo
 					continue;
 				}
 				TypDodatkowegoPolaStandardowego typ = _dodatkowePola[i].Typ;
-				if (typ != TypDodatkowegoPolaStandardowego.SpinEditLong)
+				if (typ != TypDodatkowegoPolaStandardowego.Calkowite)
 				{
-					if (typ == TypDodatkowegoPolaStandardowego.SpinEditDouble)
+					if (typ == TypDodatkowegoPolaStandardowego.Liczbowe)
 					{
 						// Fields are looked up by the control name built in InicjalizujKontrolki,
 						// so each prefix here must match the one used there. The search goes
@@ -272,13 +272,13 @@ namespace Alrizo
 						edytowanyObiekt.UstawWartoscPola<decimal>(dodatkowePoleStandardowe.NazwaPola, spinEdit2.Value);
 						continue;
 					}
-					if (typ == TypDodatkowegoPolaStandardowego.BooleanComboBox)
+					if (typ == TypDodatkowegoPolaStandardowego.Logiczne)
 					{
 						CheckEdit checkEdit = kontenerKontrolek.Controls.Find(string.Format("booleanComboBoxDla_{0}", _dodatkowePola[i].NazwaPola), searchAllChildren: true).FirstOrDefault() as CheckEdit;
 						edytowanyObiekt.UstawWartoscPola<bool>(dodatkowePoleStandardowe.NazwaPola, checkEdit.Checked);
 						continue;
 					}
-					if (typ != TypDodatkowegoPolaStandardowego.Slownik)
+					if (typ != TypDodatkowegoPolaStandardowego.Tekstowe)
 					{
 						continue;
 					}

@@ -3,6 +3,7 @@ using Alrizo.Baza;
 using Alrizo.Baza.Tabele;
 using Alrizo.Baza.Tabele.Towary;
 using Alrizo.Baza.Serwisy;
+using Alrizo.GUI.Forms;
 using Alrizo.Types.Modele.Towary;
 using System;
 using System.Collections.Generic;

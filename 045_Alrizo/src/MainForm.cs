@@ -60,7 +60,8 @@ namespace Alrizo
                 ekran("Maszyny", "Alrizo.SlowMaszyny", false, () => new object[] { this, false, FabrykaSesjiXpo.PobierzNowaSesje() }),
                 ekran("Operacje", "Alrizo.SlowOperacje", false, () => new object[] { this, false }),
                 ekran("Typy operacji", "Alrizo.SlowTypOperacji", true, null),
-                ekran("Grupy cen", "Alrizo.SlowGrupyCen", false, () => new object[] { this })));
+                ekran("Grupy cen", "Alrizo.SlowGrupyCen", false, () => new object[] { this }),
+                ekran("Wydziały", "Alrizo.SlowWydzialy", false, () => new object[] { this, false })));
             this.menuGlowne.AddItem(podmenu("Magazyn",
                 ekran("Stany magazynowe", "Alrizo.GUI.Forms.ListaStanowPlaskaView", true, null)));
             this.menuGlowne.AddItem(podmenu("Zestawienia",

@@ -4,14 +4,14 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using Acme.Baza.Controls;
+using Alrizo.Baza.Controls;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraPrinting;
-using Acme.Baza.Tabele;
+using Alrizo.Baza.Tabele;
 using System.Collections;
 using AppTools;
 
-namespace Acme
+namespace Alrizo
 {
     /// <summary>
     /// Read-only list of operations with Tpz and Tj summed per group and in the footer.
@@ -23,7 +23,7 @@ namespace Acme
 
         private DevExpress.XtraGrid.GridControl grid;
         private DevExpress.XtraGrid.Views.Grid.GridView gridView;
-        private Acme.Baza.Controls.FormLay formLay;
+        private Alrizo.Baza.Controls.FormLay formLay;
         private DevExpress.XtraEditors.SimpleButton cmdEsc;
         private DevExpress.XtraGrid.Columns.GridColumn colNrzlecenia;
         private DevExpress.XtraGrid.Columns.GridColumn colNrpełny;
@@ -34,7 +34,7 @@ namespace Acme
         private DevExpress.XtraGrid.Columns.GridColumn colNazwaoperacji;
         private DevExpress.XtraGrid.Columns.GridColumn colTpz;
         private DevExpress.XtraGrid.Columns.GridColumn colTj;
-        private Acme.Baza.Ds.DsOperacje dsOperacje;
+        private Alrizo.Baza.Ds.DsOperacje dsOperacje;
         private DevExpress.XtraGrid.Columns.GridColumn colTyp;
         private DevExpress.XtraEditors.SimpleButton cmdPrint;
         private DevExpress.XtraEditors.SimpleButton cmdEksport;
@@ -143,7 +143,7 @@ namespace Acme
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Operacje));
             this.grid = new DevExpress.XtraGrid.GridControl();
-            this.dsOperacje = new Acme.Baza.Ds.DsOperacje();
+            this.dsOperacje = new Alrizo.Baza.Ds.DsOperacje();
             this.gridView = new DevExpress.XtraGrid.Views.Grid.GridView();
             this.colNrzlecenia = new DevExpress.XtraGrid.Columns.GridColumn();
             this.colNrpełny = new DevExpress.XtraGrid.Columns.GridColumn();
@@ -154,7 +154,7 @@ namespace Acme
             this.colNazwaoperacji = new DevExpress.XtraGrid.Columns.GridColumn();
             this.colTpz = new DevExpress.XtraGrid.Columns.GridColumn();
             this.colTj = new DevExpress.XtraGrid.Columns.GridColumn();
-            this.formLay = new Acme.Baza.Controls.FormLay();
+            this.formLay = new Alrizo.Baza.Controls.FormLay();
             this.cmdEsc = new DevExpress.XtraEditors.SimpleButton();
             this.cmdPrint = new DevExpress.XtraEditors.SimpleButton();
             this.cmdEksport = new DevExpress.XtraEditors.SimpleButton();

@@ -8,7 +8,7 @@ using Alrizo.Baza.Serwisy;
 using Alrizo.Baza.Tabele;
 using Alrizo.GUI.Forms.Zalaczniki;
 
-namespace Alrizo.Forms
+namespace Alrizo.GUI.Forms.Zalaczniki
 {
     /// <summary>
     /// Presenter for one record's attachments. Set ObiektZZalacznikami and Widok before calling any

@@ -3,7 +3,7 @@ using DevExpress.XtraLayout;
 using Alrizo.Baza;
 using System.Windows.Forms;
 
-namespace Alrizo.Forms.Zalaczniki
+namespace Alrizo.GUI.Forms.Zalaczniki
 {
     /// <summary>
     /// Dialog for an attachment's name, file name and category; category choices come from the

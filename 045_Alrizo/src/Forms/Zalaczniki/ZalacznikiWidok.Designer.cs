@@ -1,4 +1,4 @@
-namespace Alrizo.Forms.Zalaczniki
+namespace Alrizo.GUI.Forms.Zalaczniki
 {
     partial class ZalacznikiWidok
     {

@@ -12,7 +12,7 @@ using Alrizo.Baza.Core;
 using AppTools;
 using Alrizo.Baza;
 
-namespace Alrizo.Forms.Zalaczniki
+namespace Alrizo.GUI.Forms.Zalaczniki
 {
     [DataObject]
     public partial class ZalacznikiWidok : DevExpress.XtraEditors.XtraForm, IZalacznikiWidok

@@ -884,10 +884,10 @@ namespace Alrizo.GUI.Forms
 
                 RealizacjaZleceniaSerwis r = new RealizacjaZleceniaSerwis(pracownik.Session);
 
-                // When "Bez dokumnetów" is checked, the same call is made with an extra false
-                // argument.
+                // When "Bez dokumnetów" is checked, the same call passes false instead of null
+                // (null keeps the department's document setting).
                 if (!checkEditPrzydzielBezDokumentow.Checked)
-                    r.PrzydzielPracownikaDoZlecenia(pracownik, zlecProd, Wydruk, wydzReal, idMagRW, idMagPw, czyDruk);
+                    r.PrzydzielPracownikaDoZlecenia(pracownik, zlecProd, Wydruk, wydzReal, idMagRW, idMagPw, czyDruk, null);
                 else
                     r.PrzydzielPracownikaDoZlecenia(pracownik, zlecProd, Wydruk, wydzReal, idMagRW, idMagPw, czyDruk, false);
             }

@@ -21,7 +21,6 @@ using Alrizo.Baza.Tabele.Raporty;
 using Alrizo.Types.Modele.Stany;
 using Alrizo.Baza.Exceptions;
 using Alrizo.Baza.Serwisy.Raporty;
-using static Alrizo.Baza.Serwisy.Raporty.LogowanieRealizacji;
 
 namespace Alrizo
 {
@@ -86,13 +85,13 @@ namespace Alrizo
             foreach (var zawDok in listaRw)
                 zawartoscDokumentuRw.Add(new ZawDokumentu(zawDok));
 
-            XpoRaporty raportZawierajacyNowylistSkladnikow = null;
+            WynikRealizacjiZlecenia raportZawierajacyNowylistSkladnikow = null;
             var sposobRealizacjiRaportow = RaportySerwis.ZwrocSposobRealizacjiRaport(zlecProd);
             Guid realizacjaId = Guid.NewGuid();
             // In the older path the order is realised straight after a successful stock check. In
             // the other paths the user first edits the report in a dialog, and nothing is realised
             // if that dialog is cancelled.
-            if (sposobRealizacjiRaportow == SposobRealizacjiRaportow.StarySposob)
+            if (sposobRealizacjiRaportow == SposobRealizacjiRaportow.Stary)
             {
                 logger.Trace($"Realizacja - starym sposobem");
                 var wynikWeryfikacji = SprawdzStan(zawartoscDokumentuRw, jakKonczyc);
@@ -120,14 +119,14 @@ namespace Alrizo
                     var window = new EdycjaRaportuView(raport);
                     if (window.ShowDialog(this) == DialogResult.OK)
                     {
-                        // Besides NowySposob, the only handled path is Backlogowanie. It does not
+                        // Besides Nowy, the only handled path is Odlozony. It does not
                         // realise the order now; it stores a deferred report holding every issue
                         // and receipt line.
-                        if (sposobRealizacjiRaportow == SposobRealizacjiRaportow.NowySposob)
+                        if (sposobRealizacjiRaportow == SposobRealizacjiRaportow.Nowy)
                         {                           
                             raportZawierajacyNowylistSkladnikow = RaportySerwis.RealizujZlecenie(raport, true, null, null, argIloscPlan, realizacjaId);
                         }
-                        else if (sposobRealizacjiRaportow == SposobRealizacjiRaportow.Backlogowanie)
+                        else if (sposobRealizacjiRaportow == SposobRealizacjiRaportow.Odlozony)
                         {
                             var odlozonyRaport = RaportySerwis.UtworzOdlozonyRaport(zlecProd, argIloscWykon, argIloscBrak, pracownik,false );
                             odlozonyRaport.CenaPracy = cenaPracy;
@@ -192,7 +191,7 @@ namespace Alrizo
         private WynikWeryfikacjiStanow SprawdzStan(List<ZawDokumentu> zawartoscDokumentuRW, TypyZakonczenia jakKonczyc)
         {
             var data = RaportowaneNaDate;
-            var wynikWeryfikacji = StanySerwis.SprawdzStanRaporty(zawartoscDokumentuRW, zlecProd, jakKonczyc, data);
+            var wynikWeryfikacji = StanySerwis.SprawdzStanRaporty(zawartoscDokumentuRW, zlecProd, jakKonczyc);
             // When stock falls short, the recomputed positions are balanced. If the configuration
             // allows it, reservations are first released from other orders, and after that the
             // stock is checked again.
@@ -206,7 +205,7 @@ namespace Alrizo
                     var windowZwolnij = new UzupelnianieBrakowRezerwacjamiZlecenView(bilansowanie.WypelnioneStanyTowarow.Values.Where(rozszerzony => rozszerzony.Braki > 0).ToList(), zlecProd.Session, zlecProd);
                     if (windowZwolnij.ShowDialog(this) == DialogResult.OK)
                     {
-                        wynikWeryfikacji = StanySerwis.SprawdzStanRaporty(zawartoscDokumentuRW, zlecProd, jakKonczyc, data);
+                        wynikWeryfikacji = StanySerwis.SprawdzStanRaporty(zawartoscDokumentuRW, zlecProd, jakKonczyc);
                         bilansowanie.WypelnioneStanyTowarow = wynikWeryfikacji.WypelnioneStanyTowarow.ToDictionary(t => t.TowarId);
                     }
                 }

@@ -269,7 +269,7 @@ namespace Alrizo.GUI.Forms
                     ZawDok[] data = grupa.ToArray();
 
                     DokumentySerwis.WystawDokumentyDlaZlecenia(TypDokumentu.PW, data, string.Empty, idMagazynu, 0, string.Empty,
-                    string.Empty, zlecenieProdukcyjne.Zlecenie, zlecenieProdukcyjne, spinEditNaIloscProduktu.Value);
+                    string.Empty, zlecenieProdukcyjne.Zlecenie, zlecenieProdukcyjne, spinEditNaIloscProduktu.Value, null);
                 }
 
                 zlecenieProdukcyjne.SaveLastDocs();

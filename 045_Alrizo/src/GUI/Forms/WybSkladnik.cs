@@ -8,6 +8,7 @@ namespace Alrizo.GUI.Forms
     using Baza.Alrizo2.Serwisy;
     using Baza.Serwisy;
     using Baza.Tabele;
+    using Baza.Forms;
     using DevExpress.Data;
     using DevExpress.Data.Filtering;
     using DevExpress.Utils;
@@ -510,7 +511,7 @@ namespace Alrizo.GUI.Forms
             // Captions come from Mag.CechyTwName, and any index past the end of that array keeps
             // its default name. With three names, Cecha1 to Cecha3 are renamed and Cecha4 to
             // Cecha10 keep their defaults.
-            var n = Mag.CechyTwName;
+            var n = Baza.Db.Mag.CechyTwName;
             gridTowView.Columns["Cecha1"].Caption = n.Length < 1 ? "Cecha1" : n[0];
             gridTowView.Columns["Cecha2"].Caption = n.Length < 2 ? "Cecha2" : n[1];
             gridTowView.Columns["Cecha3"].Caption = n.Length < 3 ? "Cecha3" : n[2];

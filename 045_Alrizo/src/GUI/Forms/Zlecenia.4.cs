@@ -347,7 +347,7 @@ namespace Alrizo
                 if (zleceniaGlowne.Count == 1)
                 {
                     var tablicaZlecen = zleceniaGlowne.ToArray();
-                    ZleceniaForms.SklanikiZleceniaWidok styk = new ZleceniaForms.SklanikiZleceniaWidok(tablicaZlecen[0]);
+                    GUI.Forms.ZleceniaForms.SklanikiZleceniaWidok styk = new GUI.Forms.ZleceniaForms.SklanikiZleceniaWidok(tablicaZlecen[0]);
                     styk.ShowDialog(this);
                 }
             }

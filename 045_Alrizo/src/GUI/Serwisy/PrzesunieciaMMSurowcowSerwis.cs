@@ -29,7 +29,7 @@ namespace Alrizo.GUI.Serwisy
             var magazyny = StanySerwis.PobierzMagazyny(); // wszystkie magazyny
             var dictZleceniaPozycjaDokumentuDTO = new Dictionary<XpoZleceniaProdukcyjne, List<PozycjaDokumentuDTO>>();
 
-            List<DatasetMagazyn.MagazynyRow> listaMagazynow = DsMagazyn.Magazyny.ToList();
+            List<DatasetMagazyn.MagazynyRow> listaMagazynow = Baza.Db.Mag.DsMagazyn.Magazyny.ToList();
             foreach (XpoZleceniaProdukcyjne zlec in zleceniaProd)
             {
                 List<XpoZleceniaSkladniki> listaSkladnikow = zlec.KolekcjaSkladnikow;

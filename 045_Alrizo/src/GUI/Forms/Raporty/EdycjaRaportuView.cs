@@ -10,8 +10,8 @@ namespace Alrizo.GUI.Forms.Raporty
 {
     public partial class EdycjaRaportuView : XtraForm
     {
-        private RaportZleceniaProdukcyjnego _raport;
-        public EdycjaRaportuView(RaportZleceniaProdukcyjnego raport)
+        private Alrizo.Baza.Modele.Raporty.RaportZleceniaProdukcyjnego _raport;
+        public EdycjaRaportuView(Alrizo.Baza.Modele.Raporty.RaportZleceniaProdukcyjnego raport)
         {
             InitializeComponent();
 
@@ -41,7 +41,7 @@ namespace Alrizo.GUI.Forms.Raporty
 
         private void simpleButtonBraki_Click(object sender, EventArgs e)
         {
-            var view = new EdycjaZawartosciDokumentuView(_raport.ListaBrakowDoPrzychodowania, Baza.Param.GetMagId(Types.RodzajMagazynu.Brakowy));
+            var view = new EdycjaZawartosciDokumentuView(_raport.ListaBrakowDoPrzychodowania, Baza.Param.GetMagId(Types.RodzajMagazynu.Braki));
             if (view.ShowDialog(this) == DialogResult.OK)
             {
                 // The list is replaced on the report at once, so a later Cancel on this dialog
@@ -52,7 +52,7 @@ namespace Alrizo.GUI.Forms.Raporty
 
         private void simpleButtonOdpady_Click(object sender, EventArgs e)
         {
-            var view = new EdycjaZawartosciDokumentuView(_raport.ListaOdpadowDoPrzychodowania, Baza.Param.GetMagId(Types.RodzajMagazynu.Odpad));
+            var view = new EdycjaZawartosciDokumentuView(_raport.ListaOdpadowDoPrzychodowania, Baza.Param.GetMagId(Types.RodzajMagazynu.Odpady));
             if (view.ShowDialog(this) == DialogResult.OK)
             {
                 _raport.ListaOdpadowDoPrzychodowania = view.ZawartoscDokumentu;

@@ -15,6 +15,7 @@ using Alrizo.Baza.Serwisy;
 using Alrizo.Baza.Tabele;
 using Alrizo.Baza.Tabele.Operacje;
 using Alrizo.Forms;
+using Alrizo.GUI.Forms.Zalaczniki;
 using Alrizo.Types.ModeleV2;
 using System;
 using System.Collections;
@@ -537,7 +538,7 @@ namespace Alrizo.GUI.Forms.Struktura
 					return;
 				}
 
-				var widok = new Alrizo.Forms.Zalaczniki.ZalacznikiWidok();
+				var widok = new Alrizo.GUI.Forms.Zalaczniki.ZalacznikiWidok();
 				var presenter = new ZalacznikiPresenter();
 				widok.Presenter = presenter;
 				presenter.ObiektZZalacznikami = war;

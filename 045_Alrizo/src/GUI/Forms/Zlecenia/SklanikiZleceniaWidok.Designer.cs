@@ -1,4 +1,4 @@
-namespace Alrizo.GUI.Forms.Zlecenia
+namespace Alrizo.GUI.Forms.ZleceniaForms
 {
 	partial class SklanikiZleceniaWidok
 	{

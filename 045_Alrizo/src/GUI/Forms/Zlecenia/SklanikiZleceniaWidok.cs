@@ -6,7 +6,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 
-namespace Alrizo.GUI.Forms.Zlecenia
+namespace Alrizo.GUI.Forms.ZleceniaForms
 {
 	public partial class SklanikiZleceniaWidok : DevExpress.XtraEditors.XtraForm
 	{
