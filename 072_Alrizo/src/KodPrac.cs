@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using DevExpress.XtraReports.UI;
+using Alrizo.UI.Utils.Reports;
 
 namespace Alrizo
 {

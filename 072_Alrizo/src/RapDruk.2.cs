@@ -584,7 +584,7 @@ namespace Alrizo
                                 int numer = 1;
                                 // GetCollSklad returns the component list. When it is null or
                                 // empty, the parent order's list is used instead.
-                                List<XpoZleceniaSkladniki> xzs = z.GetCollSklad();
+                                List<XpoZleceniaSkladniki> xzs = z.GetCollSklad()?.Cast<XpoZleceniaSkladniki>().ToList();
                                 if (xzs != null && xzs.Count > 0)
                                 {
                                     // If any component's notes contain "DRUK" (in any letter

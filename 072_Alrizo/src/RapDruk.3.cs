@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using DevExpress.XtraReports.UI;
 
-using XRDrv = Alrizo.Modul.XRDrv;
 using PLib = Alrizo.Tools;
 
-using MB = Alrizo.UI.StatMag;
 using DB = Alrizo.Baza.Db;
 using Alrizo.UI.Reports;
 using DevExpress.Xpo;

@@ -2,6 +2,7 @@ using DevExpress.Xpo;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraReports.Parameters;
 using DevExpress.XtraReports.UI;
+using Alrizo.UI.Utils.Reports;
 using Alrizo.Baza.Tabele;
 using Alrizo.Baza.Tabele.Operacje;
 using Alrizo.UI.Logika;
@@ -52,7 +53,7 @@ namespace Alrizo
                     MagazynNazwa = Alrizo.Baza.Db.Mag.DsMagazyn.Magazyny.FirstOrDefault(m => m.ID == w.Produkt.MagazynId).Nazwa,
                     MagazynSymbol = Alrizo.Baza.Db.Mag.DsMagazyn.Magazyny.FirstOrDefault(m => m.ID == w.Produkt.MagazynId).Symbol,
                     NazwaSkladnika = w.Produkt.Nazwa,
-                    NormaNaGodzine = (decimal?)w.Produkt.NormaNaGodzine,
+                    NormaNaGodzine = w.Produkt.NormaNaGodzine,
                     Notatki = w.Produkt.Notatki,
                     NrRysunku = w.Produkt.NrRysunku,
                     Opis = w.Opis,
@@ -122,7 +123,7 @@ namespace Alrizo
                             MagazynNazwa = Alrizo.Baza.Db.Mag.DsMagazyn.Magazyny.FirstOrDefault(m => m.ID == skladnik.Skladnik.MagazynId).Nazwa,
                             MagazynSymbol = Alrizo.Baza.Db.Mag.DsMagazyn.Magazyny.FirstOrDefault(m => m.ID == skladnik.Skladnik.MagazynId).Symbol,
                             NazwaSkladnika = skladnik.Skladnik.Nazwa,
-                            NormaNaGodzine = (decimal?)skladnik.Skladnik.NormaNaGodzine,
+                            NormaNaGodzine = skladnik.Skladnik.NormaNaGodzine,
                             Notatki = skladnik.Skladnik.Notatki,
                             NrRysunku = skladnik.Skladnik.NrRysunku,
                             Opis = skladnik.Opis,
@@ -215,7 +216,7 @@ namespace Alrizo
                     ListaSkladnikow = listaSkladnikow != null ? (from o in listaSkladnikow from s in o.SkladnikiPodrzedne select s).ToList<SkladnikZleceniaProdukcyjnegoRaport>() : null,
                     NazwaProduktu = w.Produkt.Nazwa,
                     NazwaWariantu = w.Nazwa,
-                    NormaNaGodzine = (decimal?)w.Produkt.NormaNaGodzine,
+                    NormaNaGodzine = w.Produkt.NormaNaGodzine,
                     Notatki = w.Produkt.Notatki,
                     NumerZamowienia = "ZK X/" + DateTime.Now.ToString("yyyy"),
                     NumerZamowieniaOryginalny = "",
@@ -328,7 +329,7 @@ namespace Alrizo
                             NazwaProduktu = w.Produkt.Nazwa,
                             NazwaWydzialu = w.Produkt.Wydzial.Nazwa,
                             NazwiskoPrzypisanegoPracownika = "Przykładowy_Pracownik",
-                            NormaNaGodzine = (decimal?)w.Produkt.NormaNaGodzine,
+                            NormaNaGodzine = w.Produkt.NormaNaGodzine,
                             Notatki = "",
                             NumerPartii = "123456",
                             NumerZlecenia = "X/" + DateTime.Now.ToString("yy") + "/XXXX",

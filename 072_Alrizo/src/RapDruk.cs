@@ -87,7 +87,7 @@ namespace Alrizo
 
 			// Print configuration is loaded after the cards are built, using the order's Zlecenie
 			// and only for the single-order path; the multi-order overloads never call it.
-			Utils.Reports.ReportsConfiguration.ZaladujKonfiguracjeWydruku(argZlec.Zlecenie, report);
+			UI.Utils.Reports.ReportsConfiguration.ZaladujKonfiguracjeWydruku(argZlec.Zlecenie, report);
 			return report;
 		}
 		#endregion

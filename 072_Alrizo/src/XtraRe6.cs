@@ -1,4 +1,5 @@
 using DevExpress.XtraReports.UI;
+using Alrizo.UI.Utils.Reports;
 using Alrizo.Baza;
 using System.ComponentModel;
 using System.Drawing;

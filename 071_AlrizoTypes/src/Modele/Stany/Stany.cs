@@ -15,8 +15,8 @@ namespace Alrizo.Types.Modele.Stany
 
         /// <summary>
         /// From a row of the warehouse system's delivery query (columns IdDostawy, IdTowaru,
-        /// IdMagazynu, NrDokumentu, KodDostawy, DataDostawy, TerminPrzydatnosci, IloscNaMag,
-        /// Pozostalo); a missing column or NULL leaves the default.
+        /// IdMagazynu, NrDokumentu, SymbolKontrahent, KodDostawy, DataDostawy, TerminPrzydatnosci,
+        /// IloscNaMag, Pozostalo); a missing column or NULL leaves the default.
         /// </summary>
         public Dostawa(DataRow wiersz)
         {
@@ -24,6 +24,7 @@ namespace Alrizo.Types.Modele.Stany
             IdMagazynoweTowaru = WierszDanych.Int(wiersz, "IdTowaru");
             IdMagazynu = WierszDanych.Int(wiersz, "IdMagazynu");
             NrDokumentu = WierszDanych.Tekst(wiersz, "NrDokumentu");
+            Kontrahent = WierszDanych.Tekst(wiersz, "SymbolKontrahent");
             KodDostawy = WierszDanych.Tekst(wiersz, "KodDostawy");
             DataDostawy = WierszDanych.Data(wiersz, "DataDostawy");
             TerminPrzydatnosci = WierszDanych.Data(wiersz, "TerminPrzydatnosci");
@@ -36,6 +37,10 @@ namespace Alrizo.Types.Modele.Stany
         public int IdMagazynu { get; set; }
         public string KodDostawy { get; set; }
         public string NrDokumentu { get; set; }
+        /// <summary>
+        /// Symbol of the contractor on the delivery's document.
+        /// </summary>
+        public string Kontrahent { get; set; }
         public DateTime? DataDostawy { get; set; }
         public DateTime? TerminPrzydatnosci { get; set; }
         public decimal Ilosc { get; set; }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using DevExpress.XtraReports.UI;
+using Alrizo.UI.Utils.Reports;
 
 namespace Alrizo.UI.Reports
 {

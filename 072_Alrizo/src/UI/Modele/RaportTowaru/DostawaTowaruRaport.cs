@@ -30,7 +30,7 @@ namespace Alrizo.UI.Modele.RaportTowaru
             KodDostawy = dostawa.KodDostawy;
             NrDokumentu = dostawa.NrDokumentu;
             Kontrahent = dostawa.Kontrahent;
-            DataDostawy = dostawa.DataDostawy;
+            DataDostawy = dostawa.DataDostawy.GetValueOrDefault();
             // TerminPlatnosci is filled from the source's TerminPrzydatnosci field.
             TerminPlatnosci = dostawa.TerminPrzydatnosci;
         }

@@ -1,0 +1,36 @@
+using DevExpress.XtraReports.UI;
+using Alrizo.UI.Reports;
+
+namespace Alrizo
+{
+    /// <summary>
+    /// Order printout "Wzór12" that RapDruk fills from DsRapZlecenia: orders, components.
+    /// The header fields are set by the print code.
+    /// </summary>
+    public class XtraRe12 : XtraReport
+    {
+        public DsRapZlecenia dsRapZlec;
+        public XRBarCode xrBarCode;
+        public XRLabel xrLaNrZlecenia;
+        public XRLabel xrLaData;
+        public XRLabel xrLaNazwaPro;
+        public XRLabel xrLaKodKh;
+        public XRLabel xrLaDataWy;
+        public XRLabel xrLaUwagi;
+        private readonly UkladKartyZlecenia uklad;
+
+        public XtraRe12()
+        {
+            uklad = new UkladKartyZlecenia(this, "Wzór12");
+            xrBarCode = uklad.DodajKodKreskowy();
+            xrLaNrZlecenia = uklad.DodajPole("Zlecenie produkcyjne nr:");
+            xrLaData = uklad.DodajPole("Data wydruku zlecenia:");
+            xrLaNazwaPro = uklad.DodajPole("Produkt:");
+            xrLaKodKh = uklad.DodajPole("Kontrahent:");
+            xrLaDataWy = uklad.DodajPole("Data wysyłki:");
+            xrLaUwagi = uklad.DodajPole("Uwagi:");
+            uklad.DodajKolumnyZlecen("Nazwa", "Wykonawca", "Produkt", "Ilosc", "DataZak", "Status", "Opis");
+            uklad.DodajPodraport("Zlecenia.Skladniki_Zlecenia", "Lp", "Nazwa", "Kod", "Jm", "Uwagi", "Ilosc");
+        }
+    }
+}

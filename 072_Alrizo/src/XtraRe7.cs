@@ -1,0 +1,34 @@
+using DevExpress.XtraReports.UI;
+using Alrizo.UI.Reports;
+
+namespace Alrizo
+{
+    /// <summary>
+    /// Order printout "Wzór7" that RapDruk fills from DsRapZlecenia: orders, components.
+    /// The header fields are set by the print code.
+    /// </summary>
+    public class XtraRe7 : XtraReport
+    {
+        public DsRapZlecenia dsRapZlec;
+        public XRLabel xrNazwaFirmy;
+        public XRLabel xrLaData;
+        public XRLabel xrLaNazwaDz;
+        public XRLabel xrLaNazwaMe;
+        public XRLabel xrLaOpisMe;
+        public XRLabel xrLaDataWy;
+        private readonly UkladKartyZlecenia uklad;
+
+        public XtraRe7()
+        {
+            uklad = new UkladKartyZlecenia(this, "Wzór7");
+            xrNazwaFirmy = uklad.DodajPole("Firma:");
+            xrLaData = uklad.DodajPole("Data wydruku zlecenia:");
+            xrLaNazwaDz = uklad.DodajPole("Dział:");
+            xrLaNazwaMe = uklad.DodajPole("Nazwa produktu:");
+            xrLaOpisMe = uklad.DodajPole("Opis produktu:");
+            xrLaDataWy = uklad.DodajPole("Data wysyłki:");
+            uklad.DodajKolumnyZlecen("Nazwa", "Produkt", "Wykonawca", "Ilosc", "DataZak", "Status", "Opis");
+            uklad.DodajPodraport("Zlecenia.Skladniki_Zlecenia", "Lp", "Nazwa", "Uwagi", "Ilosc");
+        }
+    }
+}
