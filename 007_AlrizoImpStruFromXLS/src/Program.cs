@@ -21,9 +21,19 @@ internal static class Program
     {
         Application.EnableVisualStyles();
         Application.SetCompatibleTextRenderingDefault(false);
-        // The import works through Db.Mag and XPO's default session: open them as the desktop program does.
-        Db.Init(0, false, true);
-        if (!Db.Login(false, System.Configuration.ConfigurationManager.AppSettings["operatorNazwa"], System.Configuration.ConfigurationManager.AppSettings["operatorHaslo"])) return;
+        // The import works through Db.Mag and XPO's default session: open them as the desktop program does
+        // (the warehouse module comes from the plug-in configuration; a failure ends with its message).
+        try
+        {
+            Db.Init(0, false, true);
+            new Alrizo.PluginManagement.Services.IocSystemConfigurationService().ConfigureObjectFactory("Alrizo");
+            if (!Db.Login(false, System.Configuration.ConfigurationManager.AppSettings["operatorNazwa"], System.Configuration.ConfigurationManager.AppSettings["operatorHaslo"])) return;
+        }
+        catch (Exception ex)
+        {
+            XtraMessageBox.Show(ex.Message);
+            return;
+        }
         Application.Run(new MainForm());
     }
 }
