@@ -132,7 +132,7 @@ namespace Alrizo.Task.Execution
 
         /// <summary>
         /// Registers in the scope just below the current one when scopes are pushed, so it survives
-        /// the next Pop; RegisterGlobal twice for a type throws.
+        /// the next Pop; RegisterGlobal twice for a type keeps both as default registrations.
         /// </summary>
         public static void RegisterGlobal<TService>(TService instance)
         {

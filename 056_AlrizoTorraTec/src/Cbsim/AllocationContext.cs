@@ -8,7 +8,6 @@ using Alrizo.Distributions;
 using Alrizo.DataActions;
 using Alrizo.ObjectExpressions;
 using Alrizo.Simulation.Engine;
-using Alrizo.TorraTec.Algorithms;
 using Alrizo.TorraTec.DataModel;
 using Alrizo.TorraTec.Simulation;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using Alrizo.Task.Execution;
-using Alrizo.Task.Execution.Modeling;
 using Alrizo.Simulation.Engine;
 using Alrizo.TorraTec.Simulation;
 using Alrizo.Common;
@@ -73,7 +72,7 @@ namespace Alrizo.TorraTec.Cbsim
             var now = this.solver.Now;
             // Agents see atBegin only on the step whose time equals the solver start time, which
             // is when OnStartAgent runs.
-            var atBegin = now == this.solver.StartTime;
+            var atBegin = now == this.solver.Engine.StartTime;
 
             var rungroups = new Dictionary<string, List<CbsAgent>>();
 

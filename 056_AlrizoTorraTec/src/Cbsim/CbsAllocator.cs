@@ -30,7 +30,7 @@ namespace Alrizo.TorraTec.Cbsim
         /// refreshed when buckets are later dropped from the working list.
         /// </summary>
         private Dictionary<CbsPlan, List<CbsBucket>> loadables = new Dictionary<CbsPlan, List<CbsBucket>>();
-        private Dictionary<string, ICbsBatch> batchGroups;
+        private Dictionary<string, CbsBatchGroup> batchGroups;
         /// <summary>
         /// When set, batches are handled through CbsBatchGroup entries keyed by their group key,
         /// and batchGroups mirrors the groups currently in the batch list.
@@ -41,7 +41,7 @@ namespace Alrizo.TorraTec.Cbsim
         private bool UseOnlyInteger { get { return Alrizo.TorraTec.Cbsim.CbsConfiguration.Instance.UseOnlyInteger; } }
         public CbsLine Line { get { return line; } }
         public CbsBucketStep BucketStep { get { return group; } }
-        public Dictionary<string, ICbsBatch> BatchGroups { get { return batchGroups; } }
+        public Dictionary<string, CbsBatchGroup> BatchGroups { get { return batchGroups; } }
         public List<ICbsBatch> Batches { get { return batches; } }
         public List<string> RegroupKeys { get { return regroupKeys; } }
         public bool IsRegrouping { get; private set; }
@@ -65,7 +65,7 @@ namespace Alrizo.TorraTec.Cbsim
 
             this.groupAddingBatch = group.GroupAddingBatch;
             if (groupAddingBatch)
-                this.batchGroups = new Dictionary<string, ICbsBatch>();
+                this.batchGroups = new Dictionary<string, CbsBatchGroup>();
             this.control = CbsControl.Instance;
             this.batchControl = CbsBatchControl.Instance;
             this.bucketControl = CbsBucketControl.Instance;
@@ -75,7 +75,7 @@ namespace Alrizo.TorraTec.Cbsim
             // The horizon is one bucket cycle, so nextDt marks the end of this step. Batches that
             // arrive at or after nextDt are left for the next step.
             this.horizon = CbsControl.GetBucketCycleTime(this.nowDt);
-            this.nextDt = this.nowDt + this.horizon;
+            this.nextDt = this.nowDt + (TimeSpan)this.horizon;
             // batchMinTime starts at the end of the step and is lowered to the earliest arrival or
             // move time seen during allocation. Fix then advances idle buckets to that time.
             this.batchMinTime = this.nextDt;
@@ -118,7 +118,7 @@ namespace Alrizo.TorraTec.Cbsim
                     if(item is CbsBatchGroup)
                     {
                         var batchGroup = item as CbsBatchGroup;
-                        batchGroups.Add(batchGroup.GroupKey, item);
+                        batchGroups.Add(batchGroup.GroupKey, batchGroup);
                         // Group allocation state is reset so that totals from an earlier step do
                         // not carry over.
                         batchGroup.ResetAllocation();
@@ -1002,7 +1002,7 @@ namespace Alrizo.TorraTec.Cbsim
                     setupEndTime = bucket.CurrentTime + bucket.ReserveInfo.RemainSetupTime;
                 }
                 else
-                    allocWithSetup = control.NeedsTobeSetup(this, bucket, batch, now, out setupEndTime);
+                    allocWithSetup = control.NeedsTobeSetup(this, bucket, batch, now, ref setupEndTime);
 
                 if (setupEndTime < availTime)
                     setupEndTime = availTime;
@@ -1029,7 +1029,7 @@ namespace Alrizo.TorraTec.Cbsim
                 var moveImpedance = default(IEnumerable<ICbsConstraint>);
                 // When a move constraint blocks the batch, its next possible move time can lower
                 // batchMinTime, so Fix advances the buckets to that time.
-                if (!cm.CanMove(batch, ref q, now, bucket, ref moveTime, ref limit, out moveImpedance)
+                if (!cm.CanMove(batch, ref q, now, bucket, ref moveTime, ref limit, ref moveImpedance)
                     || q <= MinimumAllocationQuantity)
                 {
                     if (moveTime.HasValue && this.batchMinTime > moveTime.Value)

@@ -382,7 +382,7 @@ namespace Alrizo.TorraTec.Cbsim
             if (InitialStep != null)
                 return InitialStep;
 
-            return (CbsStep)Steps.First;
+            return (CbsStep)Steps.FirstOrDefault();
         }
 
         /// <summary>

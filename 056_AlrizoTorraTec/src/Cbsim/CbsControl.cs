@@ -72,7 +72,7 @@ namespace Alrizo.TorraTec.Cbsim
         {
             // Start of the next cycle after the one containing now. Example: now 10:20 with a
             // 60-minute horizon gives 10:00 + 60 = 11:00.
-            DateTime nextStartTime = DateUtility.GetStartTimeOfInterval(now, horizon) + horizon;
+            DateTime nextStartTime = DateUtility.GetStartTimeOfInterval(now, (TimeSpan)horizon) + (TimeSpan)horizon;
             DateTime nextWorkingTime = FactoryConfiguration.Current.GetWorkCalendar().NextWorkingTime(nextStartTime);
             if (nextStartTime != nextWorkingTime)
             {
@@ -81,12 +81,12 @@ namespace Alrizo.TorraTec.Cbsim
                 // horizons up to the first cycle boundary at or after the next working time.
                 while (searchingStartTime < nextWorkingTime)
                 {
-                    searchingStartTime += horizon;
+                    searchingStartTime += (TimeSpan)horizon;
                 }
                 // Then step back one horizon, so the result is the boundary at or before the
                 // working time and keeps the cycle grid. Example: start 11:00, working time 13:30,
                 // 60-minute horizon gives a search ending at 14:00 and a result of 13:00.
-                nextStartTime = searchingStartTime - horizon;
+                nextStartTime = searchingStartTime - (TimeSpan)horizon;
             }
 
             return nextStartTime;

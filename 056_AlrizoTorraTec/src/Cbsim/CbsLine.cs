@@ -1,8 +1,6 @@
 using Alrizo.Simulation.Engine;
 using Alrizo.Task.Execution;
-using Alrizo.Task.Execution.Modeling;
 using Alrizo.TorraTec.DataModel;
-using Alrizo.TorraTec.SchedulingRule;
 using Alrizo.Extensions;
 using System;
 using System.Collections.Generic;

@@ -1,15 +1,9 @@
 using System;
-using Alrizo.Task.Execution.JSInterop;
 using Alrizo.Task.Execution;
 using System.Diagnostics;
-using Alrizo.Task.Execution.Modeling;
 using Alrizo.Data.Entity;
 using Alrizo.Simulation.Engine;
-using Alrizo.Task.Execution.CompilerExtensions;
 using Alrizo.TorraTec.Simulation;
-using Alrizo.TorraTec.Cbsim.DataModel;
-using Alrizo.TorraTec.Simulation.Modeling;
-using Alrizo.TorraTec.Cbsim.Allocators;
 
 namespace Alrizo.TorraTec.Cbsim
 {

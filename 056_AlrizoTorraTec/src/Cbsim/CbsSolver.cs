@@ -1,11 +1,7 @@
 using Alrizo.Simulation.Engine;
 using Alrizo.Task.Execution;
-using Alrizo.Task.Execution.Modeling;
 using Alrizo.TorraTec.TimeLibrary;
 using Alrizo.TorraTec.Simulation;
-using Alrizo.TorraTec.Cbsim.Extensions;
-using Alrizo.TorraTec.Cbsim.DataModel;
-using Alrizo.TorraTec.SchedulingRule.DataModel;
 
 using Alrizo.Extensions;
 
@@ -28,7 +24,7 @@ namespace Alrizo.TorraTec.Cbsim
         {
             // Cached after the first lookup. The constructor also sets it, so the most recently
             // constructed solver is returned.
-            get { return _instance ?? (_instance = ServiceLocator.Resolve<CbsSolver>(throwOnNotResolved: false)); }
+            get { return _instance ?? (_instance = ServiceLocator.Resolve<CbsSolver>(force: false)); }
         }
 
         public CbsModule Module { get; private set; }
@@ -221,16 +217,16 @@ namespace Alrizo.TorraTec.Cbsim
             if (lineList.Count > 1 && CbsConfiguration.Instance.EnableThreadedLineAllocation == true)
             {
                 int count = 0;
-                var tasks = new Task[lineList.Count];
+                var tasks = new System.Threading.Tasks.Task[lineList.Count];
 
                 foreach (var line in lineList)
                 {
                     // The foreach variable is fresh per iteration, so each task gets its own line.
-                    tasks[count] = new Task(() => action(line));
+                    tasks[count] = new System.Threading.Tasks.Task(() => action(line));
                     tasks[count++].Start();
                 }
 
-                Task.WaitAll(tasks);
+                System.Threading.Tasks.Task.WaitAll(tasks);
             }
             else
             {

@@ -1,4 +1,3 @@
-using Alrizo.TorraTec.Cbsim.Extensions;
 using Alrizo.TorraTec.DataModel;
 using System.Collections.Generic;
 

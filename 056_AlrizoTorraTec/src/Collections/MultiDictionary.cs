@@ -48,6 +48,12 @@ namespace Alrizo.Collections
             values.Add(value);
         }
 
+        public void AddMany(TKey key, IEnumerable<TValue> values)
+        {
+            foreach (var value in values)
+                Add(key, value);
+        }
+
         public bool Remove(TKey key, TValue value)
         {
             ICollection<TValue> values;

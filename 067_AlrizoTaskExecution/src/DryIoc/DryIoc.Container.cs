@@ -18,12 +18,25 @@ namespace DryIoc
         public ContainerException(string message) : base(message) { }
     }
 
-    /// <summary>Key under which a registration without a service key is kept.</summary>
+    /// <summary>Key under which a registration without a service key is kept: each further registration
+    /// without a key is kept beside the earlier ones under the next key, in registration order.</summary>
     public sealed class DefaultKey
     {
-        public static readonly DefaultKey Value = new DefaultKey();
-        private DefaultKey() { }
-        public override string ToString() => "DefaultKey";
+        private static readonly List<DefaultKey> _pool = new List<DefaultKey>();
+        public static readonly DefaultKey Value = Of(0);
+        public readonly int RegistrationOrder;
+        private DefaultKey(int registrationOrder) { RegistrationOrder = registrationOrder; }
+        public DefaultKey Next() => Of(RegistrationOrder + 1);
+        private static DefaultKey Of(int registrationOrder)
+        {
+            lock (_pool)
+            {
+                while (_pool.Count <= registrationOrder)
+                    _pool.Add(new DefaultKey(_pool.Count));
+                return _pool[registrationOrder];
+            }
+        }
+        public override string ToString() => "DefaultKey#" + RegistrationOrder;
     }
 
     public sealed class KV<K, V>
@@ -425,6 +438,8 @@ namespace DryIoc
         public Scope SingletonScope { get; }
 
         private static object NormalizeKey(object serviceKey) => serviceKey ?? DefaultKey.Value;
+        /// <summary>Stands for "no key" in the resolve cache, apart from the first default key.</summary>
+        private static readonly object NoKey = new object();
 
         #region IRegistrator
 
@@ -441,6 +456,25 @@ namespace DryIoc
                     _registry[factory.FactoryType] = byType = new Dictionary<Type, List<KV<object, Factory>>>();
                 if (!byType.TryGetValue(serviceType, out var list))
                     byType[serviceType] = list = new List<KV<object, Factory>>();
+                if (serviceKey == null)
+                {
+                    // Without a key only Keep and Update look at an earlier default (the last one); otherwise
+                    // the registration is added as one more default.
+                    var last = list.FindLastIndex(kv => kv.Key is DefaultKey);
+                    if (last >= 0)
+                    {
+                        if (ifAlreadyRegistered == IfAlreadyRegistered.KeepRegistered)
+                            return;
+                        if (ifAlreadyRegistered == IfAlreadyRegistered.UpdateRegistered)
+                            list[last] = new KV<object, Factory>(list[last].Key, factory);
+                        else
+                            list.Add(new KV<object, Factory>(list.Where(kv => kv.Key is DefaultKey).Select(kv => (DefaultKey)kv.Key).OrderBy(k => k.RegistrationOrder).Last().Next(), factory));
+                    }
+                    else
+                        list.Add(new KV<object, Factory>(key, factory));
+                    ClearCaches();
+                    return;
+                }
                 var index = list.FindIndex(kv => Equals(kv.Key, key));
                 if (index >= 0)
                 {
@@ -470,7 +504,7 @@ namespace DryIoc
             {
                 return _registry.TryGetValue(factoryType, out var byType)
                     && byType.TryGetValue(serviceType, out var list)
-                    && list.Any(kv => Equals(kv.Key, key) && (condition == null || condition(kv.Value)));
+                    && list.Any(kv => (serviceKey == null ? kv.Key is DefaultKey : Equals(kv.Key, key)) && (condition == null || condition(kv.Value)));
             }
         }
 
@@ -481,7 +515,8 @@ namespace DryIoc
             {
                 if (_registry.TryGetValue(factoryType, out var byType) && byType.TryGetValue(serviceType, out var list))
                 {
-                    list.RemoveAll(kv => Equals(kv.Key, key) && (condition == null || condition(kv.Value)));
+                    // Without a key every registration of the type goes.
+                    list.RemoveAll(kv => (serviceKey == null || Equals(kv.Key, key)) && (condition == null || condition(kv.Value)));
                     if (list.Count == 0)
                         byType.Remove(serviceType);
                 }
@@ -505,7 +540,7 @@ namespace DryIoc
         {
             if (serviceType == null) throw new ArgumentNullException(nameof(serviceType));
             ThrowIfDisposed();
-            var cacheKey = Tuple.Create(serviceType, NormalizeKey(serviceKey));
+            var cacheKey = Tuple.Create(serviceType, serviceKey ?? NoKey);
             FactoryDelegate compiled;
             lock (_sync)
                 _compiled.TryGetValue(cacheKey, out compiled);
@@ -569,7 +604,15 @@ namespace DryIoc
             lock (_sync)
             {
                 if (_registry.TryGetValue(FactoryType.Service, out var byType) && byType.TryGetValue(serviceType, out var list))
-                    return list.FirstOrDefault(kv => Equals(kv.Key, key))?.Value;
+                {
+                    if (serviceKey != null)
+                        return list.FirstOrDefault(kv => Equals(kv.Key, key))?.Value;
+                    var defaults = list.Where(kv => kv.Key is DefaultKey).ToArray();
+                    if (defaults.Length > 1)
+                        throw new ContainerException("Expecting single default registration of " + serviceType + " but found many: "
+                            + string.Join(", ", defaults.Select(kv => kv.Key.ToString())) + ".");
+                    return defaults.FirstOrDefault()?.Value;
+                }
             }
             return null;
         }

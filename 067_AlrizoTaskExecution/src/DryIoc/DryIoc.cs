@@ -37,7 +37,8 @@ namespace DryIoc
     {
         /// <summary>
         /// IfAlreadyRegistered decides whether a second registration with the same type and key
-        /// throws, is ignored, or replaces the first.
+        /// throws, is ignored, or replaces the first; without a key, ThrowIfDuplicateKey keeps both
+        /// as default registrations.
         /// </summary>
         void Register(Factory factory, Type serviceType, object serviceKey, IfAlreadyRegistered ifAlreadyRegistered);
         /// <summary>

@@ -79,10 +79,10 @@ namespace Alrizo.Tests.TaskExecution
         }
 
         [Fact]
-        public void InstanceRegisteredTwiceIsRefused()
+        public void InstanceRegisteredTwiceUnderOneNameIsRefused()
         {
-            ServiceLocator.RegisterInstance<IGreeter>(new PlainGreeter());
-            Assert.ThrowsAny<InvalidOperationException>(() => ServiceLocator.RegisterInstance<IGreeter>(new LoudGreeter()));
+            ServiceLocator.RegisterInstance<IGreeter>(new PlainGreeter(), "greeter");
+            Assert.ThrowsAny<InvalidOperationException>(() => ServiceLocator.RegisterInstance<IGreeter>(new LoudGreeter(), "greeter"));
         }
 
         [Fact]
