@@ -32,6 +32,7 @@ namespace Alrizo.Tests.Desktop
             // the embedded resources hold no data, so the form opens with the default icon
             // the window reads the operator's settings, so an operator stands logged in (as Db.Login leaves it)
             var mag = typeof(Db).GetProperty("Mag");
+            var poprzedni = mag.GetValue(null);
             mag.SetValue(null, new Magazyn { Operator = "test" });
             try
             {
@@ -46,7 +47,7 @@ namespace Alrizo.Tests.Desktop
             }
             finally
             {
-                mag.SetValue(null, null);
+                mag.SetValue(null, poprzedni);
             }
         }
     }
