@@ -18,7 +18,7 @@ namespace Alrizo.Baza.Serwisy
     /// Services for product variants: building from configured defaults, copying structures and
     /// operations, archiving on edits, cycle detection, price precision and document lines.
     /// </summary>
-    public class TowarySerwis
+    public partial class TowarySerwis
     {
         public static Logger Logger = new Logger("TowarySerwis");
 

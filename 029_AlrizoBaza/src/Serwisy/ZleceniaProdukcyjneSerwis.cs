@@ -156,5 +156,31 @@ namespace Alrizo.Baza.Serwisy
             }
             argZlecProd.Save();
         }
+
+        /// <summary>
+        /// Wystawia w systemie magazynowym dokument do zlecenia produkcyjnego (RW z magazynu
+        /// magWejsciowyId, MM z niego do magDelId) z pozycji zlozenie, z opisem, uwagami i pracownikiem,
+        /// który odebrał towar; dokument zapisuje się przy zleceniu produkcyjnym.
+        /// </summary>
+        public static XpoDokumenty WystawDokumentDlaZlecenia(TypDokumentu typ, XpoZleceniaProdukcyjne zlProd, ZawDok[] zlozenie, string uwagi, int magWejsciowyId, int magDelId, string opis, int? odebral)
+        {
+            var epilog = DokumentySerwis.ZwrocEpilogDokumentu();
+            epilog.Zlecenie = zlProd.Zlecenie;
+            epilog.ZlecenieProd = zlProd;
+            epilog.TypDokumentu = typ;
+
+            int dokId;
+            string dokNr;
+            decimal wartosc, koszt;
+            Db.Mag.PutDok(Param.GetMainTypDokumentu(typ).Trim(), string.Empty, new List<int>(), magWejsciowyId, ref zlozenie, opis ?? string.Empty,
+                out dokId, out dokNr, out wartosc, out koszt, string.Empty, magDelId, false, epilog, idPracownikaOdbiorcy: odebral);
+            if (!string.IsNullOrEmpty(uwagi))
+                Db.Mag.UstawWartoscPolaDokumentu(dokId, "Uwagi", dokNr, uwagi);
+
+            var dokument = new XpoDokumenty(zlProd.Session) { Typ = typ, Zrodlo = ZrodloDokumentu.AlrizoERP, Numer = dokNr, DokId = dokId, ZlecProd = zlProd };
+            zlProd.Dokumenty.Add(dokument);
+            dokument.Save();
+            return dokument;
+        }
     }
 }

@@ -47,11 +47,23 @@ namespace Alrizo.Baza.Tabele
         /// <summary>Poziom zlecenia (1 - zlecenie główne).</summary>
         public int Poziom { get; set; } = 1;
 
+        /// <summary>Oid zlecenia nadrzędnego dla zlecenia poziomu wyższego niż 1 (0 - brak).</summary>
+        public int ParentId { get; set; }
+
         /// <summary>Pełny numer zlecenia (typ/rok/numer).</summary>
         [NonPersistent]
         public string Numer
         {
             get { return ZleceniaSerwis.WyliczNumerZlecenia(this); }
+        }
+
+        /// <summary>
+        /// Po zmianie długości numeru w konfiguracji: numery zleceń dopełniają Nr zerami do długości
+        /// z ustawień globalnych (Db.Global.DlugoscNumeruZlecenia), które są tu wczytywane na nowo.
+        /// </summary>
+        public static void SetDlugoscNumeru()
+        {
+            Db.Global.Zaladuj();
         }
 
         public XpoTowary ProduktGlowny { get; set; }
@@ -131,6 +143,10 @@ namespace Alrizo.Baza.Tabele
 
         [Size(50)]
         public string NumerZamowieniaOryg { get; set; }
+
+        /// <summary>Numer dodatkowy zlecenia; gdy jest, wydruki zleceń pokazują go zamiast numeru.</summary>
+        [Size(50)]
+        public string DodatkowyNumer { get; set; }
 
         [Size(10)]
         public string TypDokumentuZamowienia { get; set; }

@@ -63,8 +63,9 @@ namespace Alrizo.Types.Fabryka.FabrykaObiektow
         }
 
         /// <summary>
-        /// All Get methods swallow exceptions into the log; callers must expect null, default(T) or
-        /// an empty list instead, unless raiseErrorWhenNotFound asks for the error.
+        /// All Get methods swallow exceptions; callers must expect null, default(T) or an empty list
+        /// instead (every caller checks for it, also those passing true). raiseErrorWhenNotFound
+        /// says whether a missing instance is reported as an error in the log.
         /// </summary>
         public object GetInstance(Type type, bool raiseErrorWhenNotFound = false)
         {
@@ -103,16 +104,16 @@ namespace Alrizo.Types.Fabryka.FabrykaObiektow
                 if (_service == null)
                     throw new InvalidOperationException("Nie skonfigurowano fabryki obiektów, nie znaleziono: " + nazwa);
                 returnValue = rozwiaz();
+                if (returnValue == null)
+                    throw new InvalidOperationException("Nie znaleziono obiektu: " + nazwa);
             }
             catch (Exception e)
             {
                 if (raiseErrorWhenNotFound)
-                    throw;
-                logger.Error(e.ToString());
+                    logger.Error(e.ToString());
+                else
+                    logger.Trace(e.Message);
             }
-
-            if (returnValue == null && raiseErrorWhenNotFound)
-                throw new InvalidOperationException("Nie znaleziono obiektu: " + nazwa);
 
             return returnValue;
         }

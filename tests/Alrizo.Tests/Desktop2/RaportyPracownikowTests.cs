@@ -51,7 +51,7 @@ namespace Alrizo.Tests.Desktop2
             }
         }
 
-        [Fact(Skip = "czeka na zasoby 029 (Alrizo.Baza.Properties.Resources, ikony FormLay): bez nich okno z FormLay się nie tworzy")]
+        [Fact]
         public void RaportyPracownikowPokazujaPoprawneRaportyZOkresuAPoprawkaTrafiaDoRaportu()
         {
             MyMsgBox.CzyWyswietlac = false;

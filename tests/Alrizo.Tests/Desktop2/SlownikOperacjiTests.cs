@@ -18,7 +18,7 @@ namespace Alrizo.Tests.Desktop2
             return (T)obiekt.GetType().GetField(nazwa, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(obiekt);
         }
 
-        [Fact(Skip = "czeka na zasoby 029 (Alrizo.Baza.Properties.Resources, ikony FormLay): bez nich okno z FormLay się nie tworzy")]
+        [Fact]
         public void OknoEdycjiOperacjiPrzepisujePoprawkeDoOperacji()
         {
             MyMsgBox.CzyWyswietlac = false;

@@ -20,7 +20,7 @@ namespace Alrizo.Tests.Desktop2
             MyMsgBox.CzyWyswietlac = false;
         }
 
-        [Fact(Skip = "czeka na zasoby 029 (Alrizo.Baza.Properties.Resources, ikony FormLay): bez nich okno z FormLay się nie tworzy")]
+        [Fact(Skip = "czeka na 045: okno tworzy się już z zasobami 029, ale po DodajZalacznik widok.WybranyZalacznik jest null (setter zaznacza wiersz przez SelectRow, getter czyta FocusedRowHandle)")]
         public void ZalacznikDodanyDoZleceniaZapisujeSieZKategoria()
         {
             var plik = Path.GetTempFileName();

@@ -28,13 +28,13 @@ namespace Alrizo.Tests.Types
         }
 
         [Fact]
-        public void BezKonteneraNicNieZnajdujeAlboZglaszaBladNaZadanie()
+        public void BezKonteneraNicNieZnajdujeINigdyNieRzucaWyjatku()
         {
             FabrykaObiektow.UstawKontener(null);
 
             Assert.Null(Fabryka.GetInstance<IRozszerzenie>(false));
             Assert.Empty(FabrykaObiektow.Fabryka.GetAllInstances<IRozszerzenie>(false));
-            Assert.Throws<InvalidOperationException>(() => FabrykaObiektow.Fabryka.GetInstance<IRozszerzenie>(raiseErrorWhenNotFound: true));
+            Assert.Null(FabrykaObiektow.Fabryka.GetInstance<IRozszerzenie>(raiseErrorWhenNotFound: true));
         }
 
         [Fact]
@@ -45,7 +45,7 @@ namespace Alrizo.Tests.Types
             Assert.IsType<Rozszerzenie>(FabrykaObiektow.Fabryka.GetInstance<IRozszerzenie>());
             Assert.Equal(2, Fabryka.GetAllInstances<IRozszerzenie>(false).Count);
             Assert.NotNull(FabrykaObiektow.Fabryka.GetNamedInstance<IRozszerzenie>("a"));
-            Assert.Throws<InvalidOperationException>(() => FabrykaObiektow.Fabryka.GetNamedInstance<IRozszerzenie>("b", true));
+            Assert.Null(FabrykaObiektow.Fabryka.GetNamedInstance<IRozszerzenie>("b", true));
         }
     }
 }

@@ -83,7 +83,7 @@ namespace Alrizo.Baza.Forms
             this.Name = "WyborWariantuKonfiguracjiView";
             this.StartPosition = FormStartPosition.CenterParent;
             this.Text = "Wybór wariantu wydruku";
-            this.Activated += (s, e) => App.CurrentForm = this;
+            this.Activated += (s, e) => Db.CurrentForm = this;
             this.ResumeLayout(false);
         }
     }
