@@ -13,6 +13,8 @@ using Xunit;
 
 namespace Alrizo.Tests.Baza3
 {
+    using Magazyn = Alrizo.Types.Magazyn;
+
     [Collection("Baza")]
     public class DokumentZleceniaTests
     {
