@@ -143,8 +143,20 @@ namespace Alrizo.Tests.Navireo
             NowaBaza("NavireoBezSerwera");
             var loader = new MagazynLoader();
 
-            Assert.Throws<System.Data.SqlClient.SqlException>(() => loader.ZalogujDoMagazynu(new Magazyn(), "NavireoBezSerwera", "Alrizo",
-                "Data Source=localhost;Initial Catalog=Alrizo;Integrated Security=True;Connect Timeout=2", "Kowalski Jan", "tajne", "", "", true, "localhost"));
+            // On a thread of its own: a pool thread may carry an ambient transaction that another test left behind.
+            Exception blad = null;
+            var watek = new System.Threading.Thread(() =>
+            {
+                try
+                {
+                    loader.ZalogujDoMagazynu(new Magazyn(), "NavireoBezSerwera", "Alrizo",
+                        "Data Source=localhost;Initial Catalog=Alrizo;Integrated Security=True;Connect Timeout=2", "Kowalski Jan", "tajne", "", "", true, "localhost");
+                }
+                catch (Exception e) { blad = e; }
+            });
+            watek.Start();
+            watek.Join();
+            Assert.IsType<System.Data.SqlClient.SqlException>(blad);
 
             Assert.Equal("", loader.nav.PodmiotNazwa);
         }
