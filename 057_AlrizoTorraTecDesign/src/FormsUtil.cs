@@ -38,6 +38,22 @@ namespace Alrizo.TorraTec.Design
             }
         }
 
+        /// <summary>
+        /// Adds an empty row to the grid and gives it.
+        /// </summary>
+        public static DataGridViewRow AddGridRow(this DataGridView grid)
+        {
+            return grid.Rows[grid.Rows.Add()];
+        }
+
+        /// <summary>
+        /// Cells are edited only when the code starts it (BeginEdit), not by typing or clicking.
+        /// </summary>
+        public static void SetEditProgrammatically(this DataGridView grid)
+        {
+            grid.EditMode = DataGridViewEditMode.EditProgrammatically;
+        }
+
         public static void SetGridReadOnly(this GridView grid)
         {
             foreach (var c in grid.Columns.OfType<GridColumn>())

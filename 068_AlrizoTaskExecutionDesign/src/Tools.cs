@@ -8,7 +8,7 @@ namespace Alrizo.Task.Execution.Design
     /// <summary>
     /// Sequence helpers of the design-time model.
     /// </summary>
-    internal static class Tools
+    public static class Tools
     {
         public static void ForEach<T>(this IEnumerable<T> source, Action<T> action)
         {
@@ -22,6 +22,14 @@ namespace Alrizo.Task.Execution.Design
             if (items == null) return;
             foreach (var item in items)
                 target.Add(item);
+        }
+
+        /// <summary>
+        /// The service of type T that the provider gives, or null (also for a null provider).
+        /// </summary>
+        public static T GetService<T>(IServiceProvider provider) where T : class
+        {
+            return provider?.GetService(typeof(T)) as T;
         }
 
         public static bool IsSameOrParentOf(this Type parent, Type child)

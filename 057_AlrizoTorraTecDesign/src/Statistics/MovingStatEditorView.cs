@@ -18,7 +18,6 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.Utils;
 using Alrizo.TorraTec.Simulation;
-using Alrizo.Task.Execution.Design.UIComponents.ExpressionBuilder;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.Data;

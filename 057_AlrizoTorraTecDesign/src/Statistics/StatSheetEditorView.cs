@@ -12,7 +12,6 @@ using Alrizo.Task.Execution.Design.Extension;
 using Alrizo.Task.Execution.Design.Projects;
 using Alrizo.Task.Execution.Design.UIComponents;
 using Alrizo.Task.Execution.Design.VModel;
-using Alrizo.Task.Execution.Modeling;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

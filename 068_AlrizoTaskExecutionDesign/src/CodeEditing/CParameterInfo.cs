@@ -4,7 +4,7 @@ using System.Reflection;
 namespace Alrizo.Task.Execution.Design.CodeEditing
 {
     [Serializable]
-    class CParameterInfo : IParameterInfo
+    public class CParameterInfo : IParameterInfo
     {
         public CParameterInfo(string name, ITypeInfo type)
         {

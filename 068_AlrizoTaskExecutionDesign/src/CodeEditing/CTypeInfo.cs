@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace Alrizo.Task.Execution.Design.CodeEditing
 {
     [Serializable]
-    class CTypeInfo : ITypeInfo
+    public class CTypeInfo : ITypeInfo
     {
         /// <summary>
         /// Null gives null. void always returns the shared Void instance, so it can be compared by

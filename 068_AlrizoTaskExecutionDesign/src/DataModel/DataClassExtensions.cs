@@ -7,7 +7,7 @@ using Alrizo.Task.Model;
 
 namespace Alrizo.Task.Execution.Design.DataModel
 {
-    static class DataClassExtensions
+    public static class DataClassExtensions
     {
         public static DataMetaLocation GetMetaLocation(this VProjectItem projectItem)
         {

@@ -430,7 +430,7 @@ namespace Alrizo.Task.Execution.Design.Extension
 			return null;
 		}
 
-		internal string AddCodeField(CodeTypeDeclaration clazz, ISet<string> fields)
+		public string AddCodeField(CodeTypeDeclaration clazz, ISet<string> fields)
 		{
 			if (Reflected == null && Code == null)
 			{

@@ -164,8 +164,16 @@ namespace Alrizo.Task.Execution.Design.Extension
         /// </summary>
         protected void LinkChildren()
         {
-            if (children == null) return;
-            foreach (var child in children)
+            LinkChildren(children);
+        }
+
+        /// <summary>
+        /// As <see cref="LinkChildren()"/>, for nodes that the node keeps besides its children.
+        /// </summary>
+        protected void LinkChildren(IEnumerable<FENode> nodes)
+        {
+            if (nodes == null) return;
+            foreach (var child in nodes)
             {
                 if (child == null) continue;
                 child.parent = this;
@@ -208,6 +216,14 @@ namespace Alrizo.Task.Execution.Design.Extension
                 node.parent = this;
         }
 
+        public virtual void InsertChild(int index, FENode node, bool setParent = true)
+        {
+            SetAsContainer();
+            children.Insert(index, node);
+            if (setParent)
+                node.parent = this;
+        }
+
         public virtual void RemoveChild(FENode node)
         {
             if (children != null && children.Remove(node) && node.parent == this)
@@ -232,6 +248,24 @@ namespace Alrizo.Task.Execution.Design.Extension
         {
             if (children != null)
                 children.Sort(FENodeComparer.Order);
+        }
+
+        public virtual void SortChildren(Comparison<FENode> comparison)
+        {
+            if (children != null)
+                children.Sort(comparison);
+        }
+
+        /// <summary>
+        /// The names from the root down to this node joined by "/", from level <paramref name="atLevel"/>
+        /// (0 is the root).
+        /// </summary>
+        public string GetPath(int atLevel = 1)
+        {
+            var names = new List<string>();
+            for (var node = this; node != null; node = node.parent)
+                names.Insert(0, node.Name);
+            return string.Join("/", names.Skip(Math.Min(atLevel, names.Count - 1)));
         }
 
         public virtual string GetIconPath()

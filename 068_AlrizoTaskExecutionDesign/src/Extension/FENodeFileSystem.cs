@@ -129,7 +129,7 @@ namespace Alrizo.Task.Execution.Design.Extension
 			}
 		}
 
-		internal static bool IsDeserializing
+		public static bool IsDeserializing
 		{
 			get
 			{
@@ -142,7 +142,7 @@ namespace Alrizo.Task.Execution.Design.Extension
 		/// "Category/Name"; a name starting with "/" falls back to the first definition whose Name
 		/// matches the part after the slash. Duplicate keys make ToDictionary throw.
 		/// </summary>
-		internal static FDefinitionEntry FindDefinition(string name)
+		public static FDefinitionEntry FindDefinition(string name)
 		{
 			if (_currentDefinitions == null)
 			{

@@ -50,7 +50,7 @@ public class FOptionTable :
         return fOptionTable;
     }
 
-    internal void Init(Type type)
+    public void Init(Type type)
     {
         // A null type leaves any existing Specifications untouched.
         if (type == (Type) null)

@@ -1,10 +1,10 @@
 namespace Alrizo.Task.Execution.Design.Extension
 {
-    public interface IFEventNode : IFNode
+    public interface IFEventNode : IFNode, IFDefinitionNodeHolder
     {
         /// <summary>
         /// Settable, so the bound definition entry can be replaced after the node is built.
         /// </summary>
-        FDefinitionEntry Method { get; set; }
+        new FDefinitionEntry Method { get; set; }
     }
 }

@@ -25,7 +25,7 @@ namespace Alrizo.Task.Execution.Design.Projects
 
 		public new FExtProjectItem Parent => base.Parent as FExtProjectItem;
 
-		public virtual FENode Entry => _entry;
+		public override FENode Entry => _entry;
 		/// <summary>
 		/// A map collapsed to its single category still counts as a root.
 		/// </summary>
@@ -215,7 +215,7 @@ namespace Alrizo.Task.Execution.Design.Projects
 			}
 		}
 
-		internal virtual IVProjectTreeNode CreateTreeNode()
+		public virtual IVProjectTreeNode CreateTreeNode()
 		{
 			return Project.GetService<IFxEditorService>().CreateTreeNode(this);
 		}

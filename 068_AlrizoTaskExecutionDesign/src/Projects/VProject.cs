@@ -285,6 +285,44 @@ namespace Alrizo.Task.Execution.Design.Projects
 			return className;
 		}
 
+		/// <summary>
+		/// The namespace of the project's generated code (its data model is in "&lt;namespace&gt;.DataModel").
+		/// </summary>
+		public virtual string GetProjectNamespace()
+		{
+			return GetNameSpace();
+		}
+
+		/// <summary>
+		/// The using lines that user code of the project starts with: the project's data model and the
+		/// namespace of its module library.
+		/// </summary>
+		public virtual string GetUsingNamespaces()
+		{
+			var names = new List<string>();
+			var ns = GetProjectNamespace();
+			if (!string.IsNullOrEmpty(ns))
+				names.Add(ns + ".DataModel");
+			var libraryNamespace = Library?.GetType().Namespace;
+			if (!string.IsNullOrEmpty(libraryNamespace) && !names.Contains(libraryNamespace))
+				names.Add(libraryNamespace);
+			var sb = new System.Text.StringBuilder();
+			foreach (var name in names)
+				sb.AppendLine("using " + name + ";");
+			return sb.ToString();
+		}
+
+		/// <summary>
+		/// The C# name of a type given by its (CLR or project class) name: "System.Int32" gives "int".
+		/// </summary>
+		public virtual string GetTypeOutputName(string typeName)
+		{
+			if (string.IsNullOrEmpty(typeName))
+				return typeName;
+			using (var provider = System.CodeDom.Compiler.CodeDomProvider.CreateProvider("CSharp"))
+				return provider.GetTypeOutput(new System.CodeDom.CodeTypeReference(GetClassName(typeName)));
+		}
+
         public bool IsViewDataItemByDatabase
         {
             get;

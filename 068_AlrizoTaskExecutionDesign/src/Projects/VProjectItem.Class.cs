@@ -33,6 +33,11 @@ namespace Alrizo.Task.Execution.Design.Projects
 
         public VProjectItem Parent { get { return ParentInternal; } }
 
+        /// <summary>
+        /// The design-time node that the item shows; null for items that show none.
+        /// </summary>
+        public virtual Alrizo.Task.Execution.Design.Extension.FENode Entry => null;
+
         public virtual VProject Project
         {
             get { return ParentInternal == null ? null : ParentInternal.Project; }
@@ -299,11 +304,19 @@ namespace Alrizo.Task.Execution.Design.Projects
         }
 
         /// <summary>
+        /// The message telling that an item of the name exists already.
+        /// </summary>
+        public string ItemDuplicatedMessage(string name)
+        {
+            return string.Format("'{0}' already exists.", name);
+        }
+
+        /// <summary>
         /// Tells the user that a sibling has the name already.
         /// </summary>
-        protected void ReportItemDuplicated(string name, Exception error)
+        public void ReportItemDuplicated(string name, Exception error = null)
         {
-            var msg = string.Format("'{0}' already exists.", name);
+            var msg = ItemDuplicatedMessage(name);
             Project?.GetService<IFxEditorService>()?.ReportError(error ?? new ArgumentException(msg), msg, false);
         }
 
@@ -347,6 +360,22 @@ namespace Alrizo.Task.Execution.Design.Projects
         public VProjectItem FindItem(Func<VProjectItem, bool> match)
         {
             return FindItemRecur(match, false);
+        }
+
+        /// <summary>
+        /// The first item of the name below this one (depth first), or this one with includeSelf.
+        /// </summary>
+        public VProjectItem FindItemRecur(string name, bool includeSelf = false)
+        {
+            return FindItemRecur<VProjectItem>(x => x.Name == name, includeSelf);
+        }
+
+        /// <summary>
+        /// Selects the item's node in the project tree (when the tree shows it).
+        /// </summary>
+        public void SelectNode()
+        {
+            ItemNode?.SelectNode();
         }
 
         public T FindItemRecur<T>(Func<T, bool> match, bool includeSelf) where T : VProjectItem

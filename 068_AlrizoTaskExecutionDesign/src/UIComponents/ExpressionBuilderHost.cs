@@ -41,7 +41,39 @@ namespace Alrizo.Task.Execution.Design.UIComponents
         public void AddVariable(string name, Type type)
         {
             variables.RemoveAll(v => v.Key == name);
+            variableClasses.Remove(name);
             variables.Add(new KeyValuePair<string, Type>(name, type));
+        }
+
+        /// <summary>
+        /// Adds a variable of a class of the project (one that exists only in the model's own code, so
+        /// it has no type here to show the properties of).
+        /// </summary>
+        public void AddVariable(string name, Alrizo.Task.Execution.Design.DataModel.FDataClassItem item)
+        {
+            AddVariable(name, (Type)null);
+            variableClasses[name] = item?.Name;
+        }
+
+        private readonly Dictionary<string, string> variableClasses = new Dictionary<string, string>();
+
+        /// <summary>
+        /// The project class of a variable added as one, else null.
+        /// </summary>
+        public string GetVariableClass(string name)
+        {
+            return variableClasses.TryGetValue(name, out var className) ? className : null;
+        }
+
+        /// <summary>
+        /// The assemblies that the expression's code is compiled against.
+        /// </summary>
+        public IList<string> AssemblyReferences { get; } = new List<string>();
+
+        public void AddAssemblyReference(string path)
+        {
+            if (!string.IsNullOrEmpty(path) && !AssemblyReferences.Contains(path))
+                AssemblyReferences.Add(path);
         }
 
         public object GetService(Type serviceType)

@@ -67,11 +67,24 @@ namespace Alrizo.Task.Execution.Design.UIComponents
 
         public virtual string ViewName { get { return Name; } }
 
-        public virtual void Activate(bool viewSwitch)
+        void IVxmlDocumentView.Activate(bool viewSwitch)
+        {
+            Activate(viewSwitch);
+        }
+
+        void IVxmlDocumentView.Deactivate(bool closing)
+        {
+            Deactivate(closing);
+        }
+
+        /// <summary>
+        /// The view is shown (again); views override it to refresh what they show.
+        /// </summary>
+        protected virtual void Activate(bool viewSwitch)
         {
         }
 
-        public virtual void Deactivate(bool closing)
+        protected virtual void Deactivate(bool closing)
         {
         }
 
