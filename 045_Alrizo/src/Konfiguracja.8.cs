@@ -301,11 +301,11 @@ namespace Alrizo
                 // Only order lines whose order status is neither "Z" nor "W" are reset. Both
                 // conditions go into one GroupOperator, and with no type given it combines them
                 // with AND.
-                var curTowZlec = new DevExpress.Xpo.XPCursor(sesja, typeof(Alrizo.Baza.Tabele.Zlecenia.TowarZlecenia)
+                var curTowZlec = new DevExpress.Xpo.XPCursor(sesja, typeof(Alrizo.Baza.Tabele.TowarZlecenia)
                     , new DevExpress.Data.Filtering.GroupOperator(
                       new DevExpress.Data.Filtering.BinaryOperator("Zlecenie.Status", "Z", DevExpress.Data.Filtering.BinaryOperatorType.NotEqual)
                     , new DevExpress.Data.Filtering.BinaryOperator("Zlecenie.Status", "W", DevExpress.Data.Filtering.BinaryOperatorType.NotEqual)));
-                foreach (Alrizo.Baza.Tabele.Zlecenia.TowarZlecenia tz in curTowZlec)
+                foreach (Alrizo.Baza.Tabele.TowarZlecenia tz in curTowZlec)
                 {
                     // This copies the product's warehouse, which the loop above has just set to 0
                     // in the same session. Running the loops in this order makes these lines pick

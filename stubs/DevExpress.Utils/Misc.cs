@@ -88,6 +88,7 @@ namespace DevExpress.Utils
         public Size SvgImageSize { get; set; }
         public bool AllowGlyphSkinning { get; set; }
         public Locations Location { get; set; }
+        public ContentAlignment Alignment { get; set; }
         public bool HasImage { get { return Image != null; } }
     }
 

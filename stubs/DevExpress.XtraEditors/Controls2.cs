@@ -66,11 +66,12 @@ namespace DevExpress.XtraEditors
         public ImageAlignToText ImageToTextAlignment { get; set; }
         public int ImageToTextIndent { get; set; } = -1;
         public ImageLocation Location { get; set; }
+        public object ImageList { get { return Images; } set { Images = value; } }
     }
     [TypeConverter(typeof(ExpandableObjectConverter))]
     public class ContextItemImageOptions : DevExpress.Utils.ImageOptions
     {
-        public ContextImageAlignment Alignment { get; set; }
+        public new ContextImageAlignment Alignment { get; set; }
     }
     public enum ImageLocation { Default, TopCenter, TopLeft, TopRight, MiddleCenter, MiddleLeft, MiddleRight, BottomCenter, BottomLeft, BottomRight }
 

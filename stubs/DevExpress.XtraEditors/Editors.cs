@@ -86,13 +86,15 @@ namespace DevExpress.XtraEditors
         public int SelectedIndex
         {
             get { return FindIndex(EditValue); }
-            set { var items = ListItems.Cast<object>().ToList(); EditValue = value >= 0 && value < items.Count ? ItemValue(items[value]) : null; }
+            set { int old = SelectedIndex; var items = ListItems.Cast<object>().ToList(); EditValue = value >= 0 && value < items.Count ? ItemValue(items[value]) : null; RaiseIndexChangedFrom(old); }
         }
         public object SelectedItem
         {
             get { int i = SelectedIndex; return i >= 0 ? ListItems.Cast<object>().ElementAt(i) : null; }
-            set { EditValue = value == null ? null : ItemValue(value); }
+            set { int old = SelectedIndex; EditValue = value == null ? null : ItemValue(value); RaiseIndexChangedFrom(old); }
         }
+        // As in WinForms, an index set from code raises SelectedIndexChanged (the inner combo's own event is muted while the value is pushed in).
+        void RaiseIndexChangedFrom(int old) { if (SelectedIndex != old) Properties.RaiseSelectedIndexChanged(this); }
         public override string Text { get { return Combo.Text; } set { if (!updating) EditValue = value; } }
         public event EventHandler SelectedIndexChanged { add { Properties.SelectedIndexChanged += value; } remove { Properties.SelectedIndexChanged -= value; } }
         public event EventHandler SelectedValueChanged { add { Properties.SelectedValueChanged += value; } remove { Properties.SelectedValueChanged -= value; } }
@@ -108,7 +110,7 @@ namespace DevExpress.XtraEditors
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public new RepositoryItemImageComboBox Properties { get { return (RepositoryItemImageComboBox)base.Properties; } }
         protected override object ItemValue(object item) { return item is ImageComboBoxItem i ? i.Value : item; }
-        protected override void ApplyProperties() { Properties.TextEditStyle = TextEditStyles.DisableTextEditor; base.ApplyProperties(); }
+        protected override void ApplyProperties() { if (Properties.TextEditStyle != TextEditStyles.DisableTextEditor) Properties.TextEditStyle = TextEditStyles.DisableTextEditor; base.ApplyProperties(); }
         public object Value { get { return EditValue; } set { EditValue = value; } }
         public new ImageComboBoxItem SelectedItem { get { return Properties.Items.GetItem(EditValue); } set { EditValue = value?.Value; } }
     }
@@ -615,7 +617,7 @@ namespace DevExpress.XtraEditors
             set { EditValue = Properties.StoreColorAsInteger ? (object)value.ToArgb() : value; }
         }
         protected override string GetEditText(object value) { return Properties.GetDisplayText(value); }
-        protected override void UpdateInner(object value) { base.UpdateInner(value); var c = Color; if (!c.IsEmpty) { Inner.BackColor = c; Inner.ForeColor = c.GetBrightness() < 0.5 ? Color.White : Color.Black; } }
+        protected override void UpdateInner(object value) { base.UpdateInner(value); var c = Color; if (!c.IsEmpty) { Inner.BackColor = c.A == 255 ? c : System.Drawing.Color.FromArgb(255, c); Inner.ForeColor = c.GetBrightness() < 0.5 ? Color.White : Color.Black; } }
         protected override void ShowPopupCore()
         {
             using (var d = new ColorDialog { Color = Color, FullOpen = true })

@@ -558,7 +558,7 @@ namespace DevExpress.XtraEditors.Repository
             if (item is BaseRepositoryItemCheckEdit c) { Caption = c.Caption; CheckStyle = c.CheckStyle; ValueChecked = c.ValueChecked; ValueUnchecked = c.ValueUnchecked; ValueGrayed = c.ValueGrayed; AllowGrayed = c.AllowGrayed; CheckedChanged += c.CheckedChanged; CheckStateChanged += c.CheckStateChanged; }
         }
     }
-    public class RepositoryItemCheckEdit : BaseRepositoryItemCheckEdit { }
+    public class RepositoryItemCheckEdit : BaseRepositoryItemCheckEdit { public bool AutoWidth { get; set; } }
     public class RepositoryItemToggleSwitch : BaseRepositoryItemCheckEdit { public string OnText { get; set; } public string OffText { get; set; } }
 
     public class RepositoryItemRadioGroup : RepositoryItem

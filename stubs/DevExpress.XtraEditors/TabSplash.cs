@@ -160,6 +160,7 @@ namespace DevExpress.XtraSplashScreen
         public bool IsSplashFormVisible { get { return form != null && form.Visible; } }
         public SplashFormStartPosition SplashFormStartPosition { get; set; }
         public Point SplashFormLocation { get; set; }
+        public int ClosingDelay { get; set; }
 
         Form Create(Type t) { return t != null && typeof(Form).IsAssignableFrom(t) ? (Form)Activator.CreateInstance(t) : new DevExpress.XtraWaitForm.DemoWaitForm(); }
         void ShowCore(Type t)

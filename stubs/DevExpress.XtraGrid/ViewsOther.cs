@@ -19,6 +19,7 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
         public int ColIndex { get; set; }
         public bool AutoFillDown { get; set; }
         public int RowCount { get; set; } = 1;
+        public bool ShowUnboundExpressionMenu { get; set; }
     }
 
     public class BandedGridColumnCollection : GridColumnCollection

@@ -18,7 +18,7 @@ namespace DevExpress.XtraLayout
 {
     public class OptionsCustomizationForm
     {
-        public Rectangle DesignTimeCustomizationFormPositionAndSize { get; set; }
+        public Rectangle? DesignTimeCustomizationFormPositionAndSize { get; set; }
         public bool ShowPropertyGrid { get; set; }
         public bool AllowHandleDeleteKey { get; set; }
         public bool ShowLoadButton { get; set; } = true;

@@ -147,6 +147,7 @@ namespace DevExpress.XtraReports.UI
     public class ReportPrintTool : IDisposable
     {
         public ReportPrintTool(XtraReport report) { Report = report; }
+        public ReportPrintTool(XtraReport report, bool createDocument) : this(report) { }
         public XtraReport Report { get; }
         public PrintingSystemBase PrintingSystem => Report.PrintingSystem;
         public void ShowPreview() => Report.ShowPreview();

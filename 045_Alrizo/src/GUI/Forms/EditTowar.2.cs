@@ -25,6 +25,7 @@ using Alrizo.GUI.Forms.FormularzeDialogowe;
 using Alrizo.GUI.Forms.Struktura;
 using Alrizo.GUI.Forms.Zalaczniki;
 using Alrizo.Types;
+using Alrizo.Dodatki.StrukturyImportEksportJson.Logika;
 
 namespace Alrizo.GUI.Forms
 {
@@ -143,7 +144,7 @@ namespace Alrizo.GUI.Forms
 			// The structure is written to the item before it is saved. Deleted components only
 			// produce a warning and don't stop the save.
 			dsStruktura.SaveToProdukt(towar);
-			if (dsStruktura.Warianty.Any((KeyValuePair<DsStruktura.StrukturaRow, XpoWarianty> x) => x.Value.Skladniki.OfType<XpoSkladniki>().Any((XpoSkladniki y) => y.Skladnik.Usuniety)))
+			if (dsStruktura.Warianty.Any((KeyValuePair<Alrizo.Baza.Ds.DsStruktura.StrukturaRow, XpoWarianty> x) => x.Value.Skladniki.OfType<XpoSkladniki>().Any((XpoSkladniki y) => y.Skladnik.Usuniety)))
 			{
 				MyMsgBox.Mess("Nie wszystkie pozycje struktury istnieją w systemie magazynowym");
 			}

@@ -55,7 +55,7 @@ namespace Alrizo.GUI.Forms
             }
             // With no variant, no configuration is loaded.
             if(!String.IsNullOrEmpty(wariantWydruku))
-                raportZlecenia.LoadConfiguration(wariantWydruku);
+                Alrizo.UI.Utils.Reports.ReportsConfiguration.LoadConfiguration(raportZlecenia, wariantWydruku);
             // Placeholder data built from the product's default variant fills the preview.
             var daneDoWydruku = RapDruk.ZaladujPlaceholderoweDaneRaportuZeZWariantuTowaru(new() {towar.DomyslnyWariant}).ToList();
             raportZlecenia.DataSource = daneDoWydruku;

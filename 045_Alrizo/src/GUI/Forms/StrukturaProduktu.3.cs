@@ -105,7 +105,7 @@ namespace Alrizo.GUI.Forms
             // Quantity and cost are read before the dialog opens. The difference between the cost
             // before and after is then added to the parent's labour cost.
             OperacjaWariantu Op = this.dsStruktura.Operacje[Str];
-            Forms.OperacjeForms.EditOperacjaWariantu EditOp = new Forms.OperacjeForms.EditOperacjaWariantu(Op);
+            EditOperacjaWariantu EditOp = new EditOperacjaWariantu(Op);
             Op.Ilosc = decimal.Parse(EditOp.textEditIlosc.EditValue.ToString());
 
             decimal KosztZBazy = Op.GetKoszt(Op.Ilosc);
@@ -164,7 +164,7 @@ namespace Alrizo.GUI.Forms
             if (war == null)
                 return;
             WyliczanieStruktury Stru = new WyliczanieStruktury();
-            DataTable dtWynik = Stru.wyliczWariant(war);
+            var dtWynik = Stru.wyliczWariant(war);
             WynikWarianty SkladW = new WynikWarianty(dtWynik, this.MdiParent);
             SkladW.Show();
         }
@@ -385,7 +385,7 @@ namespace Alrizo.GUI.Forms
                             {
                                 var nowaOperacja = OperacjeWariantuSerwis.UtworzNowaOperacje(oper.Session);
                                 nowaOperacja.InicjalizujDane(oper);
-                                noweDaneWariantu.NowyWariant.DodajOperacje(nowaOperacja);
+                                WariantySerwis.DodajOperacje(noweDaneWariantu.NowyWariant, nowaOperacja);
                                 nowaOperacja.Save();
                                 dsStruktura.AddOperacja(warId, warId, oper.Ilosc, oper.Ilosc, "n", 1, 1, nowaOperacja);
                             }

@@ -337,16 +337,16 @@ namespace Alrizo.GUI.Forms
                 // Types not listed keep the default unbound type.
                 switch (dodatkowePoleStandardowe.Typ)
                 {
-                    case TypDodatkowegoPolaStandardowego.BoolTak:
+                    case TypDodatkowegoPolaStandardowego.Logiczne:
                         kolumna.UnboundType = UnboundColumnType.Boolean;
                         break;
-                    case TypDodatkowegoPolaStandardowego.Int:
+                    case TypDodatkowegoPolaStandardowego.Calkowite:
                         kolumna.UnboundType = UnboundColumnType.Integer;
                         break;
-                    case TypDodatkowegoPolaStandardowego.Decimal:
+                    case TypDodatkowegoPolaStandardowego.Liczbowe:
                         kolumna.UnboundType = UnboundColumnType.Decimal;
                         break;
-                    case TypDodatkowegoPolaStandardowego.String:
+                    case TypDodatkowegoPolaStandardowego.Tekstowe:
                         kolumna.UnboundType = UnboundColumnType.String;
                         break;
                 }

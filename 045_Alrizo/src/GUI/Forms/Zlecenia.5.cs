@@ -8,6 +8,7 @@ using Alrizo.Baza.Tabele;
 using Alrizo.Baza.Helpers;
 using AppTools;
 using Alrizo.UI.Forms;
+using Alrizo.GUI.Forms;
 using Alrizo.Baza.Serwisy;
 using DevExpress.Xpo;
 using Alrizo.Baza.Core;
@@ -543,7 +544,7 @@ namespace Alrizo
                 {
                     // Only sub-orders on the department of the currently chosen sub-order are
                     // collected for the summary card.
-                    foreach (var zpitem in ZleceniaLogika.Instancja.ZnajdzPodzleceniaNaWydziale(zlecenie, w, false))
+                    foreach (XpoZleceniaProdukcyjne zpitem in ZleceniaLogika.Instancja.ZnajdzPodzleceniaNaWydziale(zlecenie, w, false))
                     {
                         // Client orders, shipment orders and those with state "Z" are left off the
                         // cards. The same filter is used by the limit card and by printing all

@@ -341,7 +341,7 @@ namespace Alrizo.GUI.Forms.Dokumenty
             var listaZlecen = listaPozycji.Keys.GroupBy(zp => zp.Zlecenie).Select(z => z.Key).ToList();
             foreach (var zl in listaZlecen)
             {
-                zl.SetStatZ();
+                zl.SetStatZ(true);
                 zl.Save();
             }
         }
@@ -470,7 +470,7 @@ namespace Alrizo.GUI.Forms.Dokumenty
             var listaZlecen = listaPozycji.Keys.GroupBy(zp => zp.Zlecenie).Select(z => z.Key).ToList();
             foreach (var zl in listaZlecen)
             {
-                zl.SetStatZ();
+                zl.SetStatZ(true);
                 zl.Save();
             }
         }
