@@ -4,6 +4,7 @@ using System.ComponentModel;
 using DevExpress.XtraEditors;
 
 using Alrizo.Baza;
+using Alrizo.GUI.Forms;
 using Alrizo.Baza.Controls;
 using Alrizo.Baza.Serwisy;
 using Alrizo.Baza.Tabele;

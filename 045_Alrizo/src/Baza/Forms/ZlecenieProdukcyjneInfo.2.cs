@@ -9,6 +9,7 @@ using AppTools;
 using Alrizo.Baza.Tabele.Logowanie;
 using Alrizo.Baza.Tabele.Zlecenia;
 using Alrizo.Baza.Serwisy.Zlecenia;
+using Alrizo.GUI.Forms;
 
 namespace Alrizo.Baza.Forms
 {

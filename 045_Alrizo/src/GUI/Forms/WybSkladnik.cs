@@ -416,7 +416,7 @@ namespace Alrizo.GUI.Forms
             List<Baza.Modele.Towary.StanSkladnikaRozszerzony> s = new List<Baza.Modele.Towary.StanSkladnikaRozszerzony>();
             s.AddRange(stany.Values);
 
-                var listaBrak = new ListaBrakowView(s, null, true, false);
+                var listaBrak = new ListaBrakowView(s, zlec: null, czyPrzeliczacStany: true, argCzyProdukty: false);
             listaBrak.ShowDialog(this);
         }
 

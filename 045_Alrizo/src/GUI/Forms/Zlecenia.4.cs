@@ -557,7 +557,7 @@ namespace Alrizo
                         {
                             try
                             {
-                                string komunikat = bilansowanie.Bilans();
+                                string komunikat = bilansowanie.Bilans(false);
                                 // The missing-raw-materials notice is treated as expected and
                                 // removed, so it alone does not bring up the problems dialog.
                                 komunikat = komunikat.Replace("Nie ma wszystkich surowców dla tego zlecenia", string.Empty);
@@ -588,7 +588,7 @@ namespace Alrizo
                         {
                             try
                             {
-                                string komunikat = bilansowanie.Bilans();
+                                string komunikat = bilansowanie.Bilans(false);
                                 komunikat = komunikat.Replace("Nie ma wszystkich surowców dla tego zlecenia", string.Empty);
                                 if (!string.IsNullOrEmpty(komunikat))
                                 {

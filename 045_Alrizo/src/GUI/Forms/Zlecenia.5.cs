@@ -705,7 +705,7 @@ namespace Alrizo
                 zp = s.GetObjectByKey<XpoZleceniaProdukcyjne>(zp.Oid);
                 // Reservations of this single sub-order are deleted only after confirmation.
                 if (MyMsgBox.NieTak("Czy na pewno chcesz usunąć rezerwacje zlecnia " + zp.PelnyNumer))
-                    zp.DelDokRez(true, false);
+                    zp.DelDokRez(true);
                 wybraneZlecenieGlowne.Save();
             }
             OdswiezZlecenia(false);
