@@ -212,11 +212,11 @@ namespace Alrizo.Forms
             }
 
 
-            // Commercial products are left out, so both the state query and the view cover only
-            // manufactured components.
+            // Operations are left out, so both the state query and the view cover only the goods
+            // of the structure (the product and its components).
             var produkty = struktura
                             .WszystkieElementy
-                            .Where(elem => elem.Typ != TypElementu.ProduktHandlowy)
+                            .Where(elem => elem.Typ != TypElementu.Operacja)
                             .ToList();
 
 

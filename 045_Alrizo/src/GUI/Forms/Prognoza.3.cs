@@ -341,7 +341,7 @@ namespace Alrizo.GUI.Forms
                 Baza.Tabele.XpoTowView towar = _session.GetLoadedObjectByKey<XpoTowView>(row.TowarId);
                 if (towar != null)
                 {
-                    e.Value = towar.Cechy.Where(c => c.Nazwa == e.Column.FieldName).FirstOrDefault()?.Cecha;
+                    e.Value = towar.Cechy.Where(c => c.Nazwa == e.Column.FieldName).Select(c => c.Cecha).FirstOrDefault();
                 }
             }
 

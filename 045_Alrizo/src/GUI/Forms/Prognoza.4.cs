@@ -197,7 +197,7 @@ namespace Alrizo.GUI.Forms
 				_columnGrupa.UnboundType = DevExpress.Data.UnboundColumnType.String;
 			}
 
-			var cechyItems = KonkretnyMagazyn.PobierzListeNazwCechDlaTowarow();
+			var cechyItems = Db.Mag.KonkretnyMagazyn.PobierzListeNazwCechDlaTowarow();
 
 			if (_kolumnyCech == null || _kolumnyCech.Count == 0)
 			{

@@ -225,7 +225,7 @@ namespace Alrizo.GUI.Forms
             this.saveFileExcel = new System.Windows.Forms.SaveFileDialog();
             this.printingSystem = new DevExpress.XtraPrinting.PrintingSystem(this.components);
             xpView1 = new DevExpress.Xpo.XPView(this.components);
-            dsBraki = new Alrizo.Baza.DsSkladniki();
+            dsBraki = new Alrizo.Baza.Ds.DsSkladniki();
             DevExpress.XtraGrid.Columns.GridColumn gridColumnCzasPotrzebny = new DevExpress.XtraGrid.Columns.GridColumn();
             ((System.ComponentModel.ISupportInitialize)(this.gridViewStany)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.repositoryItemLookUpEdit1)).BeginInit();

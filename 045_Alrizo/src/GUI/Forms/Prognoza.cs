@@ -515,10 +515,11 @@ namespace Alrizo.GUI.Forms
             sprzedazDlaTowaru = new Dictionary<int, decimal>();
             // Only issue documents between the two chosen dates are collected.
             sprzedazDokumenty.AddRange(
-                KonkretnyMagazyn.PobierzDokumenty(
+                Db.Mag.KonkretnyMagazyn.PobierzDokumenty(
                     TypDokumentu.Wydanie,
                     dateSprzedazyOd.DateTime,
-                    dateSprzedazyDo.DateTime
+                    dateSprzedazyDo.DateTime,
+                    null
                 ));
             // The product grid is refreshed so that columns based on the sales data are read again
             // for the new period.

@@ -13,6 +13,7 @@ using Alrizo.Baza.Tasks;
 using Alrizo.Baza.Serwisy.Struktura;
 using Alrizo.Types.Fabryka.FabrykaObiektow;
 using Alrizo.GUI.Forms.Symulacja;
+using Alrizo.Forms;
 using DevExpress.Xpo;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
@@ -32,7 +33,7 @@ namespace Alrizo.GUI.Forms
             // Date without time, so the key matches the date-only keys of the list.
             var dzis = DateTime.Now.Date;
             var produktyIloscNaDzis = new Dictionary<XpoTowary, decimal>();
-            foreach (var prod in _listaWszystkichTowarow)
+            foreach (XpoTowary prod in _listaWszystkichTowarow)
             {
                 (sender as BackgroundWorker).ReportProgress(1);
                 // Reading TowarWidok can throw. The empty catch lets the product fall through and
@@ -106,7 +107,7 @@ namespace Alrizo.GUI.Forms
         {
 
             var magazyny = StanySerwis.PobierzMagazyny();
-            var stany = StanySerwis.PobierzStanyDlaTowarowIMagazynow(new List<int> { row.TowarId }, magazyny, null);
+            var stany = StanySerwis.PobierzStanyDlaTowarowIMagazynow(new List<int> { row.TowarId }, magazyny);
             // Add throws if stock for this TowarId was already loaded, so each product must be
             // handled once.
             stanDlaTowaru.Add(row.TowarId, stany);
@@ -550,7 +551,7 @@ namespace Alrizo.GUI.Forms
             // The period counts back whole months from the current moment, including the time of
             // day.
             var wstecz = dzis.AddMonths(-okres);
-            analizaRuchuTowarow = KonkretnyMagazyn.PobierzRuchyTowarowZaOkres(idTowarSzukanych.ToArray(), wstecz, dzis);
+            analizaRuchuTowarow = Db.Mag.KonkretnyMagazyn.PobierzRuchyTowarowZaOkres(idTowarSzukanych.ToArray(), wstecz, dzis);
             // Both grids read analizaRuchuTowarow, so both are refreshed.
             gridProd.RefreshDataSource();
             gridWynik.RefreshDataSource();
