@@ -1,9 +1,10 @@
+using System;
 using System.Collections;
+using System.Linq;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using AppTools;
 using Alrizo.Baza.Tabele;
-using Alrizo.Dodatki.Harmonogramowanie.Logika.Alrizo;
 using Alrizo.Types.Fabryka.FabrykaObiektow;
 
 namespace Alrizo
@@ -11,11 +12,15 @@ namespace Alrizo
     /// <summary>
     /// Łączy listę zleceń z dodatkiem harmonogramowania: adapter harmonogramu (IHarmonogramAdapter)
     /// przychodzi z wtyczki przez FabrykaObiektow; bez wtyczki użytkownik dostaje komunikat.
+    /// Dodatek (018) jest wtyczką, która sama korzysta z okien programu, więc jego interfejs
+    /// jest szukany po nazwie wśród załadowanych bibliotek.
     /// </summary>
     public class AlrizoAdapter
     {
         /// <summary>Adapter harmonogramu użyty przez ostatnie przeliczenie (null, gdy żadna wtyczka go nie dała).</summary>
-        public IHarmonogramAdapter Adapter { get; private set; }
+        public object Adapter { get; private set; }
+
+        private const string NazwaInterfejsuAdaptera = "Alrizo.Dodatki.Harmonogramowanie.Logika.Alrizo.IHarmonogramAdapter";
 
         /// <summary>
         /// Przelicza harmonogram dla podanych zleceń (nowy harmonogram od dziś do najpóźniejszej daty
@@ -28,16 +33,19 @@ namespace Alrizo
                 MyMsgBox.Mess("Nie wybrano zleceń do harmonogramowania");
                 return;
             }
-            Adapter = FabrykaObiektow.Fabryka.GetInstance<IHarmonogramAdapter>(false);
+            var interfejs = AppDomain.CurrentDomain.GetAssemblies()
+                .Select(a => a.GetType(NazwaInterfejsuAdaptera, false)).FirstOrDefault(t => t != null);
+            Adapter = interfejs == null ? null : FabrykaObiektow.Fabryka.GetInstance(interfejs, false);
             if (Adapter == null)
             {
                 MyMsgBox.Mess("Moduł harmonogramowania nie jest dostępny");
                 return;
             }
-            Adapter.NoweZleceniaDoHarmonogramowania = new ArrayList(zlecenia);
-            Adapter.PrzeliczHarmonogram(zlecenia[0].Session, null);
-            if (Adapter.BylBlad)
-                MyMsgBox.Mess(Adapter.ListaBledow.ToString());
+            dynamic adapter = Adapter;
+            adapter.NoweZleceniaDoHarmonogramowania = new ArrayList(zlecenia);
+            adapter.PrzeliczHarmonogram(zlecenia[0].Session, null);
+            if (adapter.BylBlad)
+                MyMsgBox.Mess(adapter.ListaBledow.ToString());
         }
     }
 }
