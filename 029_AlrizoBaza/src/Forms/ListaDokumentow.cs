@@ -138,14 +138,15 @@ namespace Alrizo.Baza.Forms
             using (UnitOfWork uow = new UnitOfWork())
             {
                 MyMsgBox.Wait("Proszę czekać... Przygotowuję dane");
-                ListaSurowcow lista = new ListaSurowcow();
+                var skladniki = new List<Alrizo.Types.SkladnikZlecenia>();
                 // Keys are product ids looked up as XpoTowary and values are decimal quantities;
                 // keys with no matching object are skipped.
                 foreach (int zlecid in listasur.Keys)
                 {
                     XpoTowary surowiec = uow.GetObjectByKey<XpoTowary>(zlecid);
-                    if (surowiec != null) lista.AddSur(surowiec, (decimal)listasur[zlecid]);
+                    if (surowiec != null) skladniki.Add(new Alrizo.Types.SkladnikZlecenia(surowiec) { Ilosc = (decimal)listasur[zlecid] });
                 }
+                ListaSurowcow lista = new ListaSurowcow(skladniki, null, uow);
                 lista.ShowDialog(this);
                 MyMsgBox.Wait();
             }
