@@ -109,7 +109,9 @@ namespace DevExpress.Xpo
         public CriteriaOperator Criteria { get => criteria; set { criteria = value; Reload(); } }
         public string CriteriaString { get => criteria?.ToString(); set => Criteria = CriteriaOperator.Parse(value); }
         public CriteriaOperator Filter { get => filter; set { filter = value; OnListChanged(); } }
-        public SortingCollection Sorting { get; } = new SortingCollection();
+        SortingCollection sortingCollection = new SortingCollection();
+        // setting another sorting re-sorts the loaded objects
+        public SortingCollection Sorting { get => sortingCollection; set { sortingCollection = value ?? new SortingCollection(); Reload(); } }
         public int TopReturnedObjects { get; set; }
         public int SkipReturnedObjects { get; set; }
         public bool SelectDeleted { get; set; }

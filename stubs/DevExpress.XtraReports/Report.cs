@@ -98,6 +98,7 @@ namespace DevExpress.XtraReports.UI
         public ParameterCollection Parameters { get; } = new ParameterCollection();
         public bool RequestParameters { get; set; } = true;
         public bool Landscape { get; set; }
+        public float SnapGridSize { get; set; }
         public DXPaperKind PaperKind { get; set; } = DXPaperKind.A4;
         public DXMargins Margins { get; set; } = new DXMargins(100, 100, 100, 100);
         public int PageWidth { get; set; } = 827;
