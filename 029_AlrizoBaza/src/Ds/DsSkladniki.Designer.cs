@@ -835,6 +835,8 @@ namespace Alrizo.Baza.Ds {
                 this.columnIlosc.DefaultValue = 0m;
                 this.columnIloscNetto.DefaultValue = 0m;
                 this.columnPotrzeby.DefaultValue = 0m;
+                this.columnZamowienia.DefaultValue = "";
+                this.columnZamowieniaOryginalne.DefaultValue = "";
                 this.columnBraki.DefaultValue = 0m;
                 this.columnCena.DefaultValue = 0m;
                 this.columnWartosc.DefaultValue = 0m;
