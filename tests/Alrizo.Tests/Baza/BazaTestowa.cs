@@ -94,11 +94,12 @@ namespace Alrizo.Tests.Baza
 
         public static void Przygotuj()
         {
+            // other tests may leave another module container behind; the Baza tests run on this one
+            FabrykaObiektow.UstawKontener(new TestowyKontener());
             if (przygotowana)
                 return;
             XpoDefault.DataLayer = new SimpleDataLayer(new InMemoryDataStore(AutoCreateOption.DatabaseAndSchema));
             XpoDefault.Session = null;
-            FabrykaObiektow.UstawKontener(new TestowyKontener());
 
             using (var sesja = FabrykaSesjiXpo.PobierzNowaSesje())
             {

@@ -48,7 +48,8 @@ namespace Alrizo.Tests.Hosting
             {
                 ServerChannel("allowed", allowedPort, hostKeyFile, "127.0.0.0", "255.0.0.0"),
                 ServerChannel("filtered", filteredPort, hostKeyFile, "10.20.30.0", "255.255.255.0"),
-                new TcpClientChannel(new Hashtable { ["name"] = "client-" + allowedPort },
+                // a priority above the plain tcp client channels that other tests may have left registered
+                new TcpClientChannel(new Hashtable { ["name"] = "client-" + allowedPort, ["priority"] = "100" },
                     new BinaryClientFormatterSinkProvider
                     {
                         Next = new EncryptedClientSinkProvider(new Hashtable { ["hostKey"] = hostPublicKeyFile, ["provider"] = "TripleDES" }, null)

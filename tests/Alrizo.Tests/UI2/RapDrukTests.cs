@@ -55,8 +55,17 @@ namespace Alrizo.Tests.UI2
         {
             var produkcyjne = ZapisaneZlecenie(702);
 
-            // template 7 reads the stock of the components; the tests' warehouse system is not chosen
-            Assert.Throws<InvalidOperationException>(() => KartaPracy(7, produkcyjne));
+            // template 7 reads the stock of the components; no warehouse system is chosen
+            var konkretny = Alrizo.Baza.Db.Mag.KonkretnyMagazyn;
+            Alrizo.Baza.Db.Mag.KonkretnyMagazyn = null;
+            try
+            {
+                Assert.Throws<InvalidOperationException>(() => KartaPracy(7, produkcyjne));
+            }
+            finally
+            {
+                Alrizo.Baza.Db.Mag.KonkretnyMagazyn = konkretny;
+            }
             Assert.Equal(0, produkcyjne.Wydrukowane);
         }
     }
