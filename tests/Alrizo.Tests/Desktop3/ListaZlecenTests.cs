@@ -15,19 +15,21 @@ namespace Alrizo.Tests.Desktop3
         }
 
         /// <summary>
-        /// The main menu's "Zlecenia" item opens the order list as a child window of the main window.
+        /// The main menu's items open the order list and the goods and structures card as child windows of the main window.
         /// </summary>
-        [Fact]
-        public void MenuGlowneOtwieraListeZlecen()
+        [Theory]
+        [InlineData("Alrizo.Zlecenia", typeof(Zlecenia))]
+        [InlineData("Alrizo.GUI.Forms.WybSkladnik", typeof(Alrizo.GUI.Forms.WybSkladnik))]
+        public void MenuGlowneOtwieraEkran(string ekran, System.Type typOkna)
         {
             using (var okno = new MainForm())
             {
                 okno.Show();
-                var pozycja = okno.MenuGlowne.Manager.Items.OfType<BarButtonItem>().Single(i => (string)i.Tag == "Alrizo.Zlecenia");
+                var pozycja = okno.MenuGlowne.Manager.Items.OfType<BarButtonItem>().Single(i => (string)i.Tag == ekran);
                 Assert.True(pozycja.Enabled);
 
                 pozycja.PerformClick();
-                Assert.IsType<Zlecenia>(Assert.Single(okno.MdiChildren));
+                Assert.IsType(typOkna, Assert.Single(okno.MdiChildren));
 
                 foreach (var dziecko in okno.MdiChildren)
                     dziecko.Close();
