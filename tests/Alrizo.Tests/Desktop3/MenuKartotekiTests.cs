@@ -6,19 +6,18 @@ using Xunit;
 namespace Alrizo.Tests.Desktop3
 {
     [Collection("OknaProgramu")]
-    public class ListaZlecenTests
+    public class MenuKartotekiTests
     {
-        public ListaZlecenTests()
+        public MenuKartotekiTests()
         {
             Alrizo.Tests.Baza.BazaTestowa.Przygotuj();
             MyMsgBox.CzyWyswietlac = false;
         }
 
         /// <summary>
-        /// The main menu's items open the order list and the goods and structures card as child windows of the main window.
+        /// The main menu's item opens the goods and structures card as a child window of the main window.
         /// </summary>
         [Theory]
-        [InlineData("Alrizo.Zlecenia", typeof(Zlecenia))]
         [InlineData("Alrizo.GUI.Forms.WybSkladnik", typeof(Alrizo.GUI.Forms.WybSkladnik))]
         public void MenuGlowneOtwieraEkran(string ekran, System.Type typOkna)
         {
