@@ -263,7 +263,7 @@ namespace Alrizo.TorraTec.Design
                 return null;
 
             var instance = newStatDialog.CreateInstance();
-            return instance;
+            return (FENode)instance;
         }
 
         private string CheckDup(INewStatDialog dialog, FCustomProjectItem vparent)

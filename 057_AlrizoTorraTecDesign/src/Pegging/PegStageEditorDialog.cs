@@ -215,13 +215,13 @@ namespace Alrizo.TorraTec.Design.Pegging
                 var info1 = new PegStagePropInfo()
                 {
                     Name = "IsRun",
-                    TypeEnum = PegStagePropType.BOOLEAN
+                    TypeEnum = PegStagePropType.Boolean
                 };
 
                 var info2 = new PegStagePropInfo()
                 {
                     Name = "RepeatCount",
-                    TypeEnum = PegStagePropType.LONG
+                    TypeEnum = PegStagePropType.Int64
                 };
 
                 props.Add(info1);

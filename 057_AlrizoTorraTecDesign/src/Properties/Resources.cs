@@ -18,5 +18,10 @@ namespace Alrizo.TorraTec.Design.Properties
         /// "{0}: {1} is null." (the method, the argument).
         /// </summary>
         internal static string EXCEPTION_ARG_NULL => ResourceManager.GetString(nameof(EXCEPTION_ARG_NULL), Culture);
+
+        /// <summary>
+        /// "'{0}' already exists." (the name).
+        /// </summary>
+        internal static string STR_ERROR_ALEADY_EXIST => ResourceManager.GetString(nameof(STR_ERROR_ALEADY_EXIST), Culture);
     }
 }

@@ -575,7 +575,7 @@ namespace Alrizo.TorraTec.Design.Statistics
             if (Enum.TryParse(aggregate, out aggregateType))
                 item.AggregateType = aggregateType;
             else
-                item.AggregateType = AggregateType.LAST;
+                item.AggregateType = AggregateType.Last;
 
             item.Description = description;
         }
@@ -811,7 +811,7 @@ namespace Alrizo.TorraTec.Design.Statistics
                     if (otherRowData != null && rowData != otherRowData &&
                         string.Equals((otherRowData as PackingColumnEditable).Instance.Name, newName))
                     {
-                        e.ErrorText = string.Format(Alrizo.Task.Execution.Design.Resources.STR_ERROR_ALEADY_EXIST, newName);
+                        e.ErrorText = string.Format(Alrizo.TorraTec.Design.Properties.Resources.STR_ERROR_ALEADY_EXIST, newName);
                     }
                 }
             }

@@ -440,7 +440,7 @@ namespace Alrizo.TorraTec.Design.Statistics
             }
             else
             {
-                item.AggregateType = AggregateType.NONE;
+                item.AggregateType = AggregateType.None;
             }
 
             item.Description = description;

@@ -77,10 +77,10 @@ namespace Alrizo.TorraTec.Design.Statistics
             // The builder opens with the editor's current text, including unposted typing, and not
             // with the stored TargetValue.
             string prevCode = columnGrid.ActiveEditor.Text;
-            // Aggregate columns get a builder whose header is built around "DateTime now" and
+            // Rolling columns get a builder whose header is built around "DateTime now" and
             // which has no hb or lot variables. Every other collect type gets the per-entity
             // builder.
-            var expressionBuilderHost = type == WipCollectType.Aggregate ? ExpressionBuilderHost1 : ExpressionBuilderHost;
+            var expressionBuilderHost = type == WipCollectType.ROLLING ? ExpressionBuilderHost1 : ExpressionBuilderHost;
             if (expressionBuilderHost.ShowDialog(ref prevCode, columnName))
             {
                 columnGrid.ActiveEditor.Text = prevCode;
