@@ -15,14 +15,13 @@ namespace Alrizo.Tests.Desktop3
         }
 
         /// <summary>
-        /// The main menu's items open the order list and the goods and structures card as child windows of the main window.
+        /// The main menu's item opens the goods and structures card as a child window of the main window (the order list needs SQL Server for its own queries).
         /// </summary>
         [Theory]
-        [InlineData("Alrizo.Zlecenia", typeof(Zlecenia))]
         [InlineData("Alrizo.GUI.Forms.WybSkladnik", typeof(Alrizo.GUI.Forms.WybSkladnik))]
         public void MenuGlowneOtwieraEkran(string ekran, System.Type typOkna)
         {
-            // the order list reads the goods' features from the warehouse system
+            // the screens read the goods' features from the warehouse system
             Alrizo.Tests.Prognoza.MagazynPrognozy.ZMagazynem(_ => OtworzZMenu(ekran, typOkna));
         }
 
