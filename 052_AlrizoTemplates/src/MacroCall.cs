@@ -62,8 +62,11 @@ class MacroCall : Directive
 		// this name exists.
 		string text = tctx.Input.Substring(Span.Index, Span.Length);
 		string name = GetUnquotedIdentifer(text, true);
-		// Lookup is by Name and ignores case; the arguments are not passed.
-		if (!tctx.ExecuteMacro(row, this.Name))
+		// Lookup is by Name and ignores case; the arguments are evaluated and bound to the macro's parameters.
+		var args = new object[this.Arguments.Count];
+		for (int i = 0; i < args.Length; i++)
+			args[i] = this.Arguments[i].Eval(row, context);
+		if (!tctx.ExecuteMacro(row, this.Name, args))
 		{
 			//Restore the macro call as (reference)text if the macro is not defined
 			tctx.Output.Write(text);

@@ -51,6 +51,8 @@ class TemplateContext : ExpressionContext
 		try
 		{
 			EnterScope();
+			for (int i = 0; i < macro.Parameters.Count && i < args.Length; i++)
+				this[((NameNode)macro.Parameters[i]).Name] = args[i];
 			macro.Eval(row, this);
 			// True means a macro with this name was found and run.
 			return true;

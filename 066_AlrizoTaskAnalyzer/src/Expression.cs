@@ -183,7 +183,7 @@ namespace Alrizo.Task.Analyzer
         public void Serialize(SerializationArchive archive)
         {
             archive.WriteVersion(1, 0, 0, 0);
-            archive.Write(this.TargetName);
+            archive.Write(this.TargetName ?? string.Empty);
             archive.Write(this.Text ?? string.Empty);
         }
 

@@ -77,7 +77,7 @@ namespace Alrizo.Task.Analyzer
                 if (val == null || val.Value == null)
                     return 0d;
 
-                return Convert.ToDouble(val);
+                return Convert.ToDouble(val.Value);
             }
             catch (Exception ex)
             {

@@ -507,6 +507,12 @@ namespace Alrizo.XmlSerialization
 			{
 				throw new ArgumentException("Cannot resolve type :" + element.Name);
 			}
+			// A generic type is written without its type arguments: the property it is read for closes it.
+			Type propertyType = context?.PropertyDescriptor?.PropertyType;
+			if (type.IsGenericTypeDefinition && propertyType != null && propertyType.IsGenericType && propertyType.GetGenericTypeDefinition() == type)
+			{
+				type = propertyType;
+			}
 
 			string name = null;
 			// if this type is a referencing a member type.

@@ -142,6 +142,8 @@ namespace Alrizo.Compression.Zip
                     // the directory in the zipfile is the path in the filename of the entry itself.
                     CreateDirectory(Path.GetDirectoryName(actualFileName));
 
+                    if (entry.Encrypted)
+                        entry.Password = decryptionPassword;
                     ZipArchiveEntryExtensions.ExtractToFile(entry, actualFileName, overwrite);
                 }
 

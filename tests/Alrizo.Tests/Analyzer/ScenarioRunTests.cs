@@ -117,6 +117,8 @@ namespace Alrizo.Tests.Analyzer
                 factor.FactorLevels.Add(level);
             }
             scenario.Factors.AddItem(factor);
+            // A KPI whose expression names no target (the Expression() constructor) is saved with the scenario.
+            scenario.KPIs.AddItem(new KPI("Three", "Checks", System.ComponentModel.ListSortDirection.Ascending) { Expression = new Expression { Text = "1 + 2" } });
             ScenarioEngine.Save(scenarioPath, scenario);
             var execution = scenario.CreateExecution("Exec");
             execution.Option.BaseModelRunType = BaseModelRunType.Skip;
@@ -127,12 +129,14 @@ namespace Alrizo.Tests.Analyzer
             Assert.Equal(2, runs.Length);
             Assert.All(runs, run => Assert.True(run.State == RunState.Done, run.ErrorLog));
             Assert.Equal(new[] { "10", "20" }, runs.Select(run => run.Factors["factor"]));
+            Assert.All(runs, run => Assert.Equal(3d, run.KPIs["Three"]));
             // Each run ran its own copy of the model with its factor value, and has its own result.
             Assert.Equal(new object[] { "10", "20" }, runs.Select(run => ModelEngine.Load(run.ModelPath).GetExperiment(0).Arguments["factor"]));
             Assert.All(runs, run => Assert.Single(ModelEngine.Load(run.ModelPath).GetExperiment(0).ResultList));
             // The execution saved the scenario with its runs.
             var loaded = ScenarioEngine.Load(scenarioPath);
             Assert.Equal("factor", Assert.Single(loaded.Factors.Values).Name);
+            Assert.Equal("1 + 2", Assert.Single(loaded.KPIs.Values).Expression.Text);
             Assert.Equal(new[] { "10", "20" }, loaded.GetExecution("Exec").Runs.Select(run => run.Factors["factor"]));
             // The runs ran one after the other; the shared output file holds the last run's totals.
             Assert.Equal("Id,Total" + Environment.NewLine + "1,120" + Environment.NewLine + "2,400" + Environment.NewLine, File.ReadAllText(Path.Combine(dir, "totals.csv")));

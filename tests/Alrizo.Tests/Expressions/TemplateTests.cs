@@ -41,6 +41,14 @@ namespace Alrizo.Tests.Expressions
 		}
 
 		[Fact]
+		public void MacroCallBindsItsArguments()
+		{
+			TemplateEngine.Evaluate("#macro(row $a $b)$a=$b;#end\n#row('k', 7)#row('m', 8)", null, out string output);
+
+			Assert.Equal("\nk=7;m=8;", output);
+		}
+
+		[Fact]
 		public void UnclosedIfFails()
 		{
 			Assert.Throws<InvalidExpressionException>(() => TemplateEngine.Evaluate("#if(true) yes", null, out string _));

@@ -27,6 +27,12 @@ namespace Alrizo.Tests.Studio1
             public Dictionary<string, int> Limits { get; } = new Dictionary<string, int>();
         }
 
+        public class Job
+        {
+            public string Name { get; set; }
+            public List<string> Steps { get; set; }
+        }
+
         private static Alrizo.XmlSerialization.XmlSerialization NewSerialization()
             => new Alrizo.XmlSerialization.XmlSerialization { RootName = "Settings", Namespace = "urn:alrizo-tests" };
 
@@ -54,6 +60,23 @@ namespace Alrizo.Tests.Studio1
             Assert.Equal(new[] { "alpha", "beta" }, copy.Hosts);
             Assert.Equal(10, copy.Limits["rows"]);
             Assert.Equal(3, copy.Limits["cols"]);
+        }
+    
+        [Fact]
+        public void ListPropertyRoundTripsFilledAndNull()
+        {
+            foreach (var steps in new[] { null, new List<string> { "cut", "weld" } })
+            {
+                var ms = new MemoryStream();
+                // As 010's model file uses it: types resolve from a default assembly.
+                var xs = new Alrizo.XmlSerialization.XmlSerialization { RootName = "job", Namespace = "urn:alrizo-tests", NamespacePrefix = "t", SerializationManager = { DefaultAssembly = typeof(Job).Assembly } };
+                xs.Serialize(new Job { Name = "j", Steps = steps }, ms);
+                ms.Position = 0;
+                var copy = (Job)xs.Deserialize(ms);
+
+                Assert.Equal("j", copy.Name);
+                Assert.Equal(steps, copy.Steps);
+            }
         }
     }
 }

@@ -102,5 +102,23 @@ namespace Alrizo.Tests.Studio1
                 Directory.Delete(root, true);
             }
         }
+
+        [Fact]
+        public void ExtractToDirectoryDecryptsWithTheGivenPassword()
+        {
+            var root = Path.Combine(Path.GetTempPath(), "studio1zip" + Guid.NewGuid().ToString("N"));
+            try
+            {
+                using (var zip = new ZipArchive(SaveTwoEntries("plain", "top secret")))
+                    zip.ExtractToDirectory(root, true, "s3cret", null);
+
+                Assert.Equal("top secret", File.ReadAllText(Path.Combine(root, "secret.bin")));
+                Assert.Equal("plain", File.ReadAllText(Path.Combine(root, "plain", "readme.txt")));
+            }
+            finally
+            {
+                Directory.Delete(root, true);
+            }
+        }
     }
 }
