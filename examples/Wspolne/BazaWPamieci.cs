@@ -10,20 +10,23 @@ using DevExpress.Xpo.DB;
 namespace Alrizo.Przyklady
 {
     /// <summary>
-    /// What the examples that keep XPO data share: the program's database as XPO's in-memory data layer, and an
-    /// operator logged in through Db.Login. The program saves no object without a logged-in operator (it stamps
-    /// every save with Db.Mag.Operator); the login here is a plain stand-in for a warehouse system's module:
-    /// it takes the operator's name and gives no connection to a warehouse system, so goods' codes and names,
-    /// which come from that system's catalogue, print as the program's "* brak *".
+    /// What the examples that keep XPO data share: the program's database opened as the program opens it
+    /// (Db.Init on the connection string "Alrizo" of App.config, in its demonstration-warehouse mode), kept in
+    /// XPO's in-memory data layer, and an operator logged in through Db.Login, since the program saves no object
+    /// without one (it stamps every save with Db.Mag.Operator). The login is a plain stand-in for a warehouse
+    /// system's module: it takes the operator's name and gives no connection to a warehouse system, so goods'
+    /// codes and names, which come from that system's catalogue, print as the program's "* brak *".
     /// </summary>
     public static class BazaWPamieci
     {
         public static void Otworz(string nazwaOperatora)
         {
+            Db.Init(0, true, true);
             XpoDefault.DataLayer = new SimpleDataLayer(new InMemoryDataStore(AutoCreateOption.DatabaseAndSchema));
             FabrykaObiektow.UstawKontener(new Kontener());
             if (!Db.Login(false, nazwaOperatora, ""))
                 throw new InvalidOperationException("Logowanie nie powiodło się");
+            Db.InitData();
         }
 
         class Kontener : IKontenerObiektow
