@@ -30,11 +30,17 @@ namespace AlrizoStudio
             Tree.AfterSelect += (s, e) => Properties.SelectedObject = ItemProperties.For((e.Node as ProjectTreeNode)?.ProjectItem);
             Analysis = new AnalysisPanel { Dock = DockStyle.Fill, Name = "analysis" };
 
-            var split = new SplitContainer { Dock = DockStyle.Fill, SplitterDistance = 300 };
+            var split = new SplitContainer { Dock = DockStyle.Fill, FixedPanel = FixedPanel.Panel1 };
             split.Panel1.Controls.Add(Tree);
             split.Panel1.Controls.Add(Properties);
             split.Panel2.Controls.Add(Analysis);
             Controls.Add(split);
+            Load += (s, e) =>
+            {
+                split.SplitterDistance = 300;
+                if (Analysis.SourceList.Items.Count > 0)
+                    Analysis.SourceList.SelectedIndex = 0;
+            };
 
             Tree.Rebuild(Project);
             foreach (var experiment in engine.Experiments)

@@ -189,7 +189,10 @@ namespace Alrizo.Tests.StudioStart
                 Assert.Equal("Run1 / " + result.Name + " / Totals", analysis.SourceList.SelectedItem.ToString());
                 Assert.Equal(3, analysis.Table.Rows.Count);
                 Assert.Equal(new[] { "Grid", "Pivot", "Pie", "Histogram", "Box plot" }, analysis.Views.Select(v => v.Name));
-                Assert.NotNull(analysis.FilterPanel);
+                // The filter panel filters the table that the views show.
+                var filter = analysis.FilterPanel.Controls.Find("comboBox", true).OfType<ComboBox>().Single();
+                filter.SelectedItem = "A";
+                Assert.Equal(2, analysis.Table.DefaultView.Count);
             });
         }
 
