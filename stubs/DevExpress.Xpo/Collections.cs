@@ -18,10 +18,10 @@ namespace DevExpress.Xpo
     public class SortProperty
     {
         public SortProperty() { }
-        public SortProperty(string propertyName, SortingDirection sortingDirection) : this(new OperandProperty(propertyName), sortingDirection) { }
+        public SortProperty(string propertyName, SortingDirection sortingDirection) : this(CriteriaOperator.Parse(propertyName), sortingDirection) { }
         public SortProperty(CriteriaOperator property, SortingDirection sortingDirection) { Property = property; Direction = sortingDirection; }
         public CriteriaOperator Property { get; set; }
-        public string PropertyName { get => (Property as OperandProperty)?.PropertyName ?? Property?.ToString(); set => Property = new OperandProperty(value); }
+        public string PropertyName { get => (Property as OperandProperty)?.PropertyName ?? Property?.ToString(); set => Property = CriteriaOperator.Parse(value); }
         public SortingDirection Direction { get; set; }
     }
 

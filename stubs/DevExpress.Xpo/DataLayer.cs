@@ -1,9 +1,8 @@
 // Stand-in for XPO's data layers and providers (DevExpress.Xpo: IDataLayer, SimpleDataLayer, ThreadSafeDataLayer,
-// XpoDefault; DevExpress.Xpo.DB: IDataStore, InMemoryDataStore, MSSqlConnectionProvider, SelectedData, ...).
-// THIS REPLACEMENT KEEPS ALL OBJECTS IN MEMORY: every data layer works on an InMemoryDataStore, and stores opened
-// with the same connection string share their objects for the life of the process. No SQL is ever sent anywhere:
-// raw SQL given to a Session (ExecuteQuery/ExecuteScalar/ExecuteNonQuery/ExecuteSproc) is answered as an empty
-// database answers (no rows, null scalar, 0 rows affected).
+// XpoDefault; DevExpress.Xpo.DB: IDataStore, InMemoryDataStore, SelectedData, ...). An InMemoryDataStore keeps the
+// objects in memory (stores opened with the same in-memory connection string share them for the life of the process;
+// raw SQL given to a Session answers as an empty database). Any other connection string opens a SQL Server database
+// (MSSqlConnectionProvider.cs).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -124,16 +123,17 @@ namespace DevExpress.Xpo.DB
 
         public static string GetConnectionString(string name) { return "XpoProvider=" + XpoProviderTypeString + ";Data Source=" + name; }
 
-        /// <summary>One store per connection string (the same "database" for everyone who opens it).</summary>
+        /// <summary>One in-memory store per connection string (the same "database" for everyone who opens it); any other string opens SQL Server.</summary>
         internal static InMemoryDataStore ForConnectionString(string connectionString, AutoCreateOption option)
         {
             connectionString = connectionString ?? "";
+            if (connectionString.IndexOf("XpoProvider=" + XpoProviderTypeString, StringComparison.OrdinalIgnoreCase) < 0)
+                return new MSSqlConnectionProvider(connectionString, option);
             lock (byConnection)
             {
                 if (!byConnection.TryGetValue(connectionString, out var store))
                 {
-                    store = connectionString.IndexOf("XpoProvider=" + XpoProviderTypeString, StringComparison.OrdinalIgnoreCase) >= 0
-                        ? new InMemoryDataStore(option) : new MSSqlConnectionProvider(connectionString, option);
+                    store = new InMemoryDataStore(option);
                     store.ConnectionString = connectionString;
                     byConnection[connectionString] = store;
                 }
@@ -163,27 +163,53 @@ namespace DevExpress.Xpo.DB
                 return t;
             }
         }
-    }
 
-    /// <summary>
-    /// Stands for XPO's SQL Server provider. In this replacement it is an in-memory store like the others
-    /// (nothing is sent to a server); the type is kept because code checks for it.
-    /// </summary>
-    public class MSSqlConnectionProvider : InMemoryDataStore
-    {
-        public new const string XpoProviderTypeString = "MSSqlServer";
+        // What a session reads and writes: the rows of a root class by key. A SQL Server store overrides these.
 
-        public MSSqlConnectionProvider(string connectionString, AutoCreateOption autoCreateOption) : base(autoCreateOption) { ConnectionString = connectionString; }
-
-        public static string GetConnectionString(string server, string userId, string password, string database)
+        internal virtual List<KeyValuePair<object, Row>> AllRows(XPClassInfo root)
         {
-            return "XpoProvider=" + XpoProviderTypeString + ";data source=" + server + ";user id=" + userId + ";password=" + password + ";initial catalog=" + database + ";Persist Security Info=true";
+            lock (SyncRoot) return GetTable(root).Rows.ToList();
         }
 
-        public static string GetConnectionString(string server, string database)
+        internal virtual Row FindRow(XPClassInfo root, object key)
         {
-            return "XpoProvider=" + XpoProviderTypeString + ";data source=" + server + ";integrated security=SSPI;initial catalog=" + database;
+            lock (SyncRoot) return GetTable(root).Rows.TryGetValue(key, out var row) ? row : null;
         }
+
+        /// <summary>Stores the row of an object of class ci (a new one when isNew).</summary>
+        internal virtual void PutRow(XPClassInfo ci, object key, Row row, bool isNew)
+        {
+            lock (SyncRoot) GetTable(ci.RootClass).Rows[key] = row;
+        }
+
+        internal virtual void RemoveRow(XPClassInfo ci, object key)
+        {
+            lock (SyncRoot) GetTable(ci.RootClass).Rows.Remove(key);
+        }
+
+        /// <summary>The next generated key of a root class (integers count up from the highest key written).</summary>
+        internal virtual object NextKey(XPClassInfo root, Type keyType)
+        {
+            if (keyType == typeof(Guid)) return Guid.NewGuid();
+            var table = GetTable(root);
+            lock (SyncRoot)
+            {
+                table.LastKey++;
+                return keyType == typeof(long) ? (object)table.LastKey : Convert.ChangeType(table.LastKey, Nullable.GetUnderlyingType(keyType) ?? keyType);
+            }
+        }
+
+        internal void NoteKey(XPClassInfo root, object key)
+        {
+            if (!(key is int || key is long)) return;
+            var table = GetTable(root);
+            lock (SyncRoot) table.LastKey = Math.Max(table.LastKey, Convert.ToInt64(key));
+        }
+
+        /// <summary>Raw SQL: the result sets of a query (none here: an empty database answers), or the rows a command affected.</summary>
+        internal virtual SelectedData ExecuteQuery(string sql, string[] names, object[] values) { return new SelectedData(new SelectStatementResult()); }
+
+        internal virtual int ExecuteNonQuery(string sql, string[] names, object[] values) { return 0; }
     }
 
     public class QueryParameterCollection : List<OperandValue>

@@ -1,7 +1,7 @@
 // Stand-in for XPO's Session, UnitOfWork and NestedUnitOfWork (DevExpress.Xpo). A session keeps one instance per
-// stored object (identity map), reads and writes the rows of its data layer's in-memory store (see DataLayer.cs:
-// no database is used, raw SQL answers as an empty database), gives keys on save, keeps association collections
-// in step, honours deletes (aggregated children go too, other children are unlinked) and optimistic locking.
+// stored object (identity map), reads and writes the rows of its data layer's store (in memory, or a SQL Server
+// database: see DataLayer.cs), gives keys on save, keeps association collections in step, honours deletes
+// (aggregated children go too, other children are unlinked) and optimistic locking; raw SQL goes to the store.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -118,9 +118,7 @@ namespace DevExpress.Xpo
             id = NormalizeKey(root, id);
             var cached = FindLoaded(root, id);
             if (cached != null) return cached.IsDeleted || !cached.ClassInfo.IsAssignableTo(classInfo) ? null : cached;
-            var table = Store.GetTable(root);
-            InMemoryDataStore.Row row;
-            lock (Store.SyncRoot) table.Rows.TryGetValue(id, out row);
+            var row = Store.FindRow(root, id);
             if (row == null) return null;
             var obj = Materialize(root, id, row);
             return obj.ClassInfo.IsAssignableTo(classInfo) ? obj : null;
@@ -219,9 +217,7 @@ namespace DevExpress.Xpo
         internal virtual List<object> AllObjects(XPClassInfo classInfo, bool includeNew)
         {
             var root = classInfo.RootClass;
-            var table = Store.GetTable(root);
-            List<KeyValuePair<object, InMemoryDataStore.Row>> rows;
-            lock (Store.SyncRoot) rows = table.Rows.ToList();
+            var rows = Store.AllRows(root);
             var result = new List<object>();
             foreach (var r in rows)
             {
@@ -374,8 +370,7 @@ namespace DevExpress.Xpo
             if (obj == null || IsNewObject(obj)) return;
             var root = obj.ClassInfo.RootClass;
             var key = GetKeyValue(obj);
-            InMemoryDataStore.Row row;
-            lock (Store.SyncRoot) Store.GetTable(root).Rows.TryGetValue(key, out row);
+            var row = Store.FindRow(root, key);
             if (row == null) return;
             Apply(obj, RowValues(root, key, row), row.Version);
             DropCollections(obj);
@@ -486,7 +481,6 @@ namespace DevExpress.Xpo
             var ci = obj.ClassInfo;
             var root = ci.RootClass;
             var keyMember = ci.KeyProperty ?? throw new Exceptions.KeyPropertyAbsentException(ci.FullName);
-            var table = Store.GetTable(root);
             lock (Store.SyncRoot)
             {
                 bool isNew = IsNewObject(obj);
@@ -495,15 +489,14 @@ namespace DevExpress.Xpo
                 {
                     if (!keyMember.IsAutoGenerate && keyMember.MemberType != typeof(Guid))
                         throw new InvalidOperationException("The key of a new " + ci.FullName + " is not set");
-                    key = NextKey(table, keyMember.MemberType);
+                    key = Store.NextKey(root, keyMember.MemberType);
                     bool wasLoading = obj.IsLoading;
                     obj.IsLoading = true;
                     try { keyMember.SetValue(obj, key); }
                     finally { obj.IsLoading = wasLoading; }
                 }
-                else if (key is int || key is long)
-                    table.LastKey = Math.Max(table.LastKey, Convert.ToInt64(key));
-                table.Rows.TryGetValue(key, out var existing);
+                else Store.NoteKey(root, key);
+                var existing = Store.FindRow(root, key);
                 long version;
                 lock (loadedVersions) loadedVersions.TryGetValue(obj, out version);
                 if (!isNew && existing != null && existing.Version != version && ci.OptimisticLocking && OptimisticLockingReadBehavior != OptimisticLockingReadBehavior.Ignore)
@@ -519,7 +512,7 @@ namespace DevExpress.Xpo
                     Values = Capture(obj),
                     Version = (existing?.Version ?? 0) + 1
                 };
-                table.Rows[key] = row;
+                Store.PutRow(ci, key, row, isNew);
                 lock (loadedVersions) { loadedVersions[obj] = row.Version; loadedValues[obj] = row.Values; }
                 Remember(root, key, obj);
             }
@@ -531,13 +524,6 @@ namespace DevExpress.Xpo
         static bool IsEmptyKey(object key)
         {
             return key == null || key is int i && i == 0 || key is long l && l == 0 || key is Guid g && g == Guid.Empty || key is string s && s.Length == 0;
-        }
-
-        static object NextKey(InMemoryDataStore.Table table, Type keyType)
-        {
-            if (keyType == typeof(Guid)) return Guid.NewGuid();
-            table.LastKey++;
-            return keyType == typeof(long) ? (object)table.LastKey : Convert.ChangeType(table.LastKey, Nullable.GetUnderlyingType(keyType) ?? keyType);
         }
 
         void DeleteNow(PersistentBase obj)
@@ -562,7 +548,7 @@ namespace DevExpress.Xpo
             {
                 var root = ci.RootClass;
                 var key = GetKeyValue(obj);
-                lock (Store.SyncRoot) Store.GetTable(root).Rows.Remove(key);
+                Store.RemoveRow(ci, key);
             }
             obj.isDeleted = true;
             lock (newObjects) newObjects.Remove(obj);
@@ -641,9 +627,7 @@ namespace DevExpress.Xpo
 
         internal long StoredVersion(PersistentBase obj)
         {
-            InMemoryDataStore.Row row;
-            lock (Store.SyncRoot) Store.GetTable(obj.ClassInfo.RootClass).Rows.TryGetValue(GetKeyValue(obj), out row);
-            return row?.Version ?? 0;
+            return Store.FindRow(obj.ClassInfo.RootClass, GetKeyValue(obj))?.Version ?? 0;
         }
 
         /// <summary>Loaded objects whose members differ from their stored row.</summary>
@@ -699,19 +683,27 @@ namespace DevExpress.Xpo
 
         sealed class TopLevel { public List<object> Items { get; set; } }
 
-        // ----- raw SQL: there is no database behind this replacement; it answers as an empty database -----
+        // ----- raw SQL: run on the data layer's database (an in-memory store answers as an empty database) -----
 
-        public SelectedData ExecuteQuery(string sql) { return new SelectedData(new SelectStatementResult()); }
-        public SelectedData ExecuteQuery(string sql, QueryParameterCollection parameters) { return ExecuteQuery(sql); }
-        public SelectedData ExecuteQuery(string sql, string[] parameterNames, object[] parameterValues) { return ExecuteQuery(sql); }
+        public SelectedData ExecuteQuery(string sql) { return ExecuteQuery(sql, null, null); }
+        public SelectedData ExecuteQuery(string sql, QueryParameterCollection parameters) { return ExecuteQuery(sql, ParameterNames(parameters), ParameterValues(parameters)); }
+        public SelectedData ExecuteQuery(string sql, string[] parameterNames, object[] parameterValues) { return Store.ExecuteQuery(sql, parameterNames, parameterValues); }
         public SelectedData ExecuteQueryWithMetadata(string sql) { return new SelectedData(new SelectStatementResult(), new SelectStatementResult()); }
-        public object ExecuteScalar(string sql) { return null; }
-        public object ExecuteScalar(string sql, QueryParameterCollection parameters) { return null; }
-        public object ExecuteScalar(string sql, string[] parameterNames, object[] parameterValues) { return null; }
-        public int ExecuteNonQuery(string sql) { return 0; }
-        public int ExecuteNonQuery(string sql, QueryParameterCollection parameters) { return 0; }
-        public int ExecuteNonQuery(string sql, string[] parameterNames, object[] parameterValues) { return 0; }
+        public object ExecuteScalar(string sql) { return ExecuteScalar(sql, null, null); }
+        public object ExecuteScalar(string sql, QueryParameterCollection parameters) { return ExecuteScalar(sql, ParameterNames(parameters), ParameterValues(parameters)); }
+        public object ExecuteScalar(string sql, string[] parameterNames, object[] parameterValues)
+        {
+            var rows = ExecuteQuery(sql, parameterNames, parameterValues).ResultSet.FirstOrDefault()?.Rows;
+            return rows != null && rows.Length > 0 && rows[0].Values.Length > 0 ? rows[0].Values[0] : null;
+        }
+        public int ExecuteNonQuery(string sql) { return ExecuteNonQuery(sql, null, null); }
+        public int ExecuteNonQuery(string sql, QueryParameterCollection parameters) { return ExecuteNonQuery(sql, ParameterNames(parameters), ParameterValues(parameters)); }
+        public int ExecuteNonQuery(string sql, string[] parameterNames, object[] parameterValues) { return Store.ExecuteNonQuery(sql, parameterNames, parameterValues); }
         public SelectedData ExecuteSproc(string sprocName, params OperandValue[] parameters) { return new SelectedData(new SelectStatementResult()); }
+
+        // the parameters of a QueryParameterCollection are @p0, @p1, ... in the SQL
+        static string[] ParameterNames(QueryParameterCollection parameters) { return parameters?.Select((p, i) => "p" + i).ToArray(); }
+        static object[] ParameterValues(QueryParameterCollection parameters) { return parameters?.Select(p => p?.Value).ToArray(); }
 
         public void UpdateSchema(params Type[] types) { }
         public void UpdateSchema() { }

@@ -120,7 +120,9 @@ namespace Alrizo.Baza
                 appSqlConn = null;
             }
             sesja = null;
-            XpoDefault.DataLayer = XpoDefault.GetDataLayer(MSSqlConnectionProvider.GetConnectionString(builder.DataSource, SqlBaza), AutoCreateOption.DatabaseAndSchema);
+            XpoDefault.DataLayer = XpoDefault.GetDataLayer(builder.IntegratedSecurity
+                ? MSSqlConnectionProvider.GetConnectionString(builder.DataSource, SqlBaza)
+                : MSSqlConnectionProvider.GetConnectionString(builder.DataSource, builder.UserID, builder.Password, SqlBaza), AutoCreateOption.DatabaseAndSchema);
             XpoDefault.Session = null;
         }
 
