@@ -117,7 +117,8 @@ namespace DevExpress.Xpo.DB
 
         static object ToDb(object value)
         {
-            if (value == null) return DBNull.Value;
+            // an unset date (DateTime.MinValue, before what SQL Server's datetime holds) is stored as null, as XPO does
+            if (value == null || value is DateTime d && d == DateTime.MinValue) return DBNull.Value;
             if (value is Enum) return Convert.ChangeType(value, Enum.GetUnderlyingType(value.GetType()));
             if (value is TimeSpan t) return t.TotalSeconds;
             if (value is char c) return c.ToString();

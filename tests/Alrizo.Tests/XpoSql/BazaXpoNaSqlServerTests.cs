@@ -4,6 +4,7 @@ using System.Linq;
 using Alrizo.Baza.Core;
 using Alrizo.Baza.Serwisy;
 using Alrizo.Baza.Tabele;
+using Alrizo.Baza.Tabele.Zdarzenia;
 using DevExpress.Xpo;
 using DevExpress.Xpo.DB;
 using Xunit;
@@ -70,6 +71,33 @@ namespace Alrizo.Tests.XpoSql
             // the program's own SQL reads the same row, the reference stored as the type's key
             Assert.Equal("Gięcie", zapytanieProgramu(
                 "SELECT tp.Nazwa FROM xpoOperacje os LEFT JOIN XpoTypyOperacji tp ON tp.OID = os.TypOperacji WHERE os.OID = @oid AND IsNull(os.GCRecord,0)=0", oid));
+        }
+
+        [Fact]
+        public void ZdarzenieBezDatyZapisujeSieWTabeliKlasyIBazowejIWracaJakoTaKlasa()
+        {
+            uruchomProgram();
+            int oid;
+            using (var uow = FabrykaSesjiXpo.GetNewUnitOfWork())
+            {
+                // as DokumentySerwis records a failed deferred document: no date set
+                var zdarzenie = new ZdarzenieOdlozonyDokument(uow);
+                zdarzenie.TypZdarzenia = Zdarzenie.TypZdarzeniaEnum.Blad;
+                zdarzenie.Opis = "Brak składników";
+                zdarzenie.Save();
+                uow.CommitChanges();
+                oid = zdarzenie.Oid;
+            }
+
+            uruchomProgram();
+            using (var sesja = FabrykaSesjiXpo.PobierzNowaSesje())
+            {
+                var zdarzenie = Assert.IsType<ZdarzenieOdlozonyDokument>(new XPCollection<Zdarzenie>(sesja).Single());
+                Assert.Equal("Brak składników", zdarzenie.Opis);
+                Assert.Equal(Zdarzenie.TypZdarzeniaEnum.Blad, zdarzenie.TypZdarzenia);
+            }
+            Assert.Equal("Brak składników", zapytanieProgramu(
+                "SELECT z.Opis FROM Zdarzenia z JOIN ZdarzenieOdlozoneDokumenty d ON d.OID = z.OID WHERE z.OID = @oid AND z.Data IS NULL", oid));
         }
 
         [Fact]
