@@ -363,7 +363,7 @@ namespace Alrizo.Deployment
             foreach (OperationDescription operation in endpoint.Contract.Operations) {
                 DataContractSerializerOperationBehavior dataContractBehavior =
                             operation.Behaviors.Find<DataContractSerializerOperationBehavior>();
-                dataContractBehavior.MaxItemsInObjectGraph = 2147483647;
+                dataContractBehavior?.MaxItemsInObjectGraph = 2147483647;
             }
         }
     }

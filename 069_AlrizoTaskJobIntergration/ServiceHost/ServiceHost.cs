@@ -7,8 +7,8 @@ namespace Alrizo.ServiceHosting
 {
     /// <summary>
     /// Creates the services listed in the configuration file's &lt;services&gt; section, gives each its element, and
-    /// starts it: an IService starts itself (and opens its own channel), an IServiceInternal gets a WCF host whose
-    /// endpoints come from the file's system.serviceModel section.
+    /// starts it: an IService starts itself (and opens its own channel), an IServiceInternal or any other service gets a
+    /// WCF host whose endpoints come from the file's system.serviceModel section.
     /// </summary>
     public class ServiceHost : IServiceHost
     {
@@ -35,17 +35,19 @@ namespace Alrizo.ServiceHosting
                         hosted.Name = name;
                         hosted.Start();
                     }
-                    else if (service is IServiceInternal internalService)
+                    else
                     {
-                        internalService.Start(this);
-                        var channel = new System.ServiceModel.ServiceHost(service);
+                        // A plain WCF service (OutFileService, LicenseService, DeployAgent) gets a host of its type.
+                        var internalService = service as IServiceInternal;
+                        internalService?.Start(this);
+                        var channel = internalService != null ? new System.ServiceModel.ServiceHost(service) : new System.ServiceModel.ServiceHost(service.GetType());
                         try
                         {
                             channel.Open();
                         }
                         catch
                         {
-                            internalService.Stop();
+                            internalService?.Stop();
                             throw;
                         }
                         channels.Add(channel);
