@@ -12,6 +12,8 @@ namespace Alrizo.Studio.UIComponents
         DialogResult ShowDialog(Form dialog);
 
         void ReportError(string text, string caption);
+
+        void ShowMessage(string text);
     }
 
     /// <summary>
@@ -39,6 +41,11 @@ namespace Alrizo.Studio.UIComponents
         public void ReportError(string text, string caption)
         {
             MessageBox.Show(_owner, text, caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
+        }
+
+        public void ShowMessage(string text)
+        {
+            MessageBox.Show(_owner, text);
         }
     }
 }

@@ -5,10 +5,18 @@ namespace Alrizo.Studio.UIComponents
 {
     /// <summary>
     /// The Win32 calls, messages and structures of the tray icon (shell notify icon) and of the
-    /// image button (BCM_SETIMAGELIST).
+    /// image button (BCM_SETIMAGELIST), and the measuring of a text drawn by tree nodes.
     /// </summary>
-    internal static class Interop
+    public static class Interop
     {
+        /// <summary>
+        /// The size of <paramref name="text"/> drawn in <paramref name="font"/> by TextRenderer, without padding.
+        /// </summary>
+        public static System.Drawing.Size GetTextExtentPoint(System.Drawing.Graphics g, string text, System.Drawing.Font font)
+        {
+            return System.Windows.Forms.TextRenderer.MeasureText(g, text, font, new System.Drawing.Size(int.MaxValue, int.MaxValue), System.Windows.Forms.TextFormatFlags.NoPadding);
+        }
+
         public const int WM_MOUSEMOVE = 0x0200;
         public const int WM_LBUTTONDOWN = 0x0201;
         public const int WM_LBUTTONUP = 0x0202;

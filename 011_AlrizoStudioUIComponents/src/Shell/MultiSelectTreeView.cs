@@ -71,6 +71,43 @@ namespace Alrizo.Studio.UIComponents
             }
         }
 
+        /// <summary>
+        /// The text colour of the nodes when the tree draws them itself (OwnerDrawAll): ForeColor may then be set to
+        /// the background.
+        /// </summary>
+        public Color ForeColor2 { get; set; } = SystemColors.WindowText;
+
+        public Color GetCustomForeColor() => ForeColor2;
+
+        public Color GetNodeForeColor(TreeNode node) => node.ForeColor.IsEmpty ? ForeColor2 : node.ForeColor;
+
+        /// <summary>
+        /// With OwnerDrawAll the tree draws each row: its background (highlighted when chosen), the node's image and
+        /// its text, which a node of its own drawing (<see cref="ICustomDrawTreeNode"/>) draws itself when it can.
+        /// </summary>
+        protected override void OnDrawNode(DrawTreeNodeEventArgs e)
+        {
+            base.OnDrawNode(e);
+            if (DrawMode != TreeViewDrawMode.OwnerDrawAll || e.Node == null)
+            {
+                e.DrawDefault = true;
+                return;
+            }
+            var custom = e.Node as ICustomDrawTreeNode;
+            var selected = (e.State & TreeNodeStates.Selected) != 0 || _selNodes.Contains(e.Node);
+            var row = new Rectangle(0, e.Bounds.Y, ClientSize.Width, e.Bounds.Height);
+            using (var back = new SolidBrush(selected ? (UseExplorerTheme ? Color.FromArgb(204, 232, 255) : SystemColors.Highlight) : BackColor))
+                e.Graphics.FillRectangle(back, row);
+            var x = e.Node.Bounds.X + (custom?.GetExtraIndent() ?? 0);
+            if (ImageList != null && e.Node.ImageIndex >= 0 && e.Node.ImageIndex < ImageList.Images.Count)
+                e.Graphics.DrawImage(ImageList.Images[e.Node.ImageIndex], x - ImageList.ImageSize.Width - 2, e.Bounds.Y + (e.Bounds.Height - ImageList.ImageSize.Height) / 2);
+            var rc = new Rectangle(x, e.Bounds.Y, Math.Max(0, ClientSize.Width - x), e.Bounds.Height);
+            if (custom != null && custom.DrawText(e, rc))
+                return;
+            var color = selected && !UseExplorerTheme ? SystemColors.HighlightText : GetNodeForeColor(e.Node);
+            TextRenderer.DrawText(e.Graphics, custom != null ? custom.GetBoundText(e.Node.Text) : e.Node.Text, Font, new Point(rc.X, rc.Y + 2), color);
+        }
+
         public event EventHandler SelectionChanged;
 
         public event ShowContextMenuEventHandler ShowContextMenu;

@@ -1,3 +1,4 @@
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace Alrizo.Studio.UIComponents
@@ -26,5 +27,18 @@ namespace Alrizo.Studio.UIComponents
         bool IsLoaded { get; }
 
         void BeginLoad(ITreeNodeLoader loader);
+    }
+
+    /// <summary>
+    /// A tree node that draws its own text in an owner-drawn tree (<see cref="MultiSelectTreeView"/>): DrawText
+    /// returns false to leave the plain caption to the tree.
+    /// </summary>
+    public interface ICustomDrawTreeNode
+    {
+        bool DrawText(DrawTreeNodeEventArgs e, Rectangle rc);
+
+        int GetExtraIndent();
+
+        string GetBoundText(string text);
     }
 }

@@ -588,7 +588,7 @@ namespace Alrizo.TorraTec.Design
         }
     }
 
-    internal static class DesignHelper
+    internal static partial class DesignHelper
     {
         public const string DesignAssembly = "Alrizo.TorraTec.Design, Version=2021.1.1, Culture=neutral, PublicKeyToken=null";
         public const string ExecutionDesignAssembly = "Alrizo.Task.Execution.Design, Version=2021.1.1, Culture=neutral, PublicKeyToken=null";

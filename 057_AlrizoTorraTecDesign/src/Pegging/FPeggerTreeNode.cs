@@ -3,7 +3,6 @@ using Alrizo.Task.Execution.Design.Projects;
 using Alrizo.Task.Execution.Design;
 using Alrizo.Task.Execution.Design.Extension;
 using System.Windows.Forms;
-using Alrizo.Studio;
 using Alrizo.Studio.UIComponents;
 
 namespace Alrizo.TorraTec.Design.Pegging

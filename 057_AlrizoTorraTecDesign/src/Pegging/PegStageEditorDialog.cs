@@ -13,6 +13,7 @@ using Alrizo.Task.Execution.Design.Extension;
 using Alrizo.Task.Execution.Design.Projects;
 using Alrizo.Task.Execution.Design.PropertyEditing;
 using Alrizo.Task.Execution.Design.UIComponents;
+using Alrizo.TorraTec.Design.Properties;
 
 namespace Alrizo.TorraTec.Design.Pegging
 {
@@ -302,7 +303,7 @@ namespace Alrizo.TorraTec.Design.Pegging
             List<IPropertySpecification> specs = new List<IPropertySpecification>();
             if (props != null)
                 foreach (var ed in props)
-                    specs.Add(new PropertySpecification(ed.Name, ed.Type, null, ed.Description));
+                    specs.Add(new PropertySpecification(ed.Name, ed.Type, null, ed.Description, null));
 
             return specs.ToArray();
         }

@@ -3,7 +3,6 @@ using Alrizo.Diagram.Utility;
 using Alrizo.TorraTec.Diagrams;
 using Alrizo.TorraTec.Diagrams.FEView;
 using Alrizo.Task.Execution;
-using Alrizo.Task.Execution.Modeling;
 using Alrizo.Task.Execution.Design;
 using Alrizo.Task.Execution.Design.CodeEditing;
 using Alrizo.Task.Execution.Design.Extension;

@@ -16,7 +16,6 @@ using Alrizo.Task.Execution.Design.UserInterface.LogicMap;
 using Alrizo.Diagram.Utility;
 using Alrizo.Diagram.Design;
 using Alrizo.Task.Execution.Design.UIComponents;
-using Alrizo.Task.Execution.Modeling;
 using Alrizo.Task.Execution.Design;
 
 namespace Alrizo.TorraTec.Design.Pegging

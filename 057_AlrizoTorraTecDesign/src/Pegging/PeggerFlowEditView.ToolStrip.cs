@@ -5,7 +5,6 @@ using Alrizo.TorraTec.Diagrams;
 using Alrizo.TorraTec.Diagrams.FEView;
 using Alrizo.TorraTec.Design.Pegging.Version2;
 using Alrizo.Task.Execution;
-using Alrizo.Task.Execution.Modeling;
 using Alrizo.Task.Execution.Design;
 using Alrizo.Task.Execution.Design.CodeEditing;
 using Alrizo.Task.Execution.Design.Extension;

@@ -16,7 +16,6 @@ using Alrizo.Diagram.Utility;
 using Alrizo.Studio.UIComponents;
 
 using Alrizo.Task.Execution;
-using Alrizo.Task.Execution.Modeling;
 using Alrizo.Task.Execution.Design;
 using Alrizo.Task.Execution.Design.CodeEditing;
 using Alrizo.Task.Execution.Design.Extension;
@@ -28,7 +27,6 @@ using Alrizo.Task.Execution.Design.UIComponents;
 
 using Alrizo.TorraTec.Diagrams;
 using Alrizo.TorraTec.Diagrams.FEView;
-using Alrizo.TorraTec.Diagrams.FEView.Collection;
 
 namespace Alrizo.TorraTec.Design.Pegging
 {

@@ -170,7 +170,7 @@ namespace Alrizo.TorraTec.Design.Pegging
         }
 
         /// <summary>
-        /// Stocks are SingleFlow areas. Any other area type becomes an area symbol with its flows
+        /// Stocks are Stock areas. Any other area type becomes an area symbol with its flows
         /// in Order sequence.
         /// </summary>
         private Element GetAreaElement(FPeggerArea area)
@@ -180,7 +180,7 @@ namespace Alrizo.TorraTec.Design.Pegging
             Element areaElement = this._mainView.Content.FindChild(area.Name);
             if (areaElement != null) { return areaElement; }
 
-            if (area.AreaType == FPeggerAreaType.SingleFlow)
+            if (area.AreaType == FPeggerAreaType.Stock)
             {
                 areaElement = new MDStock();
                 areaElement.MouseDoubleClick += new EventHandler<ElementMouseEventArgs>(OnFlowSymbol_MouseDoubleClick);
@@ -640,9 +640,9 @@ namespace Alrizo.TorraTec.Design.Pegging
                     if (area == null)
                     {
                         area = new FPeggerArea(elt.Name);
-                        // Area symbols become ParrallelFlow areas; stocks and other symbols become
-                        // SingleFlow.
-                        area.AreaType = (elt as MDArea) != null ? FPeggerAreaType.ParrallelFlow : FPeggerAreaType.SingleFlow;
+                        // Area symbols become Normal areas; stocks and other symbols become Stock
+                        // areas.
+                        area.AreaType = (elt as MDArea) != null ? FPeggerAreaType.Normal : FPeggerAreaType.Stock;
                         model.AddArea(area);
                     }
 
@@ -1267,7 +1267,7 @@ namespace Alrizo.TorraTec.Design.Pegging
                 {
                     area = new FPeggerArea(symbol.Name);
                     area.AreaType = (symbol as MDArea) != null ?
-                        FPeggerAreaType.ParrallelFlow : FPeggerAreaType.SingleFlow;
+                        FPeggerAreaType.Normal : FPeggerAreaType.Stock;
                     _peggerModel.AddArea(area);
                 }
 

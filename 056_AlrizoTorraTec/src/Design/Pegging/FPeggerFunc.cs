@@ -123,6 +123,15 @@ namespace Alrizo.TorraTec.Design.Pegging
                 case FPeggerFuncType.CompareAlignKey: return "CompareAlignKey";
                 case FPeggerFuncType.OnBeginFlow: return "OnBeginFlow";
                 case FPeggerFuncType.OnEndFlow: return "OnEndFlow";
+                case FPeggerFuncType.InProcessMethod:
+                case FPeggerFuncType.OutProcessMethod:
+                case FPeggerFuncType.PassReason:
+                case FPeggerFuncType.FailReason:
+                case FPeggerFuncType.LogMessage:
+                case FPeggerFuncType.Rule:
+                case FPeggerFuncType.Decision:
+                case FPeggerFuncType.SetAlignAction:
+                case FPeggerFuncType.UserAction: return type.ToString();
             }
 
             return null;
@@ -150,6 +159,10 @@ namespace Alrizo.TorraTec.Design.Pegging
             if (name.StartsWith("GETALIGNKEY")) return FPeggerFuncType.GetAlignKey;
             if (name.StartsWith("ONBEGINFLOW")) return FPeggerFuncType.OnBeginFlow;
             if (name.StartsWith("ONENDFLOW")) return FPeggerFuncType.OnEndFlow;
+            foreach (var type in new[] { FPeggerFuncType.InProcessMethod, FPeggerFuncType.OutProcessMethod, FPeggerFuncType.PassReason,
+                FPeggerFuncType.FailReason, FPeggerFuncType.LogMessage, FPeggerFuncType.Rule, FPeggerFuncType.Decision,
+                FPeggerFuncType.SetAlignAction, FPeggerFuncType.UserAction })
+                if (name.StartsWith(type.ToString().ToUpper())) return type;
 
             return FPeggerFuncType.None;
         }

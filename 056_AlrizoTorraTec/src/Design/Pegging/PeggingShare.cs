@@ -18,7 +18,8 @@ namespace Alrizo.TorraTec.Design.Pegging
     }
 
     /// <summary>
-    /// Roles of user functions in a pegger; the later groups are alignment keys and flow hooks.
+    /// Roles of user functions in a pegger; the later groups are alignment keys, flow hooks and the flow
+    /// editor's functions.
     /// </summary>
     public enum FPeggerFuncType
     {
@@ -39,6 +40,18 @@ namespace Alrizo.TorraTec.Design.Pegging
 
         OnBeginFlow,
         OnEndFlow,
+
+        // The pegging flow editor's functions: a flow's fixed functions, the rule and decision markers of a
+        // process flow and the align and user actions of its tool strip (they have no hook signature).
+        InProcessMethod,
+        OutProcessMethod,
+        PassReason,
+        FailReason,
+        LogMessage,
+        Rule,
+        Decision,
+        SetAlignAction,
+        UserAction,
     }
 
     public interface IFPeggerFuncHolder
