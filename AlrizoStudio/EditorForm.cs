@@ -1,15 +1,21 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
+using Alrizo.Task.Execution;
 using Alrizo.Task.Execution.Design;
 using Alrizo.Task.Execution.Design.Extension;
+using Alrizo.Task.Execution.Design.Projects;
 using Alrizo.Task.Model;
 
 namespace AlrizoStudio
 {
     /// <summary>
     /// An item of a project's map (one node file, as the project keeps it: Models/&lt;map&gt;/&lt;item&gt;.json) in the
-    /// editor that the item names; the project's data items are those of its models. Save writes the item back.
+    /// editor that the item names, or, for an item whose entries name the editors (the pegging map's Models), its first
+    /// such entry in the project's map; the project's data items are those of its models. Save writes the item back
+    /// (the whole map in the second case).
     /// </summary>
     public class EditorForm : Form
     {
@@ -28,12 +34,32 @@ namespace AlrizoStudio
             if (!string.IsNullOrEmpty(modelPath))
                 Project.AddModel(ModelForm.DocOf(ModelEngine.Load(modelPath)));
 
-            var viewType = Node.GetDesignerViewType();
-            if (viewType == null)
-                throw new NotSupportedException(Node.GetType().Name + " names no editor.");
+            IVxmlDocumentItem documentItem;
+            var viewType = ViewType(Node);
+            if (viewType != null)
+            {
+                Document = new VxmlDocument(Node, Node.GetType().Name, Node.Name);
+                documentItem = new DocumentItem(Document);
+            }
+            else
+            {
+                // An item whose own entries have the editors (the pegging map's Models): its map is read whole from
+                // the item's folder and shown in the project, and the first of the item's entries that names an
+                // editor is opened on its project item.
+                mapFiles = new FEActionFileSystem();
+                var map = (FActionMap)mapFiles.Load(projectDirectory, Path.GetFileName(Path.GetDirectoryName(this.itemPath)));
+                map.Name = Path.GetFileName(Path.GetDirectoryName(this.itemPath));
+                SetEditors(map);
+                Node = map.FindChildByName(Node.Name);
+                var item = (Project.AddMap(map).FindItem(Node.Name) as FCustomProjectItem)?.FindItemRecur<FCustomProjectItem>(i => ViewType(i.Entry) != null, true);
+                if (item == null)
+                    throw new NotSupportedException(Node.GetType().Name + " names no editor.");
+                viewType = ViewType(item.Entry);
+                documentItem = item;
+                Document = ((IVxmlDocumentItem)item).Document;
+            }
             View = (Control)Activator.CreateInstance(viewType, (IServiceProvider)Project);
-            Document = new VxmlDocument(Node, Node.GetType().Name, Node.Name);
-            ((IVxmlDocumentView)View).LoadFromDocument(new DocumentItem(Document));
+            ((IVxmlDocumentView)View).LoadFromDocument(documentItem);
 
             Text = "AlrizoStudio - " + Node.Name;
             Width = 900;
@@ -44,6 +70,8 @@ namespace AlrizoStudio
             Controls.Add(View);
             Controls.Add(save);
         }
+
+        private readonly FEActionFileSystem mapFiles;
 
         public ShellProject Project { get; }
         public FENode Node { get; }
@@ -57,9 +85,34 @@ namespace AlrizoStudio
         {
             if (!((IVxmlDocumentView)View).SaveToDocument())
                 return false;
-            JsonSerialization.SerializeToFile(itemPath, Node, JsonSerialization.GetSerializerSettings());
+            if (mapFiles != null)
+                mapFiles.Save();
+            else
+                JsonSerialization.SerializeToFile(itemPath, Node, JsonSerialization.GetSerializerSettings());
             Document.IsDirty = false;
             return true;
+        }
+
+        /// <summary>
+        /// The editor a node names: through its own provider (the pegging model), else its
+        /// <see cref="FEDesignerViewAttribute"/>; null for none.
+        /// </summary>
+        private static Type ViewType(FENode node) => (node as IDesignerViewProvider)?.GetDesignerViewType() ?? node?.GetDesignerViewType();
+
+        /// <summary>
+        /// A map's files do not keep the editors of its custom entries: each entry gets the editor that declares the
+        /// entry's category for the map's root (<see cref="FEComponentAttribute"/>).
+        /// </summary>
+        private static void SetEditors(FActionMap map)
+        {
+            var editors = AppDomain.CurrentDomain.GetAssemblies()
+                .SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException ex) { return ex.Types.Where(t => t != null).ToArray(); } })
+                .Where(t => typeof(ICustomEditor).IsAssignableFrom(t) && !t.IsAbstract)
+                .Select(t => new { Type = t, Component = t.GetCustomAttribute<FEComponentAttribute>(false) })
+                .Where(e => e.Component != null && (e.Component.Root ?? string.Empty).Split(',').Contains(map.Name))
+                .ToList();
+            foreach (var entry in map.Children.OfType<FCustomEntry>().Where(e => e.EditorType == null))
+                entry.EditorType = editors.FirstOrDefault(e => e.Component.Category == entry.Name)?.Type;
         }
 
         /// <summary>

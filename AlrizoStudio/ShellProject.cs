@@ -60,6 +60,11 @@ namespace AlrizoStudio
             return (VModelRootItem)root.AddChildItem(new VModelRootItem(doc));
         }
 
+        /// <summary>
+        /// Shows a map of the project (its custom entries and their items) under the project's root.
+        /// </summary>
+        public FExtProjectItem AddMap(FActionMap map) => (FExtProjectItem)root.AddChildItem(new FExtProjectItem(map));
+
         private sealed class Root : VRootProjectItem
         {
             public Root(VProject project, string name) : base(project, name) { }

@@ -204,7 +204,7 @@ namespace Alrizo.TorraTec.Design.Pegging
 
             if (base.HasChildren || base.Children != null)
             {
-                copy.SetAsContainer();
+                copy.Children = new List<FENode>();
                 // Sorts this area's children, not the copy's, so that the nodes are copied in
                 // sorted order.
                 SortChildren();

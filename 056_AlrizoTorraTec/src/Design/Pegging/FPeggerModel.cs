@@ -111,7 +111,7 @@ namespace Alrizo.TorraTec.Design.Pegging
 
             if (base.HasChildren || base.Children != null)
             {
-                copy.SetAsContainer();
+                copy.Children = new System.Collections.Generic.List<FENode>();
                 // Sorts the source children so the copied areas are added in sorted order.
                 SortChildren();
 
