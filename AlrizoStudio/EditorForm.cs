@@ -101,11 +101,14 @@ namespace AlrizoStudio
 
         /// <summary>
         /// A map's files do not keep the editors of its custom entries: each entry gets the editor that declares the
-        /// entry's category for the map's root (<see cref="FEComponentAttribute"/>).
+        /// entry's category for the map's root (<see cref="FEComponentAttribute"/>), among the loaded assemblies
+        /// that build on the design assembly.
         /// </summary>
         private static void SetEditors(FActionMap map)
         {
+            var design = typeof(ICustomEditor).Assembly.GetName().Name;
             var editors = AppDomain.CurrentDomain.GetAssemblies()
+                .Where(a => a.GetReferencedAssemblies().Any(r => r.Name == design))
                 .SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException ex) { return ex.Types.Where(t => t != null).ToArray(); } })
                 .Where(t => typeof(ICustomEditor).IsAssignableFrom(t) && !t.IsAbstract)
                 .Select(t => new { Type = t, Component = t.GetCustomAttribute<FEComponentAttribute>(false) })

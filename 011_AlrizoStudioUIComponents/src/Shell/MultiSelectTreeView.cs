@@ -79,7 +79,11 @@ namespace Alrizo.Studio.UIComponents
 
         public Color GetCustomForeColor() => ForeColor2;
 
-        public Color GetNodeForeColor(TreeNode node) => node.ForeColor.IsEmpty ? ForeColor2 : node.ForeColor;
+        /// <summary>
+        /// The node's own text colour, else <see cref="ForeColor2"/> (a node without one reports the tree's ForeColor
+        /// under Mono).
+        /// </summary>
+        public Color GetNodeForeColor(TreeNode node) => node.ForeColor.IsEmpty || node.ForeColor == ForeColor ? ForeColor2 : node.ForeColor;
 
         /// <summary>
         /// With OwnerDrawAll the tree draws each row: its background (highlighted when chosen), the node's image and
