@@ -47,10 +47,14 @@ namespace AlrizoStudio
                 // the item's folder and shown in the project, and the first of the item's entries that names an
                 // editor is opened on its project item.
                 mapFiles = new FEActionFileSystem();
-                var map = (FActionMap)mapFiles.Load(projectDirectory, Path.GetFileName(Path.GetDirectoryName(this.itemPath)));
-                map.Name = Path.GetFileName(Path.GetDirectoryName(this.itemPath));
+                var mapName = Path.GetFileName(Path.GetDirectoryName(this.itemPath));
+                var map = mapFiles.Load(projectDirectory, mapName) as FActionMap;
+                var entry = map?.FindChildByName(Node.Name);
+                if (entry == null)
+                    throw new NotSupportedException(Node.GetType().Name + " names no editor.");
+                map.Name = mapName;
                 SetEditors(map);
-                Node = map.FindChildByName(Node.Name);
+                Node = entry;
                 var item = (Project.AddMap(map).FindItem(Node.Name) as FCustomProjectItem)?.FindItemRecur<FCustomProjectItem>(i => ViewType(i.Entry) != null, true);
                 if (item == null)
                     throw new NotSupportedException(Node.GetType().Name + " names no editor.");
