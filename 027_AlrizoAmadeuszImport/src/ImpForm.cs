@@ -25,7 +25,7 @@ namespace Alrizo.Amadeusz.Import
   /// operations, machines and business partners from them into the production database. Each import
   /// writes a progress log and an error log.
   /// </summary>
-  public class ImpForm : System.Windows.Forms.Form
+  public class ImpForm : DevExpress.XtraEditors.XtraForm
   {
     private DevExpress.XtraEditors.SimpleButton cmdMkData;
     private System.Windows.Forms.FolderBrowserDialog folderBrowserDialog;

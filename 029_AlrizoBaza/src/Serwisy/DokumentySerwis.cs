@@ -289,9 +289,9 @@ namespace Alrizo.Baza.Serwisy
 
         public static EpilogDokumentu ZwrocEpilogDokumentu()
         {
-            // A factory registration can replace the default epilog. Without one, a plain instance
-            // is used.
-            var epilog = FabrykaObiektow.Fabryka.GetInstance<EpilogDokumentu>(false);
+            // A factory registration can replace the default epilog: the module configuration registers it as
+            // IEpilogDokumentu. Without one, a plain instance is used.
+            var epilog = FabrykaObiektow.Fabryka.GetInstance<IEpilogDokumentu>(false) as EpilogDokumentu;
             if (epilog == null)
             {
                 epilog = new EpilogDokumentu();

@@ -9,6 +9,8 @@ using Alrizo.Baza.Tabele.Operacje;
 using Alrizo.Baza.NewApi.Struktura;
 using Alrizo.Dodatki.StrukturyImportEksportJson.Modele;
 using Alrizo.API.Struktura.Modele;
+using Alrizo.Dodatki.KonwerterPlikowImportuJsonXlsx.Helpers;
+using Alrizo.Dodatki.KonwerterPlikowImportuJsonXlsx.Logika;
 
 namespace Alrizo.Dodatki.StrukturyImportEksportJson.Logika
 {
@@ -66,6 +68,21 @@ namespace Alrizo.Dodatki.StrukturyImportEksportJson.Logika
             eksport.Kartoteka = eksporterKlasa.EksportujKartoteke(towary);
             eksport.Struktura = eksporterKlasa.EksportujStrukture(skladniki);
             eksport.Operacje = eksporterKlasa.EksportujOperacje(operacjeWariantu);
+
+            // written as the converter (042) writes ZserializowaneDane: one workbook, a sheet for each list, saved once
+            var arkusz = XlsxManagementHelper.OtworzPlikArkusza(fileName);
+            var eksporterXlsx = new EksporterXlsx();
+            eksporterXlsx.EksportujPracownikow(eksport.Pracownicy, fileName, arkusz);
+            eksporterXlsx.EksportujSlownikOperacji(eksport.SlownikOperacji, fileName, arkusz);
+            eksporterXlsx.EksportujSlownikMaszyn(eksport.SlownikMaszyn, fileName, arkusz);
+            eksporterXlsx.EksportujWydzialy(eksport.Wydzialy, fileName, arkusz);
+            eksporterXlsx.EksportujKartoteke(eksport.Kartoteka, fileName, arkusz);
+            eksporterXlsx.EksportujStrukture(eksport.Struktura, fileName, arkusz);
+            eksporterXlsx.EksportujOperacje(eksport.Operacje, fileName, arkusz);
+            eksporterXlsx.EksportujSkladnikiOperacji(eksport.SkladnikiOperacji, fileName, arkusz);
+            eksporterXlsx.EksportujMaszynyOperacji(eksport.MaszynyOperacji, fileName, arkusz);
+            eksporterXlsx.EksportujMaszynyTowarow(eksport.MaszynyTowarow, fileName, arkusz);
+            XlsxManagementHelper.ZapiszArkusz(fileName, arkusz);
         }
     }
 }
