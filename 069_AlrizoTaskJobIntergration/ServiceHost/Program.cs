@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using System.Threading;
 
 namespace Alrizo.ServiceHosting
@@ -11,11 +10,6 @@ namespace Alrizo.ServiceHosting
     {
         private static int Main(string[] args)
         {
-            // net48 outputs ship without System.Threading.Tasks.Extensions (see Directory.Build.props): under Mono its
-            // requests (linq2db, Microsoft.Extensions.*) are answered with mscorlib, which holds the same ValueTask types.
-            if (Type.GetType("Mono.Runtime") != null)
-                AppDomain.CurrentDomain.AssemblyResolve += (sender, e) =>
-                    new AssemblyName(e.Name).Name == "System.Threading.Tasks.Extensions" ? typeof(object).Assembly : null;
             var host = new ServiceHost();
             host.Start(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile);
             if (host.Services.Count == 0)
