@@ -61,7 +61,7 @@ public static class Program
 
         AppDomain.CurrentDomain.SetData(""wynik"", dokument.NumerDokumentu + ""|"" + string.Join("";"", EpilogZapisujacy.Wykonane));
     }
-}").Split('|');
+}", "Alrizo.DbMagazyn.dll", "InsERT.dll").Split('|');
 
             Assert.StartsWith("RW ", wynik[0]);
             Assert.Equal("RozchodWewnetrzny Zlecenie 7/2031", wynik[1]);

@@ -17,15 +17,15 @@ namespace Alrizo.Tests.AddOns4
     {
         static readonly string[] Biblioteki =
         {
-            "Alrizo.exe", "Alrizo.Baza.dll", "Alrizo.Types.dll", "Alrizo.PluginManagement.dll", "Alrizo.DbMagazyn.dll", "InsERT.dll",
-            "DevExpress.Xpo.dll", "DevExpress.Data.dll", "DevExpress.XtraEditors.dll"
+            "Alrizo.exe", "Alrizo.Baza.dll", "Alrizo.Types.dll", "Alrizo.PluginManagement.dll", "DevExpress.Xpo.dll", "DevExpress.Data.dll", "DevExpress.XtraEditors.dll"
         };
 
-        public static string Uruchom(string zrodlo)
+        /// <param name="biblioteki">further libraries of the build that the program names</param>
+        public static string Uruchom(string zrodlo, params string[] biblioteki)
         {
             var katalog = KatalogProgramu();
             var program = Path.Combine(Path.GetTempPath(), "AddOns4_" + Guid.NewGuid().ToString("N") + ".exe");
-            var ustawienia = new CompilerParameters(Biblioteki.Select(b => Path.Combine(katalog, b))
+            var ustawienia = new CompilerParameters(Biblioteki.Concat(biblioteki).Select(b => Path.Combine(katalog, b))
                 .Concat(new[] { "System.dll", "System.Core.dll", "System.Windows.Forms.dll", "System.Data.dll", "System.Xml.dll", "Microsoft.CSharp.dll" }).ToArray(), program)
             { GenerateExecutable = true };
             var wynik = new CSharpCodeProvider().CompileAssemblyFromSource(ustawienia, zrodlo);

@@ -1,0 +1,63 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Alrizo.Baza.Core;
+using Alrizo.Baza.Tabele;
+using Alrizo.Dodatki.KonwerterPlikowImportuJsonXlsx.Helpers;
+using Alrizo.Dodatki.StrukturyImportEksportJson.Logika;
+using Alrizo.Tests.AddOns3;
+using Alrizo.Tests.Desktop3;
+using Xunit;
+
+namespace Alrizo.Tests.AddOns4
+{
+    [Collection("Baza")]
+    public class EksportTechnologiiTests
+    {
+        [Fact]
+        public void EksportWybranejTechnologiiZapisujeArkuszNazwanyJakTowar()
+        {
+            Alrizo.Tests.Baza.BazaTestowa.Przygotuj();
+            var katalog = Path.Combine(Path.GetTempPath(), "AddOns4Technologia" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(katalog);
+            // the items' views read their stock fields from the warehouse system when they are saved and removed
+            MagazynTestowy.ZMagazynem(() =>
+            {
+                var oidWariantu = StrukturaWariantuTests.ZapiszWariant(Guid.NewGuid().ToString("N").Substring(0, 6));
+                try
+                {
+                    using (var sesja = FabrykaSesjiXpo.PobierzNowaSesje())
+                    {
+                        var produkt = sesja.GetObjectByKey<XpoWarianty>(oidWariantu).Produkt;
+                        // the folder dialog is answered with the chosen folder and OK, as the user would
+                        var timer = new Timer { Interval = 50 };
+                        timer.Tick += (s, e) =>
+                        {
+                            var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Controls.OfType<TreeView>().Any());
+                            if (dialog == null) return;
+                            timer.Stop();
+                            var folderBrowser = (FolderBrowserDialog)dialog.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+                            folderBrowser.SelectedPath = katalog;
+                            dialog.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+                        };
+                        timer.Start();
+
+                        EksporterWybrTech.Eksportuj(sesja, produkt);
+
+                        var plik = Path.Combine(katalog, produkt.Nazwa + ".xlsx");
+                        var struktura = JsonManagementHelper.WyliczStrukture(XlsxManagementHelper.OdczytajDaneZPlikuXlsx(plik).GetSheet("struktura"));
+                        Assert.Equal(new[] { 2m, 0.5m }, struktura.OrderByDescending(w => w.Ilosc).Select(w => w.Ilosc));
+                        Assert.All(struktura, w => Assert.Equal(produkt.Kod, w.TowarKod));
+                    }
+                }
+                finally
+                {
+                    StrukturaWariantuTests.UsunKartoteki(oidWariantu);
+                    Directory.Delete(katalog, true);
+                }
+            });
+        }
+    }
+}
