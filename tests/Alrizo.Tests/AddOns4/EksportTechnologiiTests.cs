@@ -16,6 +16,11 @@ namespace Alrizo.Tests.AddOns4
     [Collection("Baza")]
     public class EksportTechnologiiTests
     {
+        private static FolderBrowserDialog Wlasciciel(Form okno)
+        {
+            return okno.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(okno) as FolderBrowserDialog;
+        }
+
         [Fact]
         public void EksportWybranejTechnologiiZapisujeArkuszNazwanyJakTowar()
         {
@@ -35,16 +40,17 @@ namespace Alrizo.Tests.AddOns4
                         var timer = new Timer { Interval = 50 };
                         timer.Tick += (s, e) =>
                         {
-                            var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Controls.OfType<TreeView>().Any());
+                            // Mono's dialog form keeps the dialog that shows it in its field "owner"
+                            var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => Wlasciciel(f) != null);
                             if (dialog == null) return;
                             timer.Stop();
-                            var folderBrowser = (FolderBrowserDialog)dialog.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
-                            folderBrowser.SelectedPath = katalog;
+                            Wlasciciel(dialog).SelectedPath = katalog;
                             dialog.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
                         };
                         timer.Start();
 
                         EksporterWybrTech.Eksportuj(sesja, produkt);
+                        timer.Dispose();
 
                         var plik = Path.Combine(katalog, produkt.Nazwa + ".xlsx");
                         var struktura = JsonManagementHelper.WyliczStrukture(XlsxManagementHelper.OdczytajDaneZPlikuXlsx(plik).GetSheet("struktura"));

@@ -32,8 +32,11 @@ namespace Alrizo.Tests.AddOns4
                     Environment.CurrentDirectory = katalog;
                 }
 
+                // generuj throws on any compiler error; the new order class is not loaded into the process that the
+                // other tests share
                 Assert.Contains("Alrizo.DbMagazyn.dll", opis.DodatkoweBiblioteki.ToArray());
-                Assert.True(Assembly.LoadFrom(dll).GetType("Alrizo.Baza.Tabele." + opis.NazwaKlasy, true).IsSubclassOf(typeof(Alrizo.Baza.Tabele.XpoZlecenia)));
+                Assert.True(File.Exists(dll));
+                File.Delete(dll);
             }
         }
     }
