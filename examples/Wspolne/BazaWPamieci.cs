@@ -43,17 +43,17 @@ namespace Alrizo.Przyklady
         {
             public bool PominSprawdzanieWersji { get; set; }
             public void LogOut() { }
-            public IMagazyn UtworzKonkretnyMagazyn(Magazyn magazyn) { return null; }
-            public IMagazyn UtworzMagazyn(Magazyn magazyn, string nazwaMagazynu, string nazwaBazyMozarta, string polaczenieSqlDoMozarta, string magazynOperatorNazwa, string magazynOperatorHaslo, string sqlUser, string sqlPass, bool argTrust, string sqlSerwerName) { return null; }
-            public bool ZalogujDoMagazynuInteraktywnie(Magazyn magazyn, string nazwaMagazynu, string nazwaBazyMozarta, string polaczenieSqlDoMozarta, string sqlUser, string sqlPass, bool argTrust, string sqlSerwerName) { return false; }
+            public IMagazyn UtworzKonkretnyMagazyn(Types.Magazyn magazyn) { return null; }
+            public IMagazyn UtworzMagazyn(Types.Magazyn magazyn, string nazwaMagazynu, string nazwaBazyMozarta, string polaczenieSqlDoMozarta, string magazynOperatorNazwa, string magazynOperatorHaslo, string sqlUser, string sqlPass, bool argTrust, string sqlSerwerName) { return null; }
+            public bool ZalogujDoMagazynuInteraktywnie(Types.Magazyn magazyn, string nazwaMagazynu, string nazwaBazyMozarta, string polaczenieSqlDoMozarta, string sqlUser, string sqlPass, bool argTrust, string sqlSerwerName) { return false; }
 
-            public bool ZalogujDoMagazynu(Magazyn magazyn, string nazwaMagazynu, string nazwaBazyMozarta, string polaczenieSqlDoMozarta, string user, string password, string sqlUser, string sqlPass, bool argTrust, string sqlSerwerName)
+            public bool ZalogujDoMagazynu(Types.Magazyn magazyn, string nazwaMagazynu, string nazwaBazyMozarta, string polaczenieSqlDoMozarta, string user, string password, string sqlUser, string sqlPass, bool argTrust, string sqlSerwerName)
             {
                 InicjalizujMagazyn(magazyn, nazwaMagazynu, nazwaMagazynu, user, nazwaBazyMozarta, polaczenieSqlDoMozarta);
                 return true;
             }
 
-            public void InicjalizujMagazyn(Magazyn magazyn, string nazwaMagazynu, string magazynDbName, string nazwaOperatora, string nazwaBazyMozarta, string polaczenieSql)
+            public void InicjalizujMagazyn(Types.Magazyn magazyn, string nazwaMagazynu, string magazynDbName, string nazwaOperatora, string nazwaBazyMozarta, string polaczenieSql)
             {
                 magazyn.NazwaMagazynu = nazwaMagazynu;
                 magazyn.MagazynDbName = magazynDbName;
