@@ -28,6 +28,8 @@ namespace Alrizo.Tests.AnalysisView
             Exception error = null;
             var thread = new Thread(() =>
             {
+                // a box still closing when the next tick comes is closed again but noted once
+                var noted = new HashSet<Form>();
                 var timer = new System.Windows.Forms.Timer { Interval = 200 };
                 timer.Tick += (s, e) =>
                 {
@@ -35,7 +37,7 @@ namespace Alrizo.Tests.AnalysisView
                     {
                         if (form.Modal && !form.InvokeRequired)
                         {
-                            boxes.Add(form.Text);
+                            if (noted.Add(form)) boxes.Add(form.Text);
                             form.Close();
                         }
                     }

@@ -40,15 +40,22 @@ namespace Alrizo.Tests.Desktop
                 Assert.Contains(Enumerable.Range(0, przed), w => ((XpoMaszyny)widok.GetRow(w)).Symbol == symbol);
 
                 // the edit button opens the machine edit dialog for the focused row; it is changed and saved
+                // the dialog is filled only once it is up and can take the click; a step that did not take is
+                // tried again on the next tick, and after a minute the dialog is left so that the test fails
+                var czas = System.Diagnostics.Stopwatch.StartNew();
                 var timer = new Timer { Interval = 50 };
                 timer.Tick += (s, e) =>
                 {
-                    var edycja = Application.OpenForms.OfType<EditMaszyny>().FirstOrDefault();
+                    var edycja = Application.OpenForms.OfType<EditMaszyny>().FirstOrDefault(f => f.Modal && f.Visible);
                     if (edycja == null) return;
-                    timer.Stop();
+                    if (czas.Elapsed.TotalSeconds > 60) { timer.Stop(); edycja.Close(); return; }
+                    var zapisz = pole<SimpleButton>(edycja, "btnZapisz");
+                    if (!zapisz.CanSelect) return;
                     pole<TextEdit>(edycja, "textEditNazwa").Text = "Frezarka";
                     pole<TextEdit>(edycja, "textEditKoszt").EditValue = 12.5m;
-                    pole<SimpleButton>(edycja, "btnZapisz").PerformClick();
+                    if (pole<TextEdit>(edycja, "textEditNazwa").Text != "Frezarka") return;
+                    zapisz.PerformClick();
+                    if (edycja.DialogResult == DialogResult.OK) timer.Stop();
                 };
                 timer.Start();
                 widok.FocusedRowHandle = Enumerable.Range(0, przed).First(w => ((XpoMaszyny)widok.GetRow(w)).Symbol == symbol);

@@ -27,6 +27,8 @@ namespace Alrizo.Tests.Services2
             Exception error = null;
             var thread = new Thread(() =>
             {
+                // a box still closing when the next tick comes is closed again but noted once
+                var noted = new HashSet<Form>();
                 var timer = new System.Windows.Forms.Timer { Interval = 200 };
                 timer.Tick += (s, e) =>
                 {
@@ -34,7 +36,7 @@ namespace Alrizo.Tests.Services2
                     {
                         if (form.Modal && !form.InvokeRequired)
                         {
-                            texts.AddRange(form.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+                            if (noted.Add(form)) texts.AddRange(form.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
                                 .Where(f => f.FieldType == typeof(string)).Select(f => (string)f.GetValue(form)).Where(t => t != null));
                             form.Close();
                         }

@@ -216,6 +216,8 @@ namespace Alrizo.Tests.StudioUi
             Exception error = null;
             var thread = new Thread(() =>
             {
+                // a box still closing when the next tick comes is closed again but noted once
+                var noted = new HashSet<Form>();
                 var timer = new System.Windows.Forms.Timer { Interval = 200 };
                 timer.Tick += (s, e) =>
                 {
@@ -224,7 +226,7 @@ namespace Alrizo.Tests.StudioUi
                         // Only the message boxes this thread opened; other tests may show forms too.
                         if (form.Modal && !form.InvokeRequired)
                         {
-                            result.Boxes.Add(form.Text);
+                            if (noted.Add(form)) result.Boxes.Add(form.Text);
                             form.Close();
                         }
                     }
