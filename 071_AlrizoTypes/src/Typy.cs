@@ -383,7 +383,8 @@ namespace Alrizo.Types
         Przerwa,
         PrzerwaAutomatyczna,
         Zatwierdzona,
-        Niezakonczony
+        // a report started and not yet closed: the scanner's stop looks for the status a new report gets
+        Niezakonczony = Dowolony
     }
 
     /// <summary>
