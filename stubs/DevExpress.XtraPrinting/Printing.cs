@@ -126,7 +126,7 @@ namespace DevExpress.XtraPrinting
         public bool Landscape { get; set; }
         public System.Drawing.Printing.PaperKind PaperKind { get; set; } = System.Drawing.Printing.PaperKind.A4;
         public System.Drawing.Printing.Margins Margins { get; set; } = new System.Drawing.Printing.Margins(50, 50, 50, 50);
-        public object PageHeaderFooter { get; set; }
+        public object PageHeaderFooter { get; set; } = new PageHeaderFooter();
         public string ReportHeader { get; set; }
 
         protected abstract List<Page> BuildPages();
