@@ -70,8 +70,7 @@ namespace Alrizo
                 ekran("Suma czasu pracy w dniu", "Alrizo.ZestSumaCzasuPracy", true, null),
                 ekran("Raporty pracowników", "Alrizo.GUI.Forms.Raporty.RaportyPracownikowView", true, () => new object[] { FabrykaSesjiXpo.PobierzNowaSesje() }),
                 ekran("Raport analityczny z materiałami", "Alrizo.GUI.Forms.Raporty.RaportAnalitycznyZMaterialamiView", true, () => new object[] { FabrykaSesjiXpo.PobierzNowaSesje() }),
-                ekran("Raport zbiorczy", "Alrizo.UI.Reports.Raport24", true, null),
-                ekran("Konfiguracja wydruku karty zlecenia", "Alrizo.UI.Reports.KonfiguracjaWydrukuKartyZlecenia", true, null)));
+                ekran("Raport zbiorczy", "Alrizo.UI.Reports.Raport24", true, null)));
 
             if (EditionVersionFactory.GetEdition().CzyUdostepniacMenuWlasne)
             {

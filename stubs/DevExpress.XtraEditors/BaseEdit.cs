@@ -108,8 +108,7 @@ namespace DevExpress.XtraEditors
             set
             {
                 if (ValuesEqual(editValue, value)) return;
-                if (!SetEditValueCore(value, true)) return;
-                SyncInnerFromValue();
+                SetEditValueCore(value, true);
             }
         }
         public object OldEditValue { get { return oldEditValue; } }
@@ -135,6 +134,8 @@ namespace DevExpress.XtraEditors
             if (e.Cancel) { if (!fromCode) SyncInnerFromValue(); return false; }
             oldEditValue = editValue;
             editValue = e.NewValue;
+            // a value set from code is shown first, so that the change handlers read the new text
+            if (fromCode) SyncInnerFromValue();
             OnEditValueChanged();
             if (!fromCode) { IsModified = true; RaiseModified(); }
             return true;

@@ -31,37 +31,41 @@ namespace Alrizo.Tests.Desktop
                 uow.CommitChanges();
             }
 
-            using (var okno = new SlowMaszyny(null, false, new Session(warstwa)))
+            // the windows run on a UI thread of their own (see WatekOkien)
+            Desktop4.WatekOkien.Uruchom(() =>
             {
-                okno.Show();
-                var widok = pole<GridView>(okno, "gridView");
-                var przed = widok.RowCount;
-
-                // the add button adds a row through the grid and opens the edit dialog for it
-                // the dialog is filled only once it is up and can take the click; a step that did not take is
-                // tried again on the next tick, and after a minute the dialog is left so that the test fails
-                var czas = System.Diagnostics.Stopwatch.StartNew();
-                var timer = new Timer { Interval = 50 };
-                timer.Tick += (s, e) =>
+                using (var okno = new SlowMaszyny(null, false, new Session(warstwa)))
                 {
-                    var edycja = Application.OpenForms.OfType<EditMaszyny>().FirstOrDefault(f => f.Modal && f.Visible);
-                    if (edycja == null) return;
-                    if (czas.Elapsed.TotalSeconds > 60) { timer.Stop(); edycja.Close(); return; }
-                    var zapisz = pole<SimpleButton>(edycja, "btnZapisz");
-                    if (!zapisz.CanSelect) return;
-                    pole<TextEdit>(edycja, "textEditSymbol").Text = nowa;
-                    pole<TextEdit>(edycja, "textEditNazwa").Text = "Szlifierka";
-                    pole<TextEdit>(edycja, "textEditKoszt").EditValue = 7m;
-                    if (pole<TextEdit>(edycja, "textEditSymbol").Text != nowa || pole<TextEdit>(edycja, "textEditNazwa").Text != "Szlifierka") return;
-                    zapisz.PerformClick();
-                    if (edycja.DialogResult == DialogResult.OK) timer.Stop();
-                };
-                timer.Start();
-                pole<SimpleButton>(okno, "cmdAdd").PerformClick();
+                    okno.Show();
+                    var widok = pole<GridView>(okno, "gridView");
+                    var przed = widok.RowCount;
 
-                Assert.Equal(przed + 1, widok.RowCount);
-                okno.Close();
-            }
+                    // the add button adds a row through the grid and opens the edit dialog for it
+                    // the dialog is filled only once it is up and can take the click; a step that did not take is
+                    // tried again on the next tick, and after a minute the dialog is left so that the test fails
+                    var czas = System.Diagnostics.Stopwatch.StartNew();
+                    var timer = new Timer { Interval = 50 };
+                    timer.Tick += (s, e) =>
+                    {
+                        var edycja = Application.OpenForms.OfType<EditMaszyny>().FirstOrDefault(f => f.Modal && f.Visible);
+                        if (edycja == null) return;
+                        if (czas.Elapsed.TotalSeconds > 60) { timer.Stop(); edycja.Close(); return; }
+                        var zapisz = pole<SimpleButton>(edycja, "btnZapisz");
+                        if (!zapisz.CanSelect) return;
+                        pole<TextEdit>(edycja, "textEditSymbol").Text = nowa;
+                        pole<TextEdit>(edycja, "textEditNazwa").Text = "Szlifierka";
+                        pole<TextEdit>(edycja, "textEditKoszt").EditValue = 7m;
+                        if (pole<TextEdit>(edycja, "textEditSymbol").Text != nowa || pole<TextEdit>(edycja, "textEditNazwa").Text != "Szlifierka") return;
+                        zapisz.PerformClick();
+                        if (edycja.DialogResult == DialogResult.OK) timer.Stop();
+                    };
+                    timer.Start();
+                    pole<SimpleButton>(okno, "cmdAdd").PerformClick();
+
+                    Assert.Equal(przed + 1, widok.RowCount);
+                    okno.Close();
+                }
+            });
 
             using (var sesja = new Session(warstwa))
             {

@@ -32,38 +32,42 @@ namespace Alrizo.Tests.Desktop
             }
 
             // as the main menu opens it: a dictionary window (not a picker) with its own session
-            using (var okno = new SlowMaszyny(null, false, new Session(warstwa)))
+            // the windows run on a UI thread of their own (see WatekOkien)
+            Desktop4.WatekOkien.Uruchom(() =>
             {
-                okno.Show();
-                var widok = pole<GridView>(okno, "gridView");
-                var przed = widok.RowCount;
-                Assert.Contains(Enumerable.Range(0, przed), w => ((XpoMaszyny)widok.GetRow(w)).Symbol == symbol);
-
-                // the edit button opens the machine edit dialog for the focused row; it is changed and saved
-                // the dialog is filled only once it is up and can take the click; a step that did not take is
-                // tried again on the next tick, and after a minute the dialog is left so that the test fails
-                var czas = System.Diagnostics.Stopwatch.StartNew();
-                var timer = new Timer { Interval = 50 };
-                timer.Tick += (s, e) =>
+                using (var okno = new SlowMaszyny(null, false, new Session(warstwa)))
                 {
-                    var edycja = Application.OpenForms.OfType<EditMaszyny>().FirstOrDefault(f => f.Modal && f.Visible);
-                    if (edycja == null) return;
-                    if (czas.Elapsed.TotalSeconds > 60) { timer.Stop(); edycja.Close(); return; }
-                    var zapisz = pole<SimpleButton>(edycja, "btnZapisz");
-                    if (!zapisz.CanSelect) return;
-                    pole<TextEdit>(edycja, "textEditNazwa").Text = "Frezarka";
-                    pole<TextEdit>(edycja, "textEditKoszt").EditValue = 12.5m;
-                    if (pole<TextEdit>(edycja, "textEditNazwa").Text != "Frezarka") return;
-                    zapisz.PerformClick();
-                    if (edycja.DialogResult == DialogResult.OK) timer.Stop();
-                };
-                timer.Start();
-                widok.FocusedRowHandle = Enumerable.Range(0, przed).First(w => ((XpoMaszyny)widok.GetRow(w)).Symbol == symbol);
-                pole<SimpleButton>(okno, "cmdEdit").PerformClick();
+                    okno.Show();
+                    var widok = pole<GridView>(okno, "gridView");
+                    var przed = widok.RowCount;
+                    Assert.Contains(Enumerable.Range(0, przed), w => ((XpoMaszyny)widok.GetRow(w)).Symbol == symbol);
 
-                Assert.Equal(przed, widok.RowCount);
-                okno.Close();
-            }
+                    // the edit button opens the machine edit dialog for the focused row; it is changed and saved
+                    // the dialog is filled only once it is up and can take the click; a step that did not take is
+                    // tried again on the next tick, and after a minute the dialog is left so that the test fails
+                    var czas = System.Diagnostics.Stopwatch.StartNew();
+                    var timer = new Timer { Interval = 50 };
+                    timer.Tick += (s, e) =>
+                    {
+                        var edycja = Application.OpenForms.OfType<EditMaszyny>().FirstOrDefault(f => f.Modal && f.Visible);
+                        if (edycja == null) return;
+                        if (czas.Elapsed.TotalSeconds > 60) { timer.Stop(); edycja.Close(); return; }
+                        var zapisz = pole<SimpleButton>(edycja, "btnZapisz");
+                        if (!zapisz.CanSelect) return;
+                        pole<TextEdit>(edycja, "textEditNazwa").Text = "Frezarka";
+                        pole<TextEdit>(edycja, "textEditKoszt").EditValue = 12.5m;
+                        if (pole<TextEdit>(edycja, "textEditNazwa").Text != "Frezarka") return;
+                        zapisz.PerformClick();
+                        if (edycja.DialogResult == DialogResult.OK) timer.Stop();
+                    };
+                    timer.Start();
+                    widok.FocusedRowHandle = Enumerable.Range(0, przed).First(w => ((XpoMaszyny)widok.GetRow(w)).Symbol == symbol);
+                    pole<SimpleButton>(okno, "cmdEdit").PerformClick();
+
+                    Assert.Equal(przed, widok.RowCount);
+                    okno.Close();
+                }
+            });
 
             using (var sesja = new Session(warstwa))
             {

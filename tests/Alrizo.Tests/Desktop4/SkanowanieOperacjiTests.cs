@@ -39,6 +39,10 @@ namespace Alrizo.Tests.Desktop4
             // the global settings that the program's start reads after the login (the order number length)
             if (Alrizo.Baza.Db.Global == null)
                 typeof(Alrizo.Baza.Db).GetProperty("Global").SetValue(null, new Alrizo.Baza.Globalne());
+            // as after the program's start (and as XpoDefault.Session = null leaves it in XPO): the scanner's default
+            // session works on the program's data layer, where the closing of a report looks for it
+            if (Session.DefaultSession.DataLayer != XpoDefault.DataLayer)
+                typeof(Session).GetField("defaultSession", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
             var znak = Guid.NewGuid().ToString("N").Substring(0, 8).ToUpperInvariant();
             var kodPracownika = "& P" + znak + " NOWAK ADAM";
             var kodOperacji = "#" + znak + "00000000000010";
@@ -56,35 +60,39 @@ namespace Alrizo.Tests.Desktop4
                 uow.CommitChanges();
             }
 
-            // "Start operacji": the worker's card and the operation's code
-            using (var start = new SkanOper(TypTworzonegoRaportu.Start, false))
+            // the windows run on a UI thread of their own (see WatekOkien)
+            WatekOkien.Uruchom(() =>
             {
-                start.Show();
-                skanuj(start, kodPracownika);
-                skanuj(start, kodOperacji);
-            }
+                // "Start operacji": the worker's card and the operation's code
+                using (var start = new SkanOper(TypTworzonegoRaportu.Start, false))
+                {
+                    start.Show();
+                    skanuj(start, kodPracownika);
+                    skanuj(start, kodOperacji);
+                }
 
-            // "Zakończenie operacji": the same two scans find the started report; its closing dialog is confirmed
-            var czas = System.Diagnostics.Stopwatch.StartNew();
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                var edycja = Application.OpenForms.OfType<EditRapOper>().FirstOrDefault(f => f.Modal && f.Visible);
-                if (edycja == null) return;
-                if (czas.Elapsed.TotalSeconds > 60) { timer.Stop(); edycja.Close(); return; }
-                var ok = pole<SimpleButton>(edycja, "cmdOK");
-                if (!ok.CanSelect) return;
-                ok.PerformClick();
-                if (edycja.DialogResult == DialogResult.OK) timer.Stop();
-            };
-            timer.Start();
-            using (var koniec = new SkanOper(TypTworzonegoRaportu.Koniec, false))
-            {
-                koniec.Show();
-                skanuj(koniec, kodPracownika);
-                skanuj(koniec, kodOperacji);
-            }
-            timer.Stop();
+                // "Zakończenie operacji": the same two scans find the started report; its closing dialog is confirmed
+                var czas = System.Diagnostics.Stopwatch.StartNew();
+                var timer = new Timer { Interval = 50 };
+                timer.Tick += (s, e) =>
+                {
+                    var edycja = Application.OpenForms.OfType<EditRapOper>().FirstOrDefault(f => f.Modal && f.Visible);
+                    if (edycja == null) return;
+                    if (czas.Elapsed.TotalSeconds > 60) { timer.Stop(); edycja.Close(); return; }
+                    var ok = pole<SimpleButton>(edycja, "cmdOK");
+                    if (!ok.CanSelect) return;
+                    ok.PerformClick();
+                    if (edycja.DialogResult == DialogResult.OK) timer.Stop();
+                };
+                timer.Start();
+                using (var koniec = new SkanOper(TypTworzonegoRaportu.Koniec, false))
+                {
+                    koniec.Show();
+                    skanuj(koniec, kodPracownika);
+                    skanuj(koniec, kodOperacji);
+                }
+                timer.Stop();
+            });
 
             using (var sesja = FabrykaSesjiXpo.PobierzNowaSesje())
             {
