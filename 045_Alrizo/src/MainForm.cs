@@ -5,9 +5,11 @@ using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
+using Alrizo.API.Plugins;
 using Alrizo.Baza;
 using Alrizo.Baza.Core;
 using Alrizo.Baza.Licencja.WersjaEdycji.Serwis;
+using Alrizo.Baza.NewApi;
 using Alrizo.Wlasne;
 
 namespace Alrizo
@@ -15,7 +17,7 @@ namespace Alrizo
     /// <summary>
     /// Główne okno programu: okno MDI z menu (Bar), do którego okno zleceń dokłada swoje menu
     /// "Działania" (przed czwartą pozycją menu). Każda pozycja otwiera jeden z ekranów programu,
-    /// menu "Własne" uruchamia dodatki (klasy WlasneCls), gdy pozwala na to edycja programu.
+    /// menu "Własne" uruchamia dodatki (klasy WlasneCls i IWindowsWlasnePlugin), gdy pozwala na to edycja programu.
     /// </summary>
     public class MainForm : XtraForm
     {
@@ -148,7 +150,8 @@ namespace Alrizo
         }
 
         /// <summary>
-        /// Klasy dodatków (nieabstrakcyjne klasy pochodne WlasneCls) z bibliotek w podanym katalogu.
+        /// Klasy dodatków (nieabstrakcyjne klasy pochodne WlasneCls lub implementujące IWindowsWlasnePlugin)
+        /// z bibliotek w podanym katalogu.
         /// Biblioteki, których nie da się wczytać, są pomijane.
         /// </summary>
         public static List<Type> ZnajdzDodatki(string katalog)
@@ -171,14 +174,23 @@ namespace Alrizo
                 {
                     continue;
                 }
-                wynik.AddRange(typy.Where(t => t.IsClass && !t.IsAbstract && typeof(WlasneCls).IsAssignableFrom(t)));
+                wynik.AddRange(typy.Where(t => t.IsClass && !t.IsAbstract
+                    && (typeof(WlasneCls).IsAssignableFrom(t) || typeof(IWindowsWlasnePlugin).IsAssignableFrom(t))));
             }
             return wynik;
         }
 
-        /// <summary>Uruchamia dodatek z połączeniem do bazy programu; po zakończeniu zwalnia je.</summary>
+        /// <summary>
+        /// Uruchamia dodatek: WlasneCls z połączeniem do bazy programu (po zakończeniu zwalnia je),
+        /// IWindowsWlasnePlugin z API programu z FabrykaApi.
+        /// </summary>
         private void uruchomDodatek(Type typDodatku)
         {
+            if (typeof(IWindowsWlasnePlugin).IsAssignableFrom(typDodatku))
+            {
+                ((IWindowsWlasnePlugin)Activator.CreateInstance(typDodatku)).Uruchom(this, FabrykaApi.ZwrocFasadeApi());
+                return;
+            }
             using (var dodatek = (WlasneCls)Activator.CreateInstance(typDodatku))
             {
                 dodatek.Run(this, new SqlConnection(Db.AppSqlConnStr), null);
