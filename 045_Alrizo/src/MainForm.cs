@@ -48,6 +48,7 @@ namespace Alrizo
 
             this.menuGlowne.AddItem(podmenu("Program",
                 ekran("Konfiguracja", "Alrizo.Konfiguracja", false, () => new object[] { this }),
+                ekran("Naprawianie zdublowanych towarów", "Alrizo.Baza.Progs.Kontrola.NaprawianieDubliWidok", false, null),
                 pozycja("Licencja", (s, e) => Db.AppLicenc.ShowDialog(this)),
                 pozycja("O programie", (s, e) => { using (var okno = new GUI.Forms.About()) okno.ShowDialog(this); }),
                 pozycja("Zamknij", (s, e) => Close())));
@@ -105,7 +106,7 @@ namespace Alrizo
         }
 
         /// <summary>
-        /// Pozycja menu otwierająca ekran programu (typ z tego programu lub z biblioteki Alrizo.UI)
+        /// Pozycja menu otwierająca ekran programu (typ z tego programu lub z bibliotek Alrizo.UI, Alrizo.Baza)
         /// z podanymi argumentami konstruktora; gdy ekranu nie ma w programie, pozycja jest wyłączona.
         /// Okno "mdi" staje się oknem podrzędnym tego okna, pozostałe same ustawiają MdiParent
         /// (lub są oknami samodzielnymi).
@@ -119,10 +120,10 @@ namespace Alrizo
             return item;
         }
 
-        /// <summary>Typ ekranu z tego programu lub z biblioteki Alrizo.UI; null, gdy go nie ma.</summary>
+        /// <summary>Typ ekranu z tego programu lub z bibliotek Alrizo.UI, Alrizo.Baza; null, gdy go nie ma.</summary>
         public static Type ZnajdzEkran(string nazwaTypu)
         {
-            return typeof(MainForm).Assembly.GetType(nazwaTypu) ?? Type.GetType(nazwaTypu + ", Alrizo.UI");
+            return typeof(MainForm).Assembly.GetType(nazwaTypu) ?? Type.GetType(nazwaTypu + ", Alrizo.UI") ?? Type.GetType(nazwaTypu + ", Alrizo.Baza");
         }
 
         /// <summary>Błąd przy tworzeniu okna zgłasza komunikatem; główne okno działa dalej.</summary>
