@@ -39,66 +39,73 @@ namespace Alrizo.Tests.Desktop4
             // the global settings that the program's start reads after the login (the order number length)
             if (Alrizo.Baza.Db.Global == null)
                 typeof(Alrizo.Baza.Db).GetProperty("Global").SetValue(null, new Alrizo.Baza.Globalne());
-            // as after the program's start (and as XpoDefault.Session = null leaves it in XPO): the scanner's default
-            // session works on the program's data layer, where the closing of a report looks for it
-            if (Session.DefaultSession.DataLayer != XpoDefault.DataLayer)
-                typeof(Session).GetField("defaultSession", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-            var znak = Guid.NewGuid().ToString("N").Substring(0, 8).ToUpperInvariant();
-            var kodPracownika = "& P" + znak + " NOWAK ADAM";
-            var kodOperacji = "#" + znak + "00000000000010";
-            using (var uow = new UnitOfWork(XpoDefault.DataLayer))
+            // the scanner works on the default session and the closing of a report on new sessions of the program's
+            // data layer: after the program's start these are one layer, here for the length of the test
+            var warstwa = XpoDefault.DataLayer;
+            XpoDefault.DataLayer = Session.DefaultSession.DataLayer;
+            try
             {
-                new Pracownik(uow) { Imie = "Adam", Nazwisko = "Nowak", KodKreskowy = kodPracownika };
-                var wyrob = new XpoTowary(uow) { TowId = 900000 + new Random().Next(99999), MagazynId = 1 };
-                var zlecenie = new XpoZlecenia(uow) { TypZlecenia = "S" + znak.Substring(0, 4), Rok = DateTime.Now.Year, Nr = 3, ProduktGlowny = wyrob, Ilosc = 2, IloscPlan = 2 };
-                var zp = new XpoZleceniaProdukcyjne(uow) { Zlecenie = zlecenie, ZlecenieGlowne = true, Ilosc = 2 };
-                zlecenie.ZlecProd.Add(zp);
-                zp.StanZlecenia = "W";
-                var operacja = OperacjeSerwis.UtworzNowaOperacje(uow);
-                operacja.Nazwa = "Spawanie";
-                new XpoZleceniaOperacje(uow) { Zlecenie = zp, Operacja = operacja, NrOperacji = "10", Kolejnosc = 1, Ilosc = 1, KodKresk = kodOperacji };
-                uow.CommitChanges();
+                var znak = Guid.NewGuid().ToString("N").Substring(0, 8).ToUpperInvariant();
+                var kodPracownika = "& P" + znak + " NOWAK ADAM";
+                var kodOperacji = "#" + znak + "00000000000010";
+                using (var uow = new UnitOfWork(XpoDefault.DataLayer))
+                {
+                    new Pracownik(uow) { Imie = "Adam", Nazwisko = "Nowak", KodKreskowy = kodPracownika };
+                    var wyrob = new XpoTowary(uow) { TowId = 900000 + new Random().Next(99999), MagazynId = 1 };
+                    var zlecenie = new XpoZlecenia(uow) { TypZlecenia = "S" + znak.Substring(0, 4), Rok = DateTime.Now.Year, Nr = 3, ProduktGlowny = wyrob, Ilosc = 2, IloscPlan = 2 };
+                    var zp = new XpoZleceniaProdukcyjne(uow) { Zlecenie = zlecenie, ZlecenieGlowne = true, Ilosc = 2 };
+                    zlecenie.ZlecProd.Add(zp);
+                    zp.StanZlecenia = "W";
+                    var operacja = OperacjeSerwis.UtworzNowaOperacje(uow);
+                    operacja.Nazwa = "Spawanie";
+                    new XpoZleceniaOperacje(uow) { Zlecenie = zp, Operacja = operacja, NrOperacji = "10", Kolejnosc = 1, Ilosc = 1, KodKresk = kodOperacji };
+                    uow.CommitChanges();
+                }
+
+                // the windows run on a UI thread of their own (see WatekOkien)
+                WatekOkien.Uruchom(() =>
+                {
+                    // "Start operacji": the worker's card and the operation's code
+                    using (var start = new SkanOper(TypTworzonegoRaportu.Start, false))
+                    {
+                        start.Show();
+                        skanuj(start, kodPracownika);
+                        skanuj(start, kodOperacji);
+                    }
+
+                    // "Zakończenie operacji": the same two scans find the started report; its closing dialog is confirmed
+                    var czas = System.Diagnostics.Stopwatch.StartNew();
+                    var timer = new Timer { Interval = 50 };
+                    timer.Tick += (s, e) =>
+                    {
+                        var edycja = Application.OpenForms.OfType<EditRapOper>().FirstOrDefault(f => f.Modal && f.Visible);
+                        if (edycja == null) return;
+                        if (czas.Elapsed.TotalSeconds > 60) { timer.Stop(); edycja.Close(); return; }
+                        var ok = pole<SimpleButton>(edycja, "cmdOK");
+                        if (!ok.CanSelect) return;
+                        ok.PerformClick();
+                        if (edycja.DialogResult == DialogResult.OK) timer.Stop();
+                    };
+                    timer.Start();
+                    using (var koniec = new SkanOper(TypTworzonegoRaportu.Koniec, false))
+                    {
+                        koniec.Show();
+                        skanuj(koniec, kodPracownika);
+                        skanuj(koniec, kodOperacji);
+                    }
+                    timer.Stop();
+                });
+
+                using (var sesja = FabrykaSesjiXpo.PobierzNowaSesje())
+                {
+                    var raport = sesja.FindObject<XpoRapOper>(new BinaryOperator("KodKreskowy", kodOperacji));
+                    Assert.Equal(EnumStatus.Zatwierdzona, raport.Status);
+                    Assert.Equal(1m, raport.IloscOperacji);
+                }
             }
-
-            // the windows run on a UI thread of their own (see WatekOkien)
-            WatekOkien.Uruchom(() =>
+            finally
             {
-                // "Start operacji": the worker's card and the operation's code
-                using (var start = new SkanOper(TypTworzonegoRaportu.Start, false))
-                {
-                    start.Show();
-                    skanuj(start, kodPracownika);
-                    skanuj(start, kodOperacji);
-                }
-
-                // "Zakończenie operacji": the same two scans find the started report; its closing dialog is confirmed
-                var czas = System.Diagnostics.Stopwatch.StartNew();
-                var timer = new Timer { Interval = 50 };
-                timer.Tick += (s, e) =>
-                {
-                    var edycja = Application.OpenForms.OfType<EditRapOper>().FirstOrDefault(f => f.Modal && f.Visible);
-                    if (edycja == null) return;
-                    if (czas.Elapsed.TotalSeconds > 60) { timer.Stop(); edycja.Close(); return; }
-                    var ok = pole<SimpleButton>(edycja, "cmdOK");
-                    if (!ok.CanSelect) return;
-                    ok.PerformClick();
-                    if (edycja.DialogResult == DialogResult.OK) timer.Stop();
-                };
-                timer.Start();
-                using (var koniec = new SkanOper(TypTworzonegoRaportu.Koniec, false))
-                {
-                    koniec.Show();
-                    skanuj(koniec, kodPracownika);
-                    skanuj(koniec, kodOperacji);
-                }
-                timer.Stop();
-            });
-
-            using (var sesja = FabrykaSesjiXpo.PobierzNowaSesje())
-            {
-                var raport = sesja.FindObject<XpoRapOper>(new BinaryOperator("KodKreskowy", kodOperacji));
-                Assert.Equal(EnumStatus.Zatwierdzona, raport.Status);
-                Assert.Equal(1m, raport.IloscOperacji);
+                XpoDefault.DataLayer = warstwa;
             }
         }
     }
