@@ -5,9 +5,11 @@ using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
+using Alrizo.API.Plugins;
 using Alrizo.Baza;
 using Alrizo.Baza.Core;
 using Alrizo.Baza.Licencja.WersjaEdycji.Serwis;
+using Alrizo.Baza.NewApi;
 using Alrizo.Wlasne;
 
 namespace Alrizo
@@ -15,7 +17,7 @@ namespace Alrizo
     /// <summary>
     /// Główne okno programu: okno MDI z menu (Bar), do którego okno zleceń dokłada swoje menu
     /// "Działania" (przed czwartą pozycją menu). Każda pozycja otwiera jeden z ekranów programu,
-    /// menu "Własne" uruchamia dodatki (klasy WlasneCls), gdy pozwala na to edycja programu.
+    /// menu "Własne" uruchamia dodatki (klasy WlasneCls i IWindowsWlasnePlugin), gdy pozwala na to edycja programu.
     /// </summary>
     public class MainForm : XtraForm
     {
@@ -46,6 +48,7 @@ namespace Alrizo
 
             this.menuGlowne.AddItem(podmenu("Program",
                 ekran("Konfiguracja", "Alrizo.Konfiguracja", false, () => new object[] { this }),
+                ekran("Naprawianie zdublowanych towarów", "Alrizo.Baza.Progs.Kontrola.NaprawianieDubliWidok", false, null),
                 pozycja("Licencja", (s, e) => Db.AppLicenc.ShowDialog(this)),
                 pozycja("O programie", (s, e) => { using (var okno = new GUI.Forms.About()) okno.ShowDialog(this); }),
                 pozycja("Zamknij", (s, e) => Close())));
@@ -70,8 +73,7 @@ namespace Alrizo
                 ekran("Suma czasu pracy w dniu", "Alrizo.ZestSumaCzasuPracy", true, null),
                 ekran("Raporty pracowników", "Alrizo.GUI.Forms.Raporty.RaportyPracownikowView", true, () => new object[] { FabrykaSesjiXpo.PobierzNowaSesje() }),
                 ekran("Raport analityczny z materiałami", "Alrizo.GUI.Forms.Raporty.RaportAnalitycznyZMaterialamiView", true, () => new object[] { FabrykaSesjiXpo.PobierzNowaSesje() }),
-                ekran("Raport zbiorczy", "Alrizo.UI.Reports.Raport24", true, null),
-                ekran("Konfiguracja wydruku karty zlecenia", "Alrizo.UI.Reports.KonfiguracjaWydrukuKartyZlecenia", true, null)));
+                ekran("Raport zbiorczy", "Alrizo.UI.Reports.Raport24", true, null)));
 
             if (EditionVersionFactory.GetEdition().CzyUdostepniacMenuWlasne)
             {
@@ -104,7 +106,7 @@ namespace Alrizo
         }
 
         /// <summary>
-        /// Pozycja menu otwierająca ekran programu (typ z tego programu lub z biblioteki Alrizo.UI)
+        /// Pozycja menu otwierająca ekran programu (typ z tego programu lub z bibliotek Alrizo.UI, Alrizo.Baza)
         /// z podanymi argumentami konstruktora; gdy ekranu nie ma w programie, pozycja jest wyłączona.
         /// Okno "mdi" staje się oknem podrzędnym tego okna, pozostałe same ustawiają MdiParent
         /// (lub są oknami samodzielnymi).
@@ -118,10 +120,10 @@ namespace Alrizo
             return item;
         }
 
-        /// <summary>Typ ekranu z tego programu lub z biblioteki Alrizo.UI; null, gdy go nie ma.</summary>
+        /// <summary>Typ ekranu z tego programu lub z bibliotek Alrizo.UI, Alrizo.Baza; null, gdy go nie ma.</summary>
         public static Type ZnajdzEkran(string nazwaTypu)
         {
-            return typeof(MainForm).Assembly.GetType(nazwaTypu) ?? Type.GetType(nazwaTypu + ", Alrizo.UI");
+            return typeof(MainForm).Assembly.GetType(nazwaTypu) ?? Type.GetType(nazwaTypu + ", Alrizo.UI") ?? Type.GetType(nazwaTypu + ", Alrizo.Baza");
         }
 
         /// <summary>Błąd przy tworzeniu okna zgłasza komunikatem; główne okno działa dalej.</summary>
@@ -149,7 +151,8 @@ namespace Alrizo
         }
 
         /// <summary>
-        /// Klasy dodatków (nieabstrakcyjne klasy pochodne WlasneCls) z bibliotek w podanym katalogu.
+        /// Klasy dodatków (nieabstrakcyjne klasy pochodne WlasneCls lub implementujące IWindowsWlasnePlugin)
+        /// z bibliotek w podanym katalogu.
         /// Biblioteki, których nie da się wczytać, są pomijane.
         /// </summary>
         public static List<Type> ZnajdzDodatki(string katalog)
@@ -172,14 +175,23 @@ namespace Alrizo
                 {
                     continue;
                 }
-                wynik.AddRange(typy.Where(t => t.IsClass && !t.IsAbstract && typeof(WlasneCls).IsAssignableFrom(t)));
+                wynik.AddRange(typy.Where(t => t.IsClass && !t.IsAbstract
+                    && (typeof(WlasneCls).IsAssignableFrom(t) || typeof(IWindowsWlasnePlugin).IsAssignableFrom(t))));
             }
             return wynik;
         }
 
-        /// <summary>Uruchamia dodatek z połączeniem do bazy programu; po zakończeniu zwalnia je.</summary>
+        /// <summary>
+        /// Uruchamia dodatek: WlasneCls z połączeniem do bazy programu (po zakończeniu zwalnia je),
+        /// IWindowsWlasnePlugin z API programu z FabrykaApi.
+        /// </summary>
         private void uruchomDodatek(Type typDodatku)
         {
+            if (typeof(IWindowsWlasnePlugin).IsAssignableFrom(typDodatku))
+            {
+                ((IWindowsWlasnePlugin)Activator.CreateInstance(typDodatku)).Uruchom(this, FabrykaApi.ZwrocFasadeApi());
+                return;
+            }
             using (var dodatek = (WlasneCls)Activator.CreateInstance(typDodatku))
             {
                 dodatek.Run(this, new SqlConnection(Db.AppSqlConnStr), null);
