@@ -654,6 +654,7 @@ class Session:
         self.error = 0
         self.out = []
         self.probe_cache = {}
+        self.probe_sql = {}
         self.use(database or 'master')
 
     def close(self):
@@ -857,12 +858,8 @@ class Session:
             return self.probe_cache[sql]
         decls = [None] * n
         try:
-            e = sqlglot.parse_one(sql, read=LT)
-            for c in list(e.find_all(exp.Column)):
-                if c.name.startswith('@'):
-                    c.replace(exp.Null())
             self.con.execute('DROP VIEW IF EXISTS temp.__probe')
-            self.con.execute('CREATE TEMP VIEW __probe AS ' + e.sql(dialect=LT))
+            self.con.execute('CREATE TEMP VIEW __probe AS ' + self.probe_sql.pop(sql))
             decls = [r[2] or None for r in self.con.execute('PRAGMA temp.table_info(__probe)')][:n]
             decls += [None] * (n - len(decls))
             self.con.execute('DROP VIEW temp.__probe')
@@ -1309,8 +1306,14 @@ class Session:
                     hints.append('INT')
                 else:
                     hints.append(None)
-        e = e.transform(lambda n: self.rewrite(n, scope, view), copy=False)
-        return e.sql(dialect=LT), hints, kind
+        e = walk(e, lambda n: self.rewrite(n, scope, view))
+        out = e.sql(dialect=LT)
+        if kind == 'SELECT' and out not in self.probe_cache:
+            for c in list(e.find_all(exp.Column)):
+                if c.name.startswith('@'):
+                    c.replace(exp.Null())
+            self.probe_sql[out] = e.sql(dialect=LT)
+        return out, hints, kind
 
     def rewrite(self, n, scope, view):
         if isinstance(n, exp.Column):
@@ -1405,7 +1408,9 @@ class Session:
             schema = self.schema(cat) if cat.lower() != 'master' or lname != 'sysprocesses' else 'main'
             sql = sysview(self, schema, cat or self.db)
             alias = n.alias or name
-            return exp.Subquery(this=parse_lite(sql), alias=exp.TableAlias(this=exp.Identifier(this=alias, quoted=True)))
+            sub = exp.Subquery(this=parse_lite(sql), alias=exp.TableAlias(this=exp.Identifier(this=alias, quoted=True)))
+            sub.done = True
+            return sub
         if name.startswith('#'):
             raise SqlError(50000, 'Temporary tables are not supported by this server.')
         schema = self.schema(cat) if cat else 'main'
@@ -1417,6 +1422,16 @@ class Session:
         else:
             n.set('db', exp.Identifier(this=schema, quoted=True))
         return n
+
+
+def walk(node, fun):
+    """Like Expression.transform, but also visits the children of a replaced node."""
+    new = fun(node)
+    if isinstance(new, exp.Expression) and not getattr(new, 'done', False):
+        exp.replace_children(new, lambda c: walk(c, fun))
+    if new is not node and isinstance(new, exp.Expression):
+        new.parent = node.parent
+    return new
 
 
 def parse_lite(sql):
@@ -1509,39 +1524,39 @@ VERSION = 'Microsoft SQL Server 2019 (RTM) - 15.0.2000.5 (Alrizo SQLite stand-in
 # ---------------------------------------------------------------- catalog views
 
 def _objects(s, schema, dbname):
-    return ("SELECT name, rowid AS id, rowid AS object_id, CASE type WHEN 'table' THEN 'U' WHEN 'view' THEN 'V' "
+    return ("SELECT name COLLATE NOCASE AS name, rowid AS id, rowid AS object_id, CASE type WHEN 'table' THEN 'U' WHEN 'view' THEN 'V' "
             "WHEN 'trigger' THEN 'TR' ELSE 'IX' END AS xtype, CASE type WHEN 'table' THEN 'U' WHEN 'view' THEN 'V' "
             "WHEN 'trigger' THEN 'TR' ELSE 'IX' END AS type, CASE type WHEN 'table' THEN 'USER_TABLE' WHEN 'view' "
             "THEN 'VIEW' ELSE upper(type) END AS type_desc, 1 AS uid, 1 AS schema_id, 0 AS parent_obj, "
             "0 AS parent_object_id, 0 AS is_ms_shipped, '2000-01-01 00:00:00.000' AS crdate, "
             "'2000-01-01 00:00:00.000' AS create_date FROM \"%s\".sqlite_master WHERE name NOT LIKE '\\_\\_%%' ESCAPE '\\' "
-            "AND name NOT LIKE 'sqlite%%' UNION ALL SELECT name, 1000000 + rowid, 1000000 + rowid, 'P', 'P', "
+            "AND name NOT LIKE 'sqlite%%' UNION ALL SELECT name COLLATE NOCASE, 1000000 + rowid, 1000000 + rowid, 'P', 'P', "
             "'SQL_STORED_PROCEDURE', 1, 1, 0, 0, 0, '2000-01-01 00:00:00.000', '2000-01-01 00:00:00.000' "
             "FROM \"%s\".__procs" % (schema, schema))
 
 
 def _columns(s, schema, dbname):
-    return ("SELECT '%s' AS TABLE_CATALOG, 'dbo' AS TABLE_SCHEMA, m.name AS TABLE_NAME, p.name AS COLUMN_NAME, "
+    return ("SELECT '%s' AS TABLE_CATALOG, 'dbo' AS TABLE_SCHEMA, m.name COLLATE NOCASE AS TABLE_NAME, p.name COLLATE NOCASE AS COLUMN_NAME, "
             "p.cid + 1 AS ORDINAL_POSITION, p.dflt_value AS COLUMN_DEFAULT, CASE WHEN p.\"notnull\" THEN 'NO' ELSE 'YES' END "
             "AS IS_NULLABLE, lower(CASE WHEN instr(p.type, '(') THEN substr(p.type, 1, instr(p.type, '(') - 1) "
             "WHEN p.type = 'INTEGER' THEN 'int' ELSE p.type END) AS DATA_TYPE, CASE WHEN instr(p.type, '(') AND "
             "p.type LIKE '%%CHAR%%' THEN CASE WHEN p.type LIKE '%%MAX%%' THEN -1 ELSE CAST(substr(p.type, instr(p.type, '(') + 1) "
             "AS INTEGER) END END AS CHARACTER_MAXIMUM_LENGTH, NULL AS NUMERIC_PRECISION, NULL AS NUMERIC_SCALE, "
-            "m.rowid AS object_id, m.rowid AS id, p.name AS name, p.cid + 1 AS column_id, p.cid + 1 AS colid, "
+            "m.rowid AS object_id, m.rowid AS id, p.name COLLATE NOCASE AS name, p.cid + 1 AS column_id, p.cid + 1 AS colid, "
             "1 - p.\"notnull\" AS is_nullable, CASE WHEN p.pk AND p.type = 'INTEGER' THEN 1 ELSE 0 END AS is_identity "
             "FROM \"%s\".sqlite_master m JOIN pragma_table_info(m.name, '%s') p WHERE m.type IN ('table', 'view') "
             "AND m.name NOT LIKE '\\_\\_%%' ESCAPE '\\'" % (dbname.replace("'", "''"), schema, schema))
 
 
 def _tables(s, schema, dbname):
-    return ("SELECT '%s' AS TABLE_CATALOG, 'dbo' AS TABLE_SCHEMA, name AS TABLE_NAME, CASE type WHEN 'table' THEN "
+    return ("SELECT '%s' AS TABLE_CATALOG, 'dbo' AS TABLE_SCHEMA, name COLLATE NOCASE AS TABLE_NAME, CASE type WHEN 'table' THEN "
             "'BASE TABLE' ELSE 'VIEW' END AS TABLE_TYPE FROM \"%s\".sqlite_master WHERE type IN ('table', 'view') AND "
             "name NOT LIKE '\\_\\_%%' ESCAPE '\\' AND name NOT LIKE 'sqlite%%'" % (dbname.replace("'", "''"), schema))
 
 
 def _databases(s, schema, dbname):
     names = sorted(set(['master'] + list(s.server.dbnames.values())), key=str.lower)
-    return ' UNION ALL '.join("SELECT '%s' AS name, %d AS database_id, %d AS dbid" % (n.replace("'", "''"), i + 1, i + 1)
+    return ' UNION ALL '.join("SELECT '%s' COLLATE NOCASE AS name, %d AS database_id, %d AS dbid" % (n.replace("'", "''"), i + 1, i + 1)
                               for i, n in enumerate(names))
 
 
