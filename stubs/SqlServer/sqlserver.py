@@ -678,6 +678,7 @@ class Session:
         self.con.execute('PRAGMA journal_mode=WAL')
         self.con.execute('CREATE TABLE IF NOT EXISTS __procs (name TEXT PRIMARY KEY COLLATE NOCASE, definition TEXT)')
         udfs(self.con)
+        self.con.create_function('OBJECTPROPERTY', 2, self.objectproperty)
         self.db = self.server.name(name)
         self.attached = {}
         self.probe_cache = {}
@@ -820,7 +821,10 @@ class Session:
             return
         if self.fmtonly and w not in ('SELECT', 'WITH'):
             return
-        sql, hints, kind = self.translate(text_of(toks), scope)
+        if w in ('UPDATE', 'DELETE') and any(t.up == 'FROM' for t in toks[2:]) and (w == 'UPDATE' or toks[1].up != 'FROM'):
+            sql, hints, kind = self.join_dml(toks, scope), [], w
+        else:
+            sql, hints, kind = self.translate(text_of(toks), scope)
         cur = self.execute(sql, scope)
         if cur.description:
             rows = [] if self.fmtonly else cur.fetchall()
@@ -989,6 +993,15 @@ class Session:
             pname = a[0] or (names[i] if i < len(names) else None)
             outs.append(scope['vars'].get(pname) if pname else None)
         return scope.get('return', 0) or 0, outs
+
+    def objectproperty(self, oid, prop):
+        if oid is None:
+            return None
+        if oid >= 1000000:
+            return int(prop.lower() == 'isprocedure')
+        row = self.con.execute('SELECT type FROM sqlite_master WHERE rowid = ?', (oid,)).fetchone()
+        return None if not row else int({'isusertable': 'table', 'isview': 'view', 'istrigger': 'trigger',
+                                          'isindex': 'index'}.get(prop.lower()) == row[0])
 
     def sp_rename(self, old, new, kind='OBJECT'):
         parts = [unq(p) for p in old.split('.')]
@@ -1274,6 +1287,40 @@ class Session:
             if own:
                 self.con.execute('ROLLBACK')
             raise engine_error(e)
+
+    def join_dml(self, toks, scope):
+        """UPDATE/DELETE t ... FROM t alias JOIN ... (T-SQL) -> SQLite's UPDATE t AS alias ... FROM ... / DELETE ... IN."""
+        ups = [t.up for t in toks]
+        depth, marks = 0, {}
+        for i, t in enumerate(toks):
+            depth += t.text == '('
+            depth -= t.text == ')'
+            if depth == 0 and t.up in ('SET', 'FROM', 'WHERE') and t.up not in marks:
+                marks[t.up] = i
+        f, wh = marks['FROM'], marks.get('WHERE', len(toks))
+        target = [unq(t.text) for t in toks[1:marks.get('SET', f)] if t.text != '.'][-1].lower()
+        sets = split_commas(toks[marks['SET'] + 1:f]) if 'SET' in marks else []
+        exprs = [text_of(a[[x.text for x in a].index('=') + 1:]) for a in sets] or ['1']
+        sel = 'SELECT ' + ', '.join(exprs) + ' FROM ' + text_of(toks[f + 1:wh]) + (' WHERE ' + text_of(toks[wh + 1:]) if wh < len(toks) else '')
+        e = parse_lite(self.translate(sel, scope)[0])
+        items = list(e.args['from'].expressions) + [j.this for j in e.args.get('joins') or []]
+        conds = [j.args['on'] for j in e.args.get('joins') or [] if j.args.get('on')]
+        if e.args.get('where'):
+            conds.append(e.args['where'].this)
+        tgt = next((x for x in items if (x.alias or '').lower() == target), None) or next((x for x in items if x.name.lower() == target), None)
+        if tgt is None:
+            raise SqlError(4104, 'The multi-part identifier "%s" could not be bound.' % target)
+        others = [x for x in items if x is not tgt]
+        alias = tgt.alias or tgt.name
+        where = ' AND '.join('(%s)' % c.sql(dialect=LT) for c in conds)
+        table = exp.Table(this=tgt.this.copy(), db=tgt.args.get('db').copy() if tgt.args.get('db') else None).sql(dialect=LT)
+        if toks[0].up == 'DELETE':
+            inner = 'SELECT "%s".rowid FROM %s' % (alias, ', '.join(x.sql(dialect=LT) for x in items)) + (' WHERE ' + where if where else '')
+            return 'DELETE FROM %s WHERE rowid IN (%s)' % (table, inner)
+        assigns = ', '.join('"%s" = %s' % (unq([x for x in a if x.text != '.'][[x.text for x in a if x.text != '.'].index('=') - 1].text), v.sql(dialect=LT))
+                            for a, v in zip(sets, e.expressions))
+        return 'UPDATE %s AS "%s" SET %s%s%s' % (table, alias, assigns, (' FROM ' + ', '.join(x.sql(dialect=LT) for x in others)) if others else '',
+                                                   (' WHERE ' + where) if where else '')
 
     # -- translation of one statement
     def translate_expr(self, sql, scope):
