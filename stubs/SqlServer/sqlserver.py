@@ -311,7 +311,7 @@ class Parser:
                 nxt = self.t[j + 1].up if j + 1 < len(self.t) else None
                 if t.up == 'SELECT' and (prev in ('UNION', 'ALL', 'EXCEPT', 'INTERSECT')
                                          or (first == 'INSERT' and not seen_values) or first == 'WITH'):
-                    if first == 'WITH':
+                    if first in ('WITH', 'INSERT'):
                         first = 'SELECT'
                     j += 1
                     continue
@@ -821,6 +821,8 @@ class Session:
             return
         if self.fmtonly and w not in ('SELECT', 'WITH'):
             return
+        if w == 'SELECT' and len(toks) > 2 and toks[1].kind == 'var' and toks[2].text == '=':
+            return self.select_into_vars(toks, scope)
         if w in ('UPDATE', 'DELETE') and any(t.up == 'FROM' for t in toks[2:]) and (w == 'UPDATE' or toks[1].up != 'FROM'):
             sql, hints, kind = self.join_dml(toks, scope), [], w
         else:
@@ -837,6 +839,22 @@ class Session:
             if kind in CMD:
                 self.done(0x01 | (0 if self.nocount else 0x10), CMD[kind], self.rowcount, scope['inproc'])
         self.error = 0
+
+    def select_into_vars(self, toks, scope):
+        """SELECT @a = x, @b = y FROM ...: the variables take the last row's values."""
+        f = next((i for i, t in enumerate(toks) if t.up in ('FROM', 'WHERE', 'ORDER', 'GROUP') and
+                  sum(x.text == '(' for x in toks[:i]) == sum(x.text == ')' for x in toks[:i])), len(toks))
+        parts = split_commas(toks[1:f])
+        names = [p[0].text.lower() for p in parts]
+        sql = 'SELECT ' + ', '.join(text_of(p[2:]) for p in parts) + ' ' + text_of(toks[f:])
+        rows = self.execute(self.translate(sql, scope)[0], scope).fetchall()
+        for n in names:
+            if n not in scope['vars']:
+                raise SqlError(137, 'Must declare the scalar variable "%s".' % n)
+        if rows:
+            for n, v in zip(names, rows[-1]):
+                scope['vars'][n] = (self.coerce(v, scope['vars'][n][1]), scope['vars'][n][1])
+        self.rowcount = len(rows)
 
     def send_rows(self, cur, rows, hints, sql, scope):
         names = [d[0] for d in cur.description]
@@ -1610,7 +1628,7 @@ def _databases(s, schema, dbname):
 def _processes(s, schema, dbname):
     with s.server.lock:
         rows = [(k, v.login_time) for k, v in s.server.sessions.items()]
-    return ' UNION ALL '.join("SELECT %d AS spid, '%s' AS login_time, 'sa' AS loginame, '' AS hostname, "
+    return ' UNION ALL '.join("SELECT %d AS spid, '%s' AS login_time, 'sa' AS loginame, 'localhost' AS hostname, 1 AS uid, "
                               "'' AS program_name, 0 AS blocked, 1 AS dbid" % r for r in rows)
 
 
