@@ -160,7 +160,7 @@ def f_cast(v, t):
         return d.strftime('%Y-%m-%d') if t == 'DATE' else d.strftime('%H:%M:%S') if t == 'TIME' else fmt_dt(d)
     if t == 'BIT':
         return 1 if to_num(v) else 0
-    if t in ('INT', 'BIGINT', 'SMALLINT', 'TINYINT'):
+    if t in ('INT', 'INTEGER', 'BIGINT', 'SMALLINT', 'TINYINT'):
         return int(to_num(v))
     if t in ('DECIMAL', 'NUMERIC', 'FLOAT', 'REAL', 'MONEY', 'SMALLMONEY'):
         return float(to_num(v))
@@ -656,6 +656,7 @@ class Session:
         self.probe_cache = {}
         self.probe_sql = {}
         self.use(database or 'master')
+        self.login_db = self.db
 
     def close(self):
         with self.server.lock:
@@ -1425,7 +1426,7 @@ class Session:
 
     def cast(self, value, tsql_type):
         b = base_type(tsql_type)[0] or tsql_type.upper()
-        b = {'BOOLEAN': 'BIT', 'TIMESTAMP': 'DATETIME'}.get(b, b)
+        b = {'BOOLEAN': 'BIT', 'TIMESTAMP': 'DATETIME', 'INTEGER': 'INT', 'DOUBLE': 'FLOAT'}.get(b, b)
         if b in ('INT', 'BIGINT', 'SMALLINT', 'TINYINT'):
             return exp.Cast(this=value, to=exp.DataType.build('INTEGER'))
         return exp.Anonymous(this='TCAST', expressions=[value, exp.Literal.string(b)])
@@ -1859,6 +1860,8 @@ class Handler(socketserver.BaseRequestHandler):
             s.trancount = 0
             s.con.execute('ROLLBACK')
         s.nocount = s.fmtonly = False
+        if s.db.lower() != s.login_db.lower():
+            s.use(s.login_db)
 
     def request_(self, typ, data):
         s = self.session
