@@ -1134,7 +1134,7 @@ class Session:
                                                     'UNIQUE', 'ROWGUIDCOL', 'COLLATE', 'REFERENCES', 'CHECK', 'FOREIGN'):
             typ.append(unq(toks[i].text) if toks[i].kind == 'qid' else toks[i].text)
             i += 1
-        typ = ''.join(typ).upper()
+        typ = ''.join(typ).upper().replace('(MAX)', '(1073741823)')
         out = ['"%s"' % name, typ]
         rest = toks[i:]
         j = 0
@@ -1606,7 +1606,7 @@ def _columns(s, schema, dbname):
             "p.cid + 1 AS ORDINAL_POSITION, p.dflt_value AS COLUMN_DEFAULT, CASE WHEN p.\"notnull\" THEN 'NO' ELSE 'YES' END "
             "AS IS_NULLABLE, lower(CASE WHEN instr(p.type, '(') THEN substr(p.type, 1, instr(p.type, '(') - 1) "
             "WHEN p.type = 'INTEGER' THEN 'int' ELSE p.type END) AS DATA_TYPE, CASE WHEN instr(p.type, '(') AND "
-            "p.type LIKE '%%CHAR%%' THEN CASE WHEN p.type LIKE '%%MAX%%' THEN -1 ELSE CAST(substr(p.type, instr(p.type, '(') + 1) "
+            "p.type LIKE '%%CHAR%%' THEN CASE WHEN p.type LIKE '%%(1073741823)' THEN -1 ELSE CAST(substr(p.type, instr(p.type, '(') + 1) "
             "AS INTEGER) END END AS CHARACTER_MAXIMUM_LENGTH, NULL AS NUMERIC_PRECISION, NULL AS NUMERIC_SCALE, "
             "m.rowid AS object_id, m.rowid AS id, p.name COLLATE NOCASE AS name, p.cid + 1 AS column_id, p.cid + 1 AS colid, "
             "1 - p.\"notnull\" AS is_nullable, CASE WHEN p.pk AND p.type = 'INTEGER' THEN 1 ELSE 0 END AS is_identity "
@@ -1640,7 +1640,8 @@ SYSVIEWS = {'.sysobjects': _objects, 'sys.objects': _objects, 'sys.all_objects':
             'information_schema.columns': _columns, 'sys.columns': _columns, '.syscolumns': _columns,
             'information_schema.tables': _tables, 'sys.databases': _databases, '.sysdatabases': _databases,
             '.sysprocesses': _processes, 'sys.sysprocesses': _processes, 'sys.dm_exec_sessions': _processes,
-            'sys.schemas': lambda s, sc, d: "SELECT 'dbo' AS name, 1 AS schema_id"}
+            'sys.schemas': lambda s, sc, d: "SELECT 'dbo' AS name, 1 AS schema_id",
+            'sys.extended_properties': lambda s, sc, d: "SELECT 0 AS major_id, 0 AS minor_id, 0 AS class, '' AS name, NULL AS value WHERE 0"}
 
 
 # ---------------------------------------------------------------- the TDS connection
@@ -1881,10 +1882,13 @@ class Handler(socketserver.BaseRequestHandler):
             else:
                 self.rpc(body)
         except SqlError as e:
+            print('error %d: %s' % (e.number, e.msg), file=sys.stderr, flush=True)
             s.error = e.number
             s.emit(tok_msg(e.number, e.msg, e.cls))
             s.emit(tok_done(DONEPROC if typ == 0x03 else DONE, 0x02))
         except Exception as e:
+            import traceback
+            traceback.print_exc()
             s.emit(tok_msg(50000, '%s: %s' % (type(e).__name__, e), 16))
             s.emit(tok_done(DONEPROC if typ == 0x03 else DONE, 0x02))
         return b''.join(s.out)
