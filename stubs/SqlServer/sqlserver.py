@@ -150,11 +150,20 @@ def f_add(a, b):
     return to_num(a) + to_num(b)
 
 
-def f_cast(v, t):
+STYLES = {120: '%Y-%m-%d %H:%M:%S', 121: '%Y-%m-%d %H:%M:%S.%f', 23: '%Y-%m-%d', 112: '%Y%m%d', 104: '%d.%m.%Y',
+          108: '%H:%M:%S', 102: '%Y.%m.%d', 103: '%d/%m/%Y', 126: '%Y-%m-%dT%H:%M:%S.%f'}
+
+
+def f_cast(v, t, length=None, style=None):
     """CAST/CONVERT to a T-SQL type, with the result kept in the form this server stores it."""
     if v is None:
         return None
     t = t.upper()
+    if length is not None and t in ('VARCHAR', 'NVARCHAR', 'CHAR', 'NCHAR'):
+        if style in STYLES and isinstance(v, str) and DT_RE.match(v):
+            v = to_dt(v).strftime(STYLES[style])
+            v = v[:-3] if STYLES[style].endswith('%f') else v
+        return f_cast(v, t)[:length] if length > 0 else f_cast(v, t)
     if t in ('DATETIME', 'DATETIME2', 'SMALLDATETIME', 'DATE', 'TIME'):
         d = to_dt(v)
         return d.strftime('%Y-%m-%d') if t == 'DATE' else d.strftime('%H:%M:%S') if t == 'TIME' else fmt_dt(d)
@@ -185,10 +194,10 @@ def udfs(con):
         ('GETDATE', 0, now), ('SYSDATETIME', 0, now), ('CURRENT_TIMESTAMP', 0, now),
         ('GETUTCDATE', 0, lambda: fmt_dt(datetime.datetime.utcnow())),
         ('NEWID', 0, lambda: str(uuid.uuid4()).upper()), ('DATEADD', 3, f_dateadd), ('DATEDIFF', 3, f_datediff),
-        ('DATEPART', 2, f_datepart), ('TADD', 2, f_add), ('TCAST', 2, f_cast), ('CHARINDEX', 2, f_charindex),
+        ('DATEPART', 2, f_datepart), ('TADD', 2, f_add), ('TCAST', 2, f_cast), ('TCAST', 3, f_cast), ('TCAST', 4, f_cast), ('CHARINDEX', 2, f_charindex),
         ('CHARINDEX', 3, f_charindex), ('LEN', 1, lambda s: None if s is None else len(str(s).rstrip(' '))),
-        ('LEFT', 2, lambda s, n: None if s is None else str(s)[:int(n)]),
-        ('RIGHT', 2, lambda s, n: None if s is None else (str(s)[-int(n):] if int(n) else '')),
+        ('TLEFT', 2, lambda s, n: None if s is None else str(s)[:int(n)]),
+        ('TRIGHT', 2, lambda s, n: None if s is None else (str(s)[-int(n):] if int(n) else '')),
         ('REPLICATE', 2, lambda s, n: None if s is None else s * int(n)),
         ('YEAR', 1, lambda d: f_datepart('year', d)), ('MONTH', 1, lambda d: f_datepart('month', d)),
         ('DAY', 1, lambda d: f_datepart('day', d)), ('SPACE', 1, lambda n: ' ' * int(n)),
@@ -486,6 +495,8 @@ def col_type(decl, values):
         return FLTN
     if not b and not vals:
         return INTN(4)
+    if not b and all(isinstance(v, str) and re.match(r'\d{4}-\d\d-\d\d \d\d:\d\d:\d\d\.\d{3}$', v) for v in vals):
+        return DATETIMN
     return NVAR(any(len(str(v)) > 4000 for v in vals))
 
 
@@ -1166,6 +1177,8 @@ class Session:
         if pk and name not in identity_cols:
             out.append('PRIMARY KEY')
         b = base_type(typ)[0]
+        if b in ('DATETIME', 'DATE', 'SMALLDATETIME', 'DATETIME2', 'TIME') and 'AUTOINCREMENT' not in out[1]:
+            out[1] += ' TEXT'  # text affinity: '20240103' stays a date, not a number
         if b in ('NVARCHAR', 'VARCHAR', 'CHAR', 'NCHAR', 'TEXT', 'NTEXT', 'UNIQUEIDENTIFIER', 'SYSNAME'):
             out.append('COLLATE NOCASE')
         return ' '.join(out)
@@ -1401,7 +1414,10 @@ class Session:
             name = n.name.upper()
             if name == 'CONVERT':
                 t = n.expressions[0]
-                return self.cast(n.expressions[1], t.name if isinstance(t, (exp.Column, exp.Anonymous)) else t.sql(dialect=TS))
+                style = n.expressions[2] if len(n.expressions) > 2 else None
+                return self.cast(n.expressions[1], t.sql(dialect=TS) if not isinstance(t, exp.Column) else t.name, style)
+            if name in ('LEFT', 'RIGHT'):
+                return exp.Anonymous(this='T' + name, expressions=n.expressions)
             if name in ('DATEADD', 'DATEDIFF', 'DATEPART', 'DATENAME') and isinstance(n.expressions[0], exp.Column):
                 n.expressions[0].replace(exp.Literal.string(n.expressions[0].name))
             if name == 'OBJECT_ID':
@@ -1424,12 +1440,18 @@ class Session:
                 return exp.Literal.number(err.number) if err else exp.Null()
         return n
 
-    def cast(self, value, tsql_type):
-        b = base_type(tsql_type)[0] or tsql_type.upper()
+    def cast(self, value, tsql_type, style=None):
+        b, a1, a2 = base_type(tsql_type)
+        b = b or tsql_type.upper()
         b = {'BOOLEAN': 'BIT', 'TIMESTAMP': 'DATETIME', 'INTEGER': 'INT', 'DOUBLE': 'FLOAT'}.get(b, b)
         if b in ('INT', 'BIGINT', 'SMALLINT', 'TINYINT'):
             return exp.Cast(this=value, to=exp.DataType.build('INTEGER'))
-        return exp.Anonymous(this='TCAST', expressions=[value, exp.Literal.string(b)])
+        args = [value, exp.Literal.string(b)]
+        if a1 and b in ('VARCHAR', 'NVARCHAR', 'CHAR', 'NCHAR'):
+            args.append(exp.Literal.number(-1 if a1.upper() == 'MAX' else int(a1)))
+            if style is not None:
+                args.append(style)
+        return exp.Anonymous(this='TCAST', expressions=args)
 
     def object_id(self, n, scope):
         arg = n.expressions[0]
@@ -1605,7 +1627,7 @@ def _columns(s, schema, dbname):
     return ("SELECT '%s' AS TABLE_CATALOG, 'dbo' AS TABLE_SCHEMA, m.name COLLATE NOCASE AS TABLE_NAME, p.name COLLATE NOCASE AS COLUMN_NAME, "
             "p.cid + 1 AS ORDINAL_POSITION, p.dflt_value AS COLUMN_DEFAULT, CASE WHEN p.\"notnull\" THEN 'NO' ELSE 'YES' END "
             "AS IS_NULLABLE, lower(CASE WHEN instr(p.type, '(') THEN substr(p.type, 1, instr(p.type, '(') - 1) "
-            "WHEN p.type = 'INTEGER' THEN 'int' ELSE p.type END) AS DATA_TYPE, CASE WHEN instr(p.type, '(') AND "
+            "WHEN p.type = 'INTEGER' THEN 'int' WHEN instr(p.type, ' ') THEN substr(p.type, 1, instr(p.type, ' ') - 1) ELSE p.type END) AS DATA_TYPE, CASE WHEN instr(p.type, '(') AND "
             "p.type LIKE '%%CHAR%%' THEN CASE WHEN p.type LIKE '%%(1073741823)' THEN -1 ELSE CAST(substr(p.type, instr(p.type, '(') + 1) "
             "AS INTEGER) END END AS CHARACTER_MAXIMUM_LENGTH, NULL AS NUMERIC_PRECISION, NULL AS NUMERIC_SCALE, "
             "m.rowid AS object_id, m.rowid AS id, p.name COLLATE NOCASE AS name, p.cid + 1 AS column_id, p.cid + 1 AS colid, "
