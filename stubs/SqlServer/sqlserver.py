@@ -1371,20 +1371,7 @@ class Session:
             raise SqlError(102, 'Incorrect syntax near the end of the batch.')
         kind = {exp.Select: 'SELECT', exp.Union: 'SELECT', exp.Insert: 'INSERT', exp.Update: 'UPDATE',
                 exp.Delete: 'DELETE'}.get(type(e), 'OTHER')
-        hints = []
-        if isinstance(e, exp.Select):
-            for p in e.expressions:
-                q = p.this if isinstance(p, exp.Alias) else p
-                if isinstance(q, exp.Cast):
-                    hints.append(q.to.sql(dialect=TS))
-                elif isinstance(q, exp.Column) and q.name.startswith('@'):
-                    hints.append(scope['vars'].get(q.name.lower(), (None, None))[1])
-                elif isinstance(q, exp.Anonymous) and q.name.upper() == 'CONVERT':
-                    hints.append(q.expressions[0].sql(dialect=TS))
-                elif isinstance(q, exp.Count):
-                    hints.append('INT')
-                else:
-                    hints.append(None)
+        hints = [self.hint(p, e, scope) for p in e.expressions] if isinstance(e, exp.Select) else []
         e = walk(e, lambda n: self.rewrite(n, scope, view))
         out = e.sql(dialect=LT)
         if kind == 'SELECT' and out not in self.probe_cache:
@@ -1393,6 +1380,28 @@ class Session:
                     c.replace(exp.Null())
             self.probe_sql[out] = e.sql(dialect=LT)
         return out, hints, kind
+
+    def hint(self, q, select, scope):
+        """The T-SQL type of a projected expression where SQLite cannot tell it (casts, variables, CASE)."""
+        q = q.this if isinstance(q, (exp.Alias, exp.Paren)) else q
+        if isinstance(q, exp.Cast):
+            return q.to.sql(dialect=TS)
+        if isinstance(q, exp.Column) and q.name.startswith('@'):
+            return scope['vars'].get(q.name.lower(), (None, None))[1]
+        if isinstance(q, exp.Anonymous) and q.name.upper() == 'CONVERT':
+            return q.expressions[0].sql(dialect=TS)
+        if isinstance(q, exp.Count):
+            return 'INT'
+        if isinstance(q, exp.Case) and q.args.get('ifs'):
+            return self.hint(q.args['ifs'][0].args.get('true'), select, scope)
+        if isinstance(q, exp.Column) and q.table:
+            for src in list(select.args['from'].expressions if select.args.get('from') else []) + \
+                    [j.this for j in select.args.get('joins') or []]:
+                if isinstance(src, exp.Subquery) and src.alias == q.table and isinstance(src.this, exp.Select):
+                    for p in src.this.expressions:
+                        if p.alias_or_name == q.name:
+                            return self.hint(p, src.this, scope)
+        return None
 
     def rewrite(self, n, scope, view):
         if isinstance(n, exp.Column):
