@@ -1846,7 +1846,7 @@ class Handler(socketserver.BaseRequestHandler):
                     self.send(4, tok_done(DONE, 0x20))
                 elif typ in (0x01, 0x03, 0x0E):
                     if status & 0x18 and self.session:
-                        self.reset()
+                        self.reset(keep_tran=not status & 0x08)
                     self.send(4, self.request_(typ, data))
                 else:
                     return
@@ -1886,13 +1886,14 @@ class Handler(socketserver.BaseRequestHandler):
             out += b'\xAE\xff'
         return out + tok_done(DONE, 0)
 
-    def reset(self):
+    def reset(self, keep_tran):
+        """sp_reset_connection, which the client asks for when it takes a pooled connection again."""
         s = self.session
-        if s.trancount:
+        if s.trancount and not keep_tran:
             s.trancount = 0
             s.con.execute('ROLLBACK')
         s.nocount = s.fmtonly = False
-        if s.db.lower() != s.login_db.lower():
+        if s.db.lower() != s.login_db.lower() and not s.trancount:
             s.use(s.login_db)
 
     def request_(self, typ, data):
