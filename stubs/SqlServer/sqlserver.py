@@ -324,7 +324,9 @@ class Parser:
                         first = 'SELECT'
                     j += 1
                     continue
-                if first == 'WITH' and t.up in ('INSERT', 'UPDATE', 'DELETE', 'MERGE'):
+                if prev in ('ON', 'FOR', 'OF') and t.up in ('INSERT', 'UPDATE', 'DELETE'):
+                    pass
+                elif first == 'WITH' and t.up in ('INSERT', 'UPDATE', 'DELETE', 'MERGE'):
                     first = t.up
                 elif t.up == 'SET' and first == 'UPDATE' and not seen_set:
                     seen_set = True
