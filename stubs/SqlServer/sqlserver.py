@@ -24,9 +24,7 @@ KEEP = {'CHARINDEX', 'DATEADD', 'DATEDIFF', 'DATENAME', 'DATEPART', 'GETDATE', '
 
 
 class TS(TSQL):
-    class Tokenizer(TSQL.Tokenizer):
-        KEYWORDS = {**TSQL.Tokenizer.KEYWORDS}
-
+    """T-SQL as sqlglot reads it, with the date and string functions left by name for this server's own."""
     class Parser(TSQL.Parser):
         FUNCTIONS = {k: v for k, v in TSQL.Parser.FUNCTIONS.items() if k not in KEEP}
         FUNCTION_PARSERS = {k: v for k, v in TSQL.Parser.FUNCTION_PARSERS.items() if k != 'CONVERT'}
@@ -463,6 +461,8 @@ def col_type(decl, values):
     """(tds type code, metadata bytes, value encoder) for a result column."""
     b, a1, a2 = base_type(decl)
     vals = [v for v in values if v is not None]
+    if b in ('NUM', 'TEXT') and vals and all(isinstance(v, (int, float, str)) for v in vals):
+        b = ''  # a column that SELECT INTO made: SQLite kept only its affinity, the values tell the type
     if b in ('INT', 'INTEGER', 'SMALLINT', 'TINYINT', 'BIGINT'):
         size = {'SMALLINT': 2, 'TINYINT': 1, 'BIGINT': 8}.get(b, 4)
         if b == 'INTEGER' and any(isinstance(v, int) and not -2 ** 31 <= v < 2 ** 31 for v in vals):
@@ -619,7 +619,7 @@ def tok_colmeta(names, types):
 
 
 DONE, DONEPROC, DONEINPROC = 0xFD, 0xFE, 0xFF
-CMD = {'SELECT': 0xC1, 'INSERT': 0xC3, 'DELETE': 0xC4, 'UPDATE': 0xC5}
+CMD = {'SELECT': 0xC1, 'INSERT': 0xC3, 'DELETE': 0xC4, 'UPDATE': 0xC5, 'INTO': 0xC3}
 
 
 # ---------------------------------------------------------------- the server's state
@@ -848,6 +848,8 @@ class Session:
             self.rowcount = len(rows)
         else:
             self.rowcount = max(cur.rowcount, 0)
+            if kind == 'INTO':
+                self.rowcount = self.con.execute('SELECT COUNT(*) FROM ' + sql.split(' AS ', 1)[0][len('CREATE TABLE '):]).fetchone()[0]
             if kind == 'INSERT':
                 self.identity = self.con.execute('SELECT last_insert_rowid()').fetchone()[0]
             if kind in CMD:
@@ -1375,6 +1377,10 @@ class Session:
                 exp.Delete: 'DELETE'}.get(type(e), 'OTHER')
         hints = [self.hint(p, e, scope) for p in e.expressions] if isinstance(e, exp.Select) else []
         e = walk(e, lambda n: self.rewrite(n, scope, view))
+        into = e.args.get('into') if isinstance(e, exp.Select) else None
+        if into:
+            e.set('into', None)
+            return 'CREATE TABLE %s AS %s' % (into.this.sql(dialect=LT), e.sql(dialect=LT)), [], 'INTO'
         out = e.sql(dialect=LT)
         if kind == 'SELECT' and out not in self.probe_cache:
             for c in list(e.find_all(exp.Column)):
@@ -1511,7 +1517,7 @@ class Session:
             sub.done = True
             return sub
         if name.startswith('#'):
-            raise SqlError(50000, 'Temporary tables are not supported by this server.')
+            return exp.Table(this=exp.Identifier(this=name, quoted=True), db=exp.Identifier(this='temp', quoted=True), alias=n.args.get('alias'))
         schema = self.schema(cat) if cat else 'main'
         n.set('catalog', None)
         if view and schema == 'main':
@@ -1610,7 +1616,6 @@ def split_procedure(definition):
     head = head[:w]
     if head and head[0].text == '(':
         head = head[1:-1]
-    m = re.search(r'(?i)\bAS\b', definition)
     pos = 0
     for t in toks[:i + 1]:
         pos = definition.index(t.text, pos) + len(t.text)
