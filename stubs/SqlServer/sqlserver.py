@@ -204,8 +204,11 @@ def udfs(con):
         ('SQUARE', 1, lambda v: None if v is None else v * v), ('FLOOR', 1, lambda v: None if v is None else int(v // 1)),
         ('CEILING', 1, lambda v: None if v is None else -int(-v // 1)), ('POWER', 2, lambda a, b: None if a is None else a ** b),
         ('IIF', 3, lambda c, a, b: a if c else b), ('LTRIM', 1, lambda s: None if s is None else str(s).lstrip(' ')),
-        ('RTRIM', 1, lambda s: None if s is None else str(s).rstrip(' '))]:
-        con.create_function(name, n, f, deterministic=name not in ('GETDATE', 'SYSDATETIME', 'NEWID', 'GETUTCDATE'))
+        ('RTRIM', 1, lambda s: None if s is None else str(s).rstrip(' ')),
+        ('DATALENGTH', 1, lambda v: None if v is None else len(v) if isinstance(v, bytes) else len(str(v)) * 2),
+        ('REVERSE', 1, lambda s: None if s is None else str(s)[::-1]), ('NEWSEQUENTIALID', 0, lambda: str(uuid.uuid4()).upper()),
+        ('CONCAT', -1, lambda *a: ''.join(cast_text(x) for x in a if x is not None))]:
+        con.create_function(name, n, f, deterministic=name not in ('GETDATE', 'SYSDATETIME', 'NEWID', 'GETUTCDATE', 'NEWSEQUENTIALID'))
     con.create_collation('NOCASE', lambda a, b: (a.lower() > b.lower()) - (a.lower() < b.lower()))
 
 
