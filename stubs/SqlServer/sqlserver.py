@@ -1093,10 +1093,10 @@ class Session:
             name = unq(toks[-1].text)
             self.con.execute('SAVEPOINT "%s"' % name)
         elif w == 'ROLLBACK':
-            name = unq(toks[-1].text) if len(toks) > 2 else None
-            if name and self.con.execute('SELECT 1').fetchone() and name.upper() not in ('TRAN', 'TRANSACTION'):
+            name = unq(toks[-1].text) if len(toks) > 1 and toks[-1].up not in ('TRAN', 'TRANSACTION', 'WORK') else None
+            if name:
                 try:
-                    self.con.execute('ROLLBACK TO "%s"' % name)
+                    self.con.execute('ROLLBACK TO "%s"' % name)  # a savepoint; a transaction's name rolls all back
                     return
                 except sqlite3.Error:
                     pass
