@@ -693,12 +693,17 @@ class Session:
             self.con.close()
         self.con = sqlite3.connect(path, timeout=30, isolation_level=None, check_same_thread=False)
         self.con.execute('PRAGMA journal_mode=WAL')
-        self.con.execute('CREATE TABLE IF NOT EXISTS __procs (name TEXT PRIMARY KEY COLLATE NOCASE, definition TEXT)')
+        self.catalog_tables('main')
         udfs(self.con)
         self.con.create_function('OBJECTPROPERTY', 2, self.objectproperty)
         self.db = self.server.name(name)
         self.attached = {}
         self.probe_cache = {}
+
+    def catalog_tables(self, schema):
+        """Procedures, and views that reach other databases (SQLite's views cannot), kept as T-SQL."""
+        self.con.execute('CREATE TABLE IF NOT EXISTS "%s".__procs (name TEXT PRIMARY KEY COLLATE NOCASE, definition TEXT)' % schema)
+        self.con.execute('CREATE TABLE IF NOT EXISTS "%s".__views (name TEXT PRIMARY KEY COLLATE NOCASE, definition TEXT, db TEXT)' % schema)
 
     def schema(self, dbname):
         """The SQLite schema name under which database dbname is reached from this session."""
@@ -710,7 +715,7 @@ class Session:
                 raise SqlError(50000, "Database '%s' cannot be reached inside a transaction opened on '%s'." % (dbname, self.db))
             alias = 'db_' + re.sub(r'\W', '_', key)
             self.con.execute('ATTACH DATABASE ? AS "%s"' % alias, (self.server.path(dbname),))
-            self.con.execute('CREATE TABLE IF NOT EXISTS "%s".__procs (name TEXT PRIMARY KEY COLLATE NOCASE, definition TEXT)' % alias)
+            self.catalog_tables(alias)
             self.attached[key] = alias
         return self.attached[key]
 
@@ -832,6 +837,11 @@ class Session:
             return self.alter_table(toks, scope)
         if w == 'DROP' and toks[1].up == 'INDEX':
             return self.drop_index(toks)
+        if w == 'DROP' and toks[1].up == 'VIEW':
+            name, dbn = self.obj_name([t for t in toks[2:] if t.up not in ('IF', 'EXISTS')])
+            if not self.find_object(('[%s].[dbo].[%s]' % (dbn, name)) if dbn else name, 'V'):
+                raise SqlError(3701, "Cannot drop the view '%s', because it does not exist or you do not have permission." % name)
+            return self.drop_view(self.schema(dbn), name)
         if w == 'DROP' and toks[1].up in ('PROCEDURE', 'PROC'):
             name, dbn = self.obj_name(toks[2:])
             self.con.execute('DELETE FROM "%s".__procs WHERE name = ?' % self.schema(dbn), (name,))
@@ -1057,11 +1067,19 @@ class Session:
             i = [t.up for t in toks].index('VIEW') + 1
             j = next(k for k in range(i, len(toks)) if toks[k].up == 'AS')
             name, dbn = self.obj_name(toks[i:j])
-            select, hints, kind = self.translate(text_of(toks[j + 1:]), {'vars': {}}, view=True)
             schema = self.schema(dbn)
             if is_alter:
-                self.con.execute('DROP VIEW IF EXISTS "%s"."%s"' % (schema, name))
-            self.execute('CREATE VIEW "%s"."%s" AS %s' % (schema, name, select), {'vars': {}})
+                self.drop_view(schema, name)
+            elif self.find_object(('[%s].[dbo].[%s]' % (dbn, name)) if dbn else name):
+                raise SqlError(2714, "There is already an object named '%s' in the database." % name)
+            try:
+                select = self.translate(text_of(toks[j + 1:]), {'vars': {}}, view=schema)[0]
+                self.execute('CREATE VIEW "%s"."%s" AS %s' % (schema, name, select), {'vars': {}})
+            except SqlError as e:
+                if e.number != 4508:
+                    raise
+                self.con.execute('INSERT INTO "%s".__views (name, definition, db) VALUES (?, ?, ?)' % schema,
+                                 (name, text_of(toks[j + 1:]), self.server.name(dbn or self.db)))
             self.probe_cache = {}
             return
         if 'PROCEDURE' in kinds or 'PROC' in kinds:
@@ -1077,6 +1095,11 @@ class Session:
             self.con.execute('INSERT OR REPLACE INTO "%s".__procs (name, definition) VALUES (?, ?)' % schema, (name, definition))
             return
         raise SqlError(50000, 'CREATE %s is not supported by this server.' % kinds[0])
+
+    def drop_view(self, schema, name):
+        if not self.con.execute('DELETE FROM "%s".__views WHERE name = ?' % schema, (name,)).rowcount:
+            self.con.execute('DROP VIEW IF EXISTS "%s"."%s"' % (schema, name))
+        self.probe_cache = {}
 
     def obj_name(self, toks):
         parts = [unq(t.text) for t in toks if t.text != '.']
@@ -1425,7 +1448,7 @@ class Session:
                 n.set('db', None)
             return n
         if isinstance(n, exp.Table):
-            return self.rewrite_table(n, view)
+            return self.rewrite_table(n, scope, view)
         if isinstance(n, exp.Add):
             return exp.Anonymous(this='TADD', expressions=[n.this, n.expression])
         if isinstance(n, exp.Cast):
@@ -1504,12 +1527,16 @@ class Session:
             row = self.con.execute('SELECT rowid FROM "%s".__procs WHERE name = ?' % schema, (name,)).fetchone()
             if row:
                 return 1000000 + row[0]
+        if kind in (None, 'V'):
+            row = self.con.execute('SELECT rowid FROM "%s".__views WHERE name = ?' % schema, (name,)).fetchone()
+            if row:
+                return 2000000 + row[0]
         return None
 
-    def rewrite_table(self, n, view):
+    def rewrite_table(self, n, scope, view):
         name = n.name
         db = n.args.get('db').name if n.args.get('db') else ''
-        cat = n.args.get('catalog').name if n.args.get('catalog') else ''
+        cat = n.args.get('catalog').name if n.args.get('catalog') else scope.get('db', '')
         lname = name.lower()
         sysview = SYSVIEWS.get((db.lower() if db.lower() in ('sys', 'information_schema') else '') + '.' + lname)
         if sysview and (db.lower() in ('sys', 'information_schema') or lname.startswith('sys')):
@@ -1522,13 +1549,18 @@ class Session:
         if name.startswith('#'):
             return exp.Table(this=exp.Identifier(this=name, quoted=True), db=exp.Identifier(this='temp', quoted=True), alias=n.args.get('alias'))
         schema = self.schema(cat) if cat else 'main'
+        stored = self.con.execute('SELECT definition, db FROM "%s".__views WHERE name = ?' % schema, (name,)).fetchone()
+        if stored:  # a view that reaches another database: its query in place of its name
+            if view:
+                raise SqlError(4508, 'A view cannot use the view %s that reaches another database.' % name)
+            sub = exp.Subquery(this=parse_lite(self.translate(stored[0], {'vars': {}, 'db': stored[1]})[0]),
+                               alias=exp.TableAlias(this=exp.Identifier(this=n.alias or name, quoted=True)))
+            sub.done = True
+            return sub
         n.set('catalog', None)
-        if view and schema == 'main':
-            n.set('db', None)
-        elif view:
-            raise SqlError(4508, 'Views cannot reference another database in this server (%s).' % cat)
-        else:
-            n.set('db', exp.Identifier(this=schema, quoted=True))
+        if view and schema != view:
+            raise SqlError(4508, 'Views cannot reference another database in SQLite (%s).' % cat)
+        n.set('db', None if view else exp.Identifier(this=schema, quoted=True))
         return n
 
 
@@ -1639,7 +1671,8 @@ def _objects(s, schema, dbname):
             "'2000-01-01 00:00:00.000' AS create_date FROM \"%s\".sqlite_master WHERE name NOT LIKE '\\_\\_%%' ESCAPE '\\' "
             "AND name NOT LIKE 'sqlite%%' UNION ALL SELECT name COLLATE NOCASE, 1000000 + rowid, 1000000 + rowid, 'P', 'P', "
             "'SQL_STORED_PROCEDURE', 1, 1, 0, 0, 0, '2000-01-01 00:00:00.000', '2000-01-01 00:00:00.000' "
-            "FROM \"%s\".__procs" % (schema, schema))
+            "FROM \"%s\".__procs UNION ALL SELECT name COLLATE NOCASE, 2000000 + rowid, 2000000 + rowid, 'V', 'V', 'VIEW', 1, 1, "
+            "0, 0, 0, '2000-01-01 00:00:00.000', '2000-01-01 00:00:00.000' FROM \"%s\".__views" % (schema, schema, schema))
 
 
 def _columns(s, schema, dbname):
