@@ -220,7 +220,8 @@ TOKEN = re.compile(r"""(?P<ws>\s+|--[^\n]*|/\*.*?\*/)|(?P<str>[Nn]?'(?:[^']|'')*
 
 STARTERS = {'SELECT', 'INSERT', 'UPDATE', 'DELETE', 'CREATE', 'ALTER', 'DROP', 'TRUNCATE', 'IF', 'ELSE', 'BEGIN',
             'END', 'DECLARE', 'SET', 'EXEC', 'EXECUTE', 'PRINT', 'RETURN', 'USE', 'WHILE', 'COMMIT', 'ROLLBACK',
-            'SAVE', 'RAISERROR', 'THROW', 'GRANT', 'DENY', 'REVOKE', 'BREAK', 'CONTINUE', 'WITH', 'MERGE', 'GO'}
+            'SAVE', 'RAISERROR', 'THROW', 'GRANT', 'DENY', 'REVOKE', 'BREAK', 'CONTINUE', 'WITH', 'MERGE', 'GO',
+            'OPEN', 'FETCH', 'CLOSE', 'DEALLOCATE'}
 OBJECT_KINDS = {'TABLE', 'VIEW', 'PROCEDURE', 'PROC', 'INDEX', 'FUNCTION', 'TRIGGER', 'DATABASE', 'STATISTICS',
                 'SCHEMA', 'TYPE', 'UNIQUE', 'CLUSTERED', 'NONCLUSTERED'}
 
@@ -264,6 +265,8 @@ def text_of(toks):
         elif t.text == '.' and prev is not None and prev.text == '.':
             s = 'dbo.'
             out[-1] = ''
+        elif t.text == ':':  # ::fn_listextendedproperty
+            s = ''
         elif t.kind == 'qid' and t.text.startswith('['):
             s = '"' + unq(s).replace('"', '""') + '"'
         out.append(s)
@@ -325,7 +328,8 @@ class Parser:
                         first = 'SELECT'
                     j += 1
                     continue
-                if prev in ('ON', 'FOR', 'OF') and t.up in ('INSERT', 'UPDATE', 'DELETE'):
+                if (prev in ('ON', 'FOR', 'OF') and t.up in ('INSERT', 'UPDATE', 'DELETE', 'SELECT')) or \
+                        (t.up == 'FETCH' and prev in ('ROW', 'ROWS')):
                     pass
                 elif first == 'WITH' and t.up in ('INSERT', 'UPDATE', 'DELETE', 'MERGE'):
                     first = t.up
@@ -671,6 +675,7 @@ class Session:
         self.out = []
         self.probe_cache = {}
         self.probe_sql = {}
+        self.fetch_status = -1
         self.use(database or 'master')
         self.login_db = self.db
 
@@ -698,12 +703,16 @@ class Session:
         self.con.create_function('OBJECTPROPERTY', 2, self.objectproperty)
         self.db = self.server.name(name)
         self.attached = {}
+        self.cursors = getattr(self, 'cursors', {})
         self.probe_cache = {}
 
     def catalog_tables(self, schema):
         """Procedures, and views that reach other databases (SQLite's views cannot), kept as T-SQL."""
         self.con.execute('CREATE TABLE IF NOT EXISTS "%s".__procs (name TEXT PRIMARY KEY COLLATE NOCASE, definition TEXT)' % schema)
         self.con.execute('CREATE TABLE IF NOT EXISTS "%s".__views (name TEXT PRIMARY KEY COLLATE NOCASE, definition TEXT, db TEXT)' % schema)
+        self.con.execute('CREATE TABLE IF NOT EXISTS "%s".__props (name TEXT COLLATE NOCASE, value, level0type TEXT COLLATE NOCASE, '
+                         'level0name TEXT COLLATE NOCASE, level1type TEXT COLLATE NOCASE, level1name TEXT COLLATE NOCASE, '
+                         'level2type TEXT COLLATE NOCASE, level2name TEXT COLLATE NOCASE)' % schema)
 
     def schema(self, dbname):
         """The SQLite schema name under which database dbname is reached from this session."""
@@ -784,7 +793,7 @@ class Session:
         params = {k: v[0] for k, v in scope['vars'].items()}
         params.update({'__rowcount': self.rowcount, '__error': self.error, '__spid': self.spid,
                        '__trancount': self.trancount, '__identity': self.identity, '__version': VERSION,
-                       '__servername': 'ALRIZO', '__fetch_status': -1, '__procid': 0, '__langid': 0,
+                       '__servername': 'ALRIZO', '__fetch_status': self.fetch_status, '__procid': 0, '__langid': 0,
                        '__dbts': None, '__options': 0, '__nestlevel': 0})
         try:
             return self.con.execute(sql, {k.lstrip('@'): v for k, v in params.items()})
@@ -798,6 +807,13 @@ class Session:
         w = toks[0].up
         if w == 'GO':
             raise SqlError(102, "Incorrect syntax near 'GO'.")
+        if w == 'DECLARE' and len(toks) > 2 and toks[1].kind != 'var' and any(t.up == 'CURSOR' for t in toks[2:4]):
+            j = next(k for k, t in enumerate(toks) if t.up == 'SELECT')
+            end = next((k for k in range(len(toks) - 1, j, -1) if toks[k].up == 'FOR' and toks[k + 1].up in ('READ', 'UPDATE')), len(toks))
+            self.cursors[toks[1].text.lower()] = {'select': toks[j:end], 'rows': None}
+            return
+        if w in ('OPEN', 'FETCH', 'CLOSE', 'DEALLOCATE'):
+            return self.cursor(w, toks, scope)
         if w == 'DECLARE':
             return self.declare(toks[1:], scope)
         if w == 'SET':
@@ -919,6 +935,26 @@ class Session:
         self.probe_cache[sql] = decls
         return decls
 
+    def cursor(self, w, toks, scope):
+        names = [t for t in toks[1:] if t.up not in ('NEXT', 'FROM', 'GLOBAL')]
+        cur = self.cursors.get(names[0].text.lower())
+        if cur is None:
+            raise SqlError(16916, "A cursor with the name '%s' does not exist." % names[0].text)
+        if w == 'OPEN':
+            cur['rows'] = self.execute(self.translate(text_of(cur['select']), scope)[0], scope).fetchall()
+            cur['pos'] = 0
+        elif w == 'FETCH':
+            into = [t.text.lower() for t in toks if t.kind == 'var']
+            if cur['pos'] < len(cur['rows']):
+                for n, v in zip(into, cur['rows'][cur['pos']]):
+                    scope['vars'][n] = (self.coerce(v, scope['vars'][n][1]), scope['vars'][n][1])
+                cur['pos'] += 1
+                self.fetch_status = 0
+            else:
+                self.fetch_status = -1
+        elif w == 'DEALLOCATE':
+            del self.cursors[names[0].text.lower()]
+
     def declare(self, toks, scope):
         for part in split_commas(toks):
             name = part[0].text.lower()
@@ -1013,7 +1049,19 @@ class Session:
             return scope.get('return', 0) or 0, outs
         if lname == 'sp_rename':
             return self.sp_rename(*[a[1] for a in args]), [None] * len(args)
-        if lname in ('sp_reset_connection', 'sp_addextendedproperty', 'sp_updateextendedproperty', 'sp_dropextendedproperty'):
+        if lname in ('sp_addextendedproperty', 'sp_updateextendedproperty', 'sp_dropextendedproperty'):
+            keys = ['@name', '@value', '@level0type', '@level0name', '@level1type', '@level1name', '@level2type', '@level2name']
+            if lname == 'sp_dropextendedproperty':
+                keys.remove('@value')
+            p = dict(zip(keys, [None] * 8))
+            p.update({(a[0] or keys[i]): a[1] for i, a in enumerate(args)})
+            levels = ' AND '.join('%s IS ?' % k[1:] for k in keys[2:])
+            lv = [p[k] for k in keys[2:]]
+            self.con.execute('DELETE FROM __props WHERE name = ? AND ' + levels, [p['@name']] + lv)
+            if lname != 'sp_dropextendedproperty':
+                self.con.execute('INSERT INTO __props VALUES (?, ?, ?, ?, ?, ?, ?, ?)', [p['@name'], p['@value']] + lv)
+            return 0, [None] * len(args)
+        if lname == 'sp_reset_connection':
             return 0, [None] * len(args)
         schema = self.schema(dbn)
         row = self.con.execute('SELECT definition FROM "%s".__procs WHERE name = ?' % schema, (name,)).fetchone()
@@ -1534,6 +1582,17 @@ class Session:
         return None
 
     def rewrite_table(self, n, scope, view):
+        if isinstance(n.this, exp.Anonymous) and n.this.name.lower() == 'fn_listextendedproperty':
+            args = [None if isinstance(a, (exp.Null, exp.Column)) else a.name for a in n.this.expressions] + [None] * 7
+            where = ' AND '.join(["(? IS NULL OR name = ?)"] + ['level%d%s IS ?' % (i // 2, ('type', 'name')[i % 2]) for i in range(6)])
+            rows = self.con.execute('SELECT level0type, level0name, name, value FROM __props WHERE ' + where,
+                                    [args[0], args[0]] + args[1:7]).fetchall()
+            sql = ' UNION ALL '.join('SELECT %s AS objtype, %s AS objname, %s AS name, %s AS value' % tuple(
+                exp.Literal.string(str(v)).sql() if v is not None else 'NULL' for v in r) for r in rows) or \
+                'SELECT NULL AS objtype, NULL AS objname, NULL AS name, NULL AS value WHERE 0'
+            sub = exp.Subquery(this=parse_lite(sql), alias=exp.TableAlias(this=exp.Identifier(this=n.alias or 'p', quoted=True)))
+            sub.done = True
+            return sub
         name = n.name
         db = n.args.get('db').name if n.args.get('db') else ''
         cat = n.args.get('catalog').name if n.args.get('catalog') else scope.get('db', '')
@@ -1715,7 +1774,8 @@ SYSVIEWS = {'.sysobjects': _objects, 'sys.objects': _objects, 'sys.all_objects':
             'information_schema.tables': _tables, 'sys.databases': _databases, '.sysdatabases': _databases,
             '.sysprocesses': _processes, 'sys.sysprocesses': _processes, 'sys.dm_exec_sessions': _processes,
             'sys.schemas': lambda s, sc, d: "SELECT 'dbo' AS name, 1 AS schema_id",
-            'sys.extended_properties': lambda s, sc, d: "SELECT 0 AS major_id, 0 AS minor_id, 0 AS class, '' AS name, NULL AS value WHERE 0"}
+            'sys.extended_properties': lambda s, sc, d: 'SELECT 0 AS major_id, 0 AS minor_id, 0 AS class, name, value FROM "%s".__props '
+                                                        'WHERE level0type IS NULL' % sc}
 
 
 # ---------------------------------------------------------------- the TDS connection
