@@ -14,11 +14,16 @@ namespace Alrizo.Tests.SqlServer
             get { return "127.0.0.1," + (Environment.GetEnvironmentVariable("ALRIZO_SQL_PORT") ?? "1433"); }
         }
 
+        /// <summary>
+        /// Enlist=false: the connections take no part in an ambient System.Transactions scope, which
+        /// under Mono a test elsewhere on the same pool thread may leave behind completed (opening an
+        /// enlisting connection then throws "The current TransactionScope is already complete").
+        /// </summary>
         public static string Polaczenie(string baza)
         {
             return new SqlConnectionStringBuilder
             {
-                DataSource = Serwer, InitialCatalog = baza, UserID = "alrizo", Password = "alrizo"
+                DataSource = Serwer, InitialCatalog = baza, UserID = "alrizo", Password = "alrizo", Enlist = false
             }.ConnectionString;
         }
 
