@@ -66,7 +66,11 @@ namespace Alrizo.ProcessHosting
                 }
             }
 
-            var targetFolder = Path.Combine(rootFolder, targetVersionName);
+            // Without the shared folder and a version, the host is the one that the build puts
+            // beside this assembly.
+            var targetFolder = Directory.Exists(rootFolder) || !string.IsNullOrEmpty(targetVersionName)
+                ? Path.Combine(rootFolder, targetVersionName)
+                : Path.GetDirectoryName(typeof(ProcessClient).Assembly.Location);
             // The subfolder is used only when that path already exists as given, relative to the
             // current directory or absolute.
             if (!string.IsNullOrEmpty(targetFolderName) && Directory.Exists(targetFolderName))

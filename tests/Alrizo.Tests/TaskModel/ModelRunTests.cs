@@ -84,7 +84,7 @@ namespace Alrizo.Tests.TaskModel
         /// The small model the tests build (Totals.vmodel): one experiment "Run1" (factor = 10)
         /// whose task reads Parts from parts.csv and writes Totals to totals.csv.
         /// </summary>
-        private string BuildModel()
+        internal static string BuildModel(string dir)
         {
             File.WriteAllText(Path.Combine(dir, "parts.csv"), "Id,Qty,Price\r\n1,2,3\r\n2,5,4\r\n");
             var task = typeof(LineTotalTask);
@@ -104,7 +104,7 @@ namespace Alrizo.Tests.TaskModel
             return path;
         }
 
-        private static (int exitCode, string output) RunSilent(params string[] args)
+        internal static (int exitCode, string output) RunSilent(params string[] args)
         {
             var exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "VSilent.exe");
             var start = new ProcessStartInfo("mono", "\"" + exe + "\" " + string.Join(" ", args))
@@ -125,7 +125,7 @@ namespace Alrizo.Tests.TaskModel
         [Fact]
         public void SavedModelLoadsAndRunsItsExperimentInVSilent()
         {
-            var path = BuildModel();
+            var path = BuildModel(dir);
 
             var loaded = ModelEngine.Load(path);
             Assert.Equal("Totals", loaded.Name);
@@ -145,7 +145,7 @@ namespace Alrizo.Tests.TaskModel
         [Fact]
         public void UpdateModelKeepsTheArgumentFileValuesInTheModel()
         {
-            var path = BuildModel();
+            var path = BuildModel(dir);
             var argFile = Path.Combine(dir, "run.args");
             File.WriteAllText(argFile, "factor=3\r\n");
 
@@ -161,7 +161,7 @@ namespace Alrizo.Tests.TaskModel
         [Fact]
         public void MissingExperimentNameGivesTheProgramsMessage()
         {
-            var path = BuildModel();
+            var path = BuildModel(dir);
 
             var (exitCode, output) = RunSilent("\"" + path + "\"", "-exp:Nope");
 

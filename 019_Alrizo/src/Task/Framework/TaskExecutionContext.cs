@@ -8,7 +8,7 @@ namespace Alrizo.Task.Framework
 {
     /// <summary>
     /// The context that <see cref="TaskService.CreateContext"/> builds. It travels to a child
-    /// process with the task, without the service and the cancellation token.
+    /// process with the task, without the cancellation token; the child makes its own service.
     /// </summary>
     [Serializable]
     public class TaskExecutionContext : ITaskExecutionContext, ISerializable
@@ -31,13 +31,18 @@ namespace Alrizo.Task.Framework
         {
             _values = (Dictionary<string, object>)info.GetValue("values", typeof(Dictionary<string, object>)) ?? new Dictionary<string, object>();
             _arguments = (Dictionary<string, object>)info.GetValue("arguments", typeof(Dictionary<string, object>)) ?? new Dictionary<string, object>();
+            // The child process gets a task service of the same application folder.
+            var applicationPath = info.GetString("applicationPath");
+            if (applicationPath != null)
+                _service = new TaskService(applicationPath);
         }
 
-        /// <summary> Writes the values and the arguments only. </summary>
+        /// <summary> Writes the values, the arguments and the task service's application folder. </summary>
         public virtual void GetObjectData(SerializationInfo info, StreamingContext context)
         {
             info.AddValue("values", _values);
             info.AddValue("arguments", _arguments);
+            info.AddValue("applicationPath", (_service as TaskService)?.ApplicationPath);
         }
 
         public IDictionary<string, object> Arguments => _arguments;

@@ -21,6 +21,8 @@ namespace Alrizo.Task.Framework
 
         public ITargetManager Targets => _targets;
 
+        public string ApplicationPath => _applicationPath;
+
         public ITaskExecutionContext CreateContext(IDictionary<string, object> contextArgs, IDictionary<string, object> taskArgs)
         {
             return new TaskExecutionContext(this, contextArgs, taskArgs);
