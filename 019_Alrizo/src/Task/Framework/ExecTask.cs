@@ -56,7 +56,7 @@ namespace Alrizo.Task.Framework
             var workingDirectory = parameters.GetValue(PropertyWorkingDirectory, (string)null);
 
             var excepts = new HashSet<string>(new[] { "#working-dir", PropertyCommand, PropertyArguments, PropertyWaitForProcess, PropertyConsumeStreams, PropertyWorkingDirectory });
-            var envs = parameters.Where(x => !excepts.Contains(x.Key)).ToDictionary(x => x.Key, x => x.Value.ToString());
+            var envs = parameters.Where(x => !excepts.Contains(x.Key)).ToDictionary(x => x.Key, x => x.Value?.ToString());
             if (!string.IsNullOrEmpty(projectPath))
             {
                 envs["PROJECT_PATH"] = projectPath;
@@ -99,8 +99,9 @@ namespace Alrizo.Task.Framework
                 {
                     SetChmod("+x", command);
 
+                    // The whole command line is the one argument of -c.
                     cmd = new string[] { "/bin/sh", "-c",
-                        powerShellCmdPrefix + command + " " + parameters};
+                        "\"" + (powerShellCmdPrefix + command + " " + parameters).Replace("\"", "\\\"") + "\""};
                 }
                 else
                 {
