@@ -614,6 +614,9 @@ namespace Alrizo.Studio.Configurator.Design
         {
             if (!Directory.Exists(path))
                 Directory.CreateDirectory(path);
+            // The LocalService account and its access rules are Windows's; elsewhere the folder keeps its rights.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+                return;
 
             bool found = false;
             var removeList = new List<FileSystemAccessRule>();

@@ -1,0 +1,1 @@
+ATTACH DATABASE '@DATABASE_PATH' AS DeployLogging;
