@@ -43,7 +43,7 @@ namespace Alrizo.Tests.Studio2
 
         private static void Execute(string database, string sql)
         {
-            using (var conn = new SQLiteConnection("Data Source = " + database + ";Version=3;"))
+            using (var conn = new SQLiteConnection("Data Source = " + database + ";Version=3;Enlist=False;"))
             {
                 conn.Open();
                 using (var cmd = conn.CreateCommand())
@@ -56,7 +56,7 @@ namespace Alrizo.Tests.Studio2
 
         private static object Scalar(string database, string sql)
         {
-            using (var conn = new SQLiteConnection("Data Source = " + database + ";Version=3;"))
+            using (var conn = new SQLiteConnection("Data Source = " + database + ";Version=3;Enlist=False;"))
             {
                 conn.Open();
                 using (var cmd = conn.CreateCommand())
