@@ -155,7 +155,8 @@ namespace Alrizo.Baza
         }
 
         /// <summary>
-        /// Otwiera bazę programu: aktualizuje jej strukturę do wersji programu.
+        /// Otwiera bazę programu: aktualizuje jej strukturę do wersji programu i tworzy widok zleceń,
+        /// gdy go nie ma (aktualizacja go usuwa).
         /// </summary>
         public static void Open()
         {
@@ -166,6 +167,7 @@ namespace Alrizo.Baza
             }
             if (Param.Wersja != wersja)
                 Param.Wersja = wersja;
+            ZleceniaLogika.UtworzWidokZlecenia();
         }
 
         /// <summary>
@@ -267,7 +269,7 @@ namespace Alrizo.Baza
         }
 
         /// <summary>
-        /// Usuwa widok zleceń (xpoZleceniaView); program tworzy go na nowo przy następnym użyciu.
+        /// Usuwa widok zleceń (xpoZleceniaView); Db.Open tworzy go na nowo.
         /// </summary>
         public static void DeleteView(bool argCzyKomunikat)
         {

@@ -30,7 +30,8 @@ namespace Alrizo.Tests.OrderView
             poprzednie = new[] { Db.SqlBaza, Db.AppSqlConnStr, Db.SqlConnStr };
             var polaczenie = new SqlConnectionStringBuilder(Alrizo.Tests.SqlServer.SerwerSql.Polaczenie(baza));
             ustawDb(baza, polaczenie.ConnectionString, new SqlConnectionStringBuilder(polaczenie.ConnectionString) { InitialCatalog = "" }.ConnectionString);
-            XpoDefault.DataLayer = XpoDefault.GetDataLayer(MSSqlConnectionProvider.GetConnectionString(polaczenie.DataSource, polaczenie.UserID, polaczenie.Password, baza), AutoCreateOption.DatabaseAndSchema);
+            // Enlist=false as in SerwerSql: no ambient transaction that another test leaves on the thread holds XPO's rows
+            XpoDefault.DataLayer = XpoDefault.GetDataLayer(MSSqlConnectionProvider.GetConnectionString(polaczenie.DataSource, polaczenie.UserID, polaczenie.Password, baza) + ";Enlist=false", AutoCreateOption.DatabaseAndSchema);
         }
 
         public void Dispose()
