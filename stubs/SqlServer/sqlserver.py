@@ -24,9 +24,7 @@ KEEP = {'CHARINDEX', 'DATEADD', 'DATEDIFF', 'DATENAME', 'DATEPART', 'GETDATE', '
 
 
 class TS(TSQL):
-    class Tokenizer(TSQL.Tokenizer):
-        KEYWORDS = {**TSQL.Tokenizer.KEYWORDS}
-
+    """T-SQL as sqlglot reads it, with the date and string functions left by name for this server's own."""
     class Parser(TSQL.Parser):
         FUNCTIONS = {k: v for k, v in TSQL.Parser.FUNCTIONS.items() if k not in KEEP}
         FUNCTION_PARSERS = {k: v for k, v in TSQL.Parser.FUNCTION_PARSERS.items() if k != 'CONVERT'}
@@ -150,11 +148,20 @@ def f_add(a, b):
     return to_num(a) + to_num(b)
 
 
-def f_cast(v, t):
+STYLES = {120: '%Y-%m-%d %H:%M:%S', 121: '%Y-%m-%d %H:%M:%S.%f', 23: '%Y-%m-%d', 112: '%Y%m%d', 104: '%d.%m.%Y',
+          108: '%H:%M:%S', 102: '%Y.%m.%d', 103: '%d/%m/%Y', 126: '%Y-%m-%dT%H:%M:%S.%f'}
+
+
+def f_cast(v, t, length=None, style=None):
     """CAST/CONVERT to a T-SQL type, with the result kept in the form this server stores it."""
     if v is None:
         return None
     t = t.upper()
+    if length is not None and t in ('VARCHAR', 'NVARCHAR', 'CHAR', 'NCHAR'):
+        if style in STYLES and isinstance(v, str) and DT_RE.match(v):
+            v = to_dt(v).strftime(STYLES[style])
+            v = v[:-3] if STYLES[style].endswith('%f') else v
+        return f_cast(v, t)[:length] if length > 0 else f_cast(v, t)
     if t in ('DATETIME', 'DATETIME2', 'SMALLDATETIME', 'DATE', 'TIME'):
         d = to_dt(v)
         return d.strftime('%Y-%m-%d') if t == 'DATE' else d.strftime('%H:%M:%S') if t == 'TIME' else fmt_dt(d)
@@ -185,10 +192,10 @@ def udfs(con):
         ('GETDATE', 0, now), ('SYSDATETIME', 0, now), ('CURRENT_TIMESTAMP', 0, now),
         ('GETUTCDATE', 0, lambda: fmt_dt(datetime.datetime.utcnow())),
         ('NEWID', 0, lambda: str(uuid.uuid4()).upper()), ('DATEADD', 3, f_dateadd), ('DATEDIFF', 3, f_datediff),
-        ('DATEPART', 2, f_datepart), ('TADD', 2, f_add), ('TCAST', 2, f_cast), ('CHARINDEX', 2, f_charindex),
+        ('DATEPART', 2, f_datepart), ('TADD', 2, f_add), ('TCAST', 2, f_cast), ('TCAST', 3, f_cast), ('TCAST', 4, f_cast), ('CHARINDEX', 2, f_charindex),
         ('CHARINDEX', 3, f_charindex), ('LEN', 1, lambda s: None if s is None else len(str(s).rstrip(' '))),
-        ('LEFT', 2, lambda s, n: None if s is None else str(s)[:int(n)]),
-        ('RIGHT', 2, lambda s, n: None if s is None else (str(s)[-int(n):] if int(n) else '')),
+        ('TLEFT', 2, lambda s, n: None if s is None else str(s)[:int(n)]),
+        ('TRIGHT', 2, lambda s, n: None if s is None else (str(s)[-int(n):] if int(n) else '')),
         ('REPLICATE', 2, lambda s, n: None if s is None else s * int(n)),
         ('YEAR', 1, lambda d: f_datepart('year', d)), ('MONTH', 1, lambda d: f_datepart('month', d)),
         ('DAY', 1, lambda d: f_datepart('day', d)), ('SPACE', 1, lambda n: ' ' * int(n)),
@@ -315,7 +322,9 @@ class Parser:
                         first = 'SELECT'
                     j += 1
                     continue
-                if first == 'WITH' and t.up in ('INSERT', 'UPDATE', 'DELETE', 'MERGE'):
+                if prev in ('ON', 'FOR', 'OF') and t.up in ('INSERT', 'UPDATE', 'DELETE'):
+                    pass
+                elif first == 'WITH' and t.up in ('INSERT', 'UPDATE', 'DELETE', 'MERGE'):
                     first = t.up
                 elif t.up == 'SET' and first == 'UPDATE' and not seen_set:
                     seen_set = True
@@ -452,6 +461,8 @@ def col_type(decl, values):
     """(tds type code, metadata bytes, value encoder) for a result column."""
     b, a1, a2 = base_type(decl)
     vals = [v for v in values if v is not None]
+    if b in ('NUM', 'TEXT') and vals and all(isinstance(v, (int, float, str)) for v in vals):
+        b = ''  # a column that SELECT INTO made: SQLite kept only its affinity, the values tell the type
     if b in ('INT', 'INTEGER', 'SMALLINT', 'TINYINT', 'BIGINT'):
         size = {'SMALLINT': 2, 'TINYINT': 1, 'BIGINT': 8}.get(b, 4)
         if b == 'INTEGER' and any(isinstance(v, int) and not -2 ** 31 <= v < 2 ** 31 for v in vals):
@@ -486,6 +497,8 @@ def col_type(decl, values):
         return FLTN
     if not b and not vals:
         return INTN(4)
+    if not b and all(isinstance(v, str) and re.match(r'\d{4}-\d\d-\d\d \d\d:\d\d:\d\d\.\d{3}$', v) for v in vals):
+        return DATETIMN
     return NVAR(any(len(str(v)) > 4000 for v in vals))
 
 
@@ -606,7 +619,7 @@ def tok_colmeta(names, types):
 
 
 DONE, DONEPROC, DONEINPROC = 0xFD, 0xFE, 0xFF
-CMD = {'SELECT': 0xC1, 'INSERT': 0xC3, 'DELETE': 0xC4, 'UPDATE': 0xC5}
+CMD = {'SELECT': 0xC1, 'INSERT': 0xC3, 'DELETE': 0xC4, 'UPDATE': 0xC5, 'INTO': 0xC3}
 
 
 # ---------------------------------------------------------------- the server's state
@@ -835,6 +848,8 @@ class Session:
             self.rowcount = len(rows)
         else:
             self.rowcount = max(cur.rowcount, 0)
+            if kind == 'INTO':
+                self.rowcount = self.con.execute('SELECT COUNT(*) FROM ' + sql.split(' AS ', 1)[0][len('CREATE TABLE '):]).fetchone()[0]
             if kind == 'INSERT':
                 self.identity = self.con.execute('SELECT last_insert_rowid()').fetchone()[0]
             if kind in CMD:
@@ -1166,6 +1181,8 @@ class Session:
         if pk and name not in identity_cols:
             out.append('PRIMARY KEY')
         b = base_type(typ)[0]
+        if b in ('DATETIME', 'DATE', 'SMALLDATETIME', 'DATETIME2', 'TIME') and 'AUTOINCREMENT' not in out[1]:
+            out[1] += ' TEXT'  # text affinity: '20240103' stays a date, not a number
         if b in ('NVARCHAR', 'VARCHAR', 'CHAR', 'NCHAR', 'TEXT', 'NTEXT', 'UNIQUEIDENTIFIER', 'SYSNAME'):
             out.append('COLLATE NOCASE')
         return ' '.join(out)
@@ -1358,21 +1375,12 @@ class Session:
             raise SqlError(102, 'Incorrect syntax near the end of the batch.')
         kind = {exp.Select: 'SELECT', exp.Union: 'SELECT', exp.Insert: 'INSERT', exp.Update: 'UPDATE',
                 exp.Delete: 'DELETE'}.get(type(e), 'OTHER')
-        hints = []
-        if isinstance(e, exp.Select):
-            for p in e.expressions:
-                q = p.this if isinstance(p, exp.Alias) else p
-                if isinstance(q, exp.Cast):
-                    hints.append(q.to.sql(dialect=TS))
-                elif isinstance(q, exp.Column) and q.name.startswith('@'):
-                    hints.append(scope['vars'].get(q.name.lower(), (None, None))[1])
-                elif isinstance(q, exp.Anonymous) and q.name.upper() == 'CONVERT':
-                    hints.append(q.expressions[0].sql(dialect=TS))
-                elif isinstance(q, exp.Count):
-                    hints.append('INT')
-                else:
-                    hints.append(None)
+        hints = [self.hint(p, e, scope) for p in e.expressions] if isinstance(e, exp.Select) else []
         e = walk(e, lambda n: self.rewrite(n, scope, view))
+        into = e.args.get('into') if isinstance(e, exp.Select) else None
+        if into:
+            e.set('into', None)
+            return 'CREATE TABLE %s AS %s' % (into.this.sql(dialect=LT), e.sql(dialect=LT)), [], 'INTO'
         out = e.sql(dialect=LT)
         if kind == 'SELECT' and out not in self.probe_cache:
             for c in list(e.find_all(exp.Column)):
@@ -1380,6 +1388,28 @@ class Session:
                     c.replace(exp.Null())
             self.probe_sql[out] = e.sql(dialect=LT)
         return out, hints, kind
+
+    def hint(self, q, select, scope):
+        """The T-SQL type of a projected expression where SQLite cannot tell it (casts, variables, CASE)."""
+        q = q.this if isinstance(q, (exp.Alias, exp.Paren)) else q
+        if isinstance(q, exp.Cast):
+            return q.to.sql(dialect=TS)
+        if isinstance(q, exp.Column) and q.name.startswith('@'):
+            return scope['vars'].get(q.name.lower(), (None, None))[1]
+        if isinstance(q, exp.Anonymous) and q.name.upper() == 'CONVERT':
+            return q.expressions[0].sql(dialect=TS)
+        if isinstance(q, exp.Count):
+            return 'INT'
+        if isinstance(q, exp.Case) and q.args.get('ifs'):
+            return self.hint(q.args['ifs'][0].args.get('true'), select, scope)
+        if isinstance(q, exp.Column) and q.table:
+            for src in list(select.args['from'].expressions if select.args.get('from') else []) + \
+                    [j.this for j in select.args.get('joins') or []]:
+                if isinstance(src, exp.Subquery) and src.alias == q.table and isinstance(src.this, exp.Select):
+                    for p in src.this.expressions:
+                        if p.alias_or_name == q.name:
+                            return self.hint(p, src.this, scope)
+        return None
 
     def rewrite(self, n, scope, view):
         if isinstance(n, exp.Column):
@@ -1401,7 +1431,10 @@ class Session:
             name = n.name.upper()
             if name == 'CONVERT':
                 t = n.expressions[0]
-                return self.cast(n.expressions[1], t.name if isinstance(t, (exp.Column, exp.Anonymous)) else t.sql(dialect=TS))
+                style = n.expressions[2] if len(n.expressions) > 2 else None
+                return self.cast(n.expressions[1], t.sql(dialect=TS) if not isinstance(t, exp.Column) else t.name, style)
+            if name in ('LEFT', 'RIGHT'):
+                return exp.Anonymous(this='T' + name, expressions=n.expressions)
             if name in ('DATEADD', 'DATEDIFF', 'DATEPART', 'DATENAME') and isinstance(n.expressions[0], exp.Column):
                 n.expressions[0].replace(exp.Literal.string(n.expressions[0].name))
             if name == 'OBJECT_ID':
@@ -1424,12 +1457,18 @@ class Session:
                 return exp.Literal.number(err.number) if err else exp.Null()
         return n
 
-    def cast(self, value, tsql_type):
-        b = base_type(tsql_type)[0] or tsql_type.upper()
+    def cast(self, value, tsql_type, style=None):
+        b, a1, a2 = base_type(tsql_type)
+        b = b or tsql_type.upper()
         b = {'BOOLEAN': 'BIT', 'TIMESTAMP': 'DATETIME', 'INTEGER': 'INT', 'DOUBLE': 'FLOAT'}.get(b, b)
         if b in ('INT', 'BIGINT', 'SMALLINT', 'TINYINT'):
             return exp.Cast(this=value, to=exp.DataType.build('INTEGER'))
-        return exp.Anonymous(this='TCAST', expressions=[value, exp.Literal.string(b)])
+        args = [value, exp.Literal.string(b)]
+        if a1 and b in ('VARCHAR', 'NVARCHAR', 'CHAR', 'NCHAR'):
+            args.append(exp.Literal.number(-1 if a1.upper() == 'MAX' else int(a1)))
+            if style is not None:
+                args.append(style)
+        return exp.Anonymous(this='TCAST', expressions=args)
 
     def object_id(self, n, scope):
         arg = n.expressions[0]
@@ -1478,7 +1517,7 @@ class Session:
             sub.done = True
             return sub
         if name.startswith('#'):
-            raise SqlError(50000, 'Temporary tables are not supported by this server.')
+            return exp.Table(this=exp.Identifier(this=name, quoted=True), db=exp.Identifier(this='temp', quoted=True), alias=n.args.get('alias'))
         schema = self.schema(cat) if cat else 'main'
         n.set('catalog', None)
         if view and schema == 'main':
@@ -1577,7 +1616,6 @@ def split_procedure(definition):
     head = head[:w]
     if head and head[0].text == '(':
         head = head[1:-1]
-    m = re.search(r'(?i)\bAS\b', definition)
     pos = 0
     for t in toks[:i + 1]:
         pos = definition.index(t.text, pos) + len(t.text)
@@ -1605,7 +1643,7 @@ def _columns(s, schema, dbname):
     return ("SELECT '%s' AS TABLE_CATALOG, 'dbo' AS TABLE_SCHEMA, m.name COLLATE NOCASE AS TABLE_NAME, p.name COLLATE NOCASE AS COLUMN_NAME, "
             "p.cid + 1 AS ORDINAL_POSITION, p.dflt_value AS COLUMN_DEFAULT, CASE WHEN p.\"notnull\" THEN 'NO' ELSE 'YES' END "
             "AS IS_NULLABLE, lower(CASE WHEN instr(p.type, '(') THEN substr(p.type, 1, instr(p.type, '(') - 1) "
-            "WHEN p.type = 'INTEGER' THEN 'int' ELSE p.type END) AS DATA_TYPE, CASE WHEN instr(p.type, '(') AND "
+            "WHEN p.type = 'INTEGER' THEN 'int' WHEN instr(p.type, ' ') THEN substr(p.type, 1, instr(p.type, ' ') - 1) ELSE p.type END) AS DATA_TYPE, CASE WHEN instr(p.type, '(') AND "
             "p.type LIKE '%%CHAR%%' THEN CASE WHEN p.type LIKE '%%(1073741823)' THEN -1 ELSE CAST(substr(p.type, instr(p.type, '(') + 1) "
             "AS INTEGER) END END AS CHARACTER_MAXIMUM_LENGTH, NULL AS NUMERIC_PRECISION, NULL AS NUMERIC_SCALE, "
             "m.rowid AS object_id, m.rowid AS id, p.name COLLATE NOCASE AS name, p.cid + 1 AS column_id, p.cid + 1 AS colid, "
@@ -1815,7 +1853,7 @@ class Handler(socketserver.BaseRequestHandler):
                     self.send(4, tok_done(DONE, 0x20))
                 elif typ in (0x01, 0x03, 0x0E):
                     if status & 0x18 and self.session:
-                        self.reset()
+                        self.reset(keep_tran=not status & 0x08)
                     self.send(4, self.request_(typ, data))
                 else:
                     return
@@ -1855,13 +1893,14 @@ class Handler(socketserver.BaseRequestHandler):
             out += b'\xAE\xff'
         return out + tok_done(DONE, 0)
 
-    def reset(self):
+    def reset(self, keep_tran):
+        """sp_reset_connection, which the client asks for when it takes a pooled connection again."""
         s = self.session
-        if s.trancount:
+        if s.trancount and not keep_tran:
             s.trancount = 0
             s.con.execute('ROLLBACK')
         s.nocount = s.fmtonly = False
-        if s.db.lower() != s.login_db.lower():
+        if s.db.lower() != s.login_db.lower() and not s.trancount:
             s.use(s.login_db)
 
     def request_(self, typ, data):
