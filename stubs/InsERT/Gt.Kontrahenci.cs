@@ -1,9 +1,11 @@
 // Stand-in for the contractor objects of the InsERT GT automation: Kontrahent with its phones and bank
 // accounts, and the contractor collection. They implement the COM interfaces that 035_Alrizo/src/InsERT
-// holds (Kontrahenci, KhTelefony, KhTelefon, KhRachunki, KhRachunek).
+// holds (Kontrahenci, KhTelefony, KhTelefon, KhRachunki, KhRachunek). A contractor is its row of kh__Kontrahent with
+// its main address (adr__Ewid, type 1) in the company database (Gt.Baza.cs).
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.InteropServices;
 
 namespace InsERT
@@ -13,7 +15,7 @@ namespace InsERT
         private readonly BazaGT baza;
         internal KontrahenciKolekcja(BazaGT baza) { this.baza = baza; }
 
-        public int Liczba { get { return baza.Kontrahenci.Count; } }
+        public int Liczba { get { return Convert.ToInt32(baza.Skalar("SELECT COUNT(*) FROM kh__Kontrahent")); } }
 
         /// <summary>A new contractor; it joins the database when saved.</summary>
         public object Dodaj(object Val) { return new Kontrahent(baza); }
@@ -37,6 +39,19 @@ namespace InsERT
 
         internal Kontrahent(BazaGT baza) { this.baza = baza; }
 
+        internal Kontrahent(BazaGT baza, System.Data.DataRow r) : this(baza)
+        {
+            Identyfikator = Convert.ToInt32(r["kh_Id"]);
+            Symbol = r["kh_Symbol"].ToString();
+            Uwagi = r["kh_Uwagi"].ToString();
+            Nazwa = r["adr_Nazwa"] is DBNull ? "" : r["adr_Nazwa"].ToString();
+            NazwaPelna = r["adr_NazwaPelna"] is DBNull ? "" : r["adr_NazwaPelna"].ToString();
+            NIP = r["adr_Nip"] is DBNull ? "" : r["adr_Nip"].ToString();
+            Ulica = r["adr_Adres"] is DBNull ? "" : r["adr_Adres"].ToString();
+            KodPocztowy = r["adr_Kod"] is DBNull ? "" : r["adr_Kod"].ToString();
+            Miejscowosc = r["adr_Miejscowosc"] is DBNull ? "" : r["adr_Miejscowosc"].ToString();
+        }
+
         public dynamic Identyfikator { get; internal set; } = DBNull.Value;
         public dynamic Typ { get; set; } = 0;
         public dynamic Symbol { get; set; } = "";
@@ -54,15 +69,35 @@ namespace InsERT
         public KhTelefony Telefony { get; } = new TelefonyKontrahenta();
         public KhRachunki Rachunki { get; } = new RachunkiKontrahenta();
 
+        /// <summary>Writes the contractor (kh__Kontrahent) and his main address (adr__Ewid, type 1; street, house and flat in adr_Adres).</summary>
         public void Zapisz()
         {
-            if (Identyfikator is DBNull)
+            string adres = string.Join(" ", new[] { (string)Ulica, (string)NrDomu }.Where(x => !string.IsNullOrEmpty(x)))
+                + (string.IsNullOrEmpty((string)NrLokalu) ? "" : "/" + NrLokalu);
+            var wartosci = new object[]
             {
-                if (baza.ZnajdzKontrahenta((string)Symbol) != null)
-                    throw new COMException("Kontrahent o symbolu " + Symbol + " już istnieje");
-                Identyfikator = baza.NoweId();
-                baza.Kontrahenci.Add(this);
-            }
+                "@symbol", ((string)Symbol ?? "").Trim(), "@uwagi", (string)Uwagi ?? "", "@nazwa", (string)Nazwa ?? "", "@pelna", (string)NazwaPelna ?? "",
+                "@nip", (string)NIP ?? "", "@adres", adres, "@kod", (string)KodPocztowy ?? "", "@miejscowosc", (string)Miejscowosc ?? "",
+                "@id", Identyfikator is DBNull ? 0 : (int)Identyfikator
+            };
+            baza.WTransakcji(() =>
+            {
+                if (Identyfikator is DBNull)
+                {
+                    if (baza.Skalar("SELECT kh_Id FROM kh__Kontrahent WHERE kh_Symbol = @symbol", wartosci) != null)
+                        throw new COMException("Kontrahent o symbolu " + Symbol + " już istnieje");
+                    Identyfikator = baza.Dodaj("INSERT INTO kh__Kontrahent (kh_Symbol, kh_Uwagi, kh_Zablokowany) VALUES (@symbol, @uwagi, 0)", wartosci);
+                    wartosci[wartosci.Length - 1] = (int)Identyfikator;
+                    baza.Wykonaj("INSERT INTO adr__Ewid (adr_IdObiektu, adr_TypAdresu, adr_Nazwa, adr_NazwaPelna, adr_Nip, adr_Adres, adr_Kod, adr_Miejscowosc) "
+                        + "VALUES (@id, 1, @nazwa, @pelna, @nip, @adres, @kod, @miejscowosc)", wartosci);
+                }
+                else
+                {
+                    baza.Wykonaj("UPDATE kh__Kontrahent SET kh_Symbol = @symbol, kh_Uwagi = @uwagi WHERE kh_Id = @id", wartosci);
+                    baza.Wykonaj("UPDATE adr__Ewid SET adr_Nazwa = @nazwa, adr_NazwaPelna = @pelna, adr_Nip = @nip, adr_Adres = @adres, adr_Kod = @kod, "
+                        + "adr_Miejscowosc = @miejscowosc WHERE adr_IdObiektu = @id AND adr_TypAdresu = 1", wartosci);
+                }
+            });
         }
 
         public void Zamknij() { }

@@ -1,7 +1,7 @@
 // Stand-in for the InsERT Navireo automation (ProgId InsERT.Navireo): the Navireo application object that
 // logs an operator into a company database (Zaloguj), with its window, users and the goods, contractors and
-// documents managers. Navireo works on the GT database, so its data is the in-memory BazaGT of the
-// Subiekt GT stand-in (DaneGT.Baza, Gt.Typy.cs), one per server and database.
+// documents managers. Navireo works on the GT database, so its data is the company database of the
+// Subiekt GT stand-in (BazaGT, Gt.Baza.cs) on the SQL server and login it is given.
 using System;
 using System.Linq;
 using System.Runtime.InteropServices;
@@ -38,26 +38,14 @@ namespace InsERT
         public void Zaloguj(string serwer, AutentykacjaEnum autentykacjaSerwera, string uzytkownikSql, string hasloSql, string nazwaBazy,
             string parametr1, string parametr2, AutentykacjaEnum autentykacjaOperatora, string operatorNavireo, string hasloOperatora)
         {
-            var dane = DaneGT.Baza(serwer, nazwaBazy);
-            string nazwa = operatorNavireo;
-            int id;
-            if (operatorNavireo != null && int.TryParse(operatorNavireo, out id))
-            {
-                var uzytkownik = dane.Uzytkownicy.FirstOrDefault(u => Convert.ToInt32((object)u.Identyfikator) == id);
-                if (uzytkownik != null)
-                    nazwa = (((string)uzytkownik.Nazwisko).TrimEnd() + " " + ((string)uzytkownik.Imie).TrimEnd()).Trim();
-            }
-            string haslo;
+            var dane = DaneGT.Baza(serwer, nazwaBazy, uzytkownikSql, hasloSql, autentykacjaSerwera == AutentykacjaEnum.autWindows);
+            string nazwa;
             if (autentykacjaOperatora == AutentykacjaEnum.autWindows && operatorNavireo == null)
-            {
-                nazwa = Environment.UserName;
-                if (!dane.Operatorzy.ContainsKey(nazwa))
-                    throw new COMException("Nieprawidłowa nazwa operatora lub hasło.", unchecked((int)0x80040E4D));
-            }
-            else if (nazwa == null || !dane.Operatorzy.TryGetValue(nazwa, out haslo) || haslo != (hasloOperatora ?? ""))
-            {
+                nazwa = dane.SprawdzOperatora(Environment.UserName, null, true);
+            else
+                nazwa = operatorNavireo == null ? null : dane.SprawdzOperatora(operatorNavireo, hasloOperatora);
+            if (nazwa == null)
                 throw new COMException("Nieprawidłowa nazwa operatora lub hasło.", unchecked((int)0x80040E4D));
-            }
 
             baza = dane;
             OperatorNazwa = nazwa;
@@ -108,7 +96,7 @@ namespace InsERT
 
         public dynamic Wczytaj(object id)
         {
-            var uzytkownik = baza.Uzytkownicy.FirstOrDefault(u => Convert.ToInt32((object)u.Identyfikator) == Convert.ToInt32(id));
+            var uzytkownik = baza.WczytajUzytkownika(Convert.ToInt32(id));
             if (uzytkownik == null)
                 throw new COMException("Nie znaleziono użytkownika " + id);
             return uzytkownik;

@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
 using Alrizo.DbMagazyn;
+using Alrizo.Tests.Companies;
+using Alrizo.Tests.SqlServer;
 using Alrizo.Types;
 using InsERT;
 using Xunit;
@@ -14,11 +16,15 @@ namespace Alrizo.Tests.Connectors
     /// </summary>
     public class SubiektGtTests
     {
-        private static BazaGT NowaBaza(string nazwa)
+        /// <summary>A company database on the SQL Server stand-in (its structure script) with operator "Szef" and warehouses 1 and 2.</summary>
+        private static BazaGT NowaBaza(out string nazwa)
         {
-            var dane = DaneGT.Baza("localhost", nazwa);
+            nazwa = FirmaSql.Utworz("Subiekt", false);
+            var dane = FirmaSql.Dane(nazwa);
             dane.PodmiotNazwa = "Firma testowa";
-            dane.Operatorzy["Szef"] = "tajne";
+            dane.DodajOperatora("Szef", "", "Szef", "tajne");
+            dane.DodajMagazyn("MAG", "Główny");
+            dane.DodajMagazyn("PRD", "Produkcja");
             return dane;
         }
 
@@ -26,7 +32,7 @@ namespace Alrizo.Tests.Connectors
         {
             var loader = new SubiektMagazynLoader();
             var magazyn = new Magazyn();
-            Assert.True(loader.ZalogujDoMagazynu(magazyn, nazwa, "Alrizo", "", "Szef", "tajne", "", "", true, "localhost"));
+            Assert.True(loader.ZalogujDoMagazynu(magazyn, nazwa, "Alrizo", SerwerSql.Polaczenie("Alrizo"), "Szef", "tajne", "alrizo", "alrizo", false, SerwerSql.Serwer));
             magazyn.KonkretnyMagazyn = loader.UtworzKonkretnyMagazyn(magazyn);
             return magazyn;
         }
@@ -34,11 +40,11 @@ namespace Alrizo.Tests.Connectors
         [Fact]
         public void StockQueryReturnsWhatSubiektHolds()
         {
-            var dane = NowaBaza("SubiektStany");
+            var dane = NowaBaza(out string nazwa);
             int sruba = (int)dane.DodajTowar("SRUBA-M8", "Śruba M8", 0.40m).Identyfikator;
             dane.UstawStan(1, sruba, 120m);
             dane.UstawStan(2, sruba, 30m);
-            var magazyn = Zaloguj("SubiektStany");
+            var magazyn = Zaloguj(nazwa);
 
             magazyn.GetStan(1, sruba, out decimal stan, out decimal rezerwacja);
             var stany = magazyn.PobierzStanyMagazynoweDlaTowarow(new[] { 1, 2 }, new[] { sruba });
@@ -51,12 +57,12 @@ namespace Alrizo.Tests.Connectors
         [Fact]
         public void IssueDocumentAppearsInSubiektWithItsLines()
         {
-            var dane = NowaBaza("SubiektRw");
+            var dane = NowaBaza(out string nazwa);
             int blacha = (int)dane.DodajTowar("BLACHA-2", "Blacha 2 mm", 25m).Identyfikator;
             int farba = (int)dane.DodajTowar("FARBA", "Farba szara", 12m).Identyfikator;
             dane.UstawStan(1, blacha, 10m);
             dane.UstawStan(1, farba, 5m);
-            var magazyn = Zaloguj("SubiektRw");
+            var magazyn = Zaloguj(nazwa);
 
             var pozycje = new[]
             {
@@ -66,7 +72,7 @@ namespace Alrizo.Tests.Connectors
             magazyn.PutDok("RW", "", new List<int>(), 1, ref pozycje, "Zlecenie 7/2026", out int idDok, out string nrDok,
                 out decimal wartosc, out decimal koszt, "", 0, true, null, false, false, null);
 
-            var dokument = dane.Dokumenty.Single();
+            var dokument = dane.Dokumenty.Last();
             Assert.Equal(idDok, (int)dokument.Identyfikator);
             Assert.Equal(nrDok, (string)dokument.NumerPelny);
             Assert.StartsWith("RW ", nrDok);
@@ -82,10 +88,10 @@ namespace Alrizo.Tests.Connectors
         [Fact]
         public void WrongPasswordIsRefused()
         {
-            NowaBaza("SubiektHaslo");
+            NowaBaza(out string nazwa);
             var loader = new SubiektMagazynLoader();
 
-            bool zalogowany = loader.ZalogujDoMagazynu(new Magazyn(), "SubiektHaslo", "Alrizo", "", "Szef", "zle", "", "", true, "localhost");
+            bool zalogowany = loader.ZalogujDoMagazynu(new Magazyn(), nazwa, "Alrizo", "", "Szef", "zle", "alrizo", "alrizo", false, SerwerSql.Serwer);
 
             Assert.False(zalogowany);
         }
@@ -93,9 +99,9 @@ namespace Alrizo.Tests.Connectors
         [Fact]
         public void UnknownDocumentTypeIsRejectedBeforeAnythingIsWritten()
         {
-            var dane = NowaBaza("SubiektTyp");
+            var dane = NowaBaza(out string nazwa);
             int towar = (int)dane.DodajTowar("T1", "Towar", 1m).Identyfikator;
-            var magazyn = Zaloguj("SubiektTyp");
+            var magazyn = Zaloguj(nazwa);
             var pozycje = new[] { new ZawDok { TowId = towar, Ilosc = 1m, Opis = "" } };
 
             Assert.Throws<System.ArgumentException>(() => magazyn.PutDok("XX", "", new List<int>(), 1, ref pozycje, "", out _, out _,

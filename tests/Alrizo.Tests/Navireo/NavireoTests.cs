@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Alrizo.DbMagazyn;
+using Alrizo.Tests.Companies;
+using Alrizo.Tests.SqlServer;
 using Alrizo.Types;
 using InsERT;
 using Xunit;
@@ -17,13 +19,18 @@ namespace Alrizo.Tests.Navireo
     /// </summary>
     public class NavireoTests
     {
-        /// <summary>A Navireo database of the stand-in with operator "Kowalski Jan" (id 1, password "tajne").</summary>
-        private static BazaGT NowaBaza(string nazwa)
+        /// <summary>
+        /// A Navireo company database on the SQL Server stand-in (its structure script), with operator "Kowalski Jan"
+        /// (id 1, password "tajne") and warehouses 1 and 2.
+        /// </summary>
+        private static BazaGT NowaBaza(out string nazwa)
         {
-            var dane = DaneGT.Baza("localhost", nazwa);
+            nazwa = FirmaSql.Utworz("Navireo", false);
+            var dane = FirmaSql.Dane(nazwa);
             dane.PodmiotNazwa = "Firma testowa";
-            dane.Operatorzy["Kowalski Jan"] = "tajne";
-            dane.Uzytkownicy.Add(new Uzytkownik { Identyfikator = 1, Imie = "Jan", Nazwisko = "Kowalski" });
+            dane.DodajOperatora("JKOW", "Jan", "Kowalski", "tajne");
+            dane.DodajMagazyn("MAG", "Główny");
+            dane.DodajMagazyn("PRD", "Produkcja");
             return dane;
         }
 
@@ -31,7 +38,7 @@ namespace Alrizo.Tests.Navireo
         private static InsERT.Navireo Sesja(string nazwa)
         {
             var nav = new InsERT.Navireo();
-            nav.Zaloguj("localhost", AutentykacjaEnum.autWindows, "", "", nazwa, "", "", AutentykacjaEnum.autSQL, "1", "tajne");
+            nav.Zaloguj(SerwerSql.Serwer, AutentykacjaEnum.autSQL, "alrizo", "alrizo", nazwa, "", "", AutentykacjaEnum.autSQL, "1", "tajne");
             return nav;
         }
 
@@ -46,12 +53,12 @@ namespace Alrizo.Tests.Navireo
         [Fact]
         public void LoaderCreatesTheNavireoWarehouseOnTheOpenSession()
         {
-            var dane = NowaBaza("NavireoLoader");
+            var dane = NowaBaza(out string nazwa);
             int sruba = (int)dane.DodajTowar("SRUBA-M8", "Śruba M8", 0.40m).Identyfikator;
-            var loader = new MagazynLoader { nav = Sesja("NavireoLoader") };
+            var loader = new MagazynLoader { nav = Sesja(nazwa) };
             var magazyn = new Magazyn();
 
-            loader.InicjalizujMagazyn(magazyn, "NavireoLoader", "NavireoLoader", "Kowalski Jan", "Alrizo", "");
+            loader.InicjalizujMagazyn(magazyn, nazwa, nazwa, "Kowalski Jan", "Alrizo", "");
             magazyn.KonkretnyMagazyn = loader.UtworzKonkretnyMagazyn(magazyn);
 
             Assert.Equal(SystemMagazynowy.Navireo, magazyn.MagSysName);
@@ -64,12 +71,12 @@ namespace Alrizo.Tests.Navireo
         [Fact]
         public void ConnectorListsTheGoodsAndStocksOfNavireo()
         {
-            var dane = NowaBaza("NavireoStany");
+            var dane = NowaBaza(out string nazwa);
             int sruba = (int)dane.DodajTowar("SRUBA-M8", "Śruba M8", 0.40m).Identyfikator;
             dane.DodajTowar("MONTAZ", "Montaż", 50m, TowarRodzajEnum.gtaTowarRodzajUsluga);
             dane.UstawStan(1, sruba, 120m);
             dane.UstawStan(2, sruba, 30m);
-            var magazyn = new Magazyn { KonkretnyMagazyn = Polacz("NavireoStany") };
+            var magazyn = new Magazyn { KonkretnyMagazyn = Polacz(nazwa) };
 
             magazyn.KonkretnyMagazyn.UpdateTowary(false);
             magazyn.GetStan(1, sruba, out decimal stan, out decimal rezerwacja);
@@ -86,12 +93,12 @@ namespace Alrizo.Tests.Navireo
         [Fact]
         public void IssueDocumentAppearsInNavireoWithItsLines()
         {
-            var dane = NowaBaza("NavireoRw");
+            var dane = NowaBaza(out string nazwa);
             int blacha = (int)dane.DodajTowar("BLACHA-2", "Blacha 2 mm", 25m).Identyfikator;
             int farba = (int)dane.DodajTowar("FARBA", "Farba szara", 12m).Identyfikator;
             dane.UstawStan(1, blacha, 10m);
             dane.UstawStan(1, farba, 5m);
-            var magazyn = new Magazyn { KonkretnyMagazyn = Polacz("NavireoRw") };
+            var magazyn = new Magazyn { KonkretnyMagazyn = Polacz(nazwa) };
 
             var pozycje = new[]
             {
@@ -101,7 +108,7 @@ namespace Alrizo.Tests.Navireo
             magazyn.PutDok("RW", "Produkcja", new List<int>(), 1, ref pozycje, "Zlecenie 7/2026", out int idDok, out string nrDok,
                 out decimal wartosc, out decimal koszt, "", 0, true, null, false, false, null);
 
-            var dokument = dane.Dokumenty.Single();
+            var dokument = dane.Dokumenty.Last();
             Assert.Equal(idDok, (int)dokument.Identyfikator);
             Assert.StartsWith("RW ", nrDok);
             Assert.Equal("Zlecenie 7/2026", (string)dokument.Uwagi);
@@ -117,11 +124,11 @@ namespace Alrizo.Tests.Navireo
         [Fact]
         public void IssueAgainstAReservationTakesTheIssuedQuantityOffIt()
         {
-            var dane = NowaBaza("NavireoRezerwacja");
+            var dane = NowaBaza(out string nazwa);
             int blacha = (int)dane.DodajTowar("BLACHA-2", "Blacha 2 mm", 25m).Identyfikator;
             dane.DodajKontrahenta("KLIENT", "Klient testowy");
             dane.UstawStan(1, blacha, 20m);
-            var magazyn = new Magazyn { KonkretnyMagazyn = Polacz("NavireoRezerwacja") };
+            var magazyn = new Magazyn { KonkretnyMagazyn = Polacz(nazwa) };
             int idZk = 0;
             string nrZk = "";
             var zamowienie = new[] { new ZawDok { TowId = blacha, Ilosc = 10m, Opis = "" } };
@@ -140,7 +147,6 @@ namespace Alrizo.Tests.Navireo
         [Fact]
         public void SilentLoginWithoutTheDatabaseServerFailsWithItsError()
         {
-            NowaBaza("NavireoBezSerwera");
             var loader = new MagazynLoader();
 
             // On a thread of its own: a pool thread may carry an ambient transaction that another test left behind.
