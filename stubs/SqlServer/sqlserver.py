@@ -204,8 +204,11 @@ def udfs(con):
         ('SQUARE', 1, lambda v: None if v is None else v * v), ('FLOOR', 1, lambda v: None if v is None else int(v // 1)),
         ('CEILING', 1, lambda v: None if v is None else -int(-v // 1)), ('POWER', 2, lambda a, b: None if a is None else a ** b),
         ('IIF', 3, lambda c, a, b: a if c else b), ('LTRIM', 1, lambda s: None if s is None else str(s).lstrip(' ')),
-        ('RTRIM', 1, lambda s: None if s is None else str(s).rstrip(' '))]:
-        con.create_function(name, n, f, deterministic=name not in ('GETDATE', 'SYSDATETIME', 'NEWID', 'GETUTCDATE'))
+        ('RTRIM', 1, lambda s: None if s is None else str(s).rstrip(' ')),
+        ('DATALENGTH', 1, lambda v: None if v is None else len(v) if isinstance(v, bytes) else len(str(v)) * 2),
+        ('REVERSE', 1, lambda s: None if s is None else str(s)[::-1]), ('NEWSEQUENTIALID', 0, lambda: str(uuid.uuid4()).upper()),
+        ('CONCAT', -1, lambda *a: ''.join(cast_text(x) for x in a if x is not None))]:
+        con.create_function(name, n, f, deterministic=name not in ('GETDATE', 'SYSDATETIME', 'NEWID', 'GETUTCDATE', 'NEWSEQUENTIALID'))
     con.create_collation('NOCASE', lambda a, b: (a.lower() > b.lower()) - (a.lower() < b.lower()))
 
 
@@ -217,7 +220,8 @@ TOKEN = re.compile(r"""(?P<ws>\s+|--[^\n]*|/\*.*?\*/)|(?P<str>[Nn]?'(?:[^']|'')*
 
 STARTERS = {'SELECT', 'INSERT', 'UPDATE', 'DELETE', 'CREATE', 'ALTER', 'DROP', 'TRUNCATE', 'IF', 'ELSE', 'BEGIN',
             'END', 'DECLARE', 'SET', 'EXEC', 'EXECUTE', 'PRINT', 'RETURN', 'USE', 'WHILE', 'COMMIT', 'ROLLBACK',
-            'SAVE', 'RAISERROR', 'THROW', 'GRANT', 'DENY', 'REVOKE', 'BREAK', 'CONTINUE', 'WITH', 'MERGE', 'GO'}
+            'SAVE', 'RAISERROR', 'THROW', 'GRANT', 'DENY', 'REVOKE', 'BREAK', 'CONTINUE', 'WITH', 'MERGE', 'GO',
+            'OPEN', 'FETCH', 'CLOSE', 'DEALLOCATE'}
 OBJECT_KINDS = {'TABLE', 'VIEW', 'PROCEDURE', 'PROC', 'INDEX', 'FUNCTION', 'TRIGGER', 'DATABASE', 'STATISTICS',
                 'SCHEMA', 'TYPE', 'UNIQUE', 'CLUSTERED', 'NONCLUSTERED'}
 
@@ -261,6 +265,8 @@ def text_of(toks):
         elif t.text == '.' and prev is not None and prev.text == '.':
             s = 'dbo.'
             out[-1] = ''
+        elif t.text == ':':  # ::fn_listextendedproperty
+            s = ''
         elif t.kind == 'qid' and t.text.startswith('['):
             s = '"' + unq(s).replace('"', '""') + '"'
         out.append(s)
@@ -322,7 +328,8 @@ class Parser:
                         first = 'SELECT'
                     j += 1
                     continue
-                if prev in ('ON', 'FOR', 'OF') and t.up in ('INSERT', 'UPDATE', 'DELETE'):
+                if (prev in ('ON', 'FOR', 'OF') and t.up in ('INSERT', 'UPDATE', 'DELETE', 'SELECT')) or \
+                        (t.up == 'FETCH' and prev in ('ROW', 'ROWS')):
                     pass
                 elif first == 'WITH' and t.up in ('INSERT', 'UPDATE', 'DELETE', 'MERGE'):
                     first = t.up
@@ -668,6 +675,7 @@ class Session:
         self.out = []
         self.probe_cache = {}
         self.probe_sql = {}
+        self.fetch_status = -1
         self.use(database or 'master')
         self.login_db = self.db
 
@@ -690,12 +698,21 @@ class Session:
             self.con.close()
         self.con = sqlite3.connect(path, timeout=30, isolation_level=None, check_same_thread=False)
         self.con.execute('PRAGMA journal_mode=WAL')
-        self.con.execute('CREATE TABLE IF NOT EXISTS __procs (name TEXT PRIMARY KEY COLLATE NOCASE, definition TEXT)')
+        self.catalog_tables('main')
         udfs(self.con)
         self.con.create_function('OBJECTPROPERTY', 2, self.objectproperty)
         self.db = self.server.name(name)
         self.attached = {}
+        self.cursors = getattr(self, 'cursors', {})
         self.probe_cache = {}
+
+    def catalog_tables(self, schema):
+        """Procedures, and views that reach other databases (SQLite's views cannot), kept as T-SQL."""
+        self.con.execute('CREATE TABLE IF NOT EXISTS "%s".__procs (name TEXT PRIMARY KEY COLLATE NOCASE, definition TEXT)' % schema)
+        self.con.execute('CREATE TABLE IF NOT EXISTS "%s".__views (name TEXT PRIMARY KEY COLLATE NOCASE, definition TEXT, db TEXT)' % schema)
+        self.con.execute('CREATE TABLE IF NOT EXISTS "%s".__props (name TEXT COLLATE NOCASE, value, level0type TEXT COLLATE NOCASE, '
+                         'level0name TEXT COLLATE NOCASE, level1type TEXT COLLATE NOCASE, level1name TEXT COLLATE NOCASE, '
+                         'level2type TEXT COLLATE NOCASE, level2name TEXT COLLATE NOCASE)' % schema)
 
     def schema(self, dbname):
         """The SQLite schema name under which database dbname is reached from this session."""
@@ -707,7 +724,7 @@ class Session:
                 raise SqlError(50000, "Database '%s' cannot be reached inside a transaction opened on '%s'." % (dbname, self.db))
             alias = 'db_' + re.sub(r'\W', '_', key)
             self.con.execute('ATTACH DATABASE ? AS "%s"' % alias, (self.server.path(dbname),))
-            self.con.execute('CREATE TABLE IF NOT EXISTS "%s".__procs (name TEXT PRIMARY KEY COLLATE NOCASE, definition TEXT)' % alias)
+            self.catalog_tables(alias)
             self.attached[key] = alias
         return self.attached[key]
 
@@ -776,7 +793,7 @@ class Session:
         params = {k: v[0] for k, v in scope['vars'].items()}
         params.update({'__rowcount': self.rowcount, '__error': self.error, '__spid': self.spid,
                        '__trancount': self.trancount, '__identity': self.identity, '__version': VERSION,
-                       '__servername': 'ALRIZO', '__fetch_status': -1, '__procid': 0, '__langid': 0,
+                       '__servername': 'ALRIZO', '__fetch_status': self.fetch_status, '__procid': 0, '__langid': 0,
                        '__dbts': None, '__options': 0, '__nestlevel': 0})
         try:
             return self.con.execute(sql, {k.lstrip('@'): v for k, v in params.items()})
@@ -790,6 +807,13 @@ class Session:
         w = toks[0].up
         if w == 'GO':
             raise SqlError(102, "Incorrect syntax near 'GO'.")
+        if w == 'DECLARE' and len(toks) > 2 and toks[1].kind != 'var' and any(t.up == 'CURSOR' for t in toks[2:4]):
+            j = next(k for k, t in enumerate(toks) if t.up == 'SELECT')
+            end = next((k for k in range(len(toks) - 1, j, -1) if toks[k].up == 'FOR' and toks[k + 1].up in ('READ', 'UPDATE')), len(toks))
+            self.cursors[toks[1].text.lower()] = {'select': toks[j:end], 'rows': None}
+            return
+        if w in ('OPEN', 'FETCH', 'CLOSE', 'DEALLOCATE'):
+            return self.cursor(w, toks, scope)
         if w == 'DECLARE':
             return self.declare(toks[1:], scope)
         if w == 'SET':
@@ -829,6 +853,11 @@ class Session:
             return self.alter_table(toks, scope)
         if w == 'DROP' and toks[1].up == 'INDEX':
             return self.drop_index(toks)
+        if w == 'DROP' and toks[1].up == 'VIEW':
+            name, dbn = self.obj_name([t for t in toks[2:] if t.up not in ('IF', 'EXISTS')])
+            if not self.find_object(('[%s].[dbo].[%s]' % (dbn, name)) if dbn else name, 'V'):
+                raise SqlError(3701, "Cannot drop the view '%s', because it does not exist or you do not have permission." % name)
+            return self.drop_view(self.schema(dbn), name)
         if w == 'DROP' and toks[1].up in ('PROCEDURE', 'PROC'):
             name, dbn = self.obj_name(toks[2:])
             self.con.execute('DELETE FROM "%s".__procs WHERE name = ?' % self.schema(dbn), (name,))
@@ -905,6 +934,26 @@ class Session:
             pass
         self.probe_cache[sql] = decls
         return decls
+
+    def cursor(self, w, toks, scope):
+        names = [t for t in toks[1:] if t.up not in ('NEXT', 'FROM', 'GLOBAL')]
+        cur = self.cursors.get(names[0].text.lower())
+        if cur is None:
+            raise SqlError(16916, "A cursor with the name '%s' does not exist." % names[0].text)
+        if w == 'OPEN':
+            cur['rows'] = self.execute(self.translate(text_of(cur['select']), scope)[0], scope).fetchall()
+            cur['pos'] = 0
+        elif w == 'FETCH':
+            into = [t.text.lower() for t in toks if t.kind == 'var']
+            if cur['pos'] < len(cur['rows']):
+                for n, v in zip(into, cur['rows'][cur['pos']]):
+                    scope['vars'][n] = (self.coerce(v, scope['vars'][n][1]), scope['vars'][n][1])
+                cur['pos'] += 1
+                self.fetch_status = 0
+            else:
+                self.fetch_status = -1
+        elif w == 'DEALLOCATE':
+            del self.cursors[names[0].text.lower()]
 
     def declare(self, toks, scope):
         for part in split_commas(toks):
@@ -1000,7 +1049,19 @@ class Session:
             return scope.get('return', 0) or 0, outs
         if lname == 'sp_rename':
             return self.sp_rename(*[a[1] for a in args]), [None] * len(args)
-        if lname in ('sp_reset_connection', 'sp_addextendedproperty', 'sp_updateextendedproperty', 'sp_dropextendedproperty'):
+        if lname in ('sp_addextendedproperty', 'sp_updateextendedproperty', 'sp_dropextendedproperty'):
+            keys = ['@name', '@value', '@level0type', '@level0name', '@level1type', '@level1name', '@level2type', '@level2name']
+            if lname == 'sp_dropextendedproperty':
+                keys.remove('@value')
+            p = dict(zip(keys, [None] * 8))
+            p.update({(a[0] or keys[i]): a[1] for i, a in enumerate(args)})
+            levels = ' AND '.join('%s IS ?' % k[1:] for k in keys[2:])
+            lv = [p[k] for k in keys[2:]]
+            self.con.execute('DELETE FROM __props WHERE name = ? AND ' + levels, [p['@name']] + lv)
+            if lname != 'sp_dropextendedproperty':
+                self.con.execute('INSERT INTO __props VALUES (?, ?, ?, ?, ?, ?, ?, ?)', [p['@name'], p['@value']] + lv)
+            return 0, [None] * len(args)
+        if lname == 'sp_reset_connection':
             return 0, [None] * len(args)
         schema = self.schema(dbn)
         row = self.con.execute('SELECT definition FROM "%s".__procs WHERE name = ?' % schema, (name,)).fetchone()
@@ -1054,11 +1115,19 @@ class Session:
             i = [t.up for t in toks].index('VIEW') + 1
             j = next(k for k in range(i, len(toks)) if toks[k].up == 'AS')
             name, dbn = self.obj_name(toks[i:j])
-            select, hints, kind = self.translate(text_of(toks[j + 1:]), {'vars': {}}, view=True)
             schema = self.schema(dbn)
             if is_alter:
-                self.con.execute('DROP VIEW IF EXISTS "%s"."%s"' % (schema, name))
-            self.execute('CREATE VIEW "%s"."%s" AS %s' % (schema, name, select), {'vars': {}})
+                self.drop_view(schema, name)
+            elif self.find_object(('[%s].[dbo].[%s]' % (dbn, name)) if dbn else name):
+                raise SqlError(2714, "There is already an object named '%s' in the database." % name)
+            try:
+                select = self.translate(text_of(toks[j + 1:]), {'vars': {}}, view=schema)[0]
+                self.execute('CREATE VIEW "%s"."%s" AS %s' % (schema, name, select), {'vars': {}})
+            except SqlError as e:
+                if e.number != 4508:
+                    raise
+                self.con.execute('INSERT INTO "%s".__views (name, definition, db) VALUES (?, ?, ?)' % schema,
+                                 (name, text_of(toks[j + 1:]), self.server.name(dbn or self.db)))
             self.probe_cache = {}
             return
         if 'PROCEDURE' in kinds or 'PROC' in kinds:
@@ -1075,6 +1144,11 @@ class Session:
             return
         raise SqlError(50000, 'CREATE %s is not supported by this server.' % kinds[0])
 
+    def drop_view(self, schema, name):
+        if not self.con.execute('DELETE FROM "%s".__views WHERE name = ?' % schema, (name,)).rowcount:
+            self.con.execute('DROP VIEW IF EXISTS "%s"."%s"' % (schema, name))
+        self.probe_cache = {}
+
     def obj_name(self, toks):
         parts = [unq(t.text) for t in toks if t.text != '.']
         return parts[-1], (parts[0] if len(parts) == 3 else None)
@@ -1090,10 +1164,10 @@ class Session:
             name = unq(toks[-1].text)
             self.con.execute('SAVEPOINT "%s"' % name)
         elif w == 'ROLLBACK':
-            name = unq(toks[-1].text) if len(toks) > 2 else None
-            if name and self.con.execute('SELECT 1').fetchone() and name.upper() not in ('TRAN', 'TRANSACTION'):
+            name = unq(toks[-1].text) if len(toks) > 1 and toks[-1].up not in ('TRAN', 'TRANSACTION', 'WORK') else None
+            if name:
                 try:
-                    self.con.execute('ROLLBACK TO "%s"' % name)
+                    self.con.execute('ROLLBACK TO "%s"' % name)  # a savepoint; a transaction's name rolls all back
                     return
                 except sqlite3.Error:
                     pass
@@ -1422,7 +1496,7 @@ class Session:
                 n.set('db', None)
             return n
         if isinstance(n, exp.Table):
-            return self.rewrite_table(n, view)
+            return self.rewrite_table(n, scope, view)
         if isinstance(n, exp.Add):
             return exp.Anonymous(this='TADD', expressions=[n.this, n.expression])
         if isinstance(n, exp.Cast):
@@ -1501,12 +1575,27 @@ class Session:
             row = self.con.execute('SELECT rowid FROM "%s".__procs WHERE name = ?' % schema, (name,)).fetchone()
             if row:
                 return 1000000 + row[0]
+        if kind in (None, 'V'):
+            row = self.con.execute('SELECT rowid FROM "%s".__views WHERE name = ?' % schema, (name,)).fetchone()
+            if row:
+                return 2000000 + row[0]
         return None
 
-    def rewrite_table(self, n, view):
+    def rewrite_table(self, n, scope, view):
+        if isinstance(n.this, exp.Anonymous) and n.this.name.lower() == 'fn_listextendedproperty':
+            args = [None if isinstance(a, (exp.Null, exp.Column)) else a.name for a in n.this.expressions] + [None] * 7
+            where = ' AND '.join(["(? IS NULL OR name = ?)"] + ['level%d%s IS ?' % (i // 2, ('type', 'name')[i % 2]) for i in range(6)])
+            rows = self.con.execute('SELECT level0type, level0name, name, value FROM __props WHERE ' + where,
+                                    [args[0], args[0]] + args[1:7]).fetchall()
+            sql = ' UNION ALL '.join('SELECT %s AS objtype, %s AS objname, %s AS name, %s AS value' % tuple(
+                exp.Literal.string(str(v)).sql() if v is not None else 'NULL' for v in r) for r in rows) or \
+                'SELECT NULL AS objtype, NULL AS objname, NULL AS name, NULL AS value WHERE 0'
+            sub = exp.Subquery(this=parse_lite(sql), alias=exp.TableAlias(this=exp.Identifier(this=n.alias or 'p', quoted=True)))
+            sub.done = True
+            return sub
         name = n.name
         db = n.args.get('db').name if n.args.get('db') else ''
-        cat = n.args.get('catalog').name if n.args.get('catalog') else ''
+        cat = n.args.get('catalog').name if n.args.get('catalog') else scope.get('db', '')
         lname = name.lower()
         sysview = SYSVIEWS.get((db.lower() if db.lower() in ('sys', 'information_schema') else '') + '.' + lname)
         if sysview and (db.lower() in ('sys', 'information_schema') or lname.startswith('sys')):
@@ -1519,13 +1608,18 @@ class Session:
         if name.startswith('#'):
             return exp.Table(this=exp.Identifier(this=name, quoted=True), db=exp.Identifier(this='temp', quoted=True), alias=n.args.get('alias'))
         schema = self.schema(cat) if cat else 'main'
+        stored = self.con.execute('SELECT definition, db FROM "%s".__views WHERE name = ?' % schema, (name,)).fetchone()
+        if stored:  # a view that reaches another database: its query in place of its name
+            if view:
+                raise SqlError(4508, 'A view cannot use the view %s that reaches another database.' % name)
+            sub = exp.Subquery(this=parse_lite(self.translate(stored[0], {'vars': {}, 'db': stored[1]})[0]),
+                               alias=exp.TableAlias(this=exp.Identifier(this=n.alias or name, quoted=True)))
+            sub.done = True
+            return sub
         n.set('catalog', None)
-        if view and schema == 'main':
-            n.set('db', None)
-        elif view:
-            raise SqlError(4508, 'Views cannot reference another database in this server (%s).' % cat)
-        else:
-            n.set('db', exp.Identifier(this=schema, quoted=True))
+        if view and schema != view:
+            raise SqlError(4508, 'Views cannot reference another database in SQLite (%s).' % cat)
+        n.set('db', None if view else exp.Identifier(this=schema, quoted=True))
         return n
 
 
@@ -1636,7 +1730,8 @@ def _objects(s, schema, dbname):
             "'2000-01-01 00:00:00.000' AS create_date FROM \"%s\".sqlite_master WHERE name NOT LIKE '\\_\\_%%' ESCAPE '\\' "
             "AND name NOT LIKE 'sqlite%%' UNION ALL SELECT name COLLATE NOCASE, 1000000 + rowid, 1000000 + rowid, 'P', 'P', "
             "'SQL_STORED_PROCEDURE', 1, 1, 0, 0, 0, '2000-01-01 00:00:00.000', '2000-01-01 00:00:00.000' "
-            "FROM \"%s\".__procs" % (schema, schema))
+            "FROM \"%s\".__procs UNION ALL SELECT name COLLATE NOCASE, 2000000 + rowid, 2000000 + rowid, 'V', 'V', 'VIEW', 1, 1, "
+            "0, 0, 0, '2000-01-01 00:00:00.000', '2000-01-01 00:00:00.000' FROM \"%s\".__views" % (schema, schema, schema))
 
 
 def _columns(s, schema, dbname):
@@ -1679,7 +1774,8 @@ SYSVIEWS = {'.sysobjects': _objects, 'sys.objects': _objects, 'sys.all_objects':
             'information_schema.tables': _tables, 'sys.databases': _databases, '.sysdatabases': _databases,
             '.sysprocesses': _processes, 'sys.sysprocesses': _processes, 'sys.dm_exec_sessions': _processes,
             'sys.schemas': lambda s, sc, d: "SELECT 'dbo' AS name, 1 AS schema_id",
-            'sys.extended_properties': lambda s, sc, d: "SELECT 0 AS major_id, 0 AS minor_id, 0 AS class, '' AS name, NULL AS value WHERE 0"}
+            'sys.extended_properties': lambda s, sc, d: 'SELECT 0 AS major_id, 0 AS minor_id, 0 AS class, name, value FROM "%s".__props '
+                                                        'WHERE level0type IS NULL' % sc}
 
 
 # ---------------------------------------------------------------- the TDS connection
