@@ -1474,6 +1474,15 @@ class Session:
             return q.expressions[0].sql(dialect=TS)
         if isinstance(q, exp.Count):
             return 'INT'
+        if isinstance(q, (exp.Sum, exp.Max, exp.Min)) and isinstance(q.this, exp.Column) and select.args.get('from'):
+            # an aggregate of a column is of the column's type (SUM of a decimal column reads as decimal)
+            sub = exp.Select(expressions=[q.this.copy()])
+            sub.set('from', select.args['from'].copy())
+            sub.set('joins', [j.copy() for j in select.args.get('joins') or []])
+            try:
+                return self.probe(self.translate(sub.sql(dialect=TS), scope)[0], 1)[0]
+            except SqlError:
+                return None
         if isinstance(q, exp.Case) and q.args.get('ifs'):
             return self.hint(q.args['ifs'][0].args.get('true'), select, scope)
         if isinstance(q, exp.Column) and q.table:

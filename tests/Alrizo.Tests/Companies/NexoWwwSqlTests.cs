@@ -1,0 +1,42 @@
+using System.Linq;
+using Alrizo.Tests.SqlServer;
+using Alrizo.Types;
+using Xunit;
+
+namespace Alrizo.Tests.Companies
+{
+    using Magazyn = Alrizo.Types.Magazyn;
+
+    /// <summary>
+    /// The nexo WWW connector (005, SQL alone) through its loader on a nexo company database made by the README's
+    /// script (stubs/InsERT/firma-nexo.sql): the version check, goods, custom fields, stocks and dictionaries.
+    /// </summary>
+    public class NexoWwwSqlTests
+    {
+        [Fact]
+        public void LoaderLogsInAndReadsGoodsAndStocksOfTheCompanyDatabase()
+        {
+            string baza = SerwerSql.NowaBaza("FirmaNexo");
+            FirmaSql.Wykonaj(baza, "firma-nexo.sql");
+            var loader = new Alrizo.Nexo.MagazynWWW.MagazynLoader();
+            var magazyn = new Magazyn();
+
+            Assert.True(loader.ZalogujDoMagazynu(magazyn, baza, "Alrizo", SerwerSql.Polaczenie("Alrizo"), "Szef", "", "alrizo", "alrizo", false, SerwerSql.Serwer));
+            magazyn.KonkretnyMagazyn = loader.UtworzKonkretnyMagazyn(magazyn);
+            magazyn.FillMagazyny();
+            int blacha = magazyn.GetTowByKod("BLACHA-2");
+            int szafka = magazyn.GetTowByKod("SZAFKA");
+            magazyn.GetStan(1, blacha, out decimal stan, out decimal rezerwacja);
+            var stany = magazyn.PobierzStanyMagazynoweDlaTowarow(new[] { 1, 2 }, new[] { blacha });
+            var towar = magazyn.KonkretnyMagazyn.PobierzTowarZMagazynu(szafka);
+
+            Assert.Equal(new[] { "MAG", "PRD" }, magazyn.KonkretnyMagazyn.DsMagazyn.Magazyny.Select(m => m.Symbol.Trim()));
+            Assert.Equal("Firma Produkcyjna Sp. z o.o.", magazyn.KonkretnyMagazyn.GetPdNazwa());
+            Assert.Equal("Szafka metalowa", towar.Nazwa);
+            Assert.Equal("szary", towar.PolaWlasne.First().WartoscPola);
+            Assert.Equal(200m, stan);
+            Assert.Equal(20m, rezerwacja);
+            Assert.Equal(new[] { 200m, 30m }, stany.OrderBy(s => s.IdMagazynu).Select(s => s.Stan));
+        }
+    }
+}
