@@ -1,8 +1,11 @@
+using System;
 using System.Linq;
 using AppTools;
 using Alrizo.Baza;
+using Alrizo.Baza.Core;
 using Alrizo.DbMagazyn;
 using Alrizo.Tests.SqlServer;
+using DevExpress.Xpo;
 using DevExpress.XtraBars;
 using Xunit;
 
@@ -12,8 +15,7 @@ namespace Alrizo.Tests.Companies
 
     /// <summary>
     /// The goods list (A24) opened from the main menu with the Subiekt GT connector behind Db.Mag, logged in to a
-    /// company database made by the README's scripts: the list names its feature columns after the company's custom
-    /// fields of goods (pw_Pole, read by the connector's own SQL).
+    /// company database made by the README's scripts (the program's objects in a database of their own).
     /// </summary>
     [Collection("OknaProgramu")]
     public class KartotekaTowarowTests
@@ -24,18 +26,48 @@ namespace Alrizo.Tests.Companies
             MyMsgBox.CzyWyswietlac = false;
         }
 
-        [Fact]
-        public void ListaTowarowZMenuNazywaCechyPolamiWlasnymiFirmy()
+        /// <summary>
+        /// Runs with the Subiekt GT connector behind Db.Mag on a new company database, and the program's objects
+        /// (XPO) in a new program database on the SQL Server stand-in, whose goods view the connector fills.
+        /// </summary>
+        private static void NaFirmie(Action<string> akcja)
         {
             string baza = FirmaSql.Utworz("FirmaTow", true);
+            string bazaProgramu = SerwerSql.NowaBaza("AlrizoTow");
+            var poprzedni = Db.Mag;
+            var poprzedniaWarstwa = XpoDefault.DataLayer;
+            XpoDefault.DataLayer = XpoDefault.GetDataLayer(DevExpress.Xpo.DB.MSSqlConnectionProvider.GetConnectionString(SerwerSql.Serwer, "alrizo", "alrizo", bazaProgramu),
+                DevExpress.Xpo.DB.AutoCreateOption.DatabaseAndSchema);
+            // the goods view's table, as the program's database update makes it (XPO makes it when first read)
+            using (var sesja = FabrykaSesjiXpo.PobierzNowaSesje())
+                Assert.Empty(new XPCollection<Alrizo.Baza.Tabele.XpoTowView>(sesja));
             var loader = new SubiektMagazynLoader();
             var magazyn = new Magazyn();
-            Assert.True(loader.ZalogujDoMagazynu(magazyn, baza, "Alrizo", SerwerSql.Polaczenie("Alrizo"), "Szef", "", "alrizo", "alrizo", false, SerwerSql.Serwer));
+            Assert.True(loader.ZalogujDoMagazynu(magazyn, baza, bazaProgramu, SerwerSql.Polaczenie(bazaProgramu), "Szef", "", "alrizo", "alrizo", false, SerwerSql.Serwer));
             magazyn.KonkretnyMagazyn = loader.UtworzKonkretnyMagazyn(magazyn);
-            var poprzedni = Db.Mag;
             typeof(Db).GetProperty("Mag").SetValue(null, magazyn);
             try
             {
+                akcja(baza);
+            }
+            finally
+            {
+                XpoDefault.DataLayer = poprzedniaWarstwa;
+                typeof(Db).GetProperty("Mag").SetValue(null, poprzedni);
+            }
+        }
+
+        /// <summary>
+        /// After the program's refresh of the goods (Db.CheckTow) the list shows the company's goods with its feature
+        /// columns named after the company's custom fields; a goods added as the list's "Dodaj towar" window adds it
+        /// is saved in the company database and appears in the program's goods view.
+        /// </summary>
+        [Fact]
+        public void ListaTowarowZMenuPokazujeTowaryFirmyIDodajeDoNiej()
+        {
+            NaFirmie(baza =>
+            {
+                Db.CheckTow();
                 using (var okno = new MainForm())
                 {
                     okno.Show();
@@ -45,16 +77,22 @@ namespace Alrizo.Tests.Companies
 
                     Assert.Equal("Kolor", lista.gridTowView.Columns["Cecha1"].Caption);
                     Assert.Equal("Wymiar", lista.gridTowView.Columns["Cecha2"].Caption);
-                    Assert.Equal("Pole3", lista.gridTowView.Columns["Cecha3"].Caption);
+                    var kody = Enumerable.Range(0, lista.gridTowView.DataRowCount).Select(i => (string)lista.gridTowView.GetRowCellValue(i, "Kod")).ToList();
+                    Assert.Contains("SZAFKA", kody);
+                    Assert.Contains("BLACHA-2", kody);
 
+                    // what the list's "Dodaj towar" window asks the warehouse for: the new goods is in the company's
+                    // database and in the program's goods view under its id there
+                    var wiersz = new Alrizo.Types.TowRow { Kod = "STOL", Nazwa = "Stół warsztatowy", Jm = "szt.", Typ = Alrizo.Types.TypTowaru.Sprzedażny };
+                    Db.Mag.AddTowar(ref wiersz);
+                    object idWFirmie = SerwerSql.Wykonaj(baza, "SELECT tw_Id FROM tw__Towar WHERE tw_Symbol = 'STOL'");
+                    Assert.Equal(Convert.ToInt32(idWFirmie), wiersz.Id);
+                    using (var sesja = FabrykaSesjiXpo.PobierzNowaSesje())
+                        Assert.Equal(wiersz.Id, sesja.FindObject<Alrizo.Baza.Tabele.XpoTowView>(new DevExpress.Data.Filtering.BinaryOperator("Kod", "STOL")).TowId);
                     lista.Close();
                     okno.Close();
                 }
-            }
-            finally
-            {
-                typeof(Db).GetProperty("Mag").SetValue(null, poprzedni);
-            }
+            });
         }
     }
 }

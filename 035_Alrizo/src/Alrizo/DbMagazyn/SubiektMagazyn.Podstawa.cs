@@ -186,10 +186,46 @@ namespace Alrizo.DbMagazyn
             argDsTowary.Clear();
         }
 
-        /// <summary>Odświeża towary z Subiekta w DsMagazyn.</summary>
+        /// <summary>
+        /// Odświeża towary z Subiekta w DsMagazyn i w widoku towarów programu (tabela xpoTowView bazy programu,
+        /// klucz TowId = id towaru w Subiekcie): nowe towary dostają wiersz, dane kartoteki (kod, nazwa, opis,
+        /// jednostka, grupa, cena, rodzaj, cechy z pól własnych) są przepisywane, pola programu (normy, narzuty,
+        /// wydział) zostają; z argCzyUsuwac wiersze towarów, których w Subiekcie już nie ma, są oznaczane jako usunięte.
+        /// </summary>
         public void UpdateTowary(bool argCzyUsuwac)
         {
             FillTowary();
+            aktualizujWidokTowarow(argCzyUsuwac);
+        }
+
+        private void aktualizujWidokTowarow(bool oznaczUsuniete)
+        {
+            string baza = sqlBaza.Trim().Replace("]", "]]");
+            using (SqlConnection conn = new SqlConnection(AppConnStr))
+            using (SqlCommand cmd = conn.CreateCommand())
+            {
+                cmd.CommandText = string.Format(@"
+INSERT INTO xpoTowView (TowId, TypSkladnika, Tpz, Tj, TransportNarzut, WielkoscPartii, Tkw, TypStawki, Stawka, [ProcentBraków], Precyzja,
+    NarzutMat, NarzutRob, OstatniaCenaZakupu, StanMin, Usuniety)
+SELECT tw_Id, 'M', 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0 FROM [{0}].dbo.{1} WHERE tw_Id NOT IN (SELECT TowId FROM xpoTowView)
+
+UPDATE xpoTowView SET Kod = tw_Symbol, Nazwa = tw_Nazwa, Opis = tw_Opis, Jednostka = tw_JednMiary, Grupa = '', CenaEwidencyja = 0,
+    Rodzaj = CASE WHEN tw_Rodzaj = 2 THEN @usluga ELSE @towar END, Usuniety = tw_Usuniety,
+    Cecha1 = '', Cecha2 = '', Cecha3 = '', Cecha4 = '', Cecha5 = '', Cecha6 = '', Cecha7 = '', Cecha8 = ''
+FROM xpoTowView JOIN [{0}].dbo.{1} ON tw_Id = TowId
+UPDATE xpoTowView SET CenaEwidencyja = tc_CenaNetto1 FROM xpoTowView JOIN [{0}].dbo.tw_Cena ON tc_IdTowar = TowId
+UPDATE xpoTowView SET Grupa = grt_Nazwa FROM xpoTowView JOIN [{0}].dbo.{1} ON tw_Id = TowId JOIN [{0}].dbo.sl_GrupaTw ON grt_Id = tw_IdGrupa
+UPDATE xpoTowView SET Cecha1 = IsNull(pwd_Tekst01, ''), Cecha2 = IsNull(pwd_Tekst02, ''), Cecha3 = IsNull(pwd_Tekst03, ''), Cecha4 = IsNull(pwd_Tekst04, ''),
+    Cecha5 = IsNull(pwd_Tekst05, ''), Cecha6 = IsNull(pwd_Tekst06, ''), Cecha7 = IsNull(pwd_Tekst07, ''), Cecha8 = IsNull(pwd_Tekst08, '')
+FROM xpoTowView JOIN [{0}].dbo.pw_Dane ON pwd_IdObiektu = TowId AND pwd_TypObiektu = @typ
+", baza, nazwaTabeliTowarow) + (oznaczUsuniete ? string.Format(@"
+UPDATE xpoTowView SET Usuniety = 1 WHERE TowId < 1000000 AND TowId NOT IN (SELECT tw_Id FROM [{0}].dbo.{1})", baza, nazwaTabeliTowarow) : "");
+                cmd.Parameters.AddWithValue("@usluga", (int)RodzajTowaru.Usluga);
+                cmd.Parameters.AddWithValue("@towar", (int)RodzajTowaru.Towar);
+                cmd.Parameters.AddWithValue("@typ", TypObiektuTowaru);
+                conn.Open();
+                cmd.ExecuteNonQuery();
+            }
         }
 
         public void AddTowar(ref TowRow argRow, ArrayList argListaCech)
@@ -214,6 +250,7 @@ namespace Alrizo.DbMagazyn
             }
             towar.Zapisz();
             argRow.Id = (int)towar.Identyfikator;
+            aktualizujWidokTowarow(false);
             towar.Zamknij();
         }
 

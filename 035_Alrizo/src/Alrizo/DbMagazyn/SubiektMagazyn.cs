@@ -39,9 +39,9 @@ namespace Alrizo.DbMagazyn
                     // Quantities are always treated with two decimal places, whatever the unit.
                     dr.Precyzja = 2;
                     dr.SWW = t.SWW.ToString();
-                    // Takes the first entry of the price list as the last purchase price; the cast
-                    // throws if that entry is not a decimal.
-                    dr.OstatniaCenaZakupu = (decimal)t.Ceny[0];
+                    // The last purchase price is the value of the first purchase entry (the
+                    // automation collection is 1-based).
+                    dr.OstatniaCenaZakupu = (decimal)((TwZakup)t.Zakupy[1]).Wartosc;
                     dr.Typ = "M";
                     DsMagazyn.Towary.AddTowaryRow(dr);
                     czekaj();
