@@ -1,5 +1,5 @@
--- A company database of nexo (read by the nexo WWW connector, 005, with its own SQL alone): the tables and columns
--- that the connector's SQL reads (schemas ModelDanychContainer, InsLauncher and dbo), and an example company.
+-- A company database of nexo (read by the nexo WWW connector, 005, with its own SQL alone, and by the nexo PRO
+-- connector's SQL, 051): the tables and columns that the connectors' SQL reads (schemas ModelDanychContainer, InsLauncher and dbo), and an example company.
 -- stubs/InsERT/utworz-firme.py runs it through the SQL Server stand-in:
 --     /usr/bin/python3 stubs/InsERT/utworz-firme.py --data DIR --baza NEXO stubs/InsERT/firma-nexo.sql
 -- Put your own data in place of the example's (the part after the structure).
@@ -8,7 +8,7 @@ CREATE TABLE [ModelDanychContainer].[Podmioty] (Id int IDENTITY(1,1) PRIMARY KEY
     NIP varchar(20) NOT NULL DEFAULT '', Uwagi varchar(500) NOT NULL DEFAULT '', [__MdmDiscriminator__] varchar(50) NOT NULL DEFAULT 'Podmiot')
 CREATE TABLE [ModelDanychContainer].[Osoby] (Id int IDENTITY(1,1) PRIMARY KEY, Imie varchar(50) NOT NULL, Nazwisko varchar(50) NOT NULL)
 CREATE TABLE [ModelDanychContainer].[Uzytkownicy] (Id uniqueidentifier NOT NULL, Osoba_Id int NULL, Login varchar(50) NOT NULL, Nazwa varchar(100) NOT NULL,
-    IsInRecycleBin bit NOT NULL DEFAULT 0)
+    IsInRecycleBin bit NOT NULL DEFAULT 0, Ukryty bit NOT NULL DEFAULT 0)
 CREATE TABLE [ModelDanychContainer].[Magazyny] (Id int IDENTITY(1,1) PRIMARY KEY, Symbol varchar(10) NOT NULL, Nazwa varchar(50) NOT NULL)
 CREATE TABLE [ModelDanychContainer].[KategorieDokumentow] (Id int IDENTITY(1,1) PRIMARY KEY, Nazwa varchar(50) NOT NULL, Podtytul varchar(200) NOT NULL DEFAULT '')
 CREATE TABLE [ModelDanychContainer].[GrupyAsortymentu] (Id int IDENTITY(1,1) PRIMARY KEY, Nazwa varchar(50) NOT NULL)

@@ -38,5 +38,18 @@ namespace Alrizo.Tests.Companies
             Assert.Equal(20m, rezerwacja);
             Assert.Equal(new[] { 200m, 30m }, stany.OrderBy(s => s.IdMagazynu).Select(s => s.Stan));
         }
+
+        /// <summary>The nexo PRO connector (051) finds the operators of the same nexo company database with its own SQL (before its SDK login).</summary>
+        [Fact]
+        public void NexoProConnectorReadsTheOperatorsOfTheCompanyDatabase()
+        {
+            string baza = SerwerSql.NowaBaza("FirmaNexoPro");
+            FirmaSql.Wykonaj(baza, "firma-nexo.sql");
+            var ds = new DatasetMagazyn();
+
+            Alrizo.DbMagazyn.NexoMagazyn.FillOperators(SerwerSql.Polaczenie("Alrizo"), baza, ds);
+
+            Assert.Equal("Jan Kowalski", ds.Operatorzy.Single(o => o.Nazwa == "Szef").PelnaNazwa);
+        }
     }
 }
