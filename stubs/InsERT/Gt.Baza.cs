@@ -16,7 +16,8 @@ namespace InsERT
     {
         public static BazaGT Baza(string serwer, string nazwa, string uzytkownik, string haslo, bool autentykacjaWindows)
         {
-            var builder = new SqlConnectionStringBuilder { DataSource = serwer ?? "", InitialCatalog = nazwa ?? "" };
+            // the automation server is a process of its own: it takes no part in the caller's ambient transaction
+            var builder = new SqlConnectionStringBuilder { DataSource = serwer ?? "", InitialCatalog = nazwa ?? "", Enlist = false };
             if (autentykacjaWindows)
                 builder.IntegratedSecurity = true;
             else

@@ -36,7 +36,7 @@ namespace Alrizo.Tests.Companies
             string bazaProgramu = SerwerSql.NowaBaza("AlrizoTow");
             var poprzedni = Db.Mag;
             var poprzedniaWarstwa = XpoDefault.DataLayer;
-            XpoDefault.DataLayer = XpoDefault.GetDataLayer(DevExpress.Xpo.DB.MSSqlConnectionProvider.GetConnectionString(SerwerSql.Serwer, "alrizo", "alrizo", bazaProgramu),
+            XpoDefault.DataLayer = XpoDefault.GetDataLayer(DevExpress.Xpo.DB.MSSqlConnectionProvider.GetConnectionString(SerwerSql.Serwer, "alrizo", "alrizo", bazaProgramu) + ";Enlist=false",
                 DevExpress.Xpo.DB.AutoCreateOption.DatabaseAndSchema);
             // the goods view's table, as the program's database update makes it (XPO makes it when first read)
             using (var sesja = FabrykaSesjiXpo.PobierzNowaSesje())
