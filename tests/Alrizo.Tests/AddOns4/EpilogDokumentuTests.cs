@@ -1,3 +1,5 @@
+using Alrizo.Tests.Companies;
+using Alrizo.Tests.SqlServer;
 using Xunit;
 
 namespace Alrizo.Tests.AddOns4
@@ -9,6 +11,12 @@ namespace Alrizo.Tests.AddOns4
         {
             // the module configuration names an epilogue of an add-on library (here the program itself) and is
             // registered as the program registers it; an RW then goes to the Navireo connector, which runs the epilogue
+            string baza = FirmaSql.Utworz("Epilog", false);
+            var dane = FirmaSql.Dane(baza);
+            dane.DodajOperatora("JKOW", "Jan", "Kowalski", "tajne");
+            dane.DodajMagazyn("MAG", "Główny");
+            int blacha = (int)dane.DodajTowar("BLACHA-2", "Blacha 2 mm", 25m).Identyfikator;
+            dane.UstawStan(1, blacha, 10m);
             var wynik = NowaDomena.Uruchom(@"
 using System;
 using System.Collections.Generic;
@@ -45,13 +53,9 @@ public static class Program
         ModuleService.SetInstance(""Alrizo"");
         ModuleService.GetInstance().RegisterTypes();
 
-        var dane = DaneGT.Baza(""localhost"", ""EpilogDokumentu"");
-        dane.Operatorzy[""Kowalski Jan""] = ""tajne"";
-        dane.Uzytkownicy.Add(new Uzytkownik { Identyfikator = 1, Imie = ""Jan"", Nazwisko = ""Kowalski"" });
-        int blacha = (int)dane.DodajTowar(""BLACHA-2"", ""Blacha 2 mm"", 25m).Identyfikator;
-        dane.UstawStan(1, blacha, 10m);
+        int blacha = " + blacha + @";
         var nav = new InsERT.Navireo();
-        nav.Zaloguj(""localhost"", AutentykacjaEnum.autWindows, """", """", ""EpilogDokumentu"", """", """", AutentykacjaEnum.autSQL, ""1"", ""tajne"");
+        nav.Zaloguj(""" + SerwerSql.Serwer + @""", AutentykacjaEnum.autSQL, ""alrizo"", ""alrizo"", """ + baza + @""", """", """", AutentykacjaEnum.autSQL, ""1"", ""tajne"");
         var navireo = new NavireoMagazyn { nav = nav };
         navireo.DsMagazyn.Kategorie.AddKategorieRow(3, ""Produkcja"", """");
         typeof(Db).GetProperty(""Mag"").SetValue(null, new Alrizo.Types.Magazyn { KonkretnyMagazyn = navireo }, null);
