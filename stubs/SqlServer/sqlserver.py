@@ -707,9 +707,11 @@ class Session:
         self.probe_cache = {}
 
     def catalog_tables(self, schema):
-        """Procedures, and views that reach other databases (SQLite's views cannot), kept as T-SQL."""
+        """Procedures, and views that reach other databases (SQLite's views cannot), kept as T-SQL; the T-SQL types
+        of the views' columns, which SQLite does not declare for computed ones."""
         self.con.execute('CREATE TABLE IF NOT EXISTS "%s".__procs (name TEXT PRIMARY KEY COLLATE NOCASE, definition TEXT)' % schema)
         self.con.execute('CREATE TABLE IF NOT EXISTS "%s".__views (name TEXT PRIMARY KEY COLLATE NOCASE, definition TEXT, db TEXT)' % schema)
+        self.con.execute('CREATE TABLE IF NOT EXISTS "%s".__viewcols (view TEXT COLLATE NOCASE, pos INTEGER, name TEXT, type TEXT)' % schema)
         self.con.execute('CREATE TABLE IF NOT EXISTS "%s".__props (name TEXT COLLATE NOCASE, value, level0type TEXT COLLATE NOCASE, '
                          'level0name TEXT COLLATE NOCASE, level1type TEXT COLLATE NOCASE, level1name TEXT COLLATE NOCASE, '
                          'level2type TEXT COLLATE NOCASE, level2name TEXT COLLATE NOCASE)' % schema)
@@ -787,7 +789,7 @@ class Session:
     def evaluate(self, expr_sql, scope):
         sql, hints, kind = self.translate('SELECT ' + expr_sql, scope)
         row = self.execute(sql, scope).fetchone()
-        return (row[0] if row else None), (hints[0] if hints else None)
+        return (row[0] if row else None), (hints[0][1] if hints else None)
 
     def execute(self, sql, scope):
         params = {k: v[0] for k, v in scope['vars'].items()}
@@ -906,7 +908,7 @@ class Session:
         decls = self.probe(sql, len(names))
         types = []
         for i, n in enumerate(names):
-            decl = decls[i] or (hints[i] if i < len(hints) else None)
+            decl = decls[i] or (hints[i][1] if i < len(hints) else None)
             col = [r[i] for r in rows]
             t = col_type(decl, col)
             try:
@@ -1121,8 +1123,11 @@ class Session:
             elif self.find_object(('[%s].[dbo].[%s]' % (dbn, name)) if dbn else name):
                 raise SqlError(2714, "There is already an object named '%s' in the database." % name)
             try:
-                select = self.translate(text_of(toks[j + 1:]), {'vars': {}}, view=schema)[0]
+                select, cols, kind = self.translate(text_of(toks[j + 1:]), {'vars': {}}, view=schema)
                 self.execute('CREATE VIEW "%s"."%s" AS %s' % (schema, name, select), {'vars': {}})
+                self.con.executemany('INSERT INTO "%s".__viewcols VALUES (?, ?, ?, ?)' % schema,
+                                     [(name, r[0], r[1], r[2] or (cols[r[0]][1] if r[0] < len(cols) else None))
+                                      for r in self.con.execute('PRAGMA "%s".table_info("%s")' % (schema, name)).fetchall()])
             except SqlError as e:
                 if e.number != 4508:
                     raise
@@ -1145,6 +1150,7 @@ class Session:
         raise SqlError(50000, 'CREATE %s is not supported by this server.' % kinds[0])
 
     def drop_view(self, schema, name):
+        self.con.execute('DELETE FROM "%s".__viewcols WHERE view = ?' % schema, (name,))
         if not self.con.execute('DELETE FROM "%s".__views WHERE name = ?' % schema, (name,)).rowcount:
             self.con.execute('DROP VIEW IF EXISTS "%s"."%s"' % (schema, name))
         self.probe_cache = {}
@@ -1438,7 +1444,7 @@ class Session:
         return s[len('SELECT '):]
 
     def translate(self, sql, scope, view=False):
-        """T-SQL statement -> (SQLite SQL, T-SQL type hints of the result columns, statement kind)."""
+        """T-SQL statement -> (SQLite SQL, (name, T-SQL type hint) of the result columns, statement kind)."""
         sql = re.sub(r'(?i)\bWITH\s*\(\s*(NOLOCK|ROWLOCK|UPDLOCK|HOLDLOCK|READPAST|READUNCOMMITTED|TABLOCKX?|XLOCK|PAGLOCK)(\s*,\s*\w+)*\s*\)', '', sql)
         sql = re.sub(r'(?i)\bTOP\s+100\s+PERCENT\b', '', sql)
         try:
@@ -1449,7 +1455,7 @@ class Session:
             raise SqlError(102, 'Incorrect syntax near the end of the batch.')
         kind = {exp.Select: 'SELECT', exp.Union: 'SELECT', exp.Insert: 'INSERT', exp.Update: 'UPDATE',
                 exp.Delete: 'DELETE'}.get(type(e), 'OTHER')
-        hints = [self.hint(p, e, scope) for p in e.expressions] if isinstance(e, exp.Select) else []
+        hints = self.hints(e, scope) if isinstance(e, (exp.Select, exp.Union)) else []
         e = walk(e, lambda n: self.rewrite(n, scope, view))
         into = e.args.get('into') if isinstance(e, exp.Select) else None
         if into:
@@ -1463,8 +1469,50 @@ class Session:
             self.probe_sql[out] = e.sql(dialect=LT)
         return out, hints, kind
 
-    def hint(self, q, select, scope):
-        """The T-SQL type of a projected expression where SQLite cannot tell it (casts, variables, CASE)."""
+    def hints(self, select, scope):
+        """(name, T-SQL type) of a query's result columns, * taken from its tables, views and subqueries;
+        the list stops at a * whose source's columns are not known."""
+        while isinstance(select, exp.Union):
+            select = select.this
+        if not isinstance(select, exp.Select):
+            return []
+        froms = list(select.args['from'].expressions if select.args.get('from') else []) + [j.this for j in select.args.get('joins') or []]
+        srcs = [(src.alias_or_name, self.hints(src.this, scope) if isinstance(src, exp.Subquery) else self.table_types(src, scope)) for src in froms]
+        out = []
+        for p in select.expressions:
+            if isinstance(p, exp.Star) or isinstance(p, exp.Column) and isinstance(p.this, exp.Star):
+                cols = [c for a, c in srcs if not isinstance(p, exp.Column) or a.lower() == p.table.lower()]
+                if not cols or None in cols:
+                    return out
+                out += [c for cs in cols for c in cs]
+            else:
+                out.append((p.alias_or_name, self.hint(p, srcs, scope)))
+        return out
+
+    def table_types(self, src, scope):
+        """(name, declared T-SQL type) of a table's or view's columns, or None where they are not known."""
+        if not isinstance(src, exp.Table) or not isinstance(src.this, exp.Identifier):
+            return None
+        db = src.args.get('db').name.lower() if src.args.get('db') else ''
+        cat = src.args.get('catalog').name if src.args.get('catalog') else scope.get('db', '')
+        if db in ('sys', 'information_schema') or '.' + src.name.lower() in SYSVIEWS:
+            return None
+        try:
+            schema = 'temp' if src.name.startswith('#') else self.schema(cat) if cat else 'main'
+            if schema != 'temp':
+                stored = self.con.execute('SELECT definition, db FROM "%s".__views WHERE name = ?' % schema, (src.name,)).fetchone()
+                if stored:
+                    return self.hints(parse(stored[0]), {'vars': {}, 'db': stored[1]}) or None
+                cols = self.con.execute('SELECT name, type FROM "%s".__viewcols WHERE view = ? ORDER BY pos' % schema, (src.name,)).fetchall()
+                if cols:
+                    return cols
+            return [(r[1], r[2] or None) for r in self.con.execute('PRAGMA "%s".table_info("%s")' % (schema, src.name))] or None
+        except (sqlite3.Error, SqlError, sqlglot.errors.ParseError):
+            return None
+
+    def hint(self, q, srcs, scope):
+        """The T-SQL type of a projected expression where SQLite cannot tell it (casts, variables, literals,
+        string concatenation, CASE, columns of views and subqueries)."""
         q = q.this if isinstance(q, (exp.Alias, exp.Paren)) else q
         if isinstance(q, exp.Cast):
             return q.to.sql(dialect=TS)
@@ -1474,15 +1522,24 @@ class Session:
             return q.expressions[0].sql(dialect=TS)
         if isinstance(q, exp.Count):
             return 'INT'
-        if isinstance(q, exp.Case) and q.args.get('ifs'):
-            return self.hint(q.args['ifs'][0].args.get('true'), select, scope)
-        if isinstance(q, exp.Column) and q.table:
-            for src in list(select.args['from'].expressions if select.args.get('from') else []) + \
-                    [j.this for j in select.args.get('joins') or []]:
-                if isinstance(src, exp.Subquery) and src.alias == q.table and isinstance(src.this, exp.Select):
-                    for p in src.this.expressions:
-                        if p.alias_or_name == q.name:
-                            return self.hint(p, src.this, scope)
+        if isinstance(q, exp.National) or isinstance(q, exp.Concat):
+            return 'NVARCHAR'
+        if isinstance(q, exp.Literal):
+            return 'VARCHAR' if q.is_string else 'INT' if re.match(r'-?\d{1,9}$', q.name) else None
+        if isinstance(q, exp.Case):
+            return next(filter(None, (self.hint(e, srcs, scope) for e in [i.args.get('true') for i in q.args['ifs']] + [q.args.get('default')] if e)), None)
+        if isinstance(q, exp.Add):  # + of two strings concatenates them
+            a, b = self.hint(q.this, srcs, scope), self.hint(q.expression, srcs, scope)
+            strings = [t for t in (a, b) if t and base_type(t)[0] in ('VARCHAR', 'NVARCHAR', 'CHAR', 'NCHAR', 'TEXT', 'NTEXT')]
+            return ('NVARCHAR' if any(t.upper().startswith('N') for t in strings) else 'VARCHAR') if len(strings) == 2 else None
+        if isinstance(q, (exp.Max, exp.Min, exp.Coalesce)):
+            return self.hint(q.this, srcs, scope)
+        if isinstance(q, exp.Column):
+            for alias, cols in srcs:
+                if cols and (not q.table or alias.lower() == q.table.lower()):
+                    t = next((t for n, t in cols if n.lower() == q.name.lower()), None)
+                    if t:
+                        return t
         return None
 
     def rewrite(self, n, scope, view):

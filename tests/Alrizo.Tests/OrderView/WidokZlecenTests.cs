@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
@@ -79,6 +80,14 @@ namespace Alrizo.Tests.OrderView
                 Assert.Equal("OID", klasa.KeyProperty.Name);
                 Assert.NotNull(klasa.FindMember("Numer"));
                 Assert.NotNull(klasa.FindMember("Symbol_przydzielonej_maszyny"));
+                Assert.Equal(typeof(string), klasa.FindMember("Numer").MemberType);
+
+                // the grid's source reads the rows as objects of that class
+                var zrodlo = new XPInstantFeedbackSource(klasa);
+                zrodlo.ResolveSession += (s, e) => e.Session = sesja;
+                var obiekt = ((IListSource)zrodlo).GetList().Cast<object>().Single(o => (int)klasa.KeyProperty.GetValue(o) == oid);
+                Assert.Equal("ZP/26/0007", klasa.FindMember("Numer").GetValue(obiekt));
+                Assert.Equal("01", ((string)klasa.FindMember("Wydzial3").GetValue(obiekt)).Substring(1));
             }
         }
     }
