@@ -48,7 +48,8 @@ namespace DevExpress.Xpo.DB
 
         // ----- connection -----
 
-        /// <summary>An open connection; with DatabaseAndSchema a database that cannot be opened is created first.</summary>
+        /// <summary>An open connection; with DatabaseAndSchema a database that cannot be opened is created first, and a new or
+        /// empty one gets the tables of all persistent classes.</summary>
         SqlConnection Open()
         {
             var connection = new SqlConnection(sqlConnectionString);
@@ -67,8 +68,42 @@ namespace DevExpress.Xpo.DB
                 connection = new SqlConnection(sqlConnectionString);
                 connection.Open();
             }
+            if (!databaseChecked && AutoCreateOption == AutoCreateOption.DatabaseAndSchema)
+            {
+                databaseChecked = true;
+                // a database that XPO has not set up yet (no XPObjectType table) is taken as empty
+                if (new SqlCommand("SELECT OBJECT_ID('XPObjectType')", connection).ExecuteScalar() is DBNull) CreateAllTables();
+            }
             databaseChecked = true;
             return connection;
+        }
+
+        /// <summary>A new (or empty) database gets the tables of every persistent class of the loaded assemblies and
+        /// the assemblies they reference, as XPO's schema update over all classes makes them.</summary>
+        void CreateAllTables()
+        {
+            var xpo = typeof(PersistentBase).Assembly.GetName().Name;
+            var seen = new HashSet<string>();
+            var pending = new Queue<System.Reflection.Assembly>(AppDomain.CurrentDomain.GetAssemblies());
+            var dictionary = new ReflectionDictionary();
+            while (pending.Count > 0)
+            {
+                var assembly = pending.Dequeue();
+                if (assembly.IsDynamic || !seen.Add(assembly.FullName)) continue;
+                var references = assembly.GetReferencedAssemblies();
+                if (!references.Any(r => r.Name == xpo)) continue;
+                foreach (var r in references.Where(r => !seen.Contains(r.FullName)))
+                    try { pending.Enqueue(System.Reflection.Assembly.Load(r)); }
+                    catch (System.IO.FileNotFoundException) { }
+                Type[] types;
+                try { types = assembly.GetTypes(); }
+                catch (System.Reflection.ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
+                foreach (var type in types.Where(t => !t.IsAbstract && !t.ContainsGenericParameters && typeof(PersistentBase).IsAssignableFrom(t)))
+                {
+                    var ci = dictionary.GetClassInfo(type);
+                    if (ci.IsPersistent && ci.TableName != null) EnsureSchema(ci);
+                }
+            }
         }
 
         static SqlCommand Command(SqlConnection connection, string sql, string[] names, object[] values)
@@ -180,10 +215,14 @@ namespace DevExpress.Xpo.DB
         {
             if (m.FindAttributeInfo(typeof(DbTypeAttribute)) is DbTypeAttribute dbType) return dbType.DbColumnTypeName;
             if (m.ReferenceType != null) return ColumnType(m.ReferenceType.KeyProperty);
-            var type = m.Converter?.StorageType ?? m.MemberType;
+            return ColumnType(m.Converter?.StorageType ?? m.MemberType, m.MappingFieldSize);
+        }
+
+        static string ColumnType(Type type, int size)
+        {
             type = Nullable.GetUnderlyingType(type) ?? type;
             if (type.IsEnum) type = Enum.GetUnderlyingType(type);
-            if (type == typeof(string)) return m.MappingFieldSize <= 0 || m.MappingFieldSize > 4000 ? "nvarchar(max)" : "nvarchar(" + m.MappingFieldSize + ")";
+            if (type == typeof(string)) return size <= 0 || size > 4000 ? "nvarchar(max)" : "nvarchar(" + size + ")";
             if (type == typeof(int) || type == typeof(uint)) return "int";
             if (type == typeof(long) || type == typeof(ulong)) return "bigint";
             if (type == typeof(short) || type == typeof(ushort)) return "smallint";
@@ -196,6 +235,32 @@ namespace DevExpress.Xpo.DB
             if (type == typeof(Guid)) return "uniqueidentifier";
             if (type == typeof(char)) return "nchar(1)";
             return "varbinary(max)";
+        }
+
+        /// <summary>The fields of a struct member (not a reference, no converter or column type of its own), which XPO keeps
+        /// in columns of the owning table named after the member and the field; null for any other member.</summary>
+        static List<System.Reflection.PropertyInfo> StructFields(XPMemberInfo m)
+        {
+            var type = m.MemberType;
+            if (!type.IsValueType || type.IsPrimitive || type.IsEnum || Nullable.GetUnderlyingType(type) != null || type == typeof(decimal)
+                || type == typeof(DateTime) || type == typeof(Guid) || type == typeof(TimeSpan) || type == typeof(DateTimeOffset)
+                || m.Converter != null || m.FindAttributeInfo(typeof(DbTypeAttribute)) != null) return null;
+            return type.GetProperties(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance)
+                .Where(p => p.CanRead && p.CanWrite && p.GetIndexParameters().Length == 0 && !p.IsDefined(typeof(NonPersistentAttribute), true)).ToList();
+        }
+
+        static string FieldColumn(XPMemberInfo m, System.Reflection.PropertyInfo field)
+        {
+            return m.MappingField + ((field.GetCustomAttributes(typeof(PersistentAttribute), true).FirstOrDefault() as PersistentAttribute)?.MapTo ?? field.Name);
+        }
+
+        /// <summary>The columns (name, type) that a member is kept in.</summary>
+        static IEnumerable<KeyValuePair<string, string>> ColumnsOf(XPMemberInfo m)
+        {
+            var fields = StructFields(m);
+            if (fields == null) return new[] { new KeyValuePair<string, string>(m.MappingField, ColumnType(m)) };
+            return fields.Select(f => new KeyValuePair<string, string>(FieldColumn(m, f),
+                ColumnType(f.PropertyType, (f.GetCustomAttributes(typeof(SizeAttribute), true).FirstOrDefault() as SizeAttribute)?.Size ?? SizeAttribute.DefaultStringMappingFieldSize)));
         }
 
         // ----- schema -----
@@ -249,7 +314,7 @@ namespace DevExpress.Xpo.DB
                 bool first = true;
                 foreach (var group in Layout(ci))
                 {
-                    var columns = group.Value.Select(m => new KeyValuePair<string, string>(m.MappingField, ColumnType(m))).ToList();
+                    var columns = group.Value.SelectMany(ColumnsOf).ToList();
                     if (first)
                     {
                         if (HasLockField(root)) columns.Add(new KeyValuePair<string, string>("OptimisticLockField", "int"));
@@ -339,7 +404,14 @@ namespace DevExpress.Xpo.DB
                     first = false;
                     if (source == null) continue;
                     foreach (var m in group.Value)
-                        if (source.TryGetValue(m.MappingField, out var v))
+                        if (StructFields(m) is List<System.Reflection.PropertyInfo> fields)
+                        {
+                            var value = Activator.CreateInstance(m.MemberType);
+                            foreach (var f in fields)
+                                if (source.TryGetValue(FieldColumn(m, f), out var fv)) f.SetValue(value, MemberValue.Coerce(FromDb(fv, f.PropertyType), f.PropertyType));
+                            values[m.Name] = value;
+                        }
+                        else if (source.TryGetValue(m.MappingField, out var v))
                             values[m.Name] = FromDb(v, m.ReferenceType != null ? m.ReferenceType.KeyProperty.MemberType : m.Converter?.StorageType ?? m.MemberType);
                 }
                 long version = columns.Contains("OptimisticLockField") && record["OptimisticLockField"] != null ? Convert.ToInt64(record["OptimisticLockField"]) : 0;
@@ -368,8 +440,17 @@ namespace DevExpress.Xpo.DB
                     foreach (var m in group.Value.Where(m => m != root.KeyProperty))
                     {
                         row.Values.TryGetValue(m.Name, out var v);
-                        columns.Add(m.MappingField);
-                        values.Add(v);
+                        if (StructFields(m) is List<System.Reflection.PropertyInfo> fields)
+                            foreach (var f in fields)
+                            {
+                                columns.Add(FieldColumn(m, f));
+                                values.Add(v == null ? null : f.GetValue(v));
+                            }
+                        else
+                        {
+                            columns.Add(m.MappingField);
+                            values.Add(v);
+                        }
                     }
                     if (first)
                     {

@@ -5,7 +5,7 @@ namespace Alrizo.Baza.Tabele
     /// <summary>
     /// Pracownik (kartoteka pracowników programu, importowana z systemu magazynowego lub z pliku).
     /// </summary>
-    [Persistent("xpoPracownicy")]
+    [Persistent("Pracownicy")]
     public class Pracownik : RozszerzonyMyXPObject
     {
         public Pracownik(Session session) : base(session) { }
