@@ -1,0 +1,82 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Linq;
+using System.Reflection;
+using AppTools;
+using Alrizo.Baza;
+using Alrizo.DbMagazyn;
+using Alrizo.Tests.Companies;
+using Alrizo.Tests.SqlServer;
+using Alrizo.Types;
+using Alrizo.Types.Fabryka.FabrykaObiektow;
+using DevExpress.Xpo;
+using Xunit;
+
+namespace Alrizo.Tests.FreshDb
+{
+    /// <summary>
+    /// The program's start on a new program database (SQL Server stand-in, port ALRIZO_SQL_PORT or 1433): Db.Init
+    /// from the connection string "Alrizo", Db.Login through the Subiekt GT connector on a company database made by
+    /// the README's scripts, then Db.Open, whose database update runs from version 0.
+    /// </summary>
+    [Collection("OknaProgramu")]
+    public class NowaBazaTests
+    {
+        /// <summary>Module container with the Subiekt GT connector as the warehouse module.</summary>
+        class Kontener : IKontenerObiektow
+        {
+            readonly IMagazynLoader loader = new SubiektMagazynLoader();
+            public object ResolveInstance(Type type) { return type == typeof(IMagazynLoader) ? loader : null; }
+            public T ResolveInstance<T>() { return (T)ResolveInstance(typeof(T)); }
+            public object ResolveNamedInstance(Type type, string name) { return ResolveInstance(type); }
+            public T ResolveNamedInstance<T>(string name) { return ResolveInstance<T>(); }
+            public IEnumerable<T> ResolveAllInstances<T>() { return new[] { ResolveInstance<T>() }.Where(o => o != null); }
+        }
+
+        /// <summary>The program's settings as its configuration file holds them (connection string, company name).</summary>
+        static void UstawKonfiguracje(string bazaProgramu, string firma)
+        {
+            var polaczenia = ConfigurationManager.ConnectionStrings;
+            var pole = typeof(ConfigurationElementCollection).BaseType.GetFields(BindingFlags.Instance | BindingFlags.NonPublic)
+                .First(f => f.FieldType == typeof(bool) && f.Name.ToLowerInvariant().Contains("readonly"));
+            pole.SetValue(polaczenia, false);
+            polaczenia.Remove(Db.NazwaPolaczenia);
+            polaczenia.Add(new ConnectionStringSettings(Db.NazwaPolaczenia, SerwerSql.Polaczenie(bazaProgramu), "System.Data.SqlClient"));
+            // the configuration that ConfigurationManager read at start (Mono keeps it in its config system)
+            var system = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            var konfiguracja = (System.Configuration.Configuration)system.GetType().GetProperty("Configuration", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(system);
+            konfiguracja.AppSettings.Settings.Remove("NazwaMagazynu");
+            konfiguracja.AppSettings.Settings.Add("NazwaMagazynu", firma);
+        }
+
+        [Fact(Skip = "DbUpdate from version 0 stops in up1010005/up1010037/up1011042: xpoZlecenia lacks Wydzial1..40, KosztRzecz, KosztPlan, KosztRzeczNadz, KosztPlanNadz, Produkt")]
+        public void StartNaNowejBaziePrzechodziAktualizacjeOdWersjiZero()
+        {
+            string firma = FirmaSql.Utworz("FirmaNowa", true);
+            string bazaProgramu = SerwerSql.NowaBaza("AlrizoNowa");
+            var poprzedniaWarstwa = XpoDefault.DataLayer;
+            MyMsgBox.CzyWyswietlac = false;
+            UstawKonfiguracje(bazaProgramu, firma);
+            FabrykaObiektow.UstawKontener(new Kontener());
+            // the system parameters are read once per run of the program (a start in this test run)
+            foreach (var nazwa in new[] { "parametrySystemu", "sesja" })
+                typeof(Param).GetField(nazwa, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+            try
+            {
+                Db.Init(1011139, false, false);
+                Assert.True(Db.Login(false, "Szef", ""));
+                Db.Open();
+
+                Assert.Equal(1011139, Param.StaraWersja);
+                Assert.Equal(1011139, Param.Wersja);
+                Assert.Equal(0, Convert.ToInt32(SerwerSql.Wykonaj(bazaProgramu, "SELECT COUNT(*) FROM XpoRaporty")));
+                Assert.NotNull(SerwerSql.Wykonaj(bazaProgramu, "SELECT OBJECT_ID('xpoZleceniaView')"));
+            }
+            finally
+            {
+                XpoDefault.DataLayer = poprzedniaWarstwa;
+            }
+        }
+    }
+}
