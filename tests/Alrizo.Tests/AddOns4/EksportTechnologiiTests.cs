@@ -36,6 +36,8 @@ namespace Alrizo.Tests.AddOns4
                     using (var sesja = FabrykaSesjiXpo.PobierzNowaSesje())
                     {
                         var produkt = sesja.GetObjectByKey<XpoWarianty>(oidWariantu).Produkt;
+                        // messages that forms of earlier tests left in this thread's queue would end the modal dialog at once
+                        Application.DoEvents();
                         // the folder dialog is answered with the chosen folder and OK, as the user would
                         var timer = new Timer { Interval = 50 };
                         timer.Tick += (s, e) =>
