@@ -91,15 +91,26 @@ namespace Alrizo.Tests.Baza
     public static class BazaTestowa
     {
         static bool przygotowana;
+        static IDataLayer warstwa;
 
         public static void Przygotuj()
         {
-            // other tests may leave another module container behind; the Baza tests run on this one
+            // other tests may leave another module container, data layer, Db session or warehouse behind (or a test
+            // class of another collection ran in between): each test class starts on this database, logged in afresh
             FabrykaObiektow.UstawKontener(new TestowyKontener());
             if (przygotowana)
+            {
+                XpoDefault.DataLayer = warstwa;
+                XpoDefault.Session = null;
+                if (Db.Sesja.DataLayer != warstwa)
+                    typeof(Db).GetField("sesja", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
+                Assert.True(Db.Login(false, TestowyLoaderMagazynu.Operator, TestowyLoaderMagazynu.Haslo));
                 return;
-            XpoDefault.DataLayer = new SimpleDataLayer(new InMemoryDataStore(AutoCreateOption.DatabaseAndSchema));
+            }
+            XpoDefault.DataLayer = warstwa = new SimpleDataLayer(new InMemoryDataStore(AutoCreateOption.DatabaseAndSchema));
             XpoDefault.Session = null;
+            // a Db session opened before on another layer would look for the operator there
+            typeof(Db).GetField("sesja", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
 
             using (var sesja = FabrykaSesjiXpo.PobierzNowaSesje())
             {

@@ -26,8 +26,13 @@ namespace Alrizo.Tests.Tools
     /// The import of product structures from a workbook (007): the workbook read through the Excel stand-in, a warehouse
     /// system of the test behind Db.Mag, XPO in memory.
     /// </summary>
-    public class ImpStruFromXlsTests
+    public class ImpStruFromXlsTests : IDisposable
     {
+        // the warehouse system of the test stands behind Db.Mag only while the test runs
+        readonly Magazyn poprzedniMagazyn = Db.Mag;
+
+        public void Dispose() { typeof(Db).GetProperty("Mag").SetValue(null, poprzedniMagazyn); }
+
         /// <summary>
         /// The warehouse system of the test: items by code; every other call answers empty.
         /// </summary>
