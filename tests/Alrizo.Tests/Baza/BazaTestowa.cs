@@ -96,7 +96,7 @@ namespace Alrizo.Tests.Baza
         public static void Przygotuj()
         {
             // other tests may leave another module container, data layer, Db session or warehouse behind (or a test
-            // class of another collection ran in between): each test class starts on this database, logged in afresh
+            // class of another collection ran in between): each test class starts on this database with the tests' operator logged in
             FabrykaObiektow.UstawKontener(new TestowyKontener());
             if (przygotowana)
             {
@@ -104,7 +104,8 @@ namespace Alrizo.Tests.Baza
                 XpoDefault.Session = null;
                 if (Db.Sesja.DataLayer != warstwa)
                     typeof(Db).GetField("sesja", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
-                Assert.True(Db.Login(false, TestowyLoaderMagazynu.Operator, TestowyLoaderMagazynu.Haslo));
+                if (Db.Mag?.Operator != TestowyLoaderMagazynu.Operator)
+                    Assert.True(Db.Login(false, TestowyLoaderMagazynu.Operator, TestowyLoaderMagazynu.Haslo));
                 return;
             }
             XpoDefault.DataLayer = warstwa = new SimpleDataLayer(new InMemoryDataStore(AutoCreateOption.DatabaseAndSchema));
