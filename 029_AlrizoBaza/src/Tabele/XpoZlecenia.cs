@@ -158,6 +158,16 @@ namespace Alrizo.Baza.Tabele
         [DbType("decimal(18,4)")]
         public decimal KosztyNadzwyczajneRzeczywiste { get; set; }
 
+        #region Kolumny, które czyta i wypełnia SQL aktualizacji bazy (DbUpdate)
+        [Size(5)]
+        public string Wydzial1, Wydzial2, Wydzial3, Wydzial4, Wydzial5, Wydzial6, Wydzial7, Wydzial8, Wydzial9, Wydzial10, Wydzial11, Wydzial12, Wydzial13, Wydzial14, Wydzial15, Wydzial16, Wydzial17, Wydzial18, Wydzial19, Wydzial20, Wydzial21, Wydzial22, Wydzial23, Wydzial24, Wydzial25, Wydzial26, Wydzial27, Wydzial28, Wydzial29, Wydzial30, Wydzial31, Wydzial32, Wydzial33, Wydzial34, Wydzial35, Wydzial36, Wydzial37, Wydzial38, Wydzial39, Wydzial40;
+
+        [DbType("decimal(18,4)")]
+        public decimal KosztRzecz, KosztPlan, KosztRzeczNadz, KosztPlanNadz;
+
+        public XpoTowary Produkt;
+        #endregion
+
         /// <summary>Stany składników z ostatniego bilansowania (JSON).</summary>
         [Size(SizeAttribute.Unlimited)]
         public string WynikOstatniegoBilansowania { get; set; }

@@ -50,7 +50,7 @@ namespace Alrizo.Tests.FreshDb
             konfiguracja.AppSettings.Settings.Add("NazwaMagazynu", firma);
         }
 
-        [Fact(Skip = "DbUpdate from version 0 stops in up1010005/up1010037/up1011042: xpoZlecenia lacks Wydzial1..40, KosztRzecz, KosztPlan, KosztRzeczNadz, KosztPlanNadz, Produkt")]
+        [Fact]
         public void StartNaNowejBaziePrzechodziAktualizacjeOdWersjiZero()
         {
             string firma = FirmaSql.Utworz("FirmaNowa", true);
@@ -62,6 +62,15 @@ namespace Alrizo.Tests.FreshDb
             // the system parameters are read once per run of the program (a start in this test run)
             foreach (var nazwa in new[] { "parametrySystemu", "sesja" })
                 typeof(Param).GetField(nazwa, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+            // the update's own questions are answered with each box's default button, as Enter answers them:
+            // no to rewriting old operation barcodes (optional), yes to moving settings to the global configuration
+            var pytania = new System.Windows.Forms.Timer { Interval = 200 };
+            pytania.Tick += (s, e) =>
+            {
+                foreach (var okno in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.Modal).ToList())
+                    okno.AcceptButton.PerformClick();
+            };
+            pytania.Start();
             try
             {
                 Db.Init(1011139, false, false);
@@ -75,6 +84,7 @@ namespace Alrizo.Tests.FreshDb
             }
             finally
             {
+                pytania.Dispose();
                 XpoDefault.DataLayer = poprzedniaWarstwa;
             }
         }
