@@ -701,6 +701,8 @@ class Session:
         self.catalog_tables('main')
         udfs(self.con)
         self.con.create_function('OBJECTPROPERTY', 2, self.objectproperty)
+        self.con.create_function('TOBJECT_NAME', 1, self.object_name)
+        self.con.create_function('TCOL_NAME', 2, self.col_name)
         self.db = self.server.name(name)
         self.attached = {}
         self.cursors = getattr(self, 'cursors', {})
@@ -1100,6 +1102,26 @@ class Session:
         return None if not row else int({'isusertable': 'table', 'isview': 'view', 'istrigger': 'trigger',
                                           'isindex': 'index'}.get(prop.lower()) == row[0])
 
+    def object_name(self, oid):
+        """OBJECT_NAME: the name behind an id as sys.objects and sys.foreign_keys give it."""
+        if oid is None:
+            return None
+        if oid >= FK_BASE:
+            row = self.con.execute('SELECT name FROM (%s) WHERE object_id = ?' % _foreign_keys(self, 'main', self.db), (oid,)).fetchone()
+        elif oid >= 2000000:
+            row = self.con.execute('SELECT name FROM __views WHERE rowid = ?', (oid - 2000000,)).fetchone()
+        elif oid >= 1000000:
+            row = self.con.execute('SELECT name FROM __procs WHERE rowid = ?', (oid - 1000000,)).fetchone()
+        else:
+            row = self.con.execute("SELECT name FROM sqlite_master WHERE rowid = ? AND name NOT LIKE '\\_\\_%' ESCAPE '\\'", (oid,)).fetchone()
+        return row[0] if row else None
+
+    def col_name(self, oid, column_id):
+        """COL_NAME: the name of a table's or view's column by its column_id (as sys.columns numbers them)."""
+        row = self.con.execute("SELECT p.name FROM sqlite_master m JOIN pragma_table_info(m.name) p WHERE m.rowid = ? "
+                               "AND m.type IN ('table', 'view') AND p.cid = ? - 1", (oid, column_id)).fetchone()
+        return row[0] if row else None
+
     def sp_rename(self, old, new, kind='OBJECT'):
         parts = [unq(p) for p in old.split('.')]
         if (kind or '').upper() == 'COLUMN':
@@ -1255,7 +1277,11 @@ class Session:
                 out.append('UNIQUE')
             elif t.up == 'CONSTRAINT':
                 j += 1
-            elif t.up in ('REFERENCES', 'CHECK'):
+            elif t.up in ('REFERENCES', 'FOREIGN'):
+                fk, k = foreign_key(rest[j:])
+                out.append(fk)
+                j += k - 1
+            elif t.up == 'CHECK':
                 break
             j += 1
         if pk and name not in identity_cols:
@@ -1279,6 +1305,9 @@ class Session:
             if part[0].up in ('CONSTRAINT', 'PRIMARY', 'UNIQUE', 'FOREIGN', 'CHECK', 'INDEX'):
                 kinds = [t.up for t in part]
                 k = next((n for n, t in enumerate(part) if t.text == '('), None)
+                if 'REFERENCES' in kinds and 'CHECK' not in kinds:
+                    cons.append(foreign_key(part)[0])
+                    continue
                 if k is None or 'FOREIGN' in kinds or 'CHECK' in kinds or 'DEFAULT' in kinds:
                     continue
                 names = [unq(t.text) for t in part[k + 1:close_paren(part, k)] if t.kind in ('word', 'qid') and t.up not in ('ASC', 'DESC')]
@@ -1357,6 +1386,8 @@ class Session:
             dflt = self.translate_expr(text_of(part[i + 1:f]), scope)
             self.rebuild(ref.split('.')[0].strip('"'), tname,
                          lambda c: c['def'] + ' DEFAULT (%s)' % dflt if c['name'].lower() == col.lower() else None)
+        elif 'REFERENCES' in kinds and 'CHECK' not in kinds:
+            self.rebuild(ref.split('.')[0], tname, lambda c: None, foreign_key(part)[0])
         elif 'PRIMARY' in kinds or 'UNIQUE' in kinds:
             name = unq(part[1].text) if kinds[0] == 'CONSTRAINT' else 'UQ'
             p = kinds.index('(') if '(' in kinds else next(n for n, t in enumerate(part) if t.text == '(')
@@ -1364,8 +1395,9 @@ class Session:
             schema = ref.split('.')[0]
             self.con.execute('CREATE UNIQUE INDEX IF NOT EXISTS %s."%s$%s" ON "%s" (%s)' % (schema, tname, name, tname, ', '.join('"%s"' % c for c in cols)))
 
-    def rebuild(self, schema, table, change):
-        """Rebuilds a table with changed column definitions (SQLite cannot alter a column)."""
+    def rebuild(self, schema, table, change, constraint=None):
+        """Rebuilds a table with changed column definitions, or with one more table constraint (SQLite can alter
+        neither)."""
         schema = schema.strip('"')
         row = self.con.execute('SELECT sql FROM "%s".sqlite_master WHERE type = \'table\' AND name = ? COLLATE NOCASE' % schema, (table,)).fetchone()
         if not row:
@@ -1383,6 +1415,8 @@ class Session:
                 new = c['def']
             defs.append(new or c['def'])
             cols.append(c['name'])
+        if constraint:
+            defs.append(constraint)
         indexes = [r[0] for r in self.con.execute('SELECT sql FROM "%s".sqlite_master WHERE type = \'index\' AND tbl_name = ? COLLATE NOCASE AND sql IS NOT NULL' % schema, (table,))]
         collist = ', '.join('"%s"' % c for c in cols)
         own = self.trancount == 0
@@ -1570,6 +1604,9 @@ class Session:
                 n.expressions[0].replace(exp.Literal.string(n.expressions[0].name))
             if name == 'OBJECT_ID':
                 return self.object_id(n, scope)
+            if name in ('OBJECT_NAME', 'COL_NAME'):  # names compare as the server's collation does, case aside
+                return exp.Paren(this=exp.Collate(this=exp.Anonymous(this='T' + name, expressions=n.expressions),
+                                                  expression=exp.Var(this='NOCASE')))
             if name in ('SCOPE_IDENTITY', 'IDENT_CURRENT'):
                 return exp.Column(this=exp.Identifier(this='@__identity', quoted=False))
             if name == 'DB_NAME':
@@ -1706,6 +1743,42 @@ def close_paren(toks, i):
     return len(toks) - 1
 
 
+def foreign_key(toks):
+    """A T-SQL foreign key ('[CONSTRAINT n] [FOREIGN KEY [(a, ...)]] REFERENCES [dbo].[t] [(b, ...)] [ON DELETE|UPDATE
+    action] [NOT FOR REPLICATION]') as SQLite writes it, and the index of the token after it. SQLite keeps the key for
+    sys.foreign_keys (pragma foreign_key_list); it does not enforce it (PRAGMA foreign_keys stays off)."""
+    texts, ups = [t.text for t in toks], [t.up for t in toks]
+
+    def names(p):
+        return ', '.join('"%s"' % unq(t.text) for t in toks[p + 1:close_paren(toks, p)] if t.kind in ('word', 'qid'))
+    out, i = [], 0
+    if ups[0] == 'CONSTRAINT':
+        out.append('CONSTRAINT "%s"' % unq(texts[1]))
+        i = 2
+    if ups[i] == 'FOREIGN':
+        i += 2
+        if texts[i] == '(':
+            out.append('FOREIGN KEY (%s)' % names(i))
+            i = close_paren(toks, i) + 1
+    i += 1
+    table = None
+    while i < len(toks) and (texts[i] == '.' or toks[i].kind in ('word', 'qid') and (table is None or texts[i - 1] == '.')):
+        if texts[i] != '.':
+            table = unq(texts[i])
+        i += 1
+    out.append('REFERENCES "%s"' % table)
+    if i < len(toks) and texts[i] == '(':
+        out.append('(%s)' % names(i))
+        i = close_paren(toks, i) + 1
+    while i + 2 < len(toks) and ups[i] == 'ON' and ups[i + 1] in ('DELETE', 'UPDATE'):
+        k = i + (4 if ups[i + 2] in ('NO', 'SET') else 3)
+        out.append(' '.join(t.upper() for t in texts[i:k]))
+        i = k
+    if ups[i:i + 3] == ['NOT', 'FOR', 'REPLICATION']:
+        i += 3
+    return ' '.join(out), i
+
+
 def split_commas(toks):
     parts, cur, depth = [], [], 0
     for t in toks:
@@ -1810,6 +1883,33 @@ def _tables(s, schema, dbname):
             "name NOT LIKE '\\_\\_%%' ESCAPE '\\' AND name NOT LIKE 'sqlite%%'" % (dbname.replace("'", "''"), schema))
 
 
+FK_BASE = 3000000
+
+
+def _foreign_keys(s, schema, dbname):
+    """One row per foreign key that SQLite keeps, named FK_<table>_<column> as XPO names them; its id is FK_BASE +
+    1000 * its table's id + its number in the table."""
+    return ("SELECT ('FK_' || m.name || '_' || f.\"from\") COLLATE NOCASE AS name, %d + 1000 * m.rowid + f.id AS object_id, "
+            "m.rowid AS parent_object_id, r.rowid AS referenced_object_id, 1 AS schema_id, 'F' AS type, "
+            "'FOREIGN_KEY_CONSTRAINT' AS type_desc, 0 AS is_ms_shipped, 0 AS is_disabled, 0 AS is_not_trusted, "
+            "CASE f.on_delete WHEN 'CASCADE' THEN 1 WHEN 'SET NULL' THEN 2 WHEN 'SET DEFAULT' THEN 3 ELSE 0 END AS delete_referential_action, "
+            "CASE f.on_update WHEN 'CASCADE' THEN 1 WHEN 'SET NULL' THEN 2 WHEN 'SET DEFAULT' THEN 3 ELSE 0 END AS update_referential_action "
+            "FROM \"%s\".sqlite_master m JOIN pragma_foreign_key_list(m.name, '%s') f LEFT JOIN \"%s\".sqlite_master r "
+            "ON r.type = 'table' AND r.name = f.\"table\" COLLATE NOCASE WHERE m.type = 'table' AND f.seq = 0 "
+            "AND m.name NOT LIKE '\\_\\_%%' ESCAPE '\\'" % (FK_BASE, schema, schema, schema))
+
+
+def _foreign_key_columns(s, schema, dbname):
+    """One row per column of a foreign key; the referenced column is the primary key's where the key names none."""
+    return ("SELECT %d + 1000 * m.rowid + f.id AS constraint_object_id, f.seq + 1 AS constraint_column_id, "
+            "m.rowid AS parent_object_id, pc.cid + 1 AS parent_column_id, r.rowid AS referenced_object_id, "
+            "rc.cid + 1 AS referenced_column_id FROM \"%s\".sqlite_master m JOIN pragma_foreign_key_list(m.name, '%s') f "
+            "JOIN pragma_table_info(m.name, '%s') pc ON pc.name = f.\"from\" COLLATE NOCASE LEFT JOIN \"%s\".sqlite_master r "
+            "ON r.type = 'table' AND r.name = f.\"table\" COLLATE NOCASE LEFT JOIN pragma_table_info(r.name, '%s') rc "
+            "ON CASE WHEN f.\"to\" IS NULL THEN rc.pk = f.seq + 1 ELSE rc.name = f.\"to\" COLLATE NOCASE END "
+            "WHERE m.type = 'table' AND m.name NOT LIKE '\\_\\_%%' ESCAPE '\\'" % (FK_BASE, schema, schema, schema, schema, schema))
+
+
 def _databases(s, schema, dbname):
     names = sorted(set(['master'] + list(s.server.dbnames.values())), key=str.lower)
     return ' UNION ALL '.join("SELECT '%s' COLLATE NOCASE AS name, %d AS database_id, %d AS dbid" % (n.replace("'", "''"), i + 1, i + 1)
@@ -1830,6 +1930,7 @@ SYSVIEWS = {'.sysobjects': _objects, 'sys.objects': _objects, 'sys.all_objects':
             'information_schema.columns': _columns, 'sys.columns': _columns, '.syscolumns': _columns,
             'information_schema.tables': _tables, 'sys.databases': _databases, '.sysdatabases': _databases,
             '.sysprocesses': _processes, 'sys.sysprocesses': _processes, 'sys.dm_exec_sessions': _processes,
+            'sys.foreign_keys': _foreign_keys, 'sys.foreign_key_columns': _foreign_key_columns,
             'sys.schemas': lambda s, sc, d: "SELECT 'dbo' AS name, 1 AS schema_id",
             'sys.extended_properties': lambda s, sc, d: 'SELECT 0 AS major_id, 0 AS minor_id, 0 AS class, name, value FROM "%s".__props '
                                                         'WHERE level0type IS NULL' % sc}
