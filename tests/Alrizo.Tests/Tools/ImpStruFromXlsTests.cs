@@ -30,8 +30,30 @@ namespace Alrizo.Tests.Tools
     {
         // the warehouse system of the test stands behind Db.Mag only while the test runs
         readonly Magazyn poprzedniMagazyn = Db.Mag;
+        // the import works in the default session: on a database of its own, so that its goods (whose views read the
+        // stock from the warehouse system) stay out of the database that an earlier test left as the default one
+        // (the XPO replacement's Session.DefaultSession keeps the data layer of its first use)
+        readonly IDataLayer poprzedniaWarstwa = XpoDefault.DataLayer;
+        readonly Session poprzedniaSesja = XpoDefault.Session;
+        readonly IDataLayer poprzedniaWarstwaSesji;
 
-        public void Dispose() { typeof(Db).GetProperty("Mag").SetValue(null, poprzedniMagazyn); }
+        public ImpStruFromXlsTests()
+        {
+            XpoDefault.DataLayer = new SimpleDataLayer(new DevExpress.Xpo.DB.InMemoryDataStore(DevExpress.Xpo.DB.AutoCreateOption.DatabaseAndSchema));
+            XpoDefault.Session = null;
+            poprzedniaWarstwaSesji = Session.DefaultSession.DataLayer;
+            Session.DefaultSession.DataLayer = XpoDefault.DataLayer;
+            Session.DefaultSession.DropIdentityMap();
+        }
+
+        public void Dispose()
+        {
+            typeof(Db).GetProperty("Mag").SetValue(null, poprzedniMagazyn);
+            Session.DefaultSession.DataLayer = poprzedniaWarstwaSesji;
+            Session.DefaultSession.DropIdentityMap();
+            XpoDefault.DataLayer = poprzedniaWarstwa;
+            XpoDefault.Session = poprzedniaSesja;
+        }
 
         /// <summary>
         /// The warehouse system of the test: items by code; every other call answers empty.
