@@ -68,14 +68,20 @@ namespace Alrizo.Tests.FreshDb
             pytania.Tick += (s, e) =>
             {
                 foreach (var okno in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.Modal).ToList())
-                    okno.AcceptButton.PerformClick();
+                    okno.AcceptButton?.PerformClick();
             };
             pytania.Start();
             try
             {
                 Db.Init(1011139, false, false);
                 Assert.True(Db.Login(false, "Szef", ""));
-                Db.Open();
+                // the update's failures are shown (here: only logged) by MyMsgBox, whose log the test collects
+                var log = new System.Text.StringBuilder();
+                var logger = (Alrizo.Tools.Logowanie.Logger)typeof(MyMsgBox).GetField("logger", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+                logger.KolektorLogow = log;
+                var blad = Record.Exception(() => Db.Open());
+                logger.KolektorLogow = null;
+                Assert.True(blad == null, blad + "\n" + log);
 
                 Assert.Equal(1011139, Param.StaraWersja);
                 Assert.Equal(1011139, Param.Wersja);
