@@ -1,6 +1,7 @@
 // Stand-in for the nexo PRO SDK data model (InsERT.Moria.ModelDanych): the entities that the nexo connector
 // reads and writes - goods (Asortyment) with units, prices and deliveries, contractors (Podmiot), warehouses,
-// documents with their positions, document categories and statuses, users. They live in memory in a BazaNexo.
+// documents with their positions, document categories and statuses, users. A BazaNexo (Nexo.Baza.cs) reads them
+// from the company database and writes them back.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -13,19 +14,20 @@ namespace InsERT.Moria.ModelDanych
         public bool IsInRecycleBin { get; set; }
     }
 
-    /// <summary>Kind of goods: 1 goods, 2 service, 3 set.</summary>
+    /// <summary>Kind of goods (Rodzaj_Id of Asortymenty): 1 service, 2 goods, 3 returnable packaging, 4 set.</summary>
     public class RodzajAsortymentu
     {
-        public int Id { get; set; } = 1;
-        public bool CzyTowar() { return Id == 1; }
-        public bool CzyUsluga() { return Id == 2; }
-        public bool CzyKomplet() { return Id == 3; }
+        public int Id { get; set; } = 2;
+        public bool CzyTowar() { return Id == 2; }
+        public bool CzyUsluga() { return Id == 1; }
+        public bool CzyKomplet() { return Id == 4; }
     }
 
     public class JednostkaMiary : EntityDataObjectBase
     {
         public string Symbol { get; set; }
         public string Nazwa { get; set; }
+        public int Precyzja { get; set; } = 2;
         public override string ToString() { return Symbol; }
     }
 

@@ -1,6 +1,6 @@
 // Stand-in for the nexo PRO Sfera handle (InsERT.Moria.Sfera.Uchwyt) and the classes behind the service
-// interfaces it hands out. Everything works on the in-memory BazaNexo of the opened database; saving a document
-// numbers it and books its stock effect (lots of receipts, issues from lots).
+// interfaces it hands out. Everything works on the BazaNexo of the opened company database (Nexo.Baza.cs); saving
+// a document numbers it and books its stock effect (the warehouse's stock; lots of receipts, issues from lots).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -310,11 +310,7 @@ namespace InsERT.Moria.Sfera.Uslugi
                 Bledy.Add("Brak symbolu jednostki miary");
             if (Bledy.Count > 0)
                 return false;
-            if (Dane.Id == 0)
-            {
-                Dane.Id = baza.NoweId();
-                baza.JednostkiMiar.Add(Dane);
-            }
+            baza.ZapiszJednostke(Dane);
             return true;
         }
     }
@@ -350,7 +346,7 @@ namespace InsERT.Moria.Sfera.Uslugi
         {
             var jma = Dane.JednostkiMiar.FirstOrDefault(j => j.JednostkaMiary.Id == jednostka.Id);
             if (jma == null)
-                Dane.JednostkiMiar.Add(jma = new JednostkaMiaryAsortymentu { Id = baza.NoweId(), JednostkaMiary = jednostka, Precyzja = 2 });
+                Dane.JednostkiMiar.Add(jma = new JednostkaMiaryAsortymentu { JednostkaMiary = jednostka, Precyzja = jednostka.Precyzja });
             Dane.PodstawowaJednostkaMiaryAsortymentu = jma;
         }
 
@@ -359,17 +355,13 @@ namespace InsERT.Moria.Sfera.Uslugi
             Bledy.Clear();
             if (string.IsNullOrEmpty(Dane.Symbol))
                 Bledy.Add("Brak symbolu asortymentu");
-            else if (baza.Asortymenty.Any(a => a.Symbol == Dane.Symbol && a.Id != Dane.Id))
+            else if (Convert.ToInt32(baza.Skalar("SELECT COUNT(*) FROM [ModelDanychContainer].[Asortymenty] WHERE Symbol = @s AND Id <> @id", "@s", Dane.Symbol, "@id", Dane.Id)) > 0)
                 Bledy.Add("Asortyment o symbolu " + Dane.Symbol + " już istnieje");
             if (Dane.PodstawowaJednostkaMiaryAsortymentu == null)
                 Bledy.Add("Brak podstawowej jednostki miary");
             if (Bledy.Count > 0)
                 return false;
-            if (Dane.Id == 0)
-            {
-                Dane.Id = baza.NoweId();
-                baza.Asortymenty.Add(Dane);
-            }
+            baza.ZapiszAsortyment(Dane);
             return true;
         }
     }
@@ -404,11 +396,8 @@ namespace InsERT.Moria.Sfera.Uslugi
             if (Bledy.Count > 0)
                 return false;
             if (Dane.Id == 0)
-            {
-                Dane.Id = baza.NoweId();
                 Dane.Sygnatura = Dane.NazwaSkrocona;
-                baza.Podmioty.Add(Dane);
-            }
+            baza.ZapiszPodmiot(Dane);
             return true;
         }
     }
@@ -538,18 +527,26 @@ namespace InsERT.Moria.Sfera.Uslugi
             if (Bledy.Count > 0)
                 return false;
             bool nowy = Dane.Id == 0;
-            baza.Zapisz(Dane, symbol);
-            if (nowy)
-                Zaksieguj();
+            baza.WTransakcji(() =>
+            {
+                baza.Zapisz(Dane, symbol);
+                if (nowy)
+                    Zaksieguj();
+            });
             return true;
         }
 
-        /// <summary>Receipts open lots, issues take from the lots of the goods (oldest first).</summary>
+        /// <summary>
+        /// Books the stock of the warehouse (StanyMagazynowe): receipts add to it and open lots, issues take from it and
+        /// from the lots of the goods (oldest first).
+        /// </summary>
         private void Zaksieguj()
         {
             int znak = Dane.ZnakRuchu();
             foreach (var p in Dane.Pozycje.Where(p => !p.AsortymentAktualny.Rodzaj.CzyUsluga()))
             {
+                if (znak != 0)
+                    baza.ZmienStan(p.AsortymentAktualny.Id, Dane.Magazyn.Id, znak * p.IloscWJednostceBazowej, 0m);
                 if (znak > 0)
                 {
                     p.Przyjecie = p.Przyjecie ?? new Przyjecie { Pozycja = p };
@@ -583,9 +580,17 @@ namespace InsERT.Moria.Sfera.Uslugi
             }
         }
 
+        /// <summary>Deletes the document; the stock that it booked goes back.</summary>
         public override bool Usun()
         {
-            baza.Dokumenty.Remove(Dane);
+            int znak = Dane.ZnakRuchu();
+            baza.WTransakcji(() =>
+            {
+                if (znak != 0 && Dane.Magazyn != null)
+                    foreach (var p in Dane.Pozycje.Where(p => !p.AsortymentAktualny.Rodzaj.CzyUsluga()))
+                        baza.ZmienStan(p.AsortymentAktualny.Id, Dane.Magazyn.Id, -znak * p.IloscWJednostceBazowej, 0m);
+                baza.Usun(Dane);
+            });
             return true;
         }
     }

@@ -1,7 +1,7 @@
 // Stand-in for the nexo PRO SDK services (Sfera): the connection manager and handle (Uchwyt), the business-object
 // collections that PodajObiektTypu<T>() hands out (goods, contractors, warehouses, documents, configuration,
 // statuses, categories, units, printouts) and the business objects (IDokument, IAsortyment, IPodmiot) that edit
-// the in-memory data of a BazaNexo. Windows of the host program are not shown: there is no host on this machine.
+// the data of a company database (BazaNexo, Nexo.Baza.cs). Windows of the host program are not shown: there is no host on this machine.
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
@@ -62,103 +62,6 @@ namespace InsERT.Moria.ModelDanych
     public enum TypSkalarnyZaawansowanegoPolaWlasnego { Znakowe, Tekst, LiczbaCalkowita, LiczbaRzeczywista, Data, Logiczne }
     public enum TypWzorcaWydruku { DokumentPrzyZleceniu, WydanieZewnetrzne, RozchodWewnetrzny }
 
-    /// <summary>The in-memory databases of the stand-in, by server and database name.</summary>
-    public static class DaneNexo
-    {
-        private static readonly Dictionary<string, BazaNexo> bazy = new Dictionary<string, BazaNexo>(StringComparer.OrdinalIgnoreCase);
-
-        public static BazaNexo Baza(string serwer, string nazwa)
-        {
-            lock (bazy)
-            {
-                string klucz = (serwer ?? "") + "|" + (nazwa ?? "");
-                if (!bazy.TryGetValue(klucz, out var baza))
-                    bazy[klucz] = baza = new BazaNexo { Nazwa = nazwa };
-                return baza;
-            }
-        }
-    }
-
-    /// <summary>One nexo company database.</summary>
-    public class BazaNexo
-    {
-        private int ostatnieId;
-        public string Nazwa { get; set; }
-        public List<Uzytkownik> Uzytkownicy { get; } = new List<Uzytkownik>();
-        public List<Asortyment> Asortymenty { get; } = new List<Asortyment>();
-        public List<JednostkaMiary> JednostkiMiar { get; } = new List<JednostkaMiary>();
-        public List<GrupaAsortymentu> Grupy { get; } = new List<GrupaAsortymentu>();
-        public List<Podmiot> Podmioty { get; } = new List<Podmiot>();
-        public List<Magazyn> Magazyny { get; } = new List<Magazyn>();
-        public List<Dokument> Dokumenty { get; } = new List<Dokument>();
-        public List<KategoriaDokumentu> Kategorie { get; } = new List<KategoriaDokumentu>();
-        public List<StatusDokumentu> Statusy { get; } = new List<StatusDokumentu>();
-        public List<GrupaFlag> Flagi { get; } = new List<GrupaFlag>();
-
-        public int NoweId() { return ++ostatnieId; }
-
-        public Uzytkownik DodajUzytkownika(string login, string haslo)
-        {
-            var u = new Uzytkownik { Id = NoweId(), Login = login, Haslo = haslo, Osoba = new Osoba { Id = NoweId(), Imie = login, Nazwisko = "" } };
-            Uzytkownicy.Add(u);
-            return u;
-        }
-
-        public JednostkaMiary Jednostka(string symbol)
-        {
-            var jm = JednostkiMiar.FirstOrDefault(j => j.Symbol == symbol);
-            if (jm == null)
-                JednostkiMiar.Add(jm = new JednostkaMiary { Id = NoweId(), Symbol = symbol, Nazwa = symbol });
-            return jm;
-        }
-
-        public Asortyment DodajAsortyment(string symbol, string nazwa, decimal cenaEwidencyjna, string jm = "szt.")
-        {
-            var a = new Asortyment { Id = NoweId(), Symbol = symbol, Nazwa = nazwa, CenaEwidencyjna = cenaEwidencyjna };
-            var jma = new JednostkaMiaryAsortymentu { Id = NoweId(), JednostkaMiary = Jednostka(jm), Precyzja = 2 };
-            a.JednostkiMiar.Add(jma);
-            a.PodstawowaJednostkaMiaryAsortymentu = jma;
-            Asortymenty.Add(a);
-            return a;
-        }
-
-        public Magazyn DodajMagazyn(string symbol, string nazwa)
-        {
-            var m = new Magazyn { Id = NoweId(), Symbol = symbol, Nazwa = nazwa };
-            Magazyny.Add(m);
-            return m;
-        }
-
-        public Podmiot DodajFirme(string nazwaSkrocona, string nazwa)
-        {
-            var p = new Podmiot { Id = NoweId(), NazwaSkrocona = nazwaSkrocona, Sygnatura = nazwaSkrocona, Firma = new Firma { Nazwa = nazwa } };
-            Podmioty.Add(p);
-            return p;
-        }
-
-        internal void Zapisz(Dokument dokument, string symbol)
-        {
-            if (dokument.Id == 0)
-            {
-                dokument.Id = NoweId();
-                int nr = Dokumenty.Count(d => d.Typ == dokument.Typ) + 1;
-                dokument.NumerWewnetrzny.PelnaSygnatura = string.Format("{0} {1}/{2}", symbol, nr, dokument.DataWprowadzenia.Year);
-                Dokumenty.Add(dokument);
-            }
-            foreach (var p in dokument.Pozycje)
-            {
-                if (p.Id == 0)
-                    p.Id = NoweId();
-                p.Dokument = dokument;
-                if (p.JednostkowyKosztMagazynowy == 0m && p.AsortymentAktualny != null)
-                    p.JednostkowyKosztMagazynowy = p.Cena.NettoPrzedRabatem > 0 ? p.Cena.NettoPrzedRabatem : p.AsortymentAktualny.CenaEwidencyjna;
-                p.Wartosc.NettoPoRabacie = Math.Round(p.Cena.NettoPoRabacie * p.Ilosc, 2);
-                if (p.Wartosc.BruttoPoRabacie == 0m)
-                    p.Wartosc.BruttoPoRabacie = Math.Round(p.Wartosc.NettoPoRabacie * 1.23m, 2);
-            }
-        }
-    }
-
     public class GrupaFlag : EntityDataObjectBase
     {
         public string Nazwa { get; set; }
@@ -199,12 +102,21 @@ namespace InsERT.Moria.ModelDanych
     {
         public bool DostepDoUI { get; set; }
 
-        /// <summary>Opens the company database; an unknown database is refused.</summary>
+        /// <summary>Opens the company database; a database without nexo's tables is refused.</summary>
         public InsERT.Moria.Sfera.Uchwyt Polacz(DanePolaczenia dane, ProductId produkt)
         {
             if (string.IsNullOrEmpty(dane.Baza))
                 throw new InvalidOperationException("Nie wskazano bazy danych nexo");
-            return new InsERT.Moria.Sfera.Uchwyt(DaneNexo.Baza(dane.Serwer, dane.Baza), dane);
+            var baza = DaneNexo.Baza(dane.Serwer, dane.Baza, dane.Uzytkownik, dane.Haslo, dane.UwierzytelnianieWindows);
+            try
+            {
+                baza.Skalar("SELECT COUNT(*) FROM [ModelDanychContainer].[Uzytkownicy]");
+            }
+            catch (SqlException e)
+            {
+                throw new InvalidOperationException("Baza " + dane.Baza + " nie jest bazą nexo: " + e.Message, e);
+            }
+            return new InsERT.Moria.Sfera.Uchwyt(baza, dane);
         }
     }
 

@@ -1,14 +1,22 @@
 -- A company database of nexo (read by the nexo WWW connector, 005, with its own SQL alone, and by the nexo PRO
--- connector's SQL, 051): the tables and columns that the connectors' SQL reads (schemas ModelDanychContainer, InsLauncher and dbo), and an example company.
+-- connector, 051, with its SQL and through the nexo SDK stand-in, whose objects read and write these rows): the tables
+-- and columns that the connectors' SQL reads (schemas ModelDanychContainer, InsLauncher and dbo), the few values the
+-- SDK stand-in keeps beside them (Uzytkownicy.Haslo, the operator's password; Dokumenty.Typ, Uwagi, Podmiot_Id,
+-- KategoriaDokumentu_Id, TerminRealizacji; PozycjeDokumentu.Opis), and an example company.
 -- stubs/InsERT/utworz-firme.py runs it through the SQL Server stand-in:
 --     /usr/bin/python3 stubs/InsERT/utworz-firme.py --data DIR --baza NEXO stubs/InsERT/firma-nexo.sql
 -- Put your own data in place of the example's (the part after the structure).
 CREATE TABLE [InsLauncher].[InstalledProducts] (Name varchar(50) NOT NULL, VersionMajor int NOT NULL, VersionMinor int NOT NULL, VersionBuild int NOT NULL)
 CREATE TABLE [ModelDanychContainer].[Podmioty] (Id int IDENTITY(1,1) PRIMARY KEY, Sygnatura_PelnaSygnatura varchar(50) NOT NULL, NazwaSkrocona varchar(100) NOT NULL,
     NIP varchar(20) NOT NULL DEFAULT '', Uwagi varchar(500) NOT NULL DEFAULT '', [__MdmDiscriminator__] varchar(50) NOT NULL DEFAULT 'Podmiot')
-CREATE TABLE [ModelDanychContainer].[Osoby] (Id int IDENTITY(1,1) PRIMARY KEY, Imie varchar(50) NOT NULL, Nazwisko varchar(50) NOT NULL)
+-- a company (Firmy) or a person (Osoby with Podmiot_Id) behind an entity, and its main address as one line
+CREATE TABLE [ModelDanychContainer].[Firmy] (Firma_Podmiot_Id int NOT NULL PRIMARY KEY, Nazwa varchar(200) NOT NULL)
+CREATE TABLE [ModelDanychContainer].[Osoby] (Id int IDENTITY(1,1) PRIMARY KEY, Imie varchar(50) NOT NULL, Nazwisko varchar(50) NOT NULL, Podmiot_Id int NULL)
+CREATE TABLE [ModelDanychContainer].[Adresy] (Id int IDENTITY(1,1) PRIMARY KEY, LiniaCalosc varchar(300) NOT NULL DEFAULT '')
+CREATE TABLE [ModelDanychContainer].[Adresy_AdresPodmiotu] (Id int NOT NULL PRIMARY KEY, PodmiotAdresuPodstawowego_Id int NOT NULL)
+-- operators: Id is the guid that the SDK logs in with, Haslo the password
 CREATE TABLE [ModelDanychContainer].[Uzytkownicy] (Id uniqueidentifier NOT NULL, Osoba_Id int NULL, Login varchar(50) NOT NULL, Nazwa varchar(100) NOT NULL,
-    IsInRecycleBin bit NOT NULL DEFAULT 0, Ukryty bit NOT NULL DEFAULT 0)
+    IsInRecycleBin bit NOT NULL DEFAULT 0, Ukryty bit NOT NULL DEFAULT 0, Haslo varchar(50) NOT NULL DEFAULT '')
 CREATE TABLE [ModelDanychContainer].[Magazyny] (Id int IDENTITY(1,1) PRIMARY KEY, Symbol varchar(10) NOT NULL, Nazwa varchar(50) NOT NULL)
 CREATE TABLE [ModelDanychContainer].[KategorieDokumentow] (Id int IDENTITY(1,1) PRIMARY KEY, Nazwa varchar(50) NOT NULL, Podtytul varchar(200) NOT NULL DEFAULT '')
 CREATE TABLE [ModelDanychContainer].[GrupyAsortymentu] (Id int IDENTITY(1,1) PRIMARY KEY, Nazwa varchar(50) NOT NULL)
@@ -22,15 +30,20 @@ CREATE TABLE [ModelDanychContainer].[JednostkiMiar] (Id int IDENTITY(1,1) PRIMAR
 -- a goods' units; its basic unit also names it in AsortymentPodstawowej_Id
 CREATE TABLE [ModelDanychContainer].[JednostkiMiarAsortymentow] (Id int IDENTITY(1,1) PRIMARY KEY, Asortyment_Id int NOT NULL, AsortymentPodstawowej_Id int NULL,
     JednostkaMiary_Id int NOT NULL)
+CREATE TABLE [ModelDanychContainer].[KodyKreskowe] (Id int IDENTITY(1,1) PRIMARY KEY, JednostkaMiaryAsortymentuZKodemPodstawowym_Id int NOT NULL, Kod varchar(40) NOT NULL)
 CREATE TABLE [ModelDanychContainer].[PrzelicznikiJednostekMiarAsortymentu] (Id int IDENTITY(1,1) PRIMARY KEY, JednostkaPodrzedna_Id int NOT NULL,
     JednostkaNadrzedna_Id int NOT NULL, LiczbaJednostkiNadrzednej decimal(18, 6) NOT NULL)
 CREATE TABLE [ModelDanychContainer].[StanyMagazynowe] (Id int IDENTITY(1,1) PRIMARY KEY, Asortyment_Id int NOT NULL, Magazyn_Id int NOT NULL,
     IloscDostepna decimal(18, 6) NOT NULL DEFAULT 0, IloscZarezerwowanaIlosciowo decimal(18, 6) NOT NULL DEFAULT 0)
-CREATE TABLE [ModelDanychContainer].[Dokumenty] (Id int IDENTITY(1,1) PRIMARY KEY, NumerWewnetrzny_PelnaSygnatura varchar(50) NOT NULL, DataWprowadzenia datetime NOT NULL,
-    MagazynId int NULL, Wartosc_NettoPoRabacie money NOT NULL DEFAULT 0, WartoscTowarowNetto money NOT NULL DEFAULT 0, WartoscUslugNetto money NOT NULL DEFAULT 0)
+-- documents: Typ 1 PW, 2 RW, 3 PZ, 4 WZ, 5 FS, 6 FZ, 7 MM, 9 ZD, 10 ZK; StatusDokumentuId 1 stock reserved, 2 not reserved, 0 none
+CREATE TABLE [ModelDanychContainer].[Dokumenty] (Id int IDENTITY(1,1) PRIMARY KEY, Typ int NOT NULL DEFAULT 0, NumerWewnetrzny_PelnaSygnatura varchar(50) NOT NULL,
+    DataWprowadzenia datetime NOT NULL, TerminRealizacji datetime NULL, Uwagi varchar(500) NOT NULL DEFAULT '', MagazynId int NULL, StatusDokumentuId int NOT NULL DEFAULT 0,
+    Podmiot_Id int NULL, KategoriaDokumentu_Id int NULL, Wartosc_NettoPoRabacie money NOT NULL DEFAULT 0, WartoscTowarowNetto money NOT NULL DEFAULT 0,
+    WartoscUslugNetto money NOT NULL DEFAULT 0, KosztMagazynowyUslug money NOT NULL DEFAULT 0, KosztMagazynowyTowarowWydanych money NOT NULL DEFAULT 0,
+    KosztMagazynowyTowarowPrzyjetych money NOT NULL DEFAULT 0)
 CREATE TABLE [ModelDanychContainer].[PozycjeDokumentu] (Id int IDENTITY(1,1) PRIMARY KEY, Dokument_Id int NOT NULL, AsortymentAktualnyId int NOT NULL,
     JednostkaMiaryAsId int NULL, Ilosc decimal(18, 6) NOT NULL, Cena_NettoPoRabacie money NOT NULL DEFAULT 0, Wartosc_NettoPoRabacie money NOT NULL DEFAULT 0,
-    KosztMagazynowy money NOT NULL DEFAULT 0)
+    JednostkowyKosztMagazynowy money NOT NULL DEFAULT 0, KosztMagazynowy money NOT NULL DEFAULT 0, Opis varchar(500) NULL)
 CREATE TABLE [dbo].[sl_GrupaTw] (grt_Id int NOT NULL PRIMARY KEY, grt_Nazwa varchar(50) NOT NULL)
 CREATE TABLE [dbo].[fl__Flagi] (flg_Id int IDENTITY(1,1) PRIMARY KEY, flg_IdGrupy int NOT NULL DEFAULT 0, flg_Text varchar(50) NOT NULL)
 GO
@@ -39,6 +52,7 @@ GO
 INSERT INTO [InsLauncher].[InstalledProducts] (Name, VersionMajor, VersionMinor, VersionBuild) VALUES ('Nexo', 35, 2, 0)
 INSERT INTO [ModelDanychContainer].[Podmioty] (Sygnatura_PelnaSygnatura, NazwaSkrocona, NIP, [__MdmDiscriminator__]) VALUES ('FIRMA', 'Firma Produkcyjna Sp. z o.o.', '1234563218', 'PodmiotMojaFirma')
 INSERT INTO [ModelDanychContainer].[Podmioty] (Sygnatura_PelnaSygnatura, NazwaSkrocona, NIP) VALUES ('ODBIORCA', 'Odbiorca S.A.', '5260250274')
+INSERT INTO [ModelDanychContainer].[Firmy] (Firma_Podmiot_Id, Nazwa) SELECT Id, NazwaSkrocona FROM [ModelDanychContainer].[Podmioty]
 INSERT INTO [ModelDanychContainer].[Osoby] (Imie, Nazwisko) VALUES ('Jan', 'Kowalski')
 INSERT INTO [ModelDanychContainer].[Osoby] (Imie, Nazwisko) VALUES ('Anna', 'Nowak')
 INSERT INTO [ModelDanychContainer].[Uzytkownicy] (Id, Osoba_Id, Login, Nazwa) VALUES (NEWID(), 1, 'Szef', 'Jan Kowalski')

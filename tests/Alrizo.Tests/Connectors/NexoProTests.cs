@@ -4,8 +4,7 @@ using System.IO;
 using System.Linq;
 using Alrizo.DbMagazyn;
 using Alrizo.Types;
-using InsERT.Moria.ModelDanych;
-using InsERT.Moria.Sfera;
+using Alrizo.Tests.SqlServer;
 using Xunit;
 
 namespace Alrizo.Tests.Connectors
@@ -13,55 +12,87 @@ namespace Alrizo.Tests.Connectors
     using Magazyn = Alrizo.Types.Magazyn;
 
     /// <summary>
-    /// The nexo PRO connector (051) on the stand-in of the nexo SDK (stubs/InsERT).
+    /// The nexo PRO connector (051) on the stand-in of the nexo SDK (stubs/InsERT), which keeps the company's data in
+    /// its database on the SQL Server stand-in.
     /// </summary>
     public class NexoProTests
     {
-        /// <summary>A nexo database of the stand-in and a Sfera handle with its operator logged in.</summary>
-        private static Uchwyt Polacz(BazaNexo baza)
+        /// <summary>
+        /// Logs in as the program does (Db.Login: the loader of the plug-in configuration, then UtworzKonkretnyMagazyn)
+        /// to a new nexo company database made by the README's script, from a folder holding the nexo libraries'
+        /// configuration (magazynBiblioteki, as the libraries' loader leaves it).
+        /// </summary>
+        private static Magazyn Zaloguj(string baza)
         {
-            var operatorNexo = baza.DodajUzytkownika("Szef", "tajne");
-            var sfera = new MenedzerPolaczen { DostepDoUI = false }
-                .Polacz(DanePolaczenia.Jawne("localhost", baza.Nazwa, true, "", "", false, null, null, null, null, null, null), ProductId.Subiekt);
-            Assert.True(sfera.ZalogujOperatora(operatorNexo.Guid, "tajne"));
-            return sfera;
+            string katalog = Path.Combine(Path.GetTempPath(), "alrizo-nexo-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(katalog, Alrizo.Nexo.Magazyn.MagazynLoader._katalogDlaBibliotekNexo));
+            File.WriteAllText(Path.Combine(katalog, Alrizo.Nexo.Magazyn.MagazynLoader._katalogDlaBibliotekNexo,
+                Alrizo.Nexo.Magazyn.Logika.LadowanieBibliotekSerwis.NazwaPlikuKonfiguracji), "<configuration />");
+            string poprzedni = Directory.GetCurrentDirectory();
+            Directory.SetCurrentDirectory(katalog);
+            try
+            {
+                var loader = new Alrizo.Nexo.Magazyn.MagazynLoader();
+                var magazyn = new Magazyn();
+                Assert.True(loader.ZalogujDoMagazynu(magazyn, baza, "Alrizo", SerwerSql.Polaczenie("Alrizo"), "Szef", "", "alrizo", "alrizo", false, SerwerSql.Serwer));
+                magazyn.KonkretnyMagazyn = loader.UtworzKonkretnyMagazyn(magazyn);
+                return magazyn;
+            }
+            finally
+            {
+                Directory.SetCurrentDirectory(poprzedni);
+            }
         }
 
-        [Fact]
-        public void ConnectorListsTheGoodsOfNexo()
+        private static string NowaFirma()
         {
-            var baza = DaneNexo.Baza("localhost", "NexoTowary");
-            baza.DodajAsortyment("SRUBA-M8", "Śruba M8", 0.40m);
-            baza.DodajAsortyment("PODKLADKA", "Podkładka 8 mm", 0.05m);
-            baza.DodajAsortyment("STARY", "Wycofany", 1m).IsInRecycleBin = true;
-            var magazyn = new NexoMagazyn { Sfera = Polacz(baza) };
-
-            var towary = magazyn.PobierzTowary().Towary.ToList();
-
-            Assert.Equal(new[] { "PODKLADKA", "SRUBA-M8" }, towary.Select(t => t.Kod).OrderBy(k => k));
-            Assert.Equal("szt.", towary.Single(t => t.Kod == "SRUBA-M8").Jednostka);
+            string baza = SerwerSql.NowaBaza("FirmaNexoPro");
+            Alrizo.Tests.Companies.FirmaSql.Wykonaj(baza, "firma-nexo.sql");
+            return baza;
         }
 
+        /// <summary>The connector logs in to its company database and reads its goods (SDK) and stocks (its SQL).</summary>
         [Fact]
-        public void IssueDocumentAppearsInNexoWithItsLines()
+        public void LoaderLogsInAndReadsGoodsAndStocksOfTheCompanyDatabase()
         {
-            var baza = DaneNexo.Baza("localhost", "NexoRw");
-            var mag = baza.DodajMagazyn("MAG", "Magazyn główny");
-            var blacha = baza.DodajAsortyment("BLACHA-2", "Blacha 2 mm", 25m);
-            var magazyn = new Magazyn { KonkretnyMagazyn = new NexoMagazyn { Sfera = Polacz(baza) } };
+            var magazyn = Zaloguj(NowaFirma());
 
-            var pozycje = new[] { new ZawDok { TowId = blacha.Id, Kod = "BLACHA-2", Jm = "szt.", Opis = "", Ilosc = 3m } };
-            magazyn.PutDok("RW", "", new List<int>(), mag.Id, ref pozycje, "Zlecenie 9/2026", out int idDok, out string nrDok,
+            ((NexoMagazyn)magazyn.KonkretnyMagazyn).FillTowary();
+            magazyn.FillMagazyny();
+            var towary = magazyn.KonkretnyMagazyn.DsMagazyn.Towary;
+            int blacha = towary.Single(t => t.Kod == "BLACHA-2").ID;
+            var stany = magazyn.PobierzStanyMagazynoweDlaTowarow(new[] { 1, 2 }, new[] { blacha });
+
+            Assert.Equal("Szef", magazyn.Operator);
+            Assert.Equal(SystemMagazynowy.Nexo, magazyn.MagSysName);
+            Assert.Equal(new[] { "BLACHA-2", "SRUBA-M8", "SZAFKA" }, towary.Select(t => t.Kod).OrderBy(k => k));
+            Assert.Equal("kg", towary.Single(t => t.ID == blacha).Jednostka);
+            Assert.Equal(new[] { "MAG", "PRD" }, magazyn.KonkretnyMagazyn.DsMagazyn.Magazyny.Select(m => m.Symbol.Trim()));
+            Assert.Equal(new[] { 200m, 30m }, stany.OrderBy(s => s.IdMagazynu).Select(s => s.Stan));
+        }
+
+        /// <summary>An issue written through the SDK is in the company database: the connector's SQL reads its lines and the stock it took.</summary>
+        [Fact]
+        public void IssueDocumentIsInTheCompanyDatabaseWithItsLinesAndStock()
+        {
+            string baza = NowaFirma();
+            var magazyn = Zaloguj(baza);
+            int blacha = Convert.ToInt32(SerwerSql.Wykonaj(baza, "SELECT Id FROM [ModelDanychContainer].[Asortymenty] WHERE Symbol = 'BLACHA-2'"));
+            int mag = Convert.ToInt32(SerwerSql.Wykonaj(baza, "SELECT Id FROM [ModelDanychContainer].[Magazyny] WHERE Symbol = 'MAG'"));
+
+            var pozycje = new[] { new ZawDok { TowId = blacha, Kod = "BLACHA-2", Jm = "kg", Opis = "", Ilosc = 3m } };
+            magazyn.PutDok("RW", "", new List<int>(), mag, ref pozycje, "Zlecenie 9/2026", out int idDok, out string nrDok,
                 out decimal wartosc, out decimal koszt, "", 0, true, null, false, false, null);
 
-            var dokument = baza.Dokumenty.Single();
-            Assert.Equal(idDok, dokument.Id);
-            Assert.Equal(nrDok, dokument.NumerWewnetrzny.PelnaSygnatura);
-            Assert.Equal(mag.Id, dokument.MagazynId);
-            Assert.Equal("Zlecenie 9/2026", dokument.Uwagi);
-            var linia = dokument.Pozycje.Single();
-            Assert.Equal(blacha.Id, linia.AsortymentAktualnyId);
+            Assert.Equal(idDok, magazyn.KonkretnyMagazyn.GetDokId(nrDok));
+            Assert.Equal(mag, magazyn.KonkretnyMagazyn.GetDokMagId(idDok, nrDok));
+            Assert.True(magazyn.KonkretnyMagazyn.GetDokZaw(idDok, nrDok, out ZawDok[] linie));
+            var linia = Assert.Single(linie);
+            Assert.Equal(blacha, linia.TowId);
             Assert.Equal(3m, linia.Ilosc);
+            Assert.Equal(75m, magazyn.KonkretnyMagazyn.GetDokKoszt(idDok, nrDok));
+            magazyn.GetStan(mag, blacha, out decimal stan, out _);
+            Assert.Equal(197m, stan);
         }
 
         [Fact]
