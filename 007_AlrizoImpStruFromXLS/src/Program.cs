@@ -22,12 +22,14 @@ internal static class Program
         Application.EnableVisualStyles();
         Application.SetCompatibleTextRenderingDefault(false);
         // The import works through Db.Mag and XPO's default session: open them as the desktop program does
-        // (the warehouse module comes from the plug-in configuration; a failure ends with its message).
+        // (the warehouse module comes from the plug-in configuration; a failure ends with its message), then refresh the
+        // program's goods view from the warehouse system, where the import looks its codes up.
         try
         {
             Db.Init(0, false, true);
             new Alrizo.PluginManagement.Services.IocSystemConfigurationService().ConfigureObjectFactory("Alrizo");
             if (!Db.Login(false, System.Configuration.ConfigurationManager.AppSettings["operatorNazwa"], System.Configuration.ConfigurationManager.AppSettings["operatorHaslo"])) return;
+            Db.CheckTow();
         }
         catch (Exception ex)
         {
