@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -7,12 +6,11 @@ using System.Reflection;
 using System.Threading;
 using Alrizo.Baza;
 using Alrizo.Baza.Tabele;
-using Alrizo.Types;
-using Alrizo.ImpStruFromXLS;
+using Alrizo.DbMagazyn;
+using Alrizo.Tests.Companies;
+using Alrizo.Tests.SqlServer;
 using AppTools;
 using DevExpress.Xpo;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
 using Xunit;
@@ -23,94 +21,73 @@ namespace Alrizo.Tests.Tools
     using MainForm = Alrizo.ImpStruFromXLS.MainForm;
 
     /// <summary>
-    /// The import of product structures from a workbook (007): the workbook read through the Excel stand-in, a warehouse
-    /// system of the test behind Db.Mag, XPO in memory.
+    /// The import of product structures from a workbook (007) as its program runs it: the Subiekt GT connector logged in
+    /// to a company database made by the README's scripts, a new program database on the SQL Server stand-in, the
+    /// program's goods view refreshed from the warehouse, the workbook read through the Excel stand-in.
     /// </summary>
     public class ImpStruFromXlsTests : IDisposable
     {
-        // the warehouse system of the test stands behind Db.Mag only while the test runs
+        // Db.Mag, the data layer and XPO's default session of the test stand only while the test runs
         readonly Magazyn poprzedniMagazyn = Db.Mag;
+        readonly IDataLayer poprzedniaWarstwa = XpoDefault.DataLayer;
+        static readonly FieldInfo sesjaDomyslna = typeof(Session).GetField("defaultSession", BindingFlags.NonPublic | BindingFlags.Static);
+        readonly object poprzedniaSesja = sesjaDomyslna.GetValue(null);
 
-        public void Dispose() { typeof(Db).GetProperty("Mag").SetValue(null, poprzedniMagazyn); }
-
-        /// <summary>
-        /// The warehouse system of the test: items by code; every other call answers empty.
-        /// </summary>
-        private class MagazynTestowy : RealProxy
+        public void Dispose()
         {
-            public readonly Dictionary<string, int> Towary = new Dictionary<string, int>();
-            public readonly DatasetMagazyn Ds = new DatasetMagazyn();
-
-            public MagazynTestowy() : base(typeof(IMagazyn)) { }
-
-            public override IMessage Invoke(IMessage msg)
-            {
-                var wywolanie = (IMethodCallMessage)msg;
-                var metoda = (MethodInfo)wywolanie.MethodBase;
-                object wynik = null;
-                if (metoda.Name == "GetTowByKod")
-                    wynik = Towary.TryGetValue((string)wywolanie.InArgs[0], out int id) ? id : 0;
-                else if (metoda.Name == "get_DsMagazyn")
-                    wynik = Ds;
-                else if (metoda.ReturnType == typeof(string))
-                    wynik = "";
-                else if (metoda.ReturnType.IsValueType && metoda.ReturnType != typeof(void))
-                    wynik = Activator.CreateInstance(metoda.ReturnType);
-                return new ReturnMessage(wynik, null, 0, wywolanie.LogicalCallContext, wywolanie);
-            }
+            typeof(Db).GetProperty("Mag").SetValue(null, poprzedniMagazyn);
+            XpoDefault.DataLayer = poprzedniaWarstwa;
+            sesjaDomyslna.SetValue(null, poprzedniaSesja);
         }
 
         /// <summary>
-        /// An item of the warehouse system with its record in the view of items and its production record.
+        /// Sheet 2: product (A), its department (B), semi-product (C), its quantity (D), the semi-product's department
+        /// (E), packaging (F) and packaging count (G); row 1 from column J names further components, their quantities below.
         /// </summary>
-        private static XpoTowary Towar(MagazynTestowy mag, string kod)
-        {
-            int id = mag.Towary.Count + 1;
-            mag.Towary[kod] = id;
-            var towar = new XpoTowary(Session.DefaultSession) { TowId = id };
-            towar.Save();
-            var widok = new XpoTowView(Session.DefaultSession) { TowId = id, Kod = kod, Nazwa = kod, Towar = towar };
-            widok.Save();
-            towar.TowarWidok = widok;
-            towar.Save();
-            return towar;
-        }
-
         private static string Skoroszyt()
         {
             IWorkbook wb = new XSSFWorkbook();
             wb.CreateSheet("opis");
             ISheet sheet = wb.CreateSheet("struktury");
-            sheet.CreateRow(0).CreateCell(9).SetCellValue("KLEJ");
-            IRow row = sheet.CreateRow(1);
-            row.CreateCell(0).SetCellValue("WYROB");
-            row.CreateCell(1).SetCellValue("MONTAZ");
-            row.CreateCell(2).SetCellValue("POLPROD");
-            row.CreateCell(3).SetCellValue(2);
-            row.CreateCell(4).SetCellValue("PRASA");
-            row.CreateCell(5).SetCellValue("KARTON");
-            row.CreateCell(6).SetCellValue(1);
-            row.CreateCell(9).SetCellValue(3);
-            string plik = Path.Combine(Path.GetTempPath(), "struktury" + System.Guid.NewGuid().ToString("N") + ".xlsx");
+            sheet.CreateRow(0).CreateCell(9).SetCellValue("SRUBA-M8");
+            object[][] wiersze =
+            {
+                new object[] { "FARBA", "LAKIERNIA", "BLACHA-2", 1, "CIECIE", "SRUBA-M8", 1, null, null, null },
+                new object[] { "SZAFKA", "MONTAZ", "FARBA", 0.5, "LAKIERNIA", "SRUBA-M8", 2, null, null, 8 },
+            };
+            for (int r = 0; r < wiersze.Length; r++)
+            {
+                IRow row = sheet.CreateRow(r + 1);
+                for (int c = 0; c < wiersze[r].Length; c++)
+                {
+                    if (wiersze[r][c] is string tekst)
+                        row.CreateCell(c).SetCellValue(tekst);
+                    else if (wiersze[r][c] != null)
+                        row.CreateCell(c).SetCellValue(Convert.ToDouble(wiersze[r][c]));
+                }
+            }
+            string plik = Path.Combine(Path.GetTempPath(), "struktury" + Guid.NewGuid().ToString("N") + ".xlsx");
             using (var fs = File.Create(plik)) wb.Write(fs);
             return plik;
         }
 
         [Fact]
-        public void ImportOfAWorkbookAddsProductsAndComponents()
+        public void ImportOfAWorkbookSavesStructuresOfTheCompanysGoods()
         {
-            var dane = new MagazynTestowy();
-            dane.Ds.Magazyny.Rows.Add(1, "MAG", "Magazyn główny");
-            typeof(Db).GetProperty("Mag").SetValue(null, new Magazyn { KonkretnyMagazyn = (IMagazyn)dane.GetTransparentProxy() });
-
-            Towar(dane, "WYROB");
-            XpoTowary polprodukt = Towar(dane, "POLPROD");
-            Towar(dane, "KARTON");
-            Towar(dane, "KLEJ");
-            XpoTowary stal = Towar(dane, "STAL");
-            var wariantPolproduktu = new XpoWarianty(Session.DefaultSession) { Nazwa = "A", Produkt = polprodukt };
-            wariantPolproduktu.Save();
-            wariantPolproduktu.AddSklad(stal, null, 5m, 5m, null, 0m);
+            string firma = FirmaSql.Utworz("FirmaImp", true);
+            string bazaProgramu = SerwerSql.NowaBaza("AlrizoImp");
+            XpoDefault.DataLayer = XpoDefault.GetDataLayer(DevExpress.Xpo.DB.MSSqlConnectionProvider.GetConnectionString(SerwerSql.Serwer, "alrizo", "alrizo", bazaProgramu) + ";Enlist=false",
+                DevExpress.Xpo.DB.AutoCreateOption.DatabaseAndSchema);
+            sesjaDomyslna.SetValue(null, new Session(XpoDefault.DataLayer));
+            // the program reads its database first (the plug-in configuration), which makes the tables of a new one
+            Assert.Empty(Session.DefaultSession.Query<XpoTowView>().ToList());
+            var loader = new SubiektMagazynLoader();
+            var magazyn = new Magazyn();
+            Assert.True(loader.ZalogujDoMagazynu(magazyn, firma, bazaProgramu, SerwerSql.Polaczenie(bazaProgramu), "Szef", "", "alrizo", "alrizo", false, SerwerSql.Serwer));
+            magazyn.KonkretnyMagazyn = loader.UtworzKonkretnyMagazyn(magazyn);
+            typeof(Db).GetProperty("Mag").SetValue(null, magazyn);
+            // what the program does after login
+            Db.CheckTow();
 
             var form = new MainForm();
             typeof(MainForm).GetField("impFile", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, Skoroszyt());
@@ -129,15 +106,17 @@ namespace Alrizo.Tests.Tools
                 form.Dispose();
             }
 
-            var warianty = Session.DefaultSession.Query<XpoWarianty>().Where(w => w.Produkt != null && w.Produkt.Kod == "WYROB").ToList();
-            var zero = warianty.Single(w => w.Nazwa == "zero").Skladniki.Cast<XpoSkladniki>().ToDictionary(s => s.Skladnik.Kod, s => s.Ilosc);
-            var jeden = warianty.Single(w => w.Nazwa == "jeden").Skladniki.Cast<XpoSkladniki>().ToDictionary(s => s.Skladnik.Kod, s => s.Ilosc);
-            Assert.Equal(2m, zero["POLPROD"]);
-            Assert.Equal(3m, zero["KLEJ"]);
-            Assert.Equal(1m, zero["KARTON"]);
-            Assert.Equal(5m, jeden["STAL"]);
-            Assert.Equal(3m, jeden["KLEJ"]);
-            Assert.Equal(1m, jeden["KARTON"]);
+            using (var sesja = new Session(XpoDefault.DataLayer))
+            {
+                var warianty = sesja.Query<XpoWarianty>().ToList().Where(w => w.Produkt?.Kod == "SZAFKA").ToList();
+                var zero = warianty.Single(w => w.Nazwa == "zero").Skladniki.Cast<XpoSkladniki>().Select(s => s.Skladnik.Kod + " " + s.Ilosc.ToString("0.##", CultureInfo.InvariantCulture)).OrderBy(s => s);
+                var jeden = warianty.Single(w => w.Nazwa == "jeden").Skladniki.Cast<XpoSkladniki>().Select(s => s.Skladnik.Kod + " " + s.Ilosc.ToString("0.##", CultureInfo.InvariantCulture)).OrderBy(s => s);
+                // FARBA: 0.5 per package of 2; SRUBA-M8: 8 per package of 2, and 1 as the package itself
+                Assert.Equal(new[] { "FARBA 1", "SRUBA-M8 1", "SRUBA-M8 16" }, zero.ToArray());
+                // 'jeden' takes FARBA's own components (its first variant, empty) and the same SRUBA-M8
+                Assert.Equal(new[] { "SRUBA-M8 1", "SRUBA-M8 16" }, jeden.ToArray());
+                Assert.Equal("MONTAZ", warianty.First().Produkt.Wydzial.Symbol);
+            }
         }
     }
 }
