@@ -1,6 +1,7 @@
 using System;
 using System.Data.SqlClient;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Alrizo.Tests.SqlServer;
 using InsERT;
@@ -47,6 +48,20 @@ namespace Alrizo.Tests.Companies
                         polecenie.ExecuteNonQuery();
                 }
             }
+        }
+
+        /// <summary>
+        /// A new program database with the tables that XPO gives the program's classes (among them its goods view,
+        /// which the connectors fill); its name.
+        /// </summary>
+        public static string BazaProgramu(string przedrostek)
+        {
+            string baza = SerwerSql.NowaBaza(przedrostek);
+            var warstwa = DevExpress.Xpo.XpoDefault.GetDataLayer(DevExpress.Xpo.DB.MSSqlConnectionProvider.GetConnectionString(SerwerSql.Serwer, "alrizo", "alrizo", baza)
+                + ";Enlist=false", DevExpress.Xpo.DB.AutoCreateOption.DatabaseAndSchema);
+            using (var sesja = new DevExpress.Xpo.Session(warstwa))
+                sesja.Query<Alrizo.Baza.Tabele.XpoTowView>().ToList();
+            return baza;
         }
 
         /// <summary>The company database as the automation objects open it (the tests' SQL login).</summary>

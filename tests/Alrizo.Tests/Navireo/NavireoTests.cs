@@ -42,10 +42,10 @@ namespace Alrizo.Tests.Navireo
             return nav;
         }
 
-        /// <summary>The connector on a session, with the document categories it has loaded.</summary>
+        /// <summary>The connector on a session and a program database, with the document categories it has loaded.</summary>
         private static NavireoMagazyn Polacz(string nazwa)
         {
-            var magazyn = new NavireoMagazyn { nav = Sesja(nazwa) };
+            var magazyn = new NavireoMagazyn { nav = Sesja(nazwa), SqlBaza = nazwa, AppConnStr = SerwerSql.Polaczenie(FirmaSql.BazaProgramu("AlrizoNav")) };
             magazyn.DsMagazyn.Kategorie.AddKategorieRow(3, "Produkcja", "");
             return magazyn;
         }

@@ -209,7 +209,10 @@ namespace Alrizo.DbMagazyn
 
         #region Towary
 
-        /// <summary>Odświeża towary Navireo w DsMagazyn: karty towarów (rodzaj 1), bez usuniętych.</summary>
+        /// <summary>
+        /// Odświeża towary Navireo w DsMagazyn (karty towarów, rodzaj 1, bez usuniętych) i w widoku towarów programu
+        /// (xpoTowView), tak jak Subiekt GT na tej samej bazie.
+        /// </summary>
         public void UpdateTowary(bool argCzyUsuwac)
         {
             czekaj(true);
@@ -234,6 +237,7 @@ namespace Alrizo.DbMagazyn
                 dr.Typ = "M";
                 DsMagazyn.Towary.AddTowaryRow(dr);
             }
+            zapytaniaGT.aktualizujWidokTowarow(argCzyUsuwac);
         }
 
         public void AddTowar(ref TowRow argRow)
@@ -263,6 +267,7 @@ namespace Alrizo.DbMagazyn
             }
             towar.Zapisz();
             argRow.Id = (int)towar.Identyfikator;
+            zapytaniaGT.aktualizujWidokTowarow(false);
             towar.Zamknij();
         }
 

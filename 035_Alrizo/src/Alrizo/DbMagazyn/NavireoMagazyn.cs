@@ -135,6 +135,7 @@ namespace Alrizo.DbMagazyn
 							argTowId);
 						break;
                                         
+					case PoleTowaruEnum.StanMin:
 					case PoleTowaruEnum.NajwiekszaMozliwaIlosc:
 						comm.CommandText =
 							string.Format(@"
@@ -188,6 +189,7 @@ SELECT @Cena
 					)
 				{
 					if (argPole == PoleTowaruEnum.Cena
+						|| argPole == PoleTowaruEnum.StanMin
 						|| argPole == PoleTowaruEnum.NajwiekszaMozliwaIlosc
 						|| argPole == PoleTowaruEnum.CzasWysylki
 						)

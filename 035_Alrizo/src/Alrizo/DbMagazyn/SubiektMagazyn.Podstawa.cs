@@ -198,7 +198,8 @@ namespace Alrizo.DbMagazyn
             aktualizujWidokTowarow(argCzyUsuwac);
         }
 
-        private void aktualizujWidokTowarow(bool oznaczUsuniete)
+        /// <summary>Widok towarów programu z tabeli towarów bazy GT (także dla Navireo, które pracuje na tej bazie).</summary>
+        internal void aktualizujWidokTowarow(bool oznaczUsuniete)
         {
             string baza = sqlBaza.Trim().Replace("]", "]]");
             using (SqlConnection conn = new SqlConnection(AppConnStr))
