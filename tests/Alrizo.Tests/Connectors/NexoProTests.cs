@@ -58,7 +58,11 @@ namespace Alrizo.Tests.Connectors
             var magazyn = Zaloguj(NowaFirma());
 
             ((NexoMagazyn)magazyn.KonkretnyMagazyn).FillTowary();
+            // what the program reads after login (Db.InitData), and the contractors
             magazyn.FillMagazyny();
+            magazyn.FillKategorie();
+            magazyn.FillPracownicy();
+            magazyn.KonkretnyMagazyn.FillKontrahenci();
             var towary = magazyn.KonkretnyMagazyn.DsMagazyn.Towary;
             int blacha = towary.Single(t => t.Kod == "BLACHA-2").ID;
             var stany = magazyn.PobierzStanyMagazynoweDlaTowarow(new[] { 1, 2 }, new[] { blacha });
@@ -69,6 +73,8 @@ namespace Alrizo.Tests.Connectors
             Assert.Equal("kg", towary.Single(t => t.ID == blacha).Jednostka);
             Assert.Equal(new[] { "MAG", "PRD" }, magazyn.KonkretnyMagazyn.DsMagazyn.Magazyny.Select(m => m.Symbol.Trim()));
             Assert.Equal(new[] { 200m, 30m }, stany.OrderBy(s => s.IdMagazynu).Select(s => s.Stan));
+            Assert.Equal("Jan Kowalski", magazyn.KonkretnyMagazyn.DsMagazyn.Pracownicy.Single().ImieNazwisko);
+            Assert.Equal(new[] { "Firma Produkcyjna Sp. z o.o.", "Odbiorca S.A." }, magazyn.KonkretnyMagazyn.DsMagazyn.Kontrahenci.Select(k => k.Nazwa).OrderBy(n => n));
         }
 
         /// <summary>An issue written through the SDK is in the company database: the connector's SQL reads its lines and the stock it took.</summary>
