@@ -35,7 +35,7 @@ namespace InsERT.Mox.ObiektyBiznesowe
         void WypiszBledy(bool zWyjatkiem = false, object okno = null);
     }
 
-    /// <summary>Data of a collection over a list of the in-memory database.</summary>
+    /// <summary>Data of a collection over a list that the company database gives.</summary>
     public class DaneListy<T> : IDane<T>
     {
         private readonly Func<IEnumerable<T>> zrodlo;
