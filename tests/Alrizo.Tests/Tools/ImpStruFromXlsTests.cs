@@ -32,11 +32,13 @@ namespace Alrizo.Tests.Tools
         readonly IDataLayer poprzedniaWarstwa = XpoDefault.DataLayer;
         static readonly FieldInfo sesjaDomyslna = typeof(Session).GetField("defaultSession", BindingFlags.NonPublic | BindingFlags.Static);
         readonly object poprzedniaSesja = sesjaDomyslna.GetValue(null);
+        readonly Session poprzedniaSesjaXpo = XpoDefault.Session;
 
         public void Dispose()
         {
             typeof(Db).GetProperty("Mag").SetValue(null, poprzedniMagazyn);
             XpoDefault.DataLayer = poprzedniaWarstwa;
+            XpoDefault.Session = poprzedniaSesjaXpo;
             sesjaDomyslna.SetValue(null, poprzedniaSesja);
         }
 
@@ -78,6 +80,7 @@ namespace Alrizo.Tests.Tools
             string bazaProgramu = SerwerSql.NowaBaza("AlrizoImp");
             XpoDefault.DataLayer = XpoDefault.GetDataLayer(DevExpress.Xpo.DB.MSSqlConnectionProvider.GetConnectionString(SerwerSql.Serwer, "alrizo", "alrizo", bazaProgramu) + ";Enlist=false",
                 DevExpress.Xpo.DB.AutoCreateOption.DatabaseAndSchema);
+            XpoDefault.Session = null;
             sesjaDomyslna.SetValue(null, new Session(XpoDefault.DataLayer));
             // the program reads its database first (the plug-in configuration), which makes the tables of a new one
             Assert.Empty(Session.DefaultSession.Query<XpoTowView>().ToList());
