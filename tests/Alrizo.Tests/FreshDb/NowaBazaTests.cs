@@ -71,6 +71,13 @@ namespace Alrizo.Tests.FreshDb
                     okno.AcceptButton?.PerformClick();
             };
             pytania.Start();
+            // Mono's WindowsFormsSynchronizationContext posts through one control made on the thread that first used it;
+            // the update's progress window (a BackgroundWorker's completion) must come back to this one, the program's
+            // window thread
+            var kontrolka = typeof(System.Windows.Forms.WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.Static | BindingFlags.NonPublic);
+            var watekOkien = new System.Windows.Forms.Control();
+            watekOkien.CreateControl();
+            kontrolka.SetValue(null, watekOkien);
             try
             {
                 Db.Init(1011139, false, false);
