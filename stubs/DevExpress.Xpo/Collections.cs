@@ -249,6 +249,8 @@ namespace DevExpress.Xpo
             var type = listAccessors != null && listAccessors.Length > 0 ? listAccessors[listAccessors.Length - 1].PropertyType : ObjectType;
             if (type == null) return new PropertyDescriptorCollection(new PropertyDescriptor[0]);
             var props = TypeDescriptor.GetProperties(type);
+            if (listAccessors == null || listAccessors.Length == 0)
+                props = new PropertyDescriptorCollection(props.Cast<PropertyDescriptor>().Concat(XPCustomMemberDescriptor.Of(ObjectClassInfo)).ToArray());
             if (string.IsNullOrEmpty(DisplayableProperties)) return props;
             var names = DisplayableProperties.Split(';');
             return new PropertyDescriptorCollection(props.Cast<PropertyDescriptor>().Where(p => names.Contains(p.Name)).ToArray());

@@ -397,6 +397,27 @@ namespace DevExpress.Xpo.Metadata
         public override void SetValue(object theObject, object theValue) { ((PersistentBase)theObject).SetStoredValue(name, theValue); }
     }
 
+    /// <summary>A run-time member as a property of its objects, for data binding (grids read rows through it).</summary>
+    sealed class XPCustomMemberDescriptor : System.ComponentModel.PropertyDescriptor
+    {
+        readonly XPMemberInfo member;
+        public XPCustomMemberDescriptor(XPMemberInfo member) : base(member.Name, null) { this.member = member; }
+        public override Type ComponentType => member.Owner.ClassType;
+        public override bool IsReadOnly => false;
+        public override Type PropertyType => member.MemberType;
+        public override bool CanResetValue(object component) { return false; }
+        public override object GetValue(object component) { return member.GetValue(component); }
+        public override void ResetValue(object component) { }
+        public override void SetValue(object component, object value) { member.SetValue(component, value); }
+        public override bool ShouldSerializeValue(object component) { return false; }
+
+        /// <summary>The run-time members of a class info.</summary>
+        internal static IEnumerable<System.ComponentModel.PropertyDescriptor> Of(XPClassInfo ci)
+        {
+            return ci == null ? new System.ComponentModel.PropertyDescriptor[0] : ci.Members.OfType<XPCustomMemberInfo>().Select(m => (System.ComponentModel.PropertyDescriptor)new XPCustomMemberDescriptor(m)).ToList();
+        }
+    }
+
     static class MemberValue
     {
         public static object Coerce(object value, Type target)

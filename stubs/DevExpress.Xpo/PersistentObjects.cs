@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
 using DevExpress.Data.Filtering;
 using DevExpress.Data.Filtering.Helpers;
 using DevExpress.Xpo.Metadata;
@@ -293,8 +294,23 @@ namespace DevExpress.Xpo.Metadata.Helpers
 {
     /// <summary>An object of a class info made at run time: its members are XPCustomMemberInfo values.</summary>
     [NonPersistent]
-    public class XPDataTableObject : XPBaseObject
+    public class XPDataTableObject : XPBaseObject, ICustomTypeDescriptor
     {
         public XPDataTableObject(Session session, XPClassInfo classInfo) : base(session, classInfo) { }
+
+        PropertyDescriptorCollection Props => new PropertyDescriptorCollection(TypeDescriptor.GetProperties(this, true).Cast<PropertyDescriptor>()
+            .Concat(XPCustomMemberDescriptor.Of(ClassInfo)).ToArray());
+        AttributeCollection ICustomTypeDescriptor.GetAttributes() { return TypeDescriptor.GetAttributes(this, true); }
+        string ICustomTypeDescriptor.GetClassName() { return ClassInfo.FullName; }
+        string ICustomTypeDescriptor.GetComponentName() { return null; }
+        TypeConverter ICustomTypeDescriptor.GetConverter() { return null; }
+        EventDescriptor ICustomTypeDescriptor.GetDefaultEvent() { return null; }
+        PropertyDescriptor ICustomTypeDescriptor.GetDefaultProperty() { return null; }
+        object ICustomTypeDescriptor.GetEditor(Type editorBaseType) { return null; }
+        EventDescriptorCollection ICustomTypeDescriptor.GetEvents() { return EventDescriptorCollection.Empty; }
+        EventDescriptorCollection ICustomTypeDescriptor.GetEvents(Attribute[] attributes) { return EventDescriptorCollection.Empty; }
+        PropertyDescriptorCollection ICustomTypeDescriptor.GetProperties() { return Props; }
+        PropertyDescriptorCollection ICustomTypeDescriptor.GetProperties(Attribute[] attributes) { return Props; }
+        object ICustomTypeDescriptor.GetPropertyOwner(PropertyDescriptor pd) { return this; }
     }
 }

@@ -195,7 +195,7 @@ namespace DevExpress.XtraGrid
             {
                 bool check = c.ColumnEdit is BaseRepositoryItemCheckEdit || (c.ColumnEdit == null && (c.ColumnType == typeof(bool) || c.ColumnType == typeof(bool?)));
                 DataGridViewColumn col = check ? new DataGridViewCheckBoxColumn() : (DataGridViewColumn)new DataGridViewTextBoxColumn();
-                col.HeaderText = c.Caption; col.Name = c.Name ?? c.FieldName; col.Tag = c; col.Width = Math.Max(c.Width, 20);
+                col.HeaderText = c.Caption; col.Name = c.Name ?? c.FieldName; col.Tag = c; col.Width = Math.Max(c.Width, 20); col.MinimumWidth = Math.Max(c.MinWidth, 2);
                 col.SortMode = DataGridViewColumnSortMode.Programmatic;
                 col.Frozen = c.Fixed == FixedStyle.Left;
                 col.ReadOnly = !c.OptionsColumn.AllowEdit || c.OptionsColumn.ReadOnly;

@@ -150,8 +150,33 @@ namespace Alrizo.Baza
 
             magazyn.KonkretnyMagazyn = loader.UtworzKonkretnyMagazyn(magazyn);
             Mag = magazyn;
+            DopiszOperatora(Mag.Operator);
             Upraw = AuthorizationClass.GetAuthorization(Mag.Operator, Sesja);
             return true;
+        }
+
+        /// <summary>
+        /// Operator systemu magazynowego logujący się po raz pierwszy dostaje wiersz w xpoOperator;
+        /// w bazie bez ról pierwszy z nich dostaje rolę administratora (Oid 1, którą
+        /// AuthorizationClass uznaje za administratora).
+        /// </summary>
+        private static void DopiszOperatora(string argOperator)
+        {
+            using (var s = FabrykaSesjiXpo.PobierzNowaSesje())
+            {
+                var oper = s.FindObject<XpoOperator>(new BinaryOperator("Nazwa", argOperator));
+                if (oper != null && oper.Rola != null)
+                    return;
+                if (oper == null)
+                    oper = new XpoOperator(s) { Nazwa = argOperator };
+                if (s.FindObject<XpoRole>(null) == null)
+                {
+                    var administrator = new XpoRole(s) { Nazwa = "Administrator" };
+                    administrator.Save();
+                    oper.Rola = administrator;
+                }
+                oper.Save();
+            }
         }
 
         /// <summary>

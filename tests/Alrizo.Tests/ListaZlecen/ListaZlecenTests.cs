@@ -1,0 +1,193 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using AppTools;
+using Alrizo.Baza;
+using Alrizo.Baza.Core;
+using Alrizo.Baza.Tabele;
+using Alrizo.DbMagazyn;
+using Alrizo.Tests.Companies;
+using Alrizo.Tests.SqlServer;
+using Alrizo.Types;
+using Alrizo.Types.Fabryka.FabrykaObiektow;
+using DevExpress.Xpo;
+using DevExpress.XtraBars;
+using Xunit;
+
+namespace Alrizo.Tests.ListaZlecen
+{
+    /// <summary>
+    /// The order list (A3-A16) opened from the main window's menu Zlecenia, on a new program database started as the
+    /// program starts (Db.Init, Db.Login through the Subiekt GT connector on a company database made by the README's
+    /// scripts, Db.Open).
+    /// </summary>
+    [Collection("OknaProgramu")]
+    public class ListaZlecenTests
+    {
+        class Kontener : IKontenerObiektow
+        {
+            readonly IMagazynLoader loader = new SubiektMagazynLoader();
+            public object ResolveInstance(Type type) { return type == typeof(IMagazynLoader) ? loader : null; }
+            public T ResolveInstance<T>() { return (T)ResolveInstance(typeof(T)); }
+            public object ResolveNamedInstance(Type type, string name) { return ResolveInstance(type); }
+            public T ResolveNamedInstance<T>(string name) { return ResolveInstance<T>(); }
+            public IEnumerable<T> ResolveAllInstances<T>() { return new[] { ResolveInstance<T>() }.Where(o => o != null); }
+        }
+
+        static void UstawKonfiguracje(string bazaProgramu, string firma)
+        {
+            var polaczenia = ConfigurationManager.ConnectionStrings;
+            var pole = typeof(ConfigurationElementCollection).BaseType.GetFields(BindingFlags.Instance | BindingFlags.NonPublic)
+                .First(f => f.FieldType == typeof(bool) && f.Name.ToLowerInvariant().Contains("readonly"));
+            pole.SetValue(polaczenia, false);
+            polaczenia.Remove(Db.NazwaPolaczenia);
+            polaczenia.Add(new ConnectionStringSettings(Db.NazwaPolaczenia, SerwerSql.Polaczenie(bazaProgramu), "System.Data.SqlClient"));
+            var system = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            var konfiguracja = (System.Configuration.Configuration)system.GetType().GetProperty("Configuration", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(system);
+            konfiguracja.AppSettings.Settings.Remove("NazwaMagazynu");
+            konfiguracja.AppSettings.Settings.Add("NazwaMagazynu", firma);
+        }
+
+        /// <summary>
+        /// Starts the program's database as App.Start does on a new program database; the dialogs that open while
+        /// <paramref name="akcja"/> runs are handed to <paramref name="okna"/> (a timer on the message loop).
+        /// </summary>
+        static void NaNowejBazie(Action<string, string> akcja, Func<Form, bool> okna)
+        {
+            string firma = FirmaSql.Utworz("FirmaZlec", true);
+            string bazaProgramu = SerwerSql.NowaBaza("AlrizoZlec");
+            var poprzedniaWarstwa = XpoDefault.DataLayer;
+            MyMsgBox.CzyWyswietlac = false;
+            UstawKonfiguracje(bazaProgramu, firma);
+            FabrykaObiektow.UstawKontener(new Kontener());
+            foreach (var nazwa in new[] { "parametrySystemu", "sesja" })
+                typeof(Param).GetField(nazwa, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+            var pytania = new Timer { Interval = 200 };
+            pytania.Tick += (s, e) =>
+            {
+                foreach (var okno in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+                    if (!okna(okno))
+                        okno.AcceptButton?.PerformClick();
+            };
+            pytania.Start();
+            try
+            {
+                Db.Init(1011139, false, false);
+                Assert.True(Db.Login(false, "Szef", ""));
+                Db.Open();
+                akcja(firma, bazaProgramu);
+            }
+            finally
+            {
+                pytania.Dispose();
+                XpoDefault.DataLayer = poprzedniaWarstwa;
+            }
+        }
+
+        static Alrizo.Zlecenia OtworzListe(MainForm okno)
+        {
+            okno.Show();
+            var pozycja = okno.MenuGlowne.Manager.Items.OfType<BarButtonItem>().Single(i => (string)i.Tag == "Alrizo.Zlecenia");
+            pozycja.PerformClick();
+            return Assert.IsType<Alrizo.Zlecenia>(Assert.Single(okno.MdiChildren));
+        }
+
+        /// <summary>Answers for the program's Yes/No questions, in the order they are asked.</summary>
+        static readonly Queue<string> odpowiedzi = new Queue<string>();
+        /// <summary>What the next order window does before it saves.</summary>
+        static Action<EditZlecenie> wEdycji;
+
+        static bool Okna(Form okno)
+        {
+            if (okno is EditZlecenie edycja)
+            {
+                wEdycji?.Invoke(edycja);
+                Klik(edycja, "cmdZapisz");
+                return true;
+            }
+            var przycisk = odpowiedzi.Count == 0 ? null : Przyciski(okno).FirstOrDefault(b => b.Text == odpowiedzi.Peek());
+            if (przycisk == null)
+                return false;
+            odpowiedzi.Dequeue();
+            przycisk.PerformClick();
+            return true;
+        }
+
+        static IEnumerable<Button> Przyciski(Control c)
+        {
+            foreach (Control d in c.Controls)
+            {
+                if (d is Button b)
+                    yield return b;
+                foreach (var e in Przyciski(d))
+                    yield return e;
+            }
+        }
+
+        static int Zlecen(string baza)
+        {
+            return Convert.ToInt32(SerwerSql.Wykonaj(baza, "SELECT COUNT(*) FROM xpoZlecenia WHERE GCRecord IS NULL"));
+        }
+
+        /// <summary>
+        /// The list's Dodaj, Popraw, Kopiuj and Usuń (A3, A4): each order saved through the order window appears in
+        /// the list's rows (read from the view xpoZleceniaView), an edit changes the focused order, a copy adds one,
+        /// and a delete confirmed as the program asks removes the selected one.
+        /// </summary>
+        [Fact]
+        public void ListaZMenuDodajePoprawiaKopiujeIUsuwaZlecenie()
+        {
+            NaNowejBazie((firma, baza) =>
+            {
+                using (var okno = new MainForm())
+                {
+                    var lista = OtworzListe(okno);
+                    var widok = Pole<DevExpress.XtraGrid.Views.BandedGrid.AdvBandedGridView>(lista, "AdvBandedGridView1");
+                    var kolOid = Pole<DevExpress.XtraGrid.Columns.GridColumn>(lista, "colOid");
+
+                    Klik(lista, "cmdAdd");
+                    Assert.Equal(1, Zlecen(baza));
+                    Assert.Equal(1, widok.DataRowCount);
+                    int oid = Convert.ToInt32(widok.GetRowCellValue(0, kolOid));
+
+                    widok.FocusedRowHandle = 0;
+                    wEdycji = e => Pole<DevExpress.XtraEditors.SpinEdit>(e, "spinIlosc").Value = 5m;
+                    Klik(lista, "cmdEdit");
+                    Assert.Equal(5m, Convert.ToDecimal(SerwerSql.Wykonaj(baza, "SELECT Ilosc FROM xpoZlecenia WHERE OID = " + oid)));
+
+                    wEdycji = null;
+                    Klik(lista, "simpleButtonKopiuj");
+                    Assert.Equal(2, Zlecen(baza));
+                    Assert.Equal(2, widok.DataRowCount);
+
+                    int kopia = Enumerable.Range(0, 2).Single(i => Convert.ToInt32(widok.GetRowCellValue(i, kolOid)) != oid);
+                    widok.ClearSelection();
+                    widok.FocusedRowHandle = kopia;
+                    widok.SelectRow(kopia);
+                    odpowiedzi.Enqueue("Yes");
+                    odpowiedzi.Enqueue("No");
+                    Klik(lista, "cmdDel");
+                    Assert.Empty(odpowiedzi);
+                    Assert.Equal(1, Zlecen(baza));
+                    Assert.Equal(1, widok.DataRowCount);
+                    Assert.Equal(oid, Convert.ToInt32(widok.GetRowCellValue(0, kolOid)));
+                    lista.Close();
+                    okno.Close();
+                }
+            }, Okna);
+        }
+
+        static T Pole<T>(object okno, string nazwa)
+        {
+            return (T)okno.GetType().GetField(nazwa, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(okno);
+        }
+
+        static void Klik(Form okno, string przycisk)
+        {
+            Pole<Button>(okno, przycisk).PerformClick();
+        }
+    }
+}
