@@ -284,22 +284,38 @@ namespace DevExpress.Xpo.DB
             return columnsOf[table] = known;
         }
 
-        /// <summary>Makes the table with the columns given (name, type), or adds the columns that it lacks.</summary>
-        void EnsureTable(string table, string key, List<KeyValuePair<string, string>> columns)
+        /// <summary>Makes the table with the columns given (name, type), or adds the columns that it lacks; the names of the
+        /// columns made.</summary>
+        List<string> EnsureTable(string table, string key, List<KeyValuePair<string, string>> columns)
         {
-            if (AutoCreateOption != AutoCreateOption.DatabaseAndSchema && AutoCreateOption != AutoCreateOption.SchemaOnly) return;
+            if (AutoCreateOption != AutoCreateOption.DatabaseAndSchema && AutoCreateOption != AutoCreateOption.SchemaOnly) return new List<string>();
             var existing = Columns(table);
             if (existing == null)
             {
                 var defs = columns.Select(c => "[" + c.Key + "] " + c.Value + (c.Key == key ? " NOT NULL PRIMARY KEY" : " NULL"));
                 Execute("CREATE TABLE [" + table + "] (" + string.Join(", ", defs) + ")");
                 columnsOf[table] = new HashSet<string>(columns.Select(c => c.Key), StringComparer.OrdinalIgnoreCase);
-                return;
+                return columns.Select(c => c.Key).ToList();
             }
+            var made = new List<string>();
             foreach (var c in columns.Where(c => !existing.Contains(c.Key)))
             {
                 Execute("ALTER TABLE [" + table + "] ADD [" + c.Key + "] " + c.Value + " NULL");
                 existing.Add(c.Key);
+                made.Add(c.Key);
+            }
+            return made;
+        }
+
+        /// <summary>As XPO does, a foreign key for each reference column made (none for [NoForeignKey]).</summary>
+        void EnsureForeignKeys(string table, IEnumerable<XPMemberInfo> members, List<string> made)
+        {
+            foreach (var m in members.Where(m => m.ReferenceType != null && made.Contains(m.MappingField) && !m.HasAttribute(typeof(NoForeignKeyAttribute))))
+            {
+                var referenced = Layout(m.ReferenceType).LastOrDefault().Key;
+                if (referenced == null || m.ReferenceType.KeyProperty == null) continue;
+                Execute("ALTER TABLE [" + table + "] ADD CONSTRAINT [FK_" + table + "_" + m.MappingField + "] FOREIGN KEY ([" + m.MappingField
+                    + "]) REFERENCES [" + referenced + "] ([" + m.ReferenceType.KeyProperty.MappingField + "])");
             }
         }
 
@@ -321,7 +337,7 @@ namespace DevExpress.Xpo.DB
                         if (IsDeferredDeletion(root)) columns.Add(new KeyValuePair<string, string>("GCRecord", "int"));
                         if (HasObjectType(root)) columns.Add(new KeyValuePair<string, string>("ObjectType", "int"));
                     }
-                    EnsureTable(group.Key, key?.MappingField, columns);
+                    EnsureForeignKeys(group.Key, group.Value, EnsureTable(group.Key, key?.MappingField, columns));
                     first = false;
                 }
                 ready.Add(ci);

@@ -76,8 +76,6 @@ namespace Alrizo.Tests.Kontrola
                     new XpoTowView(uow) { TowId = 42, Kod = "SRUBA-8", Nazwa = "Śruba 8", Towar = uow.GetObjectByKey<XpoTowary>(produkt) };
                     uow.CommitChanges();
                 }
-                // the foreign key that XPO declares for the component's reference to the goods
-                Alrizo.Tests.SqlServer.SerwerSql.Wykonaj(baza, "ALTER TABLE [xpoSkladniki] ADD CONSTRAINT [FK_xpoSkladniki_Skladnik] FOREIGN KEY ([Skladnik]) REFERENCES [xpoTowary] ([OID])");
 
                 using (var okno = new MainForm())
                 {
