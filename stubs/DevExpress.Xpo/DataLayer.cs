@@ -70,6 +70,9 @@ namespace DevExpress.Xpo
             set { session = value; }
         }
 
+        /// <summary>A disposed default session is not handed out again.</summary>
+        internal static void Disposed(Session disposed) { if (session == disposed) session = null; }
+
         public static IDataStore GetConnectionProvider(string connectionString, AutoCreateOption autoCreateOption)
         {
             return InMemoryDataStore.ForConnectionString(connectionString, autoCreateOption);

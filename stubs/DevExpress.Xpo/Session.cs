@@ -24,12 +24,8 @@ namespace DevExpress.Xpo
 
     public class Session : Component, ISessionProvider
     {
-        static Session defaultSession;
-
-        public static Session DefaultSession
-        {
-            get { return defaultSession ?? (defaultSession = new Session()); }
-        }
+        /// <summary>As in XPO: the session of XpoDefault.</summary>
+        public static Session DefaultSession => XpoDefault.Session;
 
         /// <summary>When true, a reference to an object that is not in the store loads as null instead of failing.</summary>
         public static bool GlobalSuppressExceptionOnReferredObjectAbsentInDataStore { get; set; }
@@ -711,7 +707,7 @@ namespace DevExpress.Xpo
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing && this == defaultSession) defaultSession = null;
+            if (disposing) XpoDefault.Disposed(this);
             base.Dispose(disposing);
         }
     }
