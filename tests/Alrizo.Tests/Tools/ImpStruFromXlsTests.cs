@@ -27,11 +27,9 @@ namespace Alrizo.Tests.Tools
     /// </summary>
     public class ImpStruFromXlsTests : IDisposable
     {
-        // Db.Mag, the data layer and XPO's default session of the test stand only while the test runs
+        // Db.Mag, the data layer and XPO's default session (Session.DefaultSession) of the test stand only while the test runs
         readonly Magazyn poprzedniMagazyn = Db.Mag;
         readonly IDataLayer poprzedniaWarstwa = XpoDefault.DataLayer;
-        static readonly FieldInfo sesjaDomyslna = typeof(Session).GetField("defaultSession", BindingFlags.NonPublic | BindingFlags.Static);
-        readonly object poprzedniaSesja = sesjaDomyslna.GetValue(null);
         readonly Session poprzedniaSesjaXpo = XpoDefault.Session;
 
         public void Dispose()
@@ -39,7 +37,6 @@ namespace Alrizo.Tests.Tools
             typeof(Db).GetProperty("Mag").SetValue(null, poprzedniMagazyn);
             XpoDefault.DataLayer = poprzedniaWarstwa;
             XpoDefault.Session = poprzedniaSesjaXpo;
-            sesjaDomyslna.SetValue(null, poprzedniaSesja);
         }
 
         /// <summary>
@@ -81,7 +78,6 @@ namespace Alrizo.Tests.Tools
             XpoDefault.DataLayer = XpoDefault.GetDataLayer(DevExpress.Xpo.DB.MSSqlConnectionProvider.GetConnectionString(SerwerSql.Serwer, "alrizo", "alrizo", bazaProgramu) + ";Enlist=false",
                 DevExpress.Xpo.DB.AutoCreateOption.DatabaseAndSchema);
             XpoDefault.Session = null;
-            sesjaDomyslna.SetValue(null, new Session(XpoDefault.DataLayer));
             // the program reads its database first (the plug-in configuration), which makes the tables of a new one
             Assert.Empty(Session.DefaultSession.Query<XpoTowView>().ToList());
             var loader = new SubiektMagazynLoader();
