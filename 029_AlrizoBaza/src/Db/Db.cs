@@ -254,6 +254,8 @@ namespace Alrizo.Baza
                     continue;
                 pole.SetValue(widok, poleTowaru.GetValue(argTowar));
             }
+            // wiersz widoku wskazuje zapisany towar (LocalId), tak jak łączy je widok w bazie
+            widok.Towar = argTowar;
             widok.Save();
         }
 

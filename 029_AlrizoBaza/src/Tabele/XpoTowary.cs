@@ -456,7 +456,7 @@ namespace Alrizo.Baza.Tabele
                     decimal outDecimal;
                     // Also cached, and read for this item's issuing warehouse. A later change of
                     // MagazynId does not refresh it.
-                    decimal.TryParse(Alrizo.Baza.Db.Mag.GetTow(towId, MagazynId, PoleTowaruEnum.StanMinimalny),
+                    decimal.TryParse(Alrizo.Baza.Db.Mag.GetTow(towId, MagazynId, PoleTowaruEnum.StanMin),
                         out outDecimal);
                     stanMin = outDecimal;
                 }

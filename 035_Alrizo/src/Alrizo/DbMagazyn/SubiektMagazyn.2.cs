@@ -49,12 +49,16 @@ namespace Alrizo.DbMagazyn
             // fields.
             if (argTowId < 1)
                 return "";
+            // the last purchase price is the goods' first purchase entry, as GetTowRow reads it
+            if (argPole == PoleTowaruEnum.OstatniaCenaZakupu)
+            {
+                GetTowRow(argTowId, out _, out _, out _, out _, out _, out decimal cenaZakupu, out _, out _, out _);
+                return cenaZakupu.ToString(System.Threading.Thread.CurrentThread.CurrentCulture);
+            }
             using (SqlConnection conn = new SqlConnection(AppConnStr))
             {
                 SqlCommand cmd = conn.CreateCommand();
                 cmd.CommandType = System.Data.CommandType.Text;
-                // An enum value without a case leaves CommandText empty, and ExecuteScalar then
-                // fails when run.
                 switch (argPole)
                 {
                     case PoleTowaruEnum.Symbol:
