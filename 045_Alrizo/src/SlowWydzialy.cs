@@ -65,7 +65,9 @@ namespace Alrizo
 
         private void dodaj()
         {
-            var wydzial = new XpoWydzialy(sesja);
+            // okno edycji pokazuje numer wydziału tylko do odczytu: nowy dostaje pierwszy wolny (1..IloscWydzialow)
+            var zajete = new XPCollection<XpoWydzialy>(sesja).Select(w => w.Numer).ToList();
+            var wydzial = new XpoWydzialy(sesja) { Numer = Enumerable.Range(1, XpoWydzialy.IloscWydzialow).FirstOrDefault(n => !zajete.Contains(n)) };
             if (new EditWydzial(wydzial).ShowDialog(this) == DialogResult.OK)
                 wydzial.Save();
             else

@@ -235,7 +235,7 @@ namespace Alrizo.Baza
         }
 
         /// <summary>
-        /// Przepisuje dane zapisanego towaru do jego wiersza widoku towarów (xpoTowView, klucz TowId).
+        /// Przepisuje dane zapisanego towaru do jego wiersza widoku towarów (xpoTowView, klucz TowId) i wiąże ten wiersz z towarem.
         /// </summary>
         public static void AktualizujDaneTowaru(XpoTowary argTowar)
         {
@@ -243,6 +243,7 @@ namespace Alrizo.Baza
             var widok = sesjaTowaru.GetObjectByKey<XpoTowView>(argTowar.TowId);
             if (widok == null)
                 return;
+            widok.Towar = argTowar;
             var infoWidoku = widok.ClassInfo;
             var infoTowaru = argTowar.ClassInfo;
             foreach (var pole in infoWidoku.PersistentProperties.Cast<DevExpress.Xpo.Metadata.XPMemberInfo>())

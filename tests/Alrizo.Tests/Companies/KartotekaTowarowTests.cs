@@ -30,7 +30,7 @@ namespace Alrizo.Tests.Companies
         /// Runs with the Subiekt GT connector behind Db.Mag on a new company database, and the program's objects
         /// (XPO) in a new program database on the SQL Server stand-in, whose goods view the connector fills.
         /// </summary>
-        private static void NaFirmie(Action<string> akcja)
+        internal static void NaFirmie(Action<string> akcja)
         {
             string baza = FirmaSql.Utworz("FirmaTow", true);
             string bazaProgramu = SerwerSql.NowaBaza("AlrizoTow");
