@@ -94,5 +94,30 @@ namespace Alrizo.Tests.Companies
                 }
             });
         }
+
+        /// <summary>
+        /// A goods of the company that the program has no goods record for yet gets exactly one, linked to its view
+        /// row, when the list first reads the row's goods (saving the row reads its stock, which reads the goods).
+        /// </summary>
+        [Fact]
+        public void TowarBezKartotekiProgramuDostajeJednaPowiazanaKartoteke()
+        {
+            NaFirmie(baza =>
+            {
+                Db.CheckTow();
+                int towId;
+                using (var sesja = FabrykaSesjiXpo.PobierzNowaSesje())
+                {
+                    var widok = sesja.FindObject<Alrizo.Baza.Tabele.XpoTowView>(new DevExpress.Data.Filtering.BinaryOperator("Kod", "FARBA"));
+                    towId = widok.TowId;
+                    Assert.NotNull(widok.Towar);
+                }
+                using (var sesja = FabrykaSesjiXpo.PobierzNowaSesje())
+                {
+                    var towary = new XPCollection<Alrizo.Baza.Tabele.XpoTowary>(sesja).Where(t => t.TowId == towId).ToList();
+                    Assert.Equal(towary.Single().Oid, sesja.GetObjectByKey<Alrizo.Baza.Tabele.XpoTowView>(towId).Towar.Oid);
+                }
+            });
+        }
     }
 }
