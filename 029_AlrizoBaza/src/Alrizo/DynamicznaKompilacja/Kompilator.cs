@@ -117,9 +117,8 @@ namespace Alrizo.DynamicznaKompilacja
             var compilerInfo = new CSharpCodeProvider(new Dictionary<string, string> { { "CompilerVersion", "v4.0" } });
             var compiler = compilerInfo.CreateCompiler();
             var compilerOptions = new CompilerParameters(libs.ToArray());
-            // CodeBase is a file URI, so it goes through Uri to get a local directory path for
-            // /lib.
-            var resourcePath = new System.Uri(Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase));
+            // CodeBase is a file URI: its local path gives the directory for /lib.
+            var resourcePath = new System.Uri(Path.GetDirectoryName(new System.Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath));
          
             if (Db.Mag.MagSysName==SystemMagazynowy.WbudowanyMagazyn)
             {
