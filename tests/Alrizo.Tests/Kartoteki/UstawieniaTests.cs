@@ -5,6 +5,10 @@ using AppTools;
 using Alrizo.Baza;
 using Alrizo.Types;
 using DevExpress.XtraBars;
+using DevExpress.XtraEditors;
+using Alrizo.Baza.Alrizo2.Modele;
+using Alrizo.Baza.Alrizo2.Serwisy;
+using Alrizo.Baza.Alrizo2.Widoki;
 using Xunit;
 
 namespace Alrizo.Tests.Kartoteki
@@ -22,9 +26,73 @@ namespace Alrizo.Tests.Kartoteki
             MyMsgBox.CzyWyswietlac = false;
         }
 
-        private static T pole<T>(object obiekt, string nazwa)
+        private static T pole<T>(object obiekt, string nazwa, System.Type typ = null)
         {
-            return (T)obiekt.GetType().GetField(nazwa, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(obiekt);
+            return (T)(typ ?? obiekt.GetType()).GetField(nazwa, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(obiekt);
+        }
+
+        /// <summary>
+        /// "Rozszerzone" of the settings lists the custom fields of an object type; a dictionary field added there
+        /// for goods is saved with its values.
+        /// </summary>
+        [Fact]
+        public void PoleDodatkoweTowaruDodaneWUstawieniachZapisujeSieZWartosciami()
+        {
+            var nazwa = "Kolor" + System.Guid.NewGuid().ToString("N").Substring(0, 4);
+            Alrizo.Tests.Companies.KartotekaTowarowTests.NaFirmie(baza =>
+            {
+              Desktop4.WatekOkien.Uruchom(() =>
+              {
+                using (var okno = new MainForm())
+                {
+                    okno.Show();
+                    okno.MenuGlowne.Manager.Items.OfType<BarButtonItem>().Single(i => (string)i.Tag == "Alrizo.Konfiguracja").PerformClick();
+                    var ustawienia = Assert.IsType<Konfiguracja>(Assert.Single(okno.MdiChildren));
+
+                    // the list, then the field's window, each handled once it is up; after a minute they are left
+                    // so that the test fails
+                    var czas = System.Diagnostics.Stopwatch.StartNew();
+                    bool dodano = false, otwarto = false;
+                    var timer = new Timer { Interval = 50 };
+                    timer.Tick += (s, e) =>
+                    {
+                        var lista = Application.OpenForms.OfType<ListaPolDodatkowychView>().FirstOrDefault(f => f.Modal && f.Visible);
+                        var edycja = Application.OpenForms.OfType<EdycjaPolaDodatkowegoView>().FirstOrDefault(f => f.Modal && f.Visible);
+                        if (czas.Elapsed.TotalSeconds > 60) { timer.Stop(); edycja?.Close(); lista?.Close(); return; }
+                        if (edycja != null)
+                        {
+                            pole<TextEdit>(edycja, "textNazwaPola").Text = nazwa;
+                            pole<ComboBoxEdit>(edycja, "comboTypPola").SelectedIndex = (int)TypDodatkowegoPola.Slownikowe;
+                            pole<MemoEdit>(edycja, "memoWartosciPolDodatkowych").Text = "czerwony\r\nzielony";
+                            pole<SimpleButton>(edycja, "buttonZapisz").PerformClick();
+                            dodano = edycja.DialogResult == DialogResult.OK;
+                        }
+                        else if (lista != null && !dodano && !otwarto)
+                        {
+                            // the field's window is modal: it is opened after this tick, so that the ticks go on
+                            otwarto = true;
+                            lista.WybranyTyp = typeof(Alrizo.Baza.Tabele.XpoTowary);
+                            lista.BeginInvoke(new System.Action(() => pole<SimpleButton>(lista, "cmdDodaj", typeof(ListaPolView)).PerformClick()));
+                        }
+                        else if (lista != null)
+                        {
+                            timer.Stop();
+                            lista.Close();
+                        }
+                    };
+                    timer.Start();
+                    pole<BarButtonItem>(ustawienia, "barButtonItemDodatkowePola").PerformClick();
+                    ustawienia.Close();
+                    okno.Close();
+                }
+              });
+              using (var sesja = Alrizo.Baza.Core.FabrykaSesjiXpo.PobierzNowaSesje())
+              {
+                var dodane = new DodadtkowePolaSerwis().ZwrocDodatkowePolaDlaTypu(sesja, typeof(Alrizo.Baza.Tabele.XpoTowary)).Single(p => p.NazwaPola == nazwa);
+                Assert.Equal(TypDodatkowegoPola.Slownikowe, dodane.Typ);
+                Assert.Equal(new[] { "czerwony", "zielony" }, dodane.WartosciSlownikowe.Cast<string>());
+              }
+            });
         }
 
         /// <summary>
