@@ -57,6 +57,16 @@ namespace Alrizo.DbMagazyn
                 // fails when run.
                 switch (argPole)
                 {
+                    case PoleTowaruEnum.OstatniaCenaZakupu:
+                        // net price of the goods' line on its latest purchase receipt (PZ)
+                        cmd.CommandText = string.Format(@"
+                SELECT TOP 1 ob_CenaNetto
+                  FROM [{0}].[dbo].[dok_Pozycja] JOIN [{0}].[dbo].[dok__Dokument] ON dok_Id = ob_DokMagId
+                 WHERE ob_TowId = @TowId AND dok_Typ = 10
+                 ORDER BY dok_DataWyst DESC, ob_Id DESC
+			    ", sqlBaza.Trim());
+                        cmd.Parameters.AddWithValue("@TowId", argTowId);
+                        break;
                     case PoleTowaruEnum.Symbol:
                         // The database name and table name are inserted into brackets and the id
                         // is formatted into the text, so the query is built per call instead of
@@ -139,7 +149,7 @@ SELECT @Cena
                 { 
                     // Numeric fields fall back to 0, so a missing price, minimum stock or delivery
                     // time reads as "0" rather than an empty string.
-                    if(argPole==PoleTowaruEnum.Cena || argPole==PoleTowaruEnum.StanMin || argPole == PoleTowaruEnum.CasDostawy)
+                    if(argPole==PoleTowaruEnum.Cena || argPole==PoleTowaruEnum.OstatniaCenaZakupu || argPole==PoleTowaruEnum.StanMin || argPole == PoleTowaruEnum.CasDostawy)
                     {
                         zwrot = 0;
                     }
@@ -151,7 +161,7 @@ SELECT @Cena
                 else
                 {
                     //jako że sql zwraca cenę, kurs itp jako money, to dostają tu format u.u.u,00, wiec trzeba je ratować do decimal
-                    if (argPole == PoleTowaruEnum.Cena || argPole == PoleTowaruEnum.StanMin || argPole == PoleTowaruEnum.CasDostawy)
+                    if (argPole == PoleTowaruEnum.Cena || argPole == PoleTowaruEnum.OstatniaCenaZakupu || argPole == PoleTowaruEnum.StanMin || argPole == PoleTowaruEnum.CasDostawy)
                     {
                         if(argPole == PoleTowaruEnum.CasDostawy)
                         {
