@@ -30,7 +30,7 @@ namespace Alrizo.Tests.Companies
         /// Runs with the Subiekt GT connector behind Db.Mag on a new company database, and the program's objects
         /// (XPO) in a new program database on the SQL Server stand-in, whose goods view the connector fills.
         /// </summary>
-        private static void NaFirmie(Action<string> akcja)
+        internal static void NaFirmie(Action<string> akcja)
         {
             string baza = FirmaSql.Utworz("FirmaTow", true);
             string bazaProgramu = SerwerSql.NowaBaza("AlrizoTow");
@@ -91,6 +91,31 @@ namespace Alrizo.Tests.Companies
                         Assert.Equal(wiersz.Id, sesja.FindObject<Alrizo.Baza.Tabele.XpoTowView>(new DevExpress.Data.Filtering.BinaryOperator("Kod", "STOL")).TowId);
                     lista.Close();
                     okno.Close();
+                }
+            });
+        }
+
+        /// <summary>
+        /// A goods of the company that the program has no goods record for yet gets exactly one, linked to its view
+        /// row, when the list first reads the row's goods (saving the row reads its stock, which reads the goods).
+        /// </summary>
+        [Fact]
+        public void TowarBezKartotekiProgramuDostajeJednaPowiazanaKartoteke()
+        {
+            NaFirmie(baza =>
+            {
+                Db.CheckTow();
+                int towId;
+                using (var sesja = FabrykaSesjiXpo.PobierzNowaSesje())
+                {
+                    var widok = sesja.FindObject<Alrizo.Baza.Tabele.XpoTowView>(new DevExpress.Data.Filtering.BinaryOperator("Kod", "FARBA"));
+                    towId = widok.TowId;
+                    Assert.NotNull(widok.Towar);
+                }
+                using (var sesja = FabrykaSesjiXpo.PobierzNowaSesje())
+                {
+                    var towary = new XPCollection<Alrizo.Baza.Tabele.XpoTowary>(sesja).Where(t => t.TowId == towId).ToList();
+                    Assert.Equal(towary.Single().Oid, sesja.GetObjectByKey<Alrizo.Baza.Tabele.XpoTowView>(towId).Towar.Oid);
                 }
             });
         }
