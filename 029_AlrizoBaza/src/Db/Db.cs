@@ -268,7 +268,6 @@ namespace Alrizo.Baza
             var widok = sesjaTowaru.GetObjectByKey<XpoTowView>(argTowar.TowId);
             if (widok == null)
                 return;
-            widok.Towar = argTowar;
             var infoWidoku = widok.ClassInfo;
             var infoTowaru = argTowar.ClassInfo;
             foreach (var pole in infoWidoku.PersistentProperties.Cast<DevExpress.Xpo.Metadata.XPMemberInfo>())

@@ -104,6 +104,12 @@ namespace Alrizo.Tests.Kartoteki
         {
             Alrizo.Tests.Companies.KartotekaTowarowTests.NaFirmie(baza =>
             {
+                // the operator's settings as a start of the program reads them: once, from this database
+                foreach (var pole in new[] { "instancja", "jest" })
+                {
+                    var f = typeof(Alrizo.Baza.KonfigAplikacji).GetField(pole, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
+                    f.SetValue(null, f.FieldType == typeof(bool) ? (object)false : null);
+                }
                 // the logged-in operator, whose own settings are saved under their name, as the login keeps them
                 using (var sesja = Alrizo.Baza.Core.FabrykaSesjiXpo.PobierzNowaSesje())
                     new Alrizo.Baza.Tabele.XpoOperator(sesja) { Nazwa = "Szef" }.Save();

@@ -61,16 +61,6 @@ namespace Alrizo.DbMagazyn
                 cmd.CommandType = System.Data.CommandType.Text;
                 switch (argPole)
                 {
-                    case PoleTowaruEnum.OstatniaCenaZakupu:
-                        // net price of the goods' line on its latest purchase receipt (PZ)
-                        cmd.CommandText = string.Format(@"
-                SELECT TOP 1 ob_CenaNetto
-                  FROM [{0}].[dbo].[dok_Pozycja] JOIN [{0}].[dbo].[dok__Dokument] ON dok_Id = ob_DokMagId
-                 WHERE ob_TowId = @TowId AND dok_Typ = 10
-                 ORDER BY dok_DataWyst DESC, ob_Id DESC
-			    ", sqlBaza.Trim());
-                        cmd.Parameters.AddWithValue("@TowId", argTowId);
-                        break;
                     case PoleTowaruEnum.Symbol:
                         // The database name and table name are inserted into brackets and the id
                         // is formatted into the text, so the query is built per call instead of
