@@ -305,7 +305,8 @@ namespace Alrizo.Types
     {
         OstatniaCenaZakupu,
         StanMinimalny,
-        StanMin,
+        /// <summary>The same field as StanMinimalny (goods ask for it under either name).</summary>
+        StanMin = StanMinimalny,
         WspUchwyt,
         Cena,
         Symbol,

@@ -411,6 +411,8 @@ namespace Alrizo.Baza.Tabele
                 glowne.Skladnik = Skladniki.FirstOrDefault(s => s.Poziom == 0 && s.Towar == ProduktGlowny);
                 glowne.IloscPlan = IloscPlan;
                 glowne.Ilosc = Ilosc;
+                // the product's technology and department, as a component's production order gets them
+                glowne.SetTechno();
                 if (!ZlecProd.Contains(glowne))
                     ZlecProd.Add(glowne);
                 glowne.Save();

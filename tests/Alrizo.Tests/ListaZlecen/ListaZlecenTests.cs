@@ -180,6 +180,67 @@ namespace Alrizo.Tests.ListaZlecen
             }, Okna);
         }
 
+        /// <summary>
+        /// Balancing (A5) of an order for a product of the company (its structure as the product card keeps it: the
+        /// product in a department, a material in its default variant), chosen in the list and balanced as the list's
+        /// menu "Właściwe bilansowanie" does: the order's production order takes the product's department, the stocks
+        /// are read from the company (with the goods' minimum stock), and the shortage list shows the material.
+        /// </summary>
+        [Fact]
+        public void BilansowanieZlecenia_PokazujeListeBrakowZMaterialem()
+        {
+            List<string> braki = null;
+            NaNowejBazie((firma, baza) =>
+            {
+                Db.CheckTow();
+                using (var sesja = FabrykaSesjiXpo.PobierzNowaSesje())
+                {
+                    var wydzial = new XpoWydzialy(sesja, 1, "MON", "Montaż", WzorceWydruku.Działowy, TypyZakonczenia.Brak, 1);
+                    wydzial.Save();
+                    var produkt = sesja.FindObject<XpoTowView>(new DevExpress.Data.Filtering.BinaryOperator("Kod", "SZAFKA")).Towar;
+                    produkt.TypSkladnika = "P";
+                    produkt.Wydzial = wydzial;
+                    produkt.Save();
+                    var material = sesja.FindObject<XpoTowView>(new DevExpress.Data.Filtering.BinaryOperator("Kod", "BLACHA-2")).Towar;
+                    material.TypSkladnika = "M";
+                    material.Save();
+                    produkt.DomyslnyWariant.AddSklad(material, null, 1000m, 1000m, null, 0m);
+                }
+                using (var okno = new MainForm())
+                {
+                    var lista = OtworzListe(okno);
+                    var widok = Pole<DevExpress.XtraGrid.Views.BandedGrid.AdvBandedGridView>(lista, "AdvBandedGridView1");
+                    wEdycji = e =>
+                    {
+                        var produkty = Pole<DevExpress.XtraEditors.ComboBoxEdit>(e, "cmbProdukt");
+                        produkty.SelectedItem = produkty.Properties.Items.Cast<object>().Single(i => i.ToString().StartsWith("SZAFKA "));
+                    };
+                    Klik(lista, "cmdAdd");
+                    wEdycji = null;
+                    Assert.Equal(1, widok.DataRowCount);
+
+                    // the order right-clicked in the list, as its mouse handler keeps it for the menu
+                    var zlecenie = Pole<Session>(lista, "sesja").GetObjectByKey<XpoZlecenia>(Convert.ToInt32(widok.GetRowCellValue(0, "OID")));
+                    lista.GetType().GetField("wybraneZlecenieGlowne", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(lista, zlecenie);
+                    lista.GetType().GetMethod("wykonajBilansowanieWlasciwe", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(lista, new object[] { null, EventArgs.Empty });
+                    lista.Close();
+                    okno.Close();
+                }
+            }, okno =>
+            {
+                if (okno is Alrizo.Baza.Forms.ListaBrakowView brakiOkno)
+                {
+                    var widok = Pole<DevExpress.XtraGrid.Views.Grid.GridView>(brakiOkno, "gridView");
+                    braki = Enumerable.Range(0, widok.DataRowCount).Select(i => Convert.ToString(widok.GetRowCellDisplayText(i, "Kod"))).ToList();
+                    Klik(brakiOkno, "cmdExit");
+                    return true;
+                }
+                return Okna(okno);
+            });
+            Assert.NotNull(braki);
+            Assert.Contains("BLACHA-2", braki);
+        }
+
         static T Pole<T>(object okno, string nazwa)
         {
             return (T)okno.GetType().GetField(nazwa, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(okno);
