@@ -268,9 +268,6 @@ namespace Alrizo.Baza
             var widok = sesjaTowaru.GetObjectByKey<XpoTowView>(argTowar.TowId);
             if (widok == null)
                 return;
-            // a row without its goods record gets this one (saving the row reads the goods through it)
-            if (widok.LocalId < 1)
-                widok.Towar = argTowar;
             var infoWidoku = widok.ClassInfo;
             var infoTowaru = argTowar.ClassInfo;
             foreach (var pole in infoWidoku.PersistentProperties.Cast<DevExpress.Xpo.Metadata.XPMemberInfo>())
