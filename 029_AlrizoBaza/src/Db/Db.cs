@@ -181,7 +181,7 @@ namespace Alrizo.Baza
 
         /// <summary>
         /// Otwiera bazę programu: aktualizuje jej strukturę do wersji programu i tworzy widok zleceń,
-        /// gdy go nie ma (aktualizacja go usuwa).
+        /// gdy go nie ma (aktualizacja go usuwa), i sprawdza, czy baza ma już zapisaną licencję.
         /// </summary>
         public static void Open()
         {
@@ -193,6 +193,8 @@ namespace Alrizo.Baza
             if (Param.Wersja != wersja)
                 Param.Wersja = wersja;
             ZleceniaLogika.UtworzWidokZlecenia();
+            // licencja zapisana w bazie przy pierwszym uruchomieniu: kolejne uruchomienia sprawdzają ją jako zapisaną
+            AppLicenc.CheckDb(AppSqlConn, SqlBaza);
         }
 
         /// <summary>

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using AppTools;
 using Alrizo.Baza;
+using Alrizo.Baza.Licencja;
 using Alrizo.DbMagazyn;
 using Alrizo.Tests.Companies;
 using Alrizo.Tests.SqlServer;
@@ -68,7 +69,12 @@ namespace Alrizo.Tests.FreshDb
             pytania.Tick += (s, e) =>
             {
                 foreach (var okno in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.Modal).ToList())
-                    okno.AcceptButton?.PerformClick();
+                {
+                    if (okno is MyLicenc)
+                        okno.Close();
+                    else
+                        okno.AcceptButton?.PerformClick();
+                }
             };
             pytania.Start();
             // Mono's WindowsFormsSynchronizationContext posts through one control made on the thread that first used it;
@@ -94,6 +100,15 @@ namespace Alrizo.Tests.FreshDb
                 Assert.Equal(1011139, Param.Wersja);
                 Assert.Equal(0, Convert.ToInt32(SerwerSql.Wykonaj(bazaProgramu, "SELECT COUNT(*) FROM XpoRaporty")));
                 Assert.NotNull(SerwerSql.Wykonaj(bazaProgramu, "SELECT OBJECT_ID('xpoZleceniaView')"));
+
+                // the program's own licence check after Db.Open: a new installation is preliminarily active (the first
+                // check saves its licence row), and so is the next start of the same database, within those 30 days
+                Db.AppLicenc.CheckLic("Alrizo", Db.Mag.PdNazwa, Db.Mag.PdNIP, DateTime.Now, DateTime.Now);
+                Assert.True(Db.AppLicenc.Aktywny);
+                Db.AppLicenc.Dispose();
+                Db.Open();
+                Db.AppLicenc.CheckLic("Alrizo", Db.Mag.PdNazwa, Db.Mag.PdNIP, DateTime.Now, DateTime.Now);
+                Assert.True(Db.AppLicenc.Aktywny);
             }
             finally
             {
