@@ -58,6 +58,8 @@ namespace Alrizo.Tests.FreshDb
             string bazaProgramu = SerwerSql.NowaBaza("AlrizoNowa");
             var poprzedniaWarstwa = XpoDefault.DataLayer;
             MyMsgBox.CzyWyswietlac = false;
+            // a start has no window over which dialogs show yet
+            Db.CurrentForm = null;
             UstawKonfiguracje(bazaProgramu, firma);
             FabrykaObiektow.UstawKontener(new Kontener());
             // the system parameters are read once per run of the program (a start in this test run)
