@@ -856,6 +856,8 @@ namespace Alrizo.Baza.Ds {
                 this.Columns.Add(this.columnWydzialNazwa);
                 this.Constraints.Add(new System.Data.UniqueConstraint("StrukturaKey", new System.Data.DataColumn[] {
                                 this.columnID}, true));
+                this.columnID.AutoIncrement = true;
+                this.columnID.AutoIncrementSeed = 1;
                 this.columnID.AllowDBNull = false;
                 this.columnID.Unique = true;
             }

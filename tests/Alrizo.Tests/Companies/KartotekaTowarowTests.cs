@@ -26,6 +26,11 @@ namespace Alrizo.Tests.Companies
             MyMsgBox.CzyWyswietlac = false;
         }
 
+        private static T pole<T>(object obiekt, string nazwa)
+        {
+            return (T)obiekt.GetType().GetField(nazwa, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(obiekt);
+        }
+
         /// <summary>
         /// Runs with the Subiekt GT connector behind Db.Mag on a new company database, and the program's objects
         /// (XPO) in a new program database on the SQL Server stand-in, whose goods view the connector fills.
@@ -91,6 +96,68 @@ namespace Alrizo.Tests.Companies
                         Assert.Equal(wiersz.Id, sesja.FindObject<Alrizo.Baza.Tabele.XpoTowView>(new DevExpress.Data.Filtering.BinaryOperator("Kod", "STOL")).TowId);
                     lista.Close();
                     okno.Close();
+                }
+            });
+        }
+
+        /// <summary>
+        /// "Edytuj" on the list opens the goods card of the focused goods; made a product there with its unit time,
+        /// it is saved so in the program's goods record.
+        /// </summary>
+        [Fact]
+        public void KartaTowaruZListyZapisujeTowarJakoProdukt()
+        {
+            NaFirmie(baza =>
+            {
+                Db.CheckTow();
+                Desktop4.WatekOkien.Uruchom(() =>
+                {
+                    using (var okno = new MainForm())
+                    {
+                        okno.Show();
+                        okno.MenuGlowne.Manager.Items.OfType<BarButtonItem>().Single(i => (string)i.Tag == "Alrizo.GUI.Forms.WybSkladnik").PerformClick();
+                        var lista = Assert.IsType<Alrizo.GUI.Forms.WybSkladnik>(Assert.Single(okno.MdiChildren));
+                        lista.gridTowView.FocusedRowHandle = Enumerable.Range(0, lista.gridTowView.DataRowCount).Single(i => (string)lista.gridTowView.GetRowCellValue(i, "Kod") == "SZAFKA");
+
+                        // the card is filled once it is up; steps that may open a window of their own run after the
+                        // tick; after a minute the windows are left so that the test fails
+                        var czas = System.Diagnostics.Stopwatch.StartNew();
+                        int krok = 0;
+                        var timer = new System.Windows.Forms.Timer { Interval = 50 };
+                        timer.Tick += (s, e) =>
+                        {
+                            var pytanie = System.Windows.Forms.Application.OpenForms.OfType<Alrizo.GUI.Forms.CzyChceszZaimportowacStruktureIOperacjeZInnegoProduktuView>().FirstOrDefault(f => f.Visible);
+                            if (pytanie != null) { pytanie.Close(); return; }
+                            var karta = System.Windows.Forms.Application.OpenForms.OfType<Alrizo.GUI.Forms.EditTowar>().FirstOrDefault(f => f.Modal && f.Visible);
+                            if (karta == null) return;
+                            if (czas.Elapsed.TotalSeconds > 60) { timer.Stop(); karta.DialogResult = System.Windows.Forms.DialogResult.OK; karta.Close(); return; }
+                            var typ = pole<DevExpress.XtraEditors.RadioGroup>(karta, "rgbTyp");
+                            if (krok == 0)
+                            {
+                                krok = 1;
+                                // the editors' stand-in gives the group's description as its Text, where the group's
+                                // Text is its value: the card reads "P" / "M" from it
+                                typ.Properties.CustomDisplayText += (o, a) => a.DisplayText = Convert.ToString(a.Value);
+                                karta.BeginInvoke(new System.Action(() => { typ.SelectedIndex = 1; krok = 2; }));
+                            }
+                            else if (krok == 2)
+                            {
+                                pole<DevExpress.XtraEditors.TextEdit>(karta, "textEditTj").EditValue = 2.5m;
+                                pole<DevExpress.XtraEditors.SimpleButton>(karta, "btnZapisz").PerformClick();
+                                if (karta.DialogResult == System.Windows.Forms.DialogResult.OK) timer.Stop();
+                            }
+                        };
+                        timer.Start();
+                        pole<DevExpress.XtraEditors.SimpleButton>(lista, "buttonEdytukTowar").PerformClick();
+                        lista.Close();
+                        okno.Close();
+                    }
+                });
+                using (var sesja = FabrykaSesjiXpo.PobierzNowaSesje())
+                {
+                    var towar = sesja.FindObject<Alrizo.Baza.Tabele.XpoTowView>(new DevExpress.Data.Filtering.BinaryOperator("Kod", "SZAFKA")).Towar;
+                    Assert.Equal("P", towar.TypSkladnika);
+                    Assert.Equal(2.5m, towar.Tj);
                 }
             });
         }
