@@ -104,9 +104,13 @@ namespace Alrizo.Tests.Kartoteki
         {
             Alrizo.Tests.Companies.KartotekaTowarowTests.NaFirmie(baza =>
             {
-                // the logged-in operator, whose own settings are saved under their name, as the login keeps them
+                // the logged-in operator, whose own settings are saved under their name, as the login keeps them;
+                // the user's settings as the program loads them once on this database (kept and given back after)
                 using (var sesja = Alrizo.Baza.Core.FabrykaSesjiXpo.PobierzNowaSesje())
-                    new Alrizo.Baza.Tabele.XpoOperator(sesja) { Nazwa = "Szef" }.Save();
+                    new Alrizo.Baza.Tabele.XpoOperator(sesja) { Nazwa = Db.Mag.Operator }.Save();
+                var pola = new[] { "instancja", "jest" }.Select(n => typeof(KonfigAplikacji).GetField(n, BindingFlags.Static | BindingFlags.NonPublic)).ToArray();
+                var poprzednie = pola.Select(f => f.GetValue(null)).ToArray();
+                pola[1].SetValue(null, false);
                 try
                 {
                     Desktop4.WatekOkien.Uruchom(() =>
@@ -134,6 +138,8 @@ namespace Alrizo.Tests.Kartoteki
                     var konfig = KonfigAplikacjiGlobalny.PobierzKonfig();
                     konfig.PrologPozycji = "";
                     konfig.zapiszSie();
+                    for (int i = 0; i < pola.Length; i++)
+                        pola[i].SetValue(null, poprzednie[i]);
                 }
             });
         }
