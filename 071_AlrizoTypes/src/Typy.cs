@@ -345,10 +345,18 @@ namespace Alrizo.Types
     /// </summary>
     public enum TypyZakonczenia
     {
-        PoPotwZoper,
+        // a department's closing mode as the department editor stores it (1-5, none: 0), which the report
+        // window reads; its two RW modes make the department one of RW type
+        Brak = 0,
+        ZeSpisu = 1,
+        SamoZakon = 2,
+        RecznoZakon = 3,
+        WgRozchodu = 4,
+        WgListy = 5,
+        RWDebet = WgRozchodu,
+        RWKredyt = WgListy,
+        PoPotwZoper = 6,
         PoPotwZoperPrac,
-        RWDebet,
-        RWKredyt,
         BezRw,
         BezRwZPrzyjeciem,
         NowyNaPodstawieRWPW,
@@ -359,16 +367,10 @@ namespace Alrizo.Types
         BilansujËšacyZPodzialemNaBrakII,
         Magazynowe,
         SGB,
-        Brak,
         InnyPm_RW,
         InnyPm_RW_ZPotwierdzeniemIlosci,
         KosztJednostkowy,
         BrakDostepu,
-        ZeSpisu,
-        SamoZakon,
-        RecznoZakon,
-        WgRozchodu,
-        WgListy,
         Zwykle,
         Normalny
     }

@@ -26,6 +26,10 @@ namespace Alrizo.Tests.PlanIRaportowanie
             string bazaProgramu = SerwerSql.NowaBaza("Alrizo" + przedrostek);
             var poprzedni = Db.Mag;
             var poprzedniaWarstwa = XpoDefault.DataLayer;
+            var poprzednie = new[] { Db.SqlBaza, Db.AppSqlConnStr, Db.SqlConnStr };
+            // the program database's connection, as Db.Init sets it
+            string polaczenie = SerwerSql.Polaczenie(bazaProgramu);
+            ustawDb(bazaProgramu, polaczenie, new System.Data.SqlClient.SqlConnectionStringBuilder(polaczenie) { InitialCatalog = "" }.ConnectionString);
             XpoDefault.DataLayer = XpoDefault.GetDataLayer(DevExpress.Xpo.DB.MSSqlConnectionProvider.GetConnectionString(SerwerSql.Serwer, "alrizo", "alrizo", bazaProgramu) + ";Enlist=false",
                 DevExpress.Xpo.DB.AutoCreateOption.DatabaseAndSchema);
             using (var sesja = FabrykaSesjiXpo.PobierzNowaSesje())
@@ -44,7 +48,16 @@ namespace Alrizo.Tests.PlanIRaportowanie
             {
                 XpoDefault.DataLayer = poprzedniaWarstwa;
                 typeof(Db).GetProperty("Mag").SetValue(null, poprzedni);
+                ustawDb(poprzednie[0], poprzednie[1], poprzednie[2]);
             }
+        }
+
+        static void ustawDb(string sqlBaza, string appSqlConnStr, string sqlConnStr)
+        {
+            typeof(Db).GetProperty("SqlBaza").SetValue(null, sqlBaza);
+            typeof(Db).GetProperty("AppSqlConnStr").SetValue(null, appSqlConnStr);
+            typeof(Db).GetProperty("SqlConnStr").SetValue(null, sqlConnStr);
+            typeof(Db).GetField("appSqlConn", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
         }
 
         /// <summary>Clicks the main menu's item of the screen and returns the window it opened.</summary>
