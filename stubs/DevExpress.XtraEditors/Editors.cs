@@ -565,6 +565,8 @@ namespace DevExpress.XtraEditors
             set { if (value >= 0 && value < Properties.Items.Count) EditValue = Properties.Items[value].Value; else EditValue = null; }
         }
         public event EventHandler SelectedIndexChanged { add { Properties.SelectedIndexChanged += value; } remove { Properties.SelectedIndexChanged -= value; } }
+        /// <summary>The chosen item's value as a string (not its caption); setting it has no effect.</summary>
+        public override string Text { get { int i = SelectedIndex; return i >= 0 ? Convert.ToString(Properties.Items[i].Value) : ""; } set { } }
     }
 
     /// <summary>An image editor on a PictureBox; EditValue is an Image or the bytes of one.</summary>

@@ -135,9 +135,6 @@ namespace Alrizo.Tests.Companies
                             if (krok == 0)
                             {
                                 krok = 1;
-                                // the editors' stand-in gives the group's description as its Text, where the group's
-                                // Text is its value: the card reads "P" / "M" from it
-                                typ.Properties.CustomDisplayText += (o, a) => a.DisplayText = Convert.ToString(a.Value);
                                 karta.BeginInvoke(new System.Action(() => { typ.SelectedIndex = 1; krok = 2; }));
                             }
                             else if (krok == 2)
