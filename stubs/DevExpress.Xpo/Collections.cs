@@ -567,6 +567,9 @@ namespace DevExpress.Xpo
     {
         Session session;
         Type objectType;
+        CriteriaOperator fixedFilterCriteria;
+        // the list last handed to a binding: a new fixed filter reloads it
+        XPCollection lista;
 
         public XPServerCollectionSource() { }
         public XPServerCollectionSource(IContainer container) { container?.Add(this); }
@@ -581,7 +584,7 @@ namespace DevExpress.Xpo
         public Session Session { get => session ?? Session.DefaultSession; set => session = value; }
         public Type ObjectType { get => objectType; set => objectType = value; }
         public XPClassInfo ObjectClassInfo => objectType == null ? null : Session.Dictionary.GetClassInfo(objectType);
-        public CriteriaOperator FixedFilterCriteria { get; set; }
+        public CriteriaOperator FixedFilterCriteria { get => fixedFilterCriteria; set { fixedFilterCriteria = value; if (lista != null) lista.Criteria = value; } }
         public string FixedFilterString { get => FixedFilterCriteria?.ToString(); set => FixedFilterCriteria = CriteriaOperator.Parse(value); }
         public string DisplayableProperties { get; set; }
         public string DefaultSorting { get; set; }
@@ -612,8 +615,8 @@ namespace DevExpress.Xpo
                     if (bits[0].Length == 0) continue;
                     sorting.Add(new SortProperty(bits[0], bits.Length > 1 && bits[1].StartsWith("desc", StringComparison.OrdinalIgnoreCase) ? SortingDirection.Descending : SortingDirection.Ascending));
                 }
-            var coll = new XPCollection(Session, ObjectClassInfo, FixedFilterCriteria, sorting.ToArray()) { DisplayableProperties = DisplayableProperties };
-            return coll;
+            lista = new XPCollection(Session, ObjectClassInfo, FixedFilterCriteria, sorting.ToArray()) { DisplayableProperties = DisplayableProperties };
+            return lista;
         }
 
         public void BeginInit() { }
