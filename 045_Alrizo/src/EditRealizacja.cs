@@ -1446,7 +1446,7 @@ namespace Alrizo
         {
             if (checkEditBezDruku.Checked)
             {
-                czyDruk = EnumPytanieOWydrukZleceniaPrzyBilansowaniu.NieWyswietlaj;
+                czyDruk = EnumPytanieOWydrukZleceniaPrzyBilansowaniu.NieWypisuj;
             }
             else
             {

@@ -241,6 +241,74 @@ namespace Alrizo.Tests.ListaZlecen
             Assert.Contains("BLACHA-2", braki);
         }
 
+        /// <summary>
+        /// The issue of a balanced order (A6): the list's menu "Przydziel : tylko wskazane podzlecenie" on the order's
+        /// production order opens the realisation window, whose workers are those of the company's warehouse system;
+        /// a worker chosen there and saved is assigned to the production order.
+        /// </summary>
+        [Fact]
+        public void WydanieZlecenia_PrzydzielaPracownikaZSystemuMagazynowego()
+        {
+            string pracownik = null;
+            NaNowejBazie((firma, baza) =>
+            {
+                Db.CheckTow();
+                using (var sesja = FabrykaSesjiXpo.PobierzNowaSesje())
+                {
+                    var wydzial = new XpoWydzialy(sesja, 1, "MON", "Montaż", WzorceWydruku.Działowy, TypyZakonczenia.Brak, 1);
+                    wydzial.Save();
+                    var produkt = sesja.FindObject<XpoTowView>(new DevExpress.Data.Filtering.BinaryOperator("Kod", "SZAFKA")).Towar;
+                    produkt.TypSkladnika = "P";
+                    produkt.Wydzial = wydzial;
+                    produkt.Save();
+                }
+                using (var okno = new MainForm())
+                {
+                    var lista = OtworzListe(okno);
+                    var widok = Pole<DevExpress.XtraGrid.Views.BandedGrid.AdvBandedGridView>(lista, "AdvBandedGridView1");
+                    wEdycji = e =>
+                    {
+                        var produkty = Pole<DevExpress.XtraEditors.ComboBoxEdit>(e, "cmbProdukt");
+                        produkty.SelectedItem = produkty.Properties.Items.Cast<object>().Single(i => i.ToString().StartsWith("SZAFKA "));
+                    };
+                    Klik(lista, "cmdAdd");
+                    wEdycji = null;
+                    var zlecenie = Pole<Session>(lista, "sesja").GetObjectByKey<XpoZlecenia>(Convert.ToInt32(widok.GetRowCellValue(0, "OID")));
+                    var typ = lista.GetType();
+                    typ.GetField("wybraneZlecenieGlowne", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(lista, zlecenie);
+                    typ.GetMethod("wykonajBilansowanieWlasciwe", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(lista, new object[] { null, EventArgs.Empty });
+
+                    var podzlecenie = Assert.Single(new XPCollection<XpoZleceniaProdukcyjne>(Pole<Session>(lista, "sesja"),
+                        new DevExpress.Data.Filtering.BinaryOperator("Zlecenie", zlecenie.Oid)));
+                    typ.GetField("wybranePodzlecenieNumer", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(lista, podzlecenie.Numer);
+                    typ.GetMethod("cmdPojedynczeZlecenieRealizacja", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(lista, new object[] { null, EventArgs.Empty });
+                    pracownik = Convert.ToString(SerwerSql.Wykonaj(baza,
+                        "SELECT p.Nazwisko FROM xpoZlecProd z JOIN Pracownicy p ON p.OID = z.KodPracownika WHERE z.OID = " + podzlecenie.Oid));
+                    lista.Close();
+                    okno.Close();
+                }
+            }, okno =>
+            {
+                if (okno is Alrizo.Baza.Forms.ListaBrakowView brakiOkno)
+                {
+                    Klik(brakiOkno, "cmdExit");
+                    return true;
+                }
+                if (okno is Alrizo.GUI.Forms.EditRealizacja realizacja && pracownik == null)
+                {
+                    pracownik = "";
+                    var pracownicy = Pole<DevExpress.XtraEditors.LookUpEdit>(realizacja, "lookUpEditKodPrac");
+                    pracownicy.EditValue = ((IEnumerable<Pracownik>)pracownicy.Properties.DataSource).Single(p => p.Nazwisko == "Kowalski");
+                    Pole<DevExpress.XtraEditors.CheckEdit>(realizacja, "checkEditBezDruku").Checked = true;
+                    // "Bez wydruku" ticked, as a user saves without the printout; saved from the message loop
+                    realizacja.BeginInvoke(new System.Action(() => Pole<Button>(realizacja, "btnZapisz").PerformClick()));
+                    return true;
+                }
+                return Okna(okno);
+            });
+            Assert.Equal("Kowalski", pracownik);
+        }
+
         static T Pole<T>(object okno, string nazwa)
         {
             return (T)okno.GetType().GetField(nazwa, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(okno);

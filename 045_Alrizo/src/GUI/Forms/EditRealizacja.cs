@@ -900,7 +900,7 @@ namespace Alrizo.GUI.Forms
             // Checking suppresses the print question. Unchecking restores the configured
             // behaviour, not the value held before checking.
             if (checkEditBezDruku.Checked)
-                czyDruk = EnumPytanieOWydrukZleceniaPrzyBilansowaniu.NieWyswietlaj;
+                czyDruk = EnumPytanieOWydrukZleceniaPrzyBilansowaniu.NieWypisuj;
             else
                 EditRealizacjaRun();
         }
