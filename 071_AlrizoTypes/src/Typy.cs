@@ -19,11 +19,6 @@ namespace Alrizo.Types
         PP,
         RP,
         ZG_produkcja,
-        Wz,
-        RPp,
-        Rw,
-        Pw,
-        Mm,
         Przychodowy,
         KL,
         ZD,
@@ -33,16 +28,8 @@ namespace Alrizo.Types
         Rozchodowy,
         ZD_TOW,
         ZK_TOW,
-        RozchodWewnetrzny,
-        PrzychodWewnetrzny,
         FakturaSprzedaży,
         FakturaZakupu,
-        RozliczenieProdukcji,
-        WydanieZewnetrzne,
-        Przesunięcie,
-        DokumentInwentaryzacyjny,
-        PrzyjęcieProdukcji,
-        ZamowienieKlienta,
         PrzyjęciezZakupu,
         PZ,
         PrzyjeciePZ,
@@ -53,8 +40,6 @@ namespace Alrizo.Types
         RWBufor,
         InwentaryzacjaUder,
         KorektaSpec,
-        Rozchod,
-        Przychod,
         Zamowienie,
         Reserve,
         DOK,
@@ -79,12 +64,6 @@ namespace Alrizo.Types
         FS,
         RPP,
         Wydanie,
-        Rp,
-        Rpp,
-        Zd,
-        Zk,
-        WydaniaNaProdukcje,
-        PrzyjeciaZProdukcji,
         PA,
         ZamowienieZlozone,
         PrzesuniecieMiedzymagazynowe,
@@ -94,7 +73,30 @@ namespace Alrizo.Types
         ZZ,
         Nieznany,
         PrzyjecieMiedzymagazynowe,
-        ZamowienieOdKlienta
+        ZamowienieOdKlienta,
+        // one kind of document under the names that the settings window reads (Pw, ...) and saves (PW, ...), the
+        // parameters keep (RozchodWewnetrzny, ...) and the reports' document lines ask for (Rozchod, ...)
+        Pw = PW,
+        Rw = RW,
+        Rp = RP,
+        Rpp = RPP,
+        RPp = RPP,
+        Wz = WZ,
+        Mm = MM,
+        Zd = ZD,
+        Zk = ZK,
+        RozchodWewnetrzny = RW,
+        PrzychodWewnetrzny = PW,
+        RozliczenieProdukcji = RP,
+        PrzyjęcieProdukcji = RPP,
+        WydanieZewnetrzne = WZ,
+        Przesunięcie = MM,
+        DokumentInwentaryzacyjny = ZD,
+        ZamowienieKlienta = ZK,
+        Rozchod = RW,
+        Przychod = PW,
+        WydaniaNaProdukcje = RW,
+        PrzyjeciaZProdukcji = PW
     }
 
     /// <summary>
@@ -111,11 +113,6 @@ namespace Alrizo.Types
         Surowcowy,
         Gotowy,
         Produkcyjny,
-        Technologiczny,
-        Podstawowy,
-        MaterialyProdukcja,
-        Brakow,
-        Odpadow,
         Surowców,
         Gotowych,
         SklepProd,
@@ -154,7 +151,14 @@ namespace Alrizo.Types
         MagazynWejsciowyKL,
         Materialowy,
         Produkt,
-        ProduktGotowy
+        ProduktGotowy,
+        // the warehouses that the settings assign (materials, semi-products, products, rejects, waste) under the
+        // names that the production order's documents ask for
+        Technologiczny = Surowce,
+        Podstawowy = Polprodukty,
+        MaterialyProdukcja = Produkty,
+        Brakow = Braki,
+        Odpadow = Odpady
     }
 
     /// <summary>
@@ -266,11 +270,12 @@ namespace Alrizo.Types
         Normalny,
         DoPW,
         BrakKoop,
-        Odpad,
-        Wyrob,
         Korekta,
         ZewnetrznaOperacyjna,
-        Zakupu
+        Zakupu,
+        // the names under which the realisation of a report asks for the receipt of the product and of its waste
+        Wyrob = Produkcja,
+        Odpad = Odpady
     }
 
     /// <summary>
@@ -360,12 +365,7 @@ namespace Alrizo.Types
         PoPotwZoperPrac,
         BezRw,
         BezRwZPrzyjeciem,
-        NowyNaPodstawieRWPW,
         WszystkieWydane,
-        Zbiorczy,
-        WykonaneNaPodstawieRWPW,
-        BilansujacyWszystkieTowary,
-        BilansujËšacyZPodzialemNaBrakII,
         Magazynowe,
         SGB,
         InnyPm_RW,
@@ -373,7 +373,15 @@ namespace Alrizo.Types
         KosztJednostkowy,
         BrakDostepu,
         Zwykle,
-        Normalny
+        Normalny,
+        // the editor's modes 1-5 under the names that the realisation of a report reads: report only (an issue
+        // recorded in the program), PW of the whole quantity, PW of the confirmed quantity, RW and PW of the whole
+        // quantity, RW and PW of the confirmed quantity
+        NowyNaPodstawieRWPW = ZeSpisu,
+        Zbiorczy = SamoZakon,
+        WykonaneNaPodstawieRWPW = RecznoZakon,
+        BilansujacyWszystkieTowary = WgRozchodu,
+        BilansujËšacyZPodzialemNaBrakII = WgListy
     }
 
     /// <summary>
