@@ -60,31 +60,39 @@ namespace DevExpress.XtraPrinting
             doc.PrintPage += (s, e) =>
             {
                 if (pages.Count == 0) { e.HasMorePages = false; return; }
-                var page = pages[index];
-                var origin = e.MarginBounds.Location;
-                foreach (var item in page.Items)
-                {
-                    var r = new RectangleF(origin.X + item.Bounds.X, origin.Y + item.Bounds.Y, item.Bounds.Width, item.Bounds.Height);
-                    if (item.IsLine) e.Graphics.DrawLine(Pens.Black, r.Left, r.Top + r.Height / 2, r.Right, r.Top + r.Height / 2);
-                    else e.Graphics.DrawString(item.Text, item.Font ?? DefaultFont, Brushes.Black, r);
-                }
+                DrawPage(e.Graphics, pages[index], e.MarginBounds.Location);
                 index++;
                 e.HasMorePages = index < pages.Count;
             };
             return doc;
         }
 
+        /// <summary>Draws a page's items at the given origin (hundredths of an inch, as the printer's graphics count them).</summary>
+        public static void DrawPage(Graphics g, Page page, PointF origin)
+        {
+            foreach (var item in page.Items)
+            {
+                var r = new RectangleF(origin.X + item.Bounds.X, origin.Y + item.Bounds.Y, item.Bounds.Width, item.Bounds.Height);
+                if (item.IsLine) g.DrawLine(Pens.Black, r.Left, r.Top + r.Height / 2, r.Right, r.Top + r.Height / 2);
+                else g.DrawString(item.Text, item.Font ?? DefaultFont, Brushes.Black, r);
+            }
+        }
+
+        /// <summary>The preview window (no printer needed: the pages are drawn on images); printing from it asks for a printer.</summary>
         public static DialogResult ShowPreview(IList<Page> pages, bool landscape, string name, IWin32Window owner, bool modal)
         {
-            var doc = CreatePrintDocument(pages, landscape, name);
-            var dlg = new PrintPreviewDialog { Document = doc, Text = string.IsNullOrEmpty(name) ? "Podgląd wydruku" : name, Width = 900, Height = 700 };
+            var dlg = new DevExpress.XtraPrinting.Preview.PrintPreviewFormEx(pages, landscape, name);
             if (modal) return owner != null ? dlg.ShowDialog(owner) : dlg.ShowDialog();
             dlg.Show();
             return DialogResult.None;
         }
 
+        /// <summary>A machine with no printer installed (the device is missing): the document is shown in the preview instead.</summary>
+        internal static bool NoPrinter => PrinterSettings.InstalledPrinters.Count == 0;
+
         public static void Print(IList<Page> pages, bool landscape, string name, string printerName, PrintDocumentEventHandler startPrint, object sender)
         {
+            if (NoPrinter) { ShowPreview(pages, landscape, name, null, true); return; }
             var doc = CreatePrintDocument(pages, landscape, name);
             if (!string.IsNullOrEmpty(printerName)) doc.PrinterSettings.PrinterName = printerName;
             startPrint?.Invoke(sender, new PrintDocumentEventArgs(doc));
@@ -93,6 +101,7 @@ namespace DevExpress.XtraPrinting
 
         public static DialogResult PrintDialog(IList<Page> pages, bool landscape, string name, PrintDocumentEventHandler startPrint, object sender)
         {
+            if (NoPrinter) return ShowPreview(pages, landscape, name, null, true);
             var doc = CreatePrintDocument(pages, landscape, name);
             using (var dlg = new System.Windows.Forms.PrintDialog { Document = doc, UseEXDialog = true })
             {
@@ -205,6 +214,52 @@ namespace DevExpress.XtraPrinting
             }
             if (footerLines != null) foreach (var l in footerLines) { if (y + lineH > height) NewPage(); page.Items.Add(new PageItem(l, new RectangleF(0, y, width, lineH))); y += lineH; }
             return pages;
+        }
+    }
+}
+
+namespace DevExpress.XtraPrinting.Preview
+{
+    /// <summary>
+    /// The preview window: each page drawn on a white image (one hundredth of an inch to a pixel, margins of
+    /// half an inch) under a bar with printing and closing.
+    /// </summary>
+    public class PrintPreviewFormEx : Form
+    {
+        public PrintPreviewFormEx(IList<Page> pages, bool landscape, string name)
+        {
+            Pages = pages;
+            Text = string.IsNullOrEmpty(name) ? "Podgląd wydruku" : name;
+            Width = 900;
+            Height = 700;
+            var strony = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoScroll = true, FlowDirection = FlowDirection.TopDown, WrapContents = false, BackColor = Color.Gray };
+            foreach (var page in pages)
+            {
+                var obraz = new Bitmap((int)page.PageSize.Width, (int)page.PageSize.Height);
+                using (var g = Graphics.FromImage(obraz))
+                {
+                    g.Clear(Color.White);
+                    g.PageUnit = GraphicsUnit.Pixel;
+                    DocumentRenderer.DrawPage(g, page, new PointF(50, 50));
+                }
+                strony.Controls.Add(new PictureBox { Image = obraz, SizeMode = PictureBoxSizeMode.AutoSize, Margin = new Padding(10) });
+            }
+            var pasek = new ToolStrip { Dock = DockStyle.Top };
+            pasek.Items.Add(new ToolStripButton("Drukuj", null, (s, e) => DocumentRenderer.PrintDialog(Pages, landscape, Text, null, this)) { Enabled = !DocumentRenderer.NoPrinter });
+            pasek.Items.Add(new ToolStripButton("Zamknij", null, (s, e) => Close()));
+            pasek.Items.Add(new ToolStripLabel("Stron: " + pages.Count));
+            Controls.Add(strony);
+            Controls.Add(pasek);
+        }
+
+        /// <summary>The pages shown.</summary>
+        public IList<Page> Pages { get; }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            base.OnFormClosed(e);
+            foreach (var obraz in Controls.OfType<FlowLayoutPanel>().SelectMany(p => p.Controls.OfType<PictureBox>()).Select(p => p.Image))
+                obraz.Dispose();
         }
     }
 }

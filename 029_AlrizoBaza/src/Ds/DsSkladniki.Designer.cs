@@ -835,6 +835,7 @@ namespace Alrizo.Baza.Ds {
                 this.columnIlosc.DefaultValue = 0m;
                 this.columnIloscNetto.DefaultValue = 0m;
                 this.columnPotrzeby.DefaultValue = 0m;
+                this.columnZlecenia.DefaultValue = "";
                 this.columnZamowienia.DefaultValue = "";
                 this.columnZamowieniaOryginalne.DefaultValue = "";
                 this.columnBraki.DefaultValue = 0m;
