@@ -55,11 +55,11 @@ namespace Alrizo.Tests.Wydruki
 
         /// <summary>
         /// Starts the program on a new database, adds an order for the company's product SZAFKA (in department MON,
-        /// with material BLACHA-2) in the order list and balances it, then clicks the item of the menu "Działania"
-        /// with the order selected; the windows that open are handed to <paramref name="okna"/> (a timer on the
+        /// with material BLACHA-2) in the order list and balances it, then runs <paramref name="klik"/> on the main
+        /// window and the list with the order selected and right-clicked (its production order); the windows that open are handed to <paramref name="okna"/> (a timer on the
         /// message loop), the rest are answered with their default buttons.
         /// </summary>
-        static void ZMenuDzialania(string pozycja, Func<Form, bool> okna)
+        static void NaZleceniu(Action<MainForm, Alrizo.Zlecenia> klik, Func<Form, bool> okna)
         {
             string firma = FirmaSql.Utworz("FirmaWydr", true);
             string bazaProgramu = SerwerSql.NowaBaza("AlrizoWydr");
@@ -120,9 +120,11 @@ namespace Alrizo.Tests.Wydruki
                     var zlecenie = Pole<Session>(lista, "sesja").GetObjectByKey<XpoZlecenia>(Convert.ToInt32(widok.GetRowCellValue(0, "OID")));
                     lista.GetType().GetField("wybraneZlecenieGlowne", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(lista, zlecenie);
                     lista.GetType().GetMethod("wykonajBilansowanieWlasciwe", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(lista, new object[] { null, EventArgs.Empty });
+                    var podzlecenie = Assert.Single(zlecenie.ZlecProd.Cast<XpoZleceniaProdukcyjne>());
+                    lista.GetType().GetField("wybranePodzlecenieNumer", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(lista, podzlecenie.Numer);
                     widok.FocusedRowHandle = 0;
                     widok.SelectRow(0);
-                    okno.MenuGlowne.Manager.Items.OfType<BarButtonItem>().Single(i => i.Caption == pozycja).PerformClick();
+                    klik(okno, lista);
                     lista.Close();
                     okno.Close();
                 }
@@ -132,6 +134,12 @@ namespace Alrizo.Tests.Wydruki
                 pytania.Dispose();
                 XpoDefault.DataLayer = poprzedniaWarstwa;
             }
+        }
+
+        /// <summary>Clicks the item of the order list's menu "Działania" (in the main window's bar).</summary>
+        static Action<MainForm, Alrizo.Zlecenia> Dzialania(string pozycja)
+        {
+            return (okno, lista) => okno.MenuGlowne.Manager.Items.OfType<BarButtonItem>().Single(i => i.Caption == pozycja).PerformClick();
         }
 
         static T Pole<T>(object okno, string nazwa)
@@ -147,7 +155,7 @@ namespace Alrizo.Tests.Wydruki
         public void KartySpecjalneZMenu_PokazujaNumerIProduktZlecenia()
         {
             List<string> teksty = null;
-            ZMenuDzialania("Drukuj specjalnie karty - wszystkie", okno =>
+            NaZleceniu(Dzialania("Drukuj specjalnie karty - wszystkie"), okno =>
             {
                 if (!(okno is PrintPreviewFormEx podglad))
                     return false;
@@ -169,7 +177,7 @@ namespace Alrizo.Tests.Wydruki
         public void MaterialySumowaniePlus_PokazujeMaterialZNumeremZlecenia()
         {
             List<string> wiersze = null;
-            ZMenuDzialania("Materiały - sumowanie Plus", okno =>
+            NaZleceniu(Dzialania("Materiały - sumowanie Plus"), okno =>
             {
                 if (!(okno is ListaBrakowPlus lista))
                     return false;
@@ -179,6 +187,28 @@ namespace Alrizo.Tests.Wydruki
                 return true;
             });
             Assert.Equal(new[] { "BLACHA-2 P/" + (DateTime.Now.Year % 100).ToString("00") + "/0001" }, wiersze);
+        }
+    
+        /// <summary>
+        /// "Drukuj karty na wydziale" (the list's menu on a production order) on a department whose print template
+        /// builds no card (Działowy, a new department's) prints the cards there are - none - instead of stopping on
+        /// the missing one.
+        /// </summary>
+        [Fact]
+        public void KartyNaWydzialeBezWzoruKarty_NieKonczaSieBledem()
+        {
+            bool podglad = false;
+            NaZleceniu((okno, lista) =>
+                lista.GetType().GetMethod("cmdDrukujKarteMontazowa_Wiele", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(lista, new object[] { null, EventArgs.Empty }),
+                okno =>
+                {
+                    if (!(okno is PrintPreviewFormEx strony))
+                        return false;
+                    podglad = strony.Pages.All(p => p.Items.Count == 0);
+                    strony.Close();
+                    return true;
+                });
+            Assert.True(podglad);
         }
     }
 }

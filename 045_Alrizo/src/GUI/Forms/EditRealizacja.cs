@@ -587,6 +587,7 @@ namespace Alrizo.GUI.Forms
                string.Format("{0} {1}", zlecenie.Ilosc, zlecenie.ZlecenieGlowne ? zlecenie.Zlecenie.Jm :
                zlecenie.Skladnik.Jednostka),
                     drukPrac, zlecenie, nazwaKonfiguracjiRaportu);
+                if (r == null) continue;
                 r.PrintingSystem.StartPrint += reportsStartPrintEventHandler;
                 r.CreateDocument();
                 xReports.Add(r);
