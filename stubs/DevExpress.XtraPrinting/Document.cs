@@ -78,7 +78,7 @@ namespace DevExpress.XtraPrinting
             }
         }
 
-        /// <summary>The preview window (no printer needed: the pages are drawn on images); printing from it asks for a printer.</summary>
+        /// <summary>The preview window (no printer needed: the pages are drawn on the screen); printing from it asks for a printer.</summary>
         public static DialogResult ShowPreview(IList<Page> pages, bool landscape, string name, IWin32Window owner, bool modal)
         {
             var dlg = new DevExpress.XtraPrinting.Preview.PrintPreviewFormEx(pages, landscape, name);
@@ -221,8 +221,8 @@ namespace DevExpress.XtraPrinting
 namespace DevExpress.XtraPrinting.Preview
 {
     /// <summary>
-    /// The preview window: each page drawn on a white image (one hundredth of an inch to a pixel, margins of
-    /// half an inch) under a bar with printing and closing.
+    /// The preview window: each page drawn on a white sheet (one hundredth of an inch to a pixel, margins of half an
+    /// inch) under a bar with printing and closing.
     /// </summary>
     public class PrintPreviewFormEx : Form
     {
@@ -235,14 +235,9 @@ namespace DevExpress.XtraPrinting.Preview
             var strony = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoScroll = true, FlowDirection = FlowDirection.TopDown, WrapContents = false, BackColor = Color.Gray };
             foreach (var page in pages)
             {
-                var obraz = new Bitmap((int)page.PageSize.Width, (int)page.PageSize.Height);
-                using (var g = Graphics.FromImage(obraz))
-                {
-                    g.Clear(Color.White);
-                    g.PageUnit = GraphicsUnit.Pixel;
-                    DocumentRenderer.DrawPage(g, page, new PointF(50, 50));
-                }
-                strony.Controls.Add(new PictureBox { Image = obraz, SizeMode = PictureBoxSizeMode.AutoSize, Margin = new Padding(10) });
+                var arkusz = new Panel { BackColor = Color.White, Size = new Size((int)page.PageSize.Width, (int)page.PageSize.Height), Margin = new Padding(10) };
+                arkusz.Paint += (s, e) => DocumentRenderer.DrawPage(e.Graphics, page, new PointF(50, 50));
+                strony.Controls.Add(arkusz);
             }
             var pasek = new ToolStrip { Dock = DockStyle.Top };
             pasek.Items.Add(new ToolStripButton("Drukuj", null, (s, e) => DocumentRenderer.PrintDialog(Pages, landscape, Text, null, this)) { Enabled = !DocumentRenderer.NoPrinter });
@@ -254,12 +249,5 @@ namespace DevExpress.XtraPrinting.Preview
 
         /// <summary>The pages shown.</summary>
         public IList<Page> Pages { get; }
-
-        protected override void OnFormClosed(FormClosedEventArgs e)
-        {
-            base.OnFormClosed(e);
-            foreach (var obraz in Controls.OfType<FlowLayoutPanel>().SelectMany(p => p.Controls.OfType<PictureBox>()).Select(p => p.Image))
-                obraz.Dispose();
-        }
     }
 }
