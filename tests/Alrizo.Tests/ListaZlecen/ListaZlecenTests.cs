@@ -55,7 +55,7 @@ namespace Alrizo.Tests.ListaZlecen
         /// Starts the program's database as App.Start does on a new program database; the dialogs that open while
         /// <paramref name="akcja"/> runs are handed to <paramref name="okna"/> (a timer on the message loop).
         /// </summary>
-        static void NaNowejBazie(Action<string, string> akcja, Func<Form, bool> okna)
+        internal static void NaNowejBazie(Action<string, string> akcja, Func<Form, bool> okna)
         {
             string firma = FirmaSql.Utworz("FirmaZlec", true);
             string bazaProgramu = SerwerSql.NowaBaza("AlrizoZlec");
