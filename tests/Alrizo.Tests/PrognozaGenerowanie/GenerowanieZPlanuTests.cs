@@ -118,7 +118,7 @@ namespace Alrizo.Tests.PrognozaGenerowanie
         /// Runs on a new program database started as the program starts (Db.Init, Db.Login through the Subiekt GT
         /// connector on a new company database, Db.Open, Db.InitData), its first-start questions accepted.
         /// </summary>
-        static void NaStarcie(System.Action akcja)
+        static void NaStarcie(System.Action<string> akcja)
         {
             bool start = true;
             Alrizo.Tests.ListaZlecen.ListaZlecenTests.NaNowejBazie((firma, baza) =>
@@ -126,7 +126,7 @@ namespace Alrizo.Tests.PrognozaGenerowanie
                 start = false;
                 // as App.Start goes on after Db.Open
                 Alrizo.Baza.Db.InitData();
-                akcja();
+                akcja(firma);
             }, okno => !start);
         }
 
@@ -137,7 +137,7 @@ namespace Alrizo.Tests.PrognozaGenerowanie
         [Fact]
         public void PlanZMenuGenerujeZleceniaWidoczneNaLiscieZlecen()
         {
-            NaStarcie(() =>
+            NaStarcie(firma =>
             {
                 SzafkaZBlachy();
                 var log = new List<string>();
@@ -177,6 +177,70 @@ namespace Alrizo.Tests.PrognozaGenerowanie
                         numer = zlecenie.Numer;
                     }
                     Assert.Equal(new[] { Tuple.Create(numer, "ODBIORCA", 5m) }, ListaZlecen(okno));
+                    plan.Close();
+                    okno.Close();
+                }
+            });
+        }
+
+        /// <summary>
+        /// A22: the company's customer order (a ZK of its customer, saved through the automation of Subiekt GT) for 3
+        /// cabinets, picked in the plan's "Dodaj z zamówień": the plan takes the cabinets with the order's number on
+        /// its date of realisation, and "Generuj zlecenia" gives the production order of 3 cabinets.
+        /// </summary>
+        [Fact]
+        public void PlanZMenuBierzeZamowienieOdbiorcyIGenerujeZNiegoZlecenie()
+        {
+            NaStarcie(firma =>
+            {
+                SzafkaZBlachy();
+                var termin = DateTime.Now.Date.AddDays(5);
+                dynamic subiekt = new InsERT.GT
+                {
+                    Produkt = InsERT.ProduktEnum.gtaProduktSubiekt, Serwer = Alrizo.Tests.SqlServer.SerwerSql.Serwer, Baza = firma,
+                    Autentykacja = InsERT.AutentykacjaEnum.gtaAutentykacjaMieszana, Uzytkownik = "alrizo", UzytkownikHaslo = "alrizo", Operator = "Szef", OperatorHaslo = ""
+                }.Uruchom(0, 4);
+                var zk = subiekt.SuDokumentyManager.DodajZK();
+                zk.KontrahentId = subiekt.Kontrahenci.Wczytaj("ODBIORCA").Identyfikator;
+                zk.TerminRealizacji = termin;
+                zk.StatusDokumentu = (int)InsERT.SubiektDokumentStatusEnum.gtaSubiektDokumentStatusZamNiezr;
+                zk.Pozycje.Dodaj("SZAFKA").IloscJm = 3m;
+                zk.Zapisz();
+                string numerZk = zk.NumerPelny;
+
+                var log = new List<string>();
+                using (var okno = new MainForm())
+                {
+                    okno.Show();
+                    var plan = NaFirmie.Otworz<Alrizo.GUI.Forms.Prognoza>(okno, "Alrizo.GUI.Forms.Prognoza");
+                    var generowanie = OdpowiedziGenerowania("P", "ODBIORCA", log);
+                    NaFirmie.ZOdpowiedziami(dialog =>
+                    {
+                        if (dialog is Alrizo.GUI.Forms.Zamowienia.ZamowieniaView zamowienia)
+                        {
+                            var widok = Pole<DevExpress.XtraGrid.Views.Grid.GridView>(zamowienia, "gridViewZamowienia");
+                            int wiersz = Enumerable.Range(0, widok.RowCount).Single(i => (string)widok.GetRowCellValue(i, "Numer") == numerZk);
+                            widok.FocusedRowHandle = wiersz;
+                            widok.SelectRow(wiersz);
+                            Klik(zamowienia, "cmdWybierz");
+                            return true;
+                        }
+                        return generowanie(dialog);
+                    }, () =>
+                    {
+                        Klik(plan, "cmdDodajZZamowien");
+                        var pozycja = Pole<Alrizo.Baza.Ds.DsSkladniki>(plan, "dsProd").Skladniki.Single();
+                        Assert.Equal("SZAFKA", pozycja.Kod);
+                        Assert.Equal(3m, pozycja.Ilosc);
+                        Assert.Equal(termin, (DateTime)pozycja["DataPlanu"]);
+                        Assert.Equal(numerZk + ";;", pozycja.Zamowienia);
+                        Klik(plan, "cmdGeneruj");
+                    });
+                    Assert.Contains("Zapisałem", Assert.Single(log));
+
+                    var zlecenie = Assert.Single(ListaZlecen(okno));
+                    Assert.Equal("ODBIORCA", zlecenie.Item2);
+                    Assert.Equal(3m, zlecenie.Item3);
                     plan.Close();
                     okno.Close();
                 }
