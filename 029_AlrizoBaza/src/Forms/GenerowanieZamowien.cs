@@ -29,6 +29,9 @@ namespace Alrizo.Baza.Forms
         public GenerowanieZamowien(DsSkladniki.SkladnikiRow[] skladniki)
         {
             this.skladniki = skladniki ?? new DsSkladniki.SkladnikiRow[0];
+            // a material without a supplier is ordered from the default supplier of its goods card in the warehouse system
+            foreach (var s in this.skladniki.Where(s => s.Braki > 0 && (s.IsKhKodNull() || s.KhKod == "")))
+                s.KhKod = Db.Mag.GetDefaultKontrahentKodForTowar(s.TowarId) ?? "";
             InitializeComponent();
             gridControl.DataSource = this.skladniki.Where(s => s.Braki > 0).ToList();
         }
@@ -59,7 +62,6 @@ namespace Alrizo.Baza.Forms
         /// </summary>
         public void GenerujZamowienia()
         {
-            string typDokumentu = Param.GetMainTypDokumentu(TypDokumentu.DokumentInwentaryzacyjny);
             int magId = Param.GetMagId(RodzajMagazynu.Surowców);
             foreach (var dostawca in skladniki.Where(s => s.Braki > 0).GroupBy(s => s.IsKhKodNull() ? "" : s.KhKod))
             {
@@ -74,11 +76,8 @@ namespace Alrizo.Baza.Forms
                     Cena = s.Cena,
                     IdMagazynu = magId
                 }).ToArray();
-                int dokId = 0;
-                string dokNr = "";
-                decimal wartosc;
-                DokumentySerwis.SetZam(typDokumentu, ref dokId, ref dokNr, dostawca.Key, magId, ref pozycje, opisDokumentu(), out wartosc, false, false, null, false);
-                WystawioneZamowienia.Add(dokNr);
+                // an order to a supplier is a document of its own (SetZam keeps customer orders, ZK)
+                WystawioneZamowienia.Add(DokumentySerwis.WystawDokument(TypDokumentu.DokumentInwentaryzacyjny, pozycje, dostawca.Key, magId, 0, opisDokumentu()).NumerDokumentu);
             }
         }
 

@@ -49,7 +49,7 @@ namespace Alrizo.Tests.PrognozaGenerowanie
         }
 
         /// <summary>The company's cabinet a product of two sheets of its metal, as the product card keeps it.</summary>
-        static void SzafkaZBlachy()
+        internal static void SzafkaZBlachy()
         {
             using (var sesja = FabrykaSesjiXpo.PobierzNowaSesje())
             {
@@ -118,7 +118,7 @@ namespace Alrizo.Tests.PrognozaGenerowanie
         /// Runs on a new program database started as the program starts (Db.Init, Db.Login through the Subiekt GT
         /// connector on a new company database, Db.Open, Db.InitData), its first-start questions accepted.
         /// </summary>
-        static void NaStarcie(System.Action<string> akcja)
+        internal static void NaStarcie(System.Action<string> akcja)
         {
             bool start = true;
             Alrizo.Tests.ListaZlecen.ListaZlecenTests.NaNowejBazie((firma, baza) =>
