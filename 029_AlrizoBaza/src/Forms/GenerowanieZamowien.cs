@@ -62,7 +62,7 @@ namespace Alrizo.Baza.Forms
         /// </summary>
         public void GenerujZamowienia()
         {
-            int magId = Param.GetMagId(RodzajMagazynu.Surowców);
+            int magId = Param.GetMagId(RodzajMagazynu.Surowce);
             foreach (var dostawca in skladniki.Where(s => s.Braki > 0).GroupBy(s => s.IsKhKodNull() ? "" : s.KhKod))
             {
                 ZawDok[] pozycje = dostawca.Select(s => new ZawDok

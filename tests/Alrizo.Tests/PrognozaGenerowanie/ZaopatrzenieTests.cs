@@ -31,7 +31,7 @@ namespace Alrizo.Tests.PrognozaGenerowanie
 
         /// <summary>
         /// 200 cabinets planned need 400 kg of the metal, of which the company's two warehouses hold 230; the
-        /// plan's "Zaopatrzenie" issues the supplier's order (ZD) of the 170 kg lacking in the company database.
+        /// plan's "Zaopatrzenie" issues the supplier's order (ZD) of the 170 kg lacking in the company database, for the raw-materials warehouse.
         /// </summary>
         [Fact]
         public void PlanZMenuWystawiaZamowienieDostawcyNaBrakujacyMaterial()
@@ -90,11 +90,13 @@ namespace Alrizo.Tests.PrognozaGenerowanie
                     });
                     Assert.NotNull(wystawione);
                     string numer = Assert.Single(wystawione);
-                    var zd = Alrizo.Tests.Companies.FirmaSql.Dane(firma).Tabela("SELECT dok_Typ, kh_Symbol, tw_Symbol, ob_Ilosc FROM dok__Dokument "
-                        + "JOIN kh__Kontrahent ON kh_Id = dok_OdbiorcaId JOIN dok_Pozycja ON ob_DokHanId = dok_Id JOIN tw__Towar ON tw_Id = ob_TowId WHERE dok_NrPelny = @n", "@n", numer);
+                    var zd = Alrizo.Tests.Companies.FirmaSql.Dane(firma).Tabela("SELECT dok_Typ, mag_Symbol, kh_Symbol, tw_Symbol, ob_Ilosc FROM dok__Dokument "
+                        + "JOIN sl_Magazyn ON mag_Id = dok_MagId JOIN kh__Kontrahent ON kh_Id = dok_OdbiorcaId JOIN dok_Pozycja ON ob_DokHanId = dok_Id JOIN tw__Towar ON tw_Id = ob_TowId WHERE dok_NrPelny = @n", "@n", numer);
                     var pozycja = Assert.Single(zd.Rows.Cast<System.Data.DataRow>());
                     Assert.Equal(15, Convert.ToInt32(pozycja["dok_Typ"]));
                     Assert.Equal("DOSTAWCA", pozycja["kh_Symbol"]);
+                    // the program's raw-materials warehouse, the company's first
+                    Assert.Equal("MAG", pozycja["mag_Symbol"]);
                     Assert.Equal("BLACHA-2", pozycja["tw_Symbol"]);
                     Assert.Equal(170m, Convert.ToDecimal(pozycja["ob_Ilosc"]));
                     plan.Close();
