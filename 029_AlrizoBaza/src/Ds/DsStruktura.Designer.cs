@@ -856,6 +856,28 @@ namespace Alrizo.Baza.Ds {
                 this.Columns.Add(this.columnWydzialNazwa);
                 this.Constraints.Add(new System.Data.UniqueConstraint("StrukturaKey", new System.Data.DataColumn[] {
                                 this.columnID}, true));
+                this.columnParentID.DefaultValue = ((int)(0));
+                this.columnRootID.DefaultValue = ((int)(0));
+                this.columnPoziom.DefaultValue = ((int)(0));
+                this.columnTowarID.DefaultValue = ((int)(0));
+                this.columnIdTowaru.DefaultValue = ((int)(0));
+                this.columnSkladnikID.DefaultValue = ((int)(0));
+                this.columnWariantID.DefaultValue = ((int)(0));
+                this.columnIlosc.DefaultValue = ((decimal)(0m));
+                this.columnIloscNetto.DefaultValue = ((decimal)(0m));
+                this.columnIloscWProcentach.DefaultValue = ((string)(""));
+                this.columnParentIlosc.DefaultValue = ((decimal)(0m));
+                this.columnUbytek.DefaultValue = ((decimal)(0m));
+                this.columnWsad.DefaultValue = ((decimal)(0m));
+                this.columnCena.DefaultValue = ((decimal)(0m));
+                this.columnCenaAlrizo.DefaultValue = ((decimal)(0m));
+                this.columnKosztPracy.DefaultValue = ((decimal)(0m));
+                this.columnCzasPracy.DefaultValue = ((decimal)(0m));
+                this.columnWielkoscPartii.DefaultValue = ((decimal)(0m));
+                this.columnKolejnosc.DefaultValue = ((int)(0));
+                this.columnJestOperacja.DefaultValue = ((bool)(false));
+                this.columnOdpadID.DefaultValue = ((int)(0));
+                this.columnOdpadIlosc.DefaultValue = ((decimal)(0m));
                 this.columnID.AutoIncrement = true;
                 this.columnID.AutoIncrementSeed = 1;
                 this.columnID.AllowDBNull = false;

@@ -128,6 +128,8 @@ namespace Alrizo.GUI.Forms
             this.buttonZalaczniki = przycisk("buttonZalaczniki", "Załączniki", this.buttonZalaczniki_Click, przyciski);
             this.definiowalnePolaDodatkoweButton = przycisk("definiowalnePolaDodatkoweButton", "Pola dodatkowe", this.definiowalnePolaDodatkoweButton_Click, przyciski);
             this.btnExit = przycisk("btnExit", "Zamknij", this.btnExit_Click, przyciski);
+            // btnExit_Click only warns: the button's DialogResult closes the form
+            this.btnExit.DialogResult = DialogResult.Cancel;
 
             // product name and the print / layout strip
             this.lblProdukt.Location = new System.Drawing.Point(8, 8);
