@@ -346,7 +346,8 @@ namespace Alrizo.Baza
         public static string GetTypDokumentu(XpoWydzialy argPm, TypDokumentu argTyp)
         {
             string result = "";
-            result = GetMainTypDokumentu(argTyp);
+            // the settings keep a symbol padded to three characters ("PW "); the warehouse system knows it as "PW"
+            result = GetMainTypDokumentu(argTyp).Trim();
             return result;
         }
 

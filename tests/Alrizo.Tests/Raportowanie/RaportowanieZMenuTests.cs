@@ -65,7 +65,8 @@ namespace Alrizo.Tests.Raportowanie
                     idZlecenia = zp.Oid;
                 }
 
-                // the settings' "PW" (a production receipt) issued
+                // the settings' production receipt "PW", issued, as the settings window saves them
+                Alrizo.Baza.Param.SetMainTypDokumentu(Alrizo.Types.TypDokumentu.PW, "PW");
                 Alrizo.Baza.Param.SetCzyWystawiac(Alrizo.Types.TypDokumentu.PW, true);
                 var operatorTestow = Alrizo.Baza.Db.Upraw.User;
                 using (var sesja = FabrykaSesjiXpo.PobierzNowaSesje())
