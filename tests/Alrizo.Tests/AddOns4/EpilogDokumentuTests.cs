@@ -68,7 +68,8 @@ public static class Program
 }", "Alrizo.DbMagazyn.dll", "InsERT.dll").Split('|');
 
             Assert.StartsWith("RW ", wynik[0]);
-            Assert.Equal("RozchodWewnetrzny Zlecenie 7/2031", wynik[1]);
+            // the document's kind, whichever of its names (RW, RozchodWewnetrzny, ...) it prints under
+            Assert.Equal(Alrizo.Types.TypDokumentu.RozchodWewnetrzny + " Zlecenie 7/2031", wynik[1]);
         }
     }
 }
