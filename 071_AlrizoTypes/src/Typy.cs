@@ -107,7 +107,6 @@ namespace Alrizo.Types
         PółProdukty,
         Gotowe,
         PaletoweProdukcja,
-        Materialy,
         Surowcowy,
         Gotowy,
         Produkcyjny,
@@ -154,7 +153,9 @@ namespace Alrizo.Types
         MagazynWejsciowyKL,
         Materialowy,
         Produkt,
-        ProduktGotowy
+        ProduktGotowy,
+        /// <summary>The warehouse of the materials: the raw-materials warehouse that Param keeps (as Surowce).</summary>
+        Materialy = Surowce
     }
 
     /// <summary>
@@ -307,15 +308,17 @@ namespace Alrizo.Types
         StanMinimalny,
         /// <summary>The same field as StanMinimalny (goods ask for it under either name).</summary>
         StanMin = StanMinimalny,
-        WspUchwyt,
         Cena,
         Symbol,
-        CzasWysylki,
         Nazwa,
         Jm,
         NajwiekszaMozliwaIlosc,
         Swww,
         CasDostawy,
+        /// <summary>The same field as CasDostawy, the goods' delivery time in days (Navireo answers it under this name).</summary>
+        CzasWysylki = CasDostawy,
+        /// <summary>The same field as CasDostawy (the demand analysis asks the delivery days under this name).</summary>
+        WspUchwyt = CasDostawy,
         JednMiary
     }
 

@@ -57,7 +57,6 @@ namespace Alrizo.Tests.PrognozaGenerowanie
                     System.Collections.Generic.List<Alrizo.Baza.Progs.ZapotrzebowanieMaterialuNaDzien> zapotrzebowanie = null;
                     NaFirmie.ZOdpowiedziami(dialog =>
                     {
-                        System.IO.File.AppendAllText("/tmp/p2forms.log", dialog.GetType().FullName + " | " + dialog.Text + "\n");
                         if (dialog is Alrizo.GUI.Forms.WybSkladnik wybor)
                         {
                             wybor.gridTowView.FocusedRowHandle = wybor.gridTowView.LocateByValue("Kod", "SZAFKA");
@@ -97,17 +96,20 @@ namespace Alrizo.Tests.PrognozaGenerowanie
                     Assert.NotNull(stan);
                     Assert.Equal("BLACHA-2", stan.Material.Kod.Trim());
                     Assert.Equal(400m, stan.IloscNaPlan);
-                    Assert.Equal(230m, stan.Stan);
+                    // the stock of the program's raw-materials warehouse, the company's first
+                    Assert.Equal(200m, stan.Stan);
 
                     Assert.NotNull(zapotrzebowanie);
                     var blacha = Assert.Single(zapotrzebowanie);
                     Assert.Equal(400m, blacha.IloscPotrzebna);
 
-                    var symulacja = okno.MdiChildren.OfType<Alrizo.GUI.Forms.Symulacja.SymulacjaWidok>().Single();
+                    var symulacja = Application.OpenForms.OfType<Alrizo.GUI.Forms.Symulacja.SymulacjaWidok>().Single();
                     var elementy = Pole<GridView>(symulacja, "gridViewElementy");
                     int wiersz = Enumerable.Range(0, elementy.RowCount).Single(i => (string)elementy.GetRowCellValue(i, "Kod") == "BLACHA-2");
                     Assert.Equal(400m, elementy.GetRowCellValue(wiersz, "Normatyw"));
-                    Assert.Equal(-170m, elementy.GetRowCellValue(wiersz, "Bilans"));
+                    Assert.Equal(200m, elementy.GetRowCellValue(wiersz, "Magazyn"));
+                    Assert.Equal(230m, elementy.GetRowCellValue(wiersz, "MagazynWszystkie"));
+                    Assert.Equal(-200m, elementy.GetRowCellValue(wiersz, "Bilans"));
                     symulacja.Close();
                     plan.Close();
                     okno.Close();
