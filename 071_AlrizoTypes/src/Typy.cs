@@ -109,7 +109,6 @@ namespace Alrizo.Types
         PółProdukty,
         Gotowe,
         PaletoweProdukcja,
-        Materialy,
         Surowcowy,
         Gotowy,
         Produkcyjny,
@@ -158,7 +157,9 @@ namespace Alrizo.Types
         Podstawowy = Polprodukty,
         MaterialyProdukcja = Produkty,
         Brakow = Braki,
-        Odpadow = Odpady
+        Odpadow = Odpady,
+        /// <summary>The warehouse of the materials: the raw-materials warehouse that Param keeps (as Surowce).</summary>
+        Materialy = Surowce
     }
 
     /// <summary>
@@ -312,15 +313,17 @@ namespace Alrizo.Types
         StanMinimalny,
         /// <summary>The same field as StanMinimalny (goods ask for it under either name).</summary>
         StanMin = StanMinimalny,
-        WspUchwyt,
         Cena,
         Symbol,
-        CzasWysylki,
         Nazwa,
         Jm,
         NajwiekszaMozliwaIlosc,
         Swww,
         CasDostawy,
+        /// <summary>The same field as CasDostawy, the goods' delivery time in days (Navireo answers it under this name).</summary>
+        CzasWysylki = CasDostawy,
+        /// <summary>The same field as CasDostawy (the demand analysis asks the delivery days under this name).</summary>
+        WspUchwyt = CasDostawy,
         JednMiary
     }
 
