@@ -236,20 +236,22 @@ namespace Alrizo.Types
     }
 
     /// <summary>
-    /// Kinds of pay rate.
+    /// Kinds of pay rate: none 0, piecework 1 and hourly 2 under the names the screens give them (the goods card's
+    /// and the settings' rate radio groups store these values, the card selects index value - 1, the reports compare
+    /// the product's rate with Akord and Godzinowa).
     /// </summary>
     public enum TypStawkiEnum
     {
-        Akord,
-        Akordowa,
-        Technologiczny,
-        Godzinowa,
-        Ryczalt,
-        Godz,
-        Globalna,
-        Indywidualna,
-        Brak,
-        Dniowka
+        Brak = 0,
+        Akord = 1,
+        Akordowa = 1,
+        Globalna = 1,
+        Godzinowa = 2,
+        Godz = 2,
+        Indywidualna = 2,
+        Dniowka = 2,
+        Technologiczny = 3,
+        Ryczalt = 4
     }
 
     /// <summary>

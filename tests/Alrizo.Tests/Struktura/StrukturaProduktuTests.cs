@@ -76,10 +76,17 @@ namespace Alrizo.Tests.Struktura
             widok.FocusedRowHandle = Enumerable.Range(0, widok.DataRowCount).Single(i => Equals(widok.GetRowCellValue(i, kolumna), wartosc));
         }
 
+        /// <summary>The tree's node of the variant "Gięta".</summary>
+        private static DevExpress.XtraTreeList.Nodes.TreeListNode wariant(DevExpress.XtraTreeList.TreeList drzewo)
+        {
+            return drzewo.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Single(n => (string)n["Wariant"] == "Gięta");
+        }
+
         /// <summary>
-        /// A goods made a product on its card gets, in its structure, a variant with a component picked from the goods
-        /// list with its quantity and an operation from the dictionary with a machine; the card saves them, they read
-        /// back from the database, and the where-used list of the component shows the product.
+        /// A goods made a product on its card gets, in its structure, a new variant with a component picked from the goods
+        /// list with its quantity; the card saves it, and opened again shows it and gives the variant an operation from
+        /// the dictionary with a machine; all read back from the database, and the where-used list of the component
+        /// shows the product.
         /// </summary>
         [Fact]
         public void StrukturaZeSkladnikiemIOperacjaZapisujeSieAListaJestSkladowaPokazujeProdukt()
@@ -105,19 +112,27 @@ namespace Alrizo.Tests.Struktura
                 var kroki = new List<KeyValuePair<Type, Action<Form>>>();
                 krok<EditTowar>(kroki, karta => karta.BeginInvoke(new Action(() => pole<RadioGroup>(karta, "rgbTyp").SelectedIndex = 1)));
                 krok<EditTowar>(kroki, karta => karta.BeginInvoke(new Action(() => pole<SimpleButton>(karta, "btnStruktura").PerformClick())));
+                krok<StrukturaProduktu>(kroki, s => s.BeginInvoke(new Action(() => pole<SimpleButton>(s, "cmdAddWar").PerformClick())));
+                krok<EditWariant>(kroki, w => { w.TxtWariant.Text = "Gięta"; pole<SimpleButton>(w, "btnZapisz").PerformClick(); });
                 krok<StrukturaProduktu>(kroki, s =>
                 {
                     var drzewo = pole<DevExpress.XtraTreeList.TreeList>(s, "treeList");
-                    drzewo.FocusedNode = drzewo.Nodes[0];
+                    drzewo.FocusedNode = wariant(drzewo);
                     s.BeginInvoke(new Action(() => pole<SimpleButton>(s, "cmdAddSkl").PerformClick()));
                 });
                 krok<WybSkladnik>(kroki, w => { pokazWiersz(w.gridTowView, "Kod", "BLACHA-2"); pole<SimpleButton>(w, "cmdOk").PerformClick(); });
                 krok<EditSkladIlosc>(kroki, e => { e.IloscBrutto = 2.5m; e.IloscNetto = 2.5m; pole<SimpleButton>(e, "btnZapisz").PerformClick(); });
                 krok<WybSkladnik>(kroki, w => w.Close());
+                krok<StrukturaProduktu>(kroki, s => pole<SimpleButton>(s, "btnExit").PerformClick());
+                krok<EditTowar>(kroki, karta => pole<SimpleButton>(karta, "btnZapisz").PerformClick());
+                // the card opened again shows the saved structure; the saved variant gets an operation
+                List<string> skladniki = null;
+                krok<EditTowar>(kroki, karta => karta.BeginInvoke(new Action(() => pole<SimpleButton>(karta, "btnStruktura").PerformClick())));
                 krok<StrukturaProduktu>(kroki, s =>
                 {
                     var drzewo = pole<DevExpress.XtraTreeList.TreeList>(s, "treeList");
-                    drzewo.FocusedNode = drzewo.Nodes[0];
+                    drzewo.FocusedNode = wariant(drzewo);
+                    skladniki = drzewo.FocusedNode.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Select(n => n["Kod"] + " " + n["Ilosc"]).ToList();
                     s.BeginInvoke(new Action(() => pole<SimpleButton>(s, "simpleButtonDodajOperacje").PerformClick()));
                 });
                 krok<SlowOperacje>(kroki, o => { pokazWiersz(pole<DevExpress.XtraGrid.Views.Grid.GridView>(o, "gridView"), "Symbol", "GIECIE"); pole<SimpleButton>(o, "cmdWyb").PerformClick(); });
@@ -149,6 +164,7 @@ namespace Alrizo.Tests.Struktura
                         {
                             pokazWiersz(lista.gridTowView, "Kod", "SZAFKA");
                             pole<SimpleButton>(lista, "buttonEdytukTowar").PerformClick();
+                            pole<SimpleButton>(lista, "buttonEdytukTowar").PerformClick();
                             pokazWiersz(lista.gridTowView, "Kod", "BLACHA-2");
                             pole<SimpleButton>(lista, "simpleButtonJestSkladowa").PerformClick();
                         });
@@ -157,16 +173,18 @@ namespace Alrizo.Tests.Struktura
                     }
                 });
 
+                Assert.Equal(new[] { "BLACHA-2 2.5" }, skladniki);
                 Assert.Equal(new[] { "SZAFKA" }, produkty);
                 using (var sesja = FabrykaSesjiXpo.PobierzNowaSesje())
                 {
                     var produkt = sesja.FindObject<XpoTowView>(new BinaryOperator("Kod", "SZAFKA")).Towar;
                     var struktura = new Alrizo.Baza.DsStruktura { PokazujOperacjeWStrukturze = true };
                     struktura.FillSktuktura(produkt);
+                    int gieta = struktura.Struktura.Single(r => r.Poziom == 0 && r.Wariant == "Gięta").ID;
                     var skladnik = struktura.Struktura.Single(r => r.Poziom == 1 && !r.JestOperacja);
-                    Assert.Equal(("BLACHA-2", 2.5m), (skladnik.Kod, skladnik.Ilosc));
-                    Assert.Equal("GIECIE", struktura.Struktura.Single(r => r.JestOperacja).Kod);
-                    var operacja = produkt.AktywneWarianty.Single().Operacje.Single();
+                    Assert.Equal(("BLACHA-2", 2.5m, gieta), (skladnik.Kod, skladnik.Ilosc, skladnik.ParentID));
+                    Assert.Equal(("GIECIE", gieta), struktura.Struktura.Where(r => r.JestOperacja).Select(r => (r.Kod, r.ParentID)).Single());
+                    var operacja = produkt.AktywneWarianty.Single(w => w.Nazwa == "Gięta").Operacje.Single();
                     Assert.Equal("PRASA", operacja.Maszyny.Single().Maszyna.Symbol);
                 }
               }
