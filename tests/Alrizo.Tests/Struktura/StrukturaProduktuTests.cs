@@ -85,7 +85,7 @@ namespace Alrizo.Tests.Struktura
         /// <summary>
         /// A goods made a product on its card gets, in its structure, a new variant with a component picked from the goods
         /// list with its quantity; the card saves it, and opened again shows it and gives the variant an operation from
-        /// the dictionary with a machine; all read back from the database, and the where-used list of the component
+        /// the dictionary with a machine and its time; all read back from the database, and the where-used list of the component
         /// shows the product.
         /// </summary>
         [Fact]
@@ -141,8 +141,13 @@ namespace Alrizo.Tests.Struktura
                 {
                     m.WybranyKandydat = m.ObiektyKandydatow.Cast<XpoMaszyny>().Single(x => x.Symbol == "PRASA");
                     m.DodajWybranego();
-                    m.ZapiszIZamknij();
+                    // a double-click on the machine's row opens its window
+                    var widok = pole<DevExpress.XtraGrid.Views.Grid.GridView>(m, "gridView");
+                    widok.FocusedRowHandle = 0;
+                    m.BeginInvoke(new Action(() => typeof(DevExpress.XtraGrid.Views.Base.BaseView).GetMethod("RaiseDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(widok, new object[] { EventArgs.Empty })));
                 });
+                krok<EditMaszynaOperacjiWariantu>(kroki, e => { pole<TextEdit>(e, "textEditTj").EditValue = 1.5m; pole<SimpleButton>(e, "cmdZapisz").PerformClick(); });
+                krok<SlowMaszynyOperacjiWariantu>(kroki, m => m.ZapiszIZamknij());
                 krok<EditOperacjaWariantu>(kroki, o => pole<SimpleButton>(o, "cmdZapisz").PerformClick());
                 krok<StrukturaProduktu>(kroki, s => pole<SimpleButton>(s, "btnExit").PerformClick());
                 krok<EditTowar>(kroki, karta => pole<SimpleButton>(karta, "btnZapisz").PerformClick());
@@ -185,7 +190,7 @@ namespace Alrizo.Tests.Struktura
                     Assert.Equal(("BLACHA-2", 2.5m, gieta), (skladnik.Kod, skladnik.Ilosc, skladnik.ParentID));
                     Assert.Equal(("GIECIE", gieta), struktura.Struktura.Where(r => r.JestOperacja).Select(r => (r.Kod, r.ParentID)).Single());
                     var operacja = produkt.AktywneWarianty.Single(w => w.Nazwa == "Gięta").Operacje.Single();
-                    Assert.Equal("PRASA", operacja.Maszyny.Single().Maszyna.Symbol);
+                    Assert.Equal(("PRASA", 1.5m), operacja.Maszyny.Select(m => (m.Maszyna.Symbol, m.Tj)).Single());
                 }
               }
               finally

@@ -16,6 +16,12 @@ namespace Alrizo
             : base("Maszyny operacji " + argOperacja.NrOperacji, czyEdit)
         {
             operacja = argOperacja;
+            // a machine's times and station are edited in its own window (double-click on its row)
+            gridView.DoubleClick += (s, e) =>
+            {
+                if (czyEdit && WybranyObiekt is OperacjaWariantuMaszyna m && new EditMaszynaOperacjiWariantu(m).ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
+                    Odswiez();
+            };
             Odswiez();
         }
 
