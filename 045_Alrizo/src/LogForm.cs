@@ -18,6 +18,9 @@ namespace Alrizo
         {
             InitializeComponent();
             AutoScaleMode = AutoScaleMode.Dpi;
+            // Shown, hidden and shown again as a dialog (as the plan shows it): Mono's modal loop disables the
+            // windows open before it, this one among them, so its OK could not be clicked.
+            VisibleChanged += (s, e) => { if (Visible && Modal) Enabled = true; };
         }
 
         /// <summary>

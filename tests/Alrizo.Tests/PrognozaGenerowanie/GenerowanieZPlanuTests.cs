@@ -86,9 +86,13 @@ namespace Alrizo.Tests.PrognozaGenerowanie
                 if (dialog is Alrizo.LogForm dziennik)
                 {
                     log.Add(dziennik.Log);
-                    // its OK (DialogResult OK) as a click gives it: Mono's PerformClick does nothing on a window that
-                    // was shown, hidden and then shown as a dialog
-                    dziennik.DialogResult = DialogResult.OK;
+                    dziennik.cmdOk.PerformClick();
+                    // its OK must close it (a window left open is closed here, so that the test fails rather than waits)
+                    if (dziennik.Visible)
+                    {
+                        log.Add("OK nie zamknął okna");
+                        dziennik.DialogResult = DialogResult.Cancel;
+                    }
                     return true;
                 }
                 var tak = Przyciski(dialog).FirstOrDefault(b => b.Text == "Yes");
