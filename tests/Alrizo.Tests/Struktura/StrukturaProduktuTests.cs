@@ -8,6 +8,7 @@ using AuthorizationClass = Alrizo.Baza.AuthorizationClass;
 using Db = Alrizo.Baza.Db;
 using Alrizo.Baza.Core;
 using Alrizo.Baza.Tabele;
+using Alrizo.Baza.Tabele.Operacje;
 using Alrizo.GUI.Forms;
 using Alrizo.Tests.PlanIRaportowanie;
 using DevExpress.Data.Filtering;
@@ -85,7 +86,7 @@ namespace Alrizo.Tests.Struktura
         /// <summary>
         /// A goods made a product on its card gets, in its structure, a new variant with a component picked from the goods
         /// list with its quantity; the card saves it, and opened again shows it and gives the variant an operation from
-        /// the dictionary with a machine and its time; all read back from the database, and the where-used list of the component
+        /// the dictionary with a machine and its time, which the variant's list of operations shows; all read back from the database, and the where-used list of the component
         /// shows the product.
         /// </summary>
         [Fact]
@@ -149,6 +150,20 @@ namespace Alrizo.Tests.Struktura
                 krok<EditMaszynaOperacjiWariantu>(kroki, e => { pole<TextEdit>(e, "textEditTj").EditValue = 1.5m; pole<SimpleButton>(e, "cmdZapisz").PerformClick(); });
                 krok<SlowMaszynyOperacjiWariantu>(kroki, m => m.ZapiszIZamknij());
                 krok<EditOperacjaWariantu>(kroki, o => pole<SimpleButton>(o, "cmdZapisz").PerformClick());
+                // the variant's list of operations shows it
+                List<string> operacje = null;
+                krok<StrukturaProduktu>(kroki, s =>
+                {
+                    var drzewo = pole<DevExpress.XtraTreeList.TreeList>(s, "treeList");
+                    drzewo.FocusedNode = wariant(drzewo);
+                    s.BeginInvoke(new Action(() => pole<SimpleButton>(s, "simpleButtonListaOperacji").PerformClick()));
+                });
+                krok<SlowOperacjeWariantu>(kroki, l =>
+                {
+                    var widok = pole<DevExpress.XtraGrid.Views.Grid.GridView>(l, "gridView");
+                    operacje = Enumerable.Range(0, widok.DataRowCount).Select(i => ((OperacjaWariantu)widok.GetRow(i)).Operacja.Symbol).ToList();
+                    l.Close();
+                });
                 krok<StrukturaProduktu>(kroki, s => pole<SimpleButton>(s, "btnExit").PerformClick());
                 krok<EditTowar>(kroki, karta => pole<SimpleButton>(karta, "btnZapisz").PerformClick());
                 List<string> produkty = null;
@@ -179,6 +194,10 @@ namespace Alrizo.Tests.Struktura
                 });
 
                 Assert.Equal(new[] { "BLACHA-2 2.5" }, skladniki);
+                // (the operations dictionary's list binds XPO's default session while its designer runs, so the
+                // operation taken from it stands in the variant's list under both sessions until the XPO stand-in defers
+                // its collections' loading to EndInit)
+                Assert.Equal(new[] { "GIECIE" }, operacje.Distinct());
                 Assert.Equal(new[] { "SZAFKA" }, produkty);
                 using (var sesja = FabrykaSesjiXpo.PobierzNowaSesje())
                 {
