@@ -72,6 +72,14 @@ namespace Alrizo.Tests.Struktura
             kroki.Add(new KeyValuePair<Type, Action<Form>>(typeof(T), f => akcja((T)f)));
         }
 
+        /// <summary>The card's Zapisz clicked: the button takes the focus (its checks run then), then the click.</summary>
+        private static void zapisz(EditTowar karta)
+        {
+            var przycisk = pole<SimpleButton>(karta, "btnZapisz");
+            Assert.True(przycisk.Focus());
+            przycisk.PerformClick();
+        }
+
         private static void pokazWiersz(DevExpress.XtraGrid.Views.Grid.GridView widok, string kolumna, object wartosc)
         {
             widok.FocusedRowHandle = Enumerable.Range(0, widok.DataRowCount).Single(i => Equals(widok.GetRowCellValue(i, kolumna), wartosc));
@@ -98,6 +106,7 @@ namespace Alrizo.Tests.Struktura
                 {
                     new XpoOperacje(sesja) { Symbol = "GIECIE", Nazwa = "Gięcie blachy" }.Save();
                     new XpoMaszyny(sesja) { Symbol = "PRASA", Nazwa = "Prasa krawędziowa" }.Save();
+                    new XpoWydzialy(sesja) { Symbol = "MONT", Nazwa = "Montaż" }.Save();
                     // the operator who logs in first to a new program database, as Db.Login records them: the
                     // administrator, whom the structure's and the where-used list's permission checks let in
                     var administrator = new XpoRole(sesja) { Nazwa = "Administrator" };
@@ -112,7 +121,14 @@ namespace Alrizo.Tests.Struktura
               {
                 var kroki = new List<KeyValuePair<Type, Action<Form>>>();
                 krok<EditTowar>(kroki, karta => karta.BeginInvoke(new Action(() => pole<RadioGroup>(karta, "rgbTyp").SelectedIndex = 1)));
-                krok<EditTowar>(kroki, karta => karta.BeginInvoke(new Action(() => pole<SimpleButton>(karta, "btnStruktura").PerformClick())));
+                // a product is made in a department at a rate (the card asks for them on saving)
+                krok<EditTowar>(kroki, karta =>
+                {
+                    var wydzial = pole<LookUpEdit>(karta, "lookUpWydzial");
+                    wydzial.EditValue = ((System.Collections.IList)wydzial.Properties.DataSource).Cast<XpoWydzialy>().Single(w => w.Symbol == "MONT");
+                    pole<TextEdit>(karta, "textStawka").EditValue = 25m;
+                    karta.BeginInvoke(new Action(() => pole<SimpleButton>(karta, "btnStruktura").PerformClick()));
+                });
                 krok<StrukturaProduktu>(kroki, s => s.BeginInvoke(new Action(() => pole<SimpleButton>(s, "cmdAddWar").PerformClick())));
                 krok<EditWariant>(kroki, w => { w.TxtWariant.Text = "Gięta"; pole<SimpleButton>(w, "btnZapisz").PerformClick(); });
                 krok<StrukturaProduktu>(kroki, s =>
@@ -125,7 +141,7 @@ namespace Alrizo.Tests.Struktura
                 krok<EditSkladIlosc>(kroki, e => { e.IloscBrutto = 2.5m; e.IloscNetto = 2.5m; pole<SimpleButton>(e, "btnZapisz").PerformClick(); });
                 krok<WybSkladnik>(kroki, w => w.Close());
                 krok<StrukturaProduktu>(kroki, s => pole<SimpleButton>(s, "btnExit").PerformClick());
-                krok<EditTowar>(kroki, karta => pole<SimpleButton>(karta, "btnZapisz").PerformClick());
+                krok<EditTowar>(kroki, zapisz);
                 // the card opened again shows the saved structure; the saved variant gets an operation
                 List<string> skladniki = null;
                 krok<EditTowar>(kroki, karta => karta.BeginInvoke(new Action(() => pole<SimpleButton>(karta, "btnStruktura").PerformClick())));
@@ -165,7 +181,7 @@ namespace Alrizo.Tests.Struktura
                     l.Close();
                 });
                 krok<StrukturaProduktu>(kroki, s => pole<SimpleButton>(s, "btnExit").PerformClick());
-                krok<EditTowar>(kroki, karta => pole<SimpleButton>(karta, "btnZapisz").PerformClick());
+                krok<EditTowar>(kroki, zapisz);
                 List<string> produkty = null;
                 krok<ProdSklad>(kroki, p =>
                 {
