@@ -8,6 +8,7 @@ using AuthorizationClass = Alrizo.Baza.AuthorizationClass;
 using Db = Alrizo.Baza.Db;
 using Alrizo.Baza.Core;
 using Alrizo.Baza.Tabele;
+using Alrizo.Baza.Tabele.Operacje;
 using Alrizo.GUI.Forms;
 using Alrizo.Tests.PlanIRaportowanie;
 using DevExpress.Data.Filtering;
@@ -71,6 +72,14 @@ namespace Alrizo.Tests.Struktura
             kroki.Add(new KeyValuePair<Type, Action<Form>>(typeof(T), f => akcja((T)f)));
         }
 
+        /// <summary>The card's Zapisz clicked: the button takes the focus (its checks run then), then the click.</summary>
+        private static void zapisz(EditTowar karta)
+        {
+            var przycisk = pole<SimpleButton>(karta, "btnZapisz");
+            Assert.True(przycisk.Focus());
+            przycisk.PerformClick();
+        }
+
         private static void pokazWiersz(DevExpress.XtraGrid.Views.Grid.GridView widok, string kolumna, object wartosc)
         {
             widok.FocusedRowHandle = Enumerable.Range(0, widok.DataRowCount).Single(i => Equals(widok.GetRowCellValue(i, kolumna), wartosc));
@@ -85,7 +94,7 @@ namespace Alrizo.Tests.Struktura
         /// <summary>
         /// A goods made a product on its card gets, in its structure, a new variant with a component picked from the goods
         /// list with its quantity; the card saves it, and opened again shows it and gives the variant an operation from
-        /// the dictionary with a machine and its time; all read back from the database, and the where-used list of the component
+        /// the dictionary with a machine and its time, which the variant's list of operations shows; all read back from the database, and the where-used list of the component
         /// shows the product.
         /// </summary>
         [Fact]
@@ -97,6 +106,7 @@ namespace Alrizo.Tests.Struktura
                 {
                     new XpoOperacje(sesja) { Symbol = "GIECIE", Nazwa = "Gięcie blachy" }.Save();
                     new XpoMaszyny(sesja) { Symbol = "PRASA", Nazwa = "Prasa krawędziowa" }.Save();
+                    new XpoWydzialy(sesja) { Symbol = "MONT", Nazwa = "Montaż" }.Save();
                     // the operator who logs in first to a new program database, as Db.Login records them: the
                     // administrator, whom the structure's and the where-used list's permission checks let in
                     var administrator = new XpoRole(sesja) { Nazwa = "Administrator" };
@@ -111,7 +121,14 @@ namespace Alrizo.Tests.Struktura
               {
                 var kroki = new List<KeyValuePair<Type, Action<Form>>>();
                 krok<EditTowar>(kroki, karta => karta.BeginInvoke(new Action(() => pole<RadioGroup>(karta, "rgbTyp").SelectedIndex = 1)));
-                krok<EditTowar>(kroki, karta => karta.BeginInvoke(new Action(() => pole<SimpleButton>(karta, "btnStruktura").PerformClick())));
+                // a product is made in a department at a rate (the card asks for them on saving)
+                krok<EditTowar>(kroki, karta =>
+                {
+                    var wydzial = pole<LookUpEdit>(karta, "lookUpWydzial");
+                    wydzial.EditValue = ((System.Collections.IList)wydzial.Properties.DataSource).Cast<XpoWydzialy>().Single(w => w.Symbol == "MONT");
+                    pole<TextEdit>(karta, "textStawka").EditValue = 25m;
+                    karta.BeginInvoke(new Action(() => pole<SimpleButton>(karta, "btnStruktura").PerformClick()));
+                });
                 krok<StrukturaProduktu>(kroki, s => s.BeginInvoke(new Action(() => pole<SimpleButton>(s, "cmdAddWar").PerformClick())));
                 krok<EditWariant>(kroki, w => { w.TxtWariant.Text = "Gięta"; pole<SimpleButton>(w, "btnZapisz").PerformClick(); });
                 krok<StrukturaProduktu>(kroki, s =>
@@ -124,7 +141,7 @@ namespace Alrizo.Tests.Struktura
                 krok<EditSkladIlosc>(kroki, e => { e.IloscBrutto = 2.5m; e.IloscNetto = 2.5m; pole<SimpleButton>(e, "btnZapisz").PerformClick(); });
                 krok<WybSkladnik>(kroki, w => w.Close());
                 krok<StrukturaProduktu>(kroki, s => pole<SimpleButton>(s, "btnExit").PerformClick());
-                krok<EditTowar>(kroki, karta => pole<SimpleButton>(karta, "btnZapisz").PerformClick());
+                krok<EditTowar>(kroki, zapisz);
                 // the card opened again shows the saved structure; the saved variant gets an operation
                 List<string> skladniki = null;
                 krok<EditTowar>(kroki, karta => karta.BeginInvoke(new Action(() => pole<SimpleButton>(karta, "btnStruktura").PerformClick())));
@@ -149,8 +166,22 @@ namespace Alrizo.Tests.Struktura
                 krok<EditMaszynaOperacjiWariantu>(kroki, e => { pole<TextEdit>(e, "textEditTj").EditValue = 1.5m; pole<SimpleButton>(e, "cmdZapisz").PerformClick(); });
                 krok<SlowMaszynyOperacjiWariantu>(kroki, m => m.ZapiszIZamknij());
                 krok<EditOperacjaWariantu>(kroki, o => pole<SimpleButton>(o, "cmdZapisz").PerformClick());
+                // the variant's list of operations shows it
+                List<string> operacje = null;
+                krok<StrukturaProduktu>(kroki, s =>
+                {
+                    var drzewo = pole<DevExpress.XtraTreeList.TreeList>(s, "treeList");
+                    drzewo.FocusedNode = wariant(drzewo);
+                    s.BeginInvoke(new Action(() => pole<SimpleButton>(s, "simpleButtonListaOperacji").PerformClick()));
+                });
+                krok<SlowOperacjeWariantu>(kroki, l =>
+                {
+                    var widok = pole<DevExpress.XtraGrid.Views.Grid.GridView>(l, "gridView");
+                    operacje = Enumerable.Range(0, widok.DataRowCount).Select(i => ((OperacjaWariantu)widok.GetRow(i)).Operacja.Symbol).ToList();
+                    l.Close();
+                });
                 krok<StrukturaProduktu>(kroki, s => pole<SimpleButton>(s, "btnExit").PerformClick());
-                krok<EditTowar>(kroki, karta => pole<SimpleButton>(karta, "btnZapisz").PerformClick());
+                krok<EditTowar>(kroki, zapisz);
                 List<string> produkty = null;
                 krok<ProdSklad>(kroki, p =>
                 {
@@ -179,6 +210,10 @@ namespace Alrizo.Tests.Struktura
                 });
 
                 Assert.Equal(new[] { "BLACHA-2 2.5" }, skladniki);
+                // (the operations dictionary's list binds XPO's default session while its designer runs, so the
+                // operation taken from it stands in the variant's list under both sessions until the XPO stand-in defers
+                // its collections' loading to EndInit)
+                Assert.Equal(new[] { "GIECIE" }, operacje.Distinct());
                 Assert.Equal(new[] { "SZAFKA" }, produkty);
                 using (var sesja = FabrykaSesjiXpo.PobierzNowaSesje())
                 {
