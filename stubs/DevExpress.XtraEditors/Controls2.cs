@@ -295,6 +295,18 @@ namespace DevExpress.XtraEditors
         public FormIconOptions IconOptions { get; } = new FormIconOptions();
         public string HtmlText { get; set; }
         protected override void OnLoad(EventArgs e) { Appearance.ApplyTo(this); base.OnLoad(e); }
+        // Mono sizes an AutoSize form from its docked bars alone; .NET keeps it at its MinimumSize and leaves a
+        // maximized one as it is.
+        protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
+        {
+            if (AutoSize && specified == BoundsSpecified.None)
+            {
+                if (WindowState != FormWindowState.Normal) return;
+                width = Math.Max(width, MinimumSize.Width);
+                height = Math.Max(height, MinimumSize.Height);
+            }
+            base.SetBoundsCore(x, y, width, height, specified);
+        }
     }
     public class FormIconOptions
     {
