@@ -106,11 +106,6 @@ namespace Alrizo.Types
     {
         Klient,
         Surowce,
-        PółProdukty,
-        Gotowe,
-        PaletoweProdukcja,
-        Materialy,
-        Surowcowy,
         Gotowy,
         Produkcyjny,
         Surowców,
@@ -133,32 +128,38 @@ namespace Alrizo.Types
         Wyroby,
         DrogaProdukcji,
         ProdukcyjnyZewnetrzny,
-        Brak,
-        MagazynWejsciowyKl,
-        SuroweRW,
         TowaryGP,
         ProdukcjaPW,
         prod_w,
         prod,
         Produktow,
-        Polproduktow,
         Odbiorca,
-        MagazynSurowca,
-        MagazynProduktow,
-        MagazynPolproduktow,
-        MagazynBrakow,
-        MagazynOdpadow,
-        MagazynWejsciowyKL,
         Materialowy,
         Produkt,
         ProduktGotowy,
-        // the warehouses that the settings assign (materials, semi-products, products, rejects, waste) under the
-        // names that the production order's documents ask for
+        // the warehouses that the settings assign (materials, semi-products, products, rejects, waste, the cooperation
+        // input) under the names that the settings window reads and saves them, the goods, the production order's
+        // documents and the report window ask for
         Technologiczny = Surowce,
         Podstawowy = Polprodukty,
         MaterialyProdukcja = Produkty,
         Brakow = Braki,
-        Odpadow = Odpady
+        Odpadow = Odpady,
+        Materialy = Surowce,
+        Surowcowy = Surowce,
+        SuroweRW = Surowce,
+        MagazynSurowca = Surowce,
+        PaletoweProdukcja = Polprodukty,
+        PółProdukty = Polprodukty,
+        Polproduktow = Polprodukty,
+        MagazynPolproduktow = Polprodukty,
+        Gotowe = Produkty,
+        MagazynProduktow = Produkty,
+        Brak = Braki,
+        MagazynBrakow = Braki,
+        MagazynOdpadow = Odpady,
+        MagazynWejsciowyKL = KooperacyjneLiniowe,
+        MagazynWejsciowyKl = KooperacyjneLiniowe
     }
 
     /// <summary>
