@@ -56,8 +56,8 @@ namespace Alrizo.Tests.Raportowanie
                     szafka.Wydzial = new XpoWydzialy(uow) { Nazwa = "Montaż", SposobZakon = Alrizo.Types.TypyZakonczenia.RecznoZakon };
                     new Pracownik(uow) { Imie = "Adam", Nazwisko = "Nowak", KodKreskowy = "& P1 NOWAK ADAM" };
                     var zlecenie = new XpoZlecenia(uow) { TypZlecenia = "S", Rok = DateTime.Now.Year, Nr = 1, ProduktGlowny = szafka, Ilosc = 2, IloscPlan = 2 };
-                    // the main production order in the product's department, as balancing gives it (SetTechno)
-                    var zp = new XpoZleceniaProdukcyjne(uow) { Zlecenie = zlecenie, ZlecenieGlowne = true, Ilosc = 2, Wydzial = szafka.Wydzial };
+                    // the main production order of the product in its department, as balancing gives it (SetTechno)
+                    var zp = new XpoZleceniaProdukcyjne(uow) { Zlecenie = zlecenie, ZlecenieGlowne = true, Ilosc = 2, Wydzial = szafka.Wydzial, Towar = szafka };
                     zlecenie.ZlecProd.Add(zp);
                     zp.StanZlecenia = "W";
                     uow.CommitChanges();
@@ -103,6 +103,8 @@ namespace Alrizo.Tests.Raportowanie
                         // clicked from the message loop, so that the timer answers the questions that saving asks
                         dialog.BeginInvoke(new MethodInvoker(() =>
                         {
+                            // the click on "Zapisz" takes the focus from the order's number, which is checked again
+                            dialog.GetType().GetMethod("textEditZlecNr_Leave", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, new object[] { null, EventArgs.Empty });
                             pole<SimpleButton>(dialog, "btnZapisz").PerformClick();
                             // the window stays open for the next report; the user closes it
                             dialog.Close();
