@@ -95,9 +95,12 @@ namespace DevExpress.Xpo
         /// <summary>The session given, else the one ResolveSession hands out, else the default session.</summary>
         public Session Session
         {
-            get { EnsureSession(); return session ?? (session = Session.DefaultSession); }
+            get { EnsureSession(); return session ?? (initializing > 0 ? Session.DefaultSession : session = Session.DefaultSession); }
             set { session = value; Reload(); }
         }
+        // between BeginInit and EndInit (a form's designer code) the collection neither loads nor keeps a session:
+        // its ResolveSession handler is attached later in the same code
+        int initializing;
         public XPDictionary Dictionary => Session.Dictionary;
         public XPClassInfo ObjectClassInfo
         {
@@ -142,6 +145,7 @@ namespace DevExpress.Xpo
             get
             {
                 EnsureSession();
+                if (initializing > 0 && session == null) return new List<object>();
                 IEnumerable<object> items;
                 if (owner != null)
                 {
@@ -258,8 +262,8 @@ namespace DevExpress.Xpo
 
         public string GetListName(PropertyDescriptor[] listAccessors) { return ObjectType?.Name ?? ""; }
 
-        public void BeginInit() { }
-        public void EndInit() { }
+        public void BeginInit() { initializing++; }
+        public void EndInit() { if (--initializing == 0) Reload(); }
 
         // IBindingList: enough for grids to show and refresh the list
         bool IBindingList.AllowNew => (BindingBehavior & CollectionBindingBehavior.AllowNew) != 0 && ObjectClassInfo?.ClassType != null && !ObjectClassInfo.ClassType.IsAbstract;
