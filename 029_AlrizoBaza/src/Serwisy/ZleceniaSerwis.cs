@@ -139,6 +139,7 @@ namespace Alrizo.Baza.Serwisy
         if (towarZlecenia == null)
         {
           towarZlecenia = new TowarZlecenia(session, towar, skladnik);
+          towarZlecenia.Save();
         }
       }
 
@@ -163,6 +164,7 @@ namespace Alrizo.Baza.Serwisy
         if (towarZlecenia == null)
         {
           towarZlecenia = new TowarZlecenia(session, argTowar, zlecenie);
+          towarZlecenia.Save();
         }
       }
       return towarZlecenia;
