@@ -93,6 +93,11 @@ namespace Alrizo.Tests.DokumentyZlecen
             };
             pytania.Start();
             string listaMagazynow = null;
+            // Mono's WindowsFormsSynchronizationContext posts through one control made on the thread that first used it
+            // (another test's window thread, perhaps): the update's progress window must come back to this thread
+            var watekOkien = new Control();
+            watekOkien.CreateControl();
+            typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, watekOkien);
             try
             {
                 Db.Init(1011139, false, false);
@@ -130,6 +135,8 @@ namespace Alrizo.Tests.DokumentyZlecen
                     // the order right-clicked in the list, as its mouse handler keeps it for the menu
                     Ustaw(lista, "wybraneZlecenieGlowne", zlecenie);
                     Akcja(lista, "wykonajBilansowanieWlasciwe");
+                    // the next right-click on the order reloads it, as the list's mouse handler does
+                    zlecenie.Reload();
                     var podzlecenie = Assert.Single(new XPCollection<XpoZleceniaProdukcyjne>(sesjaListy,
                         new DevExpress.Data.Filtering.BinaryOperator("Zlecenie", zlecenie.Oid)));
                     Ustaw(lista, "wybranePodzlecenieNumer", podzlecenie.Numer);
@@ -196,14 +203,16 @@ namespace Alrizo.Tests.DokumentyZlecen
         }
 
         /// <summary>
-        /// The order's comments and costs from the list's menus (A13, A11): a comment written in "Komentarze do
-        /// zlecenia" is kept for the order, and "Koszty zlecenia" of the selected order shows its production order.
+        /// The order's comments, costs and closing from the list's menus (A13, A11, A12): a comment written in
+        /// "Komentarze do zlecenia" is kept for the order, "Koszty zlecenia" of the selected order shows its production
+        /// order, and "Zamknięcie zlecenia", confirmed, closes its production order.
         /// </summary>
         [Fact]
-        public void KomentarzIKosztyZlecenia()
+        public void KomentarzKosztyIZamkniecieZlecenia()
         {
             List<string> komentarze = null;
             List<KosztyZleceniaView.KosztZlecenia> koszty = null;
+            bool zamkniecie = false;
             NaZleceniu((firma, lista, zlecenie, podzlecenie) =>
             {
                 Akcja(lista, "cmdKomentarzeDoZlecenia");
@@ -219,6 +228,11 @@ namespace Alrizo.Tests.DokumentyZlecen
                 Assert.Equal(podzlecenie.PelnyNumer, koszt.Zlecenie);
                 Assert.Equal("SZAFKA", koszt.Produkt);
                 Assert.Equal(3m, koszt.Ilosc);
+
+                zamkniecie = true;
+                Akcja(lista, "cmdZamknijZlecenie");
+                Assert.False(zamkniecie);
+                Assert.Equal("Z", Convert.ToString(SerwerSql.Wykonaj(Db.SqlBaza, "SELECT StanZlecenia FROM xpoZlecProd WHERE OID = " + podzlecenie.Oid)).Trim());
             }, okno =>
             {
                 if (okno is Alrizo.UI.Forms.Komentarze.ListaKomentarzyView lista)
@@ -247,8 +261,25 @@ namespace Alrizo.Tests.DokumentyZlecen
                     kosztyOkno.BeginInvoke(new System.Action(kosztyOkno.Close));
                     return true;
                 }
-                return false;
+                // "Czy chcesz zamknąć to zlecenie ...?": Yes
+                var tak = zamkniecie ? Przyciski(okno).FirstOrDefault(b => b.Text == "Yes") : null;
+                if (tak == null)
+                    return false;
+                zamkniecie = false;
+                tak.PerformClick();
+                return true;
             });
+        }
+
+        static IEnumerable<Button> Przyciski(Control c)
+        {
+            foreach (Control d in c.Controls)
+            {
+                if (d is Button b)
+                    yield return b;
+                foreach (var e in Przyciski(d))
+                    yield return e;
+            }
         }
 
         static T Pole<T>(object okno, string nazwa)
