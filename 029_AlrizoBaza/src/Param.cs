@@ -306,36 +306,47 @@ namespace Alrizo.Baza
             string result = "";
             switch (argTyp)
             {
+                case TypDokumentu.RW: case TypDokumentu.Rw:
                 case TypDokumentu.RozchodWewnetrzny:
                     result = parametry.DokumentRW;
                     break;
+                case TypDokumentu.PW: case TypDokumentu.Pw:
                 case TypDokumentu.PrzychodWewnetrzny:
                     result = parametry.DokumentPW;
                     break;
+                case TypDokumentu.FS:
                 case TypDokumentu.FakturaSprzedaży:
                     result = parametry.DokumentFS;
                     break;
+                case TypDokumentu.FZ:
                 case TypDokumentu.FakturaZakupu:
                     result = "FZ";
                     break;
+                case TypDokumentu.RP: case TypDokumentu.Rp:
                 case TypDokumentu.RozliczenieProdukcji:
                     result = parametry.DokumentRP;
                     break;
+                case TypDokumentu.WZ: case TypDokumentu.Wz:
                 case TypDokumentu.WydanieZewnetrzne:
                     result = parametry.DokumentWZ;
                     break;
+                case TypDokumentu.MM: case TypDokumentu.Mm:
                 case TypDokumentu.Przesunięcie:
                     result = parametry.DokumentMM;
                     break;
+                case TypDokumentu.ZD: case TypDokumentu.Zd:
                 case TypDokumentu.DokumentInwentaryzacyjny:
                     result = parametry.DokumentZD;
                     break;
+                case TypDokumentu.RPp: case TypDokumentu.Rpp: case TypDokumentu.RPP:
                 case TypDokumentu.PrzyjęcieProdukcji:
                     result = parametry.DokumentRPp;
                     break;
+                case TypDokumentu.ZK: case TypDokumentu.Zk:
                 case TypDokumentu.ZamowienieKlienta:
                     result = parametry.DokumentZamowienieKlienta;
                     break;
+                case TypDokumentu.PZ:
                 case TypDokumentu.PrzyjęciezZakupu:
                     result = parametry.DokumentPZ;
                     break;
@@ -419,27 +430,35 @@ namespace Alrizo.Baza
             // and any other type, Save still runs with nothing changed.
             switch (argTyp)
             {
+                case TypDokumentu.RW: case TypDokumentu.Rw:
                 case TypDokumentu.RozchodWewnetrzny:
                     parametry.DokumentRW = argDok.PadRight(3).Substring(0, 3);
                     break;
+                case TypDokumentu.PW: case TypDokumentu.Pw:
                 case TypDokumentu.PrzychodWewnetrzny:
                     parametry.DokumentPW = argDok.PadRight(3).Substring(0, 3);
                     break;
+                case TypDokumentu.RP: case TypDokumentu.Rp:
                 case TypDokumentu.RozliczenieProdukcji:
                     parametry.DokumentRP = argDok.PadRight(3).Substring(0, 3);
                     break;
+                case TypDokumentu.RPp: case TypDokumentu.Rpp: case TypDokumentu.RPP:
                 case TypDokumentu.PrzyjęcieProdukcji:
                     parametry.DokumentRPp = argDok.PadRight(3).Substring(0, 3);
                     break;
+                case TypDokumentu.WZ: case TypDokumentu.Wz:
                 case TypDokumentu.WydanieZewnetrzne:
                     parametry.DokumentWZ = argDok.PadRight(3).Substring(0, 3);
                     break;
+                case TypDokumentu.MM: case TypDokumentu.Mm:
                 case TypDokumentu.Przesunięcie:
                     parametry.DokumentMM = argDok.PadRight(3).Substring(0, 3);
                     break;
+                case TypDokumentu.ZD: case TypDokumentu.Zd:
                 case TypDokumentu.DokumentInwentaryzacyjny:
                     parametry.DokumentZD = argDok.PadRight(3).Substring(0, 3);
                     break;
+                case TypDokumentu.ZK: case TypDokumentu.Zk:
                 case TypDokumentu.ZamowienieKlienta:
                     parametry.DokumentZamowienieKlienta = argDok.PadRight(3).Substring(0, 3);
                     break;
@@ -457,21 +476,27 @@ namespace Alrizo.Baza
             bool result = false;
             switch (argTyp)
             {
+                case TypDokumentu.RW: case TypDokumentu.Rw:
                 case TypDokumentu.RozchodWewnetrzny:
                     result = parametry.CzyRW;
                     break;
+                case TypDokumentu.PW: case TypDokumentu.Pw:
                 case TypDokumentu.PrzychodWewnetrzny:
                     result = parametry.CzyPW;
                     break;
+                case TypDokumentu.RP: case TypDokumentu.Rp:
                 case TypDokumentu.RozliczenieProdukcji:
                     result = parametry.CzyRP;
                     break;
+                case TypDokumentu.RPp: case TypDokumentu.Rpp: case TypDokumentu.RPP:
                 case TypDokumentu.PrzyjęcieProdukcji:
                     result = parametry.CzyRPp;
                     break;
+                case TypDokumentu.WZ: case TypDokumentu.Wz:
                 case TypDokumentu.WydanieZewnetrzne:
                     result = parametry.CzyWZ;
                     break;
+                case TypDokumentu.MM: case TypDokumentu.Mm:
                 case TypDokumentu.Przesunięcie:
                     result = parametry.CzyMM;
                     break;
@@ -488,21 +513,27 @@ namespace Alrizo.Baza
             var parametry = getParam();
             switch (argTyp)
             {
+                case TypDokumentu.RW: case TypDokumentu.Rw:
                 case TypDokumentu.RozchodWewnetrzny:
                     parametry.CzyRW = argCzyWystawiac;
                     break;
+                case TypDokumentu.PW: case TypDokumentu.Pw:
                 case TypDokumentu.PrzychodWewnetrzny:
                     parametry.CzyPW = argCzyWystawiac;
                     break;
+                case TypDokumentu.RP: case TypDokumentu.Rp:
                 case TypDokumentu.RozliczenieProdukcji:
                     parametry.CzyRP = argCzyWystawiac;
                     break;
+                case TypDokumentu.RPp: case TypDokumentu.Rpp: case TypDokumentu.RPP:
                 case TypDokumentu.PrzyjęcieProdukcji:
                     parametry.CzyRPp = argCzyWystawiac;
                     break;
+                case TypDokumentu.WZ: case TypDokumentu.Wz:
                 case TypDokumentu.WydanieZewnetrzne:
                     parametry.CzyWZ = argCzyWystawiac;
                     break;
+                case TypDokumentu.MM: case TypDokumentu.Mm:
                 case TypDokumentu.Przesunięcie:
                     parametry.CzyMM = argCzyWystawiac;
                     break;
