@@ -664,6 +664,7 @@ namespace InsERT
             GrupaId = r["tw_IdGrupa"] is DBNull ? (object)DBNull.Value : Convert.ToInt32(r["tw_IdGrupa"]);
             SWW = r["tw_SWW"].ToString();
             SymbolUDostawcy = r["tw_SymbolUDostawcy"].ToString();
+            DostawcaId = r["tw_IdPodstDostawca"] is DBNull ? (object)DBNull.Value : Convert.ToInt32(r["tw_IdPodstDostawca"]);
             Miary.Podstawowa = r["tw_JednMiary"].ToString();
             KodyKreskowe.Podstawowy = r["tw_KodKreskowy"].ToString();
             decimal netto = r["tc_CenaNetto1"] is DBNull ? 0m : Convert.ToDecimal(r["tc_CenaNetto1"]);
@@ -733,7 +734,7 @@ namespace InsERT
             }
         }
 
-        /// <summary>Writes the card (tw__Towar), its net price (tw_Cena), custom fields (pw_Dane) and features (tw_CechaTw).</summary>
+        /// <summary>Writes the card (tw__Towar, with the default supplier), its net price (tw_Cena), custom fields (pw_Dane) and features (tw_CechaTw).</summary>
         public void Zapisz()
         {
             baza.WTransakcji(() =>
@@ -743,6 +744,7 @@ namespace InsERT
                     "@symbol", ((string)Symbol ?? "").Trim(), "@nazwa", (string)Nazwa ?? "", "@opis", (string)Opis ?? "", "@rodzaj", Convert.ToInt32((object)Rodzaj),
                     "@usuniety", Convert.ToInt32((object)Usuniety), "@grupa", GrupaId is DBNull ? DBNull.Value : (object)Convert.ToInt32((object)GrupaId),
                     "@sww", (string)SWW ?? "", "@dostawca", (string)SymbolUDostawcy ?? "", "@jm", (string)Miary.Podstawowa ?? "", "@ean", (string)KodyKreskowe.Podstawowy ?? "",
+                    "@idDostawcy", DostawcaId is DBNull ? DBNull.Value : (object)Convert.ToInt32((object)DostawcaId),
                     "@id", Identyfikator is DBNull ? 0 : (int)Identyfikator
                 };
                 if (Identyfikator is DBNull)
@@ -750,11 +752,11 @@ namespace InsERT
                     if (baza.Skalar("SELECT tw_Id FROM tw__Towar WHERE tw_Symbol = @s", "@s", ((string)Symbol ?? "").Trim()) != null)
                         throw new COMException("Towar o symbolu " + Symbol + " już istnieje");
                     Identyfikator = baza.Dodaj("INSERT INTO tw__Towar (tw_Symbol, tw_Nazwa, tw_Opis, tw_Rodzaj, tw_Usuniety, tw_IdGrupa, tw_SWW, tw_SymbolUDostawcy, "
-                        + "tw_JednMiary, tw_KodKreskowy) VALUES (@symbol, @nazwa, @opis, @rodzaj, @usuniety, @grupa, @sww, @dostawca, @jm, @ean)", wartosci);
+                        + "tw_JednMiary, tw_KodKreskowy, tw_IdPodstDostawca) VALUES (@symbol, @nazwa, @opis, @rodzaj, @usuniety, @grupa, @sww, @dostawca, @jm, @ean, @idDostawcy)", wartosci);
                 }
                 else
                     baza.Wykonaj("UPDATE tw__Towar SET tw_Symbol = @symbol, tw_Nazwa = @nazwa, tw_Opis = @opis, tw_Rodzaj = @rodzaj, tw_Usuniety = @usuniety, "
-                        + "tw_IdGrupa = @grupa, tw_SWW = @sww, tw_SymbolUDostawcy = @dostawca, tw_JednMiary = @jm, tw_KodKreskowy = @ean WHERE tw_Id = @id", wartosci);
+                        + "tw_IdGrupa = @grupa, tw_SWW = @sww, tw_SymbolUDostawcy = @dostawca, tw_JednMiary = @jm, tw_KodKreskowy = @ean, tw_IdPodstDostawca = @idDostawcy WHERE tw_Id = @id", wartosci);
                 int id = (int)Identyfikator;
                 baza.Wykonaj("DELETE FROM tw_Cena WHERE tc_IdTowar = @id", "@id", id);
                 baza.Wykonaj("INSERT INTO tw_Cena (tc_IdTowar, tc_CenaNetto1) VALUES (@id, @c)", "@id", id, "@c", (decimal)CenaKartotekowa);

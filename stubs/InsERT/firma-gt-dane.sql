@@ -20,12 +20,17 @@ INSERT INTO pw_Pole (pwp_TypObiektu, pwp_Pole, pwp_Nazwa) VALUES (-14, 'pwd_Teks
 INSERT INTO kh__Kontrahent (kh_Symbol) VALUES ('ODBIORCA')
 INSERT INTO adr__Ewid (adr_IdObiektu, adr_TypAdresu, adr_Nazwa, adr_NazwaPelna, adr_Nip, adr_Adres, adr_Kod, adr_Miejscowosc)
 SELECT kh_Id, 1, 'Odbiorca', 'Odbiorca S.A.', '5260250274', 'Handlowa 5', '02-222', 'Kraków' FROM kh__Kontrahent WHERE kh_Symbol = 'ODBIORCA'
+INSERT INTO kh__Kontrahent (kh_Symbol) VALUES ('DOSTAWCA')
+INSERT INTO adr__Ewid (adr_IdObiektu, adr_TypAdresu, adr_Nazwa, adr_NazwaPelna, adr_Nip, adr_Adres, adr_Kod, adr_Miejscowosc)
+SELECT kh_Id, 1, 'Huta Stali', 'Huta Stali S.A.', '6340197507', 'Hutnicza 3', '40-001', 'Katowice' FROM kh__Kontrahent WHERE kh_Symbol = 'DOSTAWCA'
 -- goods with their net price
 INSERT INTO tw__Towar (tw_Symbol, tw_Nazwa, tw_JednMiary, tw_IdGrupa, tw_Stanmin) VALUES ('BLACHA-2', 'Blacha 2 mm', 'kg', 1, 50)
 INSERT INTO tw__Towar (tw_Symbol, tw_Nazwa, tw_JednMiary, tw_IdGrupa) VALUES ('FARBA', 'Farba szara', 'l', 1)
 INSERT INTO tw__Towar (tw_Symbol, tw_Nazwa, tw_JednMiary, tw_IdGrupa) VALUES ('SRUBA-M8', 'Śruba M8', 'szt.', 1)
 INSERT INTO tw__Towar (tw_Symbol, tw_Nazwa, tw_JednMiary, tw_IdGrupa) VALUES ('SZAFKA', 'Szafka metalowa', 'szt.', 2)
 INSERT INTO tw__Towar (tw_Symbol, tw_Nazwa, tw_Rodzaj) VALUES ('MALOWANIE', 'Usługa malowania', 2)
+-- the materials' default supplier
+UPDATE tw__Towar SET tw_IdPodstDostawca = (SELECT kh_Id FROM kh__Kontrahent WHERE kh_Symbol = 'DOSTAWCA') WHERE tw_IdGrupa = 1
 INSERT INTO tw_Cena (tc_IdTowar, tc_CenaNetto1) SELECT tw_Id, 25 FROM tw__Towar WHERE tw_Symbol = 'BLACHA-2'
 INSERT INTO tw_Cena (tc_IdTowar, tc_CenaNetto1) SELECT tw_Id, 12 FROM tw__Towar WHERE tw_Symbol = 'FARBA'
 INSERT INTO tw_Cena (tc_IdTowar, tc_CenaNetto1) SELECT tw_Id, 0.4 FROM tw__Towar WHERE tw_Symbol = 'SRUBA-M8'

@@ -22,7 +22,8 @@ CREATE TABLE adr_Historia (adrh_Id int IDENTITY(1,1) PRIMARY KEY, adrh_Nazwa var
 CREATE TABLE tw__Towar (tw_Id int IDENTITY(1,1) PRIMARY KEY, tw_Symbol varchar(20) NOT NULL, tw_Nazwa varchar(50) NOT NULL, tw_Rodzaj int NOT NULL DEFAULT 1,
     tw_JednMiary varchar(10) NOT NULL DEFAULT 'szt.', tw_SWW varchar(20) NOT NULL DEFAULT '', tw_PKWiU varchar(20) NOT NULL DEFAULT '',
     tw_CzasDostawy int NOT NULL DEFAULT 0, tw_Stanmin money NOT NULL DEFAULT 0, tw_Opis varchar(255) NOT NULL DEFAULT '', tw_IdGrupa int NULL,
-    tw_SymbolUDostawcy varchar(20) NOT NULL DEFAULT '', tw_KodKreskowy varchar(20) NOT NULL DEFAULT '', tw_Usuniety int NOT NULL DEFAULT 0)
+    tw_SymbolUDostawcy varchar(20) NOT NULL DEFAULT '', tw_KodKreskowy varchar(20) NOT NULL DEFAULT '', tw_Usuniety int NOT NULL DEFAULT 0,
+    tw_IdPodstDostawca int NULL)
 CREATE TABLE tw_Cena (tc_IdTowar int PRIMARY KEY, tc_CenaNetto1 money NOT NULL DEFAULT 0)
 CREATE TABLE tw_CechaTw (cht_IdTowar int NOT NULL, cht_IdCecha int NOT NULL)
 -- custom fields: pw_Pole names the columns pwd_Tekst01..08 of pw_Dane for an object type (-14: goods)

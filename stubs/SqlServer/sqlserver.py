@@ -870,7 +870,11 @@ class Session:
             return
         if w == 'SELECT' and len(toks) > 2 and toks[1].kind == 'var' and toks[2].text == '=':
             return self.select_into_vars(toks, scope)
-        if w in ('UPDATE', 'DELETE') and any(t.up == 'FROM' for t in toks[2:]) and (w == 'UPDATE' or toks[1].up != 'FROM'):
+        depth = [0]
+        for t in toks:
+            depth.append(depth[-1] + (t.text == '(') - (t.text == ')'))
+        # a FROM of the statement itself, not of a subquery in its SET or WHERE
+        if w in ('UPDATE', 'DELETE') and any(t.up == 'FROM' and d == 0 for t, d in zip(toks[2:], depth[2:])) and (w == 'UPDATE' or toks[1].up != 'FROM'):
             sql, hints, kind = self.join_dml(toks, scope), [], w
         else:
             sql, hints, kind = self.translate(text_of(toks), scope)

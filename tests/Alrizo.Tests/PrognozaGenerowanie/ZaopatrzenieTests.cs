@@ -31,7 +31,7 @@ namespace Alrizo.Tests.PrognozaGenerowanie
 
         /// <summary>
         /// 200 cabinets planned need 400 kg of the metal, of which the company's two warehouses hold 230; the
-        /// plan's "Zaopatrzenie" issues the supplier's order (ZD) of the 170 kg lacking in the company database, for the raw-materials warehouse.
+        /// plan's "Zaopatrzenie" issues the order (ZD) of the 170 kg lacking to the metal's default supplier in the company database, for the raw-materials warehouse.
         /// </summary>
         [Fact]
         public void PlanZMenuWystawiaZamowienieDostawcyNaBrakujacyMaterial()
@@ -39,7 +39,6 @@ namespace Alrizo.Tests.PrognozaGenerowanie
             GenerowanieZPlanuTests.NaStarcie(firma =>
             {
                 GenerowanieZPlanuTests.SzafkaZBlachy();
-                Alrizo.Tests.Companies.FirmaSql.Dane(firma).DodajKontrahenta("DOSTAWCA", "Huta Stali");
                 using (var okno = new MainForm())
                 {
                     okno.Show();
@@ -61,9 +60,6 @@ namespace Alrizo.Tests.PrognozaGenerowanie
                         }
                         if (dialog is Alrizo.Baza.Forms.GenerowanieZamowien zamowienia)
                         {
-                            // the metal's supplier, as its goods card would give it: the stand-in's goods keep no supplier
-                            var braki = (IEnumerable<DsSkladniki.SkladnikiRow>)Pole<DevExpress.XtraGrid.GridControl>(zamowienia, "gridControl").DataSource;
-                            Assert.Single(braki).KhKod = "DOSTAWCA";
                             Pole<SimpleButton>(zamowienia, "cmdGeneruj").PerformClick();
                             wystawione = zamowienia.WystawioneZamowienia;
                             // an error leaves the window open, as its message asks the user to look
