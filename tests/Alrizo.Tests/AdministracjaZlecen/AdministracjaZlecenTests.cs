@@ -17,7 +17,7 @@ namespace Alrizo.Tests.AdministracjaZlecen
     {
         /// <summary>
         /// "Zablokuj" locks the selected order, "Zmień ilość do produkcji" stores the quantity typed in its window on the
-        /// production order, and "Odblokuj" unlocks the order again.
+        /// production order, "Odblokuj" unlocks the order again, and a value written in "Pola własne" is kept for it.
         /// </summary>
         [Fact]
         public void BlokadaIZmianaIlosciDoProdukcji()
@@ -33,6 +33,24 @@ namespace Alrizo.Tests.AdministracjaZlecen
                 Assert.Equal(5m, Convert.ToDecimal(SerwerSql.Wykonaj(Db.SqlBaza, "SELECT Ilosc FROM xpoZlecProd WHERE OID = " + podzlecenie.Oid)));
                 Akcja(lista, "odblokuj");
                 Assert.False(Convert.ToBoolean(SerwerSql.Wykonaj(Db.SqlBaza, "SELECT Zablokowany FROM xpoZlecenia WHERE OID = " + zlecenie.Oid)));
+
+                // an order's text field shown (as the settings' standard fields window saves it), filled in "Pola własne"
+                string pole;
+                using (var sesja = Alrizo.Baza.Core.FabrykaSesjiXpo.PobierzNowaSesje())
+                {
+                    var opis = new Alrizo.Baza.Alrizo2.Serwisy.DodatkowePolaStandardoweSerwis().PobierzOpisyPolStandardowychDlaTypu(typeof(Alrizo.Baza.Tabele.XpoZlecenia), sesja)
+                        .First(p => p.Typ == Alrizo.Baza.Alrizo2.Modele.DodatkowePolaStandardowe.TypDodatkowegoPolaStandardowego.Tekstowe);
+                    opis.Pokazuj = true;
+                    opis.WyswietlanaNazwa = "Kolor";
+                    opis.Save();
+                    pole = opis.NazwaPola;
+                }
+                Akcja(lista, "edytujPolaWlasne");
+                var pola = System.Windows.Forms.Application.OpenForms.OfType<EditDodatkowePolaStandardowe>().Single();
+                pola.Controls.Find("memoEditDla_" + pole, true).OfType<DevExpress.XtraEditors.MemoEdit>().Single().Text = "czerwony";
+                Pole<DevExpress.XtraEditors.SimpleButton>(pola, "saveButton").PerformClick();
+                using (var sesja = Alrizo.Baza.Core.FabrykaSesjiXpo.PobierzNowaSesje())
+                    Assert.Equal("czerwony", sesja.GetObjectByKey<Alrizo.Baza.Tabele.XpoZlecenia>(zlecenie.Oid).PobierzWartoscPola<string>(pole));
             }, okno =>
             {
                 if (!(okno is ZmienIloscDoprod zmiana))
