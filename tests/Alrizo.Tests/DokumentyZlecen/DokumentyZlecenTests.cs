@@ -58,7 +58,7 @@ namespace Alrizo.Tests.DokumentyZlecen
         /// <paramref name="akcja"/> on the list, its order and production order, while <paramref name="okna"/> answers
         /// the dialogs that open (a timer on the message loop; true when answered).
         /// </summary>
-        static void NaZleceniu(System.Action<string, Alrizo.Zlecenia, XpoZlecenia, XpoZleceniaProdukcyjne> akcja, Func<Form, bool> okna)
+        internal static void NaZleceniu(System.Action<string, Alrizo.Zlecenia, XpoZlecenia, XpoZleceniaProdukcyjne> akcja, Func<Form, bool> okna)
         {
             string firma = FirmaSql.Utworz("FirmaDok", true);
             string bazaProgramu = SerwerSql.NowaBaza("AlrizoDok");
@@ -271,7 +271,7 @@ namespace Alrizo.Tests.DokumentyZlecen
             });
         }
 
-        static IEnumerable<Button> Przyciski(Control c)
+        internal static IEnumerable<Button> Przyciski(Control c)
         {
             foreach (Control d in c.Controls)
             {
@@ -282,22 +282,22 @@ namespace Alrizo.Tests.DokumentyZlecen
             }
         }
 
-        static T Pole<T>(object okno, string nazwa)
+        internal static T Pole<T>(object okno, string nazwa)
         {
             return (T)okno.GetType().GetField(nazwa, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(okno);
         }
 
-        static void Ustaw(object okno, string nazwa, object wartosc)
+        internal static void Ustaw(object okno, string nazwa, object wartosc)
         {
             okno.GetType().GetField(nazwa, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(okno, wartosc);
         }
 
-        static void Akcja(object okno, string nazwa)
+        internal static void Akcja(object okno, string nazwa)
         {
             okno.GetType().GetMethod(nazwa, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(okno, new object[] { null, EventArgs.Empty });
         }
 
-        static void Klik(Form okno, string przycisk)
+        internal static void Klik(Form okno, string przycisk)
         {
             Pole<Button>(okno, przycisk).PerformClick();
         }

@@ -1,0 +1,52 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Alrizo.Tests.SqlServer;
+using Xunit;
+using static Alrizo.Tests.DokumentyZlecen.DokumentyZlecenTests;
+
+namespace Alrizo.Tests.DokumentyZlecen2
+{
+    /// <summary>
+    /// The documents added for an order from the order list opened from the main menu Zlecenia (A9), on the set-up of
+    /// the order documents tests (a balanced order for 3 SZAFKA made of 2 kg of BLACHA-2 each).
+    /// </summary>
+    [Collection("OknaProgramu")]
+    public class DodajDokumentTests
+    {
+        /// <summary>
+        /// The list's menu "Dodaj dokument" -> "RW": the window lists the order's material; with its quantity to issue
+        /// copied from what remains and "Wydanie", an RW with that line is written into the company's documents.
+        /// </summary>
+        [Fact]
+        public void DodajDokumentRw_WystawiaRwWFirmie()
+        {
+            List<string> pozycje = null;
+            NaZleceniu((firma, lista, zlecenie, podzlecenie) =>
+            {
+                Akcja(lista, "dodajDokumentRWDoZleceniaProdukcyjnego");
+                Assert.Equal(new[] { "BLACHA-2" }, pozycje);
+                Assert.Equal(6m, Convert.ToDecimal(SerwerSql.Wykonaj(firma,
+                    "SELECT ob_Ilosc FROM dok_Pozycja JOIN dok__Dokument ON dok_Id = ob_DokMagId JOIN tw__Towar ON tw_Id = ob_TowId WHERE dok_Typ = 13 AND tw_Symbol = 'BLACHA-2'")));
+            }, okno =>
+            {
+                if (!(okno is Alrizo.GUI.Forms.Dokumenty.DodajDokumentView dodaj))
+                    return false;
+                var widok = Pole<DevExpress.XtraGrid.Views.Grid.GridView>(dodaj, "gridViewSkladniki");
+                pozycje = Enumerable.Range(0, widok.DataRowCount).Select(i => ((Alrizo.GUI.Modele.PozycjaDokumentuDTO)widok.GetRow(i)).Towar.Kod).ToList();
+                dodaj.BeginInvoke(new System.Action(() =>
+                {
+                    // a fault in "Wydanie" leaves the window open: it is closed so that the test fails, not hangs
+                    try
+                    {
+                        widok.SelectAll();
+                        Pole<DevExpress.XtraEditors.SimpleButton>(dodaj, "buttonPrzepiszIlosciDlaWybranych").PerformClick();
+                        Pole<DevExpress.XtraEditors.SimpleButton>(dodaj, "btnWydanie").PerformClick();
+                    }
+                    finally { if (!dodaj.IsDisposed) dodaj.Close(); }
+                }));
+                return true;
+            });
+        }
+    }
+}
