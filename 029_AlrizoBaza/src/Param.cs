@@ -322,6 +322,7 @@ namespace Alrizo.Baza
                     result = parametry.DokumentRP;
                     break;
                 case TypDokumentu.WydanieZewnetrzne:
+                case TypDokumentu.WydanieZewnetrzneZlecenia:
                     result = parametry.DokumentWZ;
                     break;
                 case TypDokumentu.Przesunięcie:
@@ -471,6 +472,7 @@ namespace Alrizo.Baza
                     result = parametry.CzyRPp;
                     break;
                 case TypDokumentu.WydanieZewnetrzne:
+                case TypDokumentu.WydanieZewnetrzneZlecenia:
                     result = parametry.CzyWZ;
                     break;
                 case TypDokumentu.Przesunięcie:

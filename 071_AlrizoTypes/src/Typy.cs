@@ -110,7 +110,6 @@ namespace Alrizo.Types
         Produkcyjny,
         Surowców,
         Gotowych,
-        SklepProd,
         Kooperacyjny,
         ZapasyRegionalneGalvanor,
         Polprodukty,
@@ -139,7 +138,7 @@ namespace Alrizo.Types
         ProduktGotowy,
         // the warehouses that the settings assign (materials, semi-products, products, rejects, waste, the cooperation
         // input) under the names that the settings window reads and saves them, the goods, the production order's
-        // documents and the report window ask for
+        // documents, the report window and the shipping of orders ask for
         Technologiczny = Surowce,
         Podstawowy = Polprodukty,
         MaterialyProdukcja = Produkty,
@@ -154,6 +153,7 @@ namespace Alrizo.Types
         Polproduktow = Polprodukty,
         MagazynPolproduktow = Polprodukty,
         Gotowe = Produkty,
+        SklepProd = Produkty,
         MagazynProduktow = Produkty,
         Brak = Braki,
         MagazynBrakow = Braki,

@@ -48,5 +48,45 @@ namespace Alrizo.Tests.DokumentyZlecen2
                 return true;
             });
         }
+
+        /// <summary>
+        /// The list's menu "Wysyłka" on the order: the window lists the order's product; "Wszystko" and "Wystaw WZ"
+        /// write a WZ of the whole quantity for the order's customer into the company's documents (issuing WZ ticked in
+        /// the settings).
+        /// </summary>
+        [Fact]
+        public void Wysylka_WystawiaWzWFirmie()
+        {
+            List<UtrzworzWysylke.PozycjaWysylki> pozycje = null;
+            NaZleceniu((firma, lista, zlecenie, podzlecenie) =>
+            {
+                Alrizo.Baza.Param.SetCzyWystawiac(Alrizo.Types.TypDokumentu.WZ, true);
+                // the order's customer, a contractor of the company
+                zlecenie.KodOdbiorcy = "ODBIORCA";
+                zlecenie.Save();
+                Pole<DevExpress.XtraGrid.Views.BandedGrid.AdvBandedGridView>(lista, "AdvBandedGridView1").FocusedRowHandle = 0;
+                Akcja(lista, "cmdWysylka_Click");
+                var pozycja = Assert.Single(pozycje);
+                Assert.True(pozycja.Ilosc > 0m);
+                Assert.Equal(pozycja.Ilosc, Convert.ToDecimal(SerwerSql.Wykonaj(firma,
+                    "SELECT ob_Ilosc FROM dok_Pozycja JOIN dok__Dokument ON dok_Id = ob_DokMagId JOIN tw__Towar ON tw_Id = ob_TowId WHERE dok_Typ = 11 AND tw_Symbol = '" + pozycja.Kod + "'")));
+            }, okno =>
+            {
+                if (!(okno is UtrzworzWysylke wysylka))
+                    return false;
+                pozycje = wysylka.Pozycje;
+                wysylka.BeginInvoke(new System.Action(() =>
+                {
+                    // a fault in "Wystaw WZ" leaves the window open: it is closed so that the test fails, not hangs
+                    try
+                    {
+                        Pole<DevExpress.XtraEditors.SimpleButton>(wysylka, "cmdWszystko").PerformClick();
+                        Pole<DevExpress.XtraEditors.SimpleButton>(wysylka, "cmdWystaw").PerformClick();
+                    }
+                    finally { if (!wysylka.IsDisposed) wysylka.Close(); }
+                }));
+                return true;
+            });
+        }
     }
 }
