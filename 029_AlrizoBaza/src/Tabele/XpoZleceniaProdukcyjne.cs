@@ -1364,6 +1364,7 @@ namespace Alrizo.Baza.Tabele
                     sklad[i].Nazwa = ((XpoPozycjeWydan)doWyd.Pozycje[i]).Skladnik.Nazwa;
                     sklad[i].Jm = ((XpoPozycjeWydan)doWyd.Pozycje[i]).Skladnik.Jednostka;
                     sklad[i].Typ = ((XpoPozycjeWydan)doWyd.Pozycje[i]).Skladnik.TypSkladnika;
+                    sklad[i].IdMagazynu = ((XpoPozycjeWydan)doWyd.Pozycje[i]).Skladnik.MagazynId;
                     // Component quantity is scaled to the part realised, to 6 decimals. Example:
                     // issued 50 for 10 products, realising 4 gives 20.
                     sklad[i].Ilosc = ObliczeniaMatematyczne.Zaokragl(((XpoPozycjeWydan)doWyd.Pozycje[i]).IloscWydana * ile / doWyd.IloscProduktu, 6);

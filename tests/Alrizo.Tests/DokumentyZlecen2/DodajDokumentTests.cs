@@ -88,5 +88,44 @@ namespace Alrizo.Tests.DokumentyZlecen2
                 return true;
             });
         }
+
+        /// <summary>
+        /// The list's menu "Dokumenty na żądanie" on an order of a department without documents (closing on RW) whose
+        /// production has been issued (the issue that reporting records there): the window proposes the issued quantity,
+        /// and "Zapisz" realises it on documents, an RW of its material from the material's warehouse and a PW of the
+        /// product in the company.
+        /// </summary>
+        [Fact]
+        public void DokumentyNaZadanie_RealizujaWydanieNaRwIPw()
+        {
+            decimal? proponowane = null;
+            NaZleceniu((firma, lista, zlecenie, podzlecenie) =>
+            {
+                var wydzial = podzlecenie.GetWydzial();
+                wydzial.BezDokum = true;
+                wydzial.SposobZakon = Alrizo.Types.TypyZakonczenia.RWDebet;
+                wydzial.Save();
+                var material = podzlecenie.Session.FindObject<Alrizo.Baza.Tabele.XpoTowView>(new DevExpress.Data.Filtering.BinaryOperator("Kod", "BLACHA-2")).Towar;
+                podzlecenie.Wydaj(new[] { new Alrizo.Types.ZawDok { TowId = material.TowId, Ilosc = 6m } }, 3m, false);
+                Akcja(lista, "cmdDokumentyNaZadanie");
+                Assert.Equal(3m, proponowane);
+                Assert.Equal(6m, Convert.ToDecimal(SerwerSql.Wykonaj(firma,
+                    "SELECT ob_Ilosc FROM dok_Pozycja JOIN dok__Dokument ON dok_Id = ob_DokMagId JOIN tw__Towar ON tw_Id = ob_TowId WHERE dok_Typ = 13 AND tw_Symbol = 'BLACHA-2'")));
+                Assert.Equal(3m, Convert.ToDecimal(SerwerSql.Wykonaj(firma,
+                    "SELECT ob_Ilosc FROM dok_Pozycja JOIN dok__Dokument ON dok_Id = ob_DokMagId JOIN tw__Towar ON tw_Id = ob_TowId WHERE dok_Typ = 12 AND tw_Symbol = 'SZAFKA'")));
+            }, okno =>
+            {
+                if (!(okno is DokumentyNaZadanie naZadanie))
+                    return false;
+                proponowane = Convert.ToDecimal(Pole<DevExpress.XtraEditors.SpinEdit>(naZadanie, "spinIloscDoReal").EditValue);
+                naZadanie.BeginInvoke(new System.Action(() =>
+                {
+                    // a fault in "Zapisz" leaves the window open: it is closed so that the test fails, not hangs
+                    try { Pole<DevExpress.XtraEditors.SimpleButton>(naZadanie, "btnZapisz").PerformClick(); }
+                    finally { if (!naZadanie.IsDisposed) naZadanie.Close(); }
+                }));
+                return true;
+            });
+        }
     }
 }
