@@ -271,7 +271,7 @@ namespace Alrizo.Tests.DokumentyZlecen
             });
         }
 
-        static IEnumerable<Button> Przyciski(Control c)
+        internal static IEnumerable<Button> Przyciski(Control c)
         {
             foreach (Control d in c.Controls)
             {
@@ -287,7 +287,7 @@ namespace Alrizo.Tests.DokumentyZlecen
             return (T)okno.GetType().GetField(nazwa, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(okno);
         }
 
-        static void Ustaw(object okno, string nazwa, object wartosc)
+        internal static void Ustaw(object okno, string nazwa, object wartosc)
         {
             okno.GetType().GetField(nazwa, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(okno, wartosc);
         }
