@@ -466,6 +466,7 @@ namespace Alrizo.Baza
                     result = parametry.CzyPW;
                     break;
                 case TypDokumentu.RozliczenieProdukcji:
+                case TypDokumentu.RezerwacjeMa:
                     result = parametry.CzyRP;
                     break;
                 case TypDokumentu.PrzyjęcieProdukcji:

@@ -422,7 +422,8 @@ namespace Alrizo.Baza.Tabele
 
         /// <summary>
         /// Ustala stan zaopatrzenia: po bilansowaniu (argPoBilansowaniu) sprawdza, czy każdy
-        /// materiał ma pełną rezerwację; bez bilansowania zlecenie jest niezbilansowane.
+        /// materiał ma pełną rezerwację; bez bilansowania zlecenie jest niezbilansowane. Zapisuje
+        /// wołający (jak bilansowanie i wystawienie dokumentów).
         /// </summary>
         public void SetStatZ(bool argPoBilansowaniu)
         {
@@ -435,7 +436,6 @@ namespace Alrizo.Baza.Tabele
             {
                 StatZ = StatusZaopatrzenia.Niezbilansowane;
             }
-            Save();
         }
 
         /// <summary>
