@@ -120,6 +120,17 @@ namespace Alrizo.Baza.Tabele
         [Size(1)]
         public string Status { get; set; } = "";
 
+        /// <summary>
+        /// Zapis przelicza status: zlecenie jest zamknięte ("Z"), gdy zamknięte są wszystkie jego
+        /// zlecenia produkcyjne (zamknięcie i otwarcie zlecenia, "Przelicz" na liście zleceń).
+        /// </summary>
+        protected override void OnSaving()
+        {
+            if (!IsDeleted)
+                Status = ZlecProd.Count > 0 && ZlecProd.All(z => z.StanZlecenia == "Z") ? "Z" : "";
+            base.OnSaving();
+        }
+
         /// <summary>Czy zlecenie zostało zbilansowane.</summary>
         public bool StatB { get; set; }
 

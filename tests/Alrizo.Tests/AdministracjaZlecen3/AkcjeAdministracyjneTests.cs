@@ -10,8 +10,8 @@ using static Alrizo.Tests.DokumentyZlecen.DokumentyZlecenTests;
 namespace Alrizo.Tests.AdministracjaZlecen3
 {
     /// <summary>
-    /// The order list's admin actions (A12): machine, delivery locks, removing reservations, operation codes and
-    /// reopening, from the menus of the list opened from the main window's menu Zlecenia, on an order set up and
+    /// The order list's admin actions (A12): machine, delivery locks, removing reservations, recalculation, operation
+    /// codes and reopening, from the menus of the list opened from the main window's menu Zlecenia, on an order set up and
     /// balanced as in <see cref="DokumentyZlecen.DokumentyZlecenTests"/>.
     /// </summary>
     [Collection("OknaProgramu")]
@@ -138,18 +138,44 @@ namespace Alrizo.Tests.AdministracjaZlecen3
         }
 
         /// <summary>
-        /// "Otwarcie zlecenia", confirmed, opens the production order that "Zamknięcie zlecenia" closed (state W).
+        /// "Otwarcie zlecenia", confirmed, opens the production order that "Zamknięcie zlecenia" closed (state W); the
+        /// order itself is closed with it ("Z", which the list hides) and open again after.
         /// </summary>
         [Fact]
         public void OtwarcieZamknietegoZlecenia()
         {
             NaZleceniu((firma, lista, zlecenie, podzlecenie) =>
             {
-                Func<string> stan = () => Convert.ToString(Sql("SELECT StanZlecenia FROM xpoZlecProd WHERE OID = " + podzlecenie.Oid)).Trim();
+                Func<string> stan = () => Convert.ToString(Sql("SELECT StanZlecenia FROM xpoZlecProd WHERE OID = " + podzlecenie.Oid)).Trim()
+                    + "|" + Convert.ToString(Sql("SELECT Status FROM xpoZlecenia WHERE OID = " + zlecenie.Oid)).Trim();
                 Menu(lista, zlecenie, "cmdZamknijZlecenie");
-                Assert.Equal("Z", stan());
+                Assert.Equal("Z|Z", stan());
                 Menu(lista, zlecenie, "cmdOtworzZlecenie");
-                Assert.Equal("W", stan());
+                Assert.Equal("W|", stan());
+            }, Tak);
+        }
+
+        /// <summary>
+        /// "Przelicz" brings the order's status up to its production orders: closed elsewhere (saved on its own), the
+        /// production order makes the recalculated order closed.
+        /// </summary>
+        [Fact]
+        public void PrzeliczenieZlecenia()
+        {
+            NaZleceniu((firma, lista, zlecenie, podzlecenie) =>
+            {
+                using (var sesja = Alrizo.Baza.Core.FabrykaSesjiXpo.PobierzNowaSesje())
+                {
+                    var zamkniete = sesja.GetObjectByKey<XpoZleceniaProdukcyjne>(podzlecenie.Oid);
+                    zamkniete.StanZlecenia = "Z";
+                    zamkniete.Save();
+                }
+                Assert.Equal("", Convert.ToString(Sql("SELECT Status FROM xpoZlecenia WHERE OID = " + zlecenie.Oid)).Trim());
+                var widok = Pole<DevExpress.XtraGrid.Views.BandedGrid.AdvBandedGridView>(lista, "AdvBandedGridView1");
+                widok.FocusedRowHandle = 0;
+                widok.SelectRow(0);
+                Menu(lista, zlecenie, "cmdPrzeliczZlecenia");
+                Assert.Equal("Z", Convert.ToString(Sql("SELECT Status FROM xpoZlecenia WHERE OID = " + zlecenie.Oid)).Trim());
             }, Tak);
         }
     }

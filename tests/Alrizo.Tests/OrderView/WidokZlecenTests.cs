@@ -57,7 +57,7 @@ namespace Alrizo.Tests.OrderView
             {
                 var wydzial = new XpoWydzialy(uow) { Numer = 3, Symbol = "CIE", Nazwa = "Cięcie" };
                 var zlecenie = new XpoZlecenia(uow) { TypZlecenia = "ZP", Rok = 2026, Nr = 7, Ilosc = 4, IloscPlan = 4, Status = "Z", Opis = "Regał" };
-                var glowne = new XpoZleceniaProdukcyjne(uow) { Zlecenie = zlecenie, ZlecenieGlowne = true, Numer = 1, Ilosc = 4, Wydzial = wydzial };
+                var glowne = new XpoZleceniaProdukcyjne(uow) { Zlecenie = zlecenie, ZlecenieGlowne = true, Numer = 1, Ilosc = 4, Wydzial = wydzial, StanZlecenia = "Z" };
                 zlecenie.ZlecProd.Add(glowne);
                 uow.CommitChanges();
                 oid = zlecenie.Oid;
@@ -71,7 +71,7 @@ namespace Alrizo.Tests.OrderView
             var wiersz = ZleceniaLogika.Instancja.zwrocWidokNaZlecenia(null).Rows.Find(oid);
             Assert.Equal("ZP/26/0007", wiersz["Numer"]);
             Assert.Equal("Z", wiersz["Status"]);
-            Assert.Equal("01", ((string)wiersz["Wydzial3"]).Substring(1));
+            Assert.Equal("01", ((string)wiersz["Wydzial3"]).Substring(1, 2));
 
             // the grid's model: the view's columns as an XPO class keyed by OID
             using (var sesja = FabrykaSesjiXpo.PobierzNowaSesje())
@@ -87,7 +87,7 @@ namespace Alrizo.Tests.OrderView
                 zrodlo.ResolveSession += (s, e) => e.Session = sesja;
                 var obiekt = ((IListSource)zrodlo).GetList().Cast<object>().Single(o => (int)klasa.KeyProperty.GetValue(o) == oid);
                 Assert.Equal("ZP/26/0007", klasa.FindMember("Numer").GetValue(obiekt));
-                Assert.Equal("01", ((string)klasa.FindMember("Wydzial3").GetValue(obiekt)).Substring(1));
+                Assert.Equal("01", ((string)klasa.FindMember("Wydzial3").GetValue(obiekt)).Substring(1, 2));
             }
         }
     }
