@@ -160,7 +160,7 @@ namespace Alrizo.Baza.Serwisy
         /// <summary>
         /// Wystawia w systemie magazynowym dokument do zlecenia produkcyjnego (RW z magazynu
         /// magWejsciowyId, MM z niego do magDelId) z pozycji zlozenie, z opisem, uwagami i pracownikiem,
-        /// który odebrał towar; dokument zapisuje się przy zleceniu produkcyjnym.
+        /// który odebrał towar; dokument z jego pozycjami zapisuje się przy zleceniu produkcyjnym.
         /// </summary>
         public static XpoDokumenty WystawDokumentDlaZlecenia(TypDokumentu typ, XpoZleceniaProdukcyjne zlProd, ZawDok[] zlozenie, string uwagi, int magWejsciowyId, int magDelId, string opis, int? odebral)
         {
@@ -179,6 +179,7 @@ namespace Alrizo.Baza.Serwisy
 
             var dokument = new XpoDokumenty(zlProd.Session) { Typ = typ, Zrodlo = ZrodloDokumentu.AlrizoERP, Numer = dokNr, DokId = dokId, ZlecProd = zlProd };
             zlProd.Dokumenty.Add(dokument);
+            DokumentySerwis.AktualizujPozycjeDokumentu(dokument);
             dokument.Save();
             return dokument;
         }

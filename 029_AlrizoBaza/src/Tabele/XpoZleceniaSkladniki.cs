@@ -379,8 +379,7 @@ namespace Alrizo.Baza.Tabele
 
                 foreach (XpoDokumenty xDok in arDokTmp)
                 {
-                    // RW lines lower the total and ZD lines raise it, so an issue usually gives a
-                    // negative result.
+                    // RW and ZD lines both raise the total, so an issue gives a positive result.
                     if (xDok.Typ == TypDokumentu.RW ||
                         xDok.Typ == TypDokumentu.ZD)
                     {
@@ -390,7 +389,7 @@ namespace Alrizo.Baza.Tabele
                             {
                                 if (xDok.Typ == TypDokumentu.RW)
                                 {
-                                    ilObrot = ilObrot - pozycja.Ilosc;
+                                    ilObrot = ilObrot + pozycja.Ilosc;
                                 }
                                 else if (xDok.Typ == TypDokumentu.ZD)
                                 {
