@@ -669,6 +669,11 @@ namespace InsERT
             KodyKreskowe.Podstawowy = r["tw_KodKreskowy"].ToString();
             decimal netto = r["tc_CenaNetto1"] is DBNull ? 0m : Convert.ToDecimal(r["tc_CenaNetto1"]);
             Ceny.Dodaj(new TwCena { Nazwa = "Detaliczna", Netto = netto, Brutto = Math.Round(netto * 1.23m, 2) });
+            // the purchase price: the net price of the goods' latest receipt line (PZ or PW, as the opening stock comes in)
+            var zakup = baza.Skalar("SELECT TOP 1 ob_CenaNetto FROM dok_Pozycja JOIN dok__Dokument ON dok_Id = ob_DokMagId "
+                + "WHERE ob_TowId = @id AND dok_Typ IN (10, 12) ORDER BY dok_DataWyst DESC, ob_Id DESC", "@id", (int)Identyfikator);
+            if (zakup != null)
+                Zakupy[1].Wartosc = Convert.ToDecimal(zakup);
             var pola = baza.Tabela("SELECT * FROM pw_Dane WHERE pwd_TypObiektu = -14 AND pwd_IdObiektu = @id", "@id", (int)Identyfikator);
             if (pola.Rows.Count > 0)
                 for (int i = 1; i <= 8; i++)

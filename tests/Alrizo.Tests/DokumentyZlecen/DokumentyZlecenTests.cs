@@ -205,7 +205,7 @@ namespace Alrizo.Tests.DokumentyZlecen
         /// <summary>
         /// The order's comments, costs and closing from the list's menus (A13, A11, A12): a comment written in
         /// "Komentarze do zlecenia" is kept for the order, "Koszty zlecenia" of the selected order shows its production
-        /// order, and "Zamknięcie zlecenia", confirmed, closes its production order.
+        /// order with its planned material cost, and "Zamknięcie zlecenia", confirmed, closes its production order.
         /// </summary>
         [Fact]
         public void KomentarzKosztyIZamkniecieZlecenia()
@@ -228,6 +228,8 @@ namespace Alrizo.Tests.DokumentyZlecen
                 Assert.Equal(podzlecenie.PelnyNumer, koszt.Zlecenie);
                 Assert.Equal("SZAFKA", koszt.Produkt);
                 Assert.Equal(3m, koszt.Ilosc);
+                // 3 x 2 kg of BLACHA-2 at its purchase price (25, its opening receipt's)
+                Assert.Equal(150m, koszt.PlanSurowce);
 
                 zamkniecie = true;
                 Akcja(lista, "cmdZamknijZlecenie");
