@@ -38,7 +38,8 @@ INSERT INTO tw_Cena (tc_IdTowar, tc_CenaNetto1) SELECT tw_Id, 450 FROM tw__Towar
 INSERT INTO tw_Cena (tc_IdTowar, tc_CenaNetto1) SELECT tw_Id, 30 FROM tw__Towar WHERE tw_Symbol = 'MALOWANIE'
 INSERT INTO pw_Dane (pwd_IdObiektu, pwd_TypObiektu, pwd_Tekst01, pwd_Tekst02) SELECT tw_Id, -14, 'szary', '600x400' FROM tw__Towar WHERE tw_Symbol = 'SZAFKA'
 GO
--- opening stock: one line per goods and warehouse (goods symbol, warehouse symbol, quantity, unit price);
+-- opening stock: one line per goods and warehouse (goods symbol, warehouse symbol, quantity, unit price: the goods'
+-- purchase price until a later PZ or PW line);
 -- each warehouse gets its opening receipt (PW "BO") with these lines and their receipt movements
 CREATE TABLE BilansOtwarcia (Towar varchar(20), Magazyn varchar(3), Ilosc money, Cena money)
 INSERT INTO BilansOtwarcia VALUES ('BLACHA-2', 'MAG', 200, 25)
