@@ -171,7 +171,8 @@ namespace DevExpress.XtraSplashScreen
             else { form.StartPosition = FormStartPosition.CenterScreen; form.Show(); }
             form.Refresh();
             Application.DoEvents();
-            defaultManager = this;
+            // a form's own manager shown while the static wait form is up does not take over Default, so CloseForm still closes that one
+            if (defaultManager == null || !defaultManager.IsSplashFormVisible) defaultManager = this;
         }
         void CloseCore()
         {
