@@ -650,7 +650,9 @@ namespace DevExpress.Xpo
         public string DisplayableProperties { get; set; }
         public string DefaultSorting { get; set; }
 
-        public void Refresh() { }
+        bool stale;
+        // the next GetList (the grid's RefreshData) reads the rows again from the store: instant feedback reads values, not the objects its session cached
+        public void Refresh() { stale = true; }
         public bool ContainsListCollection => false;
 
         public IList GetList()
@@ -661,6 +663,7 @@ namespace DevExpress.Xpo
             try
             {
                 var ci = classInfo ?? session.Dictionary.GetClassInfo(objectType);
+                if (stale) { session.DropIdentityMap(); stale = false; }
                 return new XPCollection(session, ci, FixedFilterCriteria) { DisplayableProperties = DisplayableProperties };
             }
             finally { DismissSession?.Invoke(this, e); }

@@ -152,6 +152,10 @@ namespace Alrizo.Tests.AdministracjaZlecen3
                 Assert.Equal("Z|Z", stan());
                 Menu(lista, zlecenie, "cmdOtworzZlecenie");
                 Assert.Equal("W|", stan());
+                // the list shows the reopened state, not the closed one it had read before
+                var widok = Pole<DevExpress.XtraGrid.Views.BandedGrid.AdvBandedGridView>(lista, "AdvBandedGridView1");
+                Assert.Contains(widok.Columns.Cast<DevExpress.XtraGrid.Columns.GridColumn>().Where(k => k.FieldName.StartsWith("Wydzial"))
+                    .Select(k => Convert.ToString(widok.GetRowCellValue(0, k))), w => w.StartsWith("W") && !w.EndsWith("Z"));
             }, Tak);
         }
 
