@@ -295,6 +295,14 @@ namespace DevExpress.XtraEditors
         public FormIconOptions IconOptions { get; } = new FormIconOptions();
         public string HtmlText { get; set; }
         protected override void OnLoad(EventArgs e) { Appearance.ApplyTo(this); base.OnLoad(e); }
+        // .NET keeps a form's ClientSize as the designer set it; Mono keeps its Size when the window is made, so a
+        // dialog without a control box, whose caption bar comes with the Text set after its ClientSize, lost its height.
+        protected override void CreateHandle()
+        {
+            var client = ClientSize;
+            base.CreateHandle();
+            if (WindowState == FormWindowState.Normal && !AutoSize && !IsMdiChild && ClientSize != client) ClientSize = client;
+        }
         // Mono sizes an AutoSize form from its docked bars alone; .NET keeps it at its MinimumSize and leaves a
         // maximized one as it is.
         protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
