@@ -359,6 +359,7 @@ namespace DevExpress.XtraEditors
                 if (HasOwnDropDownButton && (b.Kind == ButtonPredefines.Combo || b.Kind == ButtonPredefines.DropDown)) continue;
                 var eb = b;
                 var btn = new Button { Text = b.DisplayText, Image = b.Image, Enabled = b.Enabled, Width = b.Width > 0 ? b.Width : Math.Max(22, TextRenderer.MeasureText(b.DisplayText, Font).Width + 10), Dock = DockStyle.None, Margin = Padding.Empty, Height = Math.Max(18, Height), TabStop = false, FlatStyle = FlatStyle.Standard };
+                btn.Paint += (s, e) => SimpleButton.DrawClippedText((Button)s, e);
                 btn.Click += (s, e) => PerformClick(eb);
                 buttonsPanel.Controls.Add(btn);
             }

@@ -59,6 +59,17 @@ namespace DevExpress.XtraEditors
             }
         }
         protected override void Dispose(bool disposing) { if (disposing) tip.Dispose(); base.Dispose(disposing); }
+        protected override void OnPaint(PaintEventArgs e) { base.OnPaint(e); DrawClippedText(this, e); }
+        /// <summary>
+        /// Mono draws no text at all on a button lower than the text and its 4-pixel margins (a 22-pixel button in
+        /// the program's 9-point font); DevExpress draws it, clipped, so it is drawn here.
+        /// </summary>
+        internal static void DrawClippedText(Button b, PaintEventArgs e)
+        {
+            if (string.IsNullOrEmpty(b.Text) || b.Image != null || TextRenderer.MeasureText(b.Text, b.Font).Height <= b.ClientSize.Height - 8) return;
+            TextRenderer.DrawText(e.Graphics, b.Text, b.Font, b.ClientRectangle, b.Enabled ? b.ForeColor : SystemColors.GrayText,
+                TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine | TextFormatFlags.EndEllipsis);
+        }
     }
     [TypeConverter(typeof(ExpandableObjectConverter))]
     public class SimpleButtonImageOptions : DevExpress.Utils.ImageOptions
