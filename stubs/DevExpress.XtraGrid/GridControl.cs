@@ -122,7 +122,8 @@ namespace DevExpress.XtraGrid
                 if (dataSource is BindingSource newBs) newBs.ListChanged += Source_ListChanged;
                 if (dataSource is DataTable dt) dt.DefaultView.ListChanged += Source_ListChanged;
                 EnsureMainView();
-                if (mainView is ColumnView cv && cv.Columns.Count == 0 && cv.OptionsBehavior.AutoPopulateColumns) cv.PopulateColumns();
+                // as DevExpress does, a grid still in its designer's BeginInit waits for the view's columns
+                if (!initializing && mainView is ColumnView cv && cv.Columns.Count == 0 && cv.OptionsBehavior.AutoPopulateColumns) cv.PopulateColumns();
                 mainView?.RefreshData();
                 DataSourceChanged2?.Invoke(this, EventArgs.Empty);
             }
@@ -162,6 +163,7 @@ namespace DevExpress.XtraGrid
 
         bool initializing;
         public void BeginInit() { initializing = true; }
+        internal bool Initializing => initializing;
         public void EndInit() { initializing = false; if (mainView is ColumnView cv) { if (dataSource != null) cv.RefreshData(); RebuildColumns(cv); } }
         public void BeginUpdate() { mainView?.BeginUpdate(); }
         public void EndUpdate() { mainView?.EndUpdate(); }

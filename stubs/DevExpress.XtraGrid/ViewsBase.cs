@@ -348,7 +348,7 @@ namespace DevExpress.XtraGrid.Views.Base
             if (IsUpdateLocked) return;
             var focusedRow = focusedRowHandle >= 0 && focusedRowHandle < visible.Count ? SourceAt(visible[focusedRowHandle]) : null;
             LoadSource();
-            if (Columns.Count == 0 && OptionsBehavior.AutoPopulateColumns && list != null && GridControl != null && GridControl.MainView == this) PopulateColumns();
+            if (Columns.Count == 0 && OptionsBehavior.AutoPopulateColumns && list != null && GridControl != null && !GridControl.Initializing && GridControl.MainView == this) PopulateColumns();
             BuildVisible();
             int newFocus = focusedRow != null ? IndexOfRow(focusedRow) : -1;
             if (newFocus < 0) newFocus = visible.Count > 0 ? Math.Min(Math.Max(focusedRowHandle, 0), visible.Count - 1) : GridControl.InvalidRowHandle;

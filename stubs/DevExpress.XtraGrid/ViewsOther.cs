@@ -107,16 +107,14 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
         protected void OnColumnsChangedPublic() => GridControl?.RebuildColumns(this);
         public event EventHandler CustomDrawBandHeader;
         public event EventHandler BandWidthChanged;
-        /// <summary>Columns in band order; columns of hidden bands are not shown.</summary>
+        /// <summary>Columns in band order; columns of hidden bands, and columns in no band, are not shown.</summary>
         public override GridColumnReadOnlyCollection VisibleColumns
         {
             get
             {
                 if (Bands.Count == 0) return base.VisibleColumns;
                 IEnumerable<GridBand> Flat(IEnumerable<GridBand> bands) => bands.Where(b => b.Visible).SelectMany(b => b.HasChildren ? Flat(b.Children) : new[] { b });
-                var inBands = Flat(Bands).SelectMany(b => b.Columns.Where(c => c.Visible)).ToList();
-                var loose = Columns.Where(c => c.Visible && ((BandedGridColumn)c).OwnerBand == null).OrderBy(c => c.VisibleIndex);
-                return new GridColumnReadOnlyCollection(inBands.Cast<GridColumn>().Concat(loose));
+                return new GridColumnReadOnlyCollection(Flat(Bands).SelectMany(b => b.Columns.Where(c => c.Visible)).Cast<GridColumn>());
             }
         }
         public DevExpress.XtraGrid.Views.BandedGrid.ViewInfo.BandedGridHitInfo CalcBandedHitInfo(Point p) { var h = CalcHitInfo(p); return new ViewInfo.BandedGridHitInfo { HitPoint = h.HitPoint, HitTest = h.HitTest, RowHandle = h.RowHandle, Column = h.Column as BandedGridColumn, View = h.View }; }
@@ -126,7 +124,8 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
 
     public class AdvBandedGridView : BandedGridView
     {
-        public void SetColumnPosition(BandedGridColumn column, int rowIndex, int colIndex) { column.RowIndex = rowIndex; column.ColIndex = colIndex; if (column.OwnerBand != null) { column.OwnerBand.Columns.Remove(column); column.OwnerBand.Columns.Insert(Math.Min(Math.Max(colIndex, 0), column.OwnerBand.Columns.Count), column); } OnColumnsChangedPublic(); }
+        /// <summary>Moves a column of a band to its place there; a hidden column is shown (the order list's department columns).</summary>
+        public void SetColumnPosition(BandedGridColumn column, int rowIndex, int colIndex) { if (column.OwnerBand == null) return; column.RowIndex = rowIndex; column.ColIndex = colIndex; column.OwnerBand.Columns.Remove(column); column.OwnerBand.Columns.Insert(Math.Min(Math.Max(colIndex, 0), column.OwnerBand.Columns.Count), column); column.Visible = true; OnColumnsChangedPublic(); }
         public AdvBandedGridView() { }
         public AdvBandedGridView(GridControl grid) : base(grid) { }
     }
