@@ -2,6 +2,8 @@
 // panel that shows the controls of its items. A control the designer placed keeps its place; a control added at run
 // time is placed from its item's position in the group tree. Item captions become labels beside their controls,
 // group frames and captions are drawn, a tabbed group gets a row of tab headers and shows only its selected page.
+// A layout larger (smaller) than its designer size stretches (shrinks) as the layout does: the difference in width
+// (height) goes to the stretches that only items free to grow in that direction cover, and every place moves with them.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -91,6 +93,10 @@ namespace DevExpress.XtraLayout
         readonly Dictionary<TabbedGroup, TabControl> tabHeaders = new Dictionary<TabbedGroup, TabControl>();
         readonly List<Tuple<Rectangle, string, bool>> frames = new List<Tuple<Rectangle, string, bool>>();
         readonly Dictionary<Control, bool> designerPlaced = new Dictionary<Control, bool>();
+        readonly Dictionary<Control, Rectangle> designerBounds = new Dictionary<Control, Rectangle>();
+        List<Tuple<Rectangle, BaseLayoutItem>> leaves;
+        Func<int, int> mapX = x => x, mapY = y => y;
+        Point scroll;
 
         public LayoutControl() { AutoScroll = true; SetStyle(ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer, true); Root = new LayoutControlGroup { Name = "Root", GroupBordersVisible = false, TextVisible = false }; }
         public LayoutControl(bool createDefaultRoot) : this() { }
@@ -129,6 +135,7 @@ namespace DevExpress.XtraLayout
             BeginInvoke((Action)(() => { if (layoutRequested) DoLayoutItems(); }));
         }
         protected override void OnHandleCreated(EventArgs e) { base.OnHandleCreated(e); DoLayoutItems(); }
+        protected override void OnSizeChanged(EventArgs e) { base.OnSizeChanged(e); if (IsHandleCreated && root != null) DoLayoutItems(); }
         public new void Refresh() { DoLayoutItems(); base.Refresh(); }
         public void BestFit() { DoLayoutItems(); }
         public void ShowCustomizationForm() { }
@@ -160,10 +167,18 @@ namespace DevExpress.XtraLayout
             SuspendLayout();
             frames.Clear();
             var usedHeaders = new HashSet<TabbedGroup>();
-            var scroll = AutoScrollPosition;
-            LayoutGroupItems(root, new Point(root.Location.X + scroll.X, root.Location.Y + scroll.Y), true, false, true, usedHeaders);
+            scroll = AutoScrollPosition;
+            leaves = new List<Tuple<Rectangle, BaseLayoutItem>>();
+            LayoutGroupItems(root, root.Location, true, false, true, usedHeaders);
+            var all = leaves.Select(l => l.Item1).ToList();
+            int designW = Math.Max(root.Location.X + root.Size.Width, all.Count == 0 ? 0 : all.Max(r => r.Right) + 10);
+            int designH = Math.Max(root.Location.Y + root.Size.Height, all.Count == 0 ? 0 : all.Max(r => r.Bottom) + 10);
+            mapX = StretchMap(leaves.Select(l => Tuple.Create(l.Item1.Left, l.Item1.Right, Grows(l.Item2, false))).ToList(), designW, ClientSize.Width - designW);
+            mapY = StretchMap(leaves.Select(l => Tuple.Create(l.Item1.Top, l.Item1.Bottom, Grows(l.Item2, true))).ToList(), designH, ClientSize.Height - designH);
+            leaves = null;
+            LayoutGroupItems(root, root.Location, true, false, true, usedHeaders);
             foreach (var t in tabHeaders.Keys.Where(k => !usedHeaders.Contains(k)).ToList()) { tabHeaders[t].Dispose(); tabHeaders.Remove(t); }
-            AutoScrollMinSize = new Size(root.Location.X + root.Size.Width, root.Location.Y + root.Size.Height);
+            AutoScrollMinSize = new Size(mapX(root.Location.X + root.Size.Width), mapY(root.Location.Y + root.Size.Height));
             ResumeLayout(true);
             Invalidate();
         }
@@ -171,18 +186,25 @@ namespace DevExpress.XtraLayout
         void LayoutGroupItems(LayoutGroup g, Point groupCorner, bool isRoot, bool isTabPage, bool visible, HashSet<TabbedGroup> usedHeaders)
         {
             visible = visible && !g.IsHidden && g.Expanded | isRoot;
-            if (visible && !g.WasShown && IsHandleCreated) { g.WasShown = true; BeginInvoke((Action)g.RaiseShown); }
-            if (visible && !isRoot && !isTabPage && g.GroupBordersVisible)
-                frames.Add(Tuple.Create(new Rectangle(groupCorner, g.Size), g.TextVisible ? g.Text : null, true));
+            if (leaves == null && visible && !g.WasShown && IsHandleCreated) { g.WasShown = true; BeginInvoke((Action)g.RaiseShown); }
+            if (leaves == null && visible && !isRoot && !isTabPage && g.GroupBordersVisible)
+                frames.Add(Tuple.Create(Place(new Rectangle(groupCorner, g.Size)), g.TextVisible ? g.Text : null, true));
             var off = ContentOffset(g, isRoot, isTabPage);
             var origin = new Point(groupCorner.X + off.X, groupCorner.Y + off.Y);
             foreach (var item in g.Items)
             {
                 var corner = new Point(origin.X + item.Location.X, origin.Y + item.Location.Y);
                 bool v = visible && !item.IsHidden;
+                if (leaves != null)
+                {
+                    if (item is LayoutGroup lg) LayoutGroupItems(lg, corner, false, false, v, usedHeaders);
+                    else if (item is TabbedGroup t) foreach (var p in t.TabPages.OfType<LayoutGroup>()) LayoutGroupItems(p, new Point(corner.X + p.Location.X, corner.Y + p.Location.Y), false, true, v, usedHeaders);
+                    else if (v && item is LayoutControlItem && !(item is SimpleSeparator) && !(item is SplitterItem)) leaves.Add(Tuple.Create(new Rectangle(corner, item.Size), item));
+                    continue;
+                }
                 switch (item)
                 {
-                    case SimpleSeparator _: if (v) frames.Add(Tuple.Create(new Rectangle(corner.X, corner.Y + item.Height / 2, item.Width, 0), (string)null, false)); break;
+                    case SimpleSeparator _: if (v) { var r = Place(new Rectangle(corner, item.Size)); frames.Add(Tuple.Create(new Rectangle(r.X, r.Y + r.Height / 2, r.Width, 0), (string)null, false)); } break;
                     case EmptySpaceItem _: case SplitterItem _: break;
                     case LayoutControlItem ci: PlaceControlItem(ci, new Rectangle(corner, ci.Size), v); break;
                     case LayoutGroup sub: LayoutGroupItems(sub, corner, false, false, v, usedHeaders); break;
@@ -216,15 +238,17 @@ namespace DevExpress.XtraLayout
             var selected = tg.SelectedTabPage;
             int idx = pages.IndexOf(selected as LayoutGroup);
             if (idx >= 0 && header.SelectedIndex != idx) header.SelectedIndex = idx;
-            header.Bounds = new Rectangle(bounds.X + 2, bounds.Y + 2, Math.Max(bounds.Width - 4, 50), 26);
+            var placed = Place(bounds);
+            header.Bounds = new Rectangle(placed.X + 2, placed.Y + 2, Math.Max(placed.Width - 4, 50), 26);
             header.Visible = visible && tg.ShowTabHeader != DefaultBoolean.False;
-            frames.Add(Tuple.Create(new Rectangle(bounds.X, bounds.Y + 28, bounds.Width, Math.Max(bounds.Height - 28, 0)), (string)null, visible));
+            frames.Add(Tuple.Create(new Rectangle(placed.X, placed.Y + 28, placed.Width, Math.Max(placed.Height - 28, 0)), (string)null, visible));
             foreach (var p in tg.TabPages.OfType<LayoutGroup>())
                 LayoutGroupItems(p, new Point(bounds.X + p.Location.X, bounds.Y + p.Location.Y), false, true, visible && p == selected, usedHeaders);
         }
 
         void PlaceControlItem(LayoutControlItem item, Rectangle bounds, bool visible)
         {
+            bounds = Place(bounds);
             var c = item.Control;
             bool showText = item.TextVisible && !string.IsNullOrEmpty(item.Text);
             var pad = item.Padding;
@@ -240,7 +264,13 @@ namespace DevExpress.XtraLayout
             {
                 if (c.Parent == null) Controls.Add(c);
                 if (!designerPlaced.ContainsKey(c)) designerPlaced[c] = c.Parent == this && c.Location != Point.Empty;
-                if (!designerPlaced[c] && c.Parent == this)
+                if (designerPlaced[c] && c.Parent == this)
+                {
+                    // the layout, not the control's anchors, moves it when the layout control is resized
+                    if (!designerBounds.ContainsKey(c)) { designerBounds[c] = new Rectangle(c.Left - scroll.X, c.Top - scroll.Y, c.Width, c.Height); c.Anchor = AnchorStyles.Top | AnchorStyles.Left; }
+                    c.Bounds = Place(designerBounds[c]);
+                }
+                else if (c.Parent == this)
                 {
                     var inner = new Rectangle(bounds.X + pad.Left, bounds.Y + pad.Top, Math.Max(bounds.Width - pad.Width, 1), Math.Max(bounds.Height - pad.Height, 1));
                     int d = showText ? item.TextToControlDistance : 0;
@@ -270,6 +300,58 @@ namespace DevExpress.XtraLayout
             }
             l.Visible = visible;
             l.Enabled = item.Enabled && (c == null || c.Enabled);
+        }
+
+        /// <summary>A place of the designer's layout as it stands now: stretched, and moved by the scroll position.</summary>
+        Rectangle Place(Rectangle r)
+        {
+            int l = mapX(r.Left), t = mapY(r.Top);
+            return new Rectangle(l + scroll.X, t + scroll.Y, mapX(r.Right) - l, mapY(r.Bottom) - t);
+        }
+
+        /// <summary>
+        /// Whether an item may grow in a direction: not when its custom constraints cap that size; a single-line
+        /// editor, a button or a label keeps its height.
+        /// </summary>
+        static bool Grows(BaseLayoutItem item, bool vertical)
+        {
+            if (item.SizeConstraintsType == SizeConstraintsType.Custom) return (vertical ? item.MaxSize.Height : item.MaxSize.Width) == 0;
+            var c = (item as LayoutControlItem)?.Control;
+            if (!vertical || c == null) return true;
+            return !((c is TextEdit && !(c is MemoEdit)) || c is SpinEdit || c is TimeEdit || c is CheckEdit || c is ButtonBase || c is Label);
+        }
+
+        /// <summary>
+        /// Maps a coordinate of the designer's layout (of size <paramref name="size"/>) onto one <paramref name="extra"/>
+        /// larger (or smaller): the difference goes to the stretches between item edges that growing items cover and no
+        /// fixed one does, in proportion to their lengths.
+        /// </summary>
+        static Func<int, int> StretchMap(List<Tuple<int, int, bool>> spans, int size, int extra)
+        {
+            if (extra == 0) return x => x;
+            var edges = spans.SelectMany(sp => new[] { sp.Item1, sp.Item2 }).Concat(new[] { 0, size }).Where(e => e >= 0 && e <= size).Distinct().OrderBy(e => e).ToList();
+            var grow = new List<double>();
+            for (int i = 0; i + 1 < edges.Count; i++)
+            {
+                var over = spans.Where(sp => sp.Item1 <= edges[i] && sp.Item2 >= edges[i + 1]).ToList();
+                grow.Add(over.Any(sp => sp.Item3) && !over.Any(sp => !sp.Item3) ? edges[i + 1] - edges[i] : 0);
+            }
+            double total = grow.Sum();
+            if (total <= 0) return x => x;
+            // a layout larger than its place shrinks those stretches too, down to a fifth; the rest scrolls
+            if (extra < 0) extra = Math.Max(extra, -(int)(total * 0.8));
+            return x =>
+            {
+                double added = 0;
+                for (int i = 0; i + 1 < edges.Count; i++)
+                {
+                    double share = extra * grow[i] / total;
+                    if (x >= edges[i + 1]) { added += share; continue; }
+                    if (x > edges[i]) added += share * (x - edges[i]) / (edges[i + 1] - edges[i]);
+                    break;
+                }
+                return x + (int)Math.Round(added);
+            };
         }
 
         protected override void OnPaint(PaintEventArgs e)
