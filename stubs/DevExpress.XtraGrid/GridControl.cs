@@ -121,6 +121,7 @@ namespace DevExpress.XtraGrid
                 if (dataSource is IBindingList newList) newList.ListChanged += Source_ListChanged;
                 if (dataSource is BindingSource newBs) newBs.ListChanged += Source_ListChanged;
                 if (dataSource is DataTable dt) dt.DefaultView.ListChanged += Source_ListChanged;
+                WatchMember();
                 EnsureMainView();
                 // as DevExpress does, a grid still in its designer's BeginInit waits for the view's columns
                 if (!initializing && mainView is ColumnView cv && cv.Columns.Count == 0 && cv.OptionsBehavior.AutoPopulateColumns) cv.PopulateColumns();
@@ -128,7 +129,15 @@ namespace DevExpress.XtraGrid
                 DataSourceChanged2?.Invoke(this, EventArgs.Empty);
             }
         }
-        public string DataMember { get => dataMember; set { dataMember = value ?? ""; mainView?.RefreshData(); } }
+        public string DataMember { get => dataMember; set { dataMember = value ?? ""; WatchMember(); mainView?.RefreshData(); } }
+        IBindingList memberList;
+        /// <summary>A table of a DataSet named by DataMember shows the rows added to it later too (the plan's products).</summary>
+        void WatchMember()
+        {
+            if (memberList != null) memberList.ListChanged -= Source_ListChanged;
+            memberList = dataSource is DataSet ds && ds.Tables.Contains(dataMember) ? ds.Tables[dataMember].DefaultView : null;
+            if (memberList != null) memberList.ListChanged += Source_ListChanged;
+        }
         void Source_ListChanged(object sender, ListChangedEventArgs e) { if (!syncing && e.ListChangedType != ListChangedType.ItemChanged) mainView?.RefreshData(); else grid.Invalidate(); }
 
         void EnsureMainView() { if (mainView == null) MainView = new GridView(); }
