@@ -64,8 +64,9 @@ namespace Alrizo.Baza
         /// <summary>Ustawienia globalne (wczytywane w InitData).</summary>
         public static Globalne Global { get; private set; }
 
-        /// <summary>Okno, nad którym pokazywane są okna dialogowe.</summary>
-        public static Form CurrentForm { get; set; }
+        /// <summary>Okno, nad którym pokazywane są okna dialogowe; okno już zamknięte (usunięte) żadnym nie jest.</summary>
+        public static Form CurrentForm { get { return currentForm != null && currentForm.IsDisposed ? null : currentForm; } set { currentForm = value; } }
+        static Form currentForm;
 
         /// <summary>Praca na magazynie demonstracyjnym: towary z tabel programu zamiast z systemu magazynowego.</summary>
         public static bool IsMagDemo { get; private set; }
