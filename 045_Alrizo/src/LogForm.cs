@@ -54,7 +54,7 @@ namespace Alrizo
             this.memoLog.Properties.ReadOnly = true;
             this.memoLog.Properties.ScrollBars = ScrollBars.Both;
             this.panelDol.Dock = DockStyle.Bottom;
-            this.panelDol.Height = 40;
+            this.panelDol.Size = new System.Drawing.Size(584, 40);
             this.cmdOk.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             this.cmdOk.DialogResult = DialogResult.OK;
             this.cmdOk.Location = new System.Drawing.Point(500, 8);
