@@ -296,7 +296,9 @@ namespace DevExpress.XtraLayout
             {
                 var h = item.AppearanceItemCaption.TextOptions.HAlignment;
                 l.TextAlign = h == HorzAlignment.Far ? ContentAlignment.MiddleRight : h == HorzAlignment.Center ? ContentAlignment.MiddleCenter : ContentAlignment.MiddleLeft;
-                l.Bounds = new Rectangle(cb.X - dist - textW, cb.Y, textW, Math.Max(cb.Height, textH));
+                // a caption squeezed by a shrunk layout keeps within its item (cut short rather than drawn outside it)
+                int left = Math.Max(bounds.X + pad.Left, cb.X - dist - textW);
+                l.Bounds = new Rectangle(left, cb.Y, Math.Max(cb.X - dist - left, 1), Math.Max(cb.Height, textH));
             }
             l.Visible = visible;
             l.Enabled = item.Enabled && (c == null || c.Enabled);
