@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Windows.Forms;
 using System.Reflection;
 using Alrizo.Baza.Core;
 using Alrizo.Baza.Tabele;
@@ -11,6 +12,8 @@ using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Base;
+using DevExpress.Xpo;
+using Alrizo.Tests.PrognozaGenerowanie;
 using Xunit;
 
 namespace Alrizo.Tests.Uzytkownik
@@ -90,6 +93,64 @@ namespace Alrizo.Tests.Uzytkownik
                     Assert.Equal("SZAFKA", widok.GetRowCellValue(0, "Kod").ToString().Trim());
                     plan.Close();
                     okno.Close();
+                }
+            });
+        }
+
+        /// <summary>
+        /// "Generuj" of the plan writes the generated order with the components of its product's variant, as the
+        /// order window writes them, so that balancing and the reports find its material.
+        /// </summary>
+        [Fact]
+        public void PlanGenerujeZlecenieZeSkladnikamiWariantu()
+        {
+            Alrizo.Tests.Baza.BazaTestowa.Przygotuj();
+            MyMsgBox.CzyWyswietlac = false;
+            GenerowanieZPlanuTests.NaStarcie(firma =>
+            {
+                GenerowanieZPlanuTests.SzafkaZBlachy();
+                using (var okno = new MainForm())
+                {
+                    okno.Show();
+                    var plan = NaFirmie.Otworz<Alrizo.GUI.Forms.Prognoza>(okno, "Alrizo.GUI.Forms.Prognoza");
+                    NaFirmie.ZOdpowiedziami(dialog =>
+                    {
+                        switch (dialog)
+                        {
+                            case Alrizo.GUI.Forms.WybSkladnik wybor:
+                                wybor.gridTowView.FocusedRowHandle = wybor.gridTowView.LocateByValue("Kod", "SZAFKA");
+                                Pole<SimpleButton>(wybor, "cmdOk").PerformClick();
+                                return true;
+                            case EditIl ilosc:
+                                ilosc.TxtIlosc.EditValue = 5m;
+                                ilosc.AcceptButton.PerformClick();
+                                return true;
+                            case Alrizo.GenZlec parametry:
+                                Pole<LookUpEdit>(parametry, "lookUpEditKodOdbiorcy").EditValue = "ODBIORCA";
+                                parametry.AcceptButton.PerformClick();
+                                return true;
+                            case Alrizo.GUI.Forms.EdycjaListSkladnikowView lista:
+                                Pole<Button>(lista, "cmdOk").PerformClick();
+                                return true;
+                            case Alrizo.LogForm dziennik:
+                                dziennik.cmdOk.PerformClick();
+                                return true;
+                        }
+                        var tak = dialog.Controls.OfType<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.OfType<Control>())).OfType<Button>().FirstOrDefault(b => b.Text == "Yes");
+                        tak?.PerformClick();
+                        return tak != null;
+                    }, () =>
+                    {
+                        Pole<SimpleButton>(plan, "cmdAdd").PerformClick();
+                        Pole<SimpleButton>(plan, "cmdGeneruj").PerformClick();
+                    });
+                    plan.Close();
+                    okno.Close();
+                }
+                using (var sesja = FabrykaSesjiXpo.PobierzNowaSesje())
+                {
+                    var zlecenie = Assert.Single(sesja.Query<XpoZlecenia>().ToList());
+                    Assert.Contains(zlecenie.Skladniki, s => s.Towar != null && s.Towar.Kod.Trim() == "BLACHA-2");
                 }
             });
         }

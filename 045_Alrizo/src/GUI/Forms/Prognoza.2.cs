@@ -375,6 +375,8 @@ namespace Alrizo.GUI.Forms
 
                                 try
                                 {
+                                    // the components taken from the variant are written with the order, as the order window writes them
+                                    zlec.SetZlec();
                                     zlec.Save();
                                     frm.AddText(" - Zapisałem");
                                 }
