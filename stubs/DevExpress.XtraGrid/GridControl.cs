@@ -121,13 +121,23 @@ namespace DevExpress.XtraGrid
                 if (dataSource is IBindingList newList) newList.ListChanged += Source_ListChanged;
                 if (dataSource is BindingSource newBs) newBs.ListChanged += Source_ListChanged;
                 if (dataSource is DataTable dt) dt.DefaultView.ListChanged += Source_ListChanged;
+                WatchMember();
                 EnsureMainView();
-                if (mainView is ColumnView cv && cv.Columns.Count == 0 && cv.OptionsBehavior.AutoPopulateColumns) cv.PopulateColumns();
+                // as DevExpress does, a grid still in its designer's BeginInit waits for the view's columns
+                if (!initializing && mainView is ColumnView cv && cv.Columns.Count == 0 && cv.OptionsBehavior.AutoPopulateColumns) cv.PopulateColumns();
                 mainView?.RefreshData();
                 DataSourceChanged2?.Invoke(this, EventArgs.Empty);
             }
         }
-        public string DataMember { get => dataMember; set { dataMember = value ?? ""; mainView?.RefreshData(); } }
+        public string DataMember { get => dataMember; set { dataMember = value ?? ""; WatchMember(); mainView?.RefreshData(); } }
+        IBindingList memberList;
+        /// <summary>A table of a DataSet named by DataMember shows the rows added to it later too (the plan's products).</summary>
+        void WatchMember()
+        {
+            if (memberList != null) memberList.ListChanged -= Source_ListChanged;
+            memberList = dataSource is DataSet ds && ds.Tables.Contains(dataMember) ? ds.Tables[dataMember].DefaultView : null;
+            if (memberList != null) memberList.ListChanged += Source_ListChanged;
+        }
         void Source_ListChanged(object sender, ListChangedEventArgs e) { if (!syncing && e.ListChangedType != ListChangedType.ItemChanged) mainView?.RefreshData(); else grid.Invalidate(); }
 
         void EnsureMainView() { if (mainView == null) MainView = new GridView(); }
@@ -162,6 +172,7 @@ namespace DevExpress.XtraGrid
 
         bool initializing;
         public void BeginInit() { initializing = true; }
+        internal bool Initializing => initializing;
         public void EndInit() { initializing = false; if (mainView is ColumnView cv) { if (dataSource != null) cv.RefreshData(); RebuildColumns(cv); } }
         public void BeginUpdate() { mainView?.BeginUpdate(); }
         public void EndUpdate() { mainView?.EndUpdate(); }
