@@ -95,23 +95,34 @@ namespace DevExpress.XtraEditors
         protected override void OnClick(EventArgs e) { Checked = !Checked; base.OnClick(e); }
     }
 
-    /// <summary>A button with a drop-down (a PopupMenu) shown from its arrow or, without a click handler, from the button.</summary>
+    /// <summary>A button with a drop-down (a PopupMenu): a split button shows it from its arrow part (a click elsewhere is the
+    /// button's Click); with the arrow hidden or merged, from any click while ActAsDropDown is set.</summary>
     public class DropDownButton : SimpleButton
     {
         public IDXDropDownControl DropDownControl { get; set; }
         public DropDownArrowStyle DropDownArrowStyle { get; set; }
-        public bool ActAsDropDown { get; set; }
+        public bool ActAsDropDown { get; set; } = true;
         public DevExpress.Utils.Menu.IDXMenuManager MenuManager { get; set; }
         public bool IsOpened { get { return DropDownControl != null && DropDownControl.Visible; } }
         public event EventHandler ArrowButtonClick;
         public event EventHandler ShowDropDownControl;
-        protected override void OnCreateControl() { base.OnCreateControl(); if (DropDownArrowStyle != DropDownArrowStyle.Hide && !Text.EndsWith(" ▾")) Text = Text + " ▾"; }
+        int mouseDownX = -1;
+        bool Split { get { return DropDownArrowStyle == DropDownArrowStyle.Default || DropDownArrowStyle == DropDownArrowStyle.SplitButton; } }
+        protected override void OnCreateControl() { base.OnCreateControl(); if (DropDownArrowStyle == DropDownArrowStyle.Show && !Text.EndsWith(" ▾")) Text = Text + " ▾"; if (Split) Padding = new Padding(0, 0, 18, 0); }
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            if (!Split) return;
+            e.Graphics.DrawLine(SystemPens.ControlDark, Width - 18, 4, Width - 18, Height - 5);
+            TextRenderer.DrawText(e.Graphics, "▾", Font, new Rectangle(Width - 18, 0, 18, Height), ForeColor, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
+        }
+        protected override void OnMouseDown(MouseEventArgs e) { mouseDownX = e.Button == MouseButtons.Left ? e.X : -1; base.OnMouseDown(e); }
         protected override void OnClick(EventArgs e)
         {
-            base.OnClick(e);
-            var p = PointToClient(Cursor.Position);
-            bool onArrow = p.X > Width - 18;
-            if (onArrow || ActAsDropDown || DropDownArrowStyle == DropDownArrowStyle.Default || DropDownArrowStyle == DropDownArrowStyle.Show) { ArrowButtonClick?.Invoke(this, EventArgs.Empty); ShowDropDown(); }
+            bool onArrow = mouseDownX > Width - 18;
+            mouseDownX = -1;
+            if (Split ? onArrow : ActAsDropDown) { ArrowButtonClick?.Invoke(this, EventArgs.Empty); ShowDropDown(); }
+            else base.OnClick(e);
         }
         public void ShowDropDown()
         {
