@@ -21,6 +21,9 @@ namespace DevExpress.XtraEditors
         readonly ToolTip tip = new ToolTip();
         string toolTip;
         public SimpleButton() { UseVisualStyleBackColor = true; }
+        /// <summary>A press let go while a window that its focus opened was up (a message shown from Enter) keeps no
+        /// mouse capture: Mono would otherwise hand every later click to this button, and its Enter again.</summary>
+        protected override void OnMouseDown(MouseEventArgs e) { base.OnMouseDown(e); if ((Control.MouseButtons & e.Button) == 0) Capture = false; }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public AppearanceObject AppearanceHovered { get; } = new AppearanceObject();
         public AppearanceObject AppearancePressed { get; } = new AppearanceObject();

@@ -119,7 +119,8 @@ namespace DevExpress.XtraLayout
         public bool AllowHide { get; set; } = true;
         public bool ShowInCustomizationForm { get; set; } = true;
         public bool StartNewLine { get; set; }
-        public bool Enabled { get; set; } = true;
+        bool enabled = true;
+        public bool Enabled { get { return enabled; } set { enabled = value; Changed(); } }
         public object Tag { get; set; }
         public Image Image { get; set; }
         public DevExpress.Utils.ImageOptions ImageOptions { get; } = new DevExpress.Utils.ImageOptions();
