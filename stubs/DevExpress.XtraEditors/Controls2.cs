@@ -24,6 +24,20 @@ namespace DevExpress.XtraEditors
         /// <summary>A press let go while a window that its focus opened was up (a message shown from Enter) keeps no
         /// mouse capture: Mono would otherwise hand every later click to this button, and its Enter again.</summary>
         protected override void OnMouseDown(MouseEventArgs e) { base.OnMouseDown(e); if ((Control.MouseButtons & e.Button) == 0) Capture = false; }
+        /// <summary>As the Windows Forms button: the form takes the button's DialogResult before Click runs, and a Click handler
+        /// that sets it back to None keeps the form open (Mono closes a modal form the moment its DialogResult is set, so the
+        /// result is only stored before Click and applied after it).</summary>
+        protected override void OnClick(EventArgs e)
+        {
+            var result = DialogResult;
+            var form = result != DialogResult.None ? FindForm() : null;
+            var field = form == null ? null : typeof(Form).GetField("dialog_result", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            if (field == null) { base.OnClick(e); return; }
+            field.SetValue(form, result);
+            DialogResult = DialogResult.None;
+            try { base.OnClick(e); } finally { DialogResult = result; }
+            if (form.DialogResult == result) form.DialogResult = result;
+        }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public AppearanceObject AppearanceHovered { get; } = new AppearanceObject();
         public AppearanceObject AppearancePressed { get; } = new AppearanceObject();
