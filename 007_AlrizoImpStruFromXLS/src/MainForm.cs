@@ -478,11 +478,13 @@ public class MainForm : XtraForm
             }
         }
 
-        // Departments are matched by symbol, and a missing one is created and saved.
+        // Departments are matched by symbol, and a missing one is created with the first free number and saved.
         XpoWydzialy wydzial = Session.DefaultSession.FindObject<XpoWydzialy>(new BinaryOperator("Symbol", argWydzial));
         if (wydzial == null)
         {
-            wydzial = new XpoWydzialy(DevExpress.Xpo.Session.DefaultSession, 1, argWydzial, argWydzial,
+            int numer = 1;
+            while (Session.DefaultSession.FindObject<XpoWydzialy>(new BinaryOperator("Numer", numer)) != null) numer++;
+            wydzial = new XpoWydzialy(DevExpress.Xpo.Session.DefaultSession, numer, argWydzial, argWydzial,
                 WzorceWydruku.Działowy, TypyZakonczenia.Brak, 1);
             wydzial.Save();
         }

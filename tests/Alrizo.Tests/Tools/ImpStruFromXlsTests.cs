@@ -43,15 +43,14 @@ namespace Alrizo.Tests.Tools
         /// Sheet 2: product (A), its department (B), semi-product (C), its quantity (D), the semi-product's department
         /// (E), packaging (F) and packaging count (G); row 1 from column J names further components, their quantities below.
         /// </summary>
-        private static string Skoroszyt()
+        internal static string Skoroszyt()
         {
             IWorkbook wb = new XSSFWorkbook();
             wb.CreateSheet("opis");
             ISheet sheet = wb.CreateSheet("struktury");
-            sheet.CreateRow(0).CreateCell(9).SetCellValue("SRUBA-M8");
+            sheet.CreateRow(0).CreateCell(9).SetCellValue("BLACHA-2");
             object[][] wiersze =
             {
-                new object[] { "FARBA", "LAKIERNIA", "BLACHA-2", 1, "CIECIE", "SRUBA-M8", 1, null, null, null },
                 new object[] { "SZAFKA", "MONTAZ", "FARBA", 0.5, "LAKIERNIA", "SRUBA-M8", 2, null, null, 8 },
             };
             for (int r = 0; r < wiersze.Length; r++)
@@ -110,10 +109,10 @@ namespace Alrizo.Tests.Tools
                 var warianty = sesja.Query<XpoWarianty>().ToList().Where(w => w.Produkt?.Kod == "SZAFKA").ToList();
                 var zero = warianty.Single(w => w.Nazwa == "zero").Skladniki.Cast<XpoSkladniki>().Select(s => s.Skladnik.Kod + " " + s.Ilosc.ToString("0.##", CultureInfo.InvariantCulture)).OrderBy(s => s);
                 var jeden = warianty.Single(w => w.Nazwa == "jeden").Skladniki.Cast<XpoSkladniki>().Select(s => s.Skladnik.Kod + " " + s.Ilosc.ToString("0.##", CultureInfo.InvariantCulture)).OrderBy(s => s);
-                // FARBA: 0.5 per package of 2; SRUBA-M8: 8 per package of 2, and 1 as the package itself
-                Assert.Equal(new[] { "FARBA 1", "SRUBA-M8 1", "SRUBA-M8 16" }, zero.ToArray());
-                // 'jeden' takes FARBA's own components (its first variant, empty) and the same SRUBA-M8
-                Assert.Equal(new[] { "SRUBA-M8 1", "SRUBA-M8 16" }, jeden.ToArray());
+                // FARBA: 0.5 per package of 2; BLACHA-2: 8 per package of 2; SRUBA-M8: 1 as the package itself
+                Assert.Equal(new[] { "BLACHA-2 16", "FARBA 1", "SRUBA-M8 1" }, zero.ToArray());
+                // 'jeden' takes FARBA's own components (its first variant, empty) and the same BLACHA-2 and SRUBA-M8
+                Assert.Equal(new[] { "BLACHA-2 16", "SRUBA-M8 1" }, jeden.ToArray());
                 Assert.Equal("MONTAZ", warianty.First().Produkt.Wydzial.Symbol);
             }
         }
