@@ -27,6 +27,11 @@ namespace Alrizo.Api
 
         public void Configure(IApplicationBuilder app)
         {
+            // the orders' tables, which EF Core makes in a database that has no tables yet
+            using (var scope = app.ApplicationServices.CreateScope())
+            {
+                scope.ServiceProvider.GetRequiredService<AlrizoContext>().Database.EnsureCreated();
+            }
             app.UseMvc();
         }
     }
