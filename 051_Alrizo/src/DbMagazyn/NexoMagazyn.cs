@@ -418,6 +418,20 @@ namespace Alrizo.DbMagazyn
         {
         }
 
+        /// <summary>
+        /// Przepisuje widok towarów nexo (xpoTowViewMag) do widoku towarów programu (xpoTowView, klucz TowId): nowe towary
+        /// dostają wiersz, dane kartoteki (kod, nazwa, opis, grupa, jednostka, cena, rodzaj, cechy, blokada) są przepisywane.
+        /// </summary>
+        internal const string PrzepisanieWidokuTowarow = @"
+INSERT INTO xpoTowView (TowId, LocalId, TypSkladnika, Tpz, Tj, TransportNarzut, WielkoscPartii, Tkw, TypStawki, Stawka, [ProcentBraków], Precyzja,
+    NarzutMat, NarzutRob, StanMin, OstatniaCenaZakupu, Wydzial, NrRysunku, Notatki, Usuniety)
+SELECT TowId, NULLIF(LocalId, 0), TypSkladnika, Tpz, Tj, TransportNarzut, WielkoscPartii, Tkw, TypStawki, Stawka, [ProcentBraków], Precyzja,
+    NarzutMat, NarzutRob, StanMin, OstatniaCenaZakupu, Wydzial, NrRysunku, Notatki, 0 FROM xpoTowViewMag WHERE TowId NOT IN (SELECT TowId FROM xpoTowView)
+UPDATE xpoTowView SET Kod = m.Kod, Nazwa = m.Nazwa, Opis = m.Opis, Grupa = m.Grupa, Jednostka = m.Jednostka, CenaEwidencyja = m.CenaEwidencyja,
+    Rodzaj = m.Rodzaj, KodKreskowy = m.KodKreskowy, Blokada = m.Blokada, Cecha1 = m.Cecha1, Cecha2 = m.Cecha2, Cecha3 = m.Cecha3, Cecha4 = m.Cecha4,
+    Cecha5 = m.Cecha5, Cecha6 = m.Cecha6, Cecha7 = m.Cecha7, Cecha8 = m.Cecha8
+FROM xpoTowView JOIN xpoTowViewMag m ON m.TowId = xpoTowView.TowId";
+
         public void UpdateTowary(bool argCzyUsuwac)
         {
             using (SqlConnection appConn = new SqlConnection(appConnStr))
@@ -512,6 +526,9 @@ namespace Alrizo.DbMagazyn
 
                     custCMD2.ExecuteScalar();
                 }
+                // the program reads its goods view xpoTowView (XpoTowView): the rows of the view above come into it
+                custCMD2.CommandText = PrzepisanieWidokuTowarow;
+                custCMD2.ExecuteNonQuery();
                 appConn.Close();
                 custCMD2.Connection.Close();
                 custCMD2.Dispose();
