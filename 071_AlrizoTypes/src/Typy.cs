@@ -186,7 +186,8 @@ namespace Alrizo.Types
     }
 
     /// <summary>
-    /// Kinds of items in a structure.
+    /// Kinds of items in a structure, and of goods added to the warehouse system (TowRow.Typ: the connectors add a
+    /// service for Usluga, goods for the others).
     /// </summary>
     public enum TypTowaru
     {
@@ -195,7 +196,23 @@ namespace Alrizo.Types
         Operacja,
         Skaldnik,
         Magazyn,
-        wyrób_gotowy
+        wyrób_gotowy,
+        // the kinds of goods (RodzajTowaru) under their own names, as the structures import reads a sheet's Rodzaj
+        Handlowy,
+        Sprzedażowy,
+        Arktykul,
+        Surowiec,
+        Material,
+        pt_Towar,
+        Wyrob,
+        Towar,
+        KomplementTowaru,
+        Zestaw,
+        Opakowanie,
+        ObcyWytwor,
+        Surowce,
+        Materialowy,
+        Usługa = Usluga
     }
 
     /// <summary>

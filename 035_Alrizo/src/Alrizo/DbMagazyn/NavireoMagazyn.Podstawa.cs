@@ -248,7 +248,9 @@ namespace Alrizo.DbMagazyn
         public void AddTowar(ref TowRow argRow, ArrayList argListaCech)
         {
             czekaj(true);
-            Towar towar = (Towar)nav.TowaryManager.Dodaj(argRow.Typ == TypTowaru.Usluga ? (int)TowarRodzajEnum.gtaTowarRodzajUsluga : (int)TowarRodzajEnum.gtaTowarRodzajTowar);
+            // a row with the id of goods of the company updates them (the structures import of goods already there)
+            Towar towar = (Towar)(argRow.Id > 0 ? nav.TowaryManager.Wczytaj(argRow.Id)
+                : nav.TowaryManager.Dodaj(argRow.Typ == TypTowaru.Usluga ? (int)TowarRodzajEnum.gtaTowarRodzajUsluga : (int)TowarRodzajEnum.gtaTowarRodzajTowar));
             towar.Symbol = (argRow.Kod ?? "").Trim();
             towar.Nazwa = (argRow.Nazwa ?? "").Trim();
             towar.Opis = (argRow.Opis ?? "").Trim();

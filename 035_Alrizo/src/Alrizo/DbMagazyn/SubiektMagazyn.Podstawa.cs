@@ -232,7 +232,9 @@ UPDATE xpoTowView SET Usuniety = 1 WHERE TowId < 1000000 AND TowId NOT IN (SELEC
         public void AddTowar(ref TowRow argRow, ArrayList argListaCech)
         {
             czekaj();
-            Towar towar = (Towar)sgt.Towary.Dodaj(argRow.Typ == TypTowaru.Usluga ? (int)TowarRodzajEnum.gtaTowarRodzajUsluga : (int)TowarRodzajEnum.gtaTowarRodzajTowar);
+            // a row with the id of goods of the company updates them (the structures import of goods already there)
+            Towar towar = (Towar)(argRow.Id > 0 ? sgt.Towary.Wczytaj(argRow.Id)
+                : sgt.Towary.Dodaj(argRow.Typ == TypTowaru.Usluga ? (int)TowarRodzajEnum.gtaTowarRodzajUsluga : (int)TowarRodzajEnum.gtaTowarRodzajTowar));
             towar.Symbol = (argRow.Kod ?? "").Trim();
             towar.Nazwa = (argRow.Nazwa ?? "").Trim();
             towar.Opis = (argRow.Opis ?? "").Trim();
