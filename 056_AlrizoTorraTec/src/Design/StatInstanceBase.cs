@@ -41,11 +41,9 @@ namespace Alrizo.TorraTec.Design
         [DefaultValue(false)]
         public bool KeepRows { get; set; }
 
-        [DataMember]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public IList<StatColumnInfo> Columns => columns;
 
-        [DataMember]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public IList<StatViewInfo> Views => views;
 
