@@ -64,7 +64,13 @@ namespace Alrizo.Task.Execution.Design.UIComponents
             var args = new TextButtonEventArgs(rowIndex, Convert.ToString(cell.Value));
             ButtonClickHandler(this, args);
             if (!Equals(Convert.ToString(cell.Value), args.Text))
+            {
                 cell.Value = args.Text;
+                // A handler that began the cell's edit again leaves the old text in the editor, which ending the
+                // edit would write back: the editor takes the new value.
+                if (cell.IsInEditMode)
+                    DataGridView.RefreshEdit();
+            }
         }
 
         public override object Clone()
