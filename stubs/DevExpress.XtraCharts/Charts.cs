@@ -1,6 +1,7 @@
 // Stand-in for DevExpress XtraCharts: ChartControl aggregates its DataSource per argument as each series' summary
 // function says ("SUM([Y])", "COUNT()", "AVERAGE([Y])", "MIN", "MAX"), keeps the top N points when asked, and draws
-// pie slices (PieSeriesView) or bars with GDI+, with a simple legend.
+// pie slices (PieSeriesView) or bars with GDI+, with a simple legend. A DataTable is read through its DefaultView, and a
+// change of that list (a row filter) computes the points again.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -120,14 +121,24 @@ namespace DevExpress.XtraCharts
         public void EndInit() { initializing = false; Rebind(); }
         public void RefreshData() => Rebind();
 
+        IBindingList bound;
+
         void Rebind()
         {
             if (initializing) return;
             IEnumerable rows = null;
             if (dataSource != null) { var l = ListBindingHelper.GetList(dataSource, string.IsNullOrEmpty(DataMember) ? null : DataMember); rows = l as IEnumerable; }
+            if (!ReferenceEquals(bound, rows))
+            {
+                if (bound != null) bound.ListChanged -= OnListChanged;
+                bound = rows as IBindingList;
+                if (bound != null) bound.ListChanged += OnListChanged;
+            }
             foreach (var s in Series) s.Bind(s.DataSource is IEnumerable own ? own : rows);
             Invalidate();
         }
+
+        void OnListChanged(object sender, ListChangedEventArgs e) => Rebind();
 
         protected override void OnPaint(PaintEventArgs e)
         {

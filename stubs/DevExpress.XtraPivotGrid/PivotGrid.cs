@@ -1,5 +1,6 @@
 // Stand-in for DevExpress XtraPivotGrid: PivotGridControl groups the rows of its DataSource by the row-area and
-// column-area fields and shows the data-area fields' summaries (sum, count, min, max, average) in a DataGridView.
+// column-area fields and shows the data-area fields' summaries (sum, count, min, max, average) in a DataGridView;
+// it reads a DataTable through its DefaultView and builds the pivot again when that list changes (a row filter).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -85,12 +86,22 @@ namespace DevExpress.XtraPivotGrid
             grid.DataSource = PivotTable;
         }
 
+        IBindingList bound;
+
+        /// <summary>The rows of the data source's list (a DataTable's DefaultView); a change of that list builds the pivot again.</summary>
         IList Rows()
         {
-            if (dataSource == null) return new List<object>();
-            var l = ListBindingHelper.GetList(dataSource, string.IsNullOrEmpty(DataMember) ? null : DataMember);
+            var l = dataSource == null ? null : ListBindingHelper.GetList(dataSource, string.IsNullOrEmpty(DataMember) ? null : DataMember);
+            if (!ReferenceEquals(bound, l))
+            {
+                if (bound != null) bound.ListChanged -= OnListChanged;
+                bound = l as IBindingList;
+                if (bound != null) bound.ListChanged += OnListChanged;
+            }
             return l as IList ?? (l as IEnumerable)?.Cast<object>().ToList() ?? new List<object>();
         }
+
+        void OnListChanged(object sender, ListChangedEventArgs e) => RefreshData();
 
         static object Value(object row, string field)
         {
