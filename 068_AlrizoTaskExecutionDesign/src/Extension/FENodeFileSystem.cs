@@ -193,6 +193,7 @@ namespace Alrizo.Task.Execution.Design.Extension
 				var node = EnsureNode();
 				(node as ISupportInitialize)?.BeginInit();
 				DoLoad(node);
+				(node as ISupportInitialize)?.EndInit();
 				return node;
 			}
 			catch (Exception)
