@@ -39,6 +39,7 @@ namespace AlrizoStudio
             BackButton.Click += (s, e) => Back();
             NextButton.Click += (s, e) => Next();
             FinishButton.Click += (s, e) => Finish();
+            cancel.Click += (s, e) => Close();
 
             welcome = new WelcomeWizardPanel(services, product);
             option = new OptionWizardPanel(services);
