@@ -23,6 +23,7 @@ namespace AlrizoStudio
         private readonly Root root;
         private readonly string directory;
         private VModelDoc activeModel;
+        private readonly List<FActionMap> maps = new List<FActionMap>();
 
         public ShellProject(string name, string directory) : this(new ServiceContainer(), name, directory)
         {
@@ -63,7 +64,11 @@ namespace AlrizoStudio
         /// <summary>
         /// Shows a map of the project (its custom entries and their items) under the project's root.
         /// </summary>
-        public FExtProjectItem AddMap(FActionMap map) => (FExtProjectItem)root.AddChildItem(new FExtProjectItem(map));
+        public FExtProjectItem AddMap(FActionMap map)
+        {
+            maps.Add(map);
+            return (FExtProjectItem)root.AddChildItem(new FExtProjectItem(map));
+        }
 
         private sealed class Root : VRootProjectItem
         {
@@ -74,7 +79,7 @@ namespace AlrizoStudio
             /// </summary>
             protected override void CreateChildItems(List<VProjectItem> oldItems)
             {
-                foreach (var item in oldItems)
+                foreach (var item in oldItems ?? new List<VProjectItem>())
                     AddChildItem(item);
                 base.CreateChildItems(oldItems);
             }
@@ -125,13 +130,21 @@ namespace AlrizoStudio
         public override bool ValidateProjectItemPath(string itemPath, bool createIfNeeded) => !string.IsNullOrEmpty(itemPath);
         protected override bool DeleteProjectItemInternal(VProjectItem item) => item.Delete();
 
-        // What this shell does not offer: item documents and views of a project on disk, code generation and tools.
-        protected override void OpenProjectItemInternal(VProjectItem item) => item.Open();
+        protected override void OpenProjectItemInternal(VProjectItem item) => ShellDocuments.Open(this, item);
+
+        // What this shell does not offer: documents of a project on disk, code generation and tools.
         protected override void CloseProjectItemInternal(VProjectItem item) { }
         protected override void SaveProjectItemInternal(VProjectItem item) => throw new NotSupportedException();
         protected override VProjectItem CreateDocumentInternal(VProjectItem parentItem) => throw new NotSupportedException();
         protected override VProjectItem CreateFolderInternal(VProjectItem parentItem) => throw new NotSupportedException();
-        public override IFExtensionHelper GetHelper(FENode map) => null;
+        public override IFExtensionHelper GetHelper(FENode map)
+        {
+            // The map that holds the node: its root, or the project's map among whose entries the root is (the entries
+            // of a map read from its folder do not point back at it).
+            var top = map?.Root;
+            var holder = top as FActionMap ?? maps.FirstOrDefault(m => m.Children.Contains(top));
+            return holder == null ? null : new ShellExtensionHelper(this, holder);
+        }
         public override VxmlDocument DocVModel => null;
         public override IEnumerable<VxmlDocument> Documents() => Enumerable.Empty<VxmlDocument>();
         public override VxmlDocument DocMain => null;

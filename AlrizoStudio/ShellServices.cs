@@ -67,7 +67,7 @@ namespace AlrizoStudio
     {
         public void CreateGroupItems(DataItemRootItem root, List<VProjectItem> oldItems, Func<string, VModelProjectItem> factory)
         {
-            var old = oldItems.OfType<DataItemGroupItem>().ToDictionary(g => g.Caption);
+            var old = (oldItems ?? new List<VProjectItem>()).OfType<DataItemGroupItem>().ToDictionary(g => g.Caption);
             foreach (var category in root.GetDataItemCategories() ?? new string[0])
             {
                 var caption = string.IsNullOrEmpty(category) ? DataItemGroupItem.UNGROUPED : category;

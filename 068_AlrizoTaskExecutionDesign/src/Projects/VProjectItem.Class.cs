@@ -161,12 +161,12 @@ namespace Alrizo.Task.Execution.Design.Projects
             childrenCreated = true;
             var old = _childItems;
             _childItems = null;
-            CreateChildItems(old ?? new List<VProjectItem>());
+            CreateChildItems(old);
         }
 
         /// <summary>
         /// Adds the children of the item; <paramref name="oldItems"/> holds the children made before,
-        /// to be reused. The base sorts the children when <see cref="IsSortChildren"/>.
+        /// to be reused (null on a first build). The base sorts the children when <see cref="IsSortChildren"/>.
         /// </summary>
         protected virtual void CreateChildItems(List<VProjectItem> oldItems)
         {
