@@ -22,6 +22,8 @@ namespace AlrizoStudio
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            // What an editor asks of the shell that it does not offer is reported, and the studio stays open.
+            Application.ThreadException += (s, e) => MessageBox.Show(e.Exception.Message, "AlrizoStudio");
             Form form;
             try
             {
