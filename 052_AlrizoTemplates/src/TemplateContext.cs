@@ -8,7 +8,7 @@ namespace Alrizo.Templates;
 /// <summary>
 /// Defines the runtime context of the current template.
 /// </summary>
-class TemplateContext : ExpressionContext
+class TemplateContext : ExpressionContext, IValueObject
 {
 	internal string Input;
 	internal TextWriter Output;
@@ -32,6 +32,16 @@ class TemplateContext : ExpressionContext
 		Scopes.Pop();
 	}
 
+	/// <summary>
+	/// Names are looked up in the running macro's scope, which falls back to the globals.
+	/// </summary>
+	bool IValueObject.TryGetValue(object key, out object value)
+	{
+		if (Scopes.Count > 0)
+			return ((IValueObject)Scopes.Peek()).TryGetValue(key, out value);
+		return TryGetValue(key as string, out value);
+	}
+
 	internal void CheckRecursion()
 	{
 		// Post-increment lets the check pass at MaxRecursions + 1, so it throws only when the
@@ -52,7 +62,7 @@ class TemplateContext : ExpressionContext
 		{
 			EnterScope();
 			for (int i = 0; i < macro.Parameters.Count && i < args.Length; i++)
-				this[((NameNode)macro.Parameters[i]).Name] = args[i];
+				Scopes.Peek()[((NameNode)macro.Parameters[i]).Name] = args[i];
 			macro.Eval(row, this);
 			// True means a macro with this name was found and run.
 			return true;
