@@ -62,10 +62,13 @@ namespace Alrizo.Task.Model
             return Path.Combine(engine.DataDirectory, name);
         }
 
-        /// <summary> A new result of this experiment, not yet in <see cref="ResultList"/>. </summary>
+        /// <summary>
+        /// A new result of this experiment, not yet in <see cref="ResultList"/>, keyed by the index it
+        /// takes there ("Result 0" for the first, the folder that the scenario analyzer reads).
+        /// </summary>
         public ExperimentResult CreateResult()
         {
-            return new ExperimentResult(this, DateTime.Now.ToString("yyyyMMddHHmmssfff"));
+            return new ExperimentResult(this, Constants.ResultPrefix + results.Count);
         }
 
         /// <summary> Removes every result with its data folder. </summary>

@@ -106,8 +106,8 @@ namespace Alrizo.Task.Model
         /// <summary> The folder of the model's local input data (.vdat files). </summary>
         internal string InputDirectory => Path.Combine(ModelDirectory ?? ".", (Name ?? "model") + ".Inputs");
 
-        /// <summary> The folder under which each experiment keeps its results. </summary>
-        internal string DataDirectory => Path.Combine(ModelDirectory ?? ".", (Name ?? "model") + ".Data");
+        /// <summary> The folder under which each experiment keeps its results (the model's own folder). </summary>
+        internal string DataDirectory => ModelDirectory ?? ".";
 
         internal ILocalStorage InputStorage
         {
