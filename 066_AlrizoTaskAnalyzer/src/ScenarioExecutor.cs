@@ -21,6 +21,7 @@ namespace Alrizo.Task.Analyzer
         protected List<IRun> runs;
 
         private volatile bool stopRequested;
+        private int generatedRuns;
         private readonly List<IRun> runningRuns = new List<IRun>();
 
         public ScenarioExecutor()
@@ -263,16 +264,27 @@ namespace Alrizo.Task.Analyzer
         /// <summary>
         /// Generates the run's inputs: the level of each enabled factor that the run takes is noted
         /// in its factors, the inputs are written, and the generator moves on to the next
-        /// combination.
+        /// combination. A factor whose level is a list of values (an argument or target factor)
+        /// takes the value of the run's place: each value comes once for every combination of the
+        /// generators' level sets.
         /// </summary>
         protected virtual void GenerateInput(IInputGenerator generator, IRun run, IAnalysisContext context)
         {
             if (!run.IsBaseModel)
             {
+                int place = generatedRuns++;
+                foreach (var factor in generator.Factors)
+                    place /= factor.Factor.FactorLevels.Count;
                 foreach (var factor in generator.Factors)
                 {
                     var levels = factor.CurrentFactorLevels;
-                    run.Factors[factor.Factor.Name] = levels is SetLevels set ? set.Name : levels?.ToString();
+                    if (levels is Levels list && list.LevelsList.Count > 0)
+                    {
+                        run.Factors[factor.Factor.Name] = list.LevelsList[place % list.LevelsList.Count];
+                        place /= list.LevelsList.Count;
+                    }
+                    else
+                        run.Factors[factor.Factor.Name] = levels is SetLevels set ? set.Name : levels?.ToString();
                 }
             }
             generator.Generate(context, run, true, !run.IsBaseModel);
