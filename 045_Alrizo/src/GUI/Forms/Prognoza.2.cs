@@ -79,7 +79,7 @@ namespace Alrizo.GUI.Forms
 
         private void cmdAdd_Click(object sender, EventArgs e)
         {
-            using WybSkladnik frm = new WybSkladnik("P", null);
+            using WybSkladnik frm = new WybSkladnik("P", _session);
 
             if (frm.ShowDialog(this) == DialogResult.OK && frm.WybranySkladnik != null)
             {
