@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using AppTools;
 using DevExpress.Xpo;
@@ -36,6 +38,7 @@ namespace Alrizo
         private MemoEdit memoUwagi;
         private SimpleButton cmdZapisz;
         private SimpleButton cmdAnuluj;
+        private readonly List<KeyValuePair<PropertyInfo, TextEdit>> polaKlasy = new List<KeyValuePair<PropertyInfo, TextEdit>>();
 
         /// <param name="oid">Oid zlecenia; 0 - nowe zlecenie.</param>
         /// <param name="edycja">false - tylko podgląd zlecenia.</param>
@@ -54,6 +57,7 @@ namespace Alrizo
                 if (zlecenie == null)
                     throw new ArgumentException("Brak zlecenia o identyfikatorze " + oid);
             }
+            dodajPolaKlasy();
             zaladuj();
         }
 
@@ -102,6 +106,8 @@ namespace Alrizo
             textNumerZamowienia.Text = zlecenie.NumerZamowienia;
             memoOpis.Text = zlecenie.Opis;
             memoUwagi.Text = zlecenie.Uwagi;
+            foreach (var p in polaKlasy)
+                p.Value.Text = Convert.ToString(p.Key.GetValue(zlecenie, null));
             // type, number and product are fixed once the order exists
             cmbTyp.Properties.ReadOnly = true;
             cmbProdukt.Properties.ReadOnly = true;
@@ -180,6 +186,9 @@ namespace Alrizo
                 zlecenie.NumerZamowienia = textNumerZamowienia.Text;
                 zlecenie.Opis = memoOpis.Text;
                 zlecenie.Uwagi = memoUwagi.Text;
+                foreach (var p in polaKlasy)
+                    p.Key.SetValue(zlecenie, p.Value.Text == "" && p.Key.PropertyType.IsValueType
+                        ? Activator.CreateInstance(p.Key.PropertyType) : Convert.ChangeType(p.Value.Text, p.Key.PropertyType), null);
                 if (zapisujZlecenie)
                 {
                     zlecenie.SetZlec();
@@ -251,6 +260,25 @@ namespace Alrizo
             this.StartPosition = FormStartPosition.CenterParent;
             this.Activated += (s, e) => App.CurrentForm = this;
             this.ResumeLayout(false);
+        }
+
+        /// <summary>
+        /// Pola, które klasa zleceń z biblioteki generatora (044, ZleceniaLogika.TypObiektu) dodaje do XpoZlecenia:
+        /// pole tekstowe dla każdej jej właściwości, pod polami zlecenia.
+        /// </summary>
+        private void dodajPolaKlasy()
+        {
+            int y = cmdZapisz.Top;
+            for (var typ = zlecenie != null ? zlecenie.GetType() : ZleceniaLogika.Instancja.TypObiektu; typ.IsSubclassOf(typeof(XpoZlecenia)); typ = typ.BaseType)
+                foreach (var wlasciwosc in typ.GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly).Where(w => w.CanWrite))
+                {
+                    var edytor = new TextEdit();
+                    pole(wlasciwosc.Name + ":", edytor, y, 200);
+                    polaKlasy.Add(new KeyValuePair<PropertyInfo, TextEdit>(wlasciwosc, edytor));
+                    y += 28;
+                }
+            ClientSize = new System.Drawing.Size(ClientSize.Width, ClientSize.Height + y - cmdZapisz.Top);
+            cmdZapisz.Top = cmdAnuluj.Top = y;
         }
 
         private void pole(string etykieta, BaseEdit edytor, int y, int szerokosc)

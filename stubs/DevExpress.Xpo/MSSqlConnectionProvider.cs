@@ -348,7 +348,8 @@ namespace DevExpress.Xpo.DB
         {
             EnsureTable("XPObjectType", "OID", new List<KeyValuePair<string, string>>
             {
-                new KeyValuePair<string, string>("OID", "int"),
+                // as XPO makes it: an identity key, so the code's own INSERT of a type (name and assembly) gets one
+                new KeyValuePair<string, string>("OID", "int IDENTITY(1,1)"),
                 new KeyValuePair<string, string>("TypeName", "nvarchar(254)"),
                 new KeyValuePair<string, string>("AssemblyName", "nvarchar(254)")
             });

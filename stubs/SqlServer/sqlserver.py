@@ -1494,6 +1494,8 @@ class Session:
         kind = {exp.Select: 'SELECT', exp.Union: 'SELECT', exp.Insert: 'INSERT', exp.Update: 'UPDATE',
                 exp.Delete: 'DELETE'}.get(type(e), 'OTHER')
         hints = self.hints(e, scope) if isinstance(e, (exp.Select, exp.Union)) else []
+        if isinstance(e, exp.Insert) and isinstance(e.this, exp.Table):
+            self.skip_identity(e, scope)
         e = walk(e, lambda n: self.rewrite(n, scope, view))
         into = e.args.get('into') if isinstance(e, exp.Select) else None
         if into:
@@ -1506,6 +1508,15 @@ class Session:
                     c.replace(exp.Null())
             self.probe_sql[out] = e.sql(dialect=LT)
         return out, hints, kind
+
+    def skip_identity(self, ins, scope):
+        """INSERT without a column list: as SQL Server, the values go to the columns other than the identity column."""
+        t = ins.this
+        cat = t.args.get('catalog').name if t.args.get('catalog') else scope.get('db', '')
+        schema = 'temp' if t.name.startswith('#') else self.schema(cat) if cat else 'main'
+        cols = self.con.execute('PRAGMA "%s".table_info("%s")' % (schema, t.name)).fetchall()
+        if any(c[5] and c[2] == 'INTEGER' for c in cols):
+            ins.set('this', exp.Schema(this=t, expressions=[exp.Identifier(this=c[1], quoted=True) for c in cols if not (c[5] and c[2] == 'INTEGER')]))
 
     def hints(self, select, scope):
         """(name, T-SQL type) of a query's result columns, * taken from its tables, views and subqueries;

@@ -112,6 +112,12 @@ namespace Alrizo.Baza
             var builder = new SqlConnectionStringBuilder(ustawienie.ConnectionString);
             SqlBaza = builder.InitialCatalog;
             AppSqlConnStr = builder.ConnectionString;
+            // the program's own SQL (Logika.PobierzPolaczenieDoBazyAlrizo, ListaEdytowanychPol) and the warehouse
+            // module (logged in below on the same server) connect with the settings of LocalParam
+            LocalParam.SQLServer = LocalParam.Magazyn_SQLServer = builder.DataSource;
+            LocalParam.SQLUser = LocalParam.Magazyn_SQLUser = builder.UserID;
+            LocalParam.SQLPass = LocalParam.Magazyn_SQLPass = builder.Password;
+            LocalParam.SQLTrust = LocalParam.Magazyn_SQLTrust = builder.IntegratedSecurity ? "true" : "false";
             builder.InitialCatalog = "";
             SqlConnStr = builder.ConnectionString;
 
