@@ -65,15 +65,12 @@ namespace Alrizo
                 ekran("Typy operacji", "Alrizo.SlowTypOperacji", true, null),
                 ekran("Grupy cen", "Alrizo.SlowGrupyCen", false, () => new object[] { this }),
                 ekran("Wydziały", "Alrizo.SlowWydzialy", false, () => new object[] { this, false })));
-            this.menuGlowne.AddItem(podmenu("Magazyn",
-                ekran("Stany magazynowe", "Alrizo.GUI.Forms.ListaStanowPlaskaView", true, null)));
             this.menuGlowne.AddItem(podmenu("Zestawienia",
                 ekran("Dokumenty zleceń", "Alrizo.ZestDokZlec", true, null),
                 ekran("Zlecenia pracowników", "Alrizo.ZestZlecPrac", true, null),
                 ekran("Suma czasu pracy w dniu", "Alrizo.ZestSumaCzasuPracy", true, null),
                 ekran("Raporty pracowników", "Alrizo.GUI.Forms.Raporty.RaportyPracownikowView", true, () => new object[] { FabrykaSesjiXpo.PobierzNowaSesje() }),
-                ekran("Raport analityczny z materiałami", "Alrizo.GUI.Forms.Raporty.RaportAnalitycznyZMaterialamiView", true, () => new object[] { FabrykaSesjiXpo.PobierzNowaSesje() }),
-                ekran("Raport zbiorczy", "Alrizo.UI.Reports.Raport24", true, null)));
+                ekran("Raport analityczny z materiałami", "Alrizo.GUI.Forms.Raporty.RaportAnalitycznyZMaterialamiView", true, () => new object[] { FabrykaSesjiXpo.PobierzNowaSesje() })));
 
             if (EditionVersionFactory.GetEdition().CzyUdostepniacMenuWlasne)
             {

@@ -5,7 +5,6 @@ using AppTools;
 using Alrizo.API;
 using Alrizo.API.Plugins;
 using Alrizo.Baza.Controls;
-using DevExpress.XtraBars;
 using DevExpress.XtraPrinting;
 using Xunit;
 
@@ -34,28 +33,17 @@ namespace Alrizo.Tests.Desktop4
             MyMsgBox.CzyWyswietlac = false;
         }
 
-        private static BarButtonItem pozycja(MainForm okno, string ekran)
-        {
-            return okno.MenuGlowne.Manager.Items.OfType<BarButtonItem>().Single(i => (string)i.Tag == ekran);
-        }
-
+        /// <summary>The summary report as the order card's print (RapDruk, template 24) opens it: with its print header.</summary>
         [Fact]
         public void RaportZbiorczyOtwieraSieZNaglowkiemWydruku()
         {
-            using (var okno = new MainForm())
+            using (var raport = new Alrizo.UI.Reports.Raport24())
             {
-                okno.Show();
-                pozycja(okno, "Alrizo.UI.Reports.Raport24").PerformClick();
-
-                var raport = Assert.Single(okno.MdiChildren);
-                Assert.Equal("Raport24", raport.GetType().Name);
+                raport.Show();
                 var formLay = (FormLay)raport.GetType().GetField("formLay", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(raport);
                 var naglowek = (PageHeaderFooter)formLay.PrintableComponentLink.PageHeaderFooter;
                 Assert.Contains("Polecenie wykonania części", naglowek.Header.Content);
-
-                foreach (var dziecko in okno.MdiChildren)
-                    dziecko.Close();
-                okno.Close();
+                raport.Close();
             }
         }
 
