@@ -89,6 +89,8 @@ namespace Alrizo.Tests.Prognoza2
             finally
             {
                 instancja.SetValue(null, null);
+                // the program's folder here is the test host's
+                File.Delete(Path.Combine(Application.StartupPath, plik));
             }
         }
     }
