@@ -239,13 +239,14 @@ namespace DevExpress.XtraReports.UI
         static IList Rows(object dataSource, string dataMember, List<(string member, object row)> ctx)
         {
             if (dataSource == null) return null;
-            // A member under a row already being printed is read from that row (e.g. a relation of a DataRowView).
+            // A member under a row already being printed is read from that row (e.g. a relation of a DataRowView, or a
+            // list property of the report's current object), not from the data source's first row.
             for (int i = ctx.Count - 1; i >= 0; i--)
             {
                 var (member, row) = ctx[i];
-                if (row != null && !string.IsNullOrEmpty(dataMember) && dataMember.StartsWith(member + ".") && member.Length > 0)
+                if (row != null && !string.IsNullOrEmpty(dataMember) && (member.Length == 0 ? Has(row, dataMember) : dataMember.StartsWith(member + ".")))
                 {
-                    var v = ValueOf(row, dataMember.Substring(member.Length + 1));
+                    var v = ValueOf(row, member.Length == 0 ? dataMember : dataMember.Substring(member.Length + 1));
                     return v as IList ?? (v as IListSource)?.GetList() ?? (v is IEnumerable e && !(v is string) ? e.Cast<object>().ToList() : null);
                 }
             }
@@ -295,6 +296,8 @@ namespace DevExpress.XtraReports.UI
                 {
                     var (member, row) = ctx[i];
                     if (member.Length > 0 && path.StartsWith(member + ".")) { value = ValueOf(row, path.Substring(member.Length + 1)); found = true; }
+                    // a band under a detail report band reads a field of its own data member's row first
+                    else if (member.Length > 0 && Has(row, path)) { value = ValueOf(row, path); found = true; }
                     else if (member.Length == 0 && row != null) { value = ValueOf(row, path); found = value != null; }
                 }
                 if (!found && report.DataSource != null)
@@ -307,6 +310,12 @@ namespace DevExpress.XtraReports.UI
             var text = string.IsNullOrEmpty(binding.FormatString) ? Convert.ToString(value, CultureInfo.CurrentCulture) : string.Format(CultureInfo.CurrentCulture, binding.FormatString, value);
             control.Text = text;
             return text;
+        }
+
+        static bool Has(object row, string path)
+        {
+            string first = path.Split('.')[0];
+            return row is DataRow dr ? dr.Table.Columns.Contains(first) : row != null && TypeDescriptor.GetProperties(row).Find(first, true) != null;
         }
 
         static string Parent(string path) { int i = path.LastIndexOf('.'); return i < 0 ? "" : path.Substring(0, i); }
