@@ -264,9 +264,7 @@ namespace Alrizo.Types
     /// </summary>
     public enum TypPrzychodu
     {
-        PrzychodNiePrzyjmujNaStan,
-        PrzychodStandard,
-        Produkcja,
+        Produkcja = 2,
         Braki,
         Odpady,
         PwSkladnikow,
@@ -278,7 +276,10 @@ namespace Alrizo.Types
         Zakupu,
         // the names under which the realisation of a report asks for the receipt of the product and of its waste
         Wyrob = Produkcja,
-        Odpad = Odpady
+        Odpad = Odpady,
+        // and those under which express realisation asks for them, waste first (as a production order's own realisation)
+        PrzychodNiePrzyjmujNaStan = Odpady,
+        PrzychodStandard = Produkcja
     }
 
     /// <summary>

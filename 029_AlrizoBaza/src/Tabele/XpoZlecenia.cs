@@ -424,6 +424,8 @@ namespace Alrizo.Baza.Tabele
                 glowne.Ilosc = Ilosc;
                 // the product's technology and department, as a component's production order gets them
                 glowne.SetTechno();
+                // an order made in an express department is an express order (its "EX" cell on the list)
+                IsExpress = glowne.GetWydzial()?.IsExpress == true;
                 if (!ZlecProd.Contains(glowne))
                     ZlecProd.Add(glowne);
                 glowne.Save();
@@ -497,13 +499,16 @@ namespace Alrizo.Baza.Tabele
         }
 
         /// <summary>
-        /// Składniki do wysyłki: robocza lista składników pierwszego poziomu.
+        /// Do wysyłki: produkt główny zlecenia w ilości zlecenia; rozchód to ilość wysłana już
+        /// w pozycjach wysyłek zlecenia.
         /// </summary>
         public List<SkladnikZlecenia> GetListaWysylki()
         {
-            if (skladnikiZlecenia.Count == 0)
-                GetSklad();
-            return skladnikiZlecenia.Cast<SkladnikZlecenia>().Where(s => s.Status != "u" && s.Poziom == 0).ToList();
+            var lista = new List<SkladnikZlecenia>();
+            if (ProduktGlowny != null)
+                lista.Add(new SkladnikZlecenia(ProduktGlowny) { TowarId = ProduktGlowny.Oid, Ilosc = Ilosc,
+                    IlRozchod = PozycjeWysylki.Where(p => p.Skladnik == ProduktGlowny).Sum(p => p.IloscWyslana) });
+            return lista;
         }
     }
 }
