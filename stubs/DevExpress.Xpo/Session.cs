@@ -1,7 +1,8 @@
 // Stand-in for XPO's Session, UnitOfWork and NestedUnitOfWork (DevExpress.Xpo). A session keeps one instance per
 // stored object (identity map), reads and writes the rows of its data layer's store (in memory, or a SQL Server
 // database: see DataLayer.cs), gives keys on save, keeps association collections in step, honours deletes
-// (aggregated children go too, other children are unlinked) and optimistic locking; raw SQL goes to the store.
+// (aggregated children go too, other children are unlinked) and optimistic locking, saves the loaded aggregated
+// children with their owner; raw SQL goes to the store.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -467,9 +468,14 @@ namespace DevExpress.Xpo
             order.Add(obj);
             Dictionary<string, XPBaseCollection> lists;
             lock (associationCollections) associationCollections.TryGetValue(obj, out lists);
+            // as in XPO, the objects of an aggregated list that the owner has loaded are saved with it; of other lists, the new ones
             if (lists != null)
-                foreach (var c in lists.Values.ToList())
-                    foreach (var item in c.AddedItems) if (item.Session == this && IsNewObject(item)) Collect(item, order, seen);
+                foreach (var pair in lists.ToList())
+                {
+                    bool aggregated = obj.ClassInfo.FindMember(pair.Key)?.IsAggregated == true;
+                    foreach (var item in aggregated ? pair.Value.Cast<PersistentBase>().ToList() : pair.Value.AddedItems)
+                        if (item.Session == this && (aggregated || IsNewObject(item))) Collect(item, order, seen);
+                }
         }
 
         void Write(PersistentBase obj)
