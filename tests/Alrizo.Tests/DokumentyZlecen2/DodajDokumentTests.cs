@@ -50,9 +50,9 @@ namespace Alrizo.Tests.DokumentyZlecen2
         }
 
         /// <summary>
-        /// The list's menu "Wysyłka" on the order: the window lists the order's product; "Wszystko" and "Wystaw WZ"
-        /// write a WZ of the whole quantity for the order's customer into the company's documents (issuing WZ ticked in
-        /// the settings).
+        /// The list's menu "Wysyłka" on the produced order: the window lists the order's product; "Wszystko" and "Wystaw
+        /// WZ" write a WZ of the whole quantity for the order's customer into the company's documents (issuing WZ ticked
+        /// in the settings).
         /// </summary>
         [Fact]
         public void Wysylka_WystawiaWzWFirmie()
@@ -61,12 +61,16 @@ namespace Alrizo.Tests.DokumentyZlecen2
             NaZleceniu((firma, lista, zlecenie, podzlecenie) =>
             {
                 Alrizo.Baza.Param.SetCzyWystawiac(Alrizo.Types.TypDokumentu.WZ, true);
+                // the product in stock: the order's PW, as realising its production order writes it
+                Alrizo.Baza.Param.SetCzyWystawiac(Alrizo.Types.TypDokumentu.PW, true);
+                podzlecenie.PutPw(3m, Alrizo.Types.TypPrzychodu.Produkcja, false, out string pw);
                 // the order's customer, a contractor of the company
                 zlecenie.KodOdbiorcy = "ODBIORCA";
                 zlecenie.Save();
                 Pole<DevExpress.XtraGrid.Views.BandedGrid.AdvBandedGridView>(lista, "AdvBandedGridView1").FocusedRowHandle = 0;
                 Akcja(lista, "cmdWysylka_Click");
                 var pozycja = Assert.Single(pozycje);
+                Assert.Equal("SZAFKA", pozycja.Kod);
                 Assert.True(pozycja.Ilosc > 0m);
                 Assert.Equal(pozycja.Ilosc, Convert.ToDecimal(SerwerSql.Wykonaj(firma,
                     "SELECT ob_Ilosc FROM dok_Pozycja JOIN dok__Dokument ON dok_Id = ob_DokMagId JOIN tw__Towar ON tw_Id = ob_TowId WHERE dok_Typ = 11 AND tw_Symbol = '" + pozycja.Kod + "'")));
