@@ -120,8 +120,8 @@ namespace Alrizo.Tests.ListaZlecen2
 
         /// <summary>
         /// "Wysyłka" on the produced order: the window lists the order's product at the order's quantity (not its
-        /// materials); with a WZ of 1 piece sent, the next shipment lists the 2 still to send, and the company's WZ hold
-        /// the product only.
+        /// materials); with a WZ of 1 piece sent, the next shipment lists the 2 still to send, the company's WZ hold
+        /// the product only, and the list counts the order shipped.
         /// </summary>
         [Fact]
         public void Wysylka_WystawiaWzProduktuZlecenia_IResztePoWysylceCzesciowej()
@@ -143,6 +143,8 @@ namespace Alrizo.Tests.ListaZlecen2
                 Akcja(lista, "cmdWysylka_Click");
                 Assert.Equal(3m, Dokument(firma, 11, "SZAFKA"));
                 Assert.Equal(0m, Dokument(firma, 11, "BLACHA-2"));
+                // all sent: the list's view counts the order shipped
+                Assert.Equal(2, Convert.ToInt32(SerwerSql.Wykonaj(Alrizo.Baza.Db.SqlBaza, "SELECT StatW FROM xpoZleceniaView WHERE OID = " + zlecenie.Oid)));
             }, okno =>
             {
                 if (!(okno is UtrzworzWysylke wysylka))
