@@ -47,7 +47,6 @@ namespace Alrizo.Types
         ZamowienieRezerwacji,
         ZK,
         SP,
-        WydanieWewnetrzne,
         ZaliczkaOdbiorcy,
         DostawaWewnętrzna,
         ZamowienieOdOdbiorcy,
@@ -90,6 +89,7 @@ namespace Alrizo.Types
         RozliczenieProdukcji = RP,
         PrzyjęcieProdukcji = RPP,
         WydanieZewnetrzne = WZ,
+        WydanieWewnetrzne = RW,
         Przesunięcie = MM,
         DokumentInwentaryzacyjny = ZD,
         ZamowienieKlienta = ZK,
@@ -347,8 +347,10 @@ namespace Alrizo.Types
         MagazynZewnetrzny,
         Kooperacja,
         AlrizoERP,
-        Reczny,
-        Zlecenia
+        Zlecenia,
+        // the order's costs count the internal issues of this source: those that PutRw writes for an order (its
+        // manual issue of materials, the RW of reporting and of 'Dokumenty na żądanie')
+        Reczny = Produkcja
     }
 
     /// <summary>

@@ -991,8 +991,8 @@ namespace Alrizo.Baza.Serwisy
             decimal koszt = 0;
             foreach (XpoDokumenty dokument in kolekacjaDokumentow)
             {
-                // Only manually created documents count; internal issues add value and external
-                // issues subtract it.
+                // Only the order's own issues count (source Reczny: the RW that PutRw writes for it);
+                // internal issues add value and external issues subtract it.
                 if (dokument.Zrodlo == ZrodloDokumentu.Reczny)
                 {
                     if (dokument.Typ == TypDokumentu.WydanieWewnetrzne)
