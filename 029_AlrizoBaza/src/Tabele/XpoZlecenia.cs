@@ -284,6 +284,8 @@ namespace Alrizo.Baza.Tabele
                 wiersz.ParentIl = skladnik.ParentIlosc;
                 wiersz.IlPotrzeb = skladnik.IlPotrzeb;
                 wiersz.IlZamow = skladnik.IlZamow;
+                // issued as the order's documents (their lines) give it, as the document windows read it
+                wiersz.IlRozchod = skladnik.IlRozchod;
                 wiersz.Jednostka = skladnik.Jednostka;
                 wiersz.Opis = skladnik.Opis;
                 wiersz.Uwagi = skladnik.Uwagi;
