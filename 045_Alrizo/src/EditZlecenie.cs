@@ -171,6 +171,9 @@ namespace Alrizo
                 }
                 else
                 {
+                    // a changed quantity is the order's planned one too, as for a new order (a copy has its source's)
+                    if (zlecenie.Ilosc != spinIlosc.Value)
+                        zlecenie.IloscPlan = spinIlosc.Value;
                     zlecenie.Ilosc = spinIlosc.Value;
                 }
                 zlecenie.DataPrzyjecia = dateDataPrzyjecia.DateTime;
