@@ -349,7 +349,7 @@ namespace Alrizo.Types
         AlrizoERP,
         Zlecenia,
         // the order's costs count the internal issues of this source: those that PutRw writes for an order (its
-        // manual issue of materials, the RW of reporting and of 'Dokumenty na żądanie')
+        // manual issue of materials, the RW of reporting and of 'Dokumenty na żądanie') and 'Dodaj dokument' RW
         Reczny = Produkcja
     }
 

@@ -160,7 +160,8 @@ namespace Alrizo.Baza.Serwisy
         /// <summary>
         /// Wystawia w systemie magazynowym dokument do zlecenia produkcyjnego (RW z magazynu
         /// magWejsciowyId, MM z niego do magDelId) z pozycji zlozenie, z opisem, uwagami i pracownikiem,
-        /// który odebrał towar; dokument z jego pozycjami zapisuje się przy zleceniu produkcyjnym.
+        /// który odebrał towar; dokument z jego pozycjami zapisuje się przy zleceniu produkcyjnym jako
+        /// dokument ręczny zlecenia (jego RW liczy się do kosztów rzeczywistych).
         /// </summary>
         public static XpoDokumenty WystawDokumentDlaZlecenia(TypDokumentu typ, XpoZleceniaProdukcyjne zlProd, ZawDok[] zlozenie, string uwagi, int magWejsciowyId, int magDelId, string opis, int? odebral)
         {
@@ -177,7 +178,7 @@ namespace Alrizo.Baza.Serwisy
             if (!string.IsNullOrEmpty(uwagi))
                 Db.Mag.UstawWartoscPolaDokumentu(dokId, "Uwagi", dokNr, uwagi);
 
-            var dokument = new XpoDokumenty(zlProd.Session) { Typ = typ, Zrodlo = ZrodloDokumentu.AlrizoERP, Numer = dokNr, DokId = dokId, ZlecProd = zlProd };
+            var dokument = new XpoDokumenty(zlProd.Session) { Typ = typ, Zrodlo = ZrodloDokumentu.Reczny, Numer = dokNr, DokId = dokId, ZlecProd = zlProd };
             zlProd.Dokumenty.Add(dokument);
             DokumentySerwis.AktualizujPozycjeDokumentu(dokument);
             dokument.Save();
