@@ -265,7 +265,8 @@ namespace DevExpress.Xpo.DB
 
         // ----- schema -----
 
-        /// <summary>The columns of a table or view, or null when there is none.</summary>
+        /// <summary>The columns of a table or view, or null when there is none (as XPO, it looks in the database's catalog
+        /// first and queries no table that is not there).</summary>
         HashSet<string> Columns(string table)
         {
             if (columnsOf.TryGetValue(table, out var known)) return known;
@@ -273,11 +274,15 @@ namespace DevExpress.Xpo.DB
             {
                 lock (SyncRoot)
                     using (var connection = Open())
+                    using (var exists = Command(connection, "SELECT OBJECT_ID(@p0)", null, new object[] { table }))
                     using (var command = Command(connection, "SELECT * FROM [" + table + "] WHERE 1 = 0", null, null))
-                    using (var reader = command.ExecuteReader())
                     {
-                        known = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
-                        for (int i = 0; i < reader.FieldCount; i++) known.Add(reader.GetName(i));
+                        if (exists.ExecuteScalar() is DBNull) return null;
+                        using (var reader = command.ExecuteReader())
+                        {
+                            known = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+                            for (int i = 0; i < reader.FieldCount; i++) known.Add(reader.GetName(i));
+                        }
                     }
             }
             catch (SqlException) { return null; }
