@@ -249,9 +249,8 @@ namespace Harmonogramowanie
 
             if (bestsolution == Int64.MinValue)
             {
-                // badoper holds the operation where the last failing run stopped. next[badoper]
-                // names its successor, whose placement conflicted.
-                throw new Harmonogramowanie.Exceptions.ConstraintsFailureException(job[badoper], oper[next[badoper]]);
+                // badoper holds the operation that the last failing run could not keep in place.
+                throw new Harmonogramowanie.Exceptions.ConstraintsFailureException(job[badoper], oper[badoper]);
             }
 
 
@@ -764,12 +763,18 @@ namespace Harmonogramowanie
             // this operation ends. Otherwise the plan is rejected, because the successor cannot be
             // moved.
             if (next[o.oper_id] != -1 && (state[next[o.oper_id]] != S_NORMAL) && start[next[o.oper_id]].Count>0 && start[next[o.oper_id]][start[next[o.oper_id]].Count-1] < o.start + o.time + offset[next[o.oper_id]])
+            {
+                badoper = next[o.oper_id];
                 return 1;
+            }
 
             // The operation may not start before the earliest time set by its predecessors (end +
             // offset) in minstart.
             if (minstart[o.oper_id] > o.start)
+            {
+                badoper = o.oper_id;
                 return 1;
+            }
 
             // od sumy czasów operacji na wszystkich wymaganych maszynach
             // odejmowane są czasy wykonania tej operacji na tych maszynach 
@@ -1339,7 +1344,7 @@ namespace Harmonogramowanie
         /// <summary>
         /// One scheduling run. Operations are taken in heap order and either placed or requeued at
         /// a new start until the heap is empty. Returns 1 if a placement was rejected, with
-        /// badoper/badseg naming the operation.
+        /// badoper naming the operation that could not stay in place (set by SerializeJob) and badseg the segment placed.
         /// </summary>
         private int DoSerialization()
         {
@@ -1375,7 +1380,7 @@ namespace Harmonogramowanie
                 }
                 if (SerializeJob(o, machine) == 1)
                 {
-                    badoper = o.oper_id; badseg = o.seg_id;
+                    badseg = o.seg_id;
                     return 1;
                 }
 
