@@ -20,9 +20,11 @@ namespace Alrizo.PluginManagement.Services
 
         private static ModuleService _instance;
 
+        private readonly string _systemName;
 
         private ModuleService(string systemName)
         {
+            _systemName = systemName;
             // Picks the configuration whose IocSystemConfiguration attribute carries this system
             // name; with no match it stays null and the next line throws.
             _configuration = new IocSystemConfigurationService().SystemConfigurations.FirstOrDefault(x => x.GetType().GetCustomAttributes(typeof(Attributes.IocSystemConfigurationAttribute), false).FirstOrDefault()!=null && ((Attributes.IocSystemConfigurationAttribute)x.GetType().GetCustomAttributes(typeof(Attributes.IocSystemConfigurationAttribute), false).FirstOrDefault()).SystemName == systemName);
@@ -97,6 +99,18 @@ namespace Alrizo.PluginManagement.Services
                             }
                         }
                     }
+                }
+
+                // The active plug-ins of this system in the plug-in configuration: the type TypeName of the plug-in
+                // AssemblyName registers as its interface that InstanceOf names (an add-on's own one, which no
+                // property above can name).
+                foreach (var plugin in Baza.Core.FabrykaSesjiXpo.PobierzNowaSesje().Query<PluginConfiguration>().ToList()
+                    .Where(x => x.IsActive && x.System != null && x.System.Symbol == _systemName))
+                {
+                    var type = Type.GetType(plugin.TypeName + ", " + plugin.AssemblyName);
+                    var iface = type?.GetInterface(plugin.InstanceOf);
+                    if (iface != null)
+                        _builder.RegisterType(type).As(iface);
                 }
             }
 

@@ -23,7 +23,12 @@ namespace Alrizo.Tests.AddOns4
         /// <param name="biblioteki">further libraries of the build that the program names</param>
         public static string Uruchom(string zrodlo, params string[] biblioteki)
         {
-            var katalog = KatalogProgramu();
+            return UruchomW(KatalogProgramu(), zrodlo, biblioteki);
+        }
+
+        /// <summary>As <see cref="Uruchom"/>, in another build folder that holds the program (an add-on's).</summary>
+        public static string UruchomW(string katalog, string zrodlo, params string[] biblioteki)
+        {
             var program = Path.Combine(Path.GetTempPath(), "AddOns4_" + Guid.NewGuid().ToString("N") + ".exe");
             var ustawienia = new CompilerParameters(Biblioteki.Concat(biblioteki).Select(b => Path.Combine(katalog, b))
                 .Concat(new[] { "System.dll", "System.Core.dll", "System.Windows.Forms.dll", "System.Data.dll", "System.Xml.dll", "Microsoft.CSharp.dll" }).ToArray(), program)
