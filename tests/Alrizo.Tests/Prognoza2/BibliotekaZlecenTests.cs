@@ -89,8 +89,9 @@ namespace Alrizo.Tests.Prognoza2
             finally
             {
                 instancja.SetValue(null, null);
-                // the program's folder here is the test host's
-                File.Delete(Path.Combine(Application.StartupPath, plik));
+                // the program's folder here is the test host's; the library stays loaded, and later compilations
+                // (settings' prolog code) reference every loaded assembly's file, so it goes when the host ends
+                AppDomain.CurrentDomain.ProcessExit += (s, e) => File.Delete(Path.Combine(Application.StartupPath, plik));
             }
         }
     }
