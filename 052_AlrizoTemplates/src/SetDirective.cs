@@ -42,7 +42,9 @@ class SetDirective : Directive
 	public override object Eval(object row, object context)
 	{
 		var tctx = context as TemplateContext;
-		tctx[this.Name] = Expression.Eval(row, context);
+		// a name that the running macro's scope holds (its parameter) is set there, others in the globals
+		ValueObject target = tctx.Scopes.Count > 0 && tctx.Scopes.Peek().Contains(this.Name) ? tctx.Scopes.Peek() : tctx;
+		target[this.Name] = Expression.Eval(row, context);
 		return null;
 	} //end method Eval
 

@@ -11,10 +11,11 @@ namespace Alrizo.Tests.Scenario2
 		{
 			var globals = new Hashtable { { "who", "world" } };
 
-			TemplateEngine.Evaluate("#macro(show $who $n)[$who $n]#end\n#show('local', 1) $who $!n", globals, out string output);
+			TemplateEngine.Evaluate("#macro(show $who $n)#set($n = 2)[$who $n]#end\n#show('local', 1) $who $!n", globals, out string output);
 
-			// Inside the call the parameters hide the global; after it, $who is the global again and $n is gone.
-			Assert.Equal("\n[local 1] world ", output);
+			// Inside the call the parameters hide the global and #set changes the parameter; after it, $who is the global
+			// again and $n is gone.
+			Assert.Equal("\n[local 2] world ", output);
 		}
 	}
 }
