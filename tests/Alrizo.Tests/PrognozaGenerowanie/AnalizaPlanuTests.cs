@@ -100,8 +100,9 @@ namespace Alrizo.Tests.PrognozaGenerowanie
                     Assert.Equal(200m, stan.Stan);
 
                     Assert.NotNull(zapotrzebowanie);
-                    var blacha = Assert.Single(zapotrzebowanie);
-                    Assert.Equal(400m, blacha.IloscPotrzebna);
+                    // the batches run from now on, so late in the day the need falls on two days
+                    Assert.InRange(zapotrzebowanie.Count, 1, 2);
+                    Assert.Equal(400m, zapotrzebowanie.Sum(z => z.IloscPotrzebna));
 
                     var symulacja = Application.OpenForms.OfType<Alrizo.GUI.Forms.Symulacja.SymulacjaWidok>().Single();
                     var elementy = Pole<GridView>(symulacja, "gridViewElementy");
