@@ -336,11 +336,12 @@ namespace DevExpress.XtraEditors
         protected override void OnLoad(EventArgs e) { Appearance.ApplyTo(this); base.OnLoad(e); }
         // .NET keeps a form's ClientSize as the designer set it; Mono keeps its Size when the window is made, so a
         // dialog without a control box, whose caption bar comes with the Text set after its ClientSize, lost its height.
+        // A form whose Size changed meanwhile (its AutoScaleBaseSize scaled it with its controls, as .NET does) keeps it.
         protected override void CreateHandle()
         {
-            var client = ClientSize;
+            var client = ClientSize; var size = Size;
             base.CreateHandle();
-            if (WindowState == FormWindowState.Normal && !AutoSize && !IsMdiChild && ClientSize != client) ClientSize = client;
+            if (WindowState == FormWindowState.Normal && !AutoSize && !IsMdiChild && Size == size && ClientSize != client) ClientSize = client;
         }
         // Mono sizes an AutoSize form from its docked bars alone; .NET keeps it at its MinimumSize and leaves a
         // maximized one as it is.
