@@ -575,7 +575,7 @@ namespace Alrizo.Baza.Ds {
                 this.columnPracNazwImie = this.Columns["PracNazwImie"];
                 this.columnPracStanowisko = this.Columns["PracStanowisko"];
                 this.columnPracWydzial = this.Columns["PracWydzial"];
-                this.columnNr_zlecenia = this.Columns["Nr_zlecenia"];
+                this.columnNr_zlecenia = this.Columns["Nr zlecenia"];
                 this.columnStatus = this.Columns["Status"];
                 this.columnProduktKod = this.Columns["ProduktKod"];
                 this.columnProdukt = this.Columns["Produkt"];
@@ -614,7 +614,7 @@ namespace Alrizo.Baza.Ds {
                 this.Columns.Add(this.columnPracStanowisko);
                 this.columnPracWydzial = new System.Data.DataColumn("PracWydzial", typeof(string), null, System.Data.MappingType.Element);
                 this.Columns.Add(this.columnPracWydzial);
-                this.columnNr_zlecenia = new System.Data.DataColumn("Nr_zlecenia", typeof(string), null, System.Data.MappingType.Element);
+                this.columnNr_zlecenia = new System.Data.DataColumn("Nr zlecenia", typeof(string), null, System.Data.MappingType.Element);
                 this.Columns.Add(this.columnNr_zlecenia);
                 this.columnStatus = new System.Data.DataColumn("Status", typeof(string), null, System.Data.MappingType.Element);
                 this.Columns.Add(this.columnStatus);
@@ -1581,7 +1581,7 @@ namespace Alrizo.Baza.Ds {
             internal void InitVars() {
                 this.columnData = this.Columns["Data"];
                 this.columnDataPoczatku = this.Columns["DataPoczatku"];
-                this.columnNr_zlecenia = this.Columns["Nr_zlecenia"];
+                this.columnNr_zlecenia = this.Columns["Nr zlecenia"];
                 this.columnProdukt = this.Columns["Produkt"];
                 this.columnIlosc = this.Columns["Ilosc"];
                 this.columnIloscWykonana = this.Columns["IloscWykonana"];
@@ -1599,7 +1599,7 @@ namespace Alrizo.Baza.Ds {
                 this.Columns.Add(this.columnData);
                 this.columnDataPoczatku = new System.Data.DataColumn("DataPoczatku", typeof(System.DateTime), null, System.Data.MappingType.Element);
                 this.Columns.Add(this.columnDataPoczatku);
-                this.columnNr_zlecenia = new System.Data.DataColumn("Nr_zlecenia", typeof(string), null, System.Data.MappingType.Element);
+                this.columnNr_zlecenia = new System.Data.DataColumn("Nr zlecenia", typeof(string), null, System.Data.MappingType.Element);
                 this.Columns.Add(this.columnNr_zlecenia);
                 this.columnProdukt = new System.Data.DataColumn("Produkt", typeof(string), null, System.Data.MappingType.Element);
                 this.Columns.Add(this.columnProdukt);
