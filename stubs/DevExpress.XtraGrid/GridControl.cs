@@ -138,7 +138,11 @@ namespace DevExpress.XtraGrid
             memberList = dataSource is DataSet ds && ds.Tables.Contains(dataMember) ? ds.Tables[dataMember].DefaultView : null;
             if (memberList != null) memberList.ListChanged += Source_ListChanged;
         }
-        void Source_ListChanged(object sender, ListChangedEventArgs e) { if (!syncing && e.ListChangedType != ListChangedType.ItemChanged) mainView?.RefreshData(); else grid.Invalidate(); }
+        void Source_ListChanged(object sender, ListChangedEventArgs e)
+        {
+            if (!syncing && e.ListChangedType != ListChangedType.ItemChanged) mainView?.RefreshData();
+            else { if (MainGridView is GridView gv && gv.OptionsBehavior.AutoUpdateTotalSummary) ShowFooter(gv); grid.Invalidate(); }
+        }
 
         void EnsureMainView() { if (mainView == null) MainView = new GridView(); }
 
@@ -231,14 +235,19 @@ namespace DevExpress.XtraGrid
                 if (gv != null)
                 {
                     grid.ReadOnly = !gv.OptionsBehavior.Editable || gv.OptionsBehavior.ReadOnly;
-                    var sums = view.Columns.SelectMany(c => c.Summary.Where(s => s.SummaryType != DevExpress.Data.SummaryItemType.None).Select(s => (c, s))).ToList();
-                    footer.Visible = gv.OptionsView.ShowFooter && sums.Count > 0;
-                    if (footer.Visible) footer.Text = string.Join("   ", sums.Select(x => x.c.Caption + ": " + x.s.GetDisplayText(gv.CalcSummary(x.s))));
+                    ShowFooter(gv);
                 }
                 grid.Invalidate();
             }
             finally { syncing = false; }
             SyncFocusToGrid();
+        }
+
+        void ShowFooter(GridView gv)
+        {
+            var sums = gv.Columns.SelectMany(c => c.Summary.Where(s => s.SummaryType != DevExpress.Data.SummaryItemType.None).Select(s => (c, s))).ToList();
+            footer.Visible = gv.OptionsView.ShowFooter && sums.Count > 0;
+            if (footer.Visible) footer.Text = string.Join("   ", sums.Select(x => x.c.Caption + ": " + x.s.GetDisplayText(gv.CalcSummary(x.s))));
         }
 
         internal void SyncFocusToGrid()
