@@ -330,8 +330,13 @@ namespace Alrizo.Task.Analyzer
         {
         }
 
+        /// <summary>
+        /// The execution's own outputs (DefaultReport among them) are evaluated over its runs and
+        /// kept in its CustomExecutionOutputs.
+        /// </summary>
         protected virtual void OnEndExecution(IExecution execution)
         {
+            execution.RecalculateExpression(ComponentType.CustomExecutionOutputs, execution.Scenario.CustomExecutionOutputs.GetItemList().ToList());
         }
 
         protected virtual void OnDone()
