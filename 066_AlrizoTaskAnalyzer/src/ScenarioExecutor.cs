@@ -194,6 +194,7 @@ namespace Alrizo.Task.Analyzer
 
         private void PrepareRun(IRun run, IAnalysisContext context)
         {
+            context.ErrorLog = null;
             // The run's model is copied first; the context publishes the run's values (its
             // arguments among them) from that model.
             run.SetState(RunState.PreparingModel);
@@ -204,6 +205,9 @@ namespace Alrizo.Task.Analyzer
             run.SetState(RunState.GeneratingInput);
             GenerateInput(inputGenerator, run, context);
             run.SetState(RunState.GeneratedInput);
+            // What the model's copy and the input generation logged (a level that the argument's
+            // type does not take) stays on the run, so it ends in Error.
+            run.ErrorLog = context.ErrorLog;
         }
 
         /// <summary>

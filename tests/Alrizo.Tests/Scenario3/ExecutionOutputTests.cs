@@ -70,5 +70,16 @@ namespace Alrizo.Tests.Scenario3
             Assert.Equal(new[] { "0 FACTOR factor 2", "0 KPI Sum 12", "1 FACTOR factor 3", "1 KPI Sum 18", "2 FACTOR factor 4", "2 KPI Sum 24" },
                 report.Rows.Cast<DataRow>().Select(r => string.Join(" ", r["RUN_INDEX"], r["ITEM_TYPE"], r["ITEM_NAME"], r["ITEM_VALUE"])));
         }
+
+        [Fact]
+        public void LevelThatTheArgumentsTypeDoesNotTakeEndsItsRunInError()
+        {
+            var runs = RunScenario("2", "fast");
+
+            Assert.Equal(RunState.Done, runs[0].State);
+            Assert.Equal(RunState.Error, runs[1].State);
+            Assert.False(runs[1].IsSuccess);
+            Assert.Contains("System.FormatException", runs[1].ErrorLog);
+        }
     }
 }
