@@ -65,9 +65,81 @@ namespace Alrizo.Nexo.MagazynWWW
             throw TylkoOdczyt("zapis zamówienia " + argTypDok);
         }
 
+        /// <summary>
+        /// Zamówienia od klientów (ZK, Typ 10) i do dostawców (ZD, Typ 9) z bazy nexo, wg typu zamówienia, okresu
+        /// wprowadzenia i towarów pozycji; ZK kontrahenta KhRezerw to rezerwacje (typ argTypDokumentuRezerwacji),
+        /// zrealizowane (z dopiskiem realizacji w programie) tylko na życzenie.
+        /// </summary>
         public void FillZamowienia(string argTypZd, string argTypDokumentuRezerwacji, string argTypZk, TypZamowienia argTyp, StatusZamowienia argStatus, bool pobierzRealizowaneZamowienia, DateTime? dataOd, DateTime? dataDo, int[] listaIdTowarowPozycji, bool ladujCechyDokumnetow)
         {
-            throw TylkoOdczyt("odczyt zamówień");
+            DsMagazyn.ZamowieniaPozycje.Clear();
+            DsMagazyn.Zamowienia.Clear();
+            bool dostawcy = argTyp == TypZamowienia.Dostawca || argTyp == TypZamowienia.Wszystkie || argTyp == TypZamowienia.WSZYSTKIE;
+            using (SqlConnection conn = new SqlConnection(appConnStr))
+            using (SqlCommand cmd = conn.CreateCommand())
+            {
+                string towary = "";
+                if (listaIdTowarowPozycji != null && listaIdTowarowPozycji.Length > 0)
+                    towary = $" AND poz.AsortymentAktualnyId IN ({string.Join(",", listaIdTowarowPozycji.Distinct().Select((id, i) => { cmd.Parameters.AddWithValue("@t" + i, id); return "@t" + i; }))})";
+                cmd.CommandText = $@"SELECT d.Id, d.Typ, d.NumerWewnetrzny_PelnaSygnatura, d.DataWprowadzenia, d.TerminRealizacji, d.Uwagi, IsNull(d.MagazynId, 0),
+                    IsNull(p.Sygnatura_PelnaSygnatura, ''), IsNull(k.Nazwa, ''), poz.Id, poz.AsortymentAktualnyId, a.Symbol, a.Nazwa, poz.Ilosc, IsNull(poz.Opis, '')
+                    FROM [{sqlBaza.Trim()}].[ModelDanychContainer].[Dokumenty] d
+                    JOIN [{sqlBaza.Trim()}].[ModelDanychContainer].[PozycjeDokumentu] poz ON poz.Dokument_Id = d.Id
+                    JOIN [{sqlBaza.Trim()}].[ModelDanychContainer].[Asortymenty] a ON a.Id = poz.AsortymentAktualnyId
+                    LEFT JOIN [{sqlBaza.Trim()}].[ModelDanychContainer].[Podmioty] p ON p.Id = d.Podmiot_Id
+                    LEFT JOIN [{sqlBaza.Trim()}].[ModelDanychContainer].[KategorieDokumentow] k ON k.Id = d.KategoriaDokumentu_Id
+                    WHERE d.Typ IN (@zk, @zd){towary}
+                    ORDER BY d.Id, poz.Id";
+                cmd.Parameters.AddWithValue("@zk", argTyp != TypZamowienia.Dostawca ? 10 : 0);
+                cmd.Parameters.AddWithValue("@zd", dostawcy ? 9 : 0);
+                conn.Open();
+                using (SqlDataReader dr = cmd.ExecuteReader())
+                {
+                    DatasetMagazyn.ZamowieniaRow zam = null;
+                    bool zrealizowane = false;
+                    while (dr.Read())
+                    {
+                        DateTime data = Convert.ToDateTime(dr.GetValue(3));
+                        if ((dataOd != null && data < dataOd.Value) || (dataDo != null && data > dataDo.Value))
+                            continue;
+                        int id = Convert.ToInt32(dr.GetValue(0));
+                        if (zam == null || zam.ID != id)
+                        {
+                            zrealizowane = dr.GetValue(5).ToString().Contains(RealizacjaWMozarcie);
+                            if (zrealizowane && !pobierzRealizowaneZamowienia)
+                                continue;
+                            string kontrahent = dr.GetValue(7).ToString();
+                            zam = DsMagazyn.Zamowienia.NewZamowieniaRow();
+                            zam.ID = id;
+                            zam.Numer = dr.GetValue(2).ToString();
+                            zam.NrOryg = "";
+                            zam.Typ = Convert.ToInt32(dr.GetValue(1)) == 9 ? argTypZd : kontrahent == KhRezerw ? argTypDokumentuRezerwacji : argTypZk;
+                            zam.Kontrahent = kontrahent;
+                            zam.DataWystawienia = data;
+                            if (!dr.IsDBNull(4))
+                                zam.DataRealizacji = Convert.ToDateTime(dr.GetValue(4));
+                            zam.Status = "";
+                            zam.Kategoria = dr.GetValue(8).ToString();
+                            zam.Opis = dr.GetValue(5).ToString();
+                            zam.MagazynId = Convert.ToInt32(dr.GetValue(6));
+                            DsMagazyn.Zamowienia.AddZamowieniaRow(zam);
+                        }
+                        var wiersz = DsMagazyn.ZamowieniaPozycje.NewZamowieniaPozycjeRow();
+                        wiersz.ID = Convert.ToInt32(dr.GetValue(9));
+                        wiersz.ZamowienieID = id;
+                        wiersz.IdTowaru = Convert.ToInt32(dr.GetValue(10));
+                        wiersz.SymbolTowaru = dr.GetValue(11).ToString();
+                        wiersz.NazwaTowaru = dr.GetValue(12).ToString();
+                        wiersz.IloscTowaru = Convert.ToDecimal(dr.GetValue(13));
+                        wiersz.IloscZrealizowana = zrealizowane ? wiersz.IloscTowaru : 0m;
+                        wiersz.IloscDoWykonania = wiersz.IloscTowaru - wiersz.IloscZrealizowana;
+                        wiersz.Status = zam.Status;
+                        wiersz.Typ = zam.Typ;
+                        wiersz.Opis = dr.GetValue(14).ToString();
+                        DsMagazyn.ZamowieniaPozycje.AddZamowieniaPozycjeRow(wiersz);
+                    }
+                }
+            }
         }
 
         public DatasetMagazyn PobierzZamowienia(string argTypZd, string argTypZk, TypZamowienia argTyp, StatusZamowienia argStatus, bool pobierzRealizowaneZamowienia, DateTime? dataOd, DateTime? dataDo, int[] listaIdTowarowPozycji, bool ladujCechyDokumnetow)

@@ -1,8 +1,8 @@
 -- A company database of nexo (read by the nexo WWW connector, 005, with its own SQL alone, and by the nexo PRO
 -- connector, 051, with its SQL and through the nexo SDK stand-in, whose objects read and write these rows): the tables
 -- and columns that the connectors' SQL reads (schemas ModelDanychContainer, InsLauncher and dbo), the few values the
--- SDK stand-in keeps beside them (Uzytkownicy.Haslo, the operator's password; Dokumenty.Typ, Uwagi, Podmiot_Id,
--- KategoriaDokumentu_Id, TerminRealizacji; PozycjeDokumentu.Opis), and an example company.
+-- SDK stand-in keeps beside them (Uzytkownicy.Haslo, the operator's password; Dokumenty.StatusDokumentuId), and an
+-- example company (with a customer's order, ZK, and an order to a supplier, ZD, of a material).
 -- stubs/InsERT/utworz-firme.py runs it through the SQL Server stand-in:
 --     /usr/bin/python3 stubs/InsERT/utworz-firme.py --data DIR --baza NEXO stubs/InsERT/firma-nexo.sql
 -- Put your own data in place of the example's (the part after the structure).
@@ -52,6 +52,7 @@ GO
 INSERT INTO [InsLauncher].[InstalledProducts] (Name, VersionMajor, VersionMinor, VersionBuild) VALUES ('Nexo', 35, 2, 0)
 INSERT INTO [ModelDanychContainer].[Podmioty] (Sygnatura_PelnaSygnatura, NazwaSkrocona, NIP, [__MdmDiscriminator__]) VALUES ('FIRMA', 'Firma Produkcyjna Sp. z o.o.', '1234563218', 'PodmiotMojaFirma')
 INSERT INTO [ModelDanychContainer].[Podmioty] (Sygnatura_PelnaSygnatura, NazwaSkrocona, NIP) VALUES ('ODBIORCA', 'Odbiorca S.A.', '5260250274')
+INSERT INTO [ModelDanychContainer].[Podmioty] (Sygnatura_PelnaSygnatura, NazwaSkrocona, NIP) VALUES ('DOSTAWCA', 'Huta Stali S.A.', '6340197507')
 INSERT INTO [ModelDanychContainer].[Firmy] (Firma_Podmiot_Id, Nazwa) SELECT Id, NazwaSkrocona FROM [ModelDanychContainer].[Podmioty]
 INSERT INTO [ModelDanychContainer].[Osoby] (Imie, Nazwisko) VALUES ('Jan', 'Kowalski')
 INSERT INTO [ModelDanychContainer].[Osoby] (Imie, Nazwisko) VALUES ('Anna', 'Nowak')
@@ -77,4 +78,13 @@ SELECT a.Id, m.Id, 30 FROM [ModelDanychContainer].[Asortymenty] a, [ModelDanychC
 INSERT INTO [ModelDanychContainer].[StanyMagazynowe] (Asortyment_Id, Magazyn_Id, IloscDostepna)
 SELECT a.Id, m.Id, 1000 FROM [ModelDanychContainer].[Asortymenty] a, [ModelDanychContainer].[Magazyny] m WHERE a.Symbol = 'SRUBA-M8' AND m.Symbol = 'MAG'
 INSERT INTO [dbo].[sl_GrupaTw] (grt_Id, grt_Nazwa) VALUES (1, 'Surowce')
+-- orders: 50 kg of BLACHA-2 for ODBIORCA (ZK, Typ 10) and 100 kg from DOSTAWCA (ZD, Typ 9), warehouse MAG
+INSERT INTO [ModelDanychContainer].[Dokumenty] (Typ, NumerWewnetrzny_PelnaSygnatura, DataWprowadzenia, TerminRealizacji, MagazynId, StatusDokumentuId, Podmiot_Id)
+SELECT 10, 'ZK 1/2026', '2026-01-12', '2026-02-27', m.Id, 2, p.Id FROM [ModelDanychContainer].[Magazyny] m, [ModelDanychContainer].[Podmioty] p WHERE m.Symbol = 'MAG' AND p.Sygnatura_PelnaSygnatura = 'ODBIORCA'
+INSERT INTO [ModelDanychContainer].[Dokumenty] (Typ, NumerWewnetrzny_PelnaSygnatura, DataWprowadzenia, TerminRealizacji, MagazynId, Podmiot_Id)
+SELECT 9, 'ZD 1/2026', '2026-01-14', '2026-02-13', m.Id, p.Id FROM [ModelDanychContainer].[Magazyny] m, [ModelDanychContainer].[Podmioty] p WHERE m.Symbol = 'MAG' AND p.Sygnatura_PelnaSygnatura = 'DOSTAWCA'
+INSERT INTO [ModelDanychContainer].[PozycjeDokumentu] (Dokument_Id, AsortymentAktualnyId, JednostkaMiaryAsId, Ilosc, Cena_NettoPoRabacie, Wartosc_NettoPoRabacie)
+SELECT d.Id, a.Id, j.Id, CASE d.Typ WHEN 10 THEN 50 ELSE 100 END, 25, CASE d.Typ WHEN 10 THEN 1250 ELSE 2500 END
+FROM [ModelDanychContainer].[Dokumenty] d, [ModelDanychContainer].[Asortymenty] a JOIN [ModelDanychContainer].[JednostkiMiarAsortymentow] j ON j.Asortyment_Id = a.Id
+WHERE d.Typ IN (9, 10) AND a.Symbol = 'BLACHA-2'
 GO

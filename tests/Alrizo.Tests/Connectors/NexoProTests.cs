@@ -74,7 +74,7 @@ namespace Alrizo.Tests.Connectors
             Assert.Equal(new[] { "MAG", "PRD" }, magazyn.KonkretnyMagazyn.DsMagazyn.Magazyny.Select(m => m.Symbol.Trim()));
             Assert.Equal(new[] { 200m, 30m }, stany.OrderBy(s => s.IdMagazynu).Select(s => s.Stan));
             Assert.Equal("Jan Kowalski", magazyn.KonkretnyMagazyn.DsMagazyn.Pracownicy.Single().ImieNazwisko);
-            Assert.Equal(new[] { "Firma Produkcyjna Sp. z o.o.", "Odbiorca S.A." }, magazyn.KonkretnyMagazyn.DsMagazyn.Kontrahenci.Select(k => k.Nazwa).OrderBy(n => n));
+            Assert.Equal(new[] { "Firma Produkcyjna Sp. z o.o.", "Huta Stali S.A.", "Odbiorca S.A." }, magazyn.KonkretnyMagazyn.DsMagazyn.Kontrahenci.Select(k => k.Nazwa).OrderBy(n => n));
         }
 
         /// <summary>An issue written through the SDK is in the company database: the connector's SQL reads its lines and the stock it took.</summary>
