@@ -246,8 +246,10 @@ namespace DevExpress.XtraGrid
         void ShowFooter(GridView gv)
         {
             var sums = gv.Columns.SelectMany(c => c.Summary.Where(s => s.SummaryType != DevExpress.Data.SummaryItemType.None).Select(s => (c, s))).ToList();
-            footer.Visible = gv.OptionsView.ShowFooter && sums.Count > 0;
-            if (footer.Visible) footer.Text = string.Join("   ", sums.Select(x => x.c.Caption + ": " + x.s.GetDisplayText(gv.CalcSummary(x.s))));
+            // the footer's own setting, not its Visible, which reads false while the grid's page is not in front
+            bool show = gv.OptionsView.ShowFooter && sums.Count > 0;
+            footer.Visible = show;
+            if (show) footer.Text = string.Join("   ", sums.Select(x => x.c.Caption + ": " + x.s.GetDisplayText(gv.CalcSummary(x.s))));
         }
 
         internal void SyncFocusToGrid()
