@@ -69,11 +69,11 @@ namespace DevExpress.XtraGrid
         BaseView mainView;
         object dataSource;
         string dataMember = "";
-        bool syncing;
+        bool syncing, keepSelection;
 
         public GridControl()
         {
-            grid = new DataGridView
+            grid = new InnerDataGridView(this)
             {
                 Dock = DockStyle.Fill, VirtualMode = true, AutoGenerateColumns = false, AllowUserToAddRows = false, AllowUserToDeleteRows = false,
                 SelectionMode = DataGridViewSelectionMode.FullRowSelect, MultiSelect = false, RowHeadersWidth = 24, BackgroundColor = SystemColors.Window,
@@ -105,6 +105,28 @@ namespace DevExpress.XtraGrid
             grid.GotFocus += (s, e) => mainView?.RaiseGotFocus();
             grid.LostFocus += (s, e) => mainView?.RaiseLostFocus();
             Size = new Size(400, 200);
+        }
+
+        /// <summary>
+        /// Mono's DataGridView makes the clicked cell current and selects its row alone on a mouse down of any button;
+        /// a right-click on a selected row keeps the view's selected rows and focused row, as XtraGrid does, so the row
+        /// menu (shown from the MouseDown event) acts on every selected row.
+        /// </summary>
+        sealed class InnerDataGridView : DataGridView
+        {
+            readonly GridControl owner;
+            public InnerDataGridView(GridControl owner) { this.owner = owner; }
+            protected override void OnMouseDown(MouseEventArgs e)
+            {
+                var ht = HitTest(e.X, e.Y);
+                if (e.Button != MouseButtons.Right || ht.Type != DataGridViewHitTestType.Cell || !Rows[ht.RowIndex].Selected) { base.OnMouseDown(e); return; }
+                owner.keepSelection = true;
+                try { base.OnMouseDown(e); }
+                finally { owner.keepSelection = false; }
+                // the view's focus and selection, which the mouse down left alone, back on the grid
+                owner.SyncFocusToGrid();
+                owner.SyncSelectionToGrid(owner.MainColumnView);
+            }
         }
 
         /// <summary>The DataGridView that shows the main view.</summary>
@@ -387,13 +409,13 @@ namespace DevExpress.XtraGrid
 
         void Grid_CurrentCellChanged(object sender, EventArgs e)
         {
-            if (syncing || MainColumnView == null || grid.CurrentCell == null) return;
+            if (syncing || keepSelection || MainColumnView == null || grid.CurrentCell == null) return;
             MainColumnView.SetFocusFromGrid(grid.CurrentCell.RowIndex, grid.Columns[grid.CurrentCell.ColumnIndex].Tag as GridColumn);
         }
 
         void Grid_SelectionChanged(object sender, EventArgs e)
         {
-            if (syncing || MainColumnView == null) return;
+            if (syncing || keepSelection || MainColumnView == null) return;
             MainColumnView.SetSelectionFromGrid(grid.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index));
         }
 
