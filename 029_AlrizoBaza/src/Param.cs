@@ -329,12 +329,14 @@ namespace Alrizo.Baza
                     result = parametry.DokumentMM;
                     break;
                 case TypDokumentu.DokumentInwentaryzacyjny:
+                case TypDokumentu.Reserve:
                     result = parametry.DokumentZD;
                     break;
                 case TypDokumentu.PrzyjęcieProdukcji:
                     result = parametry.DokumentRPp;
                     break;
                 case TypDokumentu.ZamowienieKlienta:
+                case TypDokumentu.Zamowienie:
                     result = parametry.DokumentZamowienieKlienta;
                     break;
                 case TypDokumentu.PrzyjęciezZakupu:

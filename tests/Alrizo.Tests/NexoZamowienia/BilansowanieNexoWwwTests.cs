@@ -57,7 +57,7 @@ namespace Alrizo.Tests.NexoZamowienia
 
         /// <summary>
         /// Balancing an order of SZAFKA (material BLACHA-2, 1000 kg) reads the company's orders and shows the shortage
-        /// list, whose BLACHA-2 row counts both orders (it stopped with "odczyt zamówień nie jest dostępne").
+        /// list, whose BLACHA-2 row counts the customer's order in Zo and the supplier's in Zd (it stopped with "odczyt zamówień nie jest dostępne").
         /// </summary>
         [Fact]
         public void BilansowanieLiczyZamowieniaFirmyNexoIPokazujeListeBrakow()
@@ -71,7 +71,7 @@ namespace Alrizo.Tests.NexoZamowienia
             FabrykaObiektow.UstawKontener(new Kontener());
             foreach (var nazwa in new[] { "parametrySystemu", "sesja" })
                 typeof(Param).GetField(nazwa, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-            decimal? zamowienia = null;
+            (decimal, decimal)? zamowienia = null;
             var pytania = new Timer { Interval = 200 };
             pytania.Tick += (s, e) =>
             {
@@ -87,7 +87,7 @@ namespace Alrizo.Tests.NexoZamowienia
                     {
                         var widok = Pole<DevExpress.XtraGrid.Views.Grid.GridView>(braki, "gridView");
                         int wiersz = Enumerable.Range(0, widok.DataRowCount).Single(i => (string)widok.GetRowCellDisplayText(i, "Kod") == "BLACHA-2");
-                        zamowienia = Convert.ToDecimal(widok.GetRowCellValue(wiersz, "Zo")) + Convert.ToDecimal(widok.GetRowCellValue(wiersz, "Zd"));
+                        zamowienia = (Convert.ToDecimal(widok.GetRowCellValue(wiersz, "Zo")), Convert.ToDecimal(widok.GetRowCellValue(wiersz, "Zd")));
                         Pole<Button>(braki, "cmdExit").PerformClick();
                     }
                     else
@@ -133,7 +133,7 @@ namespace Alrizo.Tests.NexoZamowienia
                 pytania.Dispose();
                 XpoDefault.DataLayer = poprzedniaWarstwa;
             }
-            Assert.Equal(150m, zamowienia);
+            Assert.Equal((50m, 100m), zamowienia);
         }
     }
 }
