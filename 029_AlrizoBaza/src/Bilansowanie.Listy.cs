@@ -31,6 +31,7 @@ namespace Alrizo.Baza
             nowa.Kod = towar.Kod;
             nowa.Nazwa = towar.Nazwa;
             nowa.Typ = towar.TypSkladnika;
+            nowa.Rodzaj = towar.Rodzaj;
             nowa.Jm = argSkladnik.Jednostka;
             nowa.Ilosc = argIlosc;
             nowa.IdMagazynu = magId;

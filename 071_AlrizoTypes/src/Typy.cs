@@ -163,24 +163,26 @@ namespace Alrizo.Types
     }
 
     /// <summary>
-    /// Kinds of goods as the warehouse system reports them.
+    /// Kinds of goods as the warehouse system reports them: goods 1, service 2, returnable packaging 4 and set 8 are
+    /// Subiekt GT's numbers, which the goods views of the connectors write (xpoTowViewMag of nexo, the refresh of
+    /// Subiekt GT and Navireo); Usługa is the same kind as Usluga.
     /// </summary>
     public enum RodzajTowaru
     {
-        Usluga,
-        Usługa,
-        Handlowy,
+        Usluga = 2,
+        Usługa = Usluga,
+        Handlowy = 9,
         Sprzedażowy,
         Arktykul,
         Surowiec,
         Material,
         pt_Towar,
         Wyrob,
-        Towar,
-        KomplementTowaru,
-        Zestaw,
-        Opakowanie,
-        ObcyWytwor,
+        Towar = 1,
+        KomplementTowaru = 16,
+        Zestaw = 8,
+        Opakowanie = 4,
+        ObcyWytwor = 17,
         Surowce,
         Materialowy
     }

@@ -211,7 +211,7 @@ INSERT INTO xpoTowView (TowId, TypSkladnika, Tpz, Tj, TransportNarzut, WielkoscP
 SELECT tw_Id, 'M', 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0 FROM [{0}].dbo.{1} WHERE tw_Id NOT IN (SELECT TowId FROM xpoTowView)
 
 UPDATE xpoTowView SET Kod = tw_Symbol, Nazwa = tw_Nazwa, Opis = tw_Opis, Jednostka = tw_JednMiary, Grupa = '', CenaEwidencyja = 0,
-    Rodzaj = CASE WHEN tw_Rodzaj = 2 THEN @usluga ELSE @towar END, Usuniety = tw_Usuniety,
+    Rodzaj = CASE WHEN tw_Rodzaj IN (@usluga, @opakowanie, @zestaw) THEN tw_Rodzaj ELSE @towar END, Usuniety = tw_Usuniety,
     Cecha1 = '', Cecha2 = '', Cecha3 = '', Cecha4 = '', Cecha5 = '', Cecha6 = '', Cecha7 = '', Cecha8 = ''
 FROM xpoTowView JOIN [{0}].dbo.{1} ON tw_Id = TowId
 UPDATE xpoTowView SET CenaEwidencyja = tc_CenaNetto1 FROM xpoTowView JOIN [{0}].dbo.tw_Cena ON tc_IdTowar = TowId
@@ -223,6 +223,8 @@ FROM xpoTowView JOIN [{0}].dbo.pw_Dane ON pwd_IdObiektu = TowId AND pwd_TypObiek
 UPDATE xpoTowView SET Usuniety = 1 WHERE TowId < 1000000 AND TowId NOT IN (SELECT tw_Id FROM [{0}].dbo.{1})", baza, nazwaTabeliTowarow) : "");
                 cmd.Parameters.AddWithValue("@usluga", (int)RodzajTowaru.Usluga);
                 cmd.Parameters.AddWithValue("@towar", (int)RodzajTowaru.Towar);
+                cmd.Parameters.AddWithValue("@opakowanie", (int)RodzajTowaru.Opakowanie);
+                cmd.Parameters.AddWithValue("@zestaw", (int)RodzajTowaru.Zestaw);
                 cmd.Parameters.AddWithValue("@typ", TypObiektuTowaru);
                 conn.Open();
                 cmd.ExecuteNonQuery();

@@ -1,0 +1,145 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Alrizo.Baza;
+using Alrizo.Baza.Core;
+using Alrizo.Baza.Tabele;
+using Alrizo.Tests.Companies;
+using Alrizo.Tests.ListaZlecen;
+using Alrizo.Tests.SqlServer;
+using Alrizo.Types;
+using DevExpress.Data.Filtering;
+using DevExpress.Xpo;
+using DevExpress.XtraBars;
+using Xunit;
+
+namespace Alrizo.Tests.RodzajeTowarow
+{
+    using Magazyn = Alrizo.Types.Magazyn;
+
+    /// <summary>
+    /// Kinds of goods (RodzajTowaru) in the numbers that the goods views of the connectors write: goods 1, service 2
+    /// (Usluga and Usługa the same kind).
+    /// </summary>
+    [Collection("OknaProgramu")]
+    public class RodzajeTowarowTests
+    {
+        /// <summary>
+        /// On the Subiekt GT example company, whose MALOWANIE is a service: the program's refresh of the goods reads it
+        /// as a service and BLACHA-2 as goods; an order for a product made of both, balanced from the order list, shows
+        /// the service on the shortage list with no balance, and the stock check of its production order skips it.
+        /// </summary>
+        [Fact]
+        public void UslugaSubiektaBezBilansuNaLiscieBrakow()
+        {
+            var bilanse = new Dictionary<string, object>();
+            bool? stanyOk = null;
+            ListaZlecenTests.NaNowejBazie((firma, baza) =>
+            {
+                Db.CheckTow();
+                using (var sesja = FabrykaSesjiXpo.PobierzNowaSesje())
+                {
+                    var usluga = sesja.FindObject<XpoTowView>(new BinaryOperator("Kod", "MALOWANIE"));
+                    var blacha = sesja.FindObject<XpoTowView>(new BinaryOperator("Kod", "BLACHA-2"));
+                    Assert.Equal(RodzajTowaru.Usługa, usluga.Rodzaj);
+                    Assert.Equal(RodzajTowaru.Usluga, usluga.Rodzaj);
+                    Assert.Equal(RodzajTowaru.Towar, blacha.Rodzaj);
+                    var wydzial = new XpoWydzialy(sesja, 1, "MON", "Montaż", WzorceWydruku.Działowy, TypyZakonczenia.Brak, 1);
+                    wydzial.Save();
+                    var produkt = sesja.FindObject<XpoTowView>(new BinaryOperator("Kod", "SZAFKA")).Towar;
+                    produkt.TypSkladnika = "P";
+                    produkt.Wydzial = wydzial;
+                    produkt.Save();
+                    produkt.DomyslnyWariant.AddSklad(blacha.Towar, null, 1m, 1m, null, 0m);
+                    produkt.DomyslnyWariant.AddSklad(usluga.Towar, null, 1m, 1m, null, 0m);
+                }
+                using (var okno = new MainForm())
+                {
+                    okno.Show();
+                    okno.MenuGlowne.Manager.Items.OfType<BarButtonItem>().Single(i => (string)i.Tag == "Alrizo.Zlecenia").PerformClick();
+                    var lista = Assert.IsType<Alrizo.Zlecenia>(Assert.Single(okno.MdiChildren));
+                    var widok = Pole<DevExpress.XtraGrid.Views.BandedGrid.AdvBandedGridView>(lista, "AdvBandedGridView1");
+                    Pole<Button>(lista, "cmdAdd").PerformClick();
+                    var zlecenie = Pole<Session>(lista, "sesja").GetObjectByKey<XpoZlecenia>(Convert.ToInt32(widok.GetRowCellValue(0, "OID")));
+                    lista.GetType().GetField("wybraneZlecenieGlowne", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(lista, zlecenie);
+                    lista.GetType().GetMethod("wykonajBilansowanieWlasciwe", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(lista, new object[] { null, EventArgs.Empty });
+                    lista.Close();
+                    okno.Close();
+                }
+                using (var sesja = FabrykaSesjiXpo.PobierzNowaSesje())
+                {
+                    // 5 pieces more: 5 kg of the sheet (200 in stock) and 5 of the service, which has no stock
+                    var zlecenieProdukcyjne = sesja.Query<XpoZleceniaProdukcyjne>().Single(z => z.Produkt != null && z.Produkt.Kod == "SZAFKA");
+                    stanyOk = zlecenieProdukcyjne.Check(5m, false);
+                }
+            }, okno =>
+            {
+                if (okno is EditZlecenie edycja)
+                {
+                    var produkty = Pole<DevExpress.XtraEditors.ComboBoxEdit>(edycja, "cmbProdukt");
+                    produkty.SelectedItem = produkty.Properties.Items.Cast<object>().Single(i => i.ToString().StartsWith("SZAFKA "));
+                    Pole<Button>(edycja, "cmdZapisz").PerformClick();
+                    return true;
+                }
+                if (okno is Alrizo.Baza.Forms.ListaBrakowView braki)
+                {
+                    var widok = Pole<DevExpress.XtraGrid.Views.Grid.GridView>(braki, "gridView");
+                    for (int i = 0; i < widok.DataRowCount; i++)
+                        bilanse[widok.GetRowCellDisplayText(i, "Kod")] = widok.GetRowCellValue(i, "colBilans");
+                    Pole<Button>(braki, "cmdExit").PerformClick();
+                    return true;
+                }
+                return false;
+            });
+            Assert.True(bilanse.ContainsKey("MALOWANIE"));
+            Assert.Null(bilanse["MALOWANIE"]);
+            Assert.True(stanyOk);
+        }
+
+        /// <summary>
+        /// On a nexo company (nexo WWW, its Rodzaj_Id 1 a service, 2 goods) with a service of its own: the program's
+        /// refresh of the goods (Db.CheckTow) reads the goods as goods and the service as a service.
+        /// </summary>
+        [Fact]
+        public void TowaryIUslugaNexoWWW()
+        {
+            string firma = SerwerSql.NowaBaza("FirmaNexoRodz");
+            FirmaSql.Wykonaj(firma, "firma-nexo.sql");
+            SerwerSql.Wykonaj(firma, "INSERT INTO [ModelDanychContainer].[Asortymenty] (Symbol, Nazwa, Rodzaj_Id) VALUES ('MALOWANIE', 'Usługa malowania', 1)");
+            string bazaProgramu = FirmaSql.BazaProgramu("AlrizoNexoRodz");
+            var poprzedni = Db.Mag;
+            var poprzedniaWarstwa = XpoDefault.DataLayer;
+            XpoDefault.DataLayer = XpoDefault.GetDataLayer(DevExpress.Xpo.DB.MSSqlConnectionProvider.GetConnectionString(SerwerSql.Serwer, "alrizo", "alrizo", bazaProgramu) + ";Enlist=false",
+                DevExpress.Xpo.DB.AutoCreateOption.DatabaseAndSchema);
+            var loader = new Alrizo.Nexo.MagazynWWW.MagazynLoader();
+            var magazyn = new Magazyn();
+            Assert.True(loader.ZalogujDoMagazynu(magazyn, firma, bazaProgramu, SerwerSql.Polaczenie(bazaProgramu), "Szef", "", "alrizo", "alrizo", false, SerwerSql.Serwer));
+            magazyn.KonkretnyMagazyn = loader.UtworzKonkretnyMagazyn(magazyn);
+            typeof(Db).GetProperty("Mag").SetValue(null, magazyn);
+            try
+            {
+                Db.CheckTow();
+                using (var sesja = new Session())
+                {
+                    var rodzaje = sesja.Query<XpoTowView>().ToDictionary(t => t.Kod, t => t.Rodzaj);
+                    Assert.Equal(RodzajTowaru.Towar, rodzaje["BLACHA-2"]);
+                    Assert.Equal(RodzajTowaru.Towar, rodzaje["SZAFKA"]);
+                    Assert.Equal(RodzajTowaru.Usługa, rodzaje["MALOWANIE"]);
+                    Assert.Equal(RodzajTowaru.Usluga, rodzaje["MALOWANIE"]);
+                }
+            }
+            finally
+            {
+                XpoDefault.DataLayer = poprzedniaWarstwa;
+                typeof(Db).GetProperty("Mag").SetValue(null, poprzedni);
+            }
+        }
+
+        static T Pole<T>(object okno, string nazwa)
+        {
+            return (T)okno.GetType().GetField(nazwa, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(okno);
+        }
+    }
+}
