@@ -104,7 +104,6 @@ namespace Alrizo.Types
     /// </summary>
     public enum RodzajMagazynu
     {
-        Klient,
         Surowce,
         Gotowy,
         Produkcyjny,
@@ -159,7 +158,10 @@ namespace Alrizo.Types
         MagazynBrakow = Braki,
         MagazynOdpadow = Odpady,
         MagazynWejsciowyKL = KooperacyjneLiniowe,
-        MagazynWejsciowyKl = KooperacyjneLiniowe
+        MagazynWejsciowyKl = KooperacyjneLiniowe,
+        // the warehouse on which the stock check (Bilansowanie.CheckStan) finds the goods of a line without its own
+        // warehouse: the settings' KL warehouse (KlMag), as Param gives it
+        Klient = KooperacyjneLiniowe
     }
 
     /// <summary>
