@@ -104,7 +104,6 @@ namespace Alrizo.Types
     /// </summary>
     public enum RodzajMagazynu
     {
-        Klient,
         Surowce,
         Gotowy,
         Produkcyjny,
@@ -159,28 +158,33 @@ namespace Alrizo.Types
         MagazynBrakow = Braki,
         MagazynOdpadow = Odpady,
         MagazynWejsciowyKL = KooperacyjneLiniowe,
-        MagazynWejsciowyKl = KooperacyjneLiniowe
+        MagazynWejsciowyKl = KooperacyjneLiniowe,
+        // the warehouse on which the stock check (Bilansowanie.CheckStan) finds the goods of a line without its own
+        // warehouse: the settings' KL warehouse (KlMag), as Param gives it
+        Klient = KooperacyjneLiniowe
     }
 
     /// <summary>
-    /// Kinds of goods as the warehouse system reports them.
+    /// Kinds of goods as the warehouse system reports them: goods 1, service 2, returnable packaging 4 and set 8 are
+    /// Subiekt GT's numbers, which the goods views of the connectors write (xpoTowViewMag of nexo, the refresh of
+    /// Subiekt GT and Navireo); Usługa is the same kind as Usluga.
     /// </summary>
     public enum RodzajTowaru
     {
-        Usluga,
-        Usługa,
-        Handlowy,
+        Usluga = 2,
+        Usługa = Usluga,
+        Handlowy = 9,
         Sprzedażowy,
         Arktykul,
         Surowiec,
         Material,
         pt_Towar,
         Wyrob,
-        Towar,
-        KomplementTowaru,
-        Zestaw,
-        Opakowanie,
-        ObcyWytwor,
+        Towar = 1,
+        KomplementTowaru = 16,
+        Zestaw = 8,
+        Opakowanie = 4,
+        ObcyWytwor = 17,
         Surowce,
         Materialowy
     }
