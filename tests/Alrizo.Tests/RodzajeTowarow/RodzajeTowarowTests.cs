@@ -28,13 +28,15 @@ namespace Alrizo.Tests.RodzajeTowarow
     {
         /// <summary>
         /// On the Subiekt GT example company, whose MALOWANIE is a service: the program's refresh of the goods reads it
-        /// as a service and BLACHA-2 as goods; an order for a product made of both, balanced from the order list, shows
-        /// the service on the shortage list with no balance, and the stock check of its production order skips it.
+        /// as a service and BLACHA-2 as goods; an order for a product made of both (300 kg of the sheet, 200 in stock),
+        /// balanced from the order list, shows the sheet alone among the shortages and the service among all lines with no balance, and
+        /// the stock check of its production order skips it.
         /// </summary>
         [Fact]
         public void UslugaSubiektaBezBilansuNaLiscieBrakow()
         {
             var bilanse = new Dictionary<string, object>();
+            var brakiNaLiscie = new Dictionary<string, decimal>();
             bool? stanyOk = null;
             ListaZlecenTests.NaNowejBazie((firma, baza) =>
             {
@@ -52,7 +54,7 @@ namespace Alrizo.Tests.RodzajeTowarow
                     produkt.TypSkladnika = "P";
                     produkt.Wydzial = wydzial;
                     produkt.Save();
-                    produkt.DomyslnyWariant.AddSklad(blacha.Towar, null, 1m, 1m, null, 0m);
+                    produkt.DomyslnyWariant.AddSklad(blacha.Towar, null, 300m, 300m, null, 0m);
                     produkt.DomyslnyWariant.AddSklad(usluga.Towar, null, 1m, 1m, null, 0m);
                 }
                 using (var okno = new MainForm())
@@ -70,9 +72,10 @@ namespace Alrizo.Tests.RodzajeTowarow
                 }
                 using (var sesja = FabrykaSesjiXpo.PobierzNowaSesje())
                 {
-                    // 5 pieces more: 5 kg of the sheet (200 in stock) and 5 of the service, which has no stock
+                    // 5 pieces more of the service, which has no stock
                     var zlecenieProdukcyjne = sesja.Query<XpoZleceniaProdukcyjne>().Single(z => z.Produkt != null && z.Produkt.Kod == "SZAFKA");
-                    stanyOk = zlecenieProdukcyjne.Check(5m, false);
+                    var usluga = zlecenieProdukcyjne.GetCollSklad().Cast<XpoZleceniaSkladniki>().Where(s => s.Towar.Kod == "MALOWANIE");
+                    stanyOk = zlecenieProdukcyjne.Check(Bilansowanie.MakeList("", usluga, false, 5m, true), false);
                 }
             }, okno =>
             {
@@ -86,6 +89,10 @@ namespace Alrizo.Tests.RodzajeTowarow
                 if (okno is Alrizo.Baza.Forms.ListaBrakowView braki)
                 {
                     var widok = Pole<DevExpress.XtraGrid.Views.Grid.GridView>(braki, "gridView");
+                    // the shortages only (the list's default), then every line with 'Tylko Braki' unticked
+                    for (int i = 0; i < widok.DataRowCount; i++)
+                        brakiNaLiscie[widok.GetRowCellDisplayText(i, "Kod")] = Convert.ToDecimal(widok.GetRowCellValue(i, "Braki"));
+                    Pole<DevExpress.XtraEditors.CheckEdit>(braki, "checkTylkoBraki").Checked = false;
                     for (int i = 0; i < widok.DataRowCount; i++)
                         bilanse[widok.GetRowCellDisplayText(i, "Kod")] = widok.GetRowCellValue(i, "colBilans");
                     Pole<Button>(braki, "cmdExit").PerformClick();
@@ -95,6 +102,7 @@ namespace Alrizo.Tests.RodzajeTowarow
             });
             Assert.True(bilanse.ContainsKey("MALOWANIE"));
             Assert.Null(bilanse["MALOWANIE"]);
+            Assert.Equal(new[] { "BLACHA-2" }, brakiNaLiscie.Keys);
             Assert.True(stanyOk);
         }
 

@@ -95,11 +95,11 @@ namespace Alrizo.Types.Modele.Stany
         /// <summary>Czy towaru wystarcza (brak braków).</summary>
         public bool Jest { get; set; }
 
-        /// <summary>Brak na magazynie towaru: ilość, zamówienia, rezerwacje i stan minimalny ponad stan i dostawy.</summary>
-        public decimal Braki => Ilosc + Zo + RezZlec + StanMin - Stan - Zd;
+        /// <summary>Brak na magazynie towaru: ilość, zamówienia, rezerwacje i stan minimalny ponad stan i dostawy; usługa nie ma braków.</summary>
+        public decimal Braki => Rodzaj == RodzajTowaru.Usluga.ToString() ? 0 : Ilosc + Zo + RezZlec + StanMin - Stan - Zd;
 
         /// <summary>Brak liczony ze stanem wszystkich magazynów bilansu.</summary>
-        public decimal BrakiCalkowite => Ilosc + Zo + RezZlec + StanMin - StanCalkowity - Zd;
+        public decimal BrakiCalkowite => Rodzaj == RodzajTowaru.Usluga.ToString() ? 0 : Ilosc + Zo + RezZlec + StanMin - StanCalkowity - Zd;
 
         public decimal Wartosc => Cena * Ilosc;
 
