@@ -112,6 +112,7 @@ namespace Alrizo.Baza
                     zd.Nazwa = zs.Towar.Nazwa;
                     zd.Jm = zs.Towar.Jednostka;
                     zd.Typ = zs.Towar.TypSkladnika;
+                    zd.Rodzaj = zs.Towar.Rodzaj;
                     zd.Ilosc = zs.IlPotrzeb;
                     ar.Add(zd);
                 }

@@ -46,8 +46,8 @@ namespace Alrizo.Tests.ListaZlecen2
 
         /// <summary>
         /// An order of a product made in a department marked express (Słowniki → Wydziały, "Ekspres") shows "NEX" in
-        /// that department's column, whose menu offers "Realizacja ekspresowa"; run on the order, it writes an RW of
-        /// the order's material and a PW of its product into the company and closes the order ("WEXZ").
+        /// that department's column, whose menu offers "Realizacja ekspresowa"; run on the order (its product also
+        /// made with a service), it writes an RW of the order's material and a PW of its product into the company and closes the order ("WEXZ").
         /// </summary>
         [Fact]
         public void RealizacjaEkspresowa_WydzialuEkspresowego_WystawiaRwIPwIZamykaZlecenie()
@@ -63,6 +63,8 @@ namespace Alrizo.Tests.ListaZlecen2
                     var produkt = sesja.FindObject<XpoTowView>(new BinaryOperator("Kod", "SZAFKA")).Towar;
                     produkt.Wydzial = ekspres;
                     produkt.Save();
+                    // and a service, which has no stock and is not checked
+                    produkt.DomyslnyWariant.AddSklad(sesja.FindObject<XpoTowView>(new BinaryOperator("Kod", "MALOWANIE")).Towar, null, 1m, 1m, null, 0m);
                 }
                 var widok = Pole<DevExpress.XtraGrid.Views.BandedGrid.AdvBandedGridView>(lista, "AdvBandedGridView1");
                 int wiersz = DodajZlecenie(lista, 1);
