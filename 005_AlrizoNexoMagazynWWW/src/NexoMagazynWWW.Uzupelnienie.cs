@@ -23,7 +23,7 @@ namespace Alrizo.Nexo.MagazynWWW
 
         private static NotSupportedException TylkoOdczyt(string operacja)
         {
-            return new NotSupportedException($"Magazyn nexo WWW działa tylko do odczytu: {operacja} nie jest dostępne");
+            return new NotSupportedException($"Magazyn nexo WWW działa tylko do odczytu, bez operacji: {operacja}");
         }
 
         private object PobierzWartosc(string sql, string nazwaParametru, object wartoscParametru)
