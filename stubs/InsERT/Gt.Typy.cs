@@ -178,6 +178,9 @@ namespace InsERT
             Typ = (int)typ;
             Pozycje = new SuPozycje(baza, this);
             DataWystawienia = DateTime.Now;
+            // a new order has its realisation date, the day of issue until set, as in Subiekt GT (the program reads it on every order)
+            if (typ == SubiektDokumentEnum.gtaSubiektDokumentZK || typ == SubiektDokumentEnum.gtaSubiektDokumentZD || typ == SubiektDokumentEnum.gtaSubiektDokumentZKzal)
+                TerminRealizacji = DateTime.Today;
             ObiektId = typ == SubiektDokumentEnum.gtaSubiektDokumentFS || typ == SubiektDokumentEnum.gtaSubiektDokumentPA ? (int)SgObiektId.sgoDokumentSprzedazy
                 : typ == SubiektDokumentEnum.gtaSubiektDokumentFZ ? (int)SgObiektId.sgoDokumentZakupu : (int)SgObiektId.sgoDokumentMagazynowy;
             if (obiektIdWgTypu)
