@@ -263,6 +263,9 @@ namespace DevExpress.XtraGrid
             }
             finally { syncing = false; }
             SyncFocusToGrid();
+            // Mono's DataGridView selects the current row alone when it is set (and clears all on new rows); the view's
+            // selected rows, which a refresh keeps as XtraGrid does, back on the grid
+            if (grid.MultiSelect) SyncSelectionToGrid(view);
         }
 
         void ShowFooter(GridView gv)
