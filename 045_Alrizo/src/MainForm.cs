@@ -48,27 +48,27 @@ namespace Alrizo
 
             this.menuGlowne.AddItem(podmenu("Program",
                 ekran("Konfiguracja", "Alrizo.Konfiguracja", false, () => new object[] { this }),
-                ekran("Naprawianie zdublowanych towarów", "Alrizo.Baza.Progs.Kontrola.NaprawianieDubliWidok", false, null),
+                ekran("Naprawianie zdublowanych towarów", "Alrizo.Baza.Progs.Kontrola.NaprawianieDubliWidok", false, null, true),
                 pozycja("Licencja", (s, e) => Db.AppLicenc.ShowDialog(this)),
                 pozycja("O programie", (s, e) => { using (var okno = new GUI.Forms.About()) okno.ShowDialog(this); }),
                 pozycja("Zamknij", (s, e) => Close())));
             this.menuGlowne.AddItem(podmenu("Zlecenia",
                 ekran("Zlecenia", "Alrizo.Zlecenia", false, () => new object[] { this, menuGlowne }),
-                ekran("Raportowanie produkcji", "Alrizo.AutoRaport", true, null),
+                ekran("Raportowanie produkcji", "Alrizo.AutoRaport", true, null, true),
                 ekran("Raportowanie operacji", "Alrizo.RapOper", true, null)));
             this.menuGlowne.AddItem(podmenu("Planowanie",
                 ekran("Prognoza / plan produkcji", "Alrizo.GUI.Forms.Prognoza", true, () => new object[] { FabrykaSesjiXpo.PobierzNowaSesje() })));
             this.menuGlowne.AddItem(podmenu("Słowniki",
-                ekran("Kartoteka towarów i struktury", "Alrizo.GUI.Forms.WybSkladnik", true, () => new object[] { FabrykaSesjiXpo.PobierzNowaSesje() }),
+                ekran("Kartoteka towarów i struktury", "Alrizo.GUI.Forms.WybSkladnik", true, () => new object[] { FabrykaSesjiXpo.PobierzNowaSesje() }, true),
                 ekran("Maszyny", "Alrizo.SlowMaszyny", false, () => new object[] { this, false, FabrykaSesjiXpo.PobierzNowaSesje() }),
                 ekran("Operacje", "Alrizo.SlowOperacje", false, () => new object[] { this, false }),
                 ekran("Typy operacji", "Alrizo.SlowTypOperacji", true, null),
                 ekran("Grupy cen", "Alrizo.SlowGrupyCen", false, () => new object[] { this }),
                 ekran("Wydziały", "Alrizo.SlowWydzialy", false, () => new object[] { this, false })));
             this.menuGlowne.AddItem(podmenu("Zestawienia",
-                ekran("Dokumenty zleceń", "Alrizo.ZestDokZlec", true, null),
-                ekran("Zlecenia pracowników", "Alrizo.ZestZlecPrac", true, null),
-                ekran("Suma czasu pracy w dniu", "Alrizo.ZestSumaCzasuPracy", true, null),
+                ekran("Dokumenty zleceń", "Alrizo.ZestDokZlec", true, null, true),
+                ekran("Zlecenia pracowników", "Alrizo.ZestZlecPrac", true, null, true),
+                ekran("Suma czasu pracy w dniu", "Alrizo.ZestSumaCzasuPracy", true, null, true),
                 ekran("Raporty pracowników", "Alrizo.GUI.Forms.Raporty.RaportyPracownikowView", true, () => new object[] { FabrykaSesjiXpo.PobierzNowaSesje() }),
                 ekran("Raport analityczny z materiałami", "Alrizo.GUI.Forms.Raporty.RaportAnalitycznyZMaterialamiView", true, () => new object[] { FabrykaSesjiXpo.PobierzNowaSesje() })));
 
@@ -106,12 +106,12 @@ namespace Alrizo
         /// Pozycja menu otwierająca ekran programu (typ z tego programu lub z bibliotek Alrizo.UI, Alrizo.Baza)
         /// z podanymi argumentami konstruktora; gdy ekranu nie ma w programie, pozycja jest wyłączona.
         /// Okno "mdi" staje się oknem podrzędnym tego okna, pozostałe same ustawiają MdiParent
-        /// (lub są oknami samodzielnymi).
+        /// (lub są oknami samodzielnymi). Okno "dialog" (zamykane przez DialogResult swojego przycisku) otwiera się modalnie.
         /// </summary>
-        private BarButtonItem ekran(string nazwa, string nazwaTypu, bool mdi, Func<object[]> argumenty)
+        private BarButtonItem ekran(string nazwa, string nazwaTypu, bool mdi, Func<object[]> argumenty, bool dialog = false)
         {
             var typ = ZnajdzEkran(nazwaTypu);
-            var item = pozycja(nazwa, (s, e) => otworz(typ, mdi, argumenty));
+            var item = pozycja(nazwa, (s, e) => otworz(typ, mdi, argumenty, dialog));
             item.Tag = nazwaTypu;
             item.Enabled = typ != null;
             return item;
@@ -124,11 +124,16 @@ namespace Alrizo
         }
 
         /// <summary>Błąd przy tworzeniu okna zgłasza komunikatem; główne okno działa dalej.</summary>
-        private void otworz(Type typ, bool mdi, Func<object[]> argumenty)
+        private void otworz(Type typ, bool mdi, Func<object[]> argumenty, bool dialog)
         {
             try
             {
                 var okno = (Form)Activator.CreateInstance(typ, argumenty == null ? new object[0] : argumenty());
+                if (dialog)
+                {
+                    using (okno) okno.ShowDialog(this);
+                    return;
+                }
                 if (mdi)
                     okno.MdiParent = this;
                 okno.Show();

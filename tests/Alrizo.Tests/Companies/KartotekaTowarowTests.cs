@@ -76,9 +76,8 @@ namespace Alrizo.Tests.Companies
                 using (var okno = new MainForm())
                 {
                     okno.Show();
-                    var pozycja = okno.MenuGlowne.Manager.Items.OfType<BarButtonItem>().Single(i => (string)i.Tag == "Alrizo.GUI.Forms.WybSkladnik");
-                    pozycja.PerformClick();
-                    var lista = Assert.IsType<Alrizo.GUI.Forms.WybSkladnik>(Assert.Single(okno.MdiChildren));
+                    ListaZlecen3.EkranZMenu.Otworz<Alrizo.GUI.Forms.WybSkladnik>(okno, "Alrizo.GUI.Forms.WybSkladnik", lista =>
+                    {
 
                     Assert.Equal("Kolor", lista.gridTowView.Columns["Cecha1"].Caption);
                     Assert.Equal("Wymiar", lista.gridTowView.Columns["Cecha2"].Caption);
@@ -95,6 +94,7 @@ namespace Alrizo.Tests.Companies
                     using (var sesja = FabrykaSesjiXpo.PobierzNowaSesje())
                         Assert.Equal(wiersz.Id, sesja.FindObject<Alrizo.Baza.Tabele.XpoTowView>(new DevExpress.Data.Filtering.BinaryOperator("Kod", "STOL")).TowId);
                     lista.Close();
+                    });
                     okno.Close();
                 }
             });
@@ -115,8 +115,8 @@ namespace Alrizo.Tests.Companies
                     using (var okno = new MainForm())
                     {
                         okno.Show();
-                        okno.MenuGlowne.Manager.Items.OfType<BarButtonItem>().Single(i => (string)i.Tag == "Alrizo.GUI.Forms.WybSkladnik").PerformClick();
-                        var lista = Assert.IsType<Alrizo.GUI.Forms.WybSkladnik>(Assert.Single(okno.MdiChildren));
+                        ListaZlecen3.EkranZMenu.Otworz<Alrizo.GUI.Forms.WybSkladnik>(okno, "Alrizo.GUI.Forms.WybSkladnik", lista =>
+                        {
                         lista.gridTowView.FocusedRowHandle = Enumerable.Range(0, lista.gridTowView.DataRowCount).Single(i => (string)lista.gridTowView.GetRowCellValue(i, "Kod") == "SZAFKA");
 
                         // the card is filled once it is up; steps that may open a window of their own run after the
@@ -147,6 +147,7 @@ namespace Alrizo.Tests.Companies
                         timer.Start();
                         pole<DevExpress.XtraEditors.SimpleButton>(lista, "buttonEdytukTowar").PerformClick();
                         lista.Close();
+                        });
                         okno.Close();
                     }
                 });

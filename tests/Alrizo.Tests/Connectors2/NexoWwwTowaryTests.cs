@@ -47,13 +47,14 @@ namespace Alrizo.Tests.Connectors2
                 using (var okno = new MainForm())
                 {
                     okno.Show();
-                    okno.MenuGlowne.Manager.Items.OfType<BarButtonItem>().Single(i => (string)i.Tag == "Alrizo.GUI.Forms.WybSkladnik").PerformClick();
-                    var lista = Assert.IsType<Alrizo.GUI.Forms.WybSkladnik>(Assert.Single(okno.MdiChildren));
+                    ListaZlecen3.EkranZMenu.Otworz<Alrizo.GUI.Forms.WybSkladnik>(okno, "Alrizo.GUI.Forms.WybSkladnik", lista =>
+                    {
                     var towary = Enumerable.Range(0, lista.gridTowView.DataRowCount)
                         .Select(i => (string)lista.gridTowView.GetRowCellValue(i, "Kod") + " " + (string)lista.gridTowView.GetRowCellValue(i, "Nazwa")).ToList();
 
                     Assert.Equal(new[] { "BLACHA-2 Blacha 2 mm", "SRUBA-M8 Śruba M8", "SZAFKA Szafka metalowa" }, towary.OrderBy(t => t));
                     lista.Close();
+                    });
                     okno.Close();
                 }
             }

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Windows.Forms;
 using AppTools;
 using DevExpress.XtraBars;
 using Xunit;
@@ -15,7 +16,7 @@ namespace Alrizo.Tests.Desktop3
         }
 
         /// <summary>
-        /// The main menu's item opens the goods and structures card as a child window of the main window (the order list needs SQL Server for its own queries).
+        /// The main menu's item opens the goods and structures card as a dialog of the main window (the order list needs SQL Server for its own queries).
         /// </summary>
         [Theory]
         [InlineData("Alrizo.GUI.Forms.WybSkladnik", typeof(Alrizo.GUI.Forms.WybSkladnik))]
@@ -33,11 +34,8 @@ namespace Alrizo.Tests.Desktop3
                 var pozycja = okno.MenuGlowne.Manager.Items.OfType<BarButtonItem>().Single(i => (string)i.Tag == ekran);
                 Assert.True(pozycja.Enabled);
 
-                pozycja.PerformClick();
-                Assert.IsType(typOkna, Assert.Single(okno.MdiChildren));
-
-                foreach (var dziecko in okno.MdiChildren)
-                    dziecko.Close();
+                // the card opens as a dialog of the main window
+                ListaZlecen3.EkranZMenu.Otworz<Form>(okno, ekran, dialog => Assert.IsType(typOkna, dialog));
                 okno.Close();
             }
         }

@@ -76,7 +76,8 @@ namespace Alrizo.Tests.Raportowanie
                 using (var okno = new MainForm())
                 {
                     okno.Show();
-                    var raportowanie = NaFirmie.Otworz<AutoRaport>(okno, "Alrizo.AutoRaport");
+                    ListaZlecen3.EkranZMenu.Otworz<AutoRaport>(okno, "Alrizo.AutoRaport", raportowanie =>
+                    {
                     Form raport = null;
                     string blad = null;
                     NaFirmie.ZOdpowiedziami(dialog =>
@@ -134,6 +135,7 @@ namespace Alrizo.Tests.Raportowanie
                         "SELECT SUM(p.ob_Ilosc) FROM dok__Dokument d JOIN dok_Pozycja p ON p.ob_DokMagId = d.dok_Id JOIN tw__Towar t ON t.tw_Id = p.ob_TowId " +
                         "WHERE d.dok_NrPelny = @baza AND d.dok_MagId = 1 AND t.tw_Symbol = 'SZAFKA'", pw)));
                     raportowanie.Close();
+                    });
                     okno.Close();
                 }
                 }

@@ -195,7 +195,8 @@ namespace Alrizo.Tests.Struktura
                     using (var okno = new MainForm())
                     {
                         okno.Show();
-                        var lista = NaFirmie.Otworz<WybSkladnik>(okno, "Alrizo.GUI.Forms.WybSkladnik");
+                        ListaZlecen3.EkranZMenu.Otworz<WybSkladnik>(okno, "Alrizo.GUI.Forms.WybSkladnik", lista =>
+                        {
                         krokami(kroki, () =>
                         {
                             pokazWiersz(lista.gridTowView, "Kod", "SZAFKA");
@@ -205,6 +206,7 @@ namespace Alrizo.Tests.Struktura
                             pole<SimpleButton>(lista, "simpleButtonJestSkladowa").PerformClick();
                         });
                         lista.Close();
+                        });
                         okno.Close();
                     }
                 });
