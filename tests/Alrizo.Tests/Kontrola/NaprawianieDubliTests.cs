@@ -80,8 +80,8 @@ namespace Alrizo.Tests.Kontrola
                 using (var okno = new MainForm())
                 {
                     okno.Show();
-                    okno.MenuGlowne.Manager.Items.OfType<BarButtonItem>().Single(i => (string)i.Tag == typeof(NaprawianieDubliWidok).FullName).PerformClick();
-                    var widok = Application.OpenForms.OfType<NaprawianieDubliWidok>().Single();
+                    ListaZlecen3.EkranZMenu.Otworz<NaprawianieDubliWidok>(okno, typeof(NaprawianieDubliWidok).FullName, widok =>
+                    {
                     var duble = (System.Collections.Generic.List<DubleTowaru>)((DevExpress.XtraGrid.GridControl)widok.Controls.Find("gridControlDubleTowarow", true).Single()).DataSource;
                     var dubel = Assert.Single(duble);
                     Assert.Equal("SRUBA-8", dubel.Symbol);
@@ -91,6 +91,7 @@ namespace Alrizo.Tests.Kontrola
 
                     ((Button)widok.Controls.Find("simpleButtonRealizuj", true).Single()).PerformClick();
                     Assert.True(widok.IsDisposed || !widok.Visible);
+                    });
                     okno.Close();
                 }
 
