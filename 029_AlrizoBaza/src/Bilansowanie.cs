@@ -1270,6 +1270,8 @@ namespace Alrizo.Baza
                             }
                         }
                     }
+                    // the supply state once its reservations are written (balancing set it before them)
+                    zlecenie.SetStatZ(true);
                 }
                 logger.Trace("Wystawianie rezerwacji - koniec");
             }

@@ -437,14 +437,15 @@ namespace Alrizo.Baza.Tabele
 
         /// <summary>
         /// Ustala stan zaopatrzenia: po bilansowaniu (argPoBilansowaniu) sprawdza, czy każdy
-        /// materiał ma pełną rezerwację; bez bilansowania zlecenie jest niezbilansowane. Zapisuje
+        /// materiał ma pełną rezerwację (usługi, których bilansowanie nie rezerwuje, pomija);
+        /// bez bilansowania zlecenie jest niezbilansowane. Zapisuje
         /// wołający (jak bilansowanie i wystawienie dokumentów).
         /// </summary>
         public void SetStatZ(bool argPoBilansowaniu)
         {
             if (argPoBilansowaniu)
             {
-                var materialy = Skladniki.Where(s => !s.IsDeleted && s.Towar != null && s.Towar.TypSkladnika == "M").ToList();
+                var materialy = Skladniki.Where(s => !s.IsDeleted && s.Towar != null && s.Towar.TypSkladnika == "M" && s.Towar.Rodzaj != RodzajTowaru.Usluga).ToList();
                 StatZ = materialy.All(s => s.IlRezerw >= s.IlPotrzeb) ? StatusZaopatrzenia.WszystkoZarezerwowane : StatusZaopatrzenia.BrakZ;
             }
             else if (!StatB)

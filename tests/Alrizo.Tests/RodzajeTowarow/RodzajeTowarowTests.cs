@@ -107,6 +107,91 @@ namespace Alrizo.Tests.RodzajeTowarow
         }
 
         /// <summary>
+        /// Two orders for a product made of BLACHA-2 and the service MALOWANIE, balanced from the order list (the
+        /// sheet reserved, the service not, as balancing leaves services out of the reservation), both rows selected:
+        /// "Przydziel : wszystkie w zaznaczonych wierszach" with the worker Kowalski assigns both production orders
+        /// (refused before as "Brak rezerwacji dla tego zlecenia": the orders' supply state, set before their
+        /// reservations were written, counted the unreserved service).
+        /// </summary>
+        [Fact]
+        public void PrzydzielenieZaznaczonychZlecenZUsluga()
+        {
+            List<string> przydzielone = null;
+            ListaZlecenTests.NaNowejBazie((firma, baza) =>
+            {
+                Db.CheckTow();
+                using (var sesja = FabrykaSesjiXpo.PobierzNowaSesje())
+                {
+                    var wydzial = new XpoWydzialy(sesja, 1, "MON", "Montaż", WzorceWydruku.Działowy, TypyZakonczenia.Brak, 1);
+                    wydzial.Save();
+                    var produkt = sesja.FindObject<XpoTowView>(new BinaryOperator("Kod", "SZAFKA")).Towar;
+                    produkt.TypSkladnika = "P";
+                    produkt.Wydzial = wydzial;
+                    produkt.Save();
+                    foreach (var kod in new[] { "BLACHA-2", "MALOWANIE" })
+                    {
+                        var towar = sesja.FindObject<XpoTowView>(new BinaryOperator("Kod", kod)).Towar;
+                        towar.TypSkladnika = "M";
+                        towar.Save();
+                        produkt.DomyslnyWariant.AddSklad(towar, null, 2m, 2m, null, 0m);
+                    }
+                }
+                using (var okno = new MainForm())
+                {
+                    okno.Show();
+                    okno.MenuGlowne.Manager.Items.OfType<BarButtonItem>().Single(i => (string)i.Tag == "Alrizo.Zlecenia").PerformClick();
+                    var lista = Assert.IsType<Alrizo.Zlecenia>(Assert.Single(okno.MdiChildren));
+                    var widok = Pole<DevExpress.XtraGrid.Views.BandedGrid.AdvBandedGridView>(lista, "AdvBandedGridView1");
+                    var typ = lista.GetType();
+                    Pole<Button>(lista, "cmdAdd").PerformClick();
+                    Pole<Button>(lista, "cmdAdd").PerformClick();
+                    var sesjaListy = Pole<Session>(lista, "sesja");
+                    var zlecenia = new System.Collections.ArrayList();
+                    for (int i = 0; i < 2; i++)
+                    {
+                        var zlecenie = sesjaListy.GetObjectByKey<XpoZlecenia>(Convert.ToInt32(widok.GetRowCellValue(i, "OID")));
+                        typ.GetField("wybraneZlecenieGlowne", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(lista, zlecenie);
+                        typ.GetMethod("wykonajBilansowanieWlasciwe", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(lista, new object[] { null, EventArgs.Empty });
+                        zlecenie.Reload();
+                        zlecenia.Add(zlecenie);
+                    }
+                    // both rows selected: the menu keeps their orders for "Przydziel : wszystkie w zaznaczonych wierszach"
+                    typ.GetField("listaWybranychZlecenGlownych", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(lista, zlecenia);
+                    typ.GetMethod("cmdRealizacjaZaznaczonychPodZlecen", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(lista, new object[] { null, EventArgs.Empty });
+                    przydzielone = zlecenia.Cast<XpoZlecenia>().Select(z => Convert.ToString(SerwerSql.Wykonaj(baza, "SELECT p.Nazwisko"
+                        + " FROM xpoZlecProd z JOIN Pracownicy p ON p.OID = z.KodPracownika WHERE z.StanZlecenia = 'W' AND z.Zlecenie = " + z.Oid))).ToList();
+                    lista.Close();
+                    okno.Close();
+                }
+            }, okno =>
+            {
+                if (okno is EditZlecenie edycja)
+                {
+                    var produkty = Pole<DevExpress.XtraEditors.ComboBoxEdit>(edycja, "cmbProdukt");
+                    produkty.SelectedItem = produkty.Properties.Items.Cast<object>().Single(i => i.ToString().StartsWith("SZAFKA "));
+                    Pole<Button>(edycja, "cmdZapisz").PerformClick();
+                    return true;
+                }
+                if (okno is Alrizo.Baza.Forms.ListaBrakowView braki)
+                {
+                    Pole<Button>(braki, "cmdExit").PerformClick();
+                    return true;
+                }
+                if (okno is Alrizo.GUI.Forms.EditRealizacja realizacja && przydzielone == null)
+                {
+                    var pracownicy = Pole<DevExpress.XtraEditors.LookUpEdit>(realizacja, "lookUpEditKodPrac");
+                    pracownicy.EditValue = ((IEnumerable<Pracownik>)pracownicy.Properties.DataSource).Single(p => p.Nazwisko == "Kowalski");
+                    Pole<DevExpress.XtraEditors.CheckEdit>(realizacja, "checkEditBezDruku").Checked = true;
+                    realizacja.BeginInvoke(new System.Action(() => Pole<Button>(realizacja, "btnZapisz").PerformClick()));
+                    przydzielone = new List<string>();
+                    return true;
+                }
+                return false;
+            });
+            Assert.Equal(new[] { "Kowalski", "Kowalski" }, przydzielone);
+        }
+
+        /// <summary>
         /// On a nexo company (nexo WWW, its Rodzaj_Id 1 a service, 2 goods) with a service of its own: the program's
         /// refresh of the goods (Db.CheckTow) reads the goods as goods and the service as a service.
         /// </summary>
