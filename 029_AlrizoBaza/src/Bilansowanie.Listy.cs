@@ -10,9 +10,10 @@ namespace Alrizo.Baza
     {
         /// <summary>
         /// Dopisuje ilość towaru składnika do listy pozycji (ZawDok): pozycja tego samego towaru
-        /// i magazynu jest powiększana, inaczej dodawana jest nowa.
+        /// i magazynu jest powiększana, inaczej dodawana jest nowa. argRezerwacja: rezerwacja towaru przez zlecenie
+        /// (pozycja dokumentu rezerwacji, ta sama dla każdego składnika tego towaru), którą niesie pozycja.
         /// </summary>
-        private static void addToList(ref ArrayList argLista, XpoZleceniaSkladniki argSkladnik, decimal argIlosc)
+        private static void addToList(ref ArrayList argLista, XpoZleceniaSkladniki argSkladnik, decimal argIlosc, decimal argRezerwacja = 0)
         {
             XpoTowary towar = argSkladnik.Towar;
             int magId = ZleceniaSerwis.PobierzMagazynDlaTowaru(towar, argSkladnik.zlecenie);
@@ -22,6 +23,7 @@ namespace Alrizo.Baza
                 if (pozycja.TowId == towar.TowId && pozycja.IdMagazynu == magId)
                 {
                     pozycja.Ilosc += argIlosc;
+                    pozycja.Rezerwacja = argRezerwacja;
                     argLista[i] = pozycja;
                     return;
                 }
@@ -34,6 +36,7 @@ namespace Alrizo.Baza
             nowa.Rodzaj = towar.Rodzaj;
             nowa.Jm = argSkladnik.Jednostka;
             nowa.Ilosc = argIlosc;
+            nowa.Rezerwacja = argRezerwacja;
             nowa.IdMagazynu = magId;
             argLista.Add(nowa);
         }

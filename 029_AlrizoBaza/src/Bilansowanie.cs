@@ -1809,7 +1809,9 @@ namespace Alrizo.Baza
                 // A negative remainder becomes 0, and the rest is rounded up to the good's
                 // precision.
                 ilPotrzeb = Alrizo.Baza.Progs.ObliczeniaMatematyczne.ZaokraglWGore(ilPotrzeb > 0 ? ilPotrzeb : 0, skladnik.Towar.GetPrecyzja(null));
-                addToList(ref argLista, skladnik, ilPotrzeb);
+                // A need that still holds the order's own reservation (an issue's line) carries it, so that the
+                // stock check counts it as the order's and not as another order's.
+                addToList(ref argLista, skladnik, ilPotrzeb, argCzyRezerw ? 0 : skladnik.IlRezerw);
             }
         }
 

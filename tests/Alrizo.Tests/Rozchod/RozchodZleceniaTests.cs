@@ -64,5 +64,39 @@ namespace Alrizo.Tests.Rozchod
                 return false;
             });
         }
+
+        /// <summary>
+        /// An order takes what it has reserved: with the 6 kg of BLACHA-2 left in the warehouse all reserved by the
+        /// order's balancing, its issue to a worker (the list's menu "Wydanie") writes the RW of the 6 kg and leaves
+        /// neither stock nor reservation.
+        /// </summary>
+        [Fact]
+        public void WydanieZlecenia_BierzeJegoRezerwacje()
+        {
+            NaZleceniu((firma, lista, zlecenie, podzlecenie) =>
+            {
+                int mag = Convert.ToInt32(SerwerSql.Wykonaj(firma, "SELECT mag_Id FROM sl_Magazyn WHERE mag_Symbol = 'MAG'"));
+                int blacha = Convert.ToInt32(SerwerSql.Wykonaj(firma, "SELECT tw_Id FROM tw__Towar WHERE tw_Symbol = 'BLACHA-2'"));
+                var dane = Alrizo.Tests.Companies.FirmaSql.Dane(firma);
+                Assert.Equal(6m, dane.Rezerwacja(mag, blacha));
+                dane.UstawStan(mag, blacha, 6m);
+                Akcja(lista, "cmdPojedynczeZlecenieRealizacja");
+                Assert.Equal(6m, Convert.ToDecimal(SerwerSql.Wykonaj(firma,
+                    "SELECT SUM(ob_Ilosc) FROM dok_Pozycja JOIN dok__Dokument ON dok_Id = ob_DokMagId JOIN tw__Towar ON tw_Id = ob_TowId WHERE dok_Typ = 13 AND tw_Symbol = 'BLACHA-2' AND (dok_Uwagi IS NULL OR dok_Uwagi <> 'Zmiana stanu')")));
+                Assert.Equal(0m, dane.Stan(mag, blacha));
+                Assert.Equal(0m, dane.Rezerwacja(mag, blacha));
+            }, okno =>
+            {
+                if (okno is Alrizo.GUI.Forms.EditRealizacja realizacja)
+                {
+                    var pracownicy = Pole<DevExpress.XtraEditors.LookUpEdit>(realizacja, "lookUpEditKodPrac");
+                    pracownicy.EditValue = ((System.Collections.Generic.IEnumerable<Alrizo.Baza.Tabele.Pracownik>)pracownicy.Properties.DataSource).Single(p => p.Nazwisko == "Kowalski");
+                    Pole<DevExpress.XtraEditors.CheckEdit>(realizacja, "checkEditBezDruku").Checked = true;
+                    realizacja.BeginInvoke(new System.Action(() => Pole<System.Windows.Forms.Button>(realizacja, "btnZapisz").PerformClick()));
+                    return true;
+                }
+                return false;
+            });
+        }
     }
 }
