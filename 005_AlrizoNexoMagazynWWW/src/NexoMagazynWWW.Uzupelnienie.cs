@@ -67,7 +67,8 @@ namespace Alrizo.Nexo.MagazynWWW
 
         /// <summary>
         /// Zamówienia od klientów (ZK, Typ 10) i do dostawców (ZD, Typ 9) z bazy nexo, wg typu zamówienia, okresu
-        /// wprowadzenia i towarów pozycji; ZK kontrahenta KhRezerw to rezerwacje (typ argTypDokumentuRezerwacji),
+        /// wprowadzenia i towarów pozycji; ZK kontrahenta KhRezerw to rezerwacje (typ argTypDokumentuRezerwacji; bez niego
+        /// pominięte, jak w PobierzZamowienia),
         /// zrealizowane (z dopiskiem realizacji w programie) tylko na życzenie.
         /// </summary>
         public void FillZamowienia(string argTypZd, string argTypDokumentuRezerwacji, string argTypZk, TypZamowienia argTyp, StatusZamowienia argStatus, bool pobierzRealizowaneZamowienia, DateTime? dataOd, DateTime? dataDo, int[] listaIdTowarowPozycji, bool ladujCechyDokumnetow)
@@ -106,9 +107,9 @@ namespace Alrizo.Nexo.MagazynWWW
                         if (zam == null || zam.ID != id)
                         {
                             zrealizowane = dr.GetValue(5).ToString().Contains(RealizacjaWMozarcie);
-                            if (zrealizowane && !pobierzRealizowaneZamowienia)
-                                continue;
                             string kontrahent = dr.GetValue(7).ToString();
+                            if (zrealizowane && !pobierzRealizowaneZamowienia || kontrahent == KhRezerw && argTypDokumentuRezerwacji == null)
+                                continue;
                             zam = DsMagazyn.Zamowienia.NewZamowieniaRow();
                             zam.ID = id;
                             zam.Numer = dr.GetValue(2).ToString();
@@ -144,7 +145,7 @@ namespace Alrizo.Nexo.MagazynWWW
 
         public DatasetMagazyn PobierzZamowienia(string argTypZd, string argTypZk, TypZamowienia argTyp, StatusZamowienia argStatus, bool pobierzRealizowaneZamowienia, DateTime? dataOd, DateTime? dataDo, int[] listaIdTowarowPozycji, bool ladujCechyDokumnetow)
         {
-            FillZamowienia(argTypZd, dokRp, argTypZk, argTyp, argStatus, pobierzRealizowaneZamowienia, dataOd, dataDo, listaIdTowarowPozycji, ladujCechyDokumnetow);
+            FillZamowienia(argTypZd, null, argTypZk, argTyp, argStatus, pobierzRealizowaneZamowienia, dataOd, dataDo, listaIdTowarowPozycji, ladujCechyDokumnetow);
             return DsMagazyn;
         }
 

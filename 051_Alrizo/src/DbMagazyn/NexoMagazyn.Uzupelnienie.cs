@@ -134,6 +134,7 @@ namespace Alrizo.DbMagazyn
         /// <summary>
         /// Zamówienia od klientów (ZK) i do dostawców (ZD) z nexo, wg typu zamówienia, okresu wprowadzenia
         /// i towarów pozycji; zrealizowane (z dopiskiem realizacji w programie) tylko na życzenie.
+        /// Bez rezerwacji programu (ZK podmiotu KhRezerw, którego SetZam szuka po nazwie skróconej).
         /// </summary>
         private void fillZamowieniaBezRezerwacji(string argTypZd, string argTypZk, TypZamowienia argTyp, StatusZamowienia argStatus, bool pobierzRealizowaneZamowienia, DateTime? dataOd, DateTime? dataDo, int[] listaIdTowarowPozycji, bool ladujCechyDokumnetow, DatasetMagazyn ds)
         {
@@ -152,7 +153,7 @@ namespace Alrizo.DbMagazyn
                 if ((dataOd != null && dok.DataWprowadzenia < dataOd.Value) || (dataDo != null && dok.DataWprowadzenia > dataDo.Value))
                     continue;
                 bool zrealizowane = (dok.Uwagi ?? "").Contains(RealizacjaWValrono);
-                if (zrealizowane && !pobierzRealizowaneZamowienia)
+                if (zrealizowane && !pobierzRealizowaneZamowienia || dok.Podmiot?.NazwaSkrocona == KhRezerw)
                     continue;
                 var pozycje = dok.Pozycje
                     .Where(p => listaIdTowarowPozycji == null || listaIdTowarowPozycji.Length == 0 || listaIdTowarowPozycji.Contains(p.AsortymentAktualnyId ?? 0))

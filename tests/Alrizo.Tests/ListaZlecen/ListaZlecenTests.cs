@@ -242,6 +242,74 @@ namespace Alrizo.Tests.ListaZlecen
         }
 
         /// <summary>
+        /// Two orders of SZAFKA (100 kg of BLACHA-2 each; 200 kg in stock, no customer's order) balanced one after the
+        /// other: the second's shortage list has the first's reservation (a ZK of REZERWACJA) off the free stock and
+        /// not among the customers' orders (it read Zamówienia 100).
+        /// </summary>
+        [Fact]
+        public void BilansowanieDrugiegoZlecenia_RezerwacjaPierwszegoNieJestZamowieniem()
+        {
+            var wiersze = new List<(decimal Stan, decimal Zo)>();
+            NaNowejBazie((firma, baza) =>
+            {
+                Db.CheckTow();
+                using (var sesja = FabrykaSesjiXpo.PobierzNowaSesje())
+                {
+                    var wydzial = new XpoWydzialy(sesja, 1, "MON", "Montaż", WzorceWydruku.Działowy, TypyZakonczenia.Brak, 1);
+                    wydzial.Save();
+                    var produkt = sesja.FindObject<XpoTowView>(new DevExpress.Data.Filtering.BinaryOperator("Kod", "SZAFKA")).Towar;
+                    produkt.TypSkladnika = "P";
+                    produkt.Wydzial = wydzial;
+                    produkt.Save();
+                    var material = sesja.FindObject<XpoTowView>(new DevExpress.Data.Filtering.BinaryOperator("Kod", "BLACHA-2")).Towar;
+                    material.TypSkladnika = "M";
+                    material.Save();
+                    produkt.DomyslnyWariant.AddSklad(material, null, 180m, 180m, null, 0m);
+                }
+                using (var okno = new MainForm())
+                {
+                    var lista = OtworzListe(okno);
+                    var widok = Pole<DevExpress.XtraGrid.Views.BandedGrid.AdvBandedGridView>(lista, "AdvBandedGridView1");
+                    wEdycji = e =>
+                    {
+                        var produkty = Pole<DevExpress.XtraEditors.ComboBoxEdit>(e, "cmbProdukt");
+                        produkty.SelectedItem = produkty.Properties.Items.Cast<object>().Single(i => i.ToString().StartsWith("SZAFKA "));
+                    };
+                    for (int i = 0; i < 2; i++)
+                    {
+                        Klik(lista, "cmdAdd");
+                        int wiersz = Enumerable.Range(0, widok.DataRowCount).OrderBy(r => Convert.ToInt32(widok.GetRowCellValue(r, "OID"))).Last();
+                        int oid = Convert.ToInt32(widok.GetRowCellValue(wiersz, "OID"));
+                        widok.ClearSelection();
+                        widok.FocusedRowHandle = wiersz;
+                        widok.SelectRow(wiersz);
+                        var zlecenie = Pole<Session>(lista, "sesja").GetObjectByKey<XpoZlecenia>(oid);
+                        lista.GetType().GetField("wybraneZlecenieGlowne", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(lista, zlecenie);
+                        lista.GetType().GetMethod("wykonajBilansowanieWlasciwe", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(lista, new object[] { null, EventArgs.Empty });
+                    }
+                    wEdycji = null;
+                    lista.Close();
+                    okno.Close();
+                }
+            }, okno =>
+            {
+                if (okno is Alrizo.Baza.Forms.ListaBrakowView brakiOkno)
+                {
+                    Pole<DevExpress.XtraEditors.CheckEdit>(brakiOkno, "checkTylkoBraki").Checked = false;
+                    var widok = Pole<DevExpress.XtraGrid.Views.Grid.GridView>(brakiOkno, "gridView");
+                    int wiersz = Enumerable.Range(0, widok.DataRowCount).Single(i => widok.GetRowCellDisplayText(i, "Kod") == "BLACHA-2");
+                    wiersze.Add((Convert.ToDecimal(widok.GetRowCellValue(wiersz, "Stan")), Convert.ToDecimal(widok.GetRowCellValue(wiersz, "Zo"))));
+                    Klik(brakiOkno, "cmdExit");
+                    return true;
+                }
+                return Okna(okno);
+            });
+            Assert.Equal(2, wiersze.Count);
+            Assert.Equal(wiersze[0].Stan - 180m, wiersze[1].Stan);
+            Assert.Equal(0m, wiersze[1].Zo);
+        }
+
+        /// <summary>
         /// The issue of a balanced order (A6): the list's menu "Przydziel : tylko wskazane podzlecenie" on the order's
         /// production order opens the realisation window, whose workers are those of the company's warehouse system;
         /// a worker chosen there and saved is assigned to the production order.

@@ -748,7 +748,7 @@ namespace Alrizo.DbMagazyn
 
         /// <summary>
         /// Zamówienia od odbiorców (ZK) i do dostawców (ZD) z Navireo, wg typu zamówienia, okresu
-        /// wystawienia i towarów pozycji; zrealizowane tylko na życzenie.
+        /// wystawienia i towarów pozycji; zrealizowane tylko na życzenie. Bez rezerwacji programu (ZK kontrahenta KhRezerw).
         /// </summary>
         private void fillZamowienia(string argTypZd, string argTypZk, TypZamowienia argTyp, bool pobierzRealizowaneZamowienia, DateTime? dataOd, DateTime? dataDo, int[] listaIdTowarowPozycji, DatasetMagazyn ds)
         {
@@ -789,7 +789,11 @@ namespace Alrizo.DbMagazyn
                 zam.Opis = dok.Uwagi.ToString();
                 zam.MagazynId = Convert.ToInt32((object)dok.MagazynNadawczyId);
                 if (!(dok.KontrahentId is DBNull))
+                {
                     zam.Kontrahent = ((Kontrahent)nav.KontrahenciManager.Wczytaj(dok.KontrahentId)).Symbol.ToString();
+                    if (zam.Kontrahent == SubiektMagazyn.KhRezerw)
+                        continue;
+                }
                 ds.Zamowienia.AddZamowieniaRow(zam);
 
                 foreach (SuPozycja poz in pozycje)

@@ -31,6 +31,9 @@ namespace Alrizo.DbMagazyn
         /// <summary>Typ obiektu towaru w polach własnych Subiekta.</summary>
         private const int TypObiektuTowaru = -14;
 
+        /// <summary>Kontrahent zamówień (ZK), którymi program rezerwuje surowce zleceń.</summary>
+        public const string KhRezerw = "REZERWACJA";
+
         private string nazwaTabeliTowarow = "tw__Towar";
         private string sqlBaza = "";
         private DateTime? dataDokumentow;
@@ -456,7 +459,7 @@ UPDATE xpoTowView SET Usuniety = 1 WHERE TowId < 1000000 AND TowId NOT IN (SELEC
 
         /// <summary>
         /// Zamówienia od odbiorców (ZK) i do dostawców (ZD) z Subiekta, wg typu zamówienia, okresu
-        /// wystawienia i towarów pozycji; zrealizowane tylko na życzenie.
+        /// wystawienia i towarów pozycji; zrealizowane tylko na życzenie. Bez rezerwacji programu (ZK kontrahenta KhRezerw).
         /// </summary>
         private void fillZamowieniaBezRezerwacji(string argTypZd, string argTypZk, TypZamowienia argTyp, StatusZamowienia argStatus, bool pobierzRealizowaneZamowienia, DateTime? dataOd, DateTime? dataDo, int[] listaIdTowarowPozycji, bool ladujCechyDokumnetow, DatasetMagazyn ds)
         {
@@ -501,6 +504,8 @@ UPDATE xpoTowView SET Usuniety = 1 WHERE TowId < 1000000 AND TowId NOT IN (SELEC
                 {
                     var kh = (Kontrahent)sgt.Kontrahenci.Wczytaj(dok.KontrahentId);
                     zam.Kontrahent = kh.Symbol.ToString();
+                    if (zam.Kontrahent == KhRezerw)
+                        continue;
                 }
                 ds.Zamowienia.AddZamowieniaRow(zam);
 
