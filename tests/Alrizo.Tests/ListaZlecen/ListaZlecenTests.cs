@@ -242,9 +242,9 @@ namespace Alrizo.Tests.ListaZlecen
         }
 
         /// <summary>
-        /// Two orders of SZAFKA (100 kg of BLACHA-2 each; 200 kg in stock, no customer's order) balanced one after the
+        /// Two orders of SZAFKA (180 kg of BLACHA-2 each; 200 kg in stock, no customer's order) balanced one after the
         /// other: the second's shortage list has the first's reservation (a ZK of REZERWACJA) off the free stock and
-        /// not among the customers' orders (it read Zamówienia 100).
+        /// not among the customers' orders (it read Zamówienia 180).
         /// </summary>
         [Fact]
         public void BilansowanieDrugiegoZlecenia_RezerwacjaPierwszegoNieJestZamowieniem()
@@ -295,7 +295,6 @@ namespace Alrizo.Tests.ListaZlecen
             {
                 if (okno is Alrizo.Baza.Forms.ListaBrakowView brakiOkno)
                 {
-                    Pole<DevExpress.XtraEditors.CheckEdit>(brakiOkno, "checkTylkoBraki").Checked = false;
                     var widok = Pole<DevExpress.XtraGrid.Views.Grid.GridView>(brakiOkno, "gridView");
                     int wiersz = Enumerable.Range(0, widok.DataRowCount).Single(i => widok.GetRowCellDisplayText(i, "Kod") == "BLACHA-2");
                     wiersze.Add((Convert.ToDecimal(widok.GetRowCellValue(wiersz, "Stan")), Convert.ToDecimal(widok.GetRowCellValue(wiersz, "Zo"))));
