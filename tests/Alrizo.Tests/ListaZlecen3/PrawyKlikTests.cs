@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using DevExpress.Xpo;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.BandedGrid;
@@ -56,6 +57,57 @@ namespace Alrizo.Tests.ListaZlecen3
             var rok = (DateTime.Now.Year % 100).ToString("00");
             Assert.Contains("P/" + rok + "/0001", teksty);
             Assert.Contains("P/" + rok + "/0002", teksty);
+        }
+
+        /// <summary>
+        /// A second order clicked in the list and balanced from its menu after the first: both selected, a right-click
+        /// on the first's department cell, "Przydziel : wszystkie w zaznaczone wierszach" with the worker Kowalski
+        /// assigns both (the list handed over its own copy of the second order, read before its balancing, and the
+        /// window listed it as "Zlecenie nie było bilansowane").
+        /// </summary>
+        [Fact]
+        public void PrzydzialZaznaczonychPoBilansowaniuZListy()
+        {
+            var bledy = new List<string>();
+            List<string> przydzielone = null;
+            NaZleceniu((firma, lista, zlecenie, podzlecenie) =>
+            {
+                Klik(lista, "cmdAdd");
+                var widok = Pole<AdvBandedGridView>(lista, "AdvBandedGridView1");
+                var siatka = Pole<GridControl>(lista, "gridControl1").InnerGrid;
+                int pierwszy = Enumerable.Range(0, widok.DataRowCount).Single(i => Convert.ToInt32(widok.GetRowCellValue(i, "OID")) == zlecenie.Oid);
+                // the second order clicked, then balanced from the menu
+                Nacisnij(siatka, MouseButtons.Left, 1 - pierwszy, "Wydzial1");
+                Akcja(lista, "wykonajBilansowanieWlasciwe");
+                Nacisnij(siatka, MouseButtons.Left, pierwszy, "Wydzial1");
+                siatka.Rows[1 - pierwszy].Selected = true;
+                Nacisnij(siatka, MouseButtons.Right, pierwszy, "Wydzial1");
+                var menu = (ToolStrip)typeof(Application).GetProperty("KeyboardCapture", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+                menu.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == "Przydziel : wszystkie w zaznaczone wierszach").PerformClick();
+                using (var sesja = Alrizo.Baza.Core.FabrykaSesjiXpo.PobierzNowaSesje())
+                    przydzielone = sesja.Query<Alrizo.Baza.Tabele.XpoZleceniaProdukcyjne>().ToList()
+                        .Where(z => z.StanZlecenia == "W").Select(z => z.KodPracownika?.Nazwisko).ToList();
+            }, okno =>
+            {
+                if (okno is Alrizo.ZleceniaRealizacjaBledy okienkoBledow)
+                {
+                    var tabela = (System.Data.DataTable)okienkoBledow.gridControl1.DataSource;
+                    bledy.AddRange(tabela.Rows.Cast<System.Data.DataRow>().Select(r => r[0] + " " + r[1]));
+                    okienkoBledow.BeginInvoke(new Action(okienkoBledow.Close));
+                    return true;
+                }
+                if (okno is Alrizo.GUI.Forms.EditRealizacja realizacja)
+                {
+                    var pracownicy = Pole<DevExpress.XtraEditors.LookUpEdit>(realizacja, "lookUpEditKodPrac");
+                    pracownicy.EditValue = ((IEnumerable<Alrizo.Baza.Tabele.Pracownik>)pracownicy.Properties.DataSource).Single(p => p.Nazwisko == "Kowalski");
+                    Pole<DevExpress.XtraEditors.CheckEdit>(realizacja, "checkEditBezDruku").Checked = true;
+                    realizacja.BeginInvoke(new Action(() => Pole<Button>(realizacja, "btnZapisz").PerformClick()));
+                    return true;
+                }
+                return false;
+            });
+            Assert.Empty(bledy);
+            Assert.Equal(new[] { "Kowalski", "Kowalski" }, przydzielone);
         }
     }
 }

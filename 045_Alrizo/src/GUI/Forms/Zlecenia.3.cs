@@ -103,6 +103,8 @@ namespace Alrizo
                             foreach (int r in zaznaczoneWiersze)
                             {
                                 XpoZlecenia zlecenie = zwrocZlecenieZWierszaONumerze(r,sesja);
+                                // reloaded, as the right-clicked order is: balanced in another session, the list's copy is stale
+                                zlecenie.Reload();
                                 if (zlecenie.Poziom == 1)
                                 {
                                     zaznaczoneZlecenia.Add(zlecenie);
