@@ -67,8 +67,7 @@ namespace Alrizo.Nexo.MagazynWWW
 
         /// <summary>
         /// Zamówienia od klientów (ZK, Typ 10) i do dostawców (ZD, Typ 9) z bazy nexo, wg typu zamówienia, okresu
-        /// wprowadzenia i towarów pozycji; ZK kontrahenta KhRezerw to rezerwacje (typ argTypDokumentuRezerwacji; bez niego
-        /// pominięte, jak w PobierzZamowienia),
+        /// wprowadzenia i towarów pozycji, bez rezerwacji programu (ZK kontrahenta KhRezerw), jak w pozostałych magazynach,
         /// zrealizowane (z dopiskiem realizacji w programie) tylko na życzenie.
         /// </summary>
         public void FillZamowienia(string argTypZd, string argTypDokumentuRezerwacji, string argTypZk, TypZamowienia argTyp, StatusZamowienia argStatus, bool pobierzRealizowaneZamowienia, DateTime? dataOd, DateTime? dataDo, int[] listaIdTowarowPozycji, bool ladujCechyDokumnetow)
@@ -108,13 +107,13 @@ namespace Alrizo.Nexo.MagazynWWW
                         {
                             zrealizowane = dr.GetValue(5).ToString().Contains(RealizacjaWMozarcie);
                             string kontrahent = dr.GetValue(7).ToString();
-                            if (zrealizowane && !pobierzRealizowaneZamowienia || kontrahent == KhRezerw && argTypDokumentuRezerwacji == null)
+                            if (zrealizowane && !pobierzRealizowaneZamowienia || kontrahent == KhRezerw)
                                 continue;
                             zam = DsMagazyn.Zamowienia.NewZamowieniaRow();
                             zam.ID = id;
                             zam.Numer = dr.GetValue(2).ToString();
                             zam.NrOryg = "";
-                            zam.Typ = Convert.ToInt32(dr.GetValue(1)) == 9 ? argTypZd : kontrahent == KhRezerw ? argTypDokumentuRezerwacji : argTypZk;
+                            zam.Typ = Convert.ToInt32(dr.GetValue(1)) == 9 ? argTypZd : argTypZk;
                             zam.Kontrahent = kontrahent;
                             zam.DataWystawienia = data;
                             if (!dr.IsDBNull(4))

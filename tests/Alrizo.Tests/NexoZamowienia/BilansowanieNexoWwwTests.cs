@@ -56,21 +56,30 @@ namespace Alrizo.Tests.NexoZamowienia
         }
 
         /// <summary>
+        /// The example company and a new program database, the program set up on them as App.Start sets it up; the company's name.
+        /// </summary>
+        static string PrzygotujProgram()
+        {
+            string firma = SerwerSql.NowaBaza("FirmaNexoZam");
+            FirmaSql.Wykonaj(firma, "firma-nexo.sql");
+            string bazaProgramu = SerwerSql.NowaBaza("AlrizoNexoZam");
+            MyMsgBox.CzyWyswietlac = false;
+            UstawKonfiguracje(bazaProgramu, firma);
+            FabrykaObiektow.UstawKontener(new Kontener());
+            foreach (var nazwa in new[] { "parametrySystemu", "sesja" })
+                typeof(Param).GetField(nazwa, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+            return firma;
+        }
+
+        /// <summary>
         /// Balancing an order of SZAFKA (material BLACHA-2, 1000 kg) reads the company's orders and shows the shortage
         /// list, whose BLACHA-2 row counts the customer's order in Zo and the supplier's in Zd (it stopped with "odczyt zamówień nie jest dostępne").
         /// </summary>
         [Fact]
         public void BilansowanieLiczyZamowieniaFirmyNexoIPokazujeListeBrakow()
         {
-            string firma = SerwerSql.NowaBaza("FirmaNexoZam");
-            FirmaSql.Wykonaj(firma, "firma-nexo.sql");
-            string bazaProgramu = SerwerSql.NowaBaza("AlrizoNexoZam");
             var poprzedniaWarstwa = XpoDefault.DataLayer;
-            MyMsgBox.CzyWyswietlac = false;
-            UstawKonfiguracje(bazaProgramu, firma);
-            FabrykaObiektow.UstawKontener(new Kontener());
-            foreach (var nazwa in new[] { "parametrySystemu", "sesja" })
-                typeof(Param).GetField(nazwa, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+            PrzygotujProgram();
             (decimal, decimal)? zamowienia = null;
             var pytania = new Timer { Interval = 200 };
             pytania.Tick += (s, e) =>
@@ -134,6 +143,53 @@ namespace Alrizo.Tests.NexoZamowienia
                 XpoDefault.DataLayer = poprzedniaWarstwa;
             }
             Assert.Equal((50m, 100m), zamowienia);
+        }
+
+        /// <summary>
+        /// "Dodaj z zamówień" ("Wybór zamówień") lists the customers' orders of the period without the program's own
+        /// reservation (a ZK of REZERWACJA), as on the other connectors (it listed it as a customer's order).
+        /// </summary>
+        [Fact]
+        public void WyborZamowienBezRezerwacjiProgramu()
+        {
+            var poprzedniaWarstwa = XpoDefault.DataLayer;
+            string firma = PrzygotujProgram();
+            using (var polaczenie = new System.Data.SqlClient.SqlConnection(SerwerSql.Polaczenie(firma)))
+            using (var polecenie = new System.Data.SqlClient.SqlCommand(@"INSERT INTO [ModelDanychContainer].[Podmioty] (Sygnatura_PelnaSygnatura, NazwaSkrocona, NIP) VALUES ('REZERWACJA', 'Rezerwacje', '')
+                INSERT INTO [ModelDanychContainer].[Dokumenty] (Typ, NumerWewnetrzny_PelnaSygnatura, DataWprowadzenia, TerminRealizacji, MagazynId, Podmiot_Id)
+                SELECT 10, 'ZK 2/2026', @dzis, @dzis, d.MagazynId, p.Id FROM [ModelDanychContainer].[Dokumenty] d, [ModelDanychContainer].[Podmioty] p WHERE d.Typ = 10 AND p.Sygnatura_PelnaSygnatura = 'REZERWACJA'
+                INSERT INTO [ModelDanychContainer].[PozycjeDokumentu] (Dokument_Id, AsortymentAktualnyId, JednostkaMiaryAsId, Ilosc, Cena_NettoPoRabacie, Wartosc_NettoPoRabacie)
+                SELECT d.Id, poz.AsortymentAktualnyId, poz.JednostkaMiaryAsId, 7, 0, 0 FROM [ModelDanychContainer].[Dokumenty] d, [ModelDanychContainer].[PozycjeDokumentu] poz
+                WHERE d.NumerWewnetrzny_PelnaSygnatura = 'ZK 2/2026' AND poz.Ilosc = 50
+                UPDATE [ModelDanychContainer].[Dokumenty] SET DataWprowadzenia = @dzis, TerminRealizacji = @dzis WHERE Typ = 10", polaczenie))
+            {
+                polecenie.Parameters.AddWithValue("@dzis", DateTime.Now.Date);
+                polaczenie.Open();
+                polecenie.ExecuteNonQuery();
+            }
+            // the database update's questions answered as their default button answers them
+            var pytania = new Timer { Interval = 200 };
+            pytania.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList().ForEach(f => f.AcceptButton?.PerformClick());
+            pytania.Start();
+            try
+            {
+                Db.Init(1011139, false, false);
+                Assert.True(Db.Login(false, "Szef", ""));
+                Db.Open();
+                using (var sesja = FabrykaSesjiXpo.PobierzNowaSesje())
+                using (var okno = new Alrizo.GUI.Forms.Zamowienia.ZamowieniaView(sesja, true))
+                {
+                    okno.Show();
+                    var zamowienia = Pole<List<DatasetMagazyn.ZamowieniaRow>>(okno, "zamowienia");
+                    Assert.Equal(new[] { "ZK 1/2026 ODBIORCA" }, zamowienia.Select(z => z.Numer + " " + z.Kontrahent));
+                    okno.Close();
+                }
+            }
+            finally
+            {
+                pytania.Dispose();
+                XpoDefault.DataLayer = poprzedniaWarstwa;
+            }
         }
     }
 }
