@@ -262,7 +262,7 @@ namespace DevExpress.XtraGantt {
 				if (keyByNode.TryGetValue(item, out predecessor)) {
 					for (int i = 0; i < node.Predecessors.Count; i++) {
 						Scheduling.GanttControlDependency dependency = node.Predecessors[i];
-						if (dependency.Predecessor.Key == item)
+						if (object.Equals(dependency.Predecessor.Key, item))
 							predecessor = null;
 					}
 				}
@@ -463,15 +463,9 @@ namespace DevExpress.XtraGantt {
 						string strValue = (string)value;
 						char sep = TryToFindSeparator(strValue);
 						string val = predValue.ToString();
-						// The key is removed together with its trailing separator first, then with
-						// its leading separator, and last on its own. This way "1,2,3" minus 2
-						// leaves "1,3" with no doubled separator.
-						if (strValue.Contains(val + sep.ToString()))
-							strValue = strValue.Replace(val + sep.ToString(), string.Empty);
-						else if (strValue.Contains(sep.ToString() + val))
-							strValue = strValue.Replace(sep.ToString() + val, string.Empty);
-						else
-							strValue = strValue.Replace(val, string.Empty);
+						// The text is split at the separator and only entries equal to the key are
+						// dropped. This way "1,2,3" minus 2 leaves "1,3" with no doubled separator.
+						strValue = string.Join(sep.ToString(), strValue.Split(sep).Where(part => part.Trim() != val));
 						SetRowCellValue(node, ChartMappings.PredecessorsFieldName, strValue);
 						EndCurrentEdit();
 					}
