@@ -421,6 +421,8 @@ namespace DevExpress.XtraGantt {
 			};
 			node.GanttControl.NodesIterator.DoLocal(fetch, node.Nodes);
 			IEnumerable<KeyValuePair<int, GanttControlTask>> pointers = dict.OrderBy(pair => pair.Key > 0 ? pair.Value.ScheduledStartDate : pair.Value.ScheduledFinishDate);
+			foreach(var leaf in dict.Values.Distinct().ToList())
+				SetProgress(leaf, 0f);
 			var startedTasks = new List<GanttControlTask>();
 			long actualProgress, targetProgress = (long)(duration * Convert.ToDouble(val.ToString()));
 			DateTime current = DateTime.MinValue;
