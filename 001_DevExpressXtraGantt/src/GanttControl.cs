@@ -436,7 +436,7 @@ namespace DevExpress.XtraGantt {
 				}
 			}
 			else {
-				TimeSpan? delta = CalcDuration(finishDate, taskToFinish.ScheduledFinishDate.Value);
+				TimeSpan? delta = CalcDuration(taskToFinish.ScheduledFinishDate.Value, finishDate);
 				for (int i = 0; i < Tasks.Count; i++) {
 					GanttControlTask currentTask = Tasks[i];
 					currentTask.ScheduledFinishDate = CalcFinishDate(currentTask.ScheduledStartDate, currentTask.ScheduledDuration + delta);
@@ -488,12 +488,12 @@ namespace DevExpress.XtraGantt {
 		}
 
 		void TaskSummaryChanged(GanttControlNode node, GanttControlNode oldParent) {
-			for (int j = 0; j < node.Successors.Count; j++) {
+			for (int j = node.Successors.Count - 1; j >= 0; j--) {
 				GanttControlNode gcNode = node.Successors[j].Successor;
 				InteractiveRemovePredecessor(gcNode, node);
 			}
 
-			for (int j = 0; j < node.Predecessors.Count; j++) {
+			for (int j = node.Predecessors.Count - 1; j >= 0; j--) {
 				InteractiveRemovePredecessor(node, node.Predecessors[j].Predecessor);
 			}
 		}
@@ -627,9 +627,9 @@ namespace DevExpress.XtraGantt {
 								dependencies.RemoveAt(i);
 						}
 					}
-					// Tasks are removed only outside simple mode.
-					Tasks.RemoveAt(id);
 				}
+				// Tasks are removed in every mode.
+				Tasks.RemoveAt(id);
 			}
 		}
 
