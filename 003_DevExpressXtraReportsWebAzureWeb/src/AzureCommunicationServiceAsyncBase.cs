@@ -72,12 +72,12 @@ namespace DevExpress.XtraReports.Web.Azure.WebDocumentViewer.Native {
 									// actions could otherwise let it expire.
 									if (useAsync) await messageSession.RenewLockAsync().ConfigureAwait(false);
 									else messageSession.RenewLock();
-									// The message received just above is replaced before it is
-									// processed, so it is never handled.
+									// The message received just above is processed before the
+									// next one is received.
+									await ProcessRequestAsync(message, sessionActions).ConfigureAwait(false);
 									message = (useAsync ? await messageSession.ReceiveAsync(recieveTimeout).ConfigureAwait(false) : messageSession.Receive(recieveTimeout));
 									if (message == null)
 										break;
-									await ProcessRequestAsync(message, sessionActions).ConfigureAwait(false);
 								}
 								break;
 							}
@@ -132,6 +132,7 @@ namespace DevExpress.XtraReports.Web.Azure.WebDocumentViewer.Native {
 
 			var responseMessageSession = await (useAsync ? responseSessionQueueClient.AcceptMessageSessionAsync(replyToSessionId, TimeSpan.FromSeconds(10)) : Task.FromResult(responseSessionQueueClient.AcceptMessageSession(replyToSessionId, TimeSpan.FromSeconds(10))));
 		
+			try {
 			// A closed session at this point means no reply can be read, so the caller gets null.
 			if (responseMessageSession.IsClosed) {
 				return null;
@@ -152,6 +153,12 @@ namespace DevExpress.XtraReports.Web.Azure.WebDocumentViewer.Native {
 			}
 
 			return await ProcessResponseAsync<T>(messages);
+			}
+			finally {
+				if (useAsync) await responseMessageSession.CloseAsync().ConfigureAwait(false);
+				else
+					responseMessageSession.Close();
+			}
 		}
 		
 		async Task<IEnumerable<BrokeredMessage>> GetBatchMessagesAsync(MessageSession messageSession, int maxMessageCount, TimeSpan timeoutValue) {
@@ -441,13 +448,9 @@ namespace DevExpress.XtraReports.Web.Azure.WebDocumentViewer.Native {
 			}
 			finally {
 				// The reply is sent from finally so a failing action still answers, with an empty
-				// reply; a request with no reply session throws here, replacing any earlier
-				// exception.
+				// reply; a request with no reply session gets no reply.
 				if (!string.IsNullOrEmpty(replyToSessionId)) {
 					await RunTaskWithRetriesAsync(_useAsync => PushResponseAsync(fileResponse, responseJson, actionName, replyToSessionId), useAsync);
-				}
-				else {
-					throw new ArgumentNullException("replyToSessionId");
 				}
 			}
 		}
