@@ -502,7 +502,7 @@ FROM xpoTowView JOIN xpoTowViewMag m ON m.TowId = xpoTowView.TowId";
                 SqlCommand cmd = conn.CreateCommand();
                 cmd.CommandType = CommandType.Text;
                 cmd.CommandText = $@"
-                SELECT 	IsNull(u.[Osoba_Id],0) AS ID,
+                SELECT 	IsNull(u.[Osoba_Id],o.[Id]) AS ID,
                     IsNull(convert(varchar(36), u.[Id] ),'')  AS Guid,
 					IsNull(u.[Login],'') AS Kod,					
                     o.Imie AS Imie,
@@ -932,7 +932,7 @@ FROM xpoTowView JOIN xpoTowViewMag m ON m.TowId = xpoTowView.TowId";
 
 			";
                 cmd.Connection.Open();
-                nip = (string)cmd.ExecuteScalar();
+                nip = cmd.ExecuteScalar() as string;
                 // With no own-company row the NIP becomes an empty string.
                 if (nip == null)
                     nip = "";

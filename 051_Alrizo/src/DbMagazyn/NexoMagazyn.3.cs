@@ -710,9 +710,9 @@ namespace Alrizo.DbMagazyn
                 cmd.Connection.Open();
 
                 Object obj = cmd.ExecuteScalar();
-                // A NULL column comes back as DBNull, and this cast then throws. Only the no-row
-                // case reaches the null check below.
-                columnValueStr = (string)obj;                   //typ danych zwracany przez ExecuteScalar to Object zatem trzbea go rzutować na string
+                // A NULL column comes back as DBNull, which the as-cast turns into null, as the
+                // no-row case; the null check below gives both an empty string.
+                columnValueStr = obj as string;                   //typ danych zwracany przez ExecuteScalar to Object zatem trzbea go rzutować na string
                 if (columnValueStr == null) columnValueStr = ""; //gdyby dane nie istaniały to ustaw na domyślną wartość
                 cmd.Connection.Close();
                 cmd.Dispose();

@@ -677,7 +677,7 @@ FROM xpoTowView JOIN xpoTowViewMag m ON m.TowId = xpoTowView.TowId";
                 custCMD.CommandType = CommandType.Text;
                 custCMD.CommandText =
                     string.Format(@"
-                SELECT 	IsNull(u.[Osoba_Id],0) AS ID,
+                SELECT 	IsNull(u.[Osoba_Id],o.[Id]) AS ID,
                     IsNull(convert(varchar(36), u.[Id] ),'')  AS Guid,
 					IsNull(u.[Login],'') AS Kod,					
                     o.Imie AS Imie,
