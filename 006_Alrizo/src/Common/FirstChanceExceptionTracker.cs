@@ -128,6 +128,8 @@ namespace Alrizo.Common
             if (f == null)
                 throw new ArgumentNullException("f");
             var m = f.GetMethod();
+            if (m == null)
+                return $"? offset=0x{f.GetILOffset():X}";
 
             // Lists parameter names only, e.g. "Run(x,y) offset=0x1A" for a two-parameter method
             // at IL offset 26.
@@ -135,8 +137,8 @@ namespace Alrizo.Common
 
             var offset = f.GetILOffset();
 
-            // Throws if DeclaringType is null, as with global module methods.
-            var name = $"{m.DeclaringType.FullName}.{m.Name}({args}) offset=0x{offset:X}";
+            // A global module method has no DeclaringType; it is shown as "?".
+            var name = $"{m.DeclaringType?.FullName ?? "?"}.{m.Name}({args}) offset=0x{offset:X}";
 
             return name;
         }
@@ -180,6 +182,8 @@ namespace Alrizo.Common
 
         static void CurrentDomain_FirstChanceException(object sender, FirstChanceExceptionEventArgs e)
         {
+            if (Volatile.Read(ref _noFirstChanceTrackingCount) > 0)
+                return;
             if (e.Exception.Source == "ICSharpCode.NRefactory")
             {
                 //this is a decompiler exception that is eventually catched and handled to continue as intended
