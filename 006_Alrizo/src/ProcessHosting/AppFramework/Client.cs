@@ -63,6 +63,9 @@ namespace Alrizo.ProcessHosting.AppFramework
         /// </summary>
         private bool _progEndedUnexpectedly;
 
+        // true if the current session's process raised its exit event
+        private bool _processExited;
+
         /// <summary>
         /// Status message from server.
         /// </summary>
@@ -161,7 +164,7 @@ namespace Alrizo.ProcessHosting.AppFramework
                 // Asks the server to dispose itself and blocks on the result; any error, such as a
                 // dead child, counts as an unclean dispose.
                 _cleanlyDisposed =
-                    this.EvalAsync<bool>((Server s) => s.Dispose()).OnAnyError(false).ConfigureAwait(false)
+                    this.EvalAsync<bool>((Server s) => s.Dispose(), timeout: DefaultServerTimeout).OnAnyError(false).ConfigureAwait(false)
                         .GetAwaiter().GetResult();
             }
             
@@ -200,6 +203,7 @@ namespace Alrizo.ProcessHosting.AppFramework
                 // Does nothing if a session already exists, so it is safe to call again; a new
                 // process starts only after KillSession or an exit has cleared the field.
                 _processClient = ProcessClient.Start(Options, null, _perfLog);
+                _processExited = false;
                 _processClient.ProcessExited += ProcessClient_ProcessExited;
             }
         }
@@ -213,6 +217,7 @@ namespace Alrizo.ProcessHosting.AppFramework
             // a process that was already replaced cannot drop the new one.
             if (ReferenceEquals(processClient, _processClient))
             {
+                _processExited = true;
                 _processClient = null;
             }
         }
@@ -220,7 +225,7 @@ namespace Alrizo.ProcessHosting.AppFramework
         public virtual bool HasProcessEndedUnexpectedly()
         {
             var proc = _processClient?.Process;
-            return proc != null && Util.HasExitedSafe(proc);
+            return proc != null ? Util.HasExitedSafe(proc) : _processExited;
         }
 
         private void CheckForHungProcessAfterTimeout()
@@ -376,7 +381,7 @@ namespace Alrizo.ProcessHosting.AppFramework
                 // Once a cancel has been requested, or the server is not listening for
                 // cancellation, only a hard cancel is possible. ListeningToCancellation is a
                 // blocking remote call.
-                if (_cancelRequest || !IsSoftCancellable)
+                if (_cancelRequest || _server == null || !IsSoftCancellable)
                 {
                     killProcess = true;
                 }
