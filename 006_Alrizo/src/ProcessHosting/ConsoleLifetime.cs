@@ -7,7 +7,7 @@ namespace Alrizo.ProcessHosting
 {
     /// <summary>
     /// Turns process exit and Ctrl+C into shutdown signals for a console host. Ctrl+C releases the
-    /// shutdown block but does not itself call StopApplication.
+    /// shutdown block and calls StopApplication.
     /// </summary>
     internal class ConsoleLifetime : IDisposable
     {
@@ -43,6 +43,7 @@ namespace Alrizo.ProcessHosting
             // Setting Cancel keeps the runtime from ending the process on Ctrl+C.
             e.Cancel = true;
             _shutdownBlock.Set();
+            StopApplication();
         }
 
         private void OnApplicationStopping()
