@@ -93,6 +93,8 @@ namespace Alrizo.ProcessHosting
                     // error. It is reset after a successful start.
                     if (HasProcessExited)
                         ProcessLauncher.CaptureStandardError = true;
+                    Kill();
+                    StopPerformance();
                     throw new ProcessCreationException($"Server process did not start.{Environment.NewLine}{message}{Environment.NewLine}{_launcher?.ErrorText}");
                 }
             }
