@@ -64,7 +64,7 @@ namespace Alrizo.ProcessHosting
             _channel = new IpcChannel(ChannelSide.Client, new IpcOptions() { PipeName = _channelName });
             // Not awaited: the channel keeps running in the background while activation goes on
             // below.
-            _channel.ExecuteAsync(System.Threading.CancellationToken.None);
+            _channel.ExecuteAsync(cancelSource.Token);
 #pragma warning disable CS0618 // Type or member is obsolete
             // Blocks the constructor until the child's server answers.
             _processServer = _channel.Activate<ProcessServer>()
