@@ -63,7 +63,8 @@ namespace Alrizo.ProcessHosting
             // only with shell execute on Windows.
             if (!isWin && options.RequireAdministrativeElevation)
             {
-                targetExePath = "sudo " + targetExePath;
+                arguments = "\"" + targetExePath + "\" " + arguments;
+                targetExePath = "sudo";
             }
 
             // Shell execute is needed for runas, and with it output cannot be redirected, so error
@@ -73,10 +74,13 @@ namespace Alrizo.ProcessHosting
                 UseShellExecute = isWin && options.RequireAdministrativeElevation,
                 CreateNoWindow = true,
                 RedirectStandardError = CaptureStandardError && !options.RequireAdministrativeElevation,
-                RedirectStandardOutput = true,
+                RedirectStandardOutput = !(isWin && options.RequireAdministrativeElevation),
             };
             // Tells the child where this assembly lives so it can locate the parent's binaries.
-            startInfo.EnvironmentVariables["MPC_PATH"] = Path.GetDirectoryName(GetType().Assembly.Location);
+            if (!startInfo.UseShellExecute)
+            {
+                startInfo.EnvironmentVariables["MPC_PATH"] = Path.GetDirectoryName(GetType().Assembly.Location);
+            }
             if (isWin && options.RequireAdministrativeElevation)
             {
                 startInfo.Verb = "runas";
@@ -133,8 +137,11 @@ namespace Alrizo.ProcessHosting
                 Process.ErrorDataReceived += OnErrorDataReceived;
                 Process.BeginErrorReadLine();
             }
-            Process.OutputDataReceived += Process_OutputDataReceived;
-            Process.BeginOutputReadLine();
+            if (startInfo.RedirectStandardOutput)
+            {
+                Process.OutputDataReceived += Process_OutputDataReceived;
+                Process.BeginOutputReadLine();
+            }
 
             if (options.WindowActivator != null)
             {
