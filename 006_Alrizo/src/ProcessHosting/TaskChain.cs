@@ -18,18 +18,18 @@ namespace Alrizo.ProcessHosting
 			{
 				// ContinueWith runs whatever the previous item's outcome was, so one failure does
 				// not stop later items.
-				_tail = _tail.ContinueWith(ant => action());
+				return _tail = _tail.ContinueWith(ant => action());
 			}
-			return _tail;
 		}
 
 		public Task<TResult> ContinueWith<TResult>(Func<TResult> func)
 		{
 			lock (_locker)
 			{
-				_tail = _tail.ContinueWith(ant => func());
+				var next = _tail.ContinueWith(ant => func());
+				_tail = next;
+				return next;
 			}
-			return (Task<TResult>)_tail;
 		}
 
 		public Task ContinueWith(Func<Task> action)
@@ -44,9 +44,10 @@ namespace Alrizo.ProcessHosting
 		{
 			lock (_locker)
 			{
-				_tail = _tail.OnAnyError().Then(func);
+				var next = _tail.OnAnyError().Then(func);
+				_tail = next;
+				return next;
 			}
-			return (Task<TResult>)_tail;
 		}
 
 		/// <summary>
