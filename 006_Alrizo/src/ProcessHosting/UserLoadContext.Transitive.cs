@@ -45,7 +45,7 @@ public partial class UserLoadContext
 
     public Assembly LoadDriver(string path)
     {
-        return LoadFromNameAndPath(Path.GetFileNameWithoutExtension(path));
+        return LoadFromNameAndPath(Path.GetFileNameWithoutExtension(path), filePathIfKnown: path);
     }
 
     /// <summary>
