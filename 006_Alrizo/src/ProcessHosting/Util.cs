@@ -98,6 +98,7 @@ namespace Alrizo.ProcessHosting
 				try
 				{
 					action();
+					return;
 				}
 				catch (Exception ex) when (toCatch(ex))
 				{
