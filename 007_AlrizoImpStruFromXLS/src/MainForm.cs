@@ -123,7 +123,7 @@ public class MainForm : XtraForm
             // Kod opakowania
             range = (Range)wsStruktury.Cells[row, 6];
             wartTxt = range.Text.ToString();
-            if (!touchedKodTow.Contains(wartTxt))
+            if (wartTxt != "" && !touchedKodTow.Contains(wartTxt))
             {
                 touchedKodTow.Add(wartTxt, wartTxt);
                 if (!CzyIstniejeTowar(wartTxt))
@@ -394,7 +394,7 @@ public class MainForm : XtraForm
                 warWyrob.AddSklad(item.Skladnik, null, item.Ilosc, item.IloscNetto, item.Odpad, item.OdpadIlosc);
             }
             
-            for (int i = startSklad; i <= startSklad + iloscSkladnikow; i++)
+            for (int i = startSklad; i < startSklad + iloscSkladnikow; i++)
             {
                 range = (Range)wsStruktury.Cells[row, i];
                 wartTxt2 = range.Text.ToString();
@@ -479,8 +479,8 @@ public class MainForm : XtraForm
         }
 
         // Departments are matched by symbol, and a missing one is created with the first free number and saved.
-        XpoWydzialy wydzial = Session.DefaultSession.FindObject<XpoWydzialy>(new BinaryOperator("Symbol", argWydzial));
-        if (wydzial == null)
+        XpoWydzialy wydzial = argWydzial == "" ? null : Session.DefaultSession.FindObject<XpoWydzialy>(new BinaryOperator("Symbol", argWydzial));
+        if (wydzial == null && argWydzial != "")
         {
             int numer = 1;
             while (Session.DefaultSession.FindObject<XpoWydzialy>(new BinaryOperator("Numer", numer)) != null) numer++;
@@ -492,7 +492,10 @@ public class MainForm : XtraForm
         // Załaduj produkt
         var towProdukt = Session.DefaultSession.GetObjectByKey<XpoTowView>(id).Towar;
         towProdukt.TypSkladnika = argTyp;
-        towProdukt.Wydzial = wydzial;
+        if (wydzial != null)
+        {
+            towProdukt.Wydzial = wydzial;
+        }
         towProdukt.Save();
         return towProdukt;
     }

@@ -72,7 +72,7 @@ namespace Alrizo.Tests.Import2
             using (var sesja = new Session(XpoDefault.DataLayer))
             {
                 var numery = sesja.Query<XpoWydzialy>().ToList().Select(w => w.Numer).ToList();
-                Assert.Equal(3, numery.Count);
+                Assert.Equal(2, numery.Count);
                 Assert.Equal(numery.Count, numery.Distinct().Count());
             }
         }
