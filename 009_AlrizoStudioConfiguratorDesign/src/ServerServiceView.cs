@@ -57,10 +57,11 @@ namespace Alrizo.Studio.Configurator.Design
         /// </summary>
         private void InitializeUserComponent()
         {
-            // The port boxes and output-dir fields start disabled until their check box is ticked.
-            // The working directory fields are not disabled here, so they stay enabled until their
-            // check box changes.
+            // The port boxes, working directory and output-dir fields start disabled until their
+            // check box is ticked.
             servicePortNumericUpDown.Enabled = false;
+            workingDirectoryTextBox.Enabled = false;
+            browseWorkingDirectoryButton.Enabled = false;
             jobSchedulerPortNumericUpDown.Enabled = false;
             appOutputDirTextBox.Enabled = false;
             browseAppOutputDirButton.Enabled = false;
