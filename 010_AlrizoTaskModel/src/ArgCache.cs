@@ -53,6 +53,10 @@ namespace Alrizo.Task.Model
             }
             set
             {
+                if (keyMap == null)
+                {
+                    keyMap = new Dictionary<string, List<string>>();
+                }
                 keyMap.Clear();
                 if (value != null)
                 {
@@ -138,9 +142,8 @@ namespace Alrizo.Task.Model
         internal ArgCache(ArgCache c)
         {
             arguments = new Dictionary<string, object>(c.arguments);
-            // The key map dictionary is new but the lists inside are shared with the source, so
-            // list edits show in both.
-            keyMap = new Dictionary<string, List<string>>(c.keyMap);
+            // The key map dictionary and the lists inside are copied, so list edits stay local.
+            keyMap = c.keyMap.ToDictionary(kv => kv.Key, kv => new List<string>(kv.Value));
         }
 
         /// <summary>
