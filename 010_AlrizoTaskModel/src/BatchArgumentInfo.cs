@@ -106,9 +106,9 @@ namespace Alrizo.Task.Model
             this.Index = 0;
                         
             var result = this.Evaluate(experiment, this.Expression) as object;
-            // A string result is IEnumerable, so a plain literal like "ab" becomes its characters
-            // 'a','b'; an empty string gives no values.
-            if (result != null && result is IEnumerable)
+            // A string result is IEnumerable but is kept whole, so a plain literal like "ab" stays
+            // a single value "ab"; an empty string gives no values.
+            if (result != null && result is IEnumerable && !(result is string && ((string)result).Length != 0))
             {
                 if (result is List<object>)
                 {
