@@ -151,15 +151,19 @@ namespace Alrizo.Task.Model
                 {
                     // A fresh map per run, so the result name lists only this run's values.
                     Dictionary<string, object> currUpdateInfos = new Dictionary<string, object>();
+                    int stride = 1;
                     //更新当前试验参数
                     foreach (var batchArg in batchArgs)
                     {
                         if (batchArg.Arguments != null && batchArg.Arguments.Length != 0)
                         {
-                            // UpdateArgs is called once per run for each non-empty batch argument,
-                            // so the order in which it advances through its values decides which
-                            // combination each run gets.
-                            batchArg.UpdateArgs(exArgsCopy);
+                            // Each non-empty batch argument advances only when all earlier ones
+                            // have gone through their values, so every combination gets one run.
+                            if (i % stride == 0)
+                            {
+                                batchArg.UpdateArgs(exArgsCopy);
+                            }
+                            stride *= batchArg.Arguments.Length;
                             SetCurrUpdateInfo(currUpdateInfos, batchArg);
                         }
                     }
@@ -215,12 +219,17 @@ namespace Alrizo.Task.Model
                 if (!normalRun)
                 {
                     Dictionary<string, object> currUpdateInfos = new Dictionary<string, object>();
+                    int stride = 1;
                     //更新当前试验参数
                     foreach (var batchArg in batchArgs)
                     {
                         if (batchArg.Arguments != null && batchArg.Arguments.Length != 0)
                         {
-                            batchArg.UpdateArgs(expArgs);
+                            if (i % stride == 0)
+                            {
+                                batchArg.UpdateArgs(expArgs);
+                            }
+                            stride *= batchArg.Arguments.Length;
                             SetCurrUpdateInfo(currUpdateInfos, batchArg);
                         }
                     }
