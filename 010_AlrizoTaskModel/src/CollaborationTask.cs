@@ -714,8 +714,11 @@ namespace Alrizo.Task.Model
             }
             catch (Exception ex)
             {
-                _exception = ex;
-                _status = Framework.TaskStatus.Error;
+                lock (_sync)
+                {
+                    _exception = ex;
+                    _status = Framework.TaskStatus.Error;
+                }
             }
             finally
             {
@@ -737,16 +740,19 @@ namespace Alrizo.Task.Model
         {
             var task = tinfo.Task;
             task.Run();
-            if (task.Exception != null)
+            lock (_sync)
             {
-                _status = Framework.TaskStatus.Error;
-                _exception = task.Exception;
-            }
-            else
-            {
-                // Each successful thread writes Executed, so a later success can overwrite an
-                // Error status set by an earlier thread, while _exception stays set.
-                _status = Framework.TaskStatus.Executed;
+                if (task.Exception != null)
+                {
+                    _status = Framework.TaskStatus.Error;
+                    _exception = task.Exception;
+                }
+                else if (_status != Framework.TaskStatus.Error)
+                {
+                    // A successful thread writes Executed only when no earlier thread has set
+                    // an Error status.
+                    _status = Framework.TaskStatus.Executed;
+                }
             }
         }
 
