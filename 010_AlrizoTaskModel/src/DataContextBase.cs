@@ -124,9 +124,9 @@ namespace Alrizo.Task.Model
             // within the same minute go to the same file.
             var path = Path.Combine(GetDriverPath(), string.Format("error {0}.txt", DateTime.Now.ToString("yyyyMMdd HHmm")));
             var fi = new FileInfo(path);
-            // OpenOrCreate without truncation writes from position 0, so a second error in the
-            // same minute overwrites the start of the existing text rather than appending.
-            using (var fos = fi.Open(FileMode.OpenOrCreate, FileAccess.Write, FileShare.Read))
+            // Append mode writes after the existing text, so a second error in the same minute
+            // follows the earlier one.
+            using (var fos = fi.Open(FileMode.Append, FileAccess.Write, FileShare.Read))
             {
                 using (var sw = new StreamWriter(fos))
                 {
