@@ -119,9 +119,9 @@ namespace Alrizo.Task.Model.DataServices
 
                         if (service.IsAttachSaveError())
                         {
-                            // The retry callback drops dataSourceItem, so a retry always resolves
-                            // the default data source item.
-                            Func<int> callback = () => Save(condition, args);
+                            // The retry callback keeps dataSourceItem, so a retry resolves the
+                            // same data source item.
+                            Func<int> callback = () => Save(condition, args, dataSourceItem);
                             // The handler's return value becomes the save result, for example the
                             // count from invoking the callback, or 0 to give up.
                             result = service.RasiseSaveError(this, new OnSaveErrorEventArgs(key, condition, x, callback));
@@ -157,7 +157,7 @@ namespace Alrizo.Task.Model.DataServices
                         {
                             // Calling the callback runs Save again with a fresh accessor, so it
                             // can raise the handler a second time if it fails again.
-                            Func<int> callback = () => Save<T>(condition, source, args);
+                            Func<int> callback = () => Save<T>(condition, source, args, dataSourceItem);
                             result = service.RasiseSaveError(this, new OnSaveErrorEventArgs(key, condition, x, callback));
                         }
                     }
@@ -268,7 +268,7 @@ namespace Alrizo.Task.Model.DataServices
                         {
                             // The retry replays the same source; a reader that was partly consumed
                             // by the failed save may not yield those rows again.
-                            Func<int> callback = () => Save(condition, source, args);
+                            Func<int> callback = () => Save(condition, source, args, dataSourceItem);
                             result = service.RasiseSaveError(this, new OnSaveErrorEventArgs(key, condition, x, callback));
                         }
                     }
@@ -302,7 +302,7 @@ namespace Alrizo.Task.Model.DataServices
                         {
                             // An IDataReader is forward-only, so a retry sees only the rows the
                             // failed attempt left unread.
-                            Func<int> callback = () => Save(condition, source, args);
+                            Func<int> callback = () => Save(condition, source, args, dataSourceItem);
                             result = service.RasiseSaveError(this, new OnSaveErrorEventArgs(key, condition, x, callback));
                         }
                     }
