@@ -106,9 +106,9 @@ namespace Alrizo.Task.Model.DataServices
                         // input and output items.
                         if (service.ModelService.IsAttachSaveError())
                         {
-                            // The retry callback omits dataSourceItem, so the retry uses the
-                            // default data source item.
-                            Func<int> callback = () => Save(condition, args);
+                            // The retry callback passes dataSourceItem, so the retry uses the
+                            // same data source item.
+                            Func<int> callback = () => Save(condition, args, dataSourceItem);
                             result = service.ModelService.RasiseSaveError(this, new OnSaveErrorEventArgs(key, condition, x, callback));
                         }
                     }
@@ -140,7 +140,7 @@ namespace Alrizo.Task.Model.DataServices
 
                         if (service.ModelService.IsAttachSaveError())
                         {
-                            Func<int> callback = () => Save<T>(condition, source, args);
+                            Func<int> callback = () => Save<T>(condition, source, args, dataSourceItem);
                             result = service.ModelService.RasiseSaveError(this, new OnSaveErrorEventArgs(key, condition, x, callback));
                         }
                     }
@@ -244,7 +244,7 @@ namespace Alrizo.Task.Model.DataServices
 
                         if (service.ModelService.IsAttachSaveError())
                         {
-                            Func<int> callback = () => Save(condition, source, args);
+                            Func<int> callback = () => Save(condition, source, args, dataSourceItem);
                             result = service.ModelService.RasiseSaveError(this, new OnSaveErrorEventArgs(key, condition, x, callback));
                         }
                     }
@@ -278,7 +278,7 @@ namespace Alrizo.Task.Model.DataServices
                         {
                             // A forward-only reader may have no rows left to replay when this
                             // callback runs.
-                            Func<int> callback = () => Save(condition, source, args);
+                            Func<int> callback = () => Save(condition, source, args, dataSourceItem);
                             result = service.ModelService.RasiseSaveError(this, new OnSaveErrorEventArgs(key, condition, x, callback));
                         }
                     }
