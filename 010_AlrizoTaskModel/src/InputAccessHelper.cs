@@ -307,8 +307,9 @@ namespace Alrizo.Task.Model
                 }
                 catch (Exception ex)
                 {
-                    // Unlike the other Save overloads rc is not reset here, so without a handler a
-                    // failed save still returns 1.
+                    // As with the other Save overloads rc is reset here, so without a handler a
+                    // failed save returns 0.
+                    rc = 0;
                     if (OnSaveError != null)
                     {
                         Func<int> action = () =>
@@ -341,8 +342,9 @@ namespace Alrizo.Task.Model
                 }
                 catch (Exception ex)
                 {
-                    // As with the DataTable overload, rc stays 1 on failure when no handler is
+                    // As with the DataTable overload, rc is 0 on failure when no handler is
                     // attached.
+                    rc = 0;
                     if (OnSaveError != null)
                     {
                         Func<int> action = () =>
