@@ -174,12 +174,12 @@ namespace Alrizo.Task.Model.Internal
         {
             ParameterExpression target = Expression.Parameter(typeof(object), "target");
             ParameterExpression index = Expression.Parameter(typeof(int), "index");
-            // The value parameter has the element type while the delegate declares object, so
-            // building the lambda succeeds only when the element type is object.
-            ParameterExpression value = Expression.Parameter(type.GetElementType(), "value");
+            // The value parameter is declared as object, matching the delegate, and is converted
+            // to the element type when assigned.
+            ParameterExpression value = Expression.Parameter(typeof(object), "value");
 
             return Expression.Lambda<Action<object, int, object>>(
-                Expression.Assign(Expression.ArrayAccess(Expression.Convert(target, type), index), value),
+                Expression.Assign(Expression.ArrayAccess(Expression.Convert(target, type), index), Expression.Convert(value, type.GetElementType())),
                 target, index, value).Compile();
         }
 

@@ -139,11 +139,11 @@ namespace Alrizo.Task.Execution.Internal {
         public static Action<object, int, object> CreateArraySetter(Type type) {
             var target = Expression.Parameter(typeof(object), "target");
             var index = Expression.Parameter(typeof(int), "index");
-            var value = Expression.Parameter(type.GetElementType(), "value");
+            var value = Expression.Parameter(typeof(object), "value");
             return Expression.Lambda<Action<object, int, object>>(
                 Expression.Assign(
                     Expression.ArrayAccess(Expression.Convert(target, type), index),
-                    value),
+                    Expression.Convert(value, type.GetElementType())),
                 target, index, value)
                 .Compile();
         }

@@ -111,9 +111,9 @@ internal static class ExpressionDelegate
     {
         var target = Expression.Parameter(typeof(object), "target");
         var index = Expression.Parameter(typeof(int), "index");
-        var valueParam = Expression.Parameter(type.GetElementType(), "value");
+        var valueParam = Expression.Parameter(typeof(object), "value");
 
-        var assign = Expression.Assign(Expression.ArrayAccess(Expression.Convert(target, type), index), valueParam);
+        var assign = Expression.Assign(Expression.ArrayAccess(Expression.Convert(target, type), index), Expression.Convert(valueParam, type.GetElementType()));
         return Expression.Lambda<Action<object, int, object>>(assign, target, index, valueParam).Compile();
     }
 
