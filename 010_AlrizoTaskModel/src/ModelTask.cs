@@ -201,7 +201,6 @@ namespace Alrizo.Task.Model
             finally
             {
                 OnRunEnd();
-                ClearArgs();
             }
         }
 
