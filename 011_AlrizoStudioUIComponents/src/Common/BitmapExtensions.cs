@@ -55,6 +55,10 @@ namespace Alrizo.Studio.UIComponents.Common
                     {
                         newBitmap.SetPixel(x, y, newColor);
                     }
+                    else
+                    {
+                        newBitmap.SetPixel(x, y, bitmap.GetPixel(x, y));
+                    }
                 }
             }
             //生成した新規イメージを返却
