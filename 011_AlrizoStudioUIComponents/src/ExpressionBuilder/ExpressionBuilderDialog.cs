@@ -289,7 +289,14 @@ namespace Alrizo.Studio.UIComponents.ExpressionBuilder
             // The nodes are then marshalled back to the UI thread with the form's BeginInvoke.
             var asyncAction = (LoadCategoriesDelegate)((AsyncResult)result).AsyncDelegate;
             var nodes = asyncAction.EndInvoke(result);
-            BeginInvoke(new OnCategoriesLoadedUIDelegate(OnCategoriesLoadedUI), new[] { nodes });
+            try
+            {
+                BeginInvoke(new OnCategoriesLoadedUIDelegate(OnCategoriesLoadedUI), new[] { nodes });
+            }
+            catch (InvalidOperationException)
+            {
+                // The form was closed before loading finished, so there is nothing to update.
+            }
         }
 
         private void OnCategoriesLoadedUI(IEnumerable<ITreeNode> nodes)
