@@ -79,6 +79,15 @@ namespace Alrizo.Studio.UIComponents
             // mutex since all our UX interaction happens on the same, main thread.
             if (_imageList != null)
             {
+                Interop.BUTTON_IMAGELIST emptyImageList = new Interop.BUTTON_IMAGELIST();
+                emptyImageList.hImageList = IntPtr.Zero;
+                Interop.SendMessage
+                (
+                    new HandleRef(this, this.Handle),
+                    Interop.Messages.BCM_SETIMAGELIST,
+                    IntPtr.Zero,
+                    emptyImageList
+                );
                 DisposeImage();
             }
 
