@@ -191,10 +191,15 @@ namespace Alrizo.Studio.UIComponents.Markup
             }
 
             // Children are parsed with this element's styles in effect and, for a div, inside its
-            // new section.
-            foreach (XmlNode innerNode in elem.ChildNodes)
+            // new section. Links and labels already carry their inner text, so their children are
+            // skipped.
+            string elemName = elem.Name.ToLower();
+            if (elemName != "a" && elemName != "label")
             {
-                Parse(innerNode);
+                foreach (XmlNode innerNode in elem.ChildNodes)
+                {
+                    Parse(innerNode);
+                }
             }
 
             // Popping after the children restores the enclosing element's styles.
