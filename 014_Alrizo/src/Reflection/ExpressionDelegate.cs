@@ -20,9 +20,9 @@ namespace Alrizo.Reflection
     {
       System.Type type = typeof (T);
       // Finds the type by full name in its own assembly, case-sensitively. The binding flags are
-      // Instance and NonPublic without Public. The default binder picks the constructor from the
+      // Instance, Public and NonPublic. The default binder picks the constructor from the
       // runtime types of args.
-      return (T) type.Assembly.CreateInstance(type.FullName, false, BindingFlags.Instance | BindingFlags.NonPublic, (Binder) null, args, (CultureInfo) null, (object[]) null);
+      return (T) type.Assembly.CreateInstance(type.FullName, false, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, (Binder) null, args, (CultureInfo) null, (object[]) null);
     }
 
     /// <summary>
@@ -75,7 +75,7 @@ namespace Alrizo.Reflection
       else if (ExpressionDelegate.GetParameterlessConstructor(type) != (ConstructorInfo) null)
         body = (Expression) Expression.New(ExpressionDelegate.GetParameterlessConstructor(type));
       else if (ExpressionDelegate.GetDefaultedConstructor(type) != (ConstructorInfo) null)
-        body = (Expression) Expression.New(ExpressionDelegate.GetDefaultedConstructor(type), ExpressionDelegate.GetDefaultedConstructor(type).GetParameters().Select<ParameterInfo, ConstantExpression>((Func<ParameterInfo, ConstantExpression>) (param => Expression.Constant(param.DefaultValue))));
+        body = (Expression) Expression.New(ExpressionDelegate.GetDefaultedConstructor(type), ExpressionDelegate.GetDefaultedConstructor(type).GetParameters().Select<ParameterInfo, ConstantExpression>((Func<ParameterInfo, ConstantExpression>) (param => Expression.Constant(param.DefaultValue, param.ParameterType))));
       if (body != null)
       {
         body = Expression.Convert(body, typeof (object));

@@ -19,12 +19,12 @@ namespace Alrizo.Reflection
         public static T CreateInstance<T>(params object[] args)
         {
             var type = typeof(T);
-            // Only non-public instance constructors are searched, and the runtime types of args
+            // Public and non-public instance constructors are searched, and the runtime types of args
             // choose the overload.
             var instance = type.Assembly.CreateInstance(
                 type.FullName,
                     false,
-                    BindingFlags.Instance | BindingFlags.NonPublic,
+                    BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic,
                     null,
                     args,
                     null,
@@ -94,7 +94,7 @@ namespace Alrizo.Reflection
                     ctor = GetDefaultedConstructor(type);
                     if (ctor != null)
                     {
-                        exprCreate = Expression.New(ctor, ctor.GetParameters().Select(param => Expression.Constant(param.DefaultValue)));
+                        exprCreate = Expression.New(ctor, ctor.GetParameters().Select(param => Expression.Constant(param.DefaultValue, param.ParameterType)));
                     }
                 }
             }
@@ -186,12 +186,12 @@ namespace Alrizo.Reflection
         {
             var instance = Expression.Parameter(typeof(object), "target");
             var indexParameter = Expression.Parameter(typeof(int), "index");
-            var valueParameter = Expression.Parameter(type.GetElementType(), "value");
+            var valueParameter = Expression.Parameter(typeof(object), "value");
 
 
             var array = Expression.Convert(instance, type);
             var element = Expression.ArrayAccess(array, indexParameter);
-            var assign = Expression.Assign(element, valueParameter);
+            var assign = Expression.Assign(element, Expression.Convert(valueParameter, type.GetElementType()));
             var setter = Expression.Lambda<Action<object, int, object>>(assign, instance, indexParameter, valueParameter);
             return setter.Compile();
         }

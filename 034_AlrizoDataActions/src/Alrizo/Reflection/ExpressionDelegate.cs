@@ -15,12 +15,12 @@ using System.Runtime.Serialization;
 internal static class ExpressionDelegate {
 
     /// <summary>
-    /// Binding flags include NonPublic, so internal or private constructors can be used; args must
+    /// Binding flags include Public and NonPublic, so any instance constructor can be used; args must
     /// match one of them.
     /// </summary>
     public static T CreateInstance<T>(params object[] args) {
         Type t = typeof(T);
-        return (T) t.Assembly.CreateInstance(t.FullName, false, BindingFlags.Instance | BindingFlags.NonPublic, null, args, null, null);
+        return (T) t.Assembly.CreateInstance(t.FullName, false, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, args, null, null);
     }
 
     /// <summary>
@@ -87,7 +87,7 @@ internal static class ExpressionDelegate {
                 if (ci != null) {
                     e = Expression.New(ci,
                                     ci.GetParameters()
-                                    .Select(param => Expression.Constant(param.DefaultValue))
+                                    .Select(param => Expression.Constant(param.DefaultValue, param.ParameterType))
                                 );
                 }
             }

@@ -22,11 +22,11 @@ namespace Alrizo.Reflection
         public static T CreateInstance<T>(params object[] args)
         {
             Type type = typeof(T);
-            // Looks the type up by full name in its own assembly and binds only non-public
-            // instance constructors, so a type with only a public constructor is not found here.
+            // Looks the type up by full name in its own assembly and binds public and non-public
+            // instance constructors.
             return (T)type.Assembly.CreateInstance(
                 type.FullName, false,
-                BindingFlags.Instance | BindingFlags.NonPublic, null, args, null, null);
+                BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, args, null, null);
         }
 
         /// <summary>
@@ -116,7 +116,7 @@ namespace Alrizo.Reflection
                     {
                         // Each optional parameter is passed its declared default, so for example
                         // ctor(int a = 3) is called as new T(3).
-                        body = Expression.New(ci, ci.GetParameters().Select(param => Expression.Constant(param.DefaultValue)));
+                        body = Expression.New(ci, ci.GetParameters().Select(param => Expression.Constant(param.DefaultValue, param.ParameterType)));
                     }
 
                 }

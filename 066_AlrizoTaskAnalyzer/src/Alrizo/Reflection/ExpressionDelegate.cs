@@ -17,13 +17,13 @@ static class ExpressionDelegate
     public delegate void StructSetter<TStruct, TVal>(ref TStruct t, TVal value);
 
     /// <summary>
-    /// Finds instance constructors, including non-public ones, that match args.
+    /// Finds public and non-public instance constructors that match args.
     /// </summary>
     public static T CreateInstance<T>(params Object[] args)
     {
         Type type = typeof(T);
         return (T)type.Assembly.CreateInstance(type.FullName!, false,
-            BindingFlags.Instance | BindingFlags.NonPublic, null, args, null, null)!;
+            BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, args, null, null)!;
     }
 
     /// <summary>
@@ -81,7 +81,7 @@ static class ExpressionDelegate
                 if ((object?)constructorInfo != null)
                 {
                     body = Expression.New(constructorInfo, from param in constructorInfo.GetParameters()
-                                                            select Expression.Constant(param.DefaultValue));
+                                                            select Expression.Constant(param.DefaultValue, param.ParameterType));
                 }
             }
         }
