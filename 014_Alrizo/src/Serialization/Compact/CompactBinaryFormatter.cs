@@ -33,11 +33,12 @@ namespace Alrizo.Serialization.Compact {
 
         /// <summary>
         ///   Constructs a new instance of the CompactBinaryFormatter class with
-        ///   the specified StreamingContext and a default ISurrogateSelector.
+        ///   the specified StreamingContext and ISurrogateSelector.
         /// </summary>
         public CompactBinaryFormatter( ISurrogateSelector selector, StreamingContext context ) {
             _binaryFormatter = new BinaryFormatter( selector, context );
             _binaryFormatter.SurrogateSelector = _compactSurrogate;
+            _compactSurrogate.nextSelector = selector;
             _binaryFormatter.Binder = _compactBinder;
         }
 
