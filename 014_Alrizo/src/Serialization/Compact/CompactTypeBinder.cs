@@ -48,7 +48,7 @@ namespace Alrizo.Serialization.Compact {
                 var partialName = new AssemblyName( assemblyName );
                 Assembly asm = null;
 
-                if ( !String.IsNullOrEmpty( TypeBinder.TargetDir ) ) {
+                if ( !String.IsNullOrEmpty( TypeBinder.TargetDir ) && File.Exists( Path.Combine( TypeBinder.TargetDir, partialName.Name + ".dll" ) ) ) {
                     asm = Assembly.LoadFile( Path.Combine( TypeBinder.TargetDir, partialName.Name + ".dll" ) );
                     if ( asm != null ) {
                         return asm;
