@@ -42,7 +42,7 @@ namespace Alrizo.Text {
             }
             object result = null;
             Type targetType = typeof( T );
-            if ( value is IConvertible ) {
+            if ( typeof( IConvertible ).IsAssignableFrom( targetType ) && !targetType.IsEnum ) {
                 try {
                     result = Convert.ChangeType( value, targetType );
                 }
