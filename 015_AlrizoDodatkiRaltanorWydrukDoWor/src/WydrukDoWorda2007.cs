@@ -62,9 +62,9 @@ namespace Alrizo.Dodatki.Raltanor.WydrukDoWorda
         private void WstawDaneZlecenia(XpoZleceniaProdukcyjne zlecenie, MainDocumentPart mainPart)
         {
             // Fills every content control tagged IloscNaZleceniu, not just the first. A control
-            // with no tag makes the Tag lookup throw, here and in the other tag searches.
+            // with no tag is skipped, here and in the other tag searches.
             var kontrolki = from r in mainPart.Document.Body.Descendants<SdtElement>()
-                            where (String)r.SdtProperties.GetFirstChild<Tag>().Val == "IloscNaZleceniu"
+                            where PobierzTag(r) == "IloscNaZleceniu"
                             select r;
 
             foreach (SdtElement sdt in kontrolki)
@@ -107,7 +107,7 @@ namespace Alrizo.Dodatki.Raltanor.WydrukDoWorda
                 // The template is matched to operations by operation number used as a control tag;
                 // operations with no matching control are skipped silently.
                 IEnumerable<SdtElement> controls = from r in mainPart.Document.Body.Descendants<SdtElement>()
-                                                   where (String)r.SdtProperties.GetFirstChild<Tag>().Val == szukanyTagOperacji
+                                                   where PobierzTag(r) == szukanyTagOperacji
                                                    select r;
 
                 // The query runs anew on each Count or First call; more than one match aborts the
@@ -170,19 +170,19 @@ namespace Alrizo.Dodatki.Raltanor.WydrukDoWorda
                     Header header = headerPart.Header;
 
                     var kontrolki = from r in header.Descendants<SdtElement>()
-                                    where (String)r.SdtProperties.GetFirstChild<Tag>().Val == "nrzlecenia"
+                                    where PobierzTag(r) == "nrzlecenia"
                                     select r;
 
                     // Tags are tried in this order: nrzlecenia, Nrzlecenia, KodKreskowyZlecenia;
                     // the first tag with any match in a header wins.
                     if (kontrolki.Count() == 0)
                         kontrolki = from r in header.Descendants<SdtElement>()
-                                    where (String)r.SdtProperties.GetFirstChild<Tag>().Val == "Nrzlecenia"
+                                    where PobierzTag(r) == "Nrzlecenia"
                                     select r;
 
                     if (kontrolki.Count() == 0)
                         kontrolki = from r in header.Descendants<SdtElement>()
-                                    where (String)r.SdtProperties.GetFirstChild<Tag>().Val == "KodKreskowyZlecenia"
+                                    where PobierzTag(r) == "KodKreskowyZlecenia"
                                     select r;
 
                     if (kontrolki.Count() > 0)
@@ -227,7 +227,7 @@ namespace Alrizo.Dodatki.Raltanor.WydrukDoWorda
             else
             {
                 var kontrolki = from r in mainPart.Document.Body.Descendants<SdtElement>()
-                                where (String)r.SdtProperties.GetFirstChild<Tag>().Val == "KodKreskowyZlecenia"
+                                where PobierzTag(r) == "KodKreskowyZlecenia"
                                 select r;
                 if (kontrolki.Count() > 1)
                 {
@@ -269,7 +269,7 @@ namespace Alrizo.Dodatki.Raltanor.WydrukDoWorda
         private void WstawListeOperacji(IList<DaneOperacji> daneOperacji, MainDocumentPart mainPart)
         {
             IEnumerable<SdtBlock> kontrolkaSdt = from r in mainPart.Document.Body.Descendants<SdtBlock>()
-                                                 where (String)r.SdtProperties.GetFirstChild<Tag>().Val == "ListaOperacji"
+                                                 where PobierzTag(r) == "ListaOperacji"
                                                  select r;
             if (kontrolkaSdt.Count() == 1)
             {
@@ -298,6 +298,14 @@ namespace Alrizo.Dodatki.Raltanor.WydrukDoWorda
                     }
                 }
             }
+        }
+
+        private static string PobierzTag(SdtElement sdt)
+        {
+            if (sdt.SdtProperties == null)
+                return null;
+            Tag tag = sdt.SdtProperties.GetFirstChild<Tag>();
+            return tag == null ? null : (String)tag.Val;
         }
 
         private string WygenerujBarcode(string kodKreskowy)
