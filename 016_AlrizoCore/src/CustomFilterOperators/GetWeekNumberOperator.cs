@@ -52,11 +52,16 @@ namespace Alrizo.Core.CustomFilterOperators
             var date = DateTime.Parse(operands[0].ToString());
 
             int number;
-            // isowk counts from the first full Monday-started week. Otherwise week 1 is the one
-            // containing January 1.
+            // isowk follows the ISO 8601 week rule (Monday start, first four-day week). Otherwise
+            // week 1 is the one containing January 1.
             if (_selectedWeekCallendarType == WeekCallendarType.isowk)
             {
-                number = _calendar.GetWeekOfYear(date, CalendarWeekRule.FirstFullWeek, DayOfWeek.Monday);
+                DayOfWeek day = _calendar.GetDayOfWeek(date);
+                if (day >= DayOfWeek.Monday && day <= DayOfWeek.Wednesday)
+                {
+                    date = date.AddDays(3);
+                }
+                number = _calendar.GetWeekOfYear(date, CalendarWeekRule.FirstFourDayWeek, DayOfWeek.Monday);
             }
             else
             {
