@@ -166,9 +166,9 @@ namespace Alrizo.Dodatki.Harmonogramowanie.AdapteryMozarta.Logika.Alrizo
 
                     operacjeTemp.Remove(operacja);
 
-                    // The successor is queued only if it is not already waiting, so each successor
-                    // is queued at most once while it is pending.
-                    if (operacja.NastepnaOperacja != null && !operacjeTemp.Contains(operacja.NastepnaOperacja))
+                    // The successor is queued only if it is not already waiting or saved, so each
+                    // successor is serialized at most once.
+                    if (operacja.NastepnaOperacja != null && !operacjeTemp.Contains(operacja.NastepnaOperacja) && !pary.ContainsKey(operacja.NastepnaOperacja))
                         operacjeTemp.Add(operacja.NastepnaOperacja);
                 }
             }
