@@ -99,6 +99,7 @@ namespace Alrizo.Dodatki.Harmonogramowanie.AdapteryMozarta.Modele.Alrizo.Operacj
                 if (!maszynyXpo.ContainsKey(maszyna.Maszyna))
                 {
                     maszynyXpo.Add(maszyna.Maszyna, maszyna);
+                    DostepneMaszyn.Add(maszyna);
                 }
             }
 
