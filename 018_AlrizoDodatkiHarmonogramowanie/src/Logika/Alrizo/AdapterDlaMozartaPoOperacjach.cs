@@ -336,8 +336,8 @@ namespace Alrizo.Dodatki.Harmonogramowanie.Logika.Alrizo
                 view.MetodaDoWyswietlaniaInformacji += MetodaDoWyswietlaniaInformacji;
 
                 wyswietlacz.View = view;
-                wyswietlacz.DataMaksymalna = harmonogram.Start;
-                wyswietlacz.DataMinimalna = harmonogram.Koniec;
+                wyswietlacz.DataMaksymalna = harmonogram.Koniec;
+                wyswietlacz.DataMinimalna = harmonogram.Start;
                 wyswietlacz.ListaOperacji = listaOperacji;
                 wyswietlacz.ObiektHarmonogramu = harmonogram;
                 wyswietlacz.Zasoby = harmonogram.Zasoby.Where(z => z.WylaczonyZHarmonogramu == false).ToList();
@@ -425,8 +425,8 @@ namespace Alrizo.Dodatki.Harmonogramowanie.Logika.Alrizo
             view.MetodaDoWyswietlaniaInformacji += MetodaDoWyswietlaniaInformacji;
 
             wyswietlacz.View = view;
-            wyswietlacz.DataMaksymalna = harmonogram.Start;
-            wyswietlacz.DataMinimalna = harmonogram.Koniec;
+            wyswietlacz.DataMaksymalna = harmonogram.Koniec;
+            wyswietlacz.DataMinimalna = harmonogram.Start;
             wyswietlacz.ListaOperacji = this.listaOperacji;
             wyswietlacz.ObiektHarmonogramu = harmonogram;
             wyswietlacz.Zasoby = harmonogram.Zasoby;
