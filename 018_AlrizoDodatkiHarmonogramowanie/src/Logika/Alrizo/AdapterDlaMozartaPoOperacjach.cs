@@ -106,7 +106,7 @@ namespace Alrizo.Dodatki.Harmonogramowanie.Logika.Alrizo
             var appointment = new XPCollection<Zmiana>(sesja);
             foreach (var item in appointment) wszystkieAppoiny.Add(item);
             var pytanie = new ListaHarmonogramowView(sesja);
-            if (pytanie.ShowDialog() == DialogResult.OK)
+            if (pytanie.ShowDialog() == DialogResult.OK && pytanie.WybranyHarmonogram != null)
             {
                 var harmonogramToDeserialize = pytanie.WybranyHarmonogram;
                 var harmonogram = new Harmonogram();
@@ -164,7 +164,7 @@ namespace Alrizo.Dodatki.Harmonogramowanie.Logika.Alrizo
             DaneHarmonogramu daneHarmonogramu = null;
             var pytanie = new ListaHarmonogramowView(sesja);
 
-            if (pytanie.ShowDialog() == DialogResult.OK)
+            if (pytanie.ShowDialog() == DialogResult.OK && pytanie.WybranyHarmonogram != null)
             {
                 var harmonogramToDeserialize = pytanie.WybranyHarmonogram;
                 var harmonogram = new Harmonogram();

@@ -118,7 +118,7 @@ namespace Alrizo.Dodatki.Harmonogramowanie.Logika.Alrizo
             ListaHarmonogramowView okno = new ListaHarmonogramowView(sesja);
             // If the user cancels the schedule choice, the method returns null and nothing is
             // simulated.
-            if (okno.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            if (okno.ShowDialog() == System.Windows.Forms.DialogResult.OK && okno.WybranyHarmonogram != null)
             {
                 SerializacjaHarmonogramu serializacja = okno.WybranyHarmonogram;
                 var harmonogram = new Harmonogram();
@@ -201,9 +201,9 @@ namespace Alrizo.Dodatki.Harmonogramowanie.Logika.Alrizo
                     var noweZleceniaDoZaplanowania = zlecenia.Where(z => !stareZlecenia.Contains(z.Oid)).ToList();
                     var listaStarychOperacji = harmonogram.ListaOperacji;
 
-                    // This call is given all orders, not the filtered list, so an order already in
-                    // the loaded schedule gets operations again next to its deserialized ones.
-                    listaOperacji = HarmonogramPoZleceniachSerwis.UtworzListeOperacjiDlaZlecen(zlecenia, harmonogram.Zasoby, harmonogram);
+                    // This call is given only the filtered list, so an order already in the loaded
+                    // schedule keeps just its deserialized operations.
+                    listaOperacji = HarmonogramPoZleceniachSerwis.UtworzListeOperacjiDlaZlecen(noweZleceniaDoZaplanowania, harmonogram.Zasoby, harmonogram);
                     listaOperacji.AddRange(listaStarychOperacji.Values);
 
                     var controller = new HarmonogramController();
