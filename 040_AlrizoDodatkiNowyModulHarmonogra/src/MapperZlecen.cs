@@ -52,8 +52,9 @@ namespace Alrizo.Dodatki.NowyModulHarmonogramowaniaAdapter.Logika
 
         private void WczytajOperacjeSkladnika(ScheduleDTO schedule, XpoZleceniaSkladniki skladnik, OperationDTO nastepna, List<OperationDTO> lista, List<ResourceDTO> resources)
         {
-            lista.AddRange(UtworzListeOperacjiDlaZleceniaProdukcyjnego(schedule, skladnik.Zlecprod, resources, nastepna));
-            if (lista.Count > 0) nastepna = lista[lista.Count - 1];
+            var operacjeZlecenia = UtworzListeOperacjiDlaZleceniaProdukcyjnego(schedule, skladnik.Zlecprod, resources, nastepna);
+            lista.AddRange(operacjeZlecenia);
+            if (operacjeZlecenia.Count > 0) nastepna = operacjeZlecenia[operacjeZlecenia.Count - 1];
 
             foreach (XpoZleceniaSkladniki podskladnik in skladnik.Skladniki)
             {

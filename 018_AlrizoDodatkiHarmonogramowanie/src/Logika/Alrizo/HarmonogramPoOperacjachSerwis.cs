@@ -34,11 +34,12 @@ namespace Alrizo.Dodatki.Harmonogramowanie.Logika.Alrizo
             foreach (KeyValuePair<global::Alrizo.Baza.Tabele.XpoWarianty, decimal> wariant in warianty)
             {
                 IOperacja nastepnaOperacja = null;
-                listaOperacji.AddRange(UtworzListeOperacjiDlaWariantu(wariant.Key, maszyny, wariant.Value, nastepnaOperacja, harmonogram));
+                var operacjeWariantu = UtworzListeOperacjiDlaWariantu(wariant.Key, maszyny, wariant.Value, nastepnaOperacja, harmonogram);
+                listaOperacji.AddRange(operacjeWariantu);
                 // The last step added is the parent's lowest-numbered operation, because
                 // operations are built in descending order. It becomes the successor of the
                 // components' last steps, so components finish before the parent starts.
-                if(listaOperacji.Count >0) nastepnaOperacja = listaOperacji[listaOperacji.Count - 1];
+                if(operacjeWariantu.Count >0) nastepnaOperacja = operacjeWariantu[operacjeWariantu.Count - 1];
 
                 // Only components that have their own variant contribute steps; plain material
                 // components are skipped.
@@ -80,8 +81,9 @@ namespace Alrizo.Dodatki.Harmonogramowanie.Logika.Alrizo
                 // with a null successor.
                 if (zlec.ZlecenieGlowne != null)
                 {
-                    listaOperacji.AddRange(UtworzListeOperacjiDlaZleceniaProdukcyjnego(zlec.ZlecenieGlowne, maszyny, nastepnaOperacja, harmonogram));
-                    if (listaOperacji.Count > 0) nastepnaOperacja = listaOperacji[listaOperacji.Count - 1];
+                    var operacjeZlecenia = UtworzListeOperacjiDlaZleceniaProdukcyjnego(zlec.ZlecenieGlowne, maszyny, nastepnaOperacja, harmonogram);
+                    listaOperacji.AddRange(operacjeZlecenia);
+                    if (operacjeZlecenia.Count > 0) nastepnaOperacja = operacjeZlecenia[operacjeZlecenia.Count - 1];
                 }
 
                 foreach (XpoZleceniaSkladniki skladnik in zlec.Skladniki)
@@ -152,9 +154,10 @@ namespace Alrizo.Dodatki.Harmonogramowanie.Logika.Alrizo
         static void WczytajOperacjeSkladnika(XpoSkladniki skladnik, IOperacja nastepnaOperacja, List<IOperacja> listaOperacji, List<MaszynaZasob> maszyny, decimal iloscRodzica, Harmonogram harmonogram)
         {
            
-            listaOperacji.AddRange(UtworzListeOperacjiDlaWariantu(skladnik.WariantSkladnika, maszyny, iloscRodzica, nastepnaOperacja, harmonogram));
+            var operacjeSkladnika = UtworzListeOperacjiDlaWariantu(skladnik.WariantSkladnika, maszyny, iloscRodzica, nastepnaOperacja, harmonogram);
+            listaOperacji.AddRange(operacjeSkladnika);
             // Sub-components take this component's lowest-numbered step as their successor.
-            if (listaOperacji.Count > 0) nastepnaOperacja = listaOperacji[listaOperacji.Count - 1];
+            if (operacjeSkladnika.Count > 0) nastepnaOperacja = operacjeSkladnika[operacjeSkladnika.Count - 1];
 
             foreach (XpoSkladniki cCurrentSkladnik in skladnik.WariantSkladnika.Skladniki)
             {
@@ -172,8 +175,9 @@ namespace Alrizo.Dodatki.Harmonogramowanie.Logika.Alrizo
         static void WczytajOperacjeSkladnika(XpoZleceniaSkladniki skladnik, IOperacja nastepnaOperacja,  List<IOperacja> listaOperacji, List<MaszynaZasob> maszyny, Harmonogram harmonogram)
         {
 
-            listaOperacji.AddRange(UtworzListeOperacjiDlaZleceniaProdukcyjnego(skladnik.Zlecprod, maszyny,  nastepnaOperacja, harmonogram));
-            if (listaOperacji.Count > 0) nastepnaOperacja = listaOperacji[listaOperacji.Count - 1];
+            var operacjeZlecenia = UtworzListeOperacjiDlaZleceniaProdukcyjnego(skladnik.Zlecprod, maszyny,  nastepnaOperacja, harmonogram);
+            listaOperacji.AddRange(operacjeZlecenia);
+            if (operacjeZlecenia.Count > 0) nastepnaOperacja = operacjeZlecenia[operacjeZlecenia.Count - 1];
 
             foreach (XpoZleceniaSkladniki cCurrentSkladnik in skladnik.Skladniki)
             {
