@@ -50,7 +50,7 @@ namespace Alrizo.Dodatki.Harmonogramowanie.Logika.Alrizo
                     // sum.
                     if (zlecenie.DataWysylki != DateTime.MinValue)
                     {
-                        sredniaObslugaZlecenia += (zlecenie.DataWysylki - zlecenie.DataPrzyjecia);
+                        if (zlecenie.DataPrzyjecia != DateTime.MinValue) sredniaObslugaZlecenia += (zlecenie.DataWysylki - zlecenie.DataPrzyjecia);
                         if (zlecenie.DataWysylki > dataKoncowa) dataKoncowa = zlecenie.DataWysylki;
                     }
                     
