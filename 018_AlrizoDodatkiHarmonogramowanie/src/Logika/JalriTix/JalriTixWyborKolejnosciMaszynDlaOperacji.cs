@@ -17,7 +17,10 @@ namespace Alrizo.Dodatki.Harmonogramowanie.Logika.JalriTix
             IZasob zasobWykonujacyOperacje = null;
             string nazwaOperacji = WyliczNazweOperacji( wybranaOperacja );            
             // A cached null is kept too, so a name with no machine is never searched again.
-            if ( !zasobyDlaOperacji.ContainsKey( nazwaOperacji ) )
+            // An operation without a name is not cached and gets the default order.
+            if ( nazwaOperacji == null )
+                zasobWykonujacyOperacje = wyborKolejnosci.Wylicz( wybranaOperacja, serwis ).FirstOrDefault();
+            else if ( !zasobyDlaOperacji.ContainsKey( nazwaOperacji ) )
             {
                 // The first available machine that already holds an assignment with this name
                 // wins, in the order of DostepneMaszyn.
@@ -38,7 +41,8 @@ namespace Alrizo.Dodatki.Harmonogramowanie.Logika.JalriTix
                 // check.
                 zasobyDlaOperacji.Add( nazwaOperacji, zasobWykonujacyOperacje );
             }
-            zasobWykonujacyOperacje = zasobyDlaOperacji[ nazwaOperacji ];
+            if ( nazwaOperacji != null )
+                zasobWykonujacyOperacje = zasobyDlaOperacji[ nazwaOperacji ];
             List<IZasob> wynik = new List< IZasob >();
             // An empty list, never a list containing null, means no machine.
             if ( zasobWykonujacyOperacje != null )
