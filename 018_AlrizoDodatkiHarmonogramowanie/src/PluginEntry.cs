@@ -109,8 +109,8 @@ namespace Alrizo.Dodatki.Harmonogramowanie
                     HarmonogramController wykonaj = new HarmonogramController
                     {
                         View = widok,
-                        DataMaksymalna = h.Start,
-                        DataMinimalna = h.Koniec,
+                        DataMaksymalna = h.Koniec,
+                        DataMinimalna = h.Start,
                         ListaOperacji = operacjiDlaZlecen,
                         ObiektHarmonogramu = h,
                         Zasoby = h.Zasoby
