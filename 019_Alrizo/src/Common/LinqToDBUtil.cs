@@ -34,10 +34,10 @@ namespace Alrizo.Common
 
         private static (string Provider, string Connection) GetConnectionOptionsCore(string connectionOptions, string defaultProvider)
         {
-            // The form "Provider,conn" or "Provider:conn" splits at the first ',' or ':', so a
-            // value with a drive letter like "C:\\x.db" splits at the colon.
+            // The form "Provider,conn" or "Provider:conn" splits at the first ',' or ':', unless the
+            // text before it is a drive letter like "C:\\x.db" or contains '='.
             var pos = connectionOptions.IndexOfAny(new[] { ',', ':' });
-            if (pos >= 0)
+            if (pos > 1 && connectionOptions.IndexOf('=', 0, pos) < 0)
             {
                 return (connectionOptions.Substring(0, pos), connectionOptions.Substring(pos + 1).Trim());
             }
