@@ -122,8 +122,8 @@ namespace Alrizo.Task.Framework
                 p.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
                 p.StartInfo.CreateNoWindow = true;
                 p.StartInfo.UseShellExecute = false;
-                p.StartInfo.RedirectStandardError = true;
-                p.StartInfo.RedirectStandardOutput = true;
+                p.StartInfo.RedirectStandardError = consumeStreams;
+                p.StartInfo.RedirectStandardOutput = consumeStreams;
                 p.StartInfo.EnvironmentVariables["ProjectDirectory"] = workingDirectory;
                 if (!string.IsNullOrEmpty(workingDirectory))
                 {
