@@ -147,6 +147,8 @@ namespace Alrizo.Task.Framework
                     process.BeginOutputReadLine();
                     process.BeginErrorReadLine();
                     process.WaitForExit();
+                    if (process.ExitCode != 0)
+                        throw new InvalidOperationException("process exited with code: " + process.ExitCode);
                 }
             }
             catch (Exception)
