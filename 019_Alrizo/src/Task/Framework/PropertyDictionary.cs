@@ -69,15 +69,16 @@ namespace Alrizo.Task.Framework
                     try
                     {
                         // Convert.ChangeType throws for unsupported pairs, for example a
-                        // non-numeric string to int. The catch turns that into defaultValue.
+                        // non-numeric string to int. The catch leaves converted null so the
+                        // routes below are tried.
                         converted = Convert.ChangeType(value, targetType);
                     }
                     catch
                     {
-                        return defaultValue;
+                        converted = null;
                     }
                 }
-                else
+                if (converted == null)
                 {
                     // try use TypeConverter from type of value 
                     try
