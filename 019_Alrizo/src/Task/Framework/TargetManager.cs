@@ -311,9 +311,8 @@ namespace Alrizo.Task.Framework
                 if (!System.IO.Directory.Exists(path))
                     System.IO.Directory.CreateDirectory(path);
                 
-                // The constructor's filter takes one pattern, so the "|" list is passed as one
-                // pattern and may not match "*.vtarget" or "*.vinfo" files.
-                var newFsw = new FileSystemWatcher(path, filter);
+                // The constructor's filter takes one pattern, so a "|" list is watched as "*.*".
+                var newFsw = new FileSystemWatcher(path, filter != null && filter.IndexOf('|') >= 0 ? "*.*" : filter);
                 newFsw.NotifyFilter = NotifyFilters.FileName | NotifyFilters.Size | NotifyFilters.LastWrite;
                 newFsw.EnableRaisingEvents = true;
                 
@@ -382,7 +381,7 @@ namespace Alrizo.Task.Framework
         /// </summary>
         protected virtual bool SaveInternal(TargetDefinition td)
         {
-            string path = Path.ChangeExtension(Path.Combine(this.Directory, td.Title), "vtarget");
+            string path = Path.Combine(this.Directory, td.Title + ".vtarget");
 
             StopWatchDirectory(false);
 
