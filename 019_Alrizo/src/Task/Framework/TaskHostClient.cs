@@ -1,5 +1,6 @@
 using System;
 using System.Threading;
+using System.Runtime.ExceptionServices;
 using Alrizo.Common;
 using Alrizo.ProcessHosting.AppFramework;
 using Alrizo.Threading;
@@ -72,7 +73,7 @@ internal partial class TaskHostClient : Disposable, ITask
             {
                 Thread.Sleep(100);
                 if (execTask.IsFaulted)
-                    throw execTask.Exception;
+                    ExceptionDispatchInfo.Capture(execTask.Exception.InnerException ?? execTask.Exception).Throw();
             }
 
             // Get the result
