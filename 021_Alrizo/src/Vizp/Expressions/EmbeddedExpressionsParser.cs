@@ -294,7 +294,7 @@ namespace Alrizo.Vizp.Expressions
 			foreach (EmbeddedExpressionTerm item in entries)
 			{
 				if (item is ConstantTerm)
-					builder.Append(item.Value);
+					builder.Append(item.Value.Replace("{", "{{").Replace("}", "}}"));
 				else
 				{
 					// Each expression is replaced by its index placeholder, for example "Total:
@@ -310,7 +310,7 @@ namespace Alrizo.Vizp.Expressions
 			string format = builder.ToString();
 			// Text with no expressions becomes a constant string.
 			if (0 == index)
-				return new ConstNode(format);
+				return new ConstNode(string.Format(format));
 
 			return new EmbeddedExpressionsNode(format, exps);
 		}
