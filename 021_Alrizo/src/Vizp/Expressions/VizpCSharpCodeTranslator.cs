@@ -38,10 +38,17 @@ namespace Alrizo.Vizp.Expressions
 			{
 				if (node.Value is string)
 				{
-					// String constants are wrapped in double quotes but their content is written
-					// as is, so a quote or backslash inside the value reaches the C# text
-					// unchanged.
-					AppendFormat("{0}{1}{0}", '\"', node.Value);
+					// String constants are wrapped in double quotes and a quote or backslash
+					// inside the value is escaped before it reaches the C# text.
+					AppendFormat("{0}{1}{0}", '\"', ((string)node.Value).Replace("\\", "\\\\").Replace("\"", "\\\""));
+				}
+				else if (node.Value is bool)
+				{
+					Append((bool)node.Value ? "true" : "false");
+				}
+				else if (node.Value is IFormattable)
+				{
+					Append(((IFormattable)node.Value).ToString(null, CultureInfo.InvariantCulture));
 				}
 				else
 				{
@@ -60,7 +67,7 @@ namespace Alrizo.Vizp.Expressions
 		{
 			// Zero-operand nodes are written as their evaluated value, so no row or context is
 			// passed to Eval.
-			Append(node.Eval(null, null));
+			Append(node.Op == Operator.True ? "true" : node.Op == Operator.False ? "false" : node.Eval(null, null));
 			return node;
 		}
 
@@ -85,10 +92,10 @@ namespace Alrizo.Vizp.Expressions
 
 			string opValue = node.Op.Name;
 			
-			// In becomes a call on the left operand, for example "a In b" gives "(a.InFunc b))";
-			// the extra closing parenthesis is added after the right side.
+			// In becomes a call on the left operand, for example "a In b" gives "(a .InFunc( b))";
+			// the closing parenthesis of the call is added after the right side.
 			if (node.Op == Operator.In)
-				opValue = ".InFunc";
+				opValue = ".InFunc(";
 			else if (node.Op == Operator.Is)
 				opValue = "==";
 			else if (node.Op == Operator.IsNot)
