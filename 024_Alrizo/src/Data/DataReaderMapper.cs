@@ -220,9 +220,8 @@ namespace Alrizo.Data
             for (var i = 0; i < mi.Count; i++)
             {
                 var m = mi[i];
-                // Slot i in values receives the i-th matched reader column, in reader order, not
-                // at the table column's ordinal.
-                list.Add(Expression.Assign(Expression.ArrayAccess(valuesParam, Expression.Constant(i)), m.Expr));
+                // Each matched reader column is written to the slot at its table column's ordinal.
+                list.Add(Expression.Assign(Expression.ArrayAccess(valuesParam, Expression.Constant(m.member.Ordinal)), m.Expr));
             }
 
             Expression newTypeExpr = Expression.Block(list);
