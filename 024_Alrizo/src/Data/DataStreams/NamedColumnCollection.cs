@@ -106,10 +106,25 @@ public abstract class NamedColumnCollection<T> : ICollection<T>, ICollection
 	public bool IsReadOnly => false;
 
 	/// <summary>
-	/// Removing shifts later columns down but leaves the name map untouched, so names after the
-	/// removed item point one slot too far.
+	/// Removing shifts later columns down and the name map is shifted with them; names of the
+	/// removed item no longer resolve.
 	/// </summary>
-	public bool Remove(T item) => columns.Remove(item);
+	public bool Remove(T item)
+	{
+		var index = columns.IndexOf(item);
+		if(index < 0)
+			return false;
+		columns.RemoveAt(index);
+		foreach(var name in Names)
+		{
+			var i = indexByName[name];
+			if(i == index)
+				indexByName.Remove(name);
+			else if(i > index)
+				indexByName[name] = i - 1;
+		}
+		return true;
+	}
 
 	IEnumerator<T> IEnumerable<T>.GetEnumerator() => columns.GetEnumerator();
 }
