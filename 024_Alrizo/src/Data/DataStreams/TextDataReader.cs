@@ -636,11 +636,11 @@ public abstract class TextDataReader : DataStream, IDataReader
 
 		static DataReaderColumn()
 		{
-			// Lookups ignore case under the current culture, so "int" and "INT" name the same
-			// type.
-			dbTypeMappings = new Hashtable(StringComparer.CurrentCultureIgnoreCase);
-			nameMappings = new Hashtable(StringComparer.CurrentCultureIgnoreCase);
-			typeMappings = new Hashtable(StringComparer.CurrentCultureIgnoreCase);
+			// Lookups ignore case independent of the current culture, so "int" and "INT" name the
+			// same type.
+			dbTypeMappings = new Hashtable(StringComparer.OrdinalIgnoreCase);
+			nameMappings = new Hashtable(StringComparer.OrdinalIgnoreCase);
+			typeMappings = new Hashtable(StringComparer.OrdinalIgnoreCase);
 
 			LoadFieldTypeMappings();
 			LoadNameMappings();
