@@ -146,7 +146,7 @@ public partial class DataTableQuery : IDisposable
             }
         }
 
-        if (modifiedCount == 0 && deleteCount == 0 && addedCount > 0)
+        if (modifiedCount == 0 && deleteCount == 0 && addedCount > 0 && addedCount == table.Rows.Count)
         {
             return Insert(table);
         }
@@ -262,7 +262,8 @@ public partial class DataTableQuery : IDisposable
             query.Select.Field(f);
 
 
-        query.Where.Expr(new SqlExpression(filter!));
+        if (filter != null)
+            query.Where.Expr(new SqlExpression(filter));
 
         if (take > 0)
         {
