@@ -193,10 +193,9 @@ internal static class DataTableTypes
                 var setIL = setPropMthdBldr.GetILGenerator();
                 setIL.Emit(OpCodes.Ldarg_0);
                 setIL.Emit(OpCodes.Ldfld, fieldBuilder);
-                setIL.Emit(OpCodes.Callvirt, typeof(DataRow).GetMethod("get_ItemArray"));
                 EmitLdc(setIL, property.Index);
                 setIL.Emit(OpCodes.Ldarg_1);
-                setIL.Emit(OpCodes.Stelem_Ref);
+                setIL.Emit(OpCodes.Callvirt, typeof(DataRow).GetMethod("set_Item", [typeof(int), typeof(object)]));
                 setIL.Emit(OpCodes.Ret);
 
                 propertyBuilder.SetSetMethod(setPropMthdBldr);
@@ -303,12 +302,11 @@ internal static class DataTableTypes
                 var type = dynamicAssembly.GetType(typeName);
                 if (type is null)
                 {
-                    var index = 0;
                     // PrimaryKey is empty when the table has none, so IndexOf yields -1 and the
                     // column gets no key order.
                     var primaryKeys = dataTable.PrimaryKey;
                     // Columns with an Expression are computed by the table and get no property.
-                    // Index counts only the columns kept, in column order.
+                    // Index is the column's position in the row, computed columns included.
                     var properties = dataTable.Columns.OfType<DataColumn>().Where(c => string.IsNullOrEmpty(c.Expression)).Select(c => new Property
                     {
                         Name = c.ColumnName,
@@ -316,7 +314,7 @@ internal static class DataTableTypes
                         PrimaryKeyOrder = Array.IndexOf(primaryKeys, c) is int keyOrder and >= 0 ? keyOrder : null,
                         AutoIncrement = c.AutoIncrement,
                         CanBeNull = c.AllowDBNull,
-                        Index = index++,
+                        Index = c.Ordinal,
                     }).ToArray();
                     type = dynamicAssembly.CreateType(typeName, properties);
                 }
