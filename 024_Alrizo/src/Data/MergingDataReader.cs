@@ -35,8 +35,10 @@ public class MergingDataReader : IDataReader {
         if (current != null) {
             if (current.Read())
                 return true;
-            else
+            else {
+                current.Dispose();
                 current = null;
+            }
         }
         if (list == null)
             return false;
