@@ -170,7 +170,7 @@ namespace Alrizo.Data.Serialization
         }
 
         /// <summary>
-        /// Data goes into obj when it is a DataSet, otherwise into the DataSet rebuilt from
+        /// Data goes into obj when it is an initialized DataSet, otherwise into the DataSet rebuilt from
         /// "_schema".
         /// </summary>
         public object SetObjectData(object obj, SerializationInfo info, StreamingContext context, ISurrogateSelector selector)
@@ -180,7 +180,7 @@ namespace Alrizo.Data.Serialization
             DataSet schema = SerHelper.DeserializeDataSetSchema(schemaArray);
             DataSet ds = schema;
             DataSet o = obj as DataSet;
-            if (o != null)
+            if (o != null && o.Tables != null)
                 ds = o;
 
             ReadDataIntoDataSet(ds, _hdr, schema, tableCount, (int i) => { return (byte[])info.GetValue("_dt" + i.ToString(), typeof(byte[])); });
