@@ -67,10 +67,10 @@ namespace Alrizo.Data.Serialization
 				return;
 			}
 
-			// First access on page 0 has nothing held yet, so page 0 itself is read.
-			if (count == 0 && table == null)
+			// First access has nothing held yet, so page 0 itself is read as well.
+			if (table == null)
 			{
-				count = 1;
+				count += 1;
 			}
 			else
 			{
