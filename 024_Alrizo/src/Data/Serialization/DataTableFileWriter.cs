@@ -347,10 +347,11 @@ namespace Alrizo.Data.Serialization
             }
 
             // If nothing has been written yet, the slot is taken at the current position. The
-            // count then goes to where the next data would start.
+            // slot is reserved there, so later data starts after it.
             if (countMarker < 0)
             {
                 countMarker = writer.BaseStream.Position;
+                writer.Write(0);
             }
 
             var position = writer.BaseStream.Position;
