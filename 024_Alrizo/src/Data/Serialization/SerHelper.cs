@@ -230,8 +230,11 @@ namespace Alrizo.Data.Serialization
             var process = Process.Start(info);
             try
             {
-                // Output is read only after the process exits. The input file is deleted before
+                // Output is read while the process runs. The input file is deleted before
                 // any error is raised.
+                var errorTask = process.StandardError.ReadToEndAsync();
+                var output = process.StandardOutput.ReadToEnd();
+                var error = errorTask.Result;
                 process.WaitForExit();
 
                 try
@@ -242,9 +245,6 @@ namespace Alrizo.Data.Serialization
                     }
                 }
                 catch { }
-
-                var output = process.StandardOutput.ReadToEnd();
-                var error = process.StandardError.ReadToEnd();
 
                 // Any text on stdout or stderr counts as failure; a successful run must print
                 // nothing.
