@@ -92,7 +92,7 @@ internal class SqlServerDataProviderEx : DataProviderEx
 		if (!string.IsNullOrEmpty(options.Database))
 		{
 			// The database argument is added before any other arguments are set. The script branch
-			// below overwrites Arguments.
+			// below keeps it.
 			startInfo.Arguments += " -d " + QuoteArgument(options.Database);
 		}
 		startInfo.FileName = "bcp";
@@ -146,7 +146,7 @@ internal class SqlServerDataProviderEx : DataProviderEx
 		// Without a data file the script runs through sqlcmd from a temp input file; nocount
 		// suppresses row-count lines.
 		startInfo.FileName = "sqlcmd";
-		startInfo.Arguments = text;
+		startInfo.Arguments += text;
 		TempFile temporaryFile = TempFile.GetRandom("control", ".sql", null);
 		// Tells the caller to drop the line after the header in sqlcmd output.
 		options.SkipLineAfterHeaders = true;
