@@ -323,7 +323,7 @@ namespace Alrizo.Mapping
 
 			foreach (var column in descriptor.Columns)
 			{
-				var dataColumn = dataTable.Columns.Add(column.MemberName, column.MemberType);
+				var dataColumn = dataTable.Columns.Add(column.MemberName, Nullable.GetUnderlyingType(column.MemberType) ?? column.MemberType);
 
 				if (true == column.IsIdentity)
 					dataColumn.AutoIncrement = true;
@@ -528,7 +528,7 @@ namespace Alrizo.Mapping
 					var field = EntityDescriptor.Columns.First(f => f.MemberName == inheritanceMapping[0].DiscriminatorName);
 
 					newExpr = Expression.Convert(
-						Expression.Call(null, errorMethod, Expression.PropertyOrField(inParam, field.MemberName), Expression.Constant(outType)),
+						Expression.Call(null, errorMethod, Expression.Convert(Expression.PropertyOrField(inParam, field.MemberName), typeof(object)), Expression.Constant(outType)),
 						outType);
 				}
 
@@ -578,12 +578,14 @@ namespace Alrizo.Mapping
 
 				var names = EntityDescriptor.Columns.Select(c => c.MemberName).ToDictionary(c => c, c => c);
 
-				// Only destination columns whose name matches a source member name are mapped; a
+				// A destination column reads the source member that its column name names, as
+				// ObjectMappingConfigurator sets up, else the source member of the same name; a
 				// property without any setter, private ones included, is skipped unless a storage
 				// field is named.
+				Func<ColumnDescriptor, string> sourceName = cd => names.ContainsKey(cd.ColumnName) ? cd.ColumnName : cd.MemberName;
 				var members = outEntityDescriptor.Columns.Where(cd =>
 				{
-					if (names.ContainsKey(cd.ColumnName))
+					if (names.ContainsKey(sourceName(cd)))
 					{
 						if (null == cd.Storage && cd.MemberAccessor.MemberInfo is PropertyInfo propertyInfo)
 							return null != propertyInfo.GetSetMethod(true);
@@ -593,7 +595,7 @@ namespace Alrizo.Mapping
 
 					return false;
 				})
-				.Select(cd => new { Column = cd, Expr = PropertyExpression(inParam, cd.ColumnName, cd.MemberType, MapperInfo.GetUserConverter(cd)) })
+				.Select(cd => new { Column = cd, Expr = PropertyExpression(inParam, sourceName(cd), cd.MemberType, MapperInfo.GetUserConverter(cd)) })
 				.ToList();
 
 				var objVar = Expression.Variable(outType);
