@@ -35,7 +35,7 @@ namespace Alrizo.Mapping {
 			// makes this cast throw.
 			var list = (List<ColumnDescriptor>)mapper.Columns;
 			var columnIndex =
-				list.FindIndex(x => string.Equals(x.ColumnName, name));
+				list.FindIndex(x => string.Equals(x.MemberName, name));
 
 			// Only the first column with this name is removed, and a missing one is ignored, so
 			// mapping a member twice replaces the earlier entry.
