@@ -91,7 +91,7 @@ internal static class ExpressionDelegate
                 if (ctorWithDefaults != null)
                 {
                     var arguments = ctorWithDefaults.GetParameters()
-                        .Select(param => Expression.Constant(param.DefaultValue)).ToArray();
+                        .Select(param => Expression.Constant(param.DefaultValue, param.ParameterType)).ToArray();
 
                     newExpression = Expression.New(ctorWithDefaults, arguments);
                 }
