@@ -20,8 +20,8 @@ namespace Alrizo.Common
         private static readonly ConcurrentQueue<ExceptionInfo> _recentExceptions = new ConcurrentQueue<ExceptionInfo>();
 
         /// <summary>
-        /// Each call must be disposed to balance the counter. The counter is not checked when
-        /// recording.
+        /// Each call must be disposed to balance the counter. While it is above zero, nothing is
+        /// recorded.
         /// </summary>
         public static IDisposable NoFirstChanceTracking()
         {
@@ -78,7 +78,12 @@ namespace Alrizo.Common
             }
 
             var method = f.GetMethod();
-            return $"{method.DeclaringType.FullName}.{method.Name}({string.Join(",", method.GetParameters().Select(p => p.Name))}) offset=0x{f.GetILOffset():X}";
+            if (method == null)
+            {
+                return $"? offset=0x{f.GetILOffset():X}";
+            }
+
+            return $"{method.DeclaringType?.FullName ?? "?"}.{method.Name}({string.Join(",", method.GetParameters().Select(p => p.Name))}) offset=0x{f.GetILOffset():X}";
         }
 
         /// <summary>
@@ -103,6 +108,11 @@ namespace Alrizo.Common
 
         private static void CurrentDomain_FirstChanceException(object sender, FirstChanceExceptionEventArgs e)
         {
+            if (Volatile.Read(ref _noFirstChanceTrackingCount) > 0)
+            {
+                return;
+            }
+
             // Exceptions from this source, and types with an interface name containing
             // INonTrackedException, are not recorded.
             if (e.Exception.Source != "ICSharpCode.NRefactory")

@@ -109,9 +109,10 @@ namespace Alrizo.Common
         {
             if (f == null) throw new ArgumentNullException("f");
             var m = f.GetMethod();
+            if (m == null) return string.Format("? offset=0x{0:X}", f.GetILOffset());
             return string.Format(
                 "{0}.{1}({2}) offset=0x{3:X}",
-                m.DeclaringType.FullName,
+                m.DeclaringType != null ? m.DeclaringType.FullName : "?",
                 m.Name,
                 string.Join(",", m.GetParameters().Select(p => p.Name)),
                 f.GetILOffset());
@@ -138,6 +139,8 @@ namespace Alrizo.Common
 
         static void CurrentDomain_FirstChanceException(object sender, FirstChanceExceptionEventArgs e)
         {
+            if (Thread.VolatileRead(ref _noFirstChanceTrackingCount) > 0)
+                return;
             if (e.Exception.Source != "ICSharpCode.NRefactory") // this happens often, but is caught and perfectly normal
             {
                 // The interface is matched by name, not by type, so any type implementing an
