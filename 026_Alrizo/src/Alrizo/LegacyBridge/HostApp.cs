@@ -37,7 +37,9 @@ namespace Alrizo.LegacyBridge
         /// The continuation of the running job completes this. Execute awaits it to build the
         /// reply, and Interrupt waits on it.
         /// </summary>
-        private readonly TaskCompletionSource<object> _completion = new TaskCompletionSource<object>();
+        private TaskCompletionSource<object> _completion = new TaskCompletionSource<object>();
+
+        private readonly SemaphoreSlim _writeLock = new SemaphoreSlim(1, 1);
 
         /// <summary>
         /// This value is used both as the semaphore count and as an argument to the pipe creation.
@@ -75,19 +77,29 @@ namespace Alrizo.LegacyBridge
 
             // The job runs on the thread pool, so HandleMessage returns and the read loop keeps
             // receiving Interrupt and cancel frames while the job runs.
+            var completion = new TaskCompletionSource<object>();
+            _completion = completion;
             var job = Task.Run(() => appServer.Execute(context, pid));
             job.ContinueWith(
                 tt =>
                 {
                     if (tt.IsCanceled)
-                        _completion.SetCanceled();
+                        completion.SetCanceled();
                     else if (tt.IsFaulted)
-                        _completion.SetException(tt.Exception.InnerException);
+                        completion.SetException(tt.Exception.InnerException);
                     else
-                        _completion.SetResult(context.Result);
+                        completion.SetResult(context.Result);
                 });
 
-            var result = await _completion.Task.ConfigureAwait(false);
+            object result;
+            try
+            {
+                result = await completion.Task.ConfigureAwait(false);
+            }
+            catch (Exception jobEx)
+            {
+                result = jobEx;
+            }
 
             // Once the connection's token is cancelled, no reply is written for this request.
             if (cancellationToken.IsCancellationRequested)
@@ -253,8 +265,16 @@ namespace Alrizo.LegacyBridge
             msgHeader[1] = ((byte)(length >> 8));
             msgHeader[2] = ((byte)(length >> 16));
             msgHeader[3] = ((byte)(length >> 24));
-            await stream.WriteAsync(msgHeader, 0, 4, cancellationToken).ConfigureAwait(false);
-            await stream.WriteAsync(binary, 0, binary.Length, cancellationToken).ConfigureAwait(false);
+            await _writeLock.WaitAsync(cancellationToken).ConfigureAwait(false);
+            try
+            {
+                await stream.WriteAsync(msgHeader, 0, 4, cancellationToken).ConfigureAwait(false);
+                await stream.WriteAsync(binary, 0, binary.Length, cancellationToken).ConfigureAwait(false);
+            }
+            finally
+            {
+                _writeLock.Release();
+            }
         }
 
         private async Task<byte[]> ReadMessageAsync(Stream stream, CancellationToken cancellationToken)
