@@ -202,7 +202,16 @@ namespace Alrizo.Serialization.Binary.Internal
                     var readElementLength = Math.Min(BufferSize / typeLength, array.Length - i);
                     var readDataLength = readElementLength * typeLength;
 
-                    reader.Read(buffer, 0, readDataLength);
+                    var totalRead = 0;
+                    while (totalRead < readDataLength)
+                    {
+                        var bytesRead = reader.Read(buffer, totalRead, readDataLength - totalRead);
+                        if (bytesRead == 0)
+                        {
+                            throw new EndOfStreamException();
+                        }
+                        totalRead += bytesRead;
+                    }
                     Buffer.BlockCopy(buffer, 0, array, i * typeLength, readDataLength);
                     i += readElementLength;
                 }
