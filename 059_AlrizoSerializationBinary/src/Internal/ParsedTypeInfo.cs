@@ -54,7 +54,7 @@ namespace Alrizo.Serialization.Binary.Internal
                 // Array block
                 if (c == '[')
                 {
-                    if (level == 0)
+                    if (level == 0 && atArrays == 0)
                     {
                         atArrays = x;
                     }
@@ -62,7 +62,8 @@ namespace Alrizo.Serialization.Binary.Internal
                     if (name[x + 1] == ']')
                     {
                         x++;
-                        arrayRank = 1;
+                        if (level == 0)
+                            arrayRank = 1;
                     }
                     else
                     {
