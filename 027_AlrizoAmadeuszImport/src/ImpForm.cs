@@ -1078,6 +1078,13 @@ namespace Alrizo.Amadeusz.Import
           if(odpaSymb != "")
           {
             idOdp = Db.Mag.GetTowByKod(odpaSymb);
+            if(idOdp == 0)
+            {
+              logErr.WriteLine("Produkt - (" + dr.GetValue(0).ToString() + ") " + dr.GetString(1));
+              logErr.WriteLine(" - brak takiego odpadu w systemie magazynowym");
+              log.WriteLine(" - brak takiego odpadu w systemie magazynowym");
+              continue;
+            }
             odpXpo = (XpoTowary)Session.DefaultSession.FindObject(typeof(XpoTowary), new BinaryOperator("TowId", idOdp));
             if(odpXpo == null)
             {
@@ -1264,8 +1271,8 @@ namespace Alrizo.Amadeusz.Import
       ilEl = ilMod = ilZap = 0;
       String prodSymb = "";
       Int32 idPrXpo = 0;
-      // One UnitOfWork for the whole loop, committed only after it. An exception before
-      // CommitChanges saves none of this run's operations or links.
+      // One UnitOfWork for the whole loop, committed after it and before machines are imported
+      // for a linked operation. An exception discards the changes made since the last commit.
       using(UnitOfWork unitOfWork = new UnitOfWork())
       {
         while(dr.Read())
@@ -1282,7 +1289,7 @@ namespace Alrizo.Amadeusz.Import
             Int32 nop = Convert.ToInt32(dr.GetValue(2).ToString());
             String s = dr.GetValue(3).ToString().Trim();
             String n = dr.GetValue(4).ToString().Trim();
-            Int32 w = Convert.ToInt32(dr.GetValue(5).ToString());
+            Decimal w = Convert.ToDecimal(dr.GetValue(5).ToString());
             Decimal tpz = Convert.ToDecimal(dr.GetValue(6).ToString());
             Decimal tj = Convert.ToDecimal(dr.GetValue(7).ToString());
             Decimal sg = Convert.ToDecimal(dr.GetValue(8).ToString());
@@ -1374,7 +1381,10 @@ namespace Alrizo.Amadeusz.Import
 						// Machines with the same OperId in maszImp are imported for this operation
 						// link and tied to it.
 						if(operId > 0 && xPRI != null) 
+						{
+							unitOfWork.CommitChanges();
 							impMaszyn(operId, xPRI.Oid);
+						}
 
             #endregion
 
@@ -1441,15 +1451,15 @@ namespace Alrizo.Amadeusz.Import
 			{
 				log.WriteLine("Brak pliku maszImp");
 				logErr.WriteLine("Brak pliku maszImp");
-				log.Dispose();
+				if(argSrcOperId == 0) log.Dispose();
 				return;
 			}
 			#endregion
 
-			// openConn closes an existing connection first, so it runs only when there is none.
+			// openConn closes an existing connection first, so it runs only when none is open.
 			// Called from impOper, the connection is reused while impOper's reader is still open
 			// on it.
-			if(connection == null)
+			if(connection == null || connection.State != ConnectionState.Open)
 				openConn();
 			MyMsgBox.Wait("Proszę czekać... odczytuje maszyny");
 
@@ -1563,9 +1573,9 @@ namespace Alrizo.Amadeusz.Import
 							else
 							{
 								if(prW.LocalId != 0)
-									towId = prW.Towar.Oid;
-								else
 									towId = prW.LocalId;
+								else
+									towId = prW.Towar.Oid;
 							}
 
 							prodSymb = prodSymbN;
@@ -1842,7 +1852,17 @@ namespace Alrizo.Amadeusz.Import
                 WHERE Trim(Typ) IN ('','M','P','O','U')
                 ";
 
-      OleDbDataReader rd = cmd.ExecuteReader(CommandBehavior.CloseConnection);
+      OleDbDataReader rd;
+      try
+      {
+        rd = cmd.ExecuteReader(CommandBehavior.CloseConnection);
+      }
+      catch(OleDbException)
+      {
+        // Files without the Norma column are read without it.
+        cmd.CommandText = cmd.CommandText.Replace("CenaB,", "CenaB").Replace("Norma", "");
+        rd = cmd.ExecuteReader(CommandBehavior.CloseConnection);
+      }
       // One TowRow is reused; every field set below is overwritten for each added row.
       TowRow row = new TowRow();
       Int32 ilEl = 0;
@@ -1914,7 +1934,7 @@ namespace Alrizo.Amadeusz.Import
             CechaStru cechStru = new CechaStru("Import", "Produkcja");
             listCechStru.Add(cechStru);
 
-            if(!rd.IsDBNull(15) && !String.IsNullOrEmpty(rd.GetValue(15).ToString()))
+            if(rd.FieldCount > 15 && !rd.IsDBNull(15) && !String.IsNullOrEmpty(rd.GetValue(15).ToString()))
             {
               cechStru = new CechaStru("Norma", rd.GetValue(15).ToString());
               listCechStru.Add(cechStru);
@@ -1968,8 +1988,8 @@ namespace Alrizo.Amadeusz.Import
       {
         XpoWarianty warintXpo = null;
         // For a product, the first active variant is renamed "Import" on every call; a product
-        // with no variants gets a new one of that name.
-        if(towarXpo.Warianty.Count > 0)
+        // with no active variants gets a new one of that name.
+        if(towarXpo.AktywneWarianty.Count > 0)
         {
           warintXpo = towarXpo.AktywneWarianty[0];
         }
