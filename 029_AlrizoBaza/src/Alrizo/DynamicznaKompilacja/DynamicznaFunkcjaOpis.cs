@@ -235,9 +235,9 @@ namespace Alrizo.DynamicznaKompilacja
 
             if (typWyniku != null)
             {
-                // Nested types use '+' in FullName, which C# does not accept; for example A+B
-                // becomes A.B.
-                typWynikuNazwa = typWyniku.FullName.Replace('+', '.');
+                // The CodeDom output gives valid C# for generic types, which FullName would not;
+                // nested types use '.' instead of '+', for example A+B becomes A.B.
+                typWynikuNazwa = csProvider.GetTypeOutput(new System.CodeDom.CodeTypeReference(typWyniku)).Replace('+', '.');
             }
 
             if (opisyParametrowFunkcji != null)
