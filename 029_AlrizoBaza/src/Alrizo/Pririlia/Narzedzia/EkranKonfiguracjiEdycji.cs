@@ -828,6 +828,8 @@ namespace Alrizo.Pririlia.Narzedzia
 			{
 				int index = gridViewWybranePolaEdytowane.FocusedRowHandle;
 				gridViewWybranePolaEdytowane.DeleteRow(gridViewWybranePolaEdytowane.FocusedRowHandle);
+				for(int i=0;i<this.listaWybranychPol.Count;i++)
+					((OpisEdytowanegoPola)this.listaWybranychPol[i]).KolejnoscWyswietlania = i;
 				this.polaEdytowaneLista.Add(pole);
 				this.gridControlPolaEdytowanePelnaLista.RefreshDataSource();
 				this.polaEdytowaneNieStale.Remove(pole);
@@ -913,7 +915,7 @@ namespace Alrizo.Pririlia.Narzedzia
 				string xml = sr.ReadToEnd();
 				sr.Close();
 
-				string nazwaKonfigu = "Alrizo.EditZlecenie";
+				string nazwaKonfigu = this.nazwaPlikuKonfiguracji ?? "Alrizo.EditZlecenie";
 
 				var wybNM = new EkranWyboruPrzeznaczeniaKonfiguracji();
 				if (wybNM.ShowDialog(this) == DialogResult.OK)
@@ -930,10 +932,10 @@ namespace Alrizo.Pririlia.Narzedzia
                         XpoKonfiguracja.zapiszKonfig(_sesja, nazwaKonfigu, xml, wybNM.wybranyOperator);
                     else
 						XpoKonfiguracja.zapiszKonfigOgolny(_sesja, nazwaKonfigu, xml);
-				}
 
-				MyMsgBox.Mess("Pomyślnie załadowano konfigurację");
-				Close();
+					MyMsgBox.Mess("Pomyślnie załadowano konfigurację");
+					Close();
+				}
 			}
 			catch(Exception ex)
 			{
