@@ -506,8 +506,10 @@ namespace Alrizo.Pririlia.Narzedzia
         {
             System.Data.SqlClient.SqlCommand komenda = new System.Data.SqlClient.SqlCommand();
 
-            // OpisZapytaniaDoBazy is read before the filter type is checked, so an XMLowe filter
-            // also needs a query description.
+            // An XMLowe filter returns its values before OpisZapytaniaDoBazy is read, so it
+            // needs no query description.
+            if (this.typFiltra == TypFiltraEnum.XMLowe)
+                return new DevExpress.Data.Filtering.InOperator("Oid", this.zbiorWartosciFiltra);
             komenda.CommandText = this.OpisZapytaniaDoBazy.TrescZapytania;
             switch (this.OpisZapytaniaDoBazy.TypZrodlaDanych)
             {
