@@ -305,9 +305,9 @@ namespace Alrizo.Types
             set
             {
                 // Only the "p" request is filtered; assigning "n" or "u" always overwrites.
-                if (value == "p" && status != "n")
+                if (value == "p" && status == "n")
                 {
-                    status = "p";
+                    status = "n";
                 }
                 else
                     status = value;
@@ -492,12 +492,13 @@ namespace Alrizo.Types
         }
 
         /// <summary>
-        /// Depth-first walk over ParentId links. A cycle in those links would recurse without end.
+        /// Depth-first walk over ParentId links. The start row and rows already collected are skipped,
+        /// so a cycle in those links ends the walk.
         /// </summary>
         private void getList(ArrayList argList, SkladnikZlecenia argSklad)
         {
             foreach (SkladnikZlecenia el in this)
-                if (el.ParentId == argSklad.Id)
+                if (el != argSklad && el.ParentId == argSklad.Id && !argList.Contains(el))
                 {
                     argList.Add(el);
                     getList(argList, el);
