@@ -35,7 +35,7 @@ namespace Alrizo.Baza.Alrizo2.Serwisy
                 listaRaportow = listaRaportow.Where(r => r.Data <= argDataKonca.Value);
             // Filters on order state "Z"; reports with no production order cannot match this
             // condition.
-            if (argTylkoZakoncz) listaRaportow = listaRaportow.Where(r => r.ZlecProd.StanZlecenia == "Z");
+            if (argTylkoZakoncz) listaRaportow = listaRaportow.Where(r => r.ZlecProd != null && r.ZlecProd.StanZlecenia == "Z");
             if (argPracownik != null) listaRaportow = listaRaportow.Where(r => r.PracId.Oid == argPracownik.Oid);
 
             // Filtering runs in the database; DTOs are built in memory afterwards, and each DTO
@@ -211,7 +211,7 @@ namespace Alrizo.Baza.Alrizo2.Serwisy
         public decimal IloscProduktow { get; set; }
 
         [DisplayName("Ilość w zleceniu")]
-        public decimal? IloscWZlec => Raport.ZlecProd.Ilosc;
+        public decimal? IloscWZlec => Raport.ZlecProd?.Ilosc;
 
         [DisplayName("Tpz")]
         public decimal Tpz => Raport.Tpz;
@@ -323,7 +323,7 @@ namespace Alrizo.Baza.Alrizo2.Serwisy
         }
 
         [DisplayName(@"Status zlecenia")]
-        public string Status => Raport.ZlecProd.StanZlecenia;
+        public string Status => Raport.ZlecProd?.StanZlecenia;
 
         [DisplayName(@"Numer zamówienia kupującego")]
         public string NumerZamowienia => raport.ZlecProd?.Zlecenie?.NumerZamowienia;
@@ -386,8 +386,8 @@ namespace Alrizo.Baza.Alrizo2.Serwisy
         public double colBilansCzasuWMinutach => colCzasNormatywnyWMinutach - colCzasTrwaniaWMinutach;
 
         /// <summary>
-        /// Despite its name, this is actual minutes per operation, not parts per hour. Example: 50
-        /// minutes over 10 operations gives 5.
+        /// Actual operations per hour, in the same unit as the norm. Example: 10 operations in 50
+        /// minutes gives 12.
         /// </summary>
         public decimal colWydajnosc => wyliczWydajnosc(wyliczCzasRzeczywistyBezMs(), IloscOperacji);
 
@@ -395,8 +395,7 @@ namespace Alrizo.Baza.Alrizo2.Serwisy
         public decimal colWydajnoscWProcentach => (colNormaNaGodzine != decimal.Zero) ? wyliczWydajnoscWProcentach(colNormaNaGodzine, colWydajnosc) : decimal.Zero;
 
         /// <summary>
-        /// Deviation is the minutes-per-operation value minus the parts-per-hour norm, so the two
-        /// units are mixed.
+        /// Deviation is the actual parts-per-hour value minus the parts-per-hour norm.
         /// </summary>
         [DisplayName("Odchylenie")]
         public decimal colOdchylenie => wyliczOdchylenie(colNormaNaGodzine, colWydajnosc);
@@ -452,11 +451,12 @@ namespace Alrizo.Baza.Alrizo2.Serwisy
         }
 
         /// <summary>
-        /// Returns 0 when there are no operations, avoiding division by zero.
+        /// Returns 0 when there are no operations or no working time, avoiding division by zero.
         /// </summary>
         private decimal wyliczWydajnosc(TimeSpan czasRzeczywisty, decimal iloscOperacji)
         {
-            return (iloscOperacji != decimal.Zero) ? (((decimal) czasRzeczywisty.TotalMinutes) / iloscOperacji) : decimal.Zero;
+            var minuty = (decimal) czasRzeczywisty.TotalMinutes;
+            return (iloscOperacji != decimal.Zero && minuty != decimal.Zero) ? (iloscOperacji * (new decimal(60)) / minuty) : decimal.Zero;
         }
 
         #endregion       
