@@ -267,6 +267,8 @@ namespace Alrizo.Baza {
         }
       }
 
+      if (!argCzyRezerw) rezerw = 0;
+
       // One row per item id: repeated occurrences across the product tree are summed into the same
       // row, not added as new rows.
       Alrizo.Baza.Ds.DsSkladniki.SkladnikiRow ret = (from Alrizo.Baza.Ds.DsSkladniki.SkladnikiRow r in skladnikiProduktu where r.Id == argTow.TowId select r).FirstOrDefault();
@@ -475,6 +477,7 @@ namespace Alrizo.Baza {
       // A zero quantity expands nothing, so fully covered items stop the descent here.
       if (argIle == 0) return;
       if (argTow.Warianty.Count < 1) return;
+      if (wariant == null && argTow.AktywneWarianty.Count < 1) return;
       // Without an explicit variant, the first active variant is used.
       if (wariant == null) wariant = argTow.AktywneWarianty[0];
       var sklad = wariant.Skladniki;
