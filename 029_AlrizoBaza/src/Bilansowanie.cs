@@ -263,6 +263,7 @@ namespace Alrizo.Baza
                 }
                 catch (UsunietyTowarException)
                 {
+                    AppLock.DbUnLock(Db.AppSqlConn, Db.SqlBaza, "XPOZLECENIA", "");
                     throw;
                 }
                 catch (Exception e)
@@ -278,6 +279,7 @@ namespace Alrizo.Baza
                     }
                     else
                     {
+                        AppLock.DbUnLock(Db.AppSqlConn, Db.SqlBaza, "XPOZLECENIA", "");
                         throw;
                     }
                 }
@@ -432,7 +434,7 @@ namespace Alrizo.Baza
             bool czyJuzZbilansowanoWczesniej = ((listaZlecen != null) && (listaZlecen.Count > 0)) ? listaZlecen.Select(s => s.StatB).Contains(true) : aktualnieWybraneZlecenie.StatB;
             // For a preliminary run on a list, balanced orders are skipped with a message.
             // Materials of the rest accumulate in listaSur and are checked together.
-            if ((czyWstepne) && (listaZlecen != null))
+            if ((czyWstepne) && (listaZlecen != null) && (listaZlecen.Count > 0))
             {
                 foreach (XpoZlecenia zlec in listaZlecen)
                 {
@@ -476,7 +478,12 @@ namespace Alrizo.Baza
                     // zawartoscDokumentu is replaced on each call, so after the loop it holds only
                     // the last order's materials. alBrakiSklTows accumulates the components of all
                     // orders.
-                    listaWynikow += $"{WykonajBilansowanieWlasciwe(argCzyPytac, zezwolonoNaBilansowanieJuzZbilansowanychZlecen, item, ref zawartoscDokumentu, ref alBrakiSklTows)};";
+                    string wynikZlecenia = WykonajBilansowanieWlasciwe(argCzyPytac, zezwolonoNaBilansowanieJuzZbilansowanychZlecen, item, ref zawartoscDokumentu, ref alBrakiSklTows);
+                    if (!string.IsNullOrWhiteSpace(wynikZlecenia))
+                    {
+                        return wynikZlecenia;
+                    }
+                    listaWynikow += $"{wynikZlecenia};";
                 }
                 aktualnieWybraneZlecenie = null;
                 if (!string.IsNullOrWhiteSpace(listaWynikow))
@@ -773,7 +780,10 @@ namespace Alrizo.Baza
             logger.Trace($"Start bilansu skladnikow");
             if (!zlecenie.StatB)
             {
-                bilansSkladnikow(argCzyPytac, zlecenie);
+                if (!bilansSkladnikow(argCzyPytac, zlecenie))
+                {
+                    return "Nie udało się zbilansować zlecenia " + zlecenie.Numer.Trim();
+                }
             }
             else if (czyZezwolonoNaBilansowanie)
             {
@@ -781,7 +791,10 @@ namespace Alrizo.Baza
                 MyMsgBox.Wait("Usuwam rezerwację ze zlecenia");
                 zlecenie.DelRezerw();
                 MyMsgBox.Wait();
-                bilansSkladnikow(argCzyPytac, zlecenie);
+                if (!bilansSkladnikow(argCzyPytac, zlecenie))
+                {
+                    return "Nie udało się zbilansować zlecenia " + zlecenie.Numer.Trim();
+                }
             }
             logger.Trace($"Koniec bilansu skladnikow");
             zlecenie.GetSklad();
@@ -1195,7 +1208,7 @@ namespace Alrizo.Baza
             //Zbieramy magazyny dla którychprzeprowadzamy badanie
             var magazyny = new List<int>();
             // Entries that do not parse as integers are skipped.
-            var magList = KonfigAplikacjiGlobalny.PobierzKonfig().ListaMagazynowBilansu.Split(',');
+            var magList = listaMag.Split(',');
             foreach (var item in magList)
             {
                 int magId = 0;
