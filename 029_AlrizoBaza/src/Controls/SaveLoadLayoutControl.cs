@@ -165,7 +165,7 @@ namespace Alrizo.Baza.Controls
             // The columns are removed before restoring. The restore options add new columns, so
             // the stored layout rebuilds the column set instead of merging it into the current
             // one.
-            View.Columns.Clear();
+            View?.Columns.Clear();
             this.ZaladujKonfig(this.layName + "_slc_" + comboBoxEdit1.Text);
 
 
@@ -174,6 +174,8 @@ namespace Alrizo.Baza.Controls
         public void ZaladujZapisaneWidoki()
         {
             var nazwy = XpoKonfiguracja.ZwrocNazwyKonfiguZaczynajaceSieOd(this.layName + "_slc_", this._sesja);
+            var wszystkie = nazwy.ToArray();
+            nazwy = wszystkie.Where(x => !this.JestWpisemDodatkowym(x, wszystkie)).ToArray();
             // Stored names are LayName + "_slc_" + user name, so the prefix length is
             // LayName.Length + 5 ("_slc_" is five characters). For LayName "Zam" and the entry
             // "Zam_slc_Moj", the combo shows "Moj".
@@ -181,6 +183,16 @@ namespace Alrizo.Baza.Controls
             comboBoxEdit1.Properties.Items.Clear();
             comboBoxEdit1.Properties.Items.AddRange(nazwy);
             comboBoxEdit1.Refresh();
+        }
+
+        private bool JestWpisemDodatkowym(string nazwa, string[] wszystkie)
+        {
+            var sufiksy = new[] { "Layout1" }.AsEnumerable();
+            if (this.view != null && this.view.GridControl != null)
+                sufiksy = sufiksy.Concat(this.view.GridControl.ViewCollection.OfType<GridView>().Where(v => v != this.view).Select(v => v.Name));
+            return sufiksy.Any(s => !string.IsNullOrEmpty(s) && nazwa.Length > s.Length
+                && nazwa.EndsWith(s, StringComparison.Ordinal)
+                && wszystkie.Contains(nazwa.Substring(0, nazwa.Length - s.Length)));
         }
 
         public void ZaladujKonfig(string nazwakonfigu)
