@@ -1976,9 +1976,9 @@ namespace Alrizo.Baza
                 int po = 0;
                 foreach (XpoRaporty item in coll)
                 {
-                    // Reads ZlecProd for the progress text, so a linked report without a
-                    // production order ends the step with an error.
-                    MyMsgBox.Wait("Update raportu : " + item.ZlecProd.PelnyNumer);
+                    // Reads ZlecProd for the progress text; a linked report without a
+                    // production order shows no number.
+                    MyMsgBox.Wait("Update raportu : " + item.ZlecProd?.PelnyNumer);
                     item.Operacja = item.ZlecenieOperacja.Operacja;
                     item.Tpz = item.ZlecenieOperacja.Tpz;
                     item.Tj = item.ZlecenieOperacja.Tj;
