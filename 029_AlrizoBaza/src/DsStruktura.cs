@@ -1031,14 +1031,13 @@ namespace Alrizo.Baza
                         // The loop runs up to ile - 1 times. It gathers the symbols of the
                         // following lines that have no positive quantity, which continue the same
                         // item, and joins them into one comma-separated description. A line with a
-                        // positive quantity, or the end of the file, stops the loop. In that case
-                        // shifted is set so the outer loop reuses the line already read, or ends
-                        // cleanly at the end of the file.
+                        // positive quantity, or the end of the file, stops the loop. A line with a
+                        // positive quantity sets shifted so the outer loop reuses the line already
+                        // read; the end of the file lets the outer loop end cleanly.
                         for (int i = 0; i < ile - 1; i++)
                         { // kolejne wariatny tego samego towaru
                             if (sr.EndOfStream)
                             {
-                                shifted = true;
                                 break;
                             }
                             s = sr.ReadLine();
@@ -1061,7 +1060,7 @@ namespace Alrizo.Baza
                         }
 
                         kol++;
-                        if (fTowary.TypSkladnika == "P" && ((XPBaseCollection)fTowary.Towar.Warianty).Count > 0)
+                        if (fTowary.TypSkladnika == "P" && fTowary.Towar.AktywneWarianty.Count > 0)
                         {
                             var wariant = fTowary.Towar.AktywneWarianty[0];
                             AddWariant(argParentId, argParentId, null, wariant, ile, ile, 1,
@@ -1273,7 +1272,7 @@ namespace Alrizo.Baza
                                 }
                                 wysokosc = wysokosc / lot;
                                 kolejnosc++;
-                                if (fTowary.TypSkladnika == "P" && ((XPBaseCollection)fTowary.Towar.Warianty).Count > 0)
+                                if (fTowary.TypSkladnika == "P" && fTowary.Towar.AktywneWarianty.Count > 0)
                                 {
                                     XpoWarianty wariant = fTowary.Towar.AktywneWarianty[0];
                                     AddWariant(argParentId, argParentId, null, wariant, wysokosc, wysokosc, 1, 0, 0,
