@@ -595,7 +595,7 @@ namespace Alrizo.Baza.Forms
                 }
                 if (listaZlecen == null)
                     listaZlecen = new ArrayList();
-                if (!listaZlecen.Contains(zlecenie))
+                if (zlecenie != null && !listaZlecen.Contains(zlecenie))
                     listaZlecen.Add(zlecenie);
                 stanyTowarow.AddRange(stanyDla_IDTowarWMozarcie.Values);
                 StanySerwis.PrzeliczStany(WybraneMagazyny, stanyTowarow, PobierajInformacjeOZamowieniach);
