@@ -127,9 +127,9 @@ namespace Alrizo.Baza.Forms
             if (drv == null) return;
             int nrwaga = (int)drv["Nr"];
             Hashtable listasur;
-            // The raw materials always come from the first table in ListaSur, whichever row is
-            // focused; nrwaga is read but not used here.
-            listasur = listaSur[0];
+            // The raw materials come from the table in ListaSur at the focused row's Nr; an index
+            // with no entry is treated as having no raw materials.
+            listasur = nrwaga >= 0 && nrwaga < listaSur.Count ? listaSur[nrwaga] : null;
             if (listasur == null || listasur.Count == 0)
             {
                 MyMsgBox.Mess("Brak surowców");
