@@ -44,7 +44,7 @@ namespace Alrizo.Baza.Forms
         private void treeListPolprodukty_CellValueChanged(object sender, CellValueChangedEventArgs e)
         {
             XpoZleceniaSkladniki skladnik = treeListPolprodukty.GetDataRecordByNode(e.Node) as XpoZleceniaSkladniki;
-            if (skladnik != null)
+            if (skladnik != null && e.Column != null && e.Column.FieldName == "CzyGenerowacZlecenieDlaSkladnika")
             {
                 // Marking a parent pushes its order flag down through every level of children,
                 // overwriting any value set on them individually.
