@@ -101,9 +101,10 @@ namespace Alrizo.Baza.Forms
 			{
 				// Undoes DodajPozycje. The position goes back to the end of the source grid, and
 				// its earlier place is lost.
-				WybranaBrakPozycjaDokumentu.Brak.WybranePozycje.Remove(WybranaBrakPozycjaDokumentu);
-				wybranePozycjeBraki.Remove(WybranaBrakPozycjaDokumentu);
-				pozycjeDokumentow.Add(WybranaBrakPozycjaDokumentu.Pozycja);
+				var wybrana = WybranaBrakPozycjaDokumentu;
+				wybrana.Brak.WybranePozycje.Remove(wybrana);
+				wybranePozycjeBraki.Remove(wybrana);
+				pozycjeDokumentow.Add(wybrana.Pozycja);
 				gridControlBraki.RefreshDataSource();
 				gridControlPozycjeRezerwacji.RefreshDataSource();
 				gridControlWybranePozycje.RefreshDataSource();
