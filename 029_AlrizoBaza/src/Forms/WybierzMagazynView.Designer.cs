@@ -123,7 +123,7 @@ namespace Alrizo.Baza.Forms
     {
       get
       {
-        return lookUpEditMagazyn.EditValue != null ? (int)lookUpEditMagazyn.EditValue : 0;
+        return lookUpEditMagazyn.EditValue != null ? (int?)(int)lookUpEditMagazyn.EditValue : null;
       }
       set
       {
