@@ -639,6 +639,7 @@ namespace Alrizo.Baza
       #endregion      
       #region ObslugaXPO
       DevExpress.Xpo.Session _sesja = null;
+      private string nazwaOperatoraKonfigu;
       DevExpress.Xpo.Session Sesja
       {
          get
@@ -688,6 +689,7 @@ namespace Alrizo.Baza
       /// </summary>
       private KonfigAplikacji(string nazwaOperatora)
       {
+         nazwaOperatoraKonfigu = nazwaOperatora;
          Sesja = Alrizo.Baza.Core.FabrykaSesjiXpo.PobierzNowaSesje();
          aktualnyRok = DateTime.Now.Year;
          zleceniaNiePrzydzieloneTekst = Color.Black;
@@ -747,10 +749,12 @@ namespace Alrizo.Baza
       /// </summary>
       public void zapiszSie()
       {
-         // Saves under the current operator from Db.Mag.Operator, whichever constructor built this
-         // object. So an object from PobierzKonfigDlaOperatora is stored under the logged-in
-         // operator, not under the name it was loaded for.
-         XpoKonfiguracja.zapiszKonfig(Sesja, "KonfigOgolny", zserialzujSie(), Db.Mag.Operator);
+         // Saves under the operator name the object was loaded for. An object built without a
+         // name is stored under the current operator from Db.Mag.Operator.
+         if(string.IsNullOrEmpty(nazwaOperatoraKonfigu))
+            XpoKonfiguracja.zapiszKonfig(Sesja, "KonfigOgolny", zserialzujSie(), Db.Mag.Operator);
+         else
+            XpoKonfiguracja.zapiszKonfig(Sesja, "KonfigOgolny", zserialzujSie(), nazwaOperatoraKonfigu);
       }
       #endregion
       #region Protected
