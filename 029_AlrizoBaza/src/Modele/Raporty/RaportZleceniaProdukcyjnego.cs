@@ -39,7 +39,9 @@ namespace Alrizo.Baza.Modele.Raporty
 
         private TypyZakonczenia sposobZakonczenia;
 
+        [JsonProperty]
         private int? idZleceniaProdukcyjnego;
+        [JsonProperty]
         private int? idProduktu;
 
         public Guid? RaportGuid { get; set; }
