@@ -19,7 +19,7 @@ namespace Alrizo.Baza.NewApi.Struktura
 		public ElementSkladnik Skladnik { get; set; }
 		public override string Kod { get { return Skladnik.Kod; } }
 		public override string Nazwa { get { return Skladnik.Nazwa; } }
-		public override string NazwaWariantu { get { return Skladnik?.Nazwa ?? string.Empty; } }
+		public override string NazwaWariantu { get { return Skladnik?.NazwaWariantu ?? string.Empty; } }
 		public override string Jednostka { get { return Skladnik.Jednostka; } }
 		public override string Opis { get { return Skladnik.Opis; } }
 		public override string Uwagi { get { return Skladnik.Uwagi; } }
@@ -112,10 +112,6 @@ namespace Alrizo.Baza.NewApi.Struktura
 
 			if (wariantSkladnika != null)
 			{
-				// This runs while Podelementy is still empty, so the time on sub-elements stays at
-				// zero for this node.
-				PrzeliczyKosztyICzas(wariantSkladnika);
-
 				foreach (var operacja in wariantSkladnika.Operacje)
 				{
 					var elementStrukturyOperacja = new TowarElementStrukturyOperacja(operacja, this, struktura);
@@ -127,6 +123,10 @@ namespace Alrizo.Baza.NewApi.Struktura
 					var elementStrukturyLiniaSkladnika = new TowarElementStrukturySkladnik(item, this, struktura, ladujCeny);
 					Podelementy.Add(elementStrukturyLiniaSkladnika);
 				}
+
+				// This runs after Podelementy is filled, so the time on sub-elements is included
+				// for this node.
+				PrzeliczyKosztyICzas(wariantSkladnika);
 			}
 
 			//pobieranie cen przypisanych do towaru

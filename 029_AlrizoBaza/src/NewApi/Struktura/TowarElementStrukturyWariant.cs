@@ -76,7 +76,7 @@ namespace Alrizo.Baza.NewApi.Struktura
 			struktura.WariantyGlowne.Add(this);
 
 			// Runs after the children exist, so time from component sub-elements is added here,
-			// unlike for component nodes.
+			// as for component nodes.
 			PrzeliczyKosztyICzas(wariant);
 
 		}
