@@ -158,6 +158,8 @@ namespace Alrizo.Baza
             : this(origin.IloscNaZleceniach, origin.Ilosc, origin.IloscZrealizowana, origin.Pozycja, origin.Towar,
                 origin.Wariant, origin.Opis, origin.TerminRealizacji)
         {
+            this.KodOdbiorcy = origin.KodOdbiorcy;
+
             foreach (var zam in origin.Zamowienia)
             {
                 PozycjaDoAnalizyZamowienie pozZam = new PozycjaDoAnalizyZamowienie(zam.Uwagi, zam.IdPozycjiZamowienia,
