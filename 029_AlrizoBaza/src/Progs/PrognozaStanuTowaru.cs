@@ -624,8 +624,8 @@ namespace Alrizo.Baza.Progs
                             {
                                 // The order's realization date is the default. A non-empty "Termin
                                 // dostawy" feature on the line overrides it, and the first such
-                                // value wins. Convert.ToDateTime uses the current culture and
-                                // throws on text it cannot parse.
+                                // value that parses in the current culture wins. Text that does
+                                // not parse is skipped.
                                 var terminRealizacji = (DateTime?)zamowienie.DataRealizacji;
                                 var iloscTowaru = pozycjaZamowienia.IloscTowaru;
 
@@ -634,9 +634,10 @@ namespace Alrizo.Baza.Progs
                                 {
                                     if (pozycjaZamowieniaCecha.NazwaCechy == "Termin dostawy")
                                     {
-                                        if (!String.IsNullOrEmpty(pozycjaZamowieniaCecha.WartoscCechy))
+                                        DateTime terminZCechy;
+                                        if (!String.IsNullOrEmpty(pozycjaZamowieniaCecha.WartoscCechy) && DateTime.TryParse(pozycjaZamowieniaCecha.WartoscCechy, out terminZCechy))
                                         {
-                                            terminRealizacji = Convert.ToDateTime(pozycjaZamowieniaCecha.WartoscCechy);
+                                            terminRealizacji = terminZCechy;
                                             break;
                                         }
                                     }
@@ -740,9 +741,10 @@ namespace Alrizo.Baza.Progs
                                     {
                                         if (pozycjaZamowieniaCecha.NazwaCechy == "Termin dostawy")
                                         {
-                                            if (!String.IsNullOrEmpty(pozycjaZamowieniaCecha.WartoscCechy))
+                                            DateTime terminZCechy;
+                                            if (!String.IsNullOrEmpty(pozycjaZamowieniaCecha.WartoscCechy) && DateTime.TryParse(pozycjaZamowieniaCecha.WartoscCechy, out terminZCechy))
                                             {
-                                                terminRealizacji = Convert.ToDateTime(pozycjaZamowieniaCecha.WartoscCechy);
+                                                terminRealizacji = terminZCechy;
                                                 break;
                                             }
                                         }
