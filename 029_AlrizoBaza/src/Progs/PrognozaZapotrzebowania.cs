@@ -29,11 +29,11 @@ namespace Alrizo.Baza.Progs
                 DateTime kiedyMoznaZaczac = produkt.DataStartowa.Value;
                 if (kierunek == KierunekLiczeniaHarmonogramu.Najwolniej)
                 {
-                    // Latest start: total run time is the per-batch time scaled by product
-                    // quantity over batch size, e.g. batch 10 taking 2 h, quantity 35 gives 7 h,
-                    // so start is 7 h before DataKoncowa. IloscMinimalna of zero throws a
+                    // Latest start: total run time is the per-batch time times the number of whole
+                    // batches, e.g. batch 10 taking 2 h, quantity 35 gives four batches and 8 h,
+                    // so start is 8 h before DataKoncowa. IloscMinimalna of zero throws a
                     // divide-by-zero here.
-                    TimeSpan czasPrzebiegu = TimeSpan.FromSeconds(produkt.CzasRealizacjiNaIloscMinimalna.TotalSeconds * (double)(produkt.IloscProduktu / produkt.IloscMinimalna));
+                    TimeSpan czasPrzebiegu = TimeSpan.FromSeconds(produkt.CzasRealizacjiNaIloscMinimalna.TotalSeconds * (double)Math.Ceiling(produkt.IloscProduktu / produkt.IloscMinimalna));
                     kiedyMoznaZaczac = produkt.DataKoncowa.Value.Add(-czasPrzebiegu);
                 }
                 // A start in the past is moved to today's midnight, so a late-as-possible schedule
