@@ -116,10 +116,10 @@ namespace Alrizo.Baza.Serwisy
         {
             get
             {
-                // Any quantity of 1 or less, including zero, negative and fractional values such
-                // as 0.5, falls through to 1. The divisor in IloscProduktow is therefore never
+                // Any quantity of zero or less falls through to 1; fractional values such as 0.5
+                // are kept. The divisor in IloscProduktow is therefore never
                 // zero.
-                if (operacja.Ilosc > 1)
+                if (operacja.Ilosc > 0)
                     return operacja.Ilosc;
 
                 //gdy ilość jest zero to ustawiamy na bezpieczna jedynkę
