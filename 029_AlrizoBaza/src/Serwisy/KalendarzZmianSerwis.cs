@@ -103,9 +103,14 @@ namespace Alrizo.Baza.Serwisy
                 }                
                 date = date.AddDays(1);
             }
-            // This moves to a working day. It has no limit, so an empty calendar loops forever.
+            // This moves to a working day, with the same limit on non-working days as above.
             while(!SprawdzCzyDzienPracujacy(date))
             {
+                iloscDniWolnych++;
+                if(iloscDniWolnych > _maksymalnaIloscDniWolnych)
+                {
+                    throw new Exception("Wystąpił błąd. Najprawdopodobniej Kalendarz zmian nie jest wypełniony prawidłowo");
+                }
                 date = date.AddDays(1);
             }            
             return date;
