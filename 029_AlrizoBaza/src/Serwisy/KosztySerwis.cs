@@ -26,17 +26,18 @@ namespace Alrizo.Baza.Serwisy
                 return 0;
             }
             decimal koszt = 0;
+            int liczbaMaszyn = 0;
             foreach (XpoZleceniaMaszyny znak in zlecenieProdukcyjne.Maszyny)
             {
                 if (znak != null && znak.Maszyna != null && znak.Operacja == null)
                 {
                     koszt += znak.Maszyna.KosztGodz;
+                    liczbaMaszyn++;
                 }
             }
-            // The sum covers only machines without an operation but is divided by all machine
-            // links, so machines tied to operations lower the average. Example: rates 40 and 60
-            // with one more operation-bound link give 100 / 3.
-            koszt = koszt / zlecenieProdukcyjne.Maszyny.Count;
+            // The average covers only machines without an operation; machines tied to operations
+            // are left out. Example: rates 40 and 60 with one more operation-bound link give 100 / 2.
+            koszt = liczbaMaszyn == 0 ? 0 : koszt / liczbaMaszyn;
             return koszt;
         }
 
@@ -591,14 +592,14 @@ namespace Alrizo.Baza.Serwisy
                             prod = (Tabele.XpoTowary)zlecenie.Session.GetObjectByKey(typeof(Tabele.XpoTowary), skl.TowarId, true);
                             if (prod != null)
                             {
+                                wariant = null;
                                 if (skl.WariantId > 0)
                                 {
                                     wariant = zlecenie.Session.GetObjectByKey<Tabele.XpoWarianty>(skl.WariantId);
                                 }
                                 razemKoszt = (skl.ParentIl == 0 ? 1.0m : skl.ParentIl) * skl.Ilosc * zlecenie.Ilosc;
-                                // wariant keeps its value from earlier iterations, so a "P"
-                                // component without WariantId is costed with the previous
-                                // component's variant.
+                                // wariant is reset for each component, so a "P" component
+                                // without WariantId adds no variant material cost.
                                 if (wariant != null)
                                 {
                                     koszt += GetKosztMaterialow(wariant) * razemKoszt;
