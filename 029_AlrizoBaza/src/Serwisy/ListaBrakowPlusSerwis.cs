@@ -48,8 +48,8 @@ namespace Alrizo.Baza.Serwisy
             {
                 // Order and stock states are fetched once per order, for all of its components,
                 // not once per component.
-                List<StanZamowien> stanyZamowien = StanySerwis.PobierzStanyZamowienDlaSkladnikow(zlec.Skladniki.Cast<XpoZleceniaSkladniki>().Select(s => s.Towar.TowId).ToList(), StanySerwis.PobierzMagazyny(), true);
-                var stanyTowarow = StanySerwis.WyliczStanyDlaTowarow(zlec.Skladniki.Cast<XpoZleceniaSkladniki>().Select(s => s.Towar.TowarWidok).ToList(), StanySerwis.PobierzMagazyny(), null, null, true);
+                List<StanZamowien> stanyZamowien = StanySerwis.PobierzStanyZamowienDlaSkladnikow(zlec.Skladniki.Cast<XpoZleceniaSkladniki>().Where(s => s.Towar != null).Select(s => s.Towar.TowId).ToList(), StanySerwis.PobierzMagazyny(), true);
+                var stanyTowarow = StanySerwis.WyliczStanyDlaTowarow(zlec.Skladniki.Cast<XpoZleceniaSkladniki>().Where(s => s.Towar != null).Select(s => s.Towar.TowarWidok).ToList(), StanySerwis.PobierzMagazyny(), null, null, true);
                 foreach (XpoZleceniaSkladniki sklad in zlec.Skladniki)
                 {
                     if (sklad.Towar == null)
