@@ -1839,12 +1839,14 @@ namespace Alrizo.Baza.Serwisy
                 return;
             }
 
-            // Both a manual and an automatic break are ended through the manual-break method,
-            // which accepts only Przerwa. An automatic break makes it throw.
-            if (otwartyRaportOperacji.Status == EnumStatus.Przerwa ||
-                otwartyRaportOperacji.Status == EnumStatus.PrzerwaAutomatyczna)
+            // Both a manual and an automatic break are ended, each through its own method.
+            if (otwartyRaportOperacji.Status == EnumStatus.Przerwa)
             {
                 ZakonczPrzerwePracyNadOperacja(otwartyRaportOperacji);
+            }
+            else if (otwartyRaportOperacji.Status == EnumStatus.PrzerwaAutomatyczna)
+            {
+                ZakonczAutomatycznaPrzerwePracyNadOperacja(otwartyRaportOperacji);
             }
 
             if (otwartyRaportOperacji.DataKonca == DateTime.MinValue)
