@@ -182,7 +182,7 @@ namespace Alrizo.Baza.Serwisy
 
             // Collective departments get one summary print of the whole list, including orders
             // that failed or were skipped.
-            if (wydzialRealizacji.CzyZlecZbior == true)
+            if (wydzialRealizacji != null && wydzialRealizacji.CzyZlecZbior == true)
                 if (czyPytacOWydruk != EnumPytanieOWydrukZleceniaPrzyBilansowaniu.NieWypisuj)
                     if ((czyPytacOWydruk == EnumPytanieOWydrukZleceniaPrzyBilansowaniu.Wypisuj) || (AppTools.MyMsgBox.TakNie("Czy wydrukować zlecenie ?")))
                     {
