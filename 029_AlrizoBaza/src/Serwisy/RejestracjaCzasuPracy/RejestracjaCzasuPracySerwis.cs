@@ -37,10 +37,10 @@ namespace Alrizo.Baza.Serwisy.RejestracjaCzasuPracy
                 DateTime koniecDniaRoboczego = poczatekDniaRoboczego.AddDays(1);
 
                 if (godzinaStart != null)
-                    poczatekDniaRoboczego.Add(godzinaStart.Value);
+                    poczatekDniaRoboczego = poczatekDniaRoboczego.Add(godzinaStart.Value);
 
                 if (godzinaKoniec != null)
-                    koniecDniaRoboczego.Add(godzinaKoniec.Value);
+                    koniecDniaRoboczego = koniecDniaRoboczego.Add(godzinaKoniec.Value);
 
                 RejestracjaCzasuPracyDzien rejestracjaDzien = new RejestracjaCzasuPracyDzien();
                 dni.Add(rejestracjaDzien);
@@ -130,7 +130,7 @@ namespace Alrizo.Baza.Serwisy.RejestracjaCzasuPracy
 
                 }
 
-                poczatekDniaRoboczego = poczatekDniaRoboczego.AddDays(1);
+                poczatekDniaRoboczego = poczatekDniaRoboczego.Date.AddDays(1);
             }
 
             return dni;
