@@ -73,9 +73,10 @@ END";
                 cmd.Connection.Close();
             }
 
-            // Add throws if the name is already cached, and the shared dictionary is used here
-            // without taking SyncObject.
-            czySekwencjaIstnieje.Add(nazwaSekwencji, true);
+            lock (SyncObject)
+            {
+                czySekwencjaIstnieje[nazwaSekwencji] = true;
+            }
         }
 
         public bool SprawdzCZySekwencjaIstnieje(string nazwaSekwencji)
@@ -84,9 +85,12 @@ END";
 
             // Only positive answers are cached, so a missing sequence is looked up again on every
             // call.
-            if (czySekwencjaIstnieje.ContainsKey(nazwaSekwencji))
+            lock (SyncObject)
             {
-                return true;
+                if (czySekwencjaIstnieje.ContainsKey(nazwaSekwencji))
+                {
+                    return true;
+                }
             }
 
             var polecenie = "SELECT count(*) FROM sys.sequences WHERE object_id=object_id(@nazwaSekwencji)";
@@ -109,7 +113,10 @@ END";
 
             if (wynik)
             {
-                czySekwencjaIstnieje.Add(nazwaSekwencji, true);
+                lock (SyncObject)
+                {
+                    czySekwencjaIstnieje[nazwaSekwencji] = true;
+                }
             }
 
             return wynik;
