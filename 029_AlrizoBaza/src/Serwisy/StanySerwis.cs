@@ -101,8 +101,8 @@ namespace Alrizo.Baza.Serwisy
 				stanSkladnika.Ilosc += ilosc;
 			}
 
-			// Runs after every merge as well, so the unit list gains another copy of the product's
-			// units each time a product repeats.
+			// Runs after every merge as well, so the unit list is rebuilt each time a product
+			// repeats.
 			PrzeliczJednostkiDlaSkladnika(stanSkladnika);
 		}
 		public static void InicjalizujStanSkladnika(XpoTowView towar, decimal zapotrzebowanie, Dictionary<int, StanSkladnikaRozszerzony> stanSkladnikDlaIdMagazynowego, DevExpress.Xpo.Session session)
@@ -164,6 +164,7 @@ namespace Alrizo.Baza.Serwisy
 			if (Db.Mag.KonkretnyMagazyn != null)
 			{
 				var jednostkiTowaru = Db.Mag.KonkretnyMagazyn.PobierzJednostki(false, stanSkladnika.IdTowaruWSystemiMagazynowym);
+				stanSkladnika.StanyWJednostkach.Clear();
 				foreach (var jednostka in jednostkiTowaru)
 				{
 					stanSkladnika.StanyWJednostkach.Add(new StanTowaruWJednostce(stanSkladnika, jednostka));
@@ -342,8 +343,9 @@ namespace Alrizo.Baza.Serwisy
 					IdTowaruWSystemiMagazynowym = s.IdTowaruWSystemiMagazynowym,
 					Rezerwacja = s.StanRezerwacji
 				}));
-				// Appended without clearing first, so calling this twice on the same object
-				// repeats the reservation entries.
+				// Cleared first, so calling this twice on the same object does not repeat the
+				// reservation entries.
+				stanTowaru.PozycjeDokumentowRezerwacji.Clear();
 				stanTowaru.PozycjeDokumentowRezerwacji.AddRange(stanyDlaTowaru.Where(s => s.StanRezerwacjiTowaruWAlrizo != null).SelectMany(s => s.StanRezerwacjiTowaruWAlrizo.PozycjeRezerwacji));
 
 
@@ -536,6 +538,7 @@ namespace Alrizo.Baza.Serwisy
 			var pozycjeBrakiStany = wypelnioneStanyTowarow.Values.Where(st => st.Braki > 0).ToList();
 
 			var pozycjeZBrakami = pozycjeDokumentu.Where(p => pozycjeBrakiStany.Exists(st => st.TowarId == p.TowId)).ToList();
+			var pozostaleBraki = new Dictionary<int, decimal>();
 			foreach (var pozycjaZBrakiem in pozycjeZBrakami)
 			{
 				int obecnyMagazynId = pozycjaZBrakiem.IdMagazynu;
@@ -549,7 +552,11 @@ namespace Alrizo.Baza.Serwisy
 					logger.Trace($"Stan : {stan}");
 					if (stan != null)
 					{
-						var ilOstatecznyBrakPozycji = stan.Braki;
+						if (!pozostaleBraki.ContainsKey(pozycjaZBrakiem.TowId))
+						{
+							pozostaleBraki[pozycjaZBrakiem.TowId] = stan.Braki;
+						}
+						var ilOstatecznyBrakPozycji = Math.Min(pozostaleBraki[pozycjaZBrakiem.TowId], pozycjaZBrakiem.Ilosc);
 						var stanyNaDodatkowychMagazynach = stan.StanyNaMagazynach.Where(sm => dodatkoweMagazyny.Contains(sm.IdMagazynu) && sm.IloscWolna > 0);
 
 						foreach (var stanNaMagazynie in stanyNaDodatkowychMagazynach)
@@ -565,6 +572,7 @@ namespace Alrizo.Baza.Serwisy
 								nowaPozycja.Ilosc = iloscDostepnaNaMagazynie;
 								wynik.PrzeliczonePozycjeDokumentow.Add(nowaPozycja);
 								pozycjaZBrakiem.Ilosc -= iloscDostepnaNaMagazynie;
+								pozostaleBraki[pozycjaZBrakiem.TowId] -= iloscDostepnaNaMagazynie;
 
 								ilOstatecznyBrakPozycji = ilOstatecznyBrakPozycji - iloscDostepnaNaMagazynie;
 							}
@@ -644,8 +652,8 @@ namespace Alrizo.Baza.Serwisy
 				ZleceniaProdukcyjneSerwis.AktualizujDaneZawartosciDokumentuNAPodstawieSkladnikowZlecenia(zlecenieProdukcyjne, zawartoscDokumentuRW);
 
 				var stan = new Dictionary<int, Alrizo.Baza.Modele.Towary.StanSkladnikaRozszerzony>();
-				// Captured while the dictionary is still empty. It stays empty unless the split to
-				// extra warehouses below replaces the result.
+				// Stays empty when the stock check below does not run; otherwise it is filled
+				// after the check.
 				wynik.WypelnioneStanyTowarow = stan.Values.ToList();
 
 				if (KonfigAplikacjiGlobalny.PobierzKonfig().CzySprawdzacStanyPrzyRw && RaportySerwis.CzySprawdzacStanyDlaRW(jakKonczyc, zlecenieProdukcyjne))
@@ -654,12 +662,17 @@ namespace Alrizo.Baza.Serwisy
 						zawartoscDokumentuRW.Select(zaw => new ZawDok(zaw)).ToArray(), stan))
 					{
 						wynik.StanPoprawny = false;
+						wynik.WypelnioneStanyTowarow = stan.Values.ToList();
 
 						// GŁÓWNY STAN NIE JEST WYSTARCZAJĄCY SPRAWDZAMY JESZCZE CZY ILOŚĆ BRAKU JEST WYSTARCZAJĄCA PO PODZIALE NA MAGAZYNY
 						if (KonfigAplikacjiGlobalny.PobierzKonfig().CzyUmozliwiacPobieranieStanowZDodatkowychMagazynow)
 						{
 							wynik = RozbijBrakiNaDodatkoweMagazyny(zawartoscDokumentuRW, stan);
 						}
+					}
+					else
+					{
+						wynik.WypelnioneStanyTowarow = stan.Values.ToList();
 					}
 				}
 			}
