@@ -95,7 +95,7 @@ namespace Alrizo.Baza.Serwisy.Struktura
                     var towar = _session.Query<XpoTowary>().FirstOrDefault(t => t.TowId == poz.IdTowaru);
                     // Only items whose product has a default variant contribute. Order positions
                     // are summed per variant.
-                    var wariant = towar.DomyslnyWariant;
+                    var wariant = towar?.DomyslnyWariant;
                     if (wariant != null)
                     {
                         
