@@ -37,7 +37,7 @@ namespace Alrizo.Baza.Serwisy.Tools
                     result=function();
                     break;
                 }
-                catch(SynchronizationLockException)
+                catch(SynchronizationLockException) when (!lock_acquired)
                 {
                     // Only lock conflicts are retried; an exception from the function itself
                     // propagates at once and is not retried.
