@@ -111,7 +111,7 @@ namespace Alrizo.Baza.Serwisy
                         // refreshed at once so it holds what was just written.
                         Db.Mag.KonkretnyMagazyn.UstawWartosciPolWlasnychTowaru(towar.TowId, polaWlasne);
 
-                        OdswiezCacheDlaTowaru(towar.TowId);
+                        OdswiezCacheDlaTowaru(towar.TowId, true);
 
                         // The flag is set only after the warehouse write and refresh succeed; with
                         // no differences found it stays false.
@@ -180,7 +180,7 @@ namespace Alrizo.Baza.Serwisy
             // cache through a new session.
             cacheTowaru.Save();
 
-            if (_dodatkowePola.Any(p => p.SynchronizujZMagazynem))
+            if (towarZMagazynu != null && _dodatkowePola.Any(p => p.SynchronizujZMagazynem))
             {
                 // The cache key is used as the key of the local item view, so the two ids are
                 // assumed to match.
