@@ -689,10 +689,10 @@ namespace Alrizo.Baza.Serwisy
             // component quantity.
             zawDokumentu.Ilosc = 0;
             // When the view has no linked product, the unit falls back to the view's own unit.
-            zawDokumentu.Jm = towar?.Towar.Jednostka ?? towar.Jednostka;
+            zawDokumentu.Jm = towar.Towar?.Jednostka ?? towar.Jednostka;
             zawDokumentu.Opis = towar.Opis;
             zawDokumentu.IdMagazynu = towar.MagazynId;
-            zawDokumentu.DodatkoweMagazyny = towar?.Towar.ZwrocDodatkoweMagazyny();
+            zawDokumentu.DodatkoweMagazyny = towar.Towar?.ZwrocDodatkoweMagazyny();
 
             // Only materials get a price, the last purchase price; other kinds keep the default
             // price.
