@@ -132,9 +132,9 @@ namespace Alrizo.Baza.Serwisy
 
             foreach (XpoSkladniki skladnik in wariant.Skladniki)
             {
-                // At this level a non-material component without its own variant adds nothing to
-                // the result.
-                if (skladnik.Skladnik.TypSkladnika == "M")
+                // A non-material component without its own variant counts as a material, as at
+                // deeper levels.
+                if (skladnik.Skladnik.TypSkladnika == "M" || skladnik.WariantSkladnika == null)
                 {
                     if (!slownikWynikow.ContainsKey(skladnik.Skladnik.Oid))
                     {
@@ -161,7 +161,7 @@ namespace Alrizo.Baza.Serwisy
             foreach (XpoSkladniki skladnik in podWariant.Skladniki)
             {
 
-                // Unlike the top level, a non-material component with no own variant counts as a
+                // As at the top level, a non-material component with no own variant counts as a
                 // material here, so it adds its quantity instead of being skipped.
                 if (skladnik.Skladnik.TypSkladnika == "M" || skladnik.WariantSkladnika == null)
                 {
