@@ -79,10 +79,10 @@ namespace Alrizo.Baza.Serwisy
         {
             string kategoriaObiektuPowiazanego = obiekt.GetType().FullName;
 
-            // A transaction is started only when none is open, yet it is always committed or
-            // rolled back here, so a transaction opened by the caller ends inside this method as
-            // well.
-            if (!obiekt.Session.InTransaction)
+            // A transaction is started only when none is open, and only that transaction is
+            // committed or rolled back here; a transaction opened by the caller stays open.
+            bool wlasnaTransakcja = !obiekt.Session.InTransaction;
+            if (wlasnaTransakcja)
             {
                 obiekt.Session.BeginTransaction();
             }
@@ -98,14 +98,20 @@ namespace Alrizo.Baza.Serwisy
 
                     zalacznik.Save();
                 }
-                // An empty list still commits, which closes any transaction the caller had open.
-                obiekt.Session.CommitTransaction();
+                // An empty list still commits the transaction started here.
+                if (wlasnaTransakcja)
+                {
+                    obiekt.Session.CommitTransaction();
+                }
             }
             catch (Exception)
             {
                 // Rollback undoes the whole list; the exception is rethrown so the caller sees the
                 // failure.
-                obiekt.Session.RollbackTransaction();
+                if (wlasnaTransakcja)
+                {
+                    obiekt.Session.RollbackTransaction();
+                }
                 throw;
             }
         }
@@ -211,15 +217,14 @@ namespace Alrizo.Baza.Serwisy
         {
             Zalacznik nowyZalacznik = null;
 
-            // The copy follows the current configuration, not the source's type; a source of the
-            // other kind makes the as-cast null and the property read throws.
-            if (KonfigAplikacjiGlobalny.PobierzKonfig().RodzajZalacznika == RodzajZalacznikow.Plikowe)
+            // The copy follows the source's type, so it has the same kind as the source.
+            if (zalacznik is ZalacznikPlikowySP)
             {
                 nowyZalacznik = new ZalacznikPlikowySP(zalacznik.Session);
                 (nowyZalacznik as ZalacznikPlikowySP).PelnaSciezkaPliku = (zalacznik as ZalacznikPlikowySP).PelnaSciezkaPliku;
                 (nowyZalacznik as ZalacznikPlikowySP).PelnaSciezkaPlikuSieciowa = (zalacznik as ZalacznikPlikowySP).PelnaSciezkaPlikuSieciowa;
             }
-            else if (KonfigAplikacjiGlobalny.PobierzKonfig().RodzajZalacznika == RodzajZalacznikow.Bazodanowe)
+            else if (zalacznik is ZalacznikBazodanowy)
             {
                 nowyZalacznik = new ZalacznikBazodanowy(zalacznik.Session);
                 (nowyZalacznik as ZalacznikBazodanowy).NazwaPliku = (zalacznik as ZalacznikBazodanowy).NazwaPliku;
