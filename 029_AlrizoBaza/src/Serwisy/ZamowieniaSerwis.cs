@@ -173,7 +173,7 @@ namespace Alrizo.Baza.Serwisy
             {
                 var realizacjeZamowieniaQuery = sesja.Query<XpoZlecenia>()
                                                         .Where(z => idMagazynoweTowarow.Contains(z.ProduktGlowny.TowId)
-                                                                                      && z.IdZamowienia.HasValue)
+                                                                                      && z.IdZamowienia.HasValue && z.IdPozycjiZamowienia.HasValue)
                                                         .Select(z => new RealizacjaZamowieniaZleceniem()
                                                         {
                                                             IdZamowienia = z.IdZamowienia.Value,
