@@ -63,6 +63,10 @@ namespace Alrizo.Baza.Serwisy.Zlecenia
             // Validation has already confirmed that every order shares this product, variant and
             // department, so the first one serves as the template.
             var zleceniePierwotne = zlecenia.FirstOrDefault();
+            if (zleceniePierwotne == null)
+            {
+                return wynik;
+            }
             var produkt = sesja.GetObjectByKey<XpoTowary>(zleceniePierwotne.Produkt.Oid);
 
             var noweZlecenie = Tabele.ZleceniaLogika.Instancja.UtworzNowyObiekt(sesja);
@@ -76,7 +80,7 @@ namespace Alrizo.Baza.Serwisy.Zlecenia
             noweZlecenie.IloscPlan = iloscAgregacji;
             noweZlecenie.SposobRealizacji = Types.SposobRealizacjiEnum.OpleceniePlanowe;
             noweZlecenie.ProduktGlowny = produkt;
-            noweZlecenie.NazwaWariantu = zleceniePierwotne.WariantZlecenia.Nazwa;
+            noweZlecenie.NazwaWariantu = zleceniePierwotne.WariantZlecenia?.Nazwa;
             // The component list is copied from the first order and then cleared below before the
             // per-order reservations are added.
             noweZlecenie.GetSkladFromZlecenie(zleceniePierwotne);
@@ -155,6 +159,10 @@ namespace Alrizo.Baza.Serwisy.Zlecenia
         private void dolaczUwagiIOpisy(XpoZlecenia zlecenieAgregujace, XpoZleceniaProdukcyjne zlecenieAgregowane)
         {
             string separator = konfigruacja.SeperatorUwagDlaAgregowanychZlecen;
+            if (zlecenieAgregowane.Zlecenie == null)
+            {
+                return;
+            }
             if (!string.IsNullOrEmpty(zlecenieAgregowane.Zlecenie.Opis))
             {
                 zlecenieAgregujace.Opis += zlecenieAgregowane.Zlecenie.Opis + separator;
@@ -191,7 +199,7 @@ namespace Alrizo.Baza.Serwisy.Zlecenia
                     listaBledow.AppendLine(string.Format("Zaznaczone zlecenia nie są na ten sam produkt :{0}", zlecenie.PelnyNumer));
                     sukces = false;
                 }
-                if (zlecenie.WariantZlecenia.Oid != wariantId)
+                if ((zlecenie.WariantZlecenia?.Oid ?? 0) != wariantId)
                 {
                     listaBledow.AppendLine(string.Format("Zaznaczone zlecenia nie są na ten sam wariant:{0}", zlecenie.PelnyNumer));
                     sukces = false;
@@ -207,7 +215,7 @@ namespace Alrizo.Baza.Serwisy.Zlecenia
                     sukces = false;
                 }
                 // A balance status is required only for orders that are not the main order.
-                if (!zlecenie.Zlecenie.StatB && !zlecenie.ZlecenieGlowne)
+                if (zlecenie.Zlecenie != null && !zlecenie.Zlecenie.StatB && !zlecenie.ZlecenieGlowne)
                 {
                     listaBledow.AppendLine(string.Format("Zlecenia {0} nie było bilansowane", zlecenie.PelnyNumer));
                     sukces = false;
@@ -349,7 +357,7 @@ namespace Alrizo.Baza.Serwisy.Zlecenia
                     listaBledow.AppendLine(string.Format("Zaznaczone zlecenia nie są na ten sam produkt :{0}", zlecenie.PelnyNumer));
                     sukces = false;
                 }
-                if (zlecenie.WariantZlecenia.Oid != wariantId)
+                if ((zlecenie.WariantZlecenia?.Oid ?? 0) != wariantId)
                 {
                     listaBledow.AppendLine(string.Format("Zaznaczone zlecenia nie są na ten sam wariant:{0}", zlecenie.PelnyNumer));
                     sukces = false;
@@ -364,7 +372,7 @@ namespace Alrizo.Baza.Serwisy.Zlecenia
                     listaBledow.AppendLine(string.Format("Zlecenia {0} zostało zakończone", zlecenie.PelnyNumer));
                     sukces = false;
                 }
-                if (!zlecenie.Zlecenie.StatB && !zlecenie.ZlecenieGlowne)
+                if (zlecenie.Zlecenie != null && !zlecenie.Zlecenie.StatB && !zlecenie.ZlecenieGlowne)
                 {
                     listaBledow.AppendLine(string.Format("Zlecenia {0} nie było bilansowane", zlecenie.PelnyNumer));
                     sukces = false;
