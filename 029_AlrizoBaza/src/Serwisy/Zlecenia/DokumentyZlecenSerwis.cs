@@ -31,8 +31,13 @@ namespace Alrizo.Baza.Serwisy.Zlecenia
             }
 
             pozycja.Opis = opisPozycji;
-            // The cast needs a non-null order; with a null order the earlier null check does not
-            // prevent a failure here.
+            if (zlecenieProdukcyjne == null)
+            {
+                pozycje.Add(pozycja);
+                return pozycje;
+            }
+
+            // The cast needs a non-null order; with a null order the line is returned above.
             Session sesja = ((PersistentBase)zlecenieProdukcyjne).Session;
             TowarZlecenia towarZlecenia = ZleceniaSerwis.WyszukujTowarZlecenia(towar, zlecenieProdukcyjne);
             if (towarZlecenia.RezerwacjeDostawDlaTowaru.Any())
