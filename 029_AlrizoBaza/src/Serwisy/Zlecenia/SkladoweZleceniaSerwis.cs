@@ -165,7 +165,7 @@ namespace Alrizo.Baza.Serwisy.Zlecenia
         // The operation quantity is scaled by the parent's quantity. Example: a parent quantity of
         // 10 and 2 operations per unit gives 20.
         Ilosc = rodzic.Ilosc * operacja.Ilosc;
-        CzasJednostkowy = CzasySerwis.WyliczCzasJednostkowy(operacja.Tpz, operacja.Tj * operacja.Ilosc, Ilosc);
+        CzasJednostkowy = CzasySerwis.WyliczCzasJednostkowy(operacja.Tpz, operacja.Tj * operacja.Ilosc, rodzic.Ilosc);
         // The total is the run time for the scaled quantity plus the set-up time counted once.
         // Example: Tj 0.5, quantity 20 and Tpz 15 give the work time of 10 plus that of 15.
         CzasSumaryczny = CzasySerwis.WyliczCzasPracy(Ilosc * operacja.Tj) + CzasySerwis.WyliczCzasPracy(operacja.Tpz);
