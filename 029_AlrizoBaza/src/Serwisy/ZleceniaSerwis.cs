@@ -445,9 +445,12 @@ namespace Alrizo.Baza.Serwisy
       {
         towarZlecenia = WyszukujTowarZlecenia(skladnik.Towar, zlecenie);
       }
-      // The entry is reloaded from the database, so unsaved changes to it in the session are
-      // discarded before its values are read.
-      towarZlecenia?.Reload();
+      // The entry is reloaded from the database only when it has no unsaved changes in the
+      // session, so pending edits are kept.
+      if (towarZlecenia != null && !towarZlecenia.Session.IsObjectToSave(towarZlecenia))
+      {
+        towarZlecenia.Reload();
+      }
 
       return towarZlecenia;
     }
