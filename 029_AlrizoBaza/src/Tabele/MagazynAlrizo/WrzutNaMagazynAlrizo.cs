@@ -52,10 +52,14 @@ namespace Alrizo.Baza.Tabele.MagazynAlrizo
         }
 
         /// <summary>
-        /// Only a parameterless constructor exists, so an instance is not created bound to a given
-        /// session through these constructors.
+        /// Creates an instance bound to the default session.
         /// </summary>
         public WrzutNaMagazynAlrizo() : base() { }
+
+        /// <summary>
+        /// Creates an instance bound to the given session.
+        /// </summary>
+        public WrzutNaMagazynAlrizo(Session session) : base(session) { }
 
     }
 }
