@@ -45,11 +45,8 @@ namespace Alrizo.Baza.Tabele.Raporty
                 var suma_magazyn_do_zdj = pozycjaRealizowanaSumaryczne * (suma_wrzucona / suma_magazyn);
                 foreach (var m in magazyny)
                 {
-                    var ile_zdj_magazyn_z_sumy_magazynow = m.IloscTowaruNaMagazynie / suma_magazyn;
-
-                    var ile_zdj_calosci_zlecenia = suma_magazyn_do_zdj * ile_zdj_magazyn_z_sumy_magazynow;
-                    // Each position loses its own quantity times its share of the total times the
-                    // factor above.
+                    var ile_zdj_calosci_zlecenia = suma_magazyn_do_zdj;
+                    // Each position loses its own quantity times the factor above.
                     m.IloscTowaruNaMagazynie = m.IloscTowaruNaMagazynie - (m.IloscTowaruNaMagazynie * (ile_zdj_calosci_zlecenia));
                     m.Save();
                 }
