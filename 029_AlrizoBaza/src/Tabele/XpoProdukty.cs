@@ -41,6 +41,7 @@ namespace Alrizo.Baza.Tabele
 			if (zlec.Count > 0)
 			{
 				AppTools.MyMsgBox.Mess("Ten produkt jest użyty w zleceniach\nNie może być usunięty");
+				throw new InvalidOperationException("Ten produkt jest użyty w zleceniach\nNie może być usunięty");
 			}
 			else base.OnDeleting();
 		}
