@@ -265,6 +265,16 @@ namespace Alrizo.Baza.Tabele
         }
         public Pracownik PrzypisanyPracownik { get; set; }
         [Association("PracownicyRaportowOperacji")]
-        public XpoRapOper Raport { get; set; }
+        public XpoRapOper Raport
+        {
+            get
+            {
+                return GetPropertyValue<XpoRapOper>("Raport");
+            }
+            set
+            {
+                SetPropertyValue<XpoRapOper>("Raport", value);
+            }
+        }
     }
 }
