@@ -695,12 +695,12 @@ namespace Alrizo.Baza.Tabele
 		protected override void OnDeleting()
 		{
 			var col = new XPCollection<XpoRaporty>(Session, new BinaryOperator("PrzyczynaBledu", this), new SortProperty("Oid", DevExpress.Xpo.DB.SortingDirection.Ascending));
-			// Deletion is blocked only by returning before base.OnDeleting; no exception is
-			// thrown, and a message box is shown. The check looks only at reports visible through
+			// Deletion is blocked by throwing an exception before base.OnDeleting, after a
+			// message box is shown. The check looks only at reports visible through
 			// this Session.
 			if (col.Count > 0) {
 				MyMsgBox.Mess("Ten kod błędu jest użyty w raportach\nNie może być usunięty");
-				return;
+				throw new InvalidOperationException("Ten kod błędu jest użyty w raportach\nNie może być usunięty");
 			}
 			base.OnDeleting();
 		}
