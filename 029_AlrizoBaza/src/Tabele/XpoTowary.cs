@@ -628,7 +628,7 @@ namespace Alrizo.Baza.Tabele
                         j.Kod.ToLower() == jednostkaDoWyliczen.ToLower());
                     if (jednostka != null && jednostka.Precyzja != null)
                     {
-                        maksymalnaPrecyzja = Math.Min(maksymalnaPrecyzja, jednostka.Precyzja.Value);
+                        maksymalnaPrecyzja = Math.Min(precyzjaKoncowa, jednostka.Precyzja.Value);
                     }
                     else
                     {
