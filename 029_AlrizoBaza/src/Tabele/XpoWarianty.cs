@@ -100,7 +100,7 @@ namespace Alrizo.Baza.Tabele
                     sklad.WariantSkladnika = null;
                     // Only products ("P") carry variants, so other component types are left with
                     // no variant.
-                    if (sklad.Skladnik.TypSkladnika == "P" && sklad.Skladnik.DomyslnyWariant != null && !sklad.Skladnik.DomyslnyWariant.IsDeleted)
+                    if (sklad.Skladnik.TypSkladnika == "P" && sklad.Skladnik.DomyslnyWariant != null && !sklad.Skladnik.DomyslnyWariant.IsDeleted && sklad.Skladnik.DomyslnyWariant.Oid != this.Oid)
                     {
                         sklad.WariantSkladnika = sklad.Skladnik.DomyslnyWariant;
                     }
