@@ -172,8 +172,8 @@ namespace Alrizo.Baza.Tabele
             }
             AppTools.MyMsgBox.Wait("Proszę czekać... Wystawiam dokument " + typDokumentu);
             var epilog = DokumentySerwis.ZwrocEpilogDokumentu();
-            // Zlecenia[0] here also needs at least one order on the card.
-            epilog.Zlecenie = (XpoZlecenia)Zlecenia[0];
+            // A card with no orders leaves the epilog without an order.
+            epilog.Zlecenie = Zlecenia.Count > 0 ? (XpoZlecenia)Zlecenia[0] : null;
             epilog.ZawartoscDokumentu = zawartosc.Select(zw => new ZawDokumentu(zw)).ToList();
 
             string NumerDok = ""; int IdDok = 0; decimal waga = 0.00M; decimal ilosc = 0; string numerDokZlozenia = ""; int zestId = 0;

@@ -158,9 +158,9 @@ namespace Alrizo.Baza.Tabele
             AppTools.MyMsgBox.Wait("Proszę czekać... Wystawiam dokument " + docType);
 
             EpilogDokumentu epilog = DokumentySerwis.ZwrocEpilogDokumentu();
-            // The epilogue is tied to the first order only, and throws when the header has no
-            // orders.
-            epilog.Zlecenie = (XpoZlecenia)this.Zlecenia[0];
+            // The epilogue is tied to the first order only; a header with no orders leaves it
+            // without an order.
+            epilog.Zlecenie = this.Zlecenia.Count > 0 ? (XpoZlecenia)this.Zlecenia[0] : null;
             epilog.ZawartoscDokumentu = zawartoscDokumentu.Select(zw => new ZawDokumentu(zw)).ToList();
             epilog.TypDokumentu = TypDokumentu.WydanieZewnetrzneZlecenia;
 
