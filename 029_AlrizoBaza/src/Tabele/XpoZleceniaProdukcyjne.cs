@@ -1584,7 +1584,7 @@ namespace Alrizo.Baza.Tabele
 
             // jeżeli zlecenie zbiorcze to nie sprawdzamy bo surowce są wydawane w powiązaniu
             // z pod-zleceniami 
-            if (!Zbiorcze && wydzial.CzyTypuRw()) return true;
+            if (!Zbiorcze && wydzial != null && wydzial.CzyTypuRw()) return true;
 
             var coll = GetCollSklad();
             bool czyOk = true;
@@ -2329,7 +2329,7 @@ namespace Alrizo.Baza.Tabele
                         zawartoscDokumentu = prologPozycji.WykonajProlog();
                         logger.Trace("Koniec prolog");
 
-                        if(Wydzial.CzyMagazynAlrizo)//automatyczna aktualizacja stanów dla magazynu Alrizo
+                        if(Wydzial != null && Wydzial.CzyMagazynAlrizo)//automatyczna aktualizacja stanów dla magazynu Alrizo
                             Alrizo.Baza.Tabele.Raporty.MagazynAlrizoSerwis.ObsluzMagazynAlrizoPrzyPW(argIlosc, this);
 
                         
@@ -2606,7 +2606,8 @@ namespace Alrizo.Baza.Tabele
         {
             decimal koszt;
             XpoZleceniaProdukcyjne zlec = Skladnik.GetParentZlecProd();
-            if (zlec != null && !zlec.Wydzial.CzyKooperacja && !zlec.Wydzial.CzyZmienneMagazyny && !zlec.Wydzial.CzyMagazynAlrizo)
+            var wydzZlec = zlec?.GetWydzial();
+            if (zlec != null && (wydzZlec == null || (!wydzZlec.CzyKooperacja && !wydzZlec.CzyZmienneMagazyny && !wydzZlec.CzyMagazynAlrizo)))
             {
                 var halfZaw = new ZawDok[1];
                 halfZaw[0].Kod = zawDok[0].Kod;
