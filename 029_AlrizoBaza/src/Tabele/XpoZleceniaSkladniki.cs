@@ -758,7 +758,7 @@ namespace Alrizo.Baza.Tabele
             }
 
             XPCollection xpColl = this.Rezerwacje;
-            foreach (XpoZlecRez rezerwacja in xpColl)
+            foreach (XpoZlecRez rezerwacja in new ArrayList(xpColl))
             {
                 rezerwacja.Delete();
                 rezerwacja.Save();
