@@ -673,7 +673,9 @@ namespace Alrizo.Baza.Tabele
 
                     continue;
                 }
-                XpoWarianty wariant = towar.DomyslnyWariant;
+                XpoWarianty wariant = null;
+                idWariantowDoZlecen.TryGetValue(linijkaZamowienia, out wariant);
+                wariant = wariant ?? towar.DomyslnyWariant;
 
                 if (wariant != null)
                     TowarySerwis.OdswiezWariant(wariant);
