@@ -141,7 +141,6 @@ namespace Alrizo.Baza
                 }
 
                 l.AddRange(listaSklFut);
-                argListaPodDok.AddRange(listaDok);
             }
             o = new Hashtable[l.Count];
             l.CopyTo(o);
@@ -172,12 +171,13 @@ namespace Alrizo.Baza
                         {
                             foreach (Hashtable h2 in winne)
                             {
+                                Hashtable hn = new Hashtable(h1);
                                 foreach (int k in h2.Keys)
                                 {
-                                    if (!h1.ContainsKey(k))
-                                        h1.Add(k, h2[k]);
+                                    if (!hn.ContainsKey(k))
+                                        hn.Add(k, h2[k]);
                                 }
-                                listaS.Add(h1);
+                                listaS.Add(hn);
                             }
                         }
                         argStruktury = listaS;
