@@ -257,12 +257,14 @@ namespace Alrizo.CodeDom {
 							case 'a': result.Append('\a'); break;
 							case 'x':
 								result.Append(ReadEscapeSeq(text, i + 1, 4, CodeDomHelper.EscapeSequenceRadix.Hex));
-								i += 4;
+								int hexCount = 0;
+								while (hexCount < 4 && IsHexDec(text[i + 1])) { i++; hexCount++; }
 								break;
 							default:
 								if ((escapedChar >= '0') && (escapedChar <= '8')) {
-									result.Append(ReadEscapeSeq(text, i + 1, 3, CodeDomHelper.EscapeSequenceRadix.Oct));
-									i += 3;
+									result.Append(ReadEscapeSeq(text, i, 3, CodeDomHelper.EscapeSequenceRadix.Oct));
+									int octCount = 1;
+									while (octCount < 3 && IsOct(text[i + 1])) { i++; octCount++; }
 								} else {
 									result.Append(escapedChar);
 								}
