@@ -453,11 +453,11 @@ namespace Alrizo.CodeDom.CodeGeneration
         public string GetIncompatibleModifiersErrorMessage(CodeMemberProperty property, string inputFilePath)
         {
             //first, getting the namespace name
-            if (property.TryGetUserData("NamespaceName", out string namespaceName))
+            if (!property.TryGetUserData("NamespaceName", out string namespaceName))
                 namespaceName = string.Empty;
 
             //second, getting the current class name
-            if (property.TryGetUserData("ClassName", out string currentClassName))
+            if (!property.TryGetUserData("ClassName", out string currentClassName))
                 currentClassName = string.Empty;
 
             var shortClassNameToDisplay = currentClassName;
@@ -474,11 +474,11 @@ namespace Alrizo.CodeDom.CodeGeneration
         public string GetIncompatibleModifiersErrorMessage(CodeMemberProperty property, string defaultExtension, string inputFilePath, bool generateMultipleFiles = true)
         {
             //first, getting the namespace name
-            if (property.TryGetUserData("NamespaceName", out string namespaceName))
+            if (!property.TryGetUserData("NamespaceName", out string namespaceName))
                 namespaceName = string.Empty;
 
             //second, getting the current class name
-            if (property.TryGetUserData("ClassName", out string currentClassName))
+            if (!property.TryGetUserData("ClassName", out string currentClassName))
                 currentClassName = string.Empty;
 
             var shortClassNameToDisplay = currentClassName;
