@@ -302,11 +302,11 @@ namespace Alrizo.CodeDom.CodeGeneration
                 throw new ArgumentNullException(nameof(name));
             }
 
-            // A null namespace is stored as given; Path.Combine ignores null segments.
+            // A null namespace is stored as an empty string, which Path.Combine leaves out.
             Block newBlock = new Block
             {
                 Name = name,
-                Namespace = @namespace
+                Namespace = @namespace ?? string.Empty
             };
             CurrentBlock = newBlock;
         }
