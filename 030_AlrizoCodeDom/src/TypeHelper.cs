@@ -11,19 +11,18 @@ namespace Alrizo.CodeDom {
         static Regex genericRegex = new Regex("^([^<]*)<(.*)>$", RegexOptions.Compiled);
 
         /// <summary>
-        /// Rewrites "List&lt;int&gt;" as "List`1[int]"; arguments are split on every comma, so
-        /// "Dictionary&lt;string,List&lt;int&gt;&gt;" is one bracket level off.
+        /// Rewrites "List&lt;int&gt;" as "List`1[int]"; arguments are split only on commas outside
+        /// nested generic brackets.
         /// </summary>
         public static string ParseGenericType(string type) {
             Match match = genericRegex.Match(type);
             if (!match.Success) {
                 return type;
             }
-            // A plain comma split keeps any spaces after commas, so "A<B, C>" yields " C" as the
-            // second argument.
-            string[] genTypes = match.Groups[2].Value.Split(',');
+            // Each argument is trimmed, so "A<B, C>" yields "C" as the second argument.
+            string[] genTypes = new List<string>(SplitGeneric(match.Groups[2].Value)).ToArray();
             for (int i = 0; i < genTypes.Length; i++) {
-                genTypes[i] = ParseGenericType(genTypes[i]);
+                genTypes[i] = ParseGenericType(genTypes[i].Trim());
             }
             return $"{match.Groups[1].Value}`{genTypes.Length}[{string.Join(",",genTypes)}]";
         }
