@@ -296,6 +296,7 @@ namespace Alrizo.Compression.Utilities.Streams
                 if (value < leadingBytes.Length) 
                 {
                     leadingBytesRead = (int)value;
+                    innerStream.Position = initialPosition;
                 }
                 else 
                 {
