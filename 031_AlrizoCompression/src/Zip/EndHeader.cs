@@ -346,12 +346,12 @@ internal sealed class EndHeader
                 value = string.Empty;
             }
 
-            if (value.Length > UInt16.MaxValue)
+            if (Encoding.Default.GetByteCount(value) > UInt16.MaxValue)
             {
-                throw new ArgumentException("The zip comment can not exceed 65535 characters.");
+                throw new ArgumentException("The zip comment can not exceed 65535 bytes.");
             }
 
-            zipCommentLength = (ushort)value.Length;
+            zipCommentLength = (ushort)Encoding.Default.GetByteCount(value);
             zipComment = value;
         }
     }
