@@ -92,9 +92,9 @@ public sealed class EditableTypeDescriptor : CustomTypeDescriptor
             var allow = true;
             foreach (var attribute in attributes)
             {
-                if (property.Attributes.Contains(attribute))
+                if (!property.Attributes.Contains(attribute))
                 {
-                    allow = true;
+                    allow = false;
                     break;
                 }
             }
