@@ -46,7 +46,7 @@ namespace Alrizo.Data.Entity
             { collection.Clear(); }
 
         bool ICollection<V>.Contains(V item)
-            { return collection.Contains((T)item); }
+            { return (item == null || item is T) && collection.Contains((T)item); }
 
         /// <summary>
         /// Goes through the non-generic Array overload because a V[] cannot be passed where a T[]
@@ -62,7 +62,7 @@ namespace Alrizo.Data.Entity
             { get { return ((ICollection<T>)collection).IsReadOnly; } }
 
         bool ICollection<V>.Remove(V item)
-            { return collection.Remove((T)item); }
+            { return (item == null || item is T) && collection.Remove((T)item); }
 
         /// <summary>
         /// Cast&lt;V&gt; converts each row lazily as enumeration proceeds; since T derives from V,
