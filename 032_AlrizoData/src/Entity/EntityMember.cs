@@ -138,7 +138,7 @@ namespace Alrizo.Data.Entity
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.AggressiveInlining)]
 		internal bool CompareValueTo(object record, object value, bool checkType)
 		{
-			return CompareValueTo(record, value) == 0 && this.MemberType == value.GetType();
+			return CompareValueTo(record, value) == 0 && (value == null || this.MemberType == value.GetType());
 		}
 
 		#region IEntityMemberInfo implementation
