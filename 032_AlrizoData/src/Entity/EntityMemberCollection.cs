@@ -125,7 +125,11 @@ namespace Alrizo.Data.Entity
 			Remove(item);
 		}
 
-		protected override void ClearItems() => base.ClearItems();
+		protected override void ClearItems()
+		{
+			base.ClearItems();
+			nameMap.Clear();
+		}
 
 		protected override void InsertItem(int index, EntityMember item)
 		{
@@ -134,6 +138,7 @@ namespace Alrizo.Data.Entity
 			var ccevent = new CollectionChangeEventArgs(CollectionChangeAction.Add, item);
 			OnCollectionChanging(ccevent);
 			base.InsertItem(index, item);
+			nameMap[item.MemberName] = item;
 
 			SetOrdinal();
 			OnCollectionChanged(ccevent);
@@ -145,6 +150,7 @@ namespace Alrizo.Data.Entity
 			var ccevent = new CollectionChangeEventArgs(CollectionChangeAction.Remove, item);
 			OnCollectionChanging(ccevent);
 			base.RemoveItem(index);
+			RemoveFromNameMap(item);
 
 			SetOrdinal();
 			OnCollectionChanged(ccevent);
@@ -152,8 +158,27 @@ namespace Alrizo.Data.Entity
 
 		protected override void SetItem(int index, EntityMember item)
 		{
+			var old = Items[index];
 			base.SetItem(index, item);
+			RemoveFromNameMap(old);
+			nameMap[item.MemberName] = item;
 			SetOrdinal();
+		}
+
+		private void RemoveFromNameMap(EntityMember item)
+		{
+			if ((object)(nameMap[item.MemberName]) == (object)item)
+			{
+				nameMap.Remove(item.MemberName);
+				for (int i = Count - 1; i >= 0; --i)
+				{
+					if (Items[i].MemberName == item.MemberName)
+					{
+						nameMap[item.MemberName] = Items[i];
+						break;
+					}
+				}
+			}
 		}
 
 		private void SetOrdinal()
