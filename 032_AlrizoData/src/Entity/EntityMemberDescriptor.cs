@@ -73,7 +73,7 @@ namespace Alrizo.Data.Entity
 		}
 
 		internal EntityMember Target { get; }
-		public override Type ComponentType => Target.MemberType;
+		public override Type ComponentType => Target.Accessor.TypeAccessor.Type;
 		public override bool IsBrowsable => Target.IsBrowsable && base.IsBrowsable;
 		public override bool IsReadOnly => Target.IsReadOnly;
 		public override Type PropertyType => Target.MemberType;
