@@ -474,11 +474,10 @@ namespace Alrizo.Data.Entity
                 case EntityState.Detached | EntityState.Unchanged:
                     break;
                 case EntityState.Added:
-                    table.ChangeState(this, EntityState.Added, EntityState.Unchanged);
-
                     this.modifiedFields = null;
                     this.originalValues = null;
-                    this.state = EntityState.Unchanged;
+                    // Rejecting an Added record discards it as Detached, since it was never stored.
+                    table.ChangeState(this, EntityState.Added, EntityState.Detached);
                     break;
                 case EntityState.Deleted:
 
@@ -518,9 +517,9 @@ namespace Alrizo.Data.Entity
                 // Suppressing notifications stops the writes below from re-entering
                 // EntityValueChanging and recording the restored values as new originals.
                 this.internalChaning = true;
-                // This assumes modifiedFields is set whenever originalValues is; a Modified record
-                // with originals but no bit array would fail here.
-                for (int i = 0; i < this.modifiedFields.Count; i++)
+                // A Modified record with originals but no bit array has no flagged members to
+                // rewrite.
+                for (int i = 0; this.modifiedFields != null && i < this.modifiedFields.Count; i++)
                 {
                     if (this.modifiedFields[i])
                     {
