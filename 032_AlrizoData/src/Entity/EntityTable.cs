@@ -282,11 +282,12 @@ namespace Alrizo.Data.Entity
                 // the descending flag.
                 if (newPrimaryIndex != primaryIndex)
                 {
-                    if (newPrimaryIndex == null || !Equals(newPrimaryIndex, primaryIndex))
+                    if (newPrimaryIndex == null || primaryIndex == null || !Equals(newPrimaryIndex, primaryIndex))
                     {
                         if (primaryKey != null)
                         {
                             primaryKey.RemoveRef();
+                            primaryKey = null;
                             // The load index is released together with the primary key, because
                             // BeginLoadData holds an extra reference to the same primary-key
                             // index.
@@ -1390,8 +1391,8 @@ namespace Alrizo.Data.Entity
         /// </remarks>
         public void ImportTable(IEntityTable<T> src)
         {
-            // ImportRow removes each row from the source, which changes the source's Rows while
-            // they are being enumerated.
+            // ImportRow removes each row from the source, so the source's Rows are copied before
+            // they are enumerated.
             if (src == this)
                 throw new ArgumentException("source table are same this");
             int count = src.Rows.Count;
@@ -1400,7 +1401,7 @@ namespace Alrizo.Data.Entity
                 SuspendIndexEvents();
                 try
                 {
-                    foreach (var row in src.Rows)
+                    foreach (var row in src.Rows.ToArray())
                         ImportRow(row);
                 }
                 finally
