@@ -609,7 +609,7 @@ namespace Alrizo.Data.Entity
             // The new entity is not in the table until FinishAddNew(true) adds it.
             addNewRow = table.NewEntity();
 
-            OnListChanged(new ListChangedEventArgs(ListChangedType.ItemAdded, -1));
+            OnListChanged(new ListChangedEventArgs(ListChangedType.ItemAdded, Count));
             return addNewRow;
         }
 
@@ -617,10 +617,10 @@ namespace Alrizo.Data.Entity
         {
             T row = addNewRow;
 
-            // This throws when no AddNew is pending, so EndNew or CancelNew without a preceding
-            // AddNew fails.
+            // This does nothing when no AddNew is pending, so EndNew or CancelNew without a
+            // preceding AddNew is ignored.
             if (row == null)
-                throw new InvalidOperationException("Can't finish adding new row.");
+                return;
 
             if (success)
             {
