@@ -89,6 +89,8 @@ namespace Alrizo.Data.Entity
 			if (arrayIndex > array.Length || count > array.Length - arrayIndex)
 				throw new ArgumentException("ArrayPlusOffTooSmall");
 
+			if (this.buckets == null) return;
+
 			// Walks every chain in bucket order; the order follows hash layout, not insertion.
 			SlotPtr p = this.GetPtr(0);
 
@@ -106,6 +108,8 @@ namespace Alrizo.Data.Entity
 
 		public IEnumerable<V> GetValues()
 		{
+			if (this.buckets == null) yield break;
+
 			SlotPtr p = this.GetPtr(0);
 
 			for (int i = 0, n = this.buckets.Length; i < n; i++)
@@ -386,6 +390,7 @@ namespace Alrizo.Data.Entity
 				}
 
 				int[] buckets = table.buckets;
+				if (buckets == null) return false;
 
 				while(index < buckets.Length)
 				{
