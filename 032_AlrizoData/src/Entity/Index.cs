@@ -471,7 +471,7 @@ namespace Alrizo.Data.Entity
         {
             if (records is Trie<T>)
             {
-                return (records as Trie<T>).FindAny(key, true);
+                return (records as Trie<T>).FindAny(key, wildcardKey);
             }
             return Enumerable.Empty<T>();
         }
