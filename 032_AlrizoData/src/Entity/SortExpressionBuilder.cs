@@ -59,10 +59,10 @@ internal class SortExpressionBuilder<T> : IComparer<object[]>
 		if(key is not object[] keys) keys = Select((T)key, 1);
 
 		int hash = 0;
-		// Keys are XORed, so the order of key values does not change the hash; a null key throws
-		// here.
+		// Keys are XORed, so the order of key values does not change the hash; a null key
+		// contributes zero.
 		for(int i = 0; i < keys.Length; i++)
-			hash ^= keys[i].GetHashCode();
+			hash ^= keys[i]?.GetHashCode() ?? 0;
 
 		return hash;
 	}
