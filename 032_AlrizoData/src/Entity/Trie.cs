@@ -43,6 +43,7 @@ internal class Trie<K> : IIndexCollection<K>
 
 		this.keyFunc = keyFunc;
 		this.memory = new Memory<Node>();
+		root = memory.NewNode();
 		this.wildcard = wildcard;
 		if(fastDelete)
 			cache = new Hashtable1<K, int>(ReferenceEqualityComparer<K>.Default);
@@ -54,7 +55,7 @@ internal class Trie<K> : IIndexCollection<K>
 	{
 		memory.Clear();
 		cache?.Clear();
-		root = NIL;
+		root = memory.NewNode();
 		uniqueCount = count = 0;
 		version++;
 	}
@@ -184,7 +185,7 @@ internal class Trie<K> : IIndexCollection<K>
 		string key = keyFunc(item);
 		NodePtr p = GetPtr(FindNode(key, false));
 
-		if(p.index == NIL) return NIL;
+		if(p.index == NIL || p.Value == null) return NIL;
 
 		int node = p.index;
 
@@ -201,7 +202,10 @@ internal class Trie<K> : IIndexCollection<K>
 		// Only the matching chain entry is removed; the key stays in the tree, so uniqueCount is
 		// unchanged.
 		if(p.Multiple)
+		{
 			node = DeleteInLocal(ref p, item);
+			if(node == NIL) count++;
+		}
 		else
 		{
 			uniqueCount--;
@@ -303,10 +307,20 @@ internal class Trie<K> : IIndexCollection<K>
 	private void ReplaceInTree(ref NodePtr p, ref NodePtr q)
 	{
 		NodePtr parent = GetPtr(p.Parent);
-		// Writing the wildcard char goes to Any whatever wc is.
-		parent[p.Char, wildcard] = q.index;
+		// Writing the wildcard char goes to Any only when wc is set. The root, which holds the
+		// empty key, has no parent: q becomes the root.
+		if(p.index == root) root = q.index;
+		else parent[p.Char, wildcard] = q.index;
+		q.Parent = p.Parent;
+		q.Char = p.Char;
 		q.Any = p.Any;
 		q.Children = p.Children;
+		// The moved children now hang under q.
+		foreach(int index in q)
+		{
+			NodePtr child = GetPtr(index);
+			if(child.index != NIL) child.Parent = q.index;
+		}
 		p.Any = NIL;
 		p.Children = null;
 	}
@@ -473,9 +487,9 @@ internal class Trie<K> : IIndexCollection<K>
 				if(Value != null) return false;
 
 				int index = Any;
-				// A wildcard child counts only when it holds a value, though its own descendants
+				// Any wildcard child means the node is still in use, since its own descendants
 				// may not be empty.
-				if(index != NIL && Ptr(index).Value != null) return false;
+				if(index != NIL) return false;
 
 				var children = Children;
 				if(children != null)
@@ -500,7 +514,7 @@ internal class Trie<K> : IIndexCollection<K>
 			}
 			set
 			{
-				if(key == CollectionConfig.TrieWildChar) { Any = value; return; }
+				if(wc && key == CollectionConfig.TrieWildChar) { Any = value; return; }
 
 				var children = Children;
 				if(children == null) Children = children = new SimpleHashtable<char, int>(2);
@@ -611,6 +625,7 @@ internal class Trie<K> : IIndexCollection<K>
 		public Enumerator(Trie<K> t, bool unique = false)
 		{
 			trie = t;
+			node = same = t.GetPtr(NIL);
 			stack.Push(t.root);
 			this.unique = unique;
 			this.version = t.version;
@@ -642,11 +657,10 @@ internal class Trie<K> : IIndexCollection<K>
 			foreach(int index in node)
 				stack.Push(index);
 
-			if(node.index != NIL)
+			if(node.index != NIL && node.Value != null)
 			{
 				Current = node.Value;
 				same.index = unique ? NIL : node.index;
-				if(same.Multiple) same.MovePrev();
 				return true;
 			}
 
