@@ -53,7 +53,7 @@ namespace Alrizo.Data.Entity
 
             bool nullable = false;
             // Only reference types must be comparable; value types skip the check.
-            if (!type.IsValueType && !IsComparable(type, out nullable))
+            if (!IsComparable(type, out nullable) && !type.IsValueType)
             {
                 throw new NotSupportedException($"The type \"{type.FullName}\" does not implement IComparable, IComparible<T> or is Nullable<T>.");
             }
@@ -69,7 +69,7 @@ namespace Alrizo.Data.Entity
 
             if (nullable)
             {
-                var nullableType = typeof(Nullable<>).MakeGenericType(type);
+                var nullableType = type;
                 var nullableCompareMethod = typeof(Nullable).GetMethod("Compare")!.MakeGenericMethod(type.GetGenericArguments()[0]);
                 var assignExp = Expression.Assign(cmp, Expression.Call(nullableCompareMethod, Expression.Convert(x, nullableType), Expression.Convert(y, nullableType)));
                 var check = Expression.IfThen(Expression.NotEqual(cmp, zero), Expression.Return(label));
