@@ -101,9 +101,8 @@ namespace Alrizo.Data.Validation
             if (obj is not null)
                 comparable = (IComparable)Convert.ChangeType(this.comparable, obj.GetType(), CultureInfo.InvariantCulture);
 
-            // The sign is the stored comparand relative to the value, not the value relative to
-            // the comparand.
-            return comparable.CompareTo(obj);
+            // The sign is reversed so it gives the value relative to the stored comparand.
+            return -Math.Sign(comparable.CompareTo(obj));
         }
 
         /// <inheritdoc />

@@ -18,10 +18,10 @@ namespace Alrizo.Data.Validation
 
             if (validationContext.IsNull(validationContext)) return;
 
-            // Compare yields the limit relative to the value, so a negative result means the value
-            // is above the limit.
+            // Compare yields the limit relative to the value, so a positive result means the value
+            // is below the limit.
             var compare = Compare(validationContext.Value);
-            if (compare < 0 || IsExclusive && compare == 0)
+            if (compare > 0 || IsExclusive && compare == 0)
                 validationContext.AddError(string.Format(Message, validationContext.TargetName, MinValue, (IsExclusive ? "<=" : "<")), this);
         }
 
