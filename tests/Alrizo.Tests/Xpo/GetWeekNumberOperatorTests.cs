@@ -63,6 +63,16 @@ namespace Alrizo.Tests.Xpo
         }
 
         [Fact]
+        public void IsoWeekFollowsTheFirstFourDayRuleAtTheTurnOfTheYear()
+        {
+            var op = new GetWeekNumberOperator(WeekCallendarType.isowk);
+
+            // 1 Jan 2020 is a Wednesday, so its week is week 1; so is Monday 30 Dec 2019.
+            Assert.Equal(1, op.Evaluate(new DateTime(2020, 1, 1)));
+            Assert.Equal(1, op.Evaluate(new DateTime(2019, 12, 30)));
+        }
+
+        [Fact]
         public void MissingDateGivesNoWeek()
         {
             var op = new GetWeekNumberOperator(WeekCallendarType.isowk);
