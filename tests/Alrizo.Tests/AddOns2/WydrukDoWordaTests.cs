@@ -70,5 +70,26 @@ namespace Alrizo.Tests.AddOns2
                     Assert.True(bitmapa.Width > 100);
             }
         }
+
+        [Fact]
+        public void KontrolkaBezTaguNiePrzerywaWydruku()
+        {
+            var szablon = UtworzSzablon();
+            using (var dokument = WordprocessingDocument.Open(szablon, true))
+            {
+                dokument.MainDocumentPart.Document.Body.Append(new Paragraph(new SdtRun(new SdtProperties(), new SdtContentRun(new Run(new Text("bez tagu"))))));
+                dokument.MainDocumentPart.Document.Save();
+            }
+            var operacje = new List<DaneOperacji> { new DaneOperacji { NrOperacji = "10", Nazwa = "Cięcie", KodKreskowy = "OP-10" } };
+
+            var wydruk = new WydrukDoWorda2007().WygenerujWydruk(szablon, operacje, "ZP-0001", new XpoZleceniaProdukcyjne { Ilosc = 12 });
+
+            using (var dokument = WordprocessingDocument.Open(wydruk, false))
+            {
+                var body = dokument.MainDocumentPart.Document.Body;
+                Assert.Contains("12", body.Descendants<SdtRun>().First().InnerText);
+                Assert.Contains("bez tagu", body.InnerText);
+            }
+        }
     }
 }
