@@ -79,5 +79,23 @@ namespace Alrizo.Tests.Desktop2
                 okno.Close();
             }
         }
+
+        [Fact]
+        public void RaportZapisanyWAudycieWracaZProduktem()
+        {
+            XpoTowary produkt;
+            using (var uow = new UnitOfWork(XpoDefault.DataLayer))
+            {
+                produkt = new XpoTowary(uow) { TowId = 9403, MagazynId = 1, TypSkladnika = "P" };
+                uow.CommitChanges();
+            }
+
+            // the report is kept in the audit as JSON text and read back from it
+            var audyt = new Alrizo.Baza.Tabele.Audit.RaportZleceniaAudit { ZdeserializowanDane = new RaportZleceniaProdukcyjnego { RaportowanyProdukt = produkt } };
+            var odczytany = new Alrizo.Baza.Tabele.Audit.RaportZleceniaAudit { Dane = audyt.Dane }.ZdeserializowanDane;
+
+            Assert.NotNull(odczytany.RaportowanyProdukt);
+            Assert.Equal(produkt.Oid, odczytany.RaportowanyProdukt.Oid);
+        }
     }
 }
