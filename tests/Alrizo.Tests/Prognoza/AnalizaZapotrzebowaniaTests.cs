@@ -52,5 +52,25 @@ namespace Alrizo.Tests.Prognoza
                 }
             });
         }
+
+        [Fact]
+        public void NajpozniejszyHarmonogramKonczySieWTerminie()
+        {
+            var koniec = DateTime.Now.Date.AddDays(10);
+            var produkt = new AnalizowanyProdukt
+            {
+                IloscProduktu = 35,
+                IloscMinimalna = 10,
+                CzasRealizacjiNaIloscMinimalna = TimeSpan.FromHours(2),
+                DataStartowa = DateTime.Now.Date,
+                DataKoncowa = koniec,
+            };
+
+            new PrognozaZapotrzebowania().WyliczHarmonogram(new List<AnalizowanyProdukt> { produkt }, PrognozaZapotrzebowania.KierunekLiczeniaHarmonogramu.Najwolniej);
+
+            // 35 in batches of 10 runs as four whole batches, the last one ending at the required date
+            Assert.Equal(4, produkt.HarmonogramRealizacjiProduktu.Count);
+            Assert.Equal(koniec, produkt.HarmonogramRealizacjiProduktu.Last().Item3);
+        }
     }
 }
