@@ -108,5 +108,22 @@ namespace Alrizo.Tests.Desktop4
                 XpoDefault.DataLayer = warstwa;
             }
         }
+
+        [Fact]
+        public void OperacjaNaPrzerwieAutomatycznejZamykaSie()
+        {
+            Alrizo.Tests.Baza.BazaTestowa.Przygotuj();
+            using (var uow = new UnitOfWork(XpoDefault.DataLayer))
+            {
+                var raport = new XpoRapOper(uow) { Status = EnumStatus.Rozpoczeta };
+                var przerwa = RaportySerwis.RozpocznijAutomatycznaPrzerwePracyNadOperacja(raport);
+
+                RaportySerwis.ZamknijRaportOperacji(raport, new Pracownik(uow), null, 1m, true);
+
+                // the automatic break is ended and the report approved
+                Assert.Equal(EnumStatus.Zatwierdzona, raport.Status);
+                Assert.NotNull(przerwa.KoniecPrzerwy);
+            }
+        }
     }
 }
