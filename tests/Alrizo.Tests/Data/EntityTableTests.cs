@@ -60,6 +60,18 @@ namespace Alrizo.Tests.Data
 		}
 
 		[Fact]
+		public void TrieViewListsEveryRowWithItsDuplicates()
+		{
+			var table = Sample();
+			for (int id = 4; id <= 6; id++)
+				table.Rows.Add(new Part { Id = id, Code = "ab", Rank = id });
+
+			var view = new EntityView<Part>(table, "", "Code", IndexType.Trie);
+
+			Assert.Equal(new[] { 1, 2, 3, 4, 5, 6 }, view.Cast<Part>().Select(p => p.Id).OrderBy(id => id).ToArray());
+		}
+
+		[Fact]
 		public void QueryBecomesAFilteredSortedView()
 		{
 			var table = Sample();
