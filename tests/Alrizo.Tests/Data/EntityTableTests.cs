@@ -71,6 +71,25 @@ namespace Alrizo.Tests.Data
 			Assert.Equal(new[] { 1, 2, 3, 4, 5, 6 }, view.Cast<Part>().Select(p => p.Id).OrderBy(id => id).ToArray());
 		}
 
+		public class Stock
+		{
+			public int Id { get; set; }
+			public int? Quantity { get; set; }
+		}
+
+		[Fact]
+		public void ViewSortsOnANullableColumn()
+		{
+			var table = new EntityTable<Stock>("Stock");
+			table.Rows.Add(new Stock { Id = 1, Quantity = 5 });
+			table.Rows.Add(new Stock { Id = 2, Quantity = null });
+			table.Rows.Add(new Stock { Id = 3, Quantity = 2 });
+			var view = table.DefaultView;
+			view.Sort = "Quantity";
+
+			Assert.Equal(new[] { 2, 3, 1 }, Enumerable.Range(0, view.Count).Select(i => view[i].Id).ToArray());
+		}
+
 		[Fact]
 		public void QueryBecomesAFilteredSortedView()
 		{
