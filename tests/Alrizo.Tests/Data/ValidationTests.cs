@@ -14,6 +14,19 @@ namespace Alrizo.Tests.Data
 			public string Backup { get; set; }
 		}
 
+		public class Order
+		{
+			[ValidateComparison(ComparisonOperator.GreaterThan, 10)]
+			public int Quantity { get; set; }
+		}
+
+		[Fact]
+		public void GreaterThanRuleRejectsASmallerValue()
+		{
+			Assert.False(Validator.IsValid(new Order { Quantity = 5 }, "Quantity"));
+			Assert.True(Validator.IsValid(new Order { Quantity = 15 }, "Quantity"));
+		}
+
 		[Fact]
 		public void EmailRuleRejectsABadAddress()
 		{
