@@ -67,5 +67,34 @@ namespace Alrizo.Tests.Desktop2
                 File.Delete(plik);
             }
         }
+
+        [Fact]
+        public void ZapisListyZalacznikowZostawiaOtwartaTransakcjeWolajacego()
+        {
+            int oid;
+            using (var uow = new UnitOfWork(XpoDefault.DataLayer))
+            {
+                var zlecenie = new XpoZlecenia(uow) { TypZlecenia = "Z" + Guid.NewGuid().ToString("N").Substring(0, 6), Rok = DateTime.Now.Year, Nr = 1 };
+                uow.CommitChanges();
+                oid = zlecenie.Oid;
+            }
+
+            using (var sesja = new Session(XpoDefault.DataLayer))
+            {
+                var zlecenie = sesja.GetObjectByKey<XpoZlecenia>(oid);
+                sesja.BeginTransaction();
+                var zalacznik = new ZalacznikPlikowySP(sesja) { Nazwa = "w transakcji" };
+                new ZalacznikiSrw().ZapiszListeZalacznikowDlaObiektu(zlecenie, new[] { zalacznik });
+
+                // the caller's transaction is still open, so the caller can undo the list
+                Assert.True(sesja.InTransaction);
+                sesja.RollbackTransaction();
+            }
+
+            using (var sesja = new Session(XpoDefault.DataLayer))
+            {
+                Assert.Empty(new ZalacznikiSrw().PobierzZalacznikiDlaObiektu<Zalacznik>(sesja.GetObjectByKey<XpoZlecenia>(oid)));
+            }
+        }
     }
 }
