@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Alrizo.Baza.Tabele;
@@ -126,6 +127,41 @@ namespace Alrizo.Tests.Prognoza
                     Assert.Equal("Brak pozycji do generowania zleceń", okno.UtworzZlecenia(wyniki, wybor.WybierzWariantDlaTowaru));
                 }
                 Assert.Empty(new Session(XpoDefault.DataLayer).Query<XpoZlecenia>().Where(z => z.IdZamowienia == 31).ToList());
+            });
+        }
+
+        private class WyborWariantuZPozycji : WyborWariantuDlaPozycjiZamowienia
+        {
+            public XpoWarianty Wariant;
+
+            public override Dictionary<Alrizo.Types.DatasetMagazyn.ZamowieniaPozycjeRow, XpoWarianty> WybierzWariantyDlaZamowienia(Alrizo.Types.DatasetMagazyn.ZamowieniaRow zamowienie, Dictionary<Alrizo.Types.DatasetMagazyn.ZamowieniaPozycjeRow, XpoTowary> pozycjeZamowienia, Session sesja)
+            {
+                return pozycjeZamowienia.Keys.ToDictionary(p => p, p => Wariant);
+            }
+        }
+
+        [Fact]
+        public void PozycjaDostajeWariantWybranyDlaPozycji()
+        {
+            BazaTestowa.Przygotuj();
+            MyMsgBox.CzyWyswietlac = false;
+            MagazynPrognozy.ZMagazynem(magazyn =>
+            {
+                var sesja = new Session(XpoDefault.DataLayer);
+                var produkt = Produkt(sesja, 7201, "REGAL");
+                var plyta = Produkt(sesja, 7202, "LISTWA", "M");
+                // the default variant has no structure; the one chosen for the line has
+                var wybrany = new XpoWarianty(sesja) { Nazwa = "Wysoki", Produkt = produkt };
+                wybrany.Save();
+                new XpoSkladniki(sesja) { Skladnik = plyta, ParentWariant = wybrany, Ilosc = 2 }.Save();
+                Assert.NotSame(wybrany, produkt.DomyslnyWariant);
+                var zk = magazyn.Ds.Zamowienia.AddZamowieniaRow(41, "ZK 4/2026", "", "ZK", "ODB4", DateTime.Now.Date, DateTime.Now.Date.AddDays(4), "jan", "", "Czynne", "", true, "", 1);
+                magazyn.Ds.ZamowieniaPozycje.AddZamowieniaPozycjeRow(1, zk, 7201, "REGAL", "Regał", 5, 0, 5, "", "", "", "");
+
+                var wybor = new WyborWariantuZPozycji { Wariant = wybrany };
+                var wynik = Assert.Single(ZleceniaLogika.Instancja.WyliczIlosciIWariantyZPodsumowaniemBledow(sesja, zk, wybor.WybierzWariantDlaTowaru, wybor));
+                Assert.True(wynik.GenerowacZlecenie, string.Join("; ", wynik.ListaBledow));
+                Assert.Same(wybrany, wynik.Wariant);
             });
         }
     }
