@@ -62,6 +62,24 @@ namespace Alrizo.Tests.Data
 		}
 
 		[Fact]
+		public void FlushBeforeTheFirstRowKeepsTheRows()
+		{
+			var file = new DataTableFile(dir, "items.vdat");
+			var original = Sample();
+			using (var writer = file.OpenWrite(original))
+			{
+				writer.Flush();
+				writer.Write(original);
+			}
+
+			var loaded = file.Load();
+
+			Assert.Equal(original.Rows.Count, loaded.Rows.Count);
+			for (int r = 0; r < original.Rows.Count; r++)
+				Assert.Equal(original.Rows[r].ItemArray, loaded.Rows[r].ItemArray);
+		}
+
+		[Fact]
 		public void StreamWithoutSignatureIsNotOpened()
 		{
 			using var stream = new MemoryStream(new byte[] { 1, 2, 3, 4, 5, 6, 7, 8 });
