@@ -80,6 +80,25 @@ namespace Alrizo.Tests.Data
 		}
 
 		[Fact]
+		public void PagingViewOpenedPastTheFirstPageGivesThatRow()
+		{
+			var file = new DataTableFile(dir, "many.vdat");
+			var table = new DataTable("Many");
+			table.Columns.Add("Id", typeof(int));
+			for (int i = 0; i < 250; i++)
+				table.Rows.Add(i);
+			file.Save(table);
+
+			using (var reader = file.OpenRead())
+			{
+				var view = reader.CreatePagingView(100);
+
+				Assert.Equal(150, ((DataRow)view[150])["Id"]);
+				Assert.Equal(5, ((DataRow)view[5])["Id"]);
+			}
+		}
+
+		[Fact]
 		public void StreamWithoutSignatureIsNotOpened()
 		{
 			using var stream = new MemoryStream(new byte[] { 1, 2, 3, 4, 5, 6, 7, 8 });
