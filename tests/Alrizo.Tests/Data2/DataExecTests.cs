@@ -171,6 +171,23 @@ namespace Alrizo.Tests.Data2
             Assert.Equal(new[] { "bolt", null }, parts.Select(p => p.Name));
         }
 
+        [Fact]
+        public void ReaderColumnsInAnotherOrderFillTheirOwnTableColumns()
+        {
+            var source = new DataTable();
+            source.Columns.Add("Name", typeof(string));
+            source.Columns.Add("Id", typeof(int));
+            source.Rows.Add("bolt", 1);
+            var table = new DataTable("Items");
+            table.Columns.Add("Id", typeof(int));
+            table.Columns.Add("Name", typeof(string));
+
+            var row = table.AsEnumerable(source.CreateDataReader()).Single();
+
+            Assert.Equal(1, row["Id"]);
+            Assert.Equal("bolt", row["Name"]);
+        }
+
         public class Part
         {
             public int Id { get; set; }
