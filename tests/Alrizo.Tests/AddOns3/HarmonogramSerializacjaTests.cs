@@ -86,6 +86,47 @@ namespace Alrizo.Tests.AddOns3
             Assert.Equal(operacje.Max(o => o.WyliczonaDataZakonczenia), zlecenieOdczytane.DataZakonczeniaWyliczona);
         }
 
+        /// <summary>
+        /// Two components of different length lead into the same step of the main production order; that
+        /// step is reached twice on the walk, and the save writes it once.
+        /// </summary>
+        [Fact]
+        public void KrokZDwomaPoprzednikamiZapisujeSieRaz()
+        {
+            MagazynTestowy.ZMagazynem(ZapiszZbiegajaceSieLancuchy);
+        }
+
+        private static void ZapiszZbiegajaceSieLancuchy()
+        {
+            var warstwa = XpoDefault.GetDataLayer(InMemoryDataStore.GetConnectionString("AddOns3.Zbieg" + Guid.NewGuid().ToString("N")), AutoCreateOption.DatabaseAndSchema);
+            var sesja = new Session(warstwa);
+            var toczenie = new XpoOperacje(sesja) { Symbol = "TOC", Nazwa = "Toczenie" };
+            toczenie.Save();
+            var zlecenie = new XpoZlecenia(sesja) { DataPrzyjecia = DateTime.Today, DataWysylki = DateTime.Today.AddDays(7) };
+            var glowne = new XpoZleceniaProdukcyjne(sesja) { ZlecenieGlowne = true, Ilosc = 1 };
+            zlecenie.ZlecProd.Add(glowne);
+            glowne.Operacje.Add(new XpoZleceniaOperacje(sesja) { NrOperacji = "10", Ilosc = 1, Tj = 1, Operacja = toczenie });
+            foreach (var kroki in new[] { 1, 2 })
+            {
+                var produkcyjne = new XpoZleceniaProdukcyjne(sesja) { Ilosc = 1 };
+                zlecenie.ZlecProd.Add(produkcyjne);
+                for (var nr = 1; nr <= kroki; nr++)
+                    produkcyjne.Operacje.Add(new XpoZleceniaOperacje(sesja) { NrOperacji = nr * 10 + "", Ilosc = 1, Tj = 1, Operacja = toczenie });
+                zlecenie.Skladniki.Add(new XpoZleceniaSkladniki(sesja, zlecenie, null, null, null, 1, 1, 1, 1, null, 0, 0, null) { Zlecprod = produkcyjne });
+            }
+            zlecenie.Save();
+            var harmonogram = new Harmonogram();
+            var operacje = HarmonogramPoOperacjachSerwis.UtworzListeOperacjiDlaZlecen(new List<XpoZlecenia> { zlecenie }, new List<IZasob>(), harmonogram);
+            Assert.Equal(4, operacje.Count);
+            var zapis = new SerializacjaHarmonogramu(sesja) { Nazwa = "Zbieg" };
+            zapis.Save();
+
+            HarmonogramAlrizoSerwis.ZapiszHarmonogram(sesja, zapis, harmonogram, operacje);
+
+            var zapisany = Assert.Single(new XPCollection<SerializacjaHarmonogramu>(new Session(warstwa)).ToList());
+            Assert.Equal(4, zapisany.Operacje.Count);
+        }
+
         [Fact]
         public void OperacjaSymulacjiWariantuNieJestZapisywana()
         {
