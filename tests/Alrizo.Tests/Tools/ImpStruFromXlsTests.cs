@@ -43,7 +43,7 @@ namespace Alrizo.Tests.Tools
         /// Sheet 2: product (A), its department (B), semi-product (C), its quantity (D), the semi-product's department
         /// (E), packaging (F) and packaging count (G); row 1 from column J names further components, their quantities below.
         /// </summary>
-        internal static string Skoroszyt()
+        internal static string Skoroszyt(object[] wiersz = null)
         {
             IWorkbook wb = new XSSFWorkbook();
             wb.CreateSheet("opis");
@@ -51,7 +51,7 @@ namespace Alrizo.Tests.Tools
             sheet.CreateRow(0).CreateCell(9).SetCellValue("BLACHA-2");
             object[][] wiersze =
             {
-                new object[] { "SZAFKA", "MONTAZ", "FARBA", 0.5, "LAKIERNIA", "SRUBA-M8", 2, null, null, 8 },
+                wiersz ?? new object[] { "SZAFKA", "MONTAZ", "FARBA", 0.5, "LAKIERNIA", "SRUBA-M8", 2, null, null, 8 },
             };
             for (int r = 0; r < wiersze.Length; r++)
             {
@@ -114,6 +114,52 @@ namespace Alrizo.Tests.Tools
                 // 'jeden' takes FARBA's own components (its first variant, empty) and the same BLACHA-2 and SRUBA-M8
                 Assert.Equal(new[] { "BLACHA-2 16", "SRUBA-M8 1" }, jeden.ToArray());
                 Assert.Equal("MONTAZ", warianty.First().Produkt.Wydzial.Symbol);
+            }
+        }
+
+        [Fact]
+        public void ARowWithoutPackagingIsImportedWithoutIt()
+        {
+            string firma = FirmaSql.Utworz("FirmaImpBezOp", true);
+            string bazaProgramu = SerwerSql.NowaBaza("AlrizoImpBezOp");
+            XpoDefault.DataLayer = XpoDefault.GetDataLayer(DevExpress.Xpo.DB.MSSqlConnectionProvider.GetConnectionString(SerwerSql.Serwer, "alrizo", "alrizo", bazaProgramu) + ";Enlist=false",
+                DevExpress.Xpo.DB.AutoCreateOption.DatabaseAndSchema);
+            XpoDefault.Session = null;
+            Assert.Empty(Session.DefaultSession.Query<XpoTowView>().ToList());
+            var loader = new SubiektMagazynLoader();
+            var magazyn = new Magazyn();
+            Assert.True(loader.ZalogujDoMagazynu(magazyn, firma, bazaProgramu, SerwerSql.Polaczenie(bazaProgramu), "Szef", "", "alrizo", "alrizo", false, SerwerSql.Serwer));
+            magazyn.KonkretnyMagazyn = loader.UtworzKonkretnyMagazyn(magazyn);
+            typeof(Db).GetProperty("Mag").SetValue(null, magazyn);
+            Db.CheckTow();
+
+            // the check's report of missing codes would otherwise wait on a dialog
+            MyMsgBox.CzyWyswietlac = false;
+            var form = new MainForm();
+            // the packaging code (F) is left empty, its count (G) is 1
+            typeof(MainForm).GetField("impFile", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form,
+                Skoroszyt(new object[] { "SZAFKA", "MONTAZ", "FARBA", 0.5, "LAKIERNIA", null, 1, null, null, 8 }));
+            typeof(MainForm).GetField("log", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, new AppLog(Path.Combine(Path.GetTempPath(), "IMPSTRUXLS"), true));
+            typeof(MainForm).GetField("logErr", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, new AppLog(Path.Combine(Path.GetTempPath(), "IMPSTRUXLSERR"), true));
+            CultureInfo kultura = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+            try
+            {
+                // false: the missing packaging is reported, the row is imported all the same
+                Assert.False(form.Wykonaj(false));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = kultura;
+                MyMsgBox.Wait();
+                form.Dispose();
+            }
+
+            using (var sesja = new Session(XpoDefault.DataLayer))
+            {
+                var zero = sesja.Query<XpoWarianty>().ToList().Single(w => w.Produkt?.Kod == "SZAFKA" && w.Nazwa == "zero");
+                Assert.Equal(new[] { "BLACHA-2 8", "FARBA 0.5" },
+                    zero.Skladniki.Cast<XpoSkladniki>().Select(s => s.Skladnik.Kod + " " + s.Ilosc.ToString("0.##", CultureInfo.InvariantCulture)).OrderBy(s => s).ToArray());
             }
         }
     }
