@@ -39,6 +39,20 @@ namespace Alrizo.Tests.Companies
             Assert.Equal(new[] { 200m, 30m }, stany.OrderBy(s => s.IdMagazynu).Select(s => s.Stan));
         }
 
+        /// <summary>A person of the company without a user account (Anna Nowak, person 2) is found by her own id.</summary>
+        [Fact]
+        public void EmployeeWithoutAUserAccountIsFoundByHerId()
+        {
+            string baza = SerwerSql.NowaBaza("FirmaNexoPrac");
+            FirmaSql.Wykonaj(baza, "firma-nexo.sql");
+            var loader = new Alrizo.Nexo.MagazynWWW.MagazynLoader();
+            var magazyn = new Magazyn();
+            Assert.True(loader.ZalogujDoMagazynu(magazyn, baza, "Alrizo", SerwerSql.Polaczenie("Alrizo"), "Szef", "", "alrizo", "alrizo", false, SerwerSql.Serwer));
+            var nexo = (Alrizo.Nexo.MagazynWWW.NexoMagazynWWW)loader.UtworzKonkretnyMagazyn(magazyn);
+
+            Assert.Equal("Anna Nowak", nexo.GetPrac(2, PolePracownikaEnum.ImieNazwisko));
+        }
+
         /// <summary>The nexo PRO connector (051) finds the operators of the same nexo company database with its own SQL (before its SDK login).</summary>
         [Fact]
         public void NexoProConnectorReadsTheOperatorsOfTheCompanyDatabase()
