@@ -22,7 +22,7 @@ namespace Alrizo.Data.Validation
             // Compare yields the limit relative to the value, so a negative result means the value
             // is above the limit.
             var compare = Compare(validationContext.Value);
-            if (compare < 0 || !IsExclusive && compare == 0)
+            if (compare < 0 || IsExclusive && compare == 0)
                 validationContext.AddError(string.Format(Message, validationContext.TargetName, MaxValue), this);
         }
 

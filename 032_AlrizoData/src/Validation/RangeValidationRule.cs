@@ -38,12 +38,14 @@ namespace Alrizo.Data.Validation
             {
                 IComparable min = Low;
                 IComparable max = High;
-                // Decimal values need decimal bounds, since decimal.CompareTo throws for an int or
-                // double argument; a range of 1 to 10 becomes 1m to 10m.
-                if (comparable is decimal)
+                // Numeric values need bounds of their own type, since CompareTo throws for a boxed
+                // argument of another numeric type; for decimal a range of 1 to 10 becomes 1m to 10m.
+                Type valueType = comparable.GetType();
+                TypeCode typeCode = Type.GetTypeCode(valueType);
+                if (!valueType.IsEnum && typeCode >= TypeCode.SByte && typeCode <= TypeCode.Decimal)
                 {
-                    min = Convert.ToDecimal(Low, CultureInfo.InvariantCulture);
-                    max = Convert.ToDecimal(High, CultureInfo.InvariantCulture);
+                    min = (IComparable)Convert.ChangeType(Low, valueType, CultureInfo.InvariantCulture);
+                    max = (IComparable)Convert.ChangeType(High, valueType, CultureInfo.InvariantCulture);
                 }
 
                 // Both bounds are inclusive; with 1 and 10, both 1 and 10 pass.

@@ -20,11 +20,24 @@ namespace Alrizo.Tests.Data
 			public int Quantity { get; set; }
 		}
 
+		public class Measure
+		{
+			[ValidateRange(1, 10)]
+			public double Weight { get; set; }
+		}
+
 		[Fact]
 		public void GreaterThanRuleRejectsASmallerValue()
 		{
 			Assert.False(Validator.IsValid(new Order { Quantity = 5 }, "Quantity"));
 			Assert.True(Validator.IsValid(new Order { Quantity = 15 }, "Quantity"));
+		}
+
+		[Fact]
+		public void RangeWithIntegerBoundsChecksADoubleValue()
+		{
+			Assert.True(Validator.IsValid(new Measure { Weight = 2.5 }, "Weight"));
+			Assert.False(Validator.IsValid(new Measure { Weight = 12.5 }, "Weight"));
 		}
 
 		[Fact]
