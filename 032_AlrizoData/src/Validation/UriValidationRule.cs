@@ -15,10 +15,10 @@ namespace Alrizo.Data.Validation
 			if (validationContext.Value != null)
 			{
 				var value = validationContext.Value.ToString();
-				// With IsRequired set, every non-null value adds an error, even a well-formed URI;
-				// otherwise only a non-empty string that fails to parse as UriType does. A null
+				// With IsRequired set, an empty string adds an error; in every case a non-empty
+				// string that fails to parse as UriType does. A null
 				// Value never adds an error.
-				if (IsRequired || (!string.IsNullOrEmpty(value) && !Uri.TryCreate(value, UriType, out _)))
+				if ((IsRequired && string.IsNullOrEmpty(value)) || (!string.IsNullOrEmpty(value) && !Uri.TryCreate(value, UriType, out _)))
 				{
 					// Message is a format string whose {0} receives the member name.
 					validationContext.AddError(string.Format(Message, validationContext.TargetName), this);
