@@ -6,7 +6,7 @@ namespace Alrizo.Data.Validation
     /// <summary>
     /// Represents the property validation attribute.
     /// </summary>
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = false, Inherited = false)]
+    [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field, AllowMultiple = false, Inherited = false)]
     public sealed class ValidateExpressionPropertyAttribute : ValidationAttribute
     {
         /// <summary>
