@@ -296,8 +296,10 @@ namespace Alrizo.Data.Validation
 
                 foreach (var item in Members)
                 {
-                    // Member rules run against the same context, whose Value and member are not
-                    // set per member here, and every member's rules run even after errors.
+                    // Member rules run against the same context, whose Value and member are set
+                    // per member here, and every member's rules run even after errors.
+                    validationContext.MemberAccessor = validationContext.TypeAccessor[item.MemberInfo.Name];
+                    validationContext.Value = validationContext.MemberAccessor.GetValue(validationContext.Target);
                     item.Validate(validationContext);                    
                 }
             }

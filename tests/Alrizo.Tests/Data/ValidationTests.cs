@@ -34,6 +34,18 @@ namespace Alrizo.Tests.Data
 		}
 
 		[Fact]
+		public void WholeObjectValidationChecksEachMembersOwnValue()
+		{
+			var valid = Validator.InitContext(null, new Contact { Email = "ann@example.com" }, null, null);
+			Validator.Validate(valid);
+			Assert.False(valid.HasErrors);
+
+			var invalid = Validator.InitContext(null, new Contact { Email = "ann.example.com" }, null, null);
+			Validator.Validate(invalid);
+			Assert.Equal("Email", Assert.Single(invalid.Errors).PropertyName);
+		}
+
+		[Fact]
 		public void RangeWithIntegerBoundsChecksADoubleValue()
 		{
 			Assert.True(Validator.IsValid(new Measure { Weight = 2.5 }, "Weight"));
