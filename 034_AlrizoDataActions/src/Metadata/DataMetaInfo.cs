@@ -193,8 +193,8 @@ namespace Alrizo.DataActions.Metadata
         #region Functions
 
         /// <summary>
-        /// Interfaces, base class and properties get fresh copies so editing the clone does not
-        /// touch this instance; ViewInfo and the strings stay shared.
+        /// Interfaces, base class, properties and the view list get fresh copies so editing the
+        /// clone does not touch this instance; the view items and the strings stay shared.
         /// </summary>
         public virtual DataMetaInfo Clone()
         {
@@ -217,6 +217,9 @@ namespace Alrizo.DataActions.Metadata
                     clone.Properties.Add(item.Clone());
             }
 
+            if (ViewInfo != null)
+                clone.ViewInfo = new DataViewInfo(ViewInfo.Items);
+
             return clone;
         }
 
@@ -229,7 +232,7 @@ namespace Alrizo.DataActions.Metadata
         public virtual void Inherit(DataMetaInfo pMeta)
         {
             var c = this;
-            // With no own properties, the parent's list is copied in its order and views are not
+            // With no own properties, the parent's list is copied in its order and views are
             // merged.
             if (!c.HasProperties)
             {
@@ -239,11 +242,11 @@ namespace Alrizo.DataActions.Metadata
                     c.Properties.Add(iface);
                 }
 
+                InheritViews(pMeta);
                 return;
             }
 
             var dstProps = c.Properties;
-            var currView = c.ViewItems;
             var dic = new Dictionary<string, int>();
             for (int i = 0; i < dstProps.Count; i++)
             {
@@ -289,20 +292,25 @@ namespace Alrizo.DataActions.Metadata
                     dstProps.Insert(++pos, item.Clone());
             }
 
-            // Parent views are added only when this class already has views, and only those whose
-            // name is not taken. The same item instances are shared, not cloned.
-            if (currView != null && currView.Count > 0)
-            {
-                var srcView = pMeta.ViewItems;
-                if (srcView != null && srcView.Count > 0)
-                {
-                    // ToDictionary throws if this class has two views with the same name.
-                    var views = currView.ToDictionary(x => x.Name);
-                    foreach (var si in srcView)
-                        if (!views.ContainsKey(si.Name))
-                            currView.Add(si);
-                }
-            }
+            InheritViews(pMeta);
+        }
+
+        /// <summary>
+        /// Adds the parent's views whose name is not taken; a missing ViewInfo is created when the
+        /// parent has views. The same item instances are shared, not cloned.
+        /// </summary>
+        private void InheritViews(DataMetaInfo pMeta)
+        {
+            var srcView = pMeta.ViewItems;
+            if (srcView == null || srcView.Count == 0)
+                return;
+            ViewInfo ??= new DataViewInfo();
+            var currView = ViewItems;
+            // ToDictionary throws if this class has two views with the same name.
+            var views = currView.ToDictionary(x => x.Name);
+            foreach (var si in srcView)
+                if (!views.ContainsKey(si.Name))
+                    currView.Add(si);
         }
 
         /// <summary>

@@ -148,16 +148,22 @@ namespace Alrizo.Data.Modeling
                 clone.BaseClass = this.BaseClass.Clone();
 
             // clone propetries
-            if (HasProperties)
+            if (this.Properties != null)
             {
-                // With no properties the clone keeps the same empty collection as the source, so
-                // adding to one adds to the other.
+                // The clone always gets its own collection, so adding to one does not add to the
+                // other.
                 clone.Properties = new DataPropertyCollection();
                 foreach (DataProperty prop in this.Properties)
                     clone.Properties.Add(prop.Clone());
             }
 
-            // Views is not copied here, so the clone and the source share one view collection.
+            // The clone gets its own view collection holding the same view instances.
+            if (this.Views != null)
+            {
+                clone.Views = new DataViewInfoCollection();
+                foreach (var view in this.Views)
+                    clone.Views.Add(view);
+            }
             return clone;
         }
 
@@ -173,7 +179,7 @@ namespace Alrizo.Data.Modeling
             var lCurrent = this;
 
             // Nothing local to keep, so every pMeta property is appended as a clone, in pMeta's
-            // order, and views are not merged.
+            // order, and views are merged.
             if (!lCurrent.HasProperties)
             {
                 foreach (DataProperty prop in pMeta.Properties)
@@ -181,6 +187,7 @@ namespace Alrizo.Data.Modeling
                     DataProperty clone = prop.Clone();
                     lCurrent.Properties.Add(clone);
                 }
+                InheritViews(pMeta);
             }
             else
             {
@@ -240,27 +247,32 @@ namespace Alrizo.Data.Modeling
                         lProperties.Insert(lastIndex = lastIndex + 1, prop.Clone());
                 }
 
-                // Views merge only when this class already has views; a null or empty local Views
-                // takes none from pMeta.
-                if (lViews != null && lViews.Count > 0)
-                {
-                    var mViews = pMeta.Views;
-                    if (mViews != null && mViews.Count > 0)
-                    {
-                        // ToDictionary throws if two local views share a name.
-                        var hash = lViews.ToDictionary(x => x.Name);
-                        foreach (var view in mViews)
-                        {
-                            if (hash.ContainsKey(view.Name)) continue;
-                            // The view object itself is added, not a copy, so both classes hold
-                            // the same instance.
-                            lViews.Add(view);
-                        }
-                    }
-                }
+                InheritViews(pMeta);
             }
 
 
+        }
+
+        /// <summary>
+        /// Adds pMeta's views missing by name; a null local Views is created when pMeta has views.
+        /// </summary>
+        private void InheritViews(DataClass pMeta)
+        {
+            var mViews = pMeta.Views;
+            if (mViews == null || mViews.Count == 0)
+                return;
+            if (this.Views == null)
+                this.Views = new DataViewInfoCollection();
+            var lViews = this.Views;
+            // ToDictionary throws if two local views share a name.
+            var hash = lViews.ToDictionary(x => x.Name);
+            foreach (var view in mViews)
+            {
+                if (hash.ContainsKey(view.Name)) continue;
+                // The view object itself is added, not a copy, so both classes hold
+                // the same instance.
+                lViews.Add(view);
+            }
         }
 
         /// <summary>
@@ -337,9 +349,8 @@ namespace Alrizo.Data.Modeling
         /// </summary>
         public IBaseTypeInfo[] ValidateImplements()
         {
-            // Returns empty unless there is both a base class and at least one interface; a class
-            // with only one of them is never checked.
-            if (this.BaseClass == null || !HasInterfaces)
+            // Returns empty when there is neither a base class nor any interface.
+            if (this.BaseClass == null && !HasInterfaces)
                 return Array.Empty<IBaseTypeInfo>();
 
             // Names a member counts as implemented by: each property's own name and every
