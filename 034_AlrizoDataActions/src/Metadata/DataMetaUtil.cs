@@ -57,7 +57,10 @@ namespace Alrizo.DataActions.Metadata
             int counter = 0;
 
             var list = new List<PropertyMeta>();
-            var properties = type.GetProperties();
+            // An interface's GetProperties leaves out what it inherits from other interfaces.
+            var properties = isinterface
+                ? type.GetProperties().Concat(type.GetInterfaces().SelectMany(i => i.GetProperties())).ToArray()
+                : type.GetProperties();
             foreach (var p in properties)
             {
                 // A write-only property has no getter, so the setter carries the abstract flag.

@@ -54,7 +54,9 @@ namespace Alrizo.Data.Modeling
             var counter = 0;
 
             var results = new List<DataProperty>();
-            var properties = type.GetProperties();
+            var properties = isInterface
+                ? type.GetProperties().Concat(type.GetInterfaces().SelectMany(i => i.GetProperties())).ToArray()
+                : type.GetProperties();
             foreach (var property in properties)
             {
                 // Get accessor first, set accessor only for write-only properties.
