@@ -82,7 +82,7 @@ namespace Alrizo.Data.Modeling
 
             if (destinationType == typeof(string))
             {
-                return value is DataCommandType t ? (string)t : DataCommandType.Text;
+                return value is DataCommandType t ? (string)t : (string)DataCommandType.Text;
             }
 
             return base.ConvertTo(context, culture, value, destinationType);
