@@ -26,15 +26,15 @@ namespace Alrizo.Data.Modeling
 
         [DataMember]
         [DefaultValue(typeof(DbType), "String")]
-        public DbType DbType { get; set; }
+        public DbType DbType { get; set; } = DbType.String;
 
         [DataMember]
         [DefaultValue(typeof(ParameterDirection), "Input")]
-        public ParameterDirection Direction { get; set; }
+        public ParameterDirection Direction { get; set; } = ParameterDirection.Input;
 
         [DataMember]
         [DefaultValue(typeof(DataRowVersion), "Default")]
-        public DataRowVersion SourceVersion { get; set; }
+        public DataRowVersion SourceVersion { get; set; } = DataRowVersion.Default;
 
         /// <summary>
         /// AmbientValue("") together with ShouldSerializeSourceColumn means an empty or null column
