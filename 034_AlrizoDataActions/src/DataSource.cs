@@ -138,11 +138,11 @@ namespace Alrizo.DataActions
         /// <returns>A deep clone of the current datasource.</returns>
         public DataSource Clone()
         {
-            // MemberwiseClone copies the items list reference, so when there are items the clone
-            // gets its own list of cloned items.
+            // MemberwiseClone copies the items list reference, so whenever the list exists the
+            // clone gets its own list of cloned items.
             DataSource clone = (DataSource)MemberwiseClone();
 
-            if( this.HasItems )
+            if( this.items != null )
             {
                 clone.items = new List<DataSourceItem>( this.Items.Count );
                 foreach( DataSourceItem existing in Items )

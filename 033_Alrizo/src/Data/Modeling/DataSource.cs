@@ -108,7 +108,7 @@ namespace Alrizo.Data.Modeling
             var newDataSource = (DataSource)this.MemberwiseClone();
             // Entries are copied one by one so editing an entry on the clone leaves the original's
             // entries unchanged.
-            if (this.HasItems)
+            if (this.items != null)
             {
                 newDataSource.items = new List<DataSourceItem>(this.Items.Count);
                 foreach (var item in this.Items)
