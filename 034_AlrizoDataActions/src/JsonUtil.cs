@@ -43,6 +43,7 @@ namespace Alrizo.DataActions
 
             var main = Assembly.GetEntryAssembly() ?? Assembly.GetCallingAssembly();
             queueAssemblies.Enqueue(main);
+            assemblies.Add(main);
 
             while(queueAssemblies.Any())
             {

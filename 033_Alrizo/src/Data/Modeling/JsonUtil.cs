@@ -49,6 +49,7 @@ namespace Alrizo.Data.Modeling
                              Assembly.GetCallingAssembly();
 
             queue.Enqueue(start);
+            assms.Add(start);
 
             while (queue.Any())
             {
