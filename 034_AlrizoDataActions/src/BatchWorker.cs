@@ -188,13 +188,14 @@ namespace Alrizo.DataActions
                     {
                         foreach (var item in g.Items)
                         {
-                            var task = tf.StartNew(s => SingleProc(s), item, cts.Token);
+                            var task = tf.StartNew(s => { if (StopWithError && HasErrors) return; SingleProc(s); }, item, cts.Token);
                             tasks.Add(task);
                         }
                     }
                 }
 
-                // Blocks until every task finishes or cancellation is requested.
+                // Blocks until every task finishes; tasks not yet started when cancellation is
+                // requested end as canceled without running.
                 WaitComplete(tasks);
             }
             finally
@@ -232,7 +233,7 @@ namespace Alrizo.DataActions
 
                     // The 100 ms timeout makes the loop call OnWait about ten times a second while
                     // work is pending.
-                    bool wait = Task.WaitAll(waits, 100, cancellation.Token);
+                    bool wait = Task.WaitAll(waits, 100);
                     if (wait) break;
 
                     sw.SpinOnce();
@@ -240,7 +241,7 @@ namespace Alrizo.DataActions
                 }
                 catch (Exception ex)
                 {
-                    // Exceptions from the wait, including OperationCanceledException after
+                    // Exceptions from the wait, including those of tasks canceled after
                     // cancellation, are passed to OnException with no item; any error thrown from
                     // that handler is swallowed so the loop keeps going.
                     try
