@@ -18,6 +18,7 @@ namespace Alrizo.DataActions
   class BulkCopyExec : ICommandExec, ICommandExecInfo
   {
     private string tableName;
+    private string schemaName;
     private int maxBatchSize;
     private string bcopyType;
     private IList<string> targetColumns;
@@ -48,6 +49,8 @@ namespace Alrizo.DataActions
       {
         throw new DataException("missing table-name property");
       }
+      schemaName = options.GetValue("schema-name", "");
+      if( string.IsNullOrEmpty(schemaName) ) schemaName = null;
       maxBatchSize = options.GetValue("max-batch-size", 25);
       // Batch sizes below 25, including zero and negative values, are raised to 25.
       if( maxBatchSize < 25 ) maxBatchSize = 25;
@@ -61,9 +64,10 @@ namespace Alrizo.DataActions
         targetColumns = names.SplitToList(',');
 
       // bulk copy type
-      var copyType = options.GetValue("copy-type", "Default");
-      // copy-type defaults to "Default" here, so bcopyType is always set after CheckInput and the
-      // args fallback below is never reached.
+      bcopyType = null;
+      var copyType = options.GetValue("copy-type", "");
+      // Without copy-type in the text, bcopyType stays null and the args, then the provider,
+      // decide below.
       if( !string.IsNullOrEmpty(copyType) ) bcopyType = (string)copyType;
 
       // Target column names are rewritten to their mapped names so they match the renamed schema
@@ -105,8 +109,7 @@ namespace Alrizo.DataActions
     {
       CheckInput(info.Text);
       var db = info.Handler.GetConnection();
-      // This field retains its value between calls because the instance is shared through the
-      // registry.
+      // The instance is shared through the registry, so CheckInput resets this field per call.
       var typeName = bcopyType ?? (args != null ? args.GetValue("copy-type", "") : "");
       var copyType = DataProviderEx.Get(db).CanProviderSpecificBulkCopy
         ? BulkCopyType.ProviderSpecific : BulkCopyType.Default;
@@ -134,6 +137,7 @@ namespace Alrizo.DataActions
           var options = new BulkCopyOptions
           {
             TableName = tableName,
+            SchemaName = schemaName,
             MaxBatchSize = maxBatchSize,
             BulkCopyType = copyType,
           };
