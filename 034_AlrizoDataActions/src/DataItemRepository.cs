@@ -364,9 +364,9 @@ public class DataItemRepository : ICompactSerialization, IDataItemProvider, IDis
         {
             var hashset = new HashSet<String>();
             DataItemRepository? parent = this.parent;
-            while (parent != null && parent.items != null)
+            while (parent != null)
             {
-                foreach (var item in parent.items.Values)
+                foreach (var item in parent.Items.Values)
                 {
                     // Names already held locally or by a nearer ancestor are skipped, so each name
                     // appears once and the nearest definition wins.
@@ -656,7 +656,7 @@ public class DataItemRepository : ICompactSerialization, IDataItemProvider, IDis
 
         // A name that exists in an ancestor cannot be renamed, since the new name would no longer
         // match the parent item it overrides.
-        if (ContainParentItem(oldName))
+        if (ContainParentItem(oldName) || Contains(newName))
         {
             return false;
         }
@@ -681,6 +681,11 @@ public class DataItemRepository : ICompactSerialization, IDataItemProvider, IDis
 
     public bool Update(String name, DataItem item)
     {
+        if (!string.Equals(name, item.Name) && Contains(item.Name))
+        {
+            return false;
+        }
+
         DataItem? oldItem = GetItem(name);
         if (oldItem != null)
         {
@@ -1055,7 +1060,7 @@ public class DataItemRepository : ICompactSerialization, IDataItemProvider, IDis
 
             // The nested usings dispose the accessor first, then the writer, which flushes its
             // buffer before the stream closes.
-            using (var fs = File.OpenWrite(Path.Combine(dir, path + ".csv")))
+            using (var fs = File.Create(Path.Combine(dir, path + ".csv")))
             using (var sw = new StreamWriter(fs))
             using (var acc = this.LocalAccessorFor(path, db))
             {
