@@ -369,7 +369,7 @@ namespace Alrizo.DataActions
                 return false;
             }
             var old = GetDataSource(oldName);
-            if (old != null)
+            if (old != null && (oldName == newName || !Contains(newName)))
             {
                 RemoveDataSourceCore(oldName);
                 // The name is changed before re-adding because AddDataSourceCore keys by
@@ -385,11 +385,16 @@ namespace Alrizo.DataActions
 
         /// <summary>
         /// The entry is keyed by item.Name, not by name; when they differ, the old key is removed
-        /// and the item is stored under its own name, while the event still reports name. A null
-        /// item throws inside AddDataSourceCore after the old entry is gone.
+        /// and the item is stored under its own name, while the event still reports name. When
+        /// another local source already holds item.Name, nothing changes and false is returned. A
+        /// null item throws inside AddDataSourceCore after the old entry is gone.
         /// </summary>
         public bool UpdateDataSource(String name, DataSource item)
         {
+            if (item != null && name != item.Name && Contains(item.Name))
+            {
+                return false;
+            }
             DataSource old = GetDataSource(name);
             if (old != null)
             {
