@@ -1,4 +1,5 @@
 using System.Data;
+using System.Runtime.ExceptionServices;
 using LinqToDB.Data;
 using LinqToDB.DataProvider;
 using Alrizo.Data;
@@ -140,32 +141,50 @@ public sealed class DataTransInfo
 
     /// <summary>
     /// Commits each open transaction when ok is true, otherwise rolls it back, then disposes every
-    /// connection and drops the local cache.
+    /// connection and drops the local cache. The first failure is rethrown after all are closed.
     /// </summary>
     public void Close(bool ok = true)
     {
-        if (Connection != null) Close(Connection, ok);
+        Exception error = null;
+        if (Connection != null)
+        {
+            try { Close(Connection, ok); }
+            catch (Exception ex) { error = ex; }
+        }
 
         Connection = null;
-        if (IsLocalEmpty()) return;
+        if (!IsLocalEmpty())
+        {
+            // After a failed close, the remaining connections are rolled back, not committed.
+            foreach (var conn in Locals.Values)
+            {
+                try { Close(conn, ok && error == null); }
+                catch (Exception ex) { error ??= ex; }
+            }
 
-        foreach (var conn in Locals.Values) Close(conn, ok);
+            Locals.Clear();
+            Locals = null;
+        }
 
-        Locals.Clear();
-        Locals = null;
+        if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
     }
 
     private void Close(DataConnection conn, bool ok)
     {
-        if (conn.Transaction != null)
+        try
         {
-            if (ok)
-                conn.CommitTransaction();
-            else
-                conn.RollbackTransaction();
+            if (conn.Transaction != null)
+            {
+                if (ok)
+                    conn.CommitTransaction();
+                else
+                    conn.RollbackTransaction();
+            }
         }
-
-        conn.Dispose();
+        finally
+        {
+            conn.Dispose();
+        }
     }
 
     public bool CanRetry(Exception ex)
