@@ -254,6 +254,7 @@ namespace Alrizo.DataActions
         public virtual void Commit(IDictionary args)
         {
             Flush();
+            CheckError();
 
             if (IsEnabled && layer != null)
             {
