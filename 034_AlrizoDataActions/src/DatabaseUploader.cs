@@ -95,6 +95,7 @@ namespace Alrizo.DataActions
             public object Payload;
 
             private ActionType actionType;
+            private Type entityType;
 
             public string Name { get; set; }
             public bool IsBeginGroup { get { return (actionType & ActionType.BeginGroup) != 0; } }
@@ -128,9 +129,9 @@ namespace Alrizo.DataActions
 
             private static readonly MethodInfo _outputLayerSaveMethod;
             /// <summary>
-            /// Finds the single generic OutputLayer.Save(string, IEnumerable&lt;T&gt;, IDictionary)
-            /// returning int and keeps its generic definition. Type initialization fails if zero or
-            /// several methods match.
+            /// Finds the single generic OutputLayer.Save(string, IEnumerable&lt;T&gt;, IDictionary,
+            /// object) returning int and keeps its generic definition. Type initialization fails if
+            /// zero or several methods match.
             /// </summary>
             static SaveAction()
             {
@@ -140,11 +141,11 @@ namespace Alrizo.DataActions
                                      m.IsGenericMethodDefinition &&
                                      !m.IsStatic &&
                                      m.GetGenericArguments().Length == 1 &&
-                                     m.GetParameters().Length == 3 &&
+                                     m.GetParameters().Length == 4 &&
                                      m.ReturnType == typeof(int) &&
-                                     m.GetParameters().Select(p => p.ParameterType).SequenceEqual(new[] { typeof(string), typeof(IEnumerable<>).MakeGenericType(m.GetGenericArguments()[0]), typeof(IDictionary) })
+                                     m.GetParameters().Select(p => p.ParameterType).SequenceEqual(new[] { typeof(string), typeof(IEnumerable<>).MakeGenericType(m.GetGenericArguments()[0]), typeof(IDictionary), typeof(object) })
                                    ).MakeGenericMethod(typeof(object)),
-                         Expression.Constant(null, typeof(string)), Expression.Constant(null, typeof(IEnumerable<object>)), Expression.Constant(null, typeof(IDictionary)));
+                         Expression.Constant(null, typeof(string)), Expression.Constant(null, typeof(IEnumerable<object>)), Expression.Constant(null, typeof(IDictionary)), Expression.Constant(null, typeof(object)));
                 var lm = Expression.Lambda<Action<OutputLayer>>(saveMethodExpr, param_lay);
                 _outputLayerSaveMethod = GetGenericMethod(lm);
             }
@@ -192,8 +193,7 @@ namespace Alrizo.DataActions
                     }
                     if (IsSaveEntity)
                     {
-                        var payloadType = Payload.GetType().GetGenericArguments()[0];
-                        _outputLayerSaveMethod.MakeGenericMethod(payloadType, typeof(IDictionary)).Invoke(mgr, new object[] { Payload, cargs, ctx });
+                        _outputLayerSaveMethod.MakeGenericMethod(entityType).Invoke(mgr, new object[] { Name, Payload, cargs, ctx });
                         break;
                     }
                     if (IsExecute)
@@ -261,8 +261,9 @@ namespace Alrizo.DataActions
                 this.Name = name;
                 this.Arguments = args;
                 this.Payload = source;
+                this.entityType = typeof(T);
 
-                actionType |= ActionType.SaveTable;
+                actionType |= ActionType.SaveEntity;
                 return this;
             }
             public SaveAction Execute(string name, IDictionary args)

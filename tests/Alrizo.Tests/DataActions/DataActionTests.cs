@@ -111,6 +111,58 @@ namespace Alrizo.Tests.DataActions
             }
         }
 
+        private static string[] Names(DataSourceRepository sources)
+        {
+            var check = new DataAction("check", "dst");
+            check.Commands.Add(new DataCommand("select", CommandType.Text, "SELECT Name FROM Items ORDER BY Id", null));
+            using (var accessor = check.CreateAccessor(null, sources, null))
+                return accessor.QueryTable(null).Rows.Cast<DataRow>().Select(r => (string)r["Name"]).ToArray();
+        }
+
+        [Fact]
+        public void SavesInOneTransactionAreCommittedTogether()
+        {
+            var sources = Sources();
+            var append = new DataAction("append", "dst");
+            var insert = new DataCommand("insert", CommandType.Text, "INSERT INTO Items (Id, Name) VALUES (@Id, @Name)", null) { IsBindTable = true };
+            insert.Parameters.Add("@Id");
+            insert.Parameters.Add("@Name");
+            append.Commands.Add(insert);
+            var outputs = new OutputLayer(Store("outputs", Item("Items", append, new OutputItemOptions())), sources, null) { UseDatabase = true };
+            var first = new DataTable();
+            first.Columns.Add("Id", typeof(int));
+            first.Columns.Add("Name", typeof(string));
+            var second = first.Clone();
+            first.Rows.Add(1, "bolt");
+            second.Rows.Add(2, "nut");
+
+            outputs.BeginTransaction();
+            outputs.Save("Items", first, null);
+            outputs.Save("Items", second, null);
+            outputs.EndTransaction();
+
+            Assert.Equal(new[] { "bolt", "nut", "old" }, Names(sources));
+        }
+
+        public class Part
+        {
+            public int Id { get; set; }
+            public string Name { get; set; }
+        }
+
+        [Fact]
+        public void QueuedEntitySaveReachesTheTable()
+        {
+            var sources = Sources();
+            var outputs = new OutputLayer(Store("outputs", Item("Items", SaveAction(), new OutputItemOptions())), sources, null) { UseDatabase = true };
+
+            outputs.BeginUpload();
+            Assert.Equal(-1, outputs.Save("Items", new[] { new Part { Id = 5, Name = "washer" } }.ToList(), null));
+            outputs.EndUpload(null, 1, 0, null);
+
+            Assert.Equal(new[] { "washer" }, Names(sources));
+        }
+
         [Fact]
         public void CsvDataActionsCopyRowsFromOneFileToAnother()
         {
