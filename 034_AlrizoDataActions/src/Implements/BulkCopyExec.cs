@@ -68,7 +68,7 @@ namespace Alrizo.DataActions.Implements
             if (!string.IsNullOrEmpty(cString))
                 targetColumns = Alrizo.Text.StringUtility.SplitToList(cString, ',');
 
-            var bcString = Helpers.GetValue<string>(p, "copy-type", "Default");
+            var bcString = Helpers.GetValue<string>(p, "copy-type", "");
             if (!string.IsNullOrEmpty(bcString))
                 this.bcopyType = bcString;
 
