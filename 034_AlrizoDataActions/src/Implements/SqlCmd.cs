@@ -53,16 +53,19 @@ namespace Alrizo.DataActions.Implements
         }
 
         /// <summary>
-        /// Standard output is read fully before the exit code is taken. Standard error is read only
-        /// after a nonzero exit.
+        /// Standard output is read fully before the exit code is taken. Standard error is read
+        /// alongside it and kept only after a nonzero exit.
         /// </summary>
         private bool WaitForResult(Process process)
         {
+            var stdErrorTask = process.StandardError.ReadToEndAsync();
             this.StdOut = process.StandardOutput.ReadToEnd();
+            process.WaitForExit();
 
             ExitCode = process.ExitCode;
+            string stdError = stdErrorTask.Result;
             if (ExitCode != 0)
-                this.StdError = process.StandardError.ReadToEnd();
+                this.StdError = stdError;
 
             return !IsError;
         }
