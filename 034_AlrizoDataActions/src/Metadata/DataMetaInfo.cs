@@ -199,7 +199,7 @@ namespace Alrizo.DataActions.Metadata
         public virtual DataMetaInfo Clone()
         {
             var clone = (DataMetaInfo)MemberwiseClone();
-            if (HasInterfaces)
+            if (interfaces != null)
             {
                 clone.interfaces = new BaseTypeInfoCollection();
                 foreach (var iface in interfaces)
@@ -210,7 +210,7 @@ namespace Alrizo.DataActions.Metadata
             if (BaseClass != null)
                 clone.BaseClass = BaseClass.Clone();
 
-            if (HasProperties)
+            if (Properties != null)
             {
                 clone.Properties = new PropertyMetaCollection();
                 foreach (var item in this.Properties)
