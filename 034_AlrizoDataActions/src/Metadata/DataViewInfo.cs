@@ -109,6 +109,8 @@ namespace Alrizo.DataActions.Metadata
             if (string.IsNullOrEmpty(column))
                 throw new ArgumentNullException("column");
 
+            if (Keys.IsReadOnly)
+                Keys = new List<string>(Keys);
             Keys.Add(column);
         }
 
@@ -117,7 +119,10 @@ namespace Alrizo.DataActions.Metadata
             if (columns == null)
                 return;
 
-            (Keys as List<string>).AddRange(columns);
+            var list = Keys as List<string>;
+            if (list == null)
+                Keys = list = new List<string>(Keys);
+            list.AddRange(columns);
         }
     }
 }

@@ -45,6 +45,8 @@ namespace Alrizo.Data.Modeling
             // Null or empty names are rejected; duplicates are not checked.
             if (String.IsNullOrEmpty(column))
                 throw new ArgumentNullException("column");
+            if (Keys.IsReadOnly)
+                Keys = new List<string>(Keys);
             Keys.Add(column);
         }
 
@@ -54,10 +56,13 @@ namespace Alrizo.Data.Modeling
         /// <param name="columns">Properties</param>
         public void AddKeys(IEnumerable<string> columns)
         {
-            // A null sequence is ignored; the cast requires Keys to still be a List<string>,
-            // otherwise the call fails.
+            // A null sequence is ignored; a Keys list of another type, such as an array, is first
+            // copied into a List<string>.
             if (columns == null) return;
-            (Keys as List<string>).AddRange(columns);
+            var list = Keys as List<string>;
+            if (list == null)
+                Keys = list = new List<string>(Keys);
+            list.AddRange(columns);
         }
 
         /// <summary>
