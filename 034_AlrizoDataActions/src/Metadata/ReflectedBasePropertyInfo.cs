@@ -39,20 +39,20 @@ namespace Alrizo.DataActions.Metadata
         }
 
         /// <summary>
-        /// Abstract methods are also virtual, so the Virtual check fires first and abstract
-        /// accessors map to Override; Abstract is never returned.
+        /// Abstract accessors, which are also virtual, map to Abstract; other virtual accessors,
+        /// which can be overridden, map to Override.
         /// </summary>
         private BaseMemberAttributes ConvertToMemberAttributes(MethodAttributes methodAttributes)
         {
-            if (methodAttributes.HasFlag(MethodAttributes.Virtual))
-            {
-                return BaseMemberAttributes.Override;
-            }      
-  
             if (methodAttributes.HasFlag(MethodAttributes.Abstract))
             {
                 return BaseMemberAttributes.Abstract;
             }
+
+            if (methodAttributes.HasFlag(MethodAttributes.Virtual))
+            {
+                return BaseMemberAttributes.Override;
+            }      
             
             return BaseMemberAttributes.Public;
         }

@@ -58,16 +58,16 @@ namespace Alrizo.Data.Modeling
         }
 
         /// <summary>
-        /// Virtual is tested first, so an abstract member, which is also virtual, reports Override;
+        /// Abstract is tested first, so an abstract member, which is also virtual, reports Abstract;
         /// neither flag gives default.
         /// </summary>
         private BaseMemberAttributes ConvertToMemberAttributes(MethodAttributes methodAttributes)
         {
-            if ((methodAttributes & MethodAttributes.Virtual) == MethodAttributes.Virtual)
-                return BaseMemberAttributes.Override;
-
             if ((methodAttributes & MethodAttributes.Abstract) == MethodAttributes.Abstract)
                 return BaseMemberAttributes.Abstract;
+
+            if ((methodAttributes & MethodAttributes.Virtual) == MethodAttributes.Virtual)
+                return BaseMemberAttributes.Override;
 
             return default;
         }
