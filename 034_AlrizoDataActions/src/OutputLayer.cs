@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using System.Runtime.Serialization;
 
 using Alrizo.Common;
 using Alrizo.Data.Entity;
@@ -19,7 +20,13 @@ namespace Alrizo.DataActions
     public class OutputLayer : DataLayer, IOutputLayer
     {
         [NonSerialized]
-        private readonly object locker = new object();
+        private object locker = new object();
+
+        [OnDeserialized]
+        private void OnDeserializedRestoreLocker(StreamingContext context)
+        {
+            this.locker = new object();
+        }
         /// <summary>
         /// Runtime state is not serialized; writers are rebuilt on demand after deserialization.
         /// </summary>
@@ -125,7 +132,7 @@ namespace Alrizo.DataActions
                             info0.Connection = GetConnection(action);
                             info0.Transact();
                         }
-                        var ac = action.CreateAccessor(item, p, info0.Connection, true);
+                        var ac = action.CreateAccessor(item, p, info0.Connection, false);
                         (ac as DataAccessor).Owner = this;
                         return ac;
                     }
