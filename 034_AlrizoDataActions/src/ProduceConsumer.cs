@@ -15,6 +15,8 @@ namespace Alrizo.DataActions
         private CancellationToken _cancellationToken;
         private BlockingCollection<Action> _actions = new BlockingCollection<Action>();
         private Task _task;
+        private readonly object _lock = new object();
+        private bool _consuming;
         
         public bool IsCompleted { get { return _task == null || _task.IsCompleted; } }
 
@@ -26,16 +28,35 @@ namespace Alrizo.DataActions
 
         public void Run(Action work)
         {
-            _actions.Add(work);
-            // Starts a new consumer only when none is running; otherwise the running consumer
-            // picks the action up from the queue.
-            if (_task == null || _task.IsCompleted)
+            lock (_lock)
             {
-                _task = Task.Run(Consume);
+                _actions.Add(work);
+                // Starts a new consumer only when none is running; otherwise the running consumer
+                // picks the action up from the queue.
+                if (!_consuming)
+                {
+                    _consuming = true;
+                    _task = Task.Run(RunConsumer);
+                }
             }
 
         }
         
+        private void RunConsumer()
+        {
+            try
+            {
+                Consume();
+            }
+            finally
+            {
+                lock (_lock)
+                {
+                    _consuming = false;
+                }
+            }
+        }
+
         private void Consume()
         {
             // Blocks waiting for more items until CompleteAdding is called, so the consumer task
