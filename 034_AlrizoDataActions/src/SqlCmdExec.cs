@@ -236,15 +236,17 @@ namespace Alrizo.DataActions
     private bool WaitForResult(Process process)
     {
       // Standard output is read fully before waiting, so a full output pipe cannot block the
-      // child. Standard error is read only afterwards, and a large error output could still fill
-      // its pipe.
+      // child. Standard error is read in the background at the same time, so its pipe cannot
+      // fill either.
+      var stdErrTask = process.StandardError.ReadToEndAsync();
       this.StdOut = process.StandardOutput.ReadToEnd();
       process.WaitForExit();
+      var stdErr = stdErrTask.Result;
 
       this.ExitCode = process.ExitCode;
 
       if( this.ExitCode != 0 )
-      { this.StdError = process.StandardError.ReadToEnd(); }
+      { this.StdError = stdErr; }
 
       return !this.IsError;
     }
