@@ -31,11 +31,13 @@ namespace Alrizo.DataActions {
         }
 
         private static Repository? GetRepository(object repoKey) {
-            // This read happens outside the lock while RegisterRepository writes inside it, so a
-            // concurrent first access can register the same key twice.
-            if(!_store.TryGetValue(repoKey, out var repo))
-                repo = RegisterRepository(repoKey);
-            return repo;
+            // This read happens inside the same lock that RegisterRepository writes under; the
+            // lock is re-entrant, so a first access registers the key once.
+            lock (_locker) {
+                if(!_store.TryGetValue(repoKey, out var repo))
+                    repo = RegisterRepository(repoKey);
+                return repo;
+            }
         }
 
         /// <summary>
