@@ -89,9 +89,9 @@ namespace Alrizo.DataActions
             {
               monitor.Info($"{entry.Name} exprot to csv ...");
             }
-            // File.OpenWrite does not truncate, so a shorter CSV written over an older, longer
-            // file keeps that file's trailing bytes.
-            using( FileStream fs = File.OpenWrite(dest) )
+            // File.Create truncates, so a shorter CSV written over an older, longer file keeps
+            // none of that file's trailing bytes.
+            using( FileStream fs = File.Create(dest) )
             using( var writer = new StreamWriter(fs) )
             {
               ZipfileHelper.ExportCsv(entry, writer, true);
@@ -136,10 +136,11 @@ namespace Alrizo.DataActions
 
         if( file.Name.EndsWith(".vdat", StringComparison.InvariantCultureIgnoreCase) )
         {
-          // Combining with an absolute DirectoryName yields that absolute path; removing "\tmp"
-          // then maps it from the extraction folder back into the output folder.
+          // Combining with an absolute DirectoryName yields that absolute path; taking it relative
+          // to the "tmp" extraction folder then maps it back into the output folder.
           var path = Path.Combine(destination, file.DirectoryName);
-          path = path.Replace(@"\tmp", "");
+          var tmpRoot = Path.GetFullPath(Path.Combine(destination, "tmp"));
+          path = Path.Combine(destination, path.Substring(tmpRoot.Length).TrimStart(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar));
 
           if( !Directory.Exists(path) )
           {
@@ -148,8 +149,8 @@ namespace Alrizo.DataActions
           }
           var dest = Path.Combine(path, Path.GetFileNameWithoutExtension(file.Name) + ".csv");
           if( monitor != null ){ monitor.Info($"{file.Name} exprot to csv ...");}
-          // As above, OpenWrite keeps the old tail of a longer existing file.
-          using( FileStream fs = File.OpenWrite(dest) )
+          // As above, Create truncates any longer existing file.
+          using( FileStream fs = File.Create(dest) )
           using( var writer = new StreamWriter(fs) )
           {
             ZipfileHelper.Export7zToCsv(file.FullName, writer, true);

@@ -60,6 +60,22 @@ namespace Alrizo.Tests.Data2
         }
 
         [Fact]
+        public void ExportOverALongerOlderCsvReplacesIt()
+        {
+            var content = Path.Combine(dir, "content");
+            new DataTableFile(Path.Combine(content, "data"), "parts.vdat").Save(Parts());
+            var zip = Path.Combine(dir, "run.zip");
+            ZipFile.CreateFromDirectory(content, zip);
+            var csv = Path.Combine(dir, "out", "run", "data", "parts.csv");
+            Directory.CreateDirectory(Path.GetDirectoryName(csv));
+            File.WriteAllText(csv, "Id,Qty" + Environment.NewLine + new string('9', 100));
+
+            ZipfileHelper.ExportCsv(zip, Path.Combine(dir, "out"));
+
+            Assert.Equal("Id,Qty" + Environment.NewLine + "1,2" + Environment.NewLine + "2,5" + Environment.NewLine, File.ReadAllText(csv));
+        }
+
+        [Fact]
         public void MissingZipFileIsRefused()
         {
             Assert.Throws<ArgumentException>(() => ZipfileHelper.ExportCsv(Path.Combine(dir, "none.zip"), dir));
