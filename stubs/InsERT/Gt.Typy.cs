@@ -159,6 +159,7 @@ namespace InsERT
         public dynamic Wczytaj(object idLubNumer) { return dokumenty.Wczytaj(idLubNumer); }
         public bool Istnieje(object idLubNumer) { return dokumenty.Istnieje(idLubNumer); }
         public SuDokument DodajZK() { return dokumenty.Dodaj(SubiektDokumentEnum.gtaSubiektDokumentZK); }
+        public dynamic Dodaj(object typ) { return dokumenty.Dodaj(typ); }
         public IEnumerator GetEnumerator() { return dokumenty.GetEnumerator(); }
     }
 

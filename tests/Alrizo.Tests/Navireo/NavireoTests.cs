@@ -145,6 +145,32 @@ namespace Alrizo.Tests.Navireo
         }
 
         [Fact]
+        public void IssueAgainstTwoReservationsTakesTheIssuedQuantityOffOnce()
+        {
+            var dane = NowaBaza(out string nazwa);
+            int blacha = (int)dane.DodajTowar("BLACHA-2", "Blacha 2 mm", 25m).Identyfikator;
+            dane.DodajKontrahenta("KLIENT", "Klient testowy");
+            dane.UstawStan(1, blacha, 30m);
+            var magazyn = new Magazyn { KonkretnyMagazyn = Polacz(nazwa) };
+            var rezerwacje = new List<int>();
+            for (int i = 0; i < 2; i++)
+            {
+                int idZk = 0;
+                string nrZk = "";
+                var zamowienie = new[] { new ZawDok { TowId = blacha, Ilosc = 10m, Opis = "" } };
+                magazyn.KonkretnyMagazyn.SetZam("ZK", ref idZk, ref nrZk, "KLIENT", 1, ref zamowienie, "", out _, false, true, null, false);
+                rezerwacje.Add(idZk);
+            }
+
+            var wydanie = new[] { new ZawDok { TowId = blacha, Kod = "BLACHA-2", Jm = "szt.", Opis = "", Ilosc = 4m } };
+            magazyn.PutDok("WZ", "", rezerwacje, 1, ref wydanie, "", out _, out _, out _, out _, "KLIENT", 0, true, null);
+
+            magazyn.GetStan(1, blacha, out decimal stan, out decimal rezerwacja);
+            Assert.Equal(26m, stan);
+            Assert.Equal(16m, rezerwacja);
+        }
+
+        [Fact]
         public void SilentLoginWithoutTheDatabaseServerFailsWithItsError()
         {
             var loader = new MagazynLoader();

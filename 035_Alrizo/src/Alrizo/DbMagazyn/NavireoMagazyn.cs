@@ -615,6 +615,9 @@ SELECT @Cena
             bool czyDokumentyRezerwacjiIstniejs = dokumentyRezerwacjiId.Any();
             if (czyDokumentyRezerwacjiIstniejs)
             {
+                // Sums the quantities per product across all lines being issued. The total is used
+                // up as reservation lines of every document are reduced, so it is taken off once.
+                var groupedByTowar = argZawDok.GroupBy(zd => zd.TowId).ToDictionary(g => g.Key, g => g.Sum(zd => zd.Ilosc));
                 foreach (int idDokumentuRezerwacji in dokumentyRezerwacjiId)
                 {
                     if (nav.SuDokumentyManager.Istnieje(idDokumentuRezerwacji))
@@ -633,10 +636,6 @@ SELECT @Cena
                             dokToEdit.AutoPrzeliczanie = false;
 
                             List<SuPozycja> toDelete = new List<SuPozycja>();
-                            // Sums the quantities per product across all lines being issued, so
-                            // two lines of the same product count as one total against each
-                            // reservation line.
-                            var groupedByTowar = argZawDok.GroupBy(zd => zd.TowId).ToDictionary(g => g.Key, g => g.Sum(zd => zd.Ilosc));
                             // Document line collections are 1-based, from 1 to Liczba inclusive.
                             for (int p = 1; p <= dokToEdit.Pozycje.Liczba; p++)
                             {
@@ -651,12 +650,14 @@ SELECT @Cena
                                     // 4 gives 6; issued 12 removes the line.
                                     if (ilPrzekazana >= (decimal)poz.IloscJm)
                                     {
+                                        groupedByTowar[towarIdZPozycji] = ilPrzekazana - (decimal)poz.IloscJm;
                                         poz.IloscJm = 0;
                                         toDelete.Add(poz);
                                     }
                                     else
                                     {
                                         poz.IloscJm = (decimal)poz.IloscJm - ilPrzekazana;
+                                        groupedByTowar[towarIdZPozycji] = 0;
                                     }
                                 }
                             }
@@ -695,7 +696,7 @@ SELECT @Cena
 
             /// dodanie dokumentu
             SuDokument dok = null;
-            // ZK and PK have no branch here, so asking for them ends in the exception below.
+            // ZK and PK are created through the general method that takes the document type.
             if (typDok == SubiektDokumentEnum.gtaSubiektDokumentRW)
             {
                 dok = nav.SuDokumentyManager.DodajRW();
@@ -719,6 +720,11 @@ SELECT @Cena
             else if (typDok == SubiektDokumentEnum.gtaSubiektDokumentPZ)
             {
                 dok = nav.SuDokumentyManager.DodajPZ();
+            }
+            else if (typDok == SubiektDokumentEnum.gtaSubiektDokumentZK
+                || typDok == SubiektDokumentEnum.gtaSubiektDokumentPK)
+            {
+                dok = (SuDokument)nav.SuDokumentyManager.Dodaj(typDok);
             }
             else
             {
