@@ -182,7 +182,7 @@ namespace Alrizo.DbMagazyn
                         // A document matches when at least one of its positions has one of the
                         // given products. All of its positions are still loaded afterwards, not
                         // only the matching ones.
-                        string clause = string.Format(" AND EXISTS (SELECT pozycje.ob_Id from [{0}].dbo.dok_Pozycja pozycje where pozycje.ob_TowId in ({1}) and pozycje.ob_DokHanId = [{0}].dbo.dok__Dokument.dok_Id )", this.sqlBaza.Trim(), inStr);
+                        string clause = string.Format(" AND EXISTS (SELECT pozycje.ob_Id from [{0}].dbo.dok_Pozycja pozycje where pozycje.ob_TowId in ({1}) and pozycje.{2} = [{0}].dbo.dok__Dokument.dok_Id )", this.sqlBaza.Trim(), inStr, WyliczPoleDlaPozycjiDlaTypuDokumentu(typDokumentu));
                         whereClause += clause;
                     }
                     if (dodatkoweFiltry.IdDokumentow.Count > 0)
