@@ -250,6 +250,7 @@ namespace Alrizo.DbMagazyn
                         idRealizacji = (int)docelowy.Identyfikator;
                         docelowy.Zamknij();
                     }
+                    drodlo.Zamknij();
                 }
                 sgt.MagazynId = poprzedniMag;
             }
