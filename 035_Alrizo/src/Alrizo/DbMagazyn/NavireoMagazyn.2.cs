@@ -52,6 +52,9 @@ namespace Alrizo.DbMagazyn
 		public Dictionary<int, List<string>> PobierzCechyTowaru(List<int> listaTowarow)
 		{
 			Dictionary<int, List<string>> result = new Dictionary<int, List<string>>();
+			// An empty list returns an empty dictionary without querying.
+			if (listaTowarow.Count == 0)
+				return result;
 
 			string strListTowId = string.Join(",", listaTowarow);
 			

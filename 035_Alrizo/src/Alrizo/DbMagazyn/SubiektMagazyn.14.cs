@@ -123,7 +123,9 @@ namespace Alrizo.DbMagazyn
         {
             Dictionary<int, List<string>> cechyTowarow = new Dictionary<int, List<string>>();
             // The ids are joined straight into the IN list rather than passed as parameters; an
-            // empty list yields "IN ()", which SQL Server rejects.
+            // empty list returns an empty dictionary without querying.
+            if (listaTowarow.Count == 0)
+                return cechyTowarow;
             string idTowarow = string.Join(",", listaTowarow);
             using (SqlConnection connection = new SqlConnection(Db.SqlConnStr))
             {
