@@ -108,5 +108,26 @@ namespace Alrizo.Tests.Connectors
                 out _, out _, "", 0, true, null, false, false, null));
             Assert.Empty(dane.Dokumenty);
         }
+
+        [Fact]
+        public void IssueToAnUnknownContractorLeavesTheReservationAsItWas()
+        {
+            var dane = NowaBaza(out string nazwa);
+            int blacha = (int)dane.DodajTowar("BLACHA-2", "Blacha 2 mm", 25m).Identyfikator;
+            dane.DodajKontrahenta("KLIENT", "Klient testowy");
+            dane.UstawStan(1, blacha, 20m);
+            var magazyn = Zaloguj(nazwa);
+            int idZk = 0;
+            string nrZk = "";
+            var zamowienie = new[] { new ZawDok { TowId = blacha, Ilosc = 10m, Opis = "" } };
+            magazyn.KonkretnyMagazyn.SetZam("ZK", ref idZk, ref nrZk, "KLIENT", 1, ref zamowienie, "", out _, false, true, null, false);
+
+            var wydanie = new[] { new ZawDok { TowId = blacha, Kod = "BLACHA-2", Jm = "szt.", Opis = "", Ilosc = 4m } };
+            Assert.Throws<System.ArgumentException>(() => magazyn.PutDok("WZ", "", new List<int> { idZk }, 1, ref wydanie, "", out _, out _,
+                out _, out _, "NIEZNANY", 0, true, null));
+
+            var rezerwacja = dane.Dokumenty.Single(d => (int)d.Identyfikator == idZk);
+            Assert.Equal(10m, (decimal)rezerwacja.Pozycje[1].IloscJm);
+        }
     }
 }

@@ -611,6 +611,11 @@ SELECT @Cena
 					throw new ArgumentException("Błędny typ dokumentu");
 			}
 
+            if ((typDok == SubiektDokumentEnum.gtaSubiektDokumentWZ || typDok == SubiektDokumentEnum.gtaSubiektDokumentPZ
+                || typDok == SubiektDokumentEnum.gtaSubiektDokumentZD || typDok == SubiektDokumentEnum.gtaSubiektDokumentZK)
+                && !nav.KontrahenciManager.Istnieje(argKodOdb))
+                throw new ArgumentException("Nieznany kod kontrahenta");
+
             /// usunięcie starych rezerwacji dokumentu 
             bool czyDokumentyRezerwacjiIstniejs = dokumentyRezerwacjiId.Any();
             if (czyDokumentyRezerwacjiIstniejs)
@@ -755,8 +760,7 @@ SELECT @Cena
                 {
                     odbiorca = null;
                 }
-                // When the contractor code is not found, odbiorca stays null and this line throws
-                // a NullReferenceException.
+                // The contractor code was checked before any change was made.
                 dok.OdbiorcaId = odbiorca.Identyfikator;
                 dok.KontrahentId = odbiorca.Identyfikator;
             }

@@ -74,11 +74,17 @@ namespace Alrizo.DbMagazyn
                 default:
                     throw new ArgumentException("Błędny typ dokumentu");
             }
+            if ((czyMaTerminPlatnosci || czyMaPlatnosciGotowka) && !sgt.Kontrahenci.Istnieje(argKodOdb))
+                throw new ArgumentException("Nieznany kod kontrahenta");
             SuDokument sgtDokument;
             #region Dokumenty rezerwacji
 
             if (dokumentyRezerwacjiId.Any())
             {
+                // Totals requested quantity per product across all input lines and spreads it over
+                // the reservation lines in order, so each line is reduced only by what is still
+                // left, e.g. lines of 3 and 2 against a reservation of 4 remove it, against 7 leave 2.
+                Dictionary<int, decimal> tempZawDokDekret = argZawDok.GroupBy(zd => zd.TowId).ToDictionary(g => g.Key, g => g.Sum(zd => zd.Ilosc));
                 foreach (int idZam in dokumentyRezerwacjiId)
                 {
                     // Ids that do not exist are skipped silently; the new document is still
@@ -101,11 +107,6 @@ namespace Alrizo.DbMagazyn
                             sgtDok.AutoPrzeliczanie = false;
 
                             var listaPozycjiDoUsuniecia = new List<SuPozycja>();
-                            // Totals requested quantity per product across all input lines, so
-                            // several lines of the same product reduce a reservation line once by
-                            // their sum, e.g. lines of 3 and 2 against a reservation of 4 remove
-                            // it, against 7 leave 2.
-                            Dictionary<int, decimal> tempZawDokDekret = argZawDok.GroupBy(zd => zd.TowId).ToDictionary(g => g.Key, g => g.Sum(zd => zd.Ilosc));
                             // Subiekt position collections are indexed from 1 to Liczba inclusive.
                             for (int i = 1; i <= sgtDok.Pozycje.Liczba; i++)
                             {
@@ -119,12 +120,14 @@ namespace Alrizo.DbMagazyn
                                     // would shift the 1-based indexes still to be visited.
                                     if (sumaTowarow >= (decimal)sgtPoz.IloscJm)
                                     {
+                                        tempZawDokDekret[towarId] = sumaTowarow - (decimal)sgtPoz.IloscJm;
                                         sgtPoz.IloscJm = 0;
                                         listaPozycjiDoUsuniecia.Add(sgtPoz);
                                     }
                                     else
                                     {
                                         sgtPoz.IloscJm = (decimal)sgtPoz.IloscJm - sumaTowarow;
+                                        tempZawDokDekret[towarId] = 0;
                                     }
                                 }
 
@@ -177,9 +180,8 @@ namespace Alrizo.DbMagazyn
                 sgtDokument.MagazynOdbiorczyId = argMag2;
             }
 
-            // For these kinds a contractor code must exist; when it does not, kontrahent is null
-            // and the next line throws a NullReferenceException after reservations were already
-            // changed.
+            // For these kinds a contractor code must exist; it was checked before any change was
+            // made.
             if (glowny == SubiektDokumentEnum.gtaSubiektDokumentWZ || glowny == SubiektDokumentEnum.gtaSubiektDokumentFS ||
                 glowny == SubiektDokumentEnum.gtaSubiektDokumentPZ || glowny == SubiektDokumentEnum.gtaSubiektDokumentFZ)
             {
