@@ -254,7 +254,7 @@ namespace Alrizo.Navireo.DbMagazyn
                         continue;
                     }
 
-                    if (!PominSprawdzanieWersji && checkVer() == false)
+                    if (!PominSprawdzanieWersji && checkVer(nav2) == false)
                     {
                         ok = false;
                         dbTmp = string.Empty;
@@ -761,11 +761,16 @@ namespace Alrizo.Navireo.DbMagazyn
 
         bool checkVer()
         {
+            return checkVer(nav);
+        }
+
+        private bool checkVer(InsERT.Navireo navireo)
+        {
             if (PominSprawdzanieWersji)
                 return true;
 
             var wersja = new WersjaMagazynu();
-            wersja.ZczytajWersje(nav.Wersja);
+            wersja.ZczytajWersje(navireo.Wersja);
 
             // A version passes only when its packed number is at or below the packed maximum
             // (17940 for 1.79 SP4). Anything newer throws instead of returning false, so the false
