@@ -426,7 +426,7 @@ namespace Alrizo.Deployment.FileService
                 case BinaryObjectMessageType.MessageAbortTransmission:
                     {
                         var backup = fileName + ".bak";
-                        if (!string.IsNullOrEmpty(backup))
+                        if (File.Exists(backup))
                         {
                             MoveFile(backup, fileName);
                         }
