@@ -320,7 +320,7 @@ namespace Alrizo.Deployment.JobScheduler
                 case TriggerType.Weekly:
                     result = new TriggerInfo
                     {
-                        TimeOfDays = null,
+                        TimeOfDays = ((WeeklyTrigger)src).TimeOfDays == null ? null : ((WeeklyTrigger)src).TimeOfDays.Select(x => x.Ticks).ToArray(),
                         DaysOfWeek = ((WeeklyTrigger)src).DaysOfWeek,
                         WeeksInterval = ((WeeklyTrigger)src).WeeksInterval
                     };
