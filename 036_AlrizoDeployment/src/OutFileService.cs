@@ -250,7 +250,7 @@ namespace Alrizo.Deployment
 
             for (int i = 0, n = int.Parse(count); i < n; i++) {
                 var redirect = ConfigurationManager.AppSettings["redirect." + i];
-                if (!string.IsNullOrEmpty(redirect) && redirect.StartsWith(key)) {
+                if (!string.IsNullOrEmpty(redirect) && redirect.StartsWith(key + ";")) {
                     return new RedirectInfo(redirect);
                 }
             }
@@ -372,7 +372,7 @@ namespace Alrizo.Deployment
         IOutFileService service;
 
         public OutFileStream(IOutFileService service, OutPath outPath, string dir, string fileName)
-            : base(fileName, null) {
+            : base(string.Format("{0}/{1}/{2}", outPath, dir, fileName), null) {
             if (service == null)
                 throw new ArgumentNullException("service");
             this.service = service;
