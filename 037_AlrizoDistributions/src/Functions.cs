@@ -402,7 +402,7 @@ namespace Alrizo.Distributions
             {
                 u = Uniform(rng);
             } while (u == 0.5);
-            return Math.Tan(Math.PI * u) / lambda + theta;
+            return Math.Tan(Math.PI * u) * lambda + theta;
         }
 
         //------------------------- CHI DISTRIBUTION -------------------------//
