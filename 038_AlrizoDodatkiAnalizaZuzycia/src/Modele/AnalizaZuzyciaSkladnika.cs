@@ -27,9 +27,9 @@ namespace Alrizo.Dodatki.AnalizaZuzycia.Modele
 
         public void UstawRzeczywisteZuzycie(ZawDok source)
         {
-            // Overwrites rather than adds, so if several document lines share a code, the last one
-            // processed wins.
-            RzeczywisteZuzycie  = source.Ilosc;
+            // Adds to the running total, so if several document lines share a code, their quantities
+            // are summed.
+            RzeczywisteZuzycie  += source.Ilosc;
         }
     }
 }
