@@ -59,7 +59,6 @@ namespace Alrizo.Dodatki.Harmonogramowanie.Logika
                 okres.Start = dataStartowa;
                 okres.Koniec = dataKoncowa;
                 okres.Rodzaj = RodzajOkresu.CzasWolny;
-                zasob.CzasDostepnyDoPracy += okres.Koniec - okres.Start;
                 DodajOkresDlaZasobu(okres, zasob, harmonogram, false);
             }
             else
@@ -74,7 +73,6 @@ namespace Alrizo.Dodatki.Harmonogramowanie.Logika
                         wolnyOkres.Start = currentTime;
                         wolnyOkres.Koniec = timeItem.Start;
                         wolnyOkres.Rodzaj = RodzajOkresu.CzasWolny;
-                        zasob.CzasDostepnyDoPracy += wolnyOkres.Koniec - wolnyOkres.Start;
                         DodajOkresDlaZasobu(wolnyOkres, zasob, harmonogram, false);
                     }
                     // tworze okres
@@ -96,7 +94,7 @@ namespace Alrizo.Dodatki.Harmonogramowanie.Logika
                     Okres wolnyOkres = new Okres();
                     wolnyOkres.Start = currentTime;
                     wolnyOkres.Koniec = dataKoncowa;
-                    wolnyOkres.Rodzaj = RodzajOkresu.Przerwa;
+                    wolnyOkres.Rodzaj = RodzajOkresu.CzasWolny;
                     DodajOkresDlaZasobu(wolnyOkres, zasob, harmonogram, false);
 
                 }
@@ -123,7 +121,7 @@ namespace Alrizo.Dodatki.Harmonogramowanie.Logika
             DateTime? dataStartowa = operacja.PlanowanaDataStartu;
             // A planned start in the past is moved to now, so nothing is booked before the current
             // moment.
-            if (dataStartowa.Value < DateTime.Now)
+            if (dataStartowa.HasValue && dataStartowa.Value < DateTime.Now)
                 dataStartowa = DateTime.Now;
             
             // ustalam data rozpoczecia tak, aby operacja nie wystartowala przed operacja poprzedzajaca
@@ -241,7 +239,8 @@ namespace Alrizo.Dodatki.Harmonogramowanie.Logika
                         // The division is done on long ticks, so the result is already whole
                         // before Floor is applied. For example, 95 min of free time with 10 min
                         // units gives 9. The count is also capped at the remaining quantity.
-                        decimal iloscOperacjiWSekundach = (koniec - start).Ticks / czasJednostkowy.Ticks;
+                        long tickiNaOperacje = (koniec - start).Ticks - (listaOkresow.Count == 0 ? czasPrzygotowawczoZakonczeniowy.Ticks : 0);
+                        decimal iloscOperacjiWSekundach = Math.Max(0L, tickiNaOperacje) / czasJednostkowy.Ticks;
                         iloscOperacjiWPrzedziale = Math.Min((Math.Floor(iloscOperacjiWSekundach)), iloscOperacjiPozostala);
                     }
                     listaOkresow.Add(nowyOkres.Start, new WyszukanyOkres() { IloscOperacji = iloscOperacjiWPrzedziale, Okres = nowyOkres });
@@ -337,12 +336,14 @@ namespace Alrizo.Dodatki.Harmonogramowanie.Logika
             if (operacja.PierwszePrzypisanie == null)
             {
                 operacja.PierwszePrzypisanie = przypisanie;
-                // PoprzedzajaceOperacje is enumerated here without a null check. The caller checks
-                // it for null.
-                foreach (IOperacja o in operacja.PoprzedzajaceOperacje)
+                // PoprzedzajaceOperacje may be null, in which case there is nothing to link.
+                if (operacja.PoprzedzajaceOperacje != null)
                 {
-                    if (o.OstatniePrzypisanie != null)
-                        przypisanie.PoprzedzajacePrzypisania.Add(o.OstatniePrzypisanie);
+                    foreach (IOperacja o in operacja.PoprzedzajaceOperacje)
+                    {
+                        if (o.OstatniePrzypisanie != null)
+                            przypisanie.PoprzedzajacePrzypisania.Add(o.OstatniePrzypisanie);
+                    }
                 }
             }
 
@@ -380,8 +381,6 @@ namespace Alrizo.Dodatki.Harmonogramowanie.Logika
             // and records the busy periods it overlaps.
             DodajOkresDlaZasobu(okresPrzypisania, zasob, harmonogram, true);
 
-            zasob.CzasDostepnyDoPracy -= czasWOkresie;
-            zasob.CzasPrzepracowany += czasWOkresie;
             // Calls from DodajPrzypisanieOperacjiNaZasobWOkresie have already added the booking,
             // so this check avoids a duplicate key.
             if (!zasob.PrzypisaniaOperacji.ContainsKey(przypisanie.IdPrzypisania))
@@ -396,18 +395,12 @@ namespace Alrizo.Dodatki.Harmonogramowanie.Logika
         public void UsunPrzypisanie(PrzypisanieOperacjiDoZasobu przypisanie, Harmonogram harmonogram, bool sprawdzajPrzecinanie)
         {
             IZasob zasob = przypisanie.Zasob;
-            DateTime przypisanieKoniec = przypisanie.Koniec;
-            DateTime przypisaniePoczatek = przypisanie.Poczatek;
-            TimeSpan czasWOkresie = przypisanieKoniec - przypisaniePoczatek;
 
             zasob.PrzypisaniaOperacji.Remove(przypisanie.IdPrzypisania);
 
-            // UsunOkresZZasobu runs before the counters are changed. The counters below then
-            // adjust available and worked time for the removed booking.
+            // UsunOkresZZasobu lowers worked time for the work period and adds available time for
+            // the free periods it rebuilds.
             UsunOkresZZasobu(przypisanie.OkresPrzypisania, zasob, harmonogram, sprawdzajPrzecinanie);
-
-            zasob.CzasDostepnyDoPracy += czasWOkresie;
-            zasob.CzasPrzepracowany -= czasWOkresie;
 
             IOperacja operacja = przypisanie.Operacja;
 
@@ -448,9 +441,9 @@ namespace Alrizo.Dodatki.Harmonogramowanie.Logika
                     currentTime = przecinanyOkres.Koniec.AddTicks(1);
                 }
 
-                // The stretch after the last overlapping period is rebuilt only when some
-                // overlapping period exists. With an empty list, no new period is created.
-                if(listaPrzecinanychOkresow.Count > 0 && listaPrzecinanychOkresow[listaPrzecinanychOkresow.Count - 1].Koniec < okres.Koniec)
+                // The stretch after the last overlapping period is rebuilt. With an empty list,
+                // the whole span of the removed period is rebuilt.
+                if(listaPrzecinanychOkresow.Count == 0 || listaPrzecinanychOkresow[listaPrzecinanychOkresow.Count - 1].Koniec < okres.Koniec)
                 {
                     Okres nowyUsuwanyOkres = new Okres();
                     nowyUsuwanyOkres.Id = harmonogram.PobierzNastepneIdOkresu();
@@ -646,8 +639,7 @@ namespace Alrizo.Dodatki.Harmonogramowanie.Logika
                     }
                     break;
                 case RodzajOkresu.Praca:
-                    // The private overload adds worked time for work periods, and
-                    // WstawPrzypisanieNaZasob also adds the booking length to worked time.
+                    // The private overload adds worked time for work periods.
                     zasob.CzasPrzepracowany += okres.Czas;
                     break;
                 case RodzajOkresu.Przerwa:

@@ -94,6 +94,27 @@ namespace Alrizo.Tests.AddOns2
         }
 
         [Fact]
+        public void ZmianaDoKoncaOkresuJestCzasemWolnymLiczonymRaz()
+        {
+            // one shift from an hour after the start up to the end of the period
+            var start = DateTime.Today.AddDays(2).AddHours(8);
+            var koniec = start.AddDays(1);
+            var harmonogram = new Harmonogram { Start = start, Koniec = koniec };
+            var maszyna = new Maszyna(1);
+            new ZasobySerwis().InicjalizujCzasPracyZasobu(maszyna, new List<IAppointment> { new Zmiana { Startdate = start.AddHours(1), Enddate = koniec, Subject = "Zmiana" } }, start, koniec, harmonogram);
+            harmonogram.Zasoby.Add(maszyna);
+            Assert.Equal(23 * 60, maszyna.CzasDostepnyDoPracy.TotalMinutes, 3);
+
+            var operacja = NowaOperacja(1, maszyna, start, 2);
+            var wynik = new HarmonogramowanieSerwis().WyliczHarmonogram(new List<IOperacja> { operacja }, harmonogram.Zasoby, start, koniec, harmonogram);
+
+            Assert.Empty(wynik.ListaWszystkichOperacjiNieZHarmonogramowanych);
+            Assert.All(wynik.ListaPrzypisan, p => Assert.True(p.Poczatek >= start.AddHours(1)));
+            Assert.Equal(60, maszyna.CzasPrzepracowany.TotalMinutes, 3);
+            Assert.Equal(22 * 60, maszyna.CzasDostepnyDoPracy.TotalMinutes, 3);
+        }
+
+        [Fact]
         public void OperacjaBezMaszynZostajeNiezharmonogramowanaZBledem()
         {
             var (harmonogram, maszyna, start) = NowyHarmonogram();
