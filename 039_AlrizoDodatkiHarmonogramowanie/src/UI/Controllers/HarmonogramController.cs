@@ -187,7 +187,7 @@ namespace Alrizo.Dodatki.Harmonogramowanie.UI.Controllers
             {
                 przypisaniaDoUsuniecia.Add(przypisanie.NastepnePrzypisanie);
                 if (przypisanie.NastepnePrzypisanie.NastepnePrzypisanie != null)
-                    przypisaniaDoUsuniecia.AddRange(WyliczPrzypisaniaDoUsuniecia(przypisanie.NastepnePrzypisanie.NastepnePrzypisanie));
+                    przypisaniaDoUsuniecia.AddRange(WyliczPrzypisaniaDoUsuniecia(przypisanie.NastepnePrzypisanie));
             }
             return przypisaniaDoUsuniecia;
         }
