@@ -400,11 +400,11 @@ namespace Alrizo.Dodatki.StrukturyImportEksportJson.Logika
                                 // -1 is stored when the type is neither "M" nor "P".
                                 towarMart.MagazynId = GetMagazynId(wiersz.Typ, wiersz.ProduktGotowy);
                             
-                                // The product group always comes from the idGrupy argument, not
-                                // from wiersz.IdGrupy, even though wiersz.IdGrupy can override the
-                                // catalogue group above. With idGrupy = 0 the lookup finds nothing
-                                // unless an Oid of 0 exists.
-                                towarMart.GrupaProduktow = ZnajdzGrupeProduktow(idGrupy, session);
+                                // The product group comes from wiersz.IdGrupy when it is set,
+                                // otherwise from the idGrupy argument, as for the catalogue group
+                                // above. With both 0 the lookup finds nothing unless an Oid of 0
+                                // exists.
+                                towarMart.GrupaProduktow = ZnajdzGrupeProduktow(wiersz.IdGrupy > 0 ? wiersz.IdGrupy : idGrupy, session);
                                 
                                 var wydzial = ZnajdzWydzialPoKodzie(wiersz.KodWydzialu, session);
                                 if (wydzial != null)
@@ -726,15 +726,15 @@ namespace Alrizo.Dodatki.StrukturyImportEksportJson.Logika
                         // summed.
                         skladnikOperacji.Ilosc = skladnikOperacji.Ilosc + wierszSO.Ilosc;
                         
-                        // Nullable addition: if the stored value is null, the sum stays null even
-                        // when the row carries a value.
+                        // Nullable addition: a stored null is treated as 0, so the row's value is
+                        // kept.
                         if(wierszSO.IloscNaPartie != null)
                         {
-                            skladnikOperacji.IloscNaPartie = skladnikOperacji.IloscNaPartie + wierszSO.IloscNaPartie;
+                            skladnikOperacji.IloscNaPartie = (skladnikOperacji.IloscNaPartie ?? 0) + wierszSO.IloscNaPartie;
                         }
                         if (wierszSO.IloscWProcentach != null)
                         {
-                            skladnikOperacji.IloscWProcentach = skladnikOperacji.IloscWProcentach + wierszSO.IloscWProcentach;
+                            skladnikOperacji.IloscWProcentach = (skladnikOperacji.IloscWProcentach ?? 0) + wierszSO.IloscWProcentach;
                         }
 
                         skladnikOperacji.Save();
