@@ -220,10 +220,10 @@ namespace Alrizo.Dodatki.KonwerterPlikowImportuJsonXlsx.Modele
         kodOperacji=GetString(wiersz,NazwyPolINumerKolumny["kodOperacji"]);
         numerOperacji=GetString(wiersz,NazwyPolINumerKolumny["numerOperacji"]);
         ilosc=GetDecimal(wiersz,NazwyPolINumerKolumny["ilosc"]);
-        // GetDecimal is assigned to nullable fields here. Any empty-cell result therefore becomes
-        // a value, not null, unless GetDecimal itself returns null.
-        iloscNaPartie=GetDecimal(wiersz,NazwyPolINumerKolumny["iloscNaPartie"]);
-        iloscWProcentach=GetDecimal(wiersz,NazwyPolINumerKolumny["iloscWProcentach"]);
+        // Nullable fields are read so that a missing or blank cell stays null instead of becoming
+        // a value.
+        iloscNaPartie=GetNullableDecimal(wiersz,NazwyPolINumerKolumny["iloscNaPartie"]);
+        iloscWProcentach=GetNullableDecimal(wiersz,NazwyPolINumerKolumny["iloscWProcentach"]);
         kodSkladnik  =GetString(wiersz,NazwyPolINumerKolumny["kodSkladnik"]);
         nazwaWariantuSkladnika=GetString(wiersz,NazwyPolINumerKolumny["nazwaWariantuSkladnika"]);        
     }
