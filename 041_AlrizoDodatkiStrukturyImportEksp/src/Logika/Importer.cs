@@ -190,10 +190,8 @@ namespace Alrizo.Dodatki.StrukturyImportEksportJson.Logika
             {
                 var maszyna = ZnajdzMaszynePoKodzie(wczytanyWiersz.Kod, session);
 
-                // This constructor is given no session, unlike XpoOperacje, so it does not use the
-                // caller's session.
                 if (maszyna == null)
-                    maszyna = new XpoMaszyny();
+                    maszyna = new XpoMaszyny(session);
 
                 maszyna.Symbol = wczytanyWiersz.Kod;
                 maszyna.Nazwa = wczytanyWiersz.Nazwa;
@@ -239,9 +237,8 @@ namespace Alrizo.Dodatki.StrukturyImportEksportJson.Logika
             {
 
                 var wydzial = ZnajdzWydzialPoKodzie(wczytanyWiersz.Kod, session);
-                // As with machines, a new department is created without the caller's session.
                 if (wydzial == null)
-                    wydzial = new XpoWydzialy();
+                    wydzial = new XpoWydzialy(session);
                 wydzial.Symbol = wczytanyWiersz.Kod;
                 wydzial.Nazwa = wczytanyWiersz.Nazwa;
                 wydzial.Numer = wczytanyWiersz.Numer;
@@ -402,9 +399,10 @@ namespace Alrizo.Dodatki.StrukturyImportEksportJson.Logika
                             
                                 // The product group comes from wiersz.IdGrupy when it is set,
                                 // otherwise from the idGrupy argument, as for the catalogue group
-                                // above. With both 0 the lookup finds nothing unless an Oid of 0
-                                // exists.
-                                towarMart.GrupaProduktow = ZnajdzGrupeProduktow(wiersz.IdGrupy > 0 ? wiersz.IdGrupy : idGrupy, session);
+                                // above. A group that is not found leaves the current one.
+                                var grupaProduktow = ZnajdzGrupeProduktow(wiersz.IdGrupy > 0 ? wiersz.IdGrupy : idGrupy, session);
+                                if (grupaProduktow != null)
+                                    towarMart.GrupaProduktow = grupaProduktow;
                                 
                                 var wydzial = ZnajdzWydzialPoKodzie(wiersz.KodWydzialu, session);
                                 if (wydzial != null)
@@ -483,13 +481,11 @@ namespace Alrizo.Dodatki.StrukturyImportEksportJson.Logika
 
                 if (towar != null && maszyna != null && towar.Towar != null)
                 {
-                    // The lookup compares Towar with the view object towar, while a new record is
-                    // given towar.Towar.
                     var maszynyTowara = session
                         .FindObject<XpoTowarMaszyny>
                         (new GroupOperator(
                         new BinaryOperator("Maszyna", maszyna),
-                        new BinaryOperator("Towar", towar))
+                        new BinaryOperator("Towar", towar.Towar))
                         );
 
                     if (maszynyTowara == null)
@@ -726,15 +722,15 @@ namespace Alrizo.Dodatki.StrukturyImportEksportJson.Logika
                         // summed.
                         skladnikOperacji.Ilosc = skladnikOperacji.Ilosc + wierszSO.Ilosc;
                         
-                        // Nullable addition: a stored null is treated as 0, so the row's value is
-                        // kept.
+                        // Nullable addition: if the stored value is null, the sum stays null even
+                        // when the row carries a value.
                         if(wierszSO.IloscNaPartie != null)
                         {
-                            skladnikOperacji.IloscNaPartie = (skladnikOperacji.IloscNaPartie ?? 0) + wierszSO.IloscNaPartie;
+                            skladnikOperacji.IloscNaPartie = skladnikOperacji.IloscNaPartie + wierszSO.IloscNaPartie;
                         }
                         if (wierszSO.IloscWProcentach != null)
                         {
-                            skladnikOperacji.IloscWProcentach = (skladnikOperacji.IloscWProcentach ?? 0) + wierszSO.IloscWProcentach;
+                            skladnikOperacji.IloscWProcentach = skladnikOperacji.IloscWProcentach + wierszSO.IloscWProcentach;
                         }
 
                         skladnikOperacji.Save();

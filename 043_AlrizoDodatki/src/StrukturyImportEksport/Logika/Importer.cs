@@ -276,7 +276,7 @@ namespace Alrizo.Dodatki.StrukturyImportEksport.Logika
                 var maszynaZSubiekta = ZnajdzMaszynePoKodzie(wczytanyWiersz.Kod, session);
                 if (maszynaZSubiekta == null)
                 {
-                    maszynaZSubiekta = new XpoMaszyny();
+                    maszynaZSubiekta = new XpoMaszyny(session);
                 }
 
 
@@ -432,7 +432,7 @@ namespace Alrizo.Dodatki.StrukturyImportEksport.Logika
                 var wydzialZSubiekta = ZnajdzWydzialPoKodzie(wczytanyWiersz.Kod, session);
                 if (wydzialZSubiekta == null)
                 {
-                    wydzialZSubiekta = new XpoWydzialy();
+                    wydzialZSubiekta = new XpoWydzialy(session);
                 }
 
 
@@ -694,9 +694,12 @@ namespace Alrizo.Dodatki.StrukturyImportEksport.Logika
                                 towar.Stawka = pozycja.Stawka;
                                 // Products outside "M" and "P" get -1.
                                 towar.MagazynId = GetMagazynId(pozycja.Typ, pozycja.ProduktGotowy);
-                                // The product group comes from the idGrupy argument, not from the
-                                // row.
-                                towar.GrupaProduktow = ZnajdzGrupeProduktow(idGrupy, session);
+                                // The product group comes from the row's IdGrupy when it is set,
+                                // otherwise from the idGrupy argument. A group that is not found
+                                // leaves the current one.
+                                var grupaProduktow = ZnajdzGrupeProduktow(pozycja.IdGrupy > 0 ? pozycja.IdGrupy : idGrupy, session);
+                                if (grupaProduktow != null)
+                                    towar.GrupaProduktow = grupaProduktow;
 
                                 var wydzial = ZnajdzWydzialPoKodzie(pozycja.KodWydzialu, session);
                                 // An unknown department code leaves the current department
@@ -826,7 +829,7 @@ namespace Alrizo.Dodatki.StrukturyImportEksport.Logika
                     // the database.
                     var maszynaTowaru = session.FindObject<XpoTowarMaszyny>(new GroupOperator(
                             new BinaryOperator("Maszyna", maszynaZSubiekta),
-                            new BinaryOperator("Towar", towarZSubiekta)));
+                            new BinaryOperator("Towar", towarZSubiekta.Towar)));
                     if (maszynaTowaru == null)
                     {
                         maszynaTowaru = new XpoTowarMaszyny(session);
