@@ -538,9 +538,9 @@ namespace Alrizo.Dodatki.StrukturyImportEksportXlsx.Helpers
                     i--;
                 }
             }
-            // FileMode.Open needs the file to exist already. PrzygotujArkusz creates it when it is
+            // FileMode.Truncate needs the file to exist already. PrzygotujArkusz creates it when it is
             // missing.
-            using (var plik = new FileStream(plikEksportu, FileMode.Open, FileAccess.Write))
+            using (var plik = new FileStream(plikEksportu, FileMode.Truncate, FileAccess.Write))
             {
                 workbook.Write(plik, false);
             }
