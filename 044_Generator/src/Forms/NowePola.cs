@@ -379,9 +379,9 @@ namespace Generator.Forms
                     string cfg = sr.ReadToEnd();
                     sr.Close();
                     
-                    // The settings key comes from the combo text, for example
-                    // "XpoZleceniaBiblioteka". The DLL name comes from NazwaRodzica instead.
-                    string nazwaBiblioteki = comboBoxRozszerzanyTyp.Text + "Biblioteka";
+                    // The settings key comes from NazwaRodzica, for example
+                    // "XpoZleceniaBiblioteka", the same name the DLL is given.
+                    string nazwaBiblioteki = nazwaKlasyWynikowej + "Biblioteka";
                     // Runs only after generuj() returns. If compilation throws, the outer catch
                     // reports it and no setting is written.
                     Alrizo.Baza.Tabele.XpoKonfiguracja.zapiszKonfigOgolny(DevExpress.Xpo.Session.DefaultSession, nazwaBiblioteki, cfg);
