@@ -724,9 +724,9 @@ namespace Alrizo
             // 
             // saveFileExcel
             // 
-            saveFileExcel.DefaultExt = "XLS";
+            saveFileExcel.DefaultExt = "XLSX";
             saveFileExcel.FileName = "produkty";
-            saveFileExcel.Filter = "Excel (*.XLS)|*.XLS";
+            saveFileExcel.Filter = "Excel (*.XLSX)|*.XLSX";
             saveFileExcel.Title = "Wskaż plik do eksportu";
             // 
             // cmdDodaj

@@ -382,9 +382,9 @@ public class ZestDokZlec:DevExpress.XtraEditors.XtraForm
             // 
             // saveFileExcel
             // 
-            this.saveFileExcel.DefaultExt = "XLS";
+            this.saveFileExcel.DefaultExt = "XLSX";
             this.saveFileExcel.FileName = "dokzlec";
-            this.saveFileExcel.Filter = "Excel (*.XLS)|*.XLS";
+            this.saveFileExcel.Filter = "Excel (*.XLSX)|*.XLSX";
             this.saveFileExcel.Title = "Wskaż plik do eksportu";
             // 
             // gridView1

@@ -302,9 +302,9 @@ namespace Alrizo.Baza.Forms
             // 
             // saveFileExcel
             // 
-            this.saveFileExcel.DefaultExt = "XLS";
+            this.saveFileExcel.DefaultExt = "XLSX";
             this.saveFileExcel.FileName = "listadokumentow";
-            this.saveFileExcel.Filter = "Excel (*.XLS)|*.XLS";
+            this.saveFileExcel.Filter = "Excel (*.XLSX)|*.XLSX";
             this.saveFileExcel.Title = "Wskaż plik do eksportu";
             // 
             // cmdDokumenty

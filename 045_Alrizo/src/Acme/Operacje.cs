@@ -351,9 +351,9 @@ namespace Alrizo
             // 
             // saveFileExcel
             // 
-            this.saveFileExcel.DefaultExt = "XLS";
+            this.saveFileExcel.DefaultExt = "XLSX";
             this.saveFileExcel.FileName = "operacje";
-            this.saveFileExcel.Filter = "Excel (*.XLS)|*.XLS";
+            this.saveFileExcel.Filter = "Excel (*.XLSX)|*.XLSX";
             this.saveFileExcel.Title = "Wskaż plik do eksportu";
             // 
             // colTyp

@@ -581,9 +581,9 @@ namespace Alrizo.GUI.Forms
             // 
             // saveFileExcel
             // 
-            this.saveFileExcel.DefaultExt = "XLS";
+            this.saveFileExcel.DefaultExt = "XLSX";
             this.saveFileExcel.FileName = "produkty";
-            this.saveFileExcel.Filter = "Excel (*.XLS)|*.XLS";
+            this.saveFileExcel.Filter = "Excel (*.XLSX)|*.XLSX";
             this.saveFileExcel.Title = "Wskaż plik do eksportu";
             // 
             // cmdDodaj

@@ -2901,9 +2901,9 @@ namespace Alrizo.GUI.Forms
             // 
             // saveFileExcel
             // 
-            this.saveFileExcel.DefaultExt = "XLS";
+            this.saveFileExcel.DefaultExt = "XLSX";
             this.saveFileExcel.FileName = "Braki";
-            this.saveFileExcel.Filter = "Excel (*.XLS)|*.XLS";
+            this.saveFileExcel.Filter = "Excel (*.XLSX)|*.XLSX";
             this.saveFileExcel.Title = "Wskaż plik do eksportu";
             // 
             // xpView1
