@@ -47,7 +47,7 @@ namespace Alrizo
             {
                 if (System.IO.File.Exists(plikRaportow))
                 {
-                    tabelaRaportow.DataSet.ReadXml(plikRaportow, System.Data.XmlReadMode.InferSchema);
+                    tabelaRaportow.ReadXml(plikRaportow);
                     // The first saved report sets the customer that later reports are limited to.
                     // An empty file path means no list and no limit.
                     if (tabelaRaportow.Count > 0) kodOdbiorcy = tabelaRaportow[0].Kontrah;

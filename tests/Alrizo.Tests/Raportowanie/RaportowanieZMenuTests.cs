@@ -145,5 +145,33 @@ namespace Alrizo.Tests.Raportowanie
                 }
             });
         }
+
+        /// <summary>
+        /// Reporting opened with a list file of earlier reports (as the form writes it after a report): the window
+        /// opens and the first report's customer limits the later reports.
+        /// </summary>
+        [Fact]
+        public void RaportowanieZListaRaportowCzytaJejPlik()
+        {
+            var plik = System.IO.Path.GetTempFileName();
+            try
+            {
+                var lista = new Alrizo.Types.DatasetMagazyn.RaportyDataTable();
+                var wiersz = lista.NewRaportyRow();
+                wiersz.Numer = "S/1/1";
+                wiersz.Produkt = "SZAFKA";
+                wiersz.Kontrah = "ODB1";
+                lista.AddRaportyRow(wiersz);
+                lista.AcceptChanges();
+                lista.WriteXml(plik);
+
+                using (var raportowanie = new AutoRaport(plik, false))
+                    Assert.Equal("ODB1", pole<string>(raportowanie, "kodOdbiorcy"));
+            }
+            finally
+            {
+                System.IO.File.Delete(plik);
+            }
+        }
     }
 }
