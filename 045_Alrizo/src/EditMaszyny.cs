@@ -248,16 +248,16 @@ namespace Alrizo
 
         private void textEditSymbol_Properties_Validating(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            // Looks up XpoProdukty, not XpoMaszyny, so this catches a symbol already used by
-            // another product record.
-            Baza.Tabele.XpoProdukty kon = (Baza.Tabele.XpoProdukty)_maszyna.Session.FindObject(typeof(Baza.Tabele.XpoProdukty),
+            // Looks up XpoMaszyny, so this catches a symbol already used by
+            // another machine record.
+            Baza.Tabele.XpoMaszyny kon = (Baza.Tabele.XpoMaszyny)_maszyna.Session.FindObject(typeof(Baza.Tabele.XpoMaszyny),
                                                   new GroupOperator(
                                                   new BinaryOperator("Symbol", textEditSymbol.Text),
                                                   new NotOperator(new BinaryOperator("Oid", _maszyna.Oid)))
                                                   );
             if (kon != null)
             {
-                MyMsgBox.Uwaga("Taki produkt już jest");
+                MyMsgBox.Uwaga("Taki symbol już jest");
                 // Undo restores the previous value so the rejected symbol is not kept, and
                 // e.Cancel holds focus in the field.
                 textEditSymbol.Undo();
