@@ -186,15 +186,26 @@ namespace Alrizo
         }
 
         /// <summary>
-        /// Copies every editor into the operation. The button's DialogResult OK then closes the
-        /// dialog, and nothing is committed to the session here.
+        /// Copies every editor into the operation. Unless the number is already used in the
+        /// variant, the button's DialogResult OK then closes the dialog, and nothing is committed
+        /// to the session here.
         /// </summary>
         private void cmdZapisz_Click(object sender, EventArgs e)
         {
+            OperacjeWariantuSerwis operacjeWariantuSerwis = new OperacjeWariantuSerwis(operacja.Session);
+
+            if (operacjeWariantuSerwis.SprawdzCzyNumerOperacjiJuzZajety(this.operacja, this.operacja.Wariant, this.textEditNumer.Text))
+            {
+                MyMsgBox.Mess("Numer operacji juz przypisany");
+                this.textEditNumer.Focus();
+                this.DialogResult = DialogResult.None;
+                return;
+            }
+
             // Each cast needs EditValue to hold a boxed decimal. The designer seeds these editors
             // with decimal zero and inicjalizujDane loads the operation's values. A null or any
             // other numeric type throws InvalidCastException here.
-            operacja.NrOperacji = this.textEditNumer.EditValue.ToString();
+            operacja.NrOperacji = this.textEditNumer.EditValue?.ToString();
             operacja.Ilosc = (decimal)this.textEditIlosc.EditValue;
             operacja.Tpz = (decimal)this.textEditTpz.EditValue;
             operacja.Tj = (decimal)this.textEditTj.EditValue;
@@ -212,7 +223,7 @@ namespace Alrizo
 
         /// <summary>
         /// Checks only when focus enters the save button and warns with a message. It does not stop
-        /// the click; blocking is left to cmdZapisz_Validating.
+        /// the click; blocking is left to cmdZapisz_Validating and cmdZapisz_Click.
         /// </summary>
         private void cmdZapisz_Enter(object sender, EventArgs e)
         {
@@ -269,7 +280,7 @@ namespace Alrizo
             {
                 OperacjeWariantuSerwis operacjeWariantuSerwis = new OperacjeWariantuSerwis(_session);
                 // The proposed number is put in the editor without a uniqueness check. It is
-                // checked only when the save button takes or loses focus.
+                // checked only when the save button takes or loses focus or is clicked.
                 this.textEditNumer.Text = operacjeWariantuSerwis.WyliczNumerNowejOperacji(this.operacja.Wariant, this.operacja.Wariant.Operacje);
             }
         }
