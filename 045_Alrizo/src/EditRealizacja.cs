@@ -1248,6 +1248,9 @@ namespace Alrizo
                 // collectively.
                 zleceniaZbiorczo.Add(zlecProd);
 
+                if (wydzial == null)
+                    continue;
+
                 if (!grupa.ContainsKey(wydzial.WzorWydruku))
                     grupa.Add(wydzial.WzorWydruku, new List<XpoZleceniaProdukcyjne>());
                 grupa[wydzial.WzorWydruku].Add(zlecProd);
@@ -1413,7 +1416,7 @@ namespace Alrizo
             MyMsgBox.Wait();
             // Only single mode checks supply status on load. An order whose StatZ is Nie is
             // refused and the form closes.
-            if (!czyMulti)
+            if (!czyMulti && zlecenie != null)
             {
                 if (zlecenie.StatZ == StatusZaopatrzenia.Nie)
                 {
