@@ -161,6 +161,8 @@ namespace Alrizo
 
         private List<Zamiennik> zamienniki = new List<Zamiennik>();
 
+        private bool zapisMozliwy = true;
+
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
@@ -1219,8 +1221,12 @@ namespace Alrizo
         private void btnZapisz_Click(object sender, EventArgs e)
         {
             getVal();
+            if (!this.zapisMozliwy)
+            {
+                this.DialogResult = System.Windows.Forms.DialogResult.None;
+            }
             // The Click handler writes the values that getVal normalised back into the editors.
-            // Because the button's DialogResult is OK, the form then closes with OK.
+            // When the checks run on entering the button passed, the form then closes with OK.
             this.TextOdpadIlosc.EditValue = this.IlOdpad;
             this.TextIloscBrutto.EditValue = this.IlBrutto;
             this.TextIloscNetto.EditValue = this.IlNetto;
@@ -1229,6 +1235,7 @@ namespace Alrizo
         private void btnZapisz_Enter(object sender, EventArgs e)
         {
             this.getVal();
+            this.zapisMozliwy = false;
             // Runs when focus enters the save button, before its Click. A zero scrap with
             // different gross and net is either filled in automatically or refused, depending on
             // the global setting. Example: gross 10, net 8, scrap 0 gives scrap 2. A negative
@@ -1236,7 +1243,10 @@ namespace Alrizo
             if (this.IlOdpad == decimal.Zero && this.IlBrutto - this.IlNetto != decimal.Zero)
             {
                 if (KonfigAplikacjiGlobalny.PobierzKonfig().AutomatycznieUstawiajIloscOdpadu)
+                {
                     TextOdpadIlosc.EditValue = Math.Abs(this.IlBrutto - this.IlNetto);
+                    this.IlOdpad = Math.Abs(this.IlBrutto - this.IlNetto);
+                }
                 else
                 {
                     AppTools.MyMsgBox.Mess("Ilość odpadu nie może być 0 dla różnych ilości brutto i netto");
@@ -1257,6 +1267,7 @@ namespace Alrizo
                 this.buttonEditOdpad.Focus();
                 return;
             }
+            this.zapisMozliwy = true;
         }
 
         private void EditSkladIlosc_Load(object sender, EventArgs e)
@@ -1395,10 +1406,10 @@ namespace Alrizo
 
         private void PrzeliczWsad()
         {
-            // The batch size is gross divided by loss, using the IlBrutto field that only getVal
-            // refreshes. A zero loss yields 0 instead of raising DivideByZeroException. Example:
+            // The batch size is gross divided by loss, using the current value of the gross
+            // editor. A zero loss yields 0 instead of raising DivideByZeroException. Example:
             // gross 12, loss 4 gives batch 3.
-            this.spinEditWsad.Value = this.Ubytek != decimal.Zero ? this.IlBrutto / this.Ubytek : decimal.Zero;
+            this.spinEditWsad.Value = this.Ubytek != decimal.Zero ? this.IloscBrutto / this.Ubytek : decimal.Zero;
         }
 
         private void buttonDodajZamiennik_Click(object sender, EventArgs e)
