@@ -479,7 +479,7 @@ public partial class EditTowar : DevExpress.XtraEditors.XtraForm {
                 // refreshed from the unit whether or not the user confirms.
                 if (zmieniono && MyMsgBox.NieTak("Uwaga! Zmieniono jednostkę towaru - czy chcesz zmienić na przypisaniach towaru do struktur?")) {
                     foreach (XpoSkladniki skladnik in towar.Skladniki) {
-                        skladnik.Jednostka = towar.Jednostka;
+                        skladnik.Jednostka = comboBoxEditJednostka.EditValue.ToString();
                     }
                     towar.Session.Save(towar.Skladniki);
                 }
