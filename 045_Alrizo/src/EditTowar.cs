@@ -180,7 +180,7 @@ namespace Alrizo
 
         /// <summary>
         /// The session is taken from the item only when one is given. initData below reads the item
-        /// unconditionally.
+        /// only when one is given.
         /// </summary>
         public EditTowar(XpoTowary argTow, bool argCzyEdit)
         {
@@ -280,6 +280,12 @@ namespace Alrizo
 
             // Binding happens after the fill so the view points at the populated table.
             this.dvMagazyny.Table = Db.Mag.DsMagazyn.Magazyny;
+
+            if (this.towar == null)
+            {
+                this.initStruktura();
+                return;
+            }
 
             // ustawia wydział jeżeli już jest przypisany
             if (this.towar.MagazynId > 0)

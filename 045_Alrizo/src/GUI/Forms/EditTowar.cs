@@ -192,8 +192,8 @@ namespace Alrizo.GUI.Forms
             towar = argTow;
             czyEdit = argCzyEdit;
 
-            // towar must not be null here, because initData reads its fields before initStruktura
-            // checks for null. argInit true loads the full set of fields and wires the price
+            // Without an item initData goes straight to initStruktura, which reports it and
+            // closes the form. argInit true loads the full set of fields and wires the price
             // combo.
             initData(argInit: true);
             this.BringToFront();
@@ -270,6 +270,12 @@ namespace Alrizo.GUI.Forms
                 Db.Mag.FillMagazyny();
 
             dvMagazyny.Table = Db.Mag.DsMagazyn.Magazyny;
+
+            if (towar == null)
+            {
+                initStruktura();
+                return;
+            }
 
             // An id of 0 or less counts as no warehouse, and the lookup is left empty.
             if (towar.MagazynId > 0)
