@@ -138,7 +138,14 @@ namespace Alrizo
     private void btnZapisz_Click(object sender, EventArgs e)
     {
       // Copies the typed name onto the record. btnZapisz has DialogResult.OK, so the dialog closes
-      // after this handler. MaxLength caps the text at 50 characters.
+      // after this handler unless the name is empty. MaxLength caps the text at 50 characters.
+      if (textEditNazwa.Text == "")
+      {
+        AppTools.MyMsgBox.Mess("Proszę wypełnić typ operacji");
+        textEditNazwa.Focus();
+        this.DialogResult = DialogResult.None;
+        return;
+      }
       row.Nazwa = textEditNazwa.Text;
     }
 
