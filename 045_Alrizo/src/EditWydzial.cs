@@ -160,9 +160,8 @@ namespace Alrizo
             row.Symbol = textEditSymbolWydzialu.Text;
             row.Nazwa = textEditNazwaWydzialu.Text;
             row.WzorWydruku = (WzorceWydruku)imageComboBoxWzorWydruku.EditValue;
-            // A null lookup leaves the stored variant as it was.
-            if (lookUpEditWariantWydruku.EditValue != null)
-                row.WariantWydruku = lookUpEditWariantWydruku.EditValue as string;
+            // A null lookup stores no variant, so the default variant applies.
+            row.WariantWydruku = lookUpEditWariantWydruku.EditValue as string;
             row.SposobZakon = (TypyZakonczenia)imageComboBoxSposobZakonczenia.EditValue;
             row.Kolejnosc = (int)spinKolejWydzialu.Value;
 
@@ -267,6 +266,7 @@ namespace Alrizo
         private void imageComboBoxWzor_SelectedIndexChanged(object sender, EventArgs e)
         {
             WzorceWydruku selectedWzorzecWydruku = (WzorceWydruku)imageComboBoxWzorWydruku.EditValue;
+            lookUpEditWariantWydruku.EditValue = null;
             ZaladujWariantyKonfiguDlaWzorca(selectedWzorzecWydruku);
         }
 
