@@ -107,10 +107,10 @@ namespace Alrizo.Forms
                     // Uses the unit from the product view when it is filled in, and falls back to
                     // querying XpoTowView by TowId.
                     var jednostka = skladnik.Towar?.TowarWidok?.Jednostka;
-                    if (String.IsNullOrWhiteSpace(jednostka))
+                    if (String.IsNullOrWhiteSpace(jednostka) && skladnik.Towar != null)
                     {
                         var towarWidok = _sesja.Query<XpoTowView>().FirstOrDefault(t => t.TowId == skladnik.Towar.TowId);
-                        jednostka = towarWidok.Jednostka;
+                        jednostka = towarWidok?.Jednostka ?? jednostka;
                     }
                     rozchod.JednostkaGlownaZSystemuMagazynowego = jednostka;
 
@@ -517,7 +517,7 @@ namespace Alrizo.Forms
         private void simpleButtonWyzeruj_Click(object sender, EventArgs e)
         {
             ArrayList zaznaczonyWiersze = new ArrayList();
-            for (int i = 0; i < gridViewSkladniki.SelectedRowsCount; i++)
+            for (int i = 0; i < WinFormGridHelper.PobierzWybraneWierszeTylkoZDanymi(gridViewSkladniki).Length; i++)
             {
                 if (WinFormGridHelper.PobierzWybraneWierszeTylkoZDanymi(gridViewSkladniki)[i] >= 0)
                 {
