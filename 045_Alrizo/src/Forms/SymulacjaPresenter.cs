@@ -44,9 +44,9 @@ namespace Alrizo.Forms
             // initialised.
             this.widok.Presenter = this;
 
-            // The session of the chosen variant is used for every later query, so the product and
-            // variant must come from one session.
-            this._session = argWariant.Session;
+            // The session of the chosen variant (or of the product when no variant is chosen) is
+            // used for every later query, so the product and variant must come from one session.
+            this._session = argWariant?.Session ?? argTow.Session;
             this.Magazyny = wybraneMagazyny;
             this.widok.InitListaMagazynow(this.Magazyny);
 
