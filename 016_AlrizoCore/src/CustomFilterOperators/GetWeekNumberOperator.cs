@@ -76,6 +76,13 @@ namespace Alrizo.Core.CustomFilterOperators
             //MSSqlConnectionProvider
             if (typeof(MSSqlConnectionProvider).IsAssignableFrom(providerType))
             {
+                // DATEPART(wk) starts weeks on the server's DATEFIRST day; this counts weeks from
+                // Monday, as Evaluate does.
+                if (_selectedWeekCallendarType == WeekCallendarType.wk)
+                {
+                    return string.Format("(DATEDIFF(wk, DATEADD(dd, -1, DATEADD(yy, DATEDIFF(yy, 0, {0}), 0)), DATEADD(dd, -1, {0})) + 1)", operands[0]);
+                }
+
                 if (operands[0].Contains("DataPrzyjecia"))
                 {
                     // The enum member name becomes the DATEPART argument as-is.

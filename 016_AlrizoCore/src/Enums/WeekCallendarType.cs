@@ -1,8 +1,8 @@
 namespace Alrizo.Core.Enums
 {
     /// <summary>
-    /// Member names are written verbatim into SQL Server DATEPART, so renaming one changes the
-    /// generated SQL.
+    /// The isowk member name is written verbatim into SQL Server DATEPART, so renaming it changes
+    /// the generated SQL.
     /// </summary>
     public enum WeekCallendarType
     {

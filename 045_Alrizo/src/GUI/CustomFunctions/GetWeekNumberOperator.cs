@@ -45,11 +45,11 @@ namespace Alrizo.GUI.CustomFunctions
 			{
 				if (operands[0].Contains("DataPrzyjecia"))
 				{
-					return string.Format("DATEPART( wk, {0})", operands[0]);
+					return string.Format("(DATEDIFF(wk, DATEADD(dd, -1, DATEADD(yy, DATEDIFF(yy, 0, {0}), 0)), DATEADD(dd, -1, {0})) + 1)", operands[0]);
 				}
 				else
 				{
-					return string.Format("DATEPART( wk, {0})", operands[0]);
+					return string.Format("(DATEDIFF(wk, DATEADD(dd, -1, DATEADD(yy, DATEDIFF(yy, 0, {0}), 0)), DATEADD(dd, -1, {0})) + 1)", operands[0]);
 				}
 					
 			}
