@@ -518,7 +518,7 @@ namespace Alrizo.GUI.Forms.Dokumenty
             // 
             // dvPracownicy
             // 
-            this.dvPracownicy.Table = this.dsMagazyn.Magazyny;
+            this.dvPracownicy.Table = this.dsMagazyn.Pracownicy;
             // 
             // formLay
             // 
