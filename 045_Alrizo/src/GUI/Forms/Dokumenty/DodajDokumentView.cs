@@ -180,7 +180,7 @@ namespace Alrizo.GUI.Forms.Dokumenty
             var precyzja = checkEditKontrolowacPrecyzje.Checked;
             var pokazujPolprodukty = checkEditPokazywacPolprodukty.Checked;
             _magazyny = Db.Mag.DsMagazyn.Magazyny.ToList();
-            foreach (var zlec in zlecenia)
+            foreach (var zlec in zlecenia ?? new List<XpoZleceniaProdukcyjne>())
             {
                 var skladniki = zlec.KolekcjaSkladnikow;
                 var towaryIds = skladniki.Select(skl => skl.Towar.TowId).ToList();
