@@ -778,6 +778,7 @@ namespace Alrizo
                 if (zlecenie.ZlecenieGlowne == null || zlecenie.ProduktGlowny == null)
                 {
                     MyMsgBox.Mess("Błędne zlecenie : brak produktu głównego");
+                    Close();
                     return;
                 }
 
@@ -787,6 +788,7 @@ namespace Alrizo
                 if (wydzReal == null)
                 {
                     MyMsgBox.Mess("brak wydziału realizacji");
+                    Close();
                     return;
                 }
                 Text = "Realizacja zlecenia : " + wydzReal.Nazwa;
@@ -798,6 +800,7 @@ namespace Alrizo
                 if (wydzReal == null)
                 {
                     MyMsgBox.Mess("brak wydziału realizacji");
+                    Close();
                     return;
                 }
                 towId = zlecProd.Skladnik.Towar.TowId;

@@ -327,6 +327,7 @@ namespace Alrizo.GUI.Forms
                 if (zlecenie.ZlecenieGlowne == null || zlecenie.ProduktGlowny == null)
                 {
                     MyMsgBox.Mess("Błędne zlecenie : brak produktu głównego");
+                    Close();
                     return;
                 }
                 int a = zlecenie.ProduktGlowny.TowId;
@@ -336,6 +337,7 @@ namespace Alrizo.GUI.Forms
                 if (wydzReal == null)
                 {
                     MyMsgBox.Mess("brak wydziału realizacji");
+                    Close();
                     return;
                 }
                 Text = "Realizacja zlecenia : " + wydzReal.Nazwa;
@@ -347,6 +349,7 @@ namespace Alrizo.GUI.Forms
                 if (wydzReal == null)
                 {
                     MyMsgBox.Mess("brak wydziału realizacji");
+                    Close();
                     return;
                 }
                 int a = zlecProd.Skladnik.Towar.TowId;
@@ -748,7 +751,10 @@ namespace Alrizo.GUI.Forms
             {
                 var wydZlec = zp.GetWydzial();
                 if (wydZlec == null)
+                {
                     czyWszytskieDrukowaneSaZatemRaportem13 = false;
+                    continue;
+                }
 
                 if (wydZlec.WzorWydruku != WzorceWydruku._13)
                     czyWszytskieDrukowaneSaZatemRaportem13 = false;
@@ -914,7 +920,7 @@ namespace Alrizo.GUI.Forms
 
             // Only single-order mode checks the balance status here. Multi mode records unbalanced
             // orders in bledy.
-            if (!czyMulti && zlecenie.StatZ == StatusZaopatrzenia.Niezbilansowane)
+            if (!czyMulti && zlecenie != null && zlecenie.StatZ == StatusZaopatrzenia.Niezbilansowane)
             {
                 MyMsgBox.Mess("Zlecenie nie zostało zbilanowane - nie można jego rozpocząć");
                 Close();
