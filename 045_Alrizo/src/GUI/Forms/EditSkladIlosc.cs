@@ -28,6 +28,8 @@ namespace Alrizo.GUI.Forms
 
         private Alrizo.Baza.KonfigAplikacji konfig = KonfigAplikacji.PobierzKonfig();
 
+        private bool zapisMozliwy = true;
+
         public decimal IloscBrutto
         {
             get { return TextIloscBrutto.Value; }
@@ -170,23 +172,29 @@ namespace Alrizo.GUI.Forms
 
         /// <summary>
         /// Runs after btnZapisz_Enter. It normalizes the quantities once more and writes the
-        /// snapshot back, so the caller reads the filled-in values from the properties.
+        /// snapshot back, so the caller reads the filled-in values from the properties. When a
+        /// check of btnZapisz_Enter failed, the form stays open.
         /// </summary>
         private void btnZapisz_Click(object sender, EventArgs e)
         {
             getVal();
+            if (!zapisMozliwy)
+            {
+                DialogResult = DialogResult.None;
+            }
             TextOdpadIlosc.EditValue = IlOdpad;
             TextIloscBrutto.EditValue = IlBrutto;
             TextIloscNetto.EditValue = IlNetto;
         }
 
         /// <summary>
-        /// Runs when the save button gets focus, which happens before its Click. A return here only
-        /// moves focus to the field that needs fixing.
+        /// Runs when the save button gets focus, which happens before its Click. A return here
+        /// moves focus to the field that needs fixing, and the Click then keeps the form open.
         /// </summary>
         private void btnZapisz_Enter(object sender, EventArgs e)
         {
             getVal();
+            zapisMozliwy = false;
             // Brutto 10 and netto 8 with no waste quantity give a waste of 2 when the global
             // setting allows it.
             if (IlOdpad == 0.0m && IlBrutto - IlNetto != 0.0m)
@@ -194,6 +202,7 @@ namespace Alrizo.GUI.Forms
                 if (Alrizo.Baza.KonfigAplikacjiGlobalny.PobierzKonfig().AutomatycznieUstawiajIloscOdpadu)
                 {
                     this.TextOdpadIlosc.EditValue = Math.Abs(IlBrutto - IlNetto);
+                    IlOdpad = TextOdpadIlosc.Value;
                 }
                 else
                 {
@@ -216,6 +225,7 @@ namespace Alrizo.GUI.Forms
                 buttonEditOdpad.Focus();
                 return;
             }
+            zapisMozliwy = true;
         }
 
         private void EditSkladIlosc_Load(object sender, EventArgs e)
