@@ -612,7 +612,7 @@ namespace Alrizo.GUI.Forms
 				{
 					foreach (XpoSkladniki skladnik in towar.Skladniki)
 					{
-						skladnik.Jednostka = towar.Jednostka;
+						skladnik.Jednostka = comboBoxEditJednostka.EditValue.ToString();
 					}
 					towar.Session.Save(towar.Skladniki);
 				}
