@@ -21,7 +21,7 @@ namespace Alrizo.GUI.Forms
         {
             // Compares the string forms so keys boxed as different types still match; clearing the
             // field (null) never warns.
-            if (e.NewValue != null && e.NewValue.ToString() == lookUpMagazyn.EditValue.ToString())
+            if (e.NewValue != null && e.NewValue.ToString() == lookUpMagazyn.EditValue?.ToString())
             {
                 System.Media.SystemSounds.Exclamation.Play();
                 if (!MyMsgBox.NieTak("Wybrany magazyn pośredni jest taki sam jak magazyn główny.\r\nCzy na pewno chcesz kontynuować?"))
