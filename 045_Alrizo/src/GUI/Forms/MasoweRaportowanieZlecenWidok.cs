@@ -83,9 +83,8 @@ namespace Alrizo.GUI.Forms {
                             rodzaj = TypyZakonczenia.KosztJednostkowy;                            
                         }
 
-                        // When the result is false, no report is written and nothing is saved, yet
-                        // the row still ends up marked as reported correctly below, since BylBlad
-                        // stays false.
+                        // When the result is false, no report is written and nothing is saved, and
+                        // the row is marked as an error and logged.
                         WynikRealizacjiZlecenia doktawildo = RaportySerwis.RealizujZlecenie(zlecenie.Zlecenie, this.listaPw, this.listaRw, pozostaloDoZaraportowania, 0.00M, zlecenie.RaportowanaIlosc, pracadozaraportowania, 0, doZakonczenia, rodzaj, false);
 
                         if (doktawildo.Wynik) {
@@ -97,11 +96,20 @@ namespace Alrizo.GUI.Forms {
                             zlecenie.Zlecenie.SaveLastDocs();
                             zlecenie.Zlecenie.Zlecenie.Save();
 
+                        } else {
+                            bCzyBylyBledy = true;
+                            sLogger.AppendLine("===========================");
+                            sLogger.AppendLine("Zlecenie : " + zlecenie.NumerZlecenia);
+                            sLogger.AppendLine("Nie udało się zrealizować zlecenia");
+                            sLogger.AppendLine("===========================");
+                            zlecenie.KomunikatBledu = "Nie udało się zrealizować zlecenia";
+                            zlecenie.ZaraportowanePoprawnie = false;
+                            zlecenie.BylBlad = true;
                         }
 
                     }
 
-                    // Rows flagged by the stock check keep ZaraportowanePoprawnie false; every
+                    // Rows flagged by the stock check or a failed posting keep ZaraportowanePoprawnie false; every
                     // other row that got here without an exception is marked true.
                     if (!zlecenie.BylBlad)
                         zlecenie.ZaraportowanePoprawnie = true;
