@@ -238,14 +238,14 @@ namespace Alrizo
 
         /// <summary>
         /// Cancelling keeps focus from leaving the save button while the number is already used in
-        /// the operation's variant. Unlike the Enter check, this reads EditValue, so a null number
-        /// throws.
+        /// the operation's variant. Unlike the Enter check, this reads EditValue; a null number
+        /// counts as taken, as an empty one does.
         /// </summary>
         private void cmdZapisz_Validating(object sender, System.ComponentModel.CancelEventArgs e)
         {
             OperacjeWariantuSerwis operacjeWariantuSerwis = new OperacjeWariantuSerwis(operacja.Session);
 
-            if (operacjeWariantuSerwis.SprawdzCzyNumerOperacjiJuzZajety(this.operacja, this.operacja.Wariant, this.textEditNumer.EditValue.ToString()))
+            if (operacjeWariantuSerwis.SprawdzCzyNumerOperacjiJuzZajety(this.operacja, this.operacja.Wariant, this.textEditNumer.EditValue?.ToString()))
             {
                 this.textEditNumer.Focus();
                 e.Cancel = true;

@@ -149,6 +149,36 @@ namespace Alrizo.Tests.Desktop3
             });
         }
 
+        /// <summary>
+        /// "Zapisz" of the variant operation's editor pressed by Enter (the accept button, the focus not on it) with
+        /// the number of another operation of the variant: the operation keeps its number and the dialog stays open.
+        /// </summary>
+        [Fact]
+        public void EdycjaOperacjiWariantuNieZapisujeZajetegoNumeru()
+        {
+            MagazynTestowy.ZMagazynem(() =>
+            {
+            var oid = ZapiszWariant(Guid.NewGuid().ToString("N").Substring(0, 6));
+            using (var sesja = FabrykaSesjiXpo.PobierzNowaSesje())
+            {
+                var wariant = sesja.GetObjectByKey<XpoWarianty>(oid);
+                var druga = new OperacjaWariantu(sesja, wariant.Operacje.Single().Operacja) { NrOperacji = "20", Ilosc = 1, Kolejnosc = 2 };
+                wariant.Operacje.Add(druga);
+                druga.Save();
+
+                using (var edycja = new EditOperacjaWariantu(druga))
+                {
+                    edycja.Show();
+                    Pole<ButtonEdit>(edycja, "textEditNumer").Text = "10";
+                    Pole<SimpleButton>(edycja, "cmdZapisz").PerformClick();
+                    Assert.NotEqual(System.Windows.Forms.DialogResult.OK, edycja.DialogResult);
+                    Assert.Equal("20", druga.NrOperacji);
+                }
+            }
+            UsunKartoteki(oid);
+            });
+        }
+
         [Fact]
         public void WydrukIRozpisanieWariantuPodajaJegoSkladniki()
         {

@@ -181,13 +181,21 @@ namespace Alrizo.GUI.Forms.OperacjeForms
         /// </summary>
         private void cmdZapisz_Click(object sender, EventArgs e)
         {
+            OperacjeWariantuSerwis opSer = new OperacjeWariantuSerwis(operacja.Session);
+            if (opSer.SprawdzCzyNumerOperacjiJuzZajety(operacja, operacja.Wariant, textEditNumer.Text))
+            {
+                MyMsgBox.Mess("Numer operacji juz przypisany");
+                textEditNumer.Focus();
+                this.DialogResult = DialogResult.None;
+                return;
+            }
             operacja.NrOperacji = this.textEditNumer.EditValue.ToString();
             operacja.Ilosc = (decimal)this.textEditIlosc.EditValue;
             operacja.Tpz = (decimal)this.textEditTpz.EditValue;
             operacja.Tj = (decimal)this.textEditTj.EditValue;
             operacja.StawkaAkord = (decimal)this.textStawkaAkordowa.EditValue;
             operacja.StawkaGodz = (decimal)this.textStawkaGodzinowa.EditValue;
-            operacja.Opis = this.memoOpis.EditValue.ToString();
+            operacja.Opis = this.memoOpis.EditValue?.ToString();
             operacja.Uwagi = this.textEditUwagi.Text;
             operacja.MiejscePowstawaniaKosztow = this.textEditMPK.Text;
             operacja.GrupaOperacji = this.comboBoxEditGrupaOperacji.Text;
@@ -216,7 +224,7 @@ namespace Alrizo.GUI.Forms.OperacjeForms
         private void cmdZapisz_Validating(object sender, CancelEventArgs e)
         {
             OperacjeWariantuSerwis opSer = new OperacjeWariantuSerwis(operacja.Session);
-            if (opSer.SprawdzCzyNumerOperacjiJuzZajety(operacja, operacja.Wariant, textEditNumer.EditValue.ToString()))
+            if (opSer.SprawdzCzyNumerOperacjiJuzZajety(operacja, operacja.Wariant, textEditNumer.EditValue?.ToString()))
             {
                 textEditNumer.Focus();
                 e.Cancel = true;
