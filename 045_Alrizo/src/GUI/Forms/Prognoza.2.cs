@@ -109,9 +109,8 @@ namespace Alrizo.GUI.Forms
                             ilosc = (decimal)frmEdit.TxtIlosc.EditValue;
                             Towar.ZaladujDaneZMagazynu();
                             DsSkladniki.SkladnikiRow DaneDoUpdate = dsProd.Skladniki.NewSkladnikiRow();
-                            // Id is the row count plus one, so after deletions it can repeat an Id
-                            // still in use.
-                            DaneDoUpdate.Id = dsProd.Skladniki.Count + 1;
+                            // Id is one above the highest Id currently in the table.
+                            DaneDoUpdate.Id = dsProd.Skladniki.Count > 0 ? dsProd.Skladniki.Max(s => s.Id) + 1 : 1;
                             DaneDoUpdate.TowarId = Towar.TowId;
                             DaneDoUpdate.IdWariant = wariant.Oid;
 
@@ -189,7 +188,7 @@ namespace Alrizo.GUI.Forms
 
                         DodajTowarDoListy(itemTowary.Key, itemTowary.Value, lista[dataPlanu]);
 
-                        var row = WyliczSkladnikZPozycji(itemTowary, dataPlanu, dsProd.Skladniki.Count + 1, dsProd.Skladniki);
+                        var row = WyliczSkladnikZPozycji(itemTowary, dataPlanu, dsProd.Skladniki.Count > 0 ? dsProd.Skladniki.Max(s => s.Id) + 1 : 1, dsProd.Skladniki);
                         dsProd.Skladniki.AddSkladnikiRow(row);
 
                         isSaved = false;

@@ -461,7 +461,7 @@ namespace Alrizo.GUI.Forms
 
                         produkt.ZaladujDaneZMagazynu();
                         var row = dsProd.Skladniki.NewSkladnikiRow();
-                        row.Id = dsProd.Skladniki.Count + 1;
+                        row.Id = dsProd.Skladniki.Count > 0 ? dsProd.Skladniki.Max(s => s.Id) + 1 : 1;
                         row.TowarId = produkt.TowId;
                         row.IdWariant = wariant.Oid;
                         row.Kod = produkt.Kod;
