@@ -427,14 +427,14 @@ namespace Alrizo.GUI.Forms
             }
 
 
-            if (e.IsGetData && e.Column == gridColumnIloscNaZKSkladnik && e.Column.Visible)
+            if (e.IsGetData && e.Column == gridColumnIloscNaZKSkladnik && e.Column.Visible && e.Row != null)
             {
                 DataRowView row = e.Row as DataRowView;
-                // The variant id is read from the row and must be numeric. If the variant is
+                // The variant id is read from the row. If it is not numeric, the variant is
                 // missing or there is no cache, the cell stays empty.
-                int wariantId = int.Parse(row["idWariant"].ToString());
+                int wariantId;
 
-                XpoWarianty wariant = _session.Query<Baza.Tabele.XpoWarianty>().FirstOrDefault(t => t.Oid == wariantId);
+                XpoWarianty wariant = int.TryParse(row["idWariant"].ToString(), out wariantId) ? _session.Query<Baza.Tabele.XpoWarianty>().FirstOrDefault(t => t.Oid == wariantId) : null;
 
                 if (wariant != null && cacheZapotrzebowania != null)
                 {
