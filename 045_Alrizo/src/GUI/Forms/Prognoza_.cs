@@ -262,7 +262,8 @@ namespace Alrizo.GUI.Forms
                                     IdPozycjiZamowienia = zamowienieDlaPozycji.IdPozycjiZamowienia,
                                     Pozycja = xpoPlanyPoz,
                                     Uwagi = zamowienieDlaPozycji.Uwagi,
-                                    NumerZamowienia = zamowienieDlaPozycji.NumerZamowienia
+                                    NumerZamowienia = zamowienieDlaPozycji.NumerZamowienia,
+                                    NumerZamowieniaOryginalny = zamowienieDlaPozycji.NumerZamowieniaOryginalny
                                 });
                                 xpoPlanyPoz.Uwagi += zamowienieDlaPozycji.Uwagi;
                             }
