@@ -485,6 +485,13 @@ namespace Alrizo
             {
                 cmdPracitem.Visibility = LayoutVisibility.Never;
 
+                if (zlecProd == null)
+                {
+                    AppTools.MyMsgBox.Mess("Nie znaleziono zlecenia");
+                    textEditZlecNr.Focus();
+                    return;
+                }
+
                 var wydzial = zlecProd.GetWydzial();
 
                 // Example: order 123 on department 5 gives "123/05*", and the edit shows "12305*".
