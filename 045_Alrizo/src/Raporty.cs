@@ -115,11 +115,11 @@ namespace Alrizo
             AppTools.MyMsgBox.Wait("Proszę czekać... Przygotowuję dane");
             InitializeComponent();
             AutoScaleMode = AutoScaleMode.Dpi;
-            // Without the "raport" right the form closes before the warehouse, category and field
-            // setup below.
+            // Without the "raport" right the form skips the warehouse, category and field setup
+            // below and closes as soon as it is shown.
             if (Db.Upraw.GetAuth("raport") == false)
             {
-                Close();
+                Load += (s, e) => { AppTools.MyMsgBox.Wait(); Close(); };
                 return;
             }
             setWybMag();
@@ -598,7 +598,10 @@ namespace Alrizo
 
                     xpoRaport.Ilosc = argIlosc;
                     xpoRaport.IlBrak = argBraki;
-                    xpoRaport.Data = (DateTime)dateEditDataRaportu.EditValue;
+                    if (dateEditDataRaportu.EditValue != null)
+                    {
+                        xpoRaport.Data = (DateTime)dateEditDataRaportu.EditValue;
+                    }
                     xpoRaport.Zmiana = (int)textZmiana.EditValue;
                     collPrac.Add(xpoRaport);
                 }

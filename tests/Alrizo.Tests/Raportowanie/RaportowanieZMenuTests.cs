@@ -173,5 +173,27 @@ namespace Alrizo.Tests.Raportowanie
                 System.IO.File.Delete(plik);
             }
         }
+
+        /// <summary>
+        /// The reporting window of an order opened by the tests' operator, whose role lacks the "raport" permission,
+        /// closes as soon as it is shown.
+        /// </summary>
+        [Fact]
+        public void RaportowanieBezUprawnieniaZamykaOkno()
+        {
+            NaFirmie.Uruchom("RapU", baza =>
+            {
+                Assert.False(Alrizo.Baza.Db.Upraw.GetAuth("raport", false));
+                using (var sesja = FabrykaSesjiXpo.PobierzNowaSesje())
+                {
+                    var zlecenie = new XpoZlecenia(sesja) { TypZlecenia = "S", Rok = DateTime.Now.Year, Nr = 1, Ilosc = 1, IloscPlan = 1 };
+                    zlecenie.Save();
+                    using (var raport = new Alrizo.Raporty(zlecenie, 1, false))
+                        Assert.Equal(DialogResult.Cancel, raport.ShowDialog());
+                }
+                using (var raport = new Alrizo.Raporty())
+                    Assert.Equal(DialogResult.Cancel, raport.ShowDialog());
+            });
+        }
     }
 }

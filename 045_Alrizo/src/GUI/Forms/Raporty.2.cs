@@ -463,10 +463,11 @@ namespace Alrizo
         }
         private void raporty(XpoZlecenia argZlec, int argPodZlecNr, bool argZbiorczy)
         {
-            // Without the "raport" permission the form closes at once.
+            // Without the "raport" permission the form closes as soon as it is shown.
             if (!Baza.Db.Upraw.GetAuth("raport"))
             {
-                Close();
+                czyZamykac = true;
+                this.Load += (s, e) => Close();
                 return;
             }
 

@@ -251,8 +251,8 @@ namespace Alrizo
                         xpoRap.Dokument = argDokPw;
 
                         // Unless different operation dates are allowed, every kept entry takes the
-                        // single report date from the form.
-                        if (!KonfigAplikacjiGlobalny.PobierzKonfig().CzyRozneDatyOperacji)
+                        // single report date from the form, when one is set.
+                        if (!KonfigAplikacjiGlobalny.PobierzKonfig().CzyRozneDatyOperacji && dateEditDataRaportu.EditValue != null)
                         {
                             xpoRap.Data = (DateTime)dateEditDataRaportu.EditValue;
                         }

@@ -273,7 +273,12 @@ namespace Alrizo
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             if (!MB.Upraw.GetAuth("raport"))
             {
-                base.Close();
+                this.Load += (s, e) =>
+                {
+                    MyMsgBox.Wait();
+                    czyZamykac = true;
+                    base.Close();
+                };
             }
             else
             {
@@ -483,7 +488,7 @@ namespace Alrizo
                 }
             }
 
-            if (spinEditBrakow.Value != raz)
+            if (temp && spinEditBrakow.Value != raz)
             {
                 if (MyMsgBox.TakNie("Raportowana ilość braków produktów = " + spinEditBrakow.Value.ToString() +
                     "\nSuma przydzielonych braków produktów do pracowników = " + raz.ToString() + "\nCzy nastąpiła pomyłka ?"))
@@ -724,7 +729,10 @@ namespace Alrizo
 
                     r.Ilosc = argIlosc;
                     r.IlBrak = argBraki;
-                    r.Data = (DateTime)dateEditDataRaportu.EditValue;
+                    if (dateEditDataRaportu.EditValue != null)
+                    {
+                        r.Data = (DateTime)dateEditDataRaportu.EditValue;
+                    }
                     r.Zmiana = (int)textZmiana.EditValue;
                     collPrac.Add(r);
                 }
