@@ -64,7 +64,7 @@ namespace Alrizo.GUI.Forms.Raporty
                     RaportySerwis.ZapiszRaport(raportNowy);
                     raport.RaportBazowy = raportNowy;
                     RaportySerwis.ZapiszRaport(raport);
-                    if (checkEditPobierajBledne.Checked)
+                    if (checkEditPobierajBledne.Checked && _raporty != null)
                     {
                         // When this box is unchecked, the load filter hides incorrect reports, so
                         // the copy is added to the list only when they are shown.
