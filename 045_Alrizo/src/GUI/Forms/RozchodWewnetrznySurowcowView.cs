@@ -110,8 +110,8 @@ namespace Alrizo.GUI.Forms
                     string jednostkaGlownaZSystemuMagazynowego = skladnik.Towar?.TowarWidok?.Jednostka;
                     // If the unit cannot be reached through the product view, it is queried
                     // directly by product id.
-                    if (string.IsNullOrWhiteSpace(jednostkaGlownaZSystemuMagazynowego))
-                        jednostkaGlownaZSystemuMagazynowego = _sesja.Query<XpoTowView>().FirstOrDefault(t => t.TowId == skladnik.Towar.TowId).Jednostka;
+                    if (string.IsNullOrWhiteSpace(jednostkaGlownaZSystemuMagazynowego) && skladnik.Towar != null)
+                        jednostkaGlownaZSystemuMagazynowego = _sesja.Query<XpoTowView>().FirstOrDefault(t => t.TowId == skladnik.Towar.TowId)?.Jednostka;
                     rozchod.JednostkaGlownaZSystemuMagazynowego = jednostkaGlownaZSystemuMagazynowego;
                 }
             }
@@ -549,7 +549,7 @@ namespace Alrizo.GUI.Forms
         {
             ArrayList wybrane = new ArrayList();
             // Only data rows (handles ≥ 0) are collected before any value is changed.
-            for (int i = 0; i < gridViewSkladniki.SelectedRowsCount; i++)
+            for (int i = 0; i < WinFormGridHelper.PobierzWybraneWierszeTylkoZDanymi(gridViewSkladniki).Length; i++)
             {
                 if (WinFormGridHelper.PobierzWybraneWierszeTylkoZDanymi(gridViewSkladniki)[i] >= 0)
                     wybrane.Add(gridViewSkladniki.GetRow(WinFormGridHelper.PobierzWybraneWierszeTylkoZDanymi(gridViewSkladniki)[i]));
