@@ -202,15 +202,13 @@ namespace Alrizo.GUI.Forms.Struktura
                     try
                     {
                         var ceny = towar.Ceny.ToDictionary(c => c.Nazwa, c => c.Netto);
-                        // Add throws if this TowId is already cached, so a second component with
-                        // the same product lands in the catch below and is logged; its Ceny then
-                        // stays the empty dictionary set in the constructor, not the cached
-                        // prices.
-                        struktura.CacheCeny.Add(Towar.TowId, ceny);
+                        // A second component with the same product stores the prices again under
+                        // the same TowId, replacing the earlier entry with the same values.
+                        struktura.CacheCeny[Towar.TowId] = ceny;
                     }
                     catch (Exception)
                     {
-                        struktura.CacheCeny.Add(Towar.TowId, new Dictionary<string, decimal>());
+                        struktura.CacheCeny[Towar.TowId] = new Dictionary<string, decimal>();
                     }
 
                     Ceny = struktura.CacheCeny[Towar.TowId];
