@@ -513,25 +513,23 @@ namespace Alrizo.GUI.Forms.Struktura
 		}
 
 		/// <summary>
-		/// Works only on variant rows, recognised by ParentID 0. Rows with status "n" open nothing.
+		/// Works only on variant rows, recognised as top-level nodes. Variants not yet saved open nothing.
 		/// Outside edit mode the attachments open read-only.
 		/// </summary>
 		private void buttonZalaczniki_Click(object sender, EventArgs e)
 		{
-			var rec = (DataRowView)treeList.GetDataRecordByNode(treeList.FocusedNode);
+			var rec = treeList.GetDataRecordByNode(treeList.FocusedNode) as IElementStruktury;
 
-			if (int.Parse(rec["ParentID"].ToString()) != 0)
+			if (rec == null || treeList.FocusedNode.ParentNode != null)
 			{
 				AppTools.MyMsgBox.Mess("Musisz wskazać wiersz wariantu, który chcesz usunąć");
 				return;
 			}
 
-			var statusStr = rec["Status"].ToString();
-			if (statusStr != "n")
+			var statusNowy = rec.Wariant != null && _sesja.IsNewObject(rec.Wariant);
+			if (!statusNowy)
 			{
-				var warId = int.Parse(rec["WariantID"].ToString());
-
-				var war = (XpoWarianty)_sesja.GetObjectByKey(typeof(XpoWarianty), warId, true);
+				var war = rec.Wariant;
 				if (war == null)
 				{
 					AppTools.MyMsgBox.Mess("Brak takiego wariantu");
@@ -754,29 +752,21 @@ namespace Alrizo.GUI.Forms.Struktura
 		}
 
 		/// <summary>
-		/// Shows material totals for a variant row only. A WariantID of 0 or less, or one the
-		/// session cannot find, shows nothing.
+		/// Shows material totals for a variant row only. A row without a variant shows nothing.
 		/// </summary>
 		private void cmdDispMat_Click(object sender, EventArgs e)
 		{
 			// operacja dla wariantu
-			var rec = (DataRowView)treeList.GetDataRecordByNode(treeList.FocusedNode);
+			var rec = treeList.GetDataRecordByNode(treeList.FocusedNode) as IElementStruktury;
 
-			if (int.Parse(rec["ParentID"].ToString()) != 0)
+			if (rec == null || treeList.FocusedNode.ParentNode != null)
 			{
 				AppTools.MyMsgBox.Mess("Musisz wskazać wiersz wariantu");
 				return;
 			}
 
-			var warId = int.Parse(rec["WariantID"].ToString());
-
-			if (warId <= 0)
-			{
-				return;
-			}
-
 			// pobieramy wariant
-			var war = (XpoWarianty)_sesja.GetObjectByKey(typeof(XpoWarianty), warId);
+			var war = rec.Wariant;
 
 			if (war == null)
 			{
@@ -898,9 +888,9 @@ namespace Alrizo.GUI.Forms.Struktura
 				eSS.Skladnik.Jednostka = edit.Jednostka;
 
 				// odpad
-				var oid = (int)edit.Odpad?.TowId;
-				var towViewOdpad = _sesja.GetObjectByKey<XpoTowView>(oid, true);
-				eSS.Skladnik.Odpad = towViewOdpad.Towar;
+				var oid = edit.Odpad?.TowId;
+				var towViewOdpad = oid == null ? null : _sesja.GetObjectByKey<XpoTowView>((int)oid, true);
+				eSS.Skladnik.Odpad = towViewOdpad?.Towar;
 				eSS.Skladnik.OdpadIlosc = edit.OdpadIlosc;
 
 				// -- dodanie kolejności
@@ -974,6 +964,8 @@ namespace Alrizo.GUI.Forms.Struktura
 				else
 				{
 					var = edit.TxtWariant.Text.Trim();
+					war.Nazwa = var;
+					break;
 				}
 			}
 
