@@ -593,6 +593,7 @@ namespace Alrizo.GUI.Forms.StrukturaForms
 						skl3.Jednostka = edt.Jednostka;
 						skl3.Wsad = edt.Wsad;
 						skl3.Ubytek = edt.Ubytek;
+						skl3.Kolejnosc = kolejnosc2;
 
 						skl3.Zamienniki.AddRange(edt.Zamienniki);
 						skl3.Save();
@@ -631,20 +632,16 @@ namespace Alrizo.GUI.Forms.StrukturaForms
 		/// </summary>
 		private void cmdDispMat_Click(object sender, System.EventArgs e)
 		{
-			DataRowView drv = (DataRowView)treeList.GetDataRecordByNode(treeList.FocusedNode);
+			IElementStruktury wierszStruktury = treeList.GetDataRecordByNode(treeList.FocusedNode) as IElementStruktury;
 
 
-			if (Int32.Parse(drv["ParentID"].ToString()) != 0)
+			if (!(wierszStruktury is ElementStrukturyWariant))
 			{
 				AppTools.MyMsgBox.Mess("Musisz wskazać wiersz wariantu");
 				return;
 			}
-			int wid = Int32.Parse(drv["WariantID"].ToString());
-			// A non-positive id or a variant missing from the session quietly does nothing.
-			if (wid <= 0)
-				return;
-
-			XpoWarianty war = (XpoWarianty)_sesja.GetObjectByKey(typeof(XpoWarianty), wid);
+			// A variant row without a variant quietly does nothing.
+			XpoWarianty war = wierszStruktury.Wariant;
 			if (war == null)
 				return;
 
@@ -818,12 +815,13 @@ namespace Alrizo.GUI.Forms.StrukturaForms
 			edit.Text = "Dodawanie wariantu";
 			while (true)
 			{
-				// The dialog repeats until the user cancels or leaves the name empty.
+				// The dialog closes when the user cancels, leaves the name empty or confirms a name.
 				if (edit.ShowDialog(this) == DialogResult.Cancel || edit.TxtWariant.Text == "")
 				{
 					break;
 				}
-				edit.TxtWariant.Text.Trim();
+				wariant.Nazwa = edit.TxtWariant.Text.Trim();
+				break;
 			}
 			return wariant;
 		}
@@ -1023,7 +1021,7 @@ namespace Alrizo.GUI.Forms.StrukturaForms
 				if (wierszStruktury != null && wierszStruktury.Towar != null)
 				{
 					CechaStru cecha = wierszStruktury.Towar.Cechy.FirstOrDefault(c => GetNazwaKolumnyDlaCecha(c) == e.Column.FieldName);
-					e.Value = cecha.Cecha;
+					e.Value = cecha?.Cecha;
 					return;
 				}
 			}
