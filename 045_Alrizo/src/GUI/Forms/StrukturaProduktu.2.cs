@@ -45,12 +45,12 @@ namespace Alrizo.GUI.Forms
                 var towarSerwis = new TowaryMagazynoweSerwis();
                 MagazynTowar magazynTowar = towarSerwis.PobierzTowarMagazynowyCached(argTow.TowId);
                 // Must run before the ToDictionary below, which throws on duplicate price names.
-                OznaczDuplikatyKolumnCen(magazynTowar);
+                if (magazynTowar != null) OznaczDuplikatyKolumnCen(magazynTowar);
 
                 // Price columns come from the edited product's own price list. Each name gets a
                 // hidden read-only tree column and a decimal column in the Struktura table, so the
                 // field binding resolves.
-                foreach (var cena in magazynTowar.Ceny.ToDictionary(c => c.Nazwa, c => c.Netto))
+                foreach (var cena in magazynTowar?.Ceny.ToDictionary(c => c.Nazwa, c => c.Netto) ?? new Dictionary<string, decimal>())
                 {
                     string nazwaPola = cena.Key;
                     var column = this.treeList.Columns.ColumnByName(nazwaPola);
@@ -495,13 +495,13 @@ namespace Alrizo.GUI.Forms
                     WariantySerwis.DodajOperacje(wariantStrukturaRow, newOpWar);
 
                     newOpWar.Save();
+                    rowStruktury.KosztPracy += newOpWar.GetKoszt(rowStruktury.Ilosc);
                 }
                 else
                 {
                     newOpWar.Delete();
                     newOpWar.Save();
                 }
-                rowStruktury.KosztPracy += newOpWar.GetKoszt(rowStruktury.Ilosc);
             }
         }
 
@@ -714,6 +714,7 @@ namespace Alrizo.GUI.Forms
                     var iloscFinal = this.WyliczIloscZWielkosciPartiiOrazSkladuProcentowego(wielkoscPartii, esi.IloscWProcentach);
                     r["Ilosc"] = iloscFinal;
                     r["IloscNetto"] = iloscFinal;
+                    zmianaWartosciCzesci = iloscFinal * cena - staraWartosc;
 
                     this.PrzeliczMaksymalneWartosciEdytorow();
                 }

@@ -56,11 +56,11 @@ namespace Alrizo.GUI.Forms
                     collCena.OptionsColumn.ShowInCustomizationForm = true;
                     collWartosc.OptionsColumn.ShowInCustomizationForm = true;
                     var magazynTowarCena = (new TowaryMagazynoweSerwis(null)).PobierzTowarMagazynowyCached(produkt.TowId);
-                    OznaczDuplikatyKolumnCen(magazynTowarCena);
+                    if (magazynTowarCena != null) OznaczDuplikatyKolumnCen(magazynTowarCena);
                     // ToDictionary throws on two prices with the same Nazwa, so the duplicate
                     // handling must run first. Only price names that match a column name are
                     // touched.
-                    foreach (var cena in magazynTowarCena.Ceny.ToDictionary(c => c.Nazwa, c => c.Netto))
+                    foreach (var cena in magazynTowarCena?.Ceny.ToDictionary(c => c.Nazwa, c => c.Netto) ?? new Dictionary<string, decimal>())
                     {
                         var nazwaKolumny = cena.Key;
                         var treeListColumn = treeList.Columns.ColumnByName(nazwaKolumny);
@@ -81,8 +81,8 @@ namespace Alrizo.GUI.Forms
                     collWartosc.Visible = false;
                     collWartosc.OptionsColumn.ShowInCustomizationForm = false;
                     var magazynTowarCena = new TowaryMagazynoweSerwis(null).PobierzTowarMagazynowyCached(produkt.TowId);
-                    OznaczDuplikatyKolumnCen(magazynTowarCena);
-                    foreach (var cena in magazynTowarCena.Ceny.ToDictionary(c => c.Nazwa, c => c.Netto))
+                    if (magazynTowarCena != null) OznaczDuplikatyKolumnCen(magazynTowarCena);
+                    foreach (var cena in magazynTowarCena?.Ceny.ToDictionary(c => c.Nazwa, c => c.Netto) ?? new Dictionary<string, decimal>())
                     {
                         var nazwaKolumny = cena.Key;
                         var treeListColumn = treeList.Columns.ColumnByName(nazwaKolumny);

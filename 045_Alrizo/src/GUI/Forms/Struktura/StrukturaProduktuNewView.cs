@@ -336,7 +336,7 @@ namespace Alrizo.GUI.Forms.Struktura
 				var towar = towaryMagazynoweSerwis.PobierzTowarMagazynowyCached(argTow.TowId);
 
 				// pobieramy tylko ceny netto
-				var cenyTowaruSlownik = towar.Ceny.ToDictionary(c => c.Nazwa, c => c.Netto);
+				var cenyTowaruSlownik = towar?.Ceny.ToDictionary(c => c.Nazwa, c => c.Netto) ?? new Dictionary<string, decimal>();
 
 				foreach (var cena in cenyTowaruSlownik)
 				{
@@ -385,9 +385,9 @@ namespace Alrizo.GUI.Forms.Struktura
 			var towarySerwis = new TowaryMagazynoweSerwis();
 			var towar = towarySerwis.PobierzTowarMagazynowyCached(argTow.TowId);
 
-			var polaWlasneNaTowarze = towar.PolaWlasne;
+			var polaWlasneNaTowarze = towar?.PolaWlasne;
 
-			if (polaWlasneNaTowarze.Count > 0)
+			if (polaWlasneNaTowarze?.Count > 0)
 			{
 				foreach (var poleWlasne in polaWlasneNaTowarze)
 				{
@@ -1089,7 +1089,7 @@ namespace Alrizo.GUI.Forms.Struktura
 					var towar = towaryMagazynoweSerwis.PobierzTowarMagazynowyCached(produkt.TowId);
 
 					// pobieramy tylko ceny netto
-					var cenyTowaruSlownik = towar.Ceny.ToDictionary(c => c.Nazwa, c => c.Netto);
+					var cenyTowaruSlownik = towar?.Ceny.ToDictionary(c => c.Nazwa, c => c.Netto) ?? new Dictionary<string, decimal>();
 
 					foreach (var cena in cenyTowaruSlownik)
 					{
@@ -1117,7 +1117,7 @@ namespace Alrizo.GUI.Forms.Struktura
 						var towar = towaryMagazynoweSerwis.PobierzTowarMagazynowyCached(produkt.TowId);
 
 						// pobieramy tylko ceny netto
-						var cenyTowaruSlownik = towar.Ceny.ToDictionary(c => c.Nazwa, c => c.Netto);
+						var cenyTowaruSlownik = towar?.Ceny.ToDictionary(c => c.Nazwa, c => c.Netto) ?? new Dictionary<string, decimal>();
 
 						foreach (var cena in cenyTowaruSlownik)
 						{

@@ -237,7 +237,7 @@ namespace Alrizo.GUI.Forms.StrukturaForms
 
 				// ToDictionary throws on two prices with the same name, and so does the Add below,
 				// so price names must be unique per item.
-				foreach (var kolumnaCena in towaryMagazynoweSerwis.PobierzTowarMagazynowyCached(argTow.TowId).Ceny.ToDictionary(c => c.Nazwa, c => c.Netto))
+				foreach (var kolumnaCena in towaryMagazynoweSerwis.PobierzTowarMagazynowyCached(argTow.TowId)?.Ceny.ToDictionary(c => c.Nazwa, c => c.Netto) ?? new Dictionary<string, decimal>())
 				{
 					string nazwaKolumny = kolumnaCena.Key;
 					// Price columns are named with the raw price name. If a column of that name
@@ -286,9 +286,9 @@ namespace Alrizo.GUI.Forms.StrukturaForms
 		private void InicjalizujKolumnyPolWlasnych(Baza.Tabele.XpoTowary argTow)
 		{
 			var towar = new TowaryMagazynoweSerwis().PobierzTowarMagazynowyCached(argTow.TowId);
-			var polaWlasne = towar.PolaWlasne;
+			var polaWlasne = towar?.PolaWlasne;
 
-			if (polaWlasne.Count > 0)
+			if (polaWlasne?.Count > 0)
 			{
 				foreach (var poleWlasne in polaWlasne)
 				{
@@ -927,7 +927,7 @@ namespace Alrizo.GUI.Forms.StrukturaForms
 					// Price columns are looked up by the raw price name, the same name
 					// InicjalizujKolumnyCen gives them; with prices hidden they are also kept out
 					// of the customization form.
-					foreach (var kolumnaCena in towaryMagazynoweSerwis.PobierzTowarMagazynowyCached(produkt.TowId).Ceny.ToDictionary(c => c.Nazwa, c => c.Netto))
+					foreach (var kolumnaCena in towaryMagazynoweSerwis.PobierzTowarMagazynowyCached(produkt.TowId)?.Ceny.ToDictionary(c => c.Nazwa, c => c.Netto) ?? new Dictionary<string, decimal>())
 					{
 						TreeListColumn kolumna = treeList.Columns.ColumnByName(kolumnaCena.Key);
 						if (kolumna != null)
@@ -947,7 +947,7 @@ namespace Alrizo.GUI.Forms.StrukturaForms
 					collWartosc.Visible = false;
 					collWartosc.OptionsColumn.ShowInCustomizationForm = false;
 
-					foreach (var kolumnaCena in towaryMagazynoweSerwis.PobierzTowarMagazynowyCached(produkt.TowId).Ceny.ToDictionary(c => c.Nazwa, c => c.Netto))
+					foreach (var kolumnaCena in towaryMagazynoweSerwis.PobierzTowarMagazynowyCached(produkt.TowId)?.Ceny.ToDictionary(c => c.Nazwa, c => c.Netto) ?? new Dictionary<string, decimal>())
 					{
 						TreeListColumn kolumna = treeList.Columns.ColumnByName(kolumnaCena.Key);
 						if (kolumna != null)
