@@ -54,25 +54,28 @@ namespace Alrizo.GUI.Forms
             return towar;
         }
 
+        private readonly Dictionary<int, XpoTowary> towaryTowIdCache = new Dictionary<int, XpoTowary>();
+
         /// <summary>
-        /// Looks up a product by TowId but shares the cache with the Oid lookup, so a TowId equal
-        /// to some other product's Oid returns that cached product.
+        /// Looks up a product by TowId using its own cache, kept apart from the Oid lookup.
         /// </summary>
         private XpoTowary pobierzTowarByTowId(int towId)
         {
             XpoTowary towar = null;
             if (towId > 0)
             {
-                if (towaryCache.ContainsKey(towId))
+                if (towaryTowIdCache.ContainsKey(towId))
                 {
-                    towar = towaryCache[towId];
+                    towar = towaryTowIdCache[towId];
                 }
                 else
                 {
                     towar = new XPQuery<XpoTowary>(_sesja).FirstOrDefault(t => t.TowId == towId);
                     if (towar != null)
                     {
-                        towaryCache.Add(towId, towar);
+                        towaryTowIdCache.Add(towId, towar);
+                        // Also kept under its Oid, where the lookups by code look for it.
+                        towaryCache[towar.Oid] = towar;
                     }
                 }
             }
@@ -200,9 +203,9 @@ namespace Alrizo.GUI.Forms
         {
             var RowData = (DataRowView)treeList.GetDataRecordByNode(treeList.FocusedNode);
             XpoWarianty XpoWar = (XpoWarianty)this._sesja.GetObjectByKey(typeof(XpoWarianty), RowData["WariantId"]);
-            // Rejects only a non-variant row that also has a variant object. A null variant still
-            // reaches XpoWar.AktywnyWariant below.
-            if (int.Parse(RowData["ParentID"].ToString()) != 0 && XpoWar != null)
+            // Rejects a non-variant row or a row whose variant object is not found, so XpoWar is
+            // never null below.
+            if (int.Parse(RowData["ParentID"].ToString()) != 0 || XpoWar == null)
             {
                 MyMsgBox.Mess("Musisz wskazać wiersz wariantu, który chcesz poprawić");
                 return;
@@ -446,7 +449,7 @@ namespace Alrizo.GUI.Forms
             //Data
             r.dsStruktura = new Baza.Ds.DsStruktura();
             r.DataMember = "Struktura";
-            r.DataSource = dsStruktura;
+            r.DataSource = r.dsStruktura;
 
             //Product
             r.xrProdukt.Text = produkt.Nazwa;
