@@ -182,6 +182,8 @@ namespace Alrizo.GUI.Forms
         {
             decimal num = new Decimal();
             if (wielkoscPartii != Decimal.Zero)
+                // The quantity is kept as a fraction of the batch, as the percentage grid stores
+                // it (10 percent gives 0.1 for any batch), so the batch size cancels out.
                 num = procent / new Decimal(100) * wielkoscPartii / wielkoscPartii;
             return num;
         }
@@ -385,7 +387,7 @@ namespace Alrizo.GUI.Forms
                 // warehouse lookups for hidden ones.
                 if (e.IsGetData && e.Column.FieldName == "MagazynKod" && e.Column.Visible)
                 {
-                    TreeListNode node = treeList.GetNodeByVisibleIndex(e.NodeID);
+                    TreeListNode node = treeList.FindNodeByID(e.NodeID);
                     if (node != null)
                     {
                         var nodeName = Convert.ToString(node["Kod"]);
@@ -406,7 +408,7 @@ namespace Alrizo.GUI.Forms
 
                 if (e.IsGetData && e.Column.FieldName == "MagazynNazwa" && e.Column.Visible)
                 {
-                    TreeListNode node = treeList.GetNodeByVisibleIndex(e.NodeID);
+                    TreeListNode node = treeList.FindNodeByID(e.NodeID);
                     if (node != null)
                     {
                         var nodeName = Convert.ToString(node["Kod"]);
@@ -425,7 +427,7 @@ namespace Alrizo.GUI.Forms
 
                 if (e.IsGetData && e.Column.FieldName == "DodatkowaNotatka" && e.Column.Visible)
                 {
-                    TreeListNode node = treeList.GetNodeByVisibleIndex(e.NodeID);
+                    TreeListNode node = treeList.FindNodeByID(e.NodeID);
                     if (node != null)
                     {
                         var nodeName = Convert.ToString(node["Kod"]);
@@ -444,7 +446,7 @@ namespace Alrizo.GUI.Forms
                 }
                 if (e.IsGetData && e.Column.FieldName == "czyUsuniety" && e.Column.Visible)
                 {
-                    TreeListNode node = treeList.GetNodeByVisibleIndex(e.NodeID);
+                    TreeListNode node = treeList.FindNodeByID(e.NodeID);
                     if (node != null)
                     {
                         // Defaults to false. Only a non-null Usuniety value overrides it.
