@@ -909,7 +909,7 @@ namespace Alrizo.GUI.Forms
 
             // cmdOk
             this.cmdOk.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-            this.cmdOk.DialogResult = DialogResult.OK;
+            this.cmdOk.DialogResult = DialogResult.None;
             this.cmdOk.Location = new Point(741, 518);
             this.cmdOk.Name = "cmdOk";
             this.cmdOk.Size = new Size(126, 32);
