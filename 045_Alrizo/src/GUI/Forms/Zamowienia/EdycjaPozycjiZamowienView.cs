@@ -112,9 +112,15 @@ namespace Alrizo.GUI.Forms.Zamowienia
 
 		private void gridViewPozycjeZamowien_ValidatingEditor(object sender, DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventArgs e)
 		{
-			decimal wartosc = Convert.ToDecimal(e.Value);
+			if (gvPozycjeZamowien.FocusedColumn != colIloscTowaruWPozycji)
+			{
+				return;
+			}
 
-			if (WybranyWiersz != null)
+			decimal wartosc = Convert.ToDecimal(e.Value);
+			var wiersz = gvPozycjeZamowien.GetFocusedRow() as WynikWyliczaniaIlosciIWariantow;
+
+			if (wiersz != null && wiersz.Pozycja != null)
 			{
 				// Accepted range is 0 up to ordered minus fulfilled. With ordered 10 and 4 done,
 				// values 0 to 6 pass. No check is made when no row is focused.
@@ -123,7 +129,7 @@ namespace Alrizo.GUI.Forms.Zamowienia
 					e.Valid = false;
 					e.ErrorText = "Ilość musi być większa/równa 0";
 				}
-                else if (wartosc > WybranyWiersz.IloscTowaru - WybranyWiersz.IloscZrealizowana)
+                else if (wartosc > Convert.ToDecimal(wiersz.Pozycja.IloscTowaru - wiersz.Pozycja.IloscZrealizowana))
 				{
 					e.Valid = false;
 					e.ErrorText = "Przekracza planowaną ilość";
@@ -339,6 +345,7 @@ namespace Alrizo.GUI.Forms.Zamowienia
             this.gvPozycjeZamowien.Name = "gvPozycjeZamowien";
             this.gvPozycjeZamowien.PopupMenuShowing += new DevExpress.XtraGrid.Views.Grid.PopupMenuShowingEventHandler(this.gvPozycjeZamowien_PopupMenuShowing);
             this.gvPozycjeZamowien.CustomUnboundColumnData += new DevExpress.XtraGrid.Views.Base.CustomColumnDataEventHandler(this.gvPozycjeZamowien_CustomUnboundColumnData);
+            this.gvPozycjeZamowien.ValidatingEditor += new DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventHandler(this.gridViewPozycjeZamowien_ValidatingEditor);
             // 
             // colPozycjaKod
             // 
