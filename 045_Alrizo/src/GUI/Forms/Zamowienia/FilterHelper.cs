@@ -54,7 +54,8 @@ namespace Alrizo.GUI.Forms.Zamowienia
 
             PropertyDescriptorCollection masterProperties = null;
 
-            ZamowieniaRow zamowienie = gridView.GetRow(e.ListSourceRow) as ZamowieniaRow;
+            int rowHandle = gridView.GetRowHandle(e.ListSourceRow);
+            ZamowieniaRow zamowienie = gridView.GetRow(rowHandle) as ZamowieniaRow;
 
 
             string filterText = gridView.FindFilterText;
@@ -64,7 +65,7 @@ namespace Alrizo.GUI.Forms.Zamowienia
             }
 
             // Remembered so that a row the user had collapsed is collapsed again after the check.
-            bool wasExpanded = gridView.GetMasterRowExpanded(e.ListSourceRow);
+            bool wasExpanded = gridView.GetMasterRowExpanded(rowHandle);
 
 
 
@@ -74,12 +75,12 @@ namespace Alrizo.GUI.Forms.Zamowienia
                 //Wymagane jest rozwinięcie, aby uzyskać widok szczegółów z kolumnami pozycji.
                 if (!wasExpanded)
                 {
-                    gridView.ExpandMasterRow(e.ListSourceRow);
+                    gridView.ExpandMasterRow(rowHandle);
                 }
 
                 // Detail level 0 is used; its visible columns decide which line properties are
                 // searched.
-                ColumnView detailView = gridView.GetDetailView(e.ListSourceRow, 0) as ColumnView;
+                ColumnView detailView = gridView.GetDetailView(rowHandle, 0) as ColumnView;
                 foreach (GridColumn column in detailView.Columns)
                 {
                     if (!column.Visible) continue;
@@ -107,7 +108,7 @@ namespace Alrizo.GUI.Forms.Zamowienia
             }
 
             if (!wasExpanded)
-                gridView.CollapseMasterRow(e.ListSourceRow);
+                gridView.CollapseMasterRow(rowHandle);
             // When a line matches, the result is forced visible and marked handled. Otherwise
             // Handled is false, so the grid's own find filter still decides for the order's own
             // columns.
