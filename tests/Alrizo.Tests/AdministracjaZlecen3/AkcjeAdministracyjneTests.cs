@@ -64,6 +64,37 @@ namespace Alrizo.Tests.AdministracjaZlecen3
         }
 
         /// <summary>
+        /// "Przydziel maszynę" closed in the machines' window without a choice keeps the machine the production order has.
+        /// </summary>
+        [Fact]
+        public void PrzydzielenieMaszynyZamknieteBezWyboruZostawiaMaszyne()
+        {
+            int otwarte = 0;
+            NaZleceniu((firma, lista, zlecenie, podzlecenie) =>
+            {
+                using (var sesja = Alrizo.Baza.Core.FabrykaSesjiXpo.PobierzNowaSesje())
+                    new XpoMaszyny(sesja) { Symbol = "PR1", Nazwa = "Prasa" }.Save();
+                Menu(lista, zlecenie, "cmdPrzydzielMaszyne");
+                Menu(lista, zlecenie, "cmdPrzydzielMaszyne");
+                Assert.Equal(2, otwarte);
+                Assert.Equal("PR1", Convert.ToString(Sql("SELECT m.Symbol FROM xpoZlecProd z JOIN XpoZleceniaMaszyny p ON p.OID = z.PrzydzielonaMaszyna"
+                    + " JOIN xpoMaszyny m ON m.OID = p.Maszyna WHERE z.OID = " + podzlecenie.Oid)));
+            }, okno =>
+            {
+                if (!(okno is SlowMaszyny maszyny))
+                    return false;
+                if (otwarte++ == 0)
+                {
+                    Pole<DevExpress.XtraGrid.Views.Grid.GridView>(maszyny, "gridView").FocusedRowHandle = 0;
+                    Pole<DevExpress.XtraEditors.SimpleButton>(maszyny, "cmdWyb").PerformClick();
+                }
+                else
+                    Pole<DevExpress.XtraEditors.SimpleButton>(maszyny, "cmdExit").PerformClick();
+                return true;
+            });
+        }
+
+        /// <summary>
         /// "Blokady dostawy": "Zablokuj" locks the focused delivery of the order's material for the order, "Odblokuj"
         /// takes the lock off again.
         /// </summary>

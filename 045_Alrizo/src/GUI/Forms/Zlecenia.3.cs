@@ -306,8 +306,9 @@ namespace Alrizo
                     var slownikMaszyn = new SlowMaszyny(null, true, session);
                     slownikMaszyn.ShowDialog(this);
 
-                    // The assignment is built from whatever the machine dictionary holds after the
-                    // dialog closes, whether or not a machine was chosen.
+                    // The assignment is built from the machine chosen in the dictionary; when no
+                    // machine was chosen nothing is saved.
+                    if (slownikMaszyn.Maszyna == null) return;
                     var przydzial = new XpoZleceniaMaszyny(session) { Maszyna = slownikMaszyn.Maszyna, Zlecenie = zlecenieProdukcyjne };
 
                     przydzial.Save();
@@ -664,9 +665,8 @@ namespace Alrizo
 
                         numerWybranejKolumnyWydzialu = hitInfo.Column;
 
-                        // Department decoding runs only once listaWybranychZlecenGlownych has been
-                        // set, which happens in the multi-row branch of the menu.
-                        if(listaWybranychZlecenGlownych != null) {
+                        // Department decoding runs only when the clicked row gave an order.
+                        if(wybraneZlecenieGlowne != null) {
                             // A click on a child row moves the selection up to its parent order,
                             // fetched again from the database.
                             if (wybraneZlecenieGlowne.Poziom > 1)
