@@ -50,7 +50,7 @@ namespace Alrizo
                     // was clicked.
                     numerWybranejKolumnyWydzialu = hitTest.Column;
                     //jeżeli jest to zlecenie składowe, to pozyskaj zlecenie główne
-                    if (wybraneZlecenieGlowne.Poziom > 1)
+                    if (wybraneZlecenieGlowne != null && wybraneZlecenieGlowne.Poziom > 1)
                     {
                         // The parent is loaded through the shared form session, with the second
                         // argument forcing a fresh read.
