@@ -666,7 +666,9 @@ namespace Alrizo
             // Unlike the other print actions, here the selected rows are taken as they are,
             // without mapping status lines to their parent. Sub-orders are filtered only by
             // department, not by state.
-            var selectedWydzial = zleceniaSerwis.ZwrocPodzlecenieDlaZleceniaINumeru(wybraneZlecenieGlowne, wybranePodzlecenieNumer).Wydzial;
+            var selectedZp = zleceniaSerwis.ZwrocPodzlecenieDlaZleceniaINumeru(wybraneZlecenieGlowne, wybranePodzlecenieNumer);
+            if (selectedZp is null) return;
+            var selectedWydzial = selectedZp.Wydzial;
             var zleceniaGlowne = new List<XpoZlecenia>();
             var allzp = new List<XpoZleceniaProdukcyjne>();
             using (Session s = FabrykaSesjiXpo.PobierzNowaSesje())
