@@ -44,6 +44,7 @@ namespace Alrizo.GUI.Logika
             // opened.
             if (towar.Skladniki.Count == 0)
             {
+                MyMsgBox.Wait();
                 MyMsgBox.Mess("To nie jest składnik żadnego produktu");
                 return;
             }
