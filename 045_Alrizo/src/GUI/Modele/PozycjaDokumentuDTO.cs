@@ -60,7 +60,7 @@ namespace Alrizo.GUI.Modele
             this.towar = skladnik.Towar;
 
             // A component not attached directly to an order takes its order from the parent; the
-            // order may still be null, and NumerZleceniaProdukcyjnego would then throw.
+            // order may still be null, and NumerZleceniaProdukcyjnego then returns an empty string.
             if (skladnik.Zlecprod != null)
             {
                 this.zlecenieProdukcyjne = skladnik.Zlecprod;
@@ -236,7 +236,7 @@ namespace Alrizo.GUI.Modele
         {
             get
             {
-                return this.zlecenieProdukcyjne.PelnyNumer;
+                return this.zlecenieProdukcyjne != null ? this.zlecenieProdukcyjne.PelnyNumer : string.Empty;
             }
         }
 
