@@ -17,9 +17,13 @@ namespace Alrizo.GUI.Modele
             this.Logger.Error(exception.GetLogMessage());
             MyMsgBox.Mess(exception.ToString());
 
-            // FirstOrDefault can return null when no view row matches the id, and xpoTow.Towar is
-            // read right after.
+            // FirstOrDefault can return null when no view row matches the id, so the form is
+            // opened only when a row is found.
             XpoTowView xpoTow =  this.session.Query<XpoTowView>().FirstOrDefault(t => t.TowId == exception.Id);
+            if (xpoTow == null)
+            {
+                return;
+            }
             ProdSklad form = new ProdSklad(xpoTow.Towar);
             form.ShowDialog();
         }
