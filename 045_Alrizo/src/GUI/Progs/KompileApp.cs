@@ -24,15 +24,18 @@ namespace Alrizo.GUI.Progs
                     if (File.Exists(plik) && new Regex(".*(dll|exe)$").IsMatch(plik))
                     {
                         AppTools.MyMsgBox.Wait("Proszę czekać... Prekompiluję plik " + Path.GetFileName(plik));
-                        // The ">> compiler.log" suffix goes to ngen as an argument; with
-                        // UseShellExecute false no shell handles the redirection.
-                        string task = "" + options + "\"" + plik + "\" >> compiler.log";
+                        // With UseShellExecute false no shell handles redirection, so the
+                        // standard output is read here and appended to compiler.log.
+                        string task = "" + options + "\"" + plik + "\"";
                         Process p = new Process();
                         p.StartInfo.FileName = ngenPath;
                         p.StartInfo.Arguments = task;
                         p.StartInfo.CreateNoWindow = true;
                         p.StartInfo.UseShellExecute = false;
+                        p.StartInfo.RedirectStandardOutput = true;
+                        p.OutputDataReceived += (s, e) => { if (e.Data != null) File.AppendAllText("compiler.log", e.Data + Environment.NewLine); };
                         p.Start();
+                        p.BeginOutputReadLine();
                         // Each file gets at most 500 polls of 100 ms, about 50 seconds, before
                         // ngen is stopped.
                         int x = 500;
@@ -45,6 +48,10 @@ namespace Alrizo.GUI.Progs
                         {
                             p.Kill();
                             AppTools.MyMsgBox.Mess("Proces kompilacji pliku " + Path.GetFileName(plik) + " został przerwany");
+                        }
+                        else
+                        {
+                            p.WaitForExit();
                         }
                         p.Close();
                     }
