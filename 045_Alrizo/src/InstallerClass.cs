@@ -87,6 +87,7 @@ namespace Alrizo
                             proc.StartInfo.CreateNoWindow = true;
                             proc.StartInfo.UseShellExecute = false;
                             proc.Start();
+                            proc.WaitForExit();
                             if (!proc.HasExited) 
                             {
                                 proc.Kill();
