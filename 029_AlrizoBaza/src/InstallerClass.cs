@@ -74,16 +74,19 @@ namespace Alrizo.Baza
                         // The prefix group is optional, so any path ending in dll or exe matches.
                         if (rx.IsMatch(file))
                         {
-                            // Without a shell, the redirection reaches ngen as plain arguments and
-                            // no log file is written.
-                            string szCmdLine = szArguments + "\"" + file + "\"" + " > compiler.log";
+                            // Without a shell there is no redirection, so the standard output is
+                            // read here and written to compiler.log.
+                            string szCmdLine = szArguments + "\"" + file + "\"";
                             // Uruchomienie IL Code Generatora
                             Process process = new Process();
                             process.StartInfo.FileName = strNgenPath;
                             process.StartInfo.Arguments = szCmdLine;
                             process.StartInfo.CreateNoWindow = true;
                             process.StartInfo.UseShellExecute = false;
+                            process.StartInfo.RedirectStandardOutput = true;
+                            process.OutputDataReceived += (s, e) => { if (e.Data != null) System.IO.File.AppendAllText("compiler.log", e.Data + Environment.NewLine); };
                             process.Start();
+                            process.BeginOutputReadLine();
 
                             // Obsluga ewentualnego zawieszenia sie IL compilera podczas precompilacji
                             int giveupCounter = 500;
@@ -100,6 +103,8 @@ namespace Alrizo.Baza
                             // Zabij proces jesli nie udalo sie poczekac az wyjdzie z zycia
                             if (!process.HasExited)
                                 process.Kill();
+                            else
+                                process.WaitForExit();
 
                             process.Close();
                         }

@@ -34,15 +34,18 @@ namespace Alrizo
                         if (wzResult.IsMatch(fileName))
                         {
                             MyMsgBox.Wait("Proszę czekać... Prekompiluję plik " + System.IO.Path.GetFileName(fileName));
-                            // The ">> compiler.log" text is passed as plain arguments, because
-                            // with UseShellExecute off there is no shell to redirect output.
-                            string cliParams = paramenters + '"' + fileName + "\" >> compiler.log";
+                            // With UseShellExecute off there is no shell to redirect output,
+                            // so standard output is read here and appended to compiler.log.
+                            string cliParams = paramenters + '"' + fileName + "\"";
                             Process process = new Process();
                             process.StartInfo.FileName = fullPath;
                             process.StartInfo.Arguments = cliParams;
                             process.StartInfo.CreateNoWindow = true;
                             process.StartInfo.UseShellExecute = false;
+                            process.StartInfo.RedirectStandardOutput = true;
+                            process.OutputDataReceived += (s, e) => { if (e.Data != null) File.AppendAllText("compiler.log", e.Data + Environment.NewLine); };
                             process.Start();
+                            process.BeginOutputReadLine();
                             // Polls 100 ms at a time for 501 checks, about 50 seconds per file,
                             // then kills ngen and reports it. The loop continues with the next
                             // file.
@@ -58,6 +61,10 @@ namespace Alrizo
                             {
                                 process.Kill();
                                 MyMsgBox.Mess("Proces kompilacji pliku " + Path.GetFileName(fileName) + " został przerwany");
+                            }
+                            else
+                            {
+                                process.WaitForExit();
                             }
                             process.Close();
                         }
