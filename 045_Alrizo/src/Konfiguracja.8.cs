@@ -64,7 +64,7 @@ namespace Alrizo
             textBoxPwDokument.Enabled = checkPw.Checked;
             textBoxRwDokument.Enabled = checkRw.Checked;
             textBoxRpDokument.Enabled = checkRp.Checked;
-            textBoxWZDokument.Enabled = checkRw.Checked;
+            textBoxWZDokument.Enabled = checkWZ.Checked;
             
             // A checkbox is enabled only when the warehouse reports that document type as
             // available.
