@@ -73,9 +73,9 @@ namespace Alrizo
                 precyzja = lista.Select(p => p.Precyzja).Max();
             }
             format = "n" + precyzja.ToString();
+            gridControl.DataSource = lista;
             if (lista.Count > 0)
             {
-                gridControl.DataSource = lista;
                 gridColumnIlosc.DisplayFormat.FormatString = format;
                 this.gridControl.RefreshDataSource();
             }
@@ -389,7 +389,7 @@ namespace Alrizo
 
             // Goods already on the order are not added to it again. The warehouse choice is
             // optional: closing that dialog without OK leaves IdMagazynu unset.
-            if (!ZleceniaSerwis.SprawdzCzyTowarJesJuzWZleceniu(zlecenieProdukcyjne.Zlecenie, wybSkladnik.WybranySkladnik))
+            if (zlecenieProdukcyjne != null && !ZleceniaSerwis.SprawdzCzyTowarJesJuzWZleceniu(zlecenieProdukcyjne.Zlecenie, wybSkladnik.WybranySkladnik))
             {
                 WybierzMagazynView wybierzMagazynView = new WybierzMagazynView();
                 int? mId = null;
@@ -446,9 +446,9 @@ namespace Alrizo
             }
             if (MyMsgBox.NieTak("Czy na pewno chcesz usunąć ten produkt ?"))
             {
-                gridView.BeginUpdate();
+                gridView.BeginDataUpdate();
                 lista.Remove(record);
-                gridView.EndUpdate();
+                gridView.EndDataUpdate();
             }
         }
 
@@ -533,6 +533,7 @@ namespace Alrizo
             this.makeSkladList();
             MyMsgBox.Wait("Wystawiam dokument RW");
 
+            Exception blad = null;
             try
             {
                 // The RW issue from the main warehouse runs before anything is booked into the
@@ -581,11 +582,16 @@ namespace Alrizo
 
                 this.zlecenieProdukcyjne.SaveLastDocs();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                blad = ex;
                 this.simpleButtonWrzucNaMagazyn.Enabled = true;
             }
             MyMsgBox.Wait();
+            if (blad != null)
+            {
+                XtraMessageBox.Show(this, blad.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
 
 
         }
