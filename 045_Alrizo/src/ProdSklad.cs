@@ -239,11 +239,11 @@ namespace Alrizo
                     decimal il_brt = editSklad.IlBrutto;
                     decimal il_odp = editSklad.IlOdpad;
 
-                    int indeks = (editSklad.Odpad?.TowId).Value;
+                    int? indeks = editSklad.Odpad?.TowId;
                     // A zero net quantity ends the action with nothing written.
                     if (il_net == 0) return;
 
-                    XpoTowView odpad = nuofWorking.GetObjectByKey<XpoTowView>(indeks);
+                    XpoTowView odpad = indeks == null ? null : nuofWorking.GetObjectByKey<XpoTowView>(indeks.Value);
                     XpoTowary towarOdpad = odpad == null ? null : odpad.Towar;
 
                     nuofWorking.BeginTransaction();
@@ -425,11 +425,11 @@ namespace Alrizo
                             ZamienNaStrukturzeOperacyjnej(sklad, wybSkladnik2, wybWariant);
                             sklad = nuofWorking.GetObjectByKey<XpoSkladniki>(sklad.Oid);
 
-                            if (sklad.WariantSkladnika != null)
+                            if (sklad.ParentWariant != null)
                             {
-                                // This archives the variant currently assigned as the component's
-                                // variant, before it is replaced.
-                                serwis.ArchiwizujWariant(sklad.WariantSkladnika);
+                                // This archives the structure's parent variant, before its
+                                // component is replaced.
+                                serwis.ArchiwizujWariant(sklad.ParentWariant);
                             }
 
                             sklad.Skladnik = wybSkladnik2;

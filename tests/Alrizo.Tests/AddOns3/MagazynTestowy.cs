@@ -25,6 +25,10 @@ namespace Alrizo.Tests.AddOns3
                 wynik = Ds;
             else if (metoda.ReturnType == typeof(string))
                 wynik = "";
+            else if (metoda.ReturnType.IsArray)
+                wynik = Array.CreateInstance(metoda.ReturnType.GetElementType(), 0);
+            else if (metoda.ReturnType.IsGenericType && metoda.ReturnType.GetGenericTypeDefinition() == typeof(System.Collections.Generic.IEnumerable<>))
+                wynik = Array.CreateInstance(metoda.ReturnType.GetGenericArguments()[0], 0);
             else if (metoda.ReturnType.IsValueType && metoda.ReturnType != typeof(void))
                 wynik = Activator.CreateInstance(metoda.ReturnType);
             return new ReturnMessage(wynik, null, 0, wywolanie.LogicalCallContext, wywolanie);

@@ -213,6 +213,60 @@ namespace Alrizo.Tests.Desktop3
             });
         }
 
+        /// <summary>
+        /// "Gdzie użyty" (ProdSklad), "Dodaj" on the selected structures: a component picked with its quantity and no
+        /// waste item is added to the structure's variant.
+        /// </summary>
+        [Fact]
+        public void DodanieSkladnikaBezOdpaduDodajeGoDoWybranychStruktur()
+        {
+            MagazynTestowy.ZMagazynem(() =>
+            {
+            var sufiks = Guid.NewGuid().ToString("N").Substring(0, 6);
+            var oid = ZapiszWariant(sufiks);
+            var operatorTestow = Db.Upraw.User;
+            using (var sesja = FabrykaSesjiXpo.PobierzNowaSesje())
+            {
+                var wariant = sesja.GetObjectByKey<XpoWarianty>(oid);
+                var c = Kartoteka(sesja, wariant.Produkt.TowId + 3, "C" + sufiks, "M");
+                c.TowarWidok.Jednostka = "kg";
+                c.TowarWidok.Save();
+                // an operator in the administrator's role (Oid 1), whom the list's permission check lets in
+                new XpoOperator(sesja) { Nazwa = "Szef" + sufiks, Rola = sesja.GetObjectByKey<XpoRole>(1) }.Save();
+                typeof(Db).GetProperty("Upraw").SetValue(null, AuthorizationClass.GetAuthorization("Szef" + sufiks, sesja));
+                try
+                {
+                    using (var lista = new ProdSklad(wariant.Skladniki.Cast<XpoSkladniki>().Single(s => s.Ilosc == 2).Skladnik))
+                    {
+                        lista.Show();
+                        Pole<DevExpress.XtraGrid.Views.Grid.GridView>(lista, "gridView").SelectAll();
+                        // the goods list is answered from its message loop, once its loading (which waits on a message) is over
+                        bool wyborWidziany = false;
+                        Alrizo.Tests.PlanIRaportowanie.NaFirmie.ZOdpowiedziami(okno =>
+                        {
+                            if (okno is WybSkladnik wybor)
+                            {
+                                if (!wyborWidziany) return !(wyborWidziany = true);
+                                wybor.BeginInvoke(new System.Action(() => { wybor.WybranySkladnik = c; wybor.DialogResult = System.Windows.Forms.DialogResult.OK; }));
+                            }
+                            else if (okno.GetType().Name == "MessageBoxForm") okno.DialogResult = System.Windows.Forms.DialogResult.Yes;
+                            else if (okno is EditSkladIlosc ilosc) { ilosc.IloscBrutto = 3m; ilosc.IloscNetto = 3m; Pole<SimpleButton>(ilosc, "btnZapisz").PerformClick(); }
+                            else return false;
+                            return true;
+                        }, () => Pole<SimpleButton>(lista, "cmdDodaj").PerformClick());
+                    }
+                }
+                finally
+                {
+                    typeof(Db).GetProperty("Upraw").SetValue(null, AuthorizationClass.GetAuthorization(operatorTestow, Db.Sesja));
+                }
+            }
+            using (var sesja = FabrykaSesjiXpo.PobierzNowaSesje())
+                Assert.Equal(3m, sesja.GetObjectByKey<XpoWarianty>(oid).Skladniki.Cast<XpoSkladniki>().Single(s => s.Skladnik.Kod == "C" + sufiks).Ilosc);
+            UsunKartoteki(oid);
+            });
+        }
+
         [Fact]
         public void ZmianaIlosciSkladnikaUstawiaMnozyLubDodaje()
         {
