@@ -595,6 +595,7 @@ namespace Alrizo
       var ileProduktow = _sesja.Query<OperacjaWariantu>().Count(x => x.Operacja.Oid == xpoTow.Oid);
       if (ileProduktow == 0)
       {
+        MyMsgBox.Wait();
         MyMsgBox.Mess("To nie jest składnik żadnego produktu");
         return;
       }
