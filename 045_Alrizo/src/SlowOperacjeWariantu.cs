@@ -635,7 +635,7 @@ namespace Alrizo
             // gridColumnMaszyny
             //
             this.gridColumnMaszyny.Caption = "Maszyny";
-            this.gridColumnMaszyny.FieldName = "Maszyny";
+            this.gridColumnMaszyny.FieldName = "gridColumnMaszyny";
             this.gridColumnMaszyny.MinWidth = 35;
             this.gridColumnMaszyny.Name = "gridColumnMaszyny";
             this.gridColumnMaszyny.UnboundType = DevExpress.Data.UnboundColumnType.String;
