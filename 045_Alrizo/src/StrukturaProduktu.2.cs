@@ -392,11 +392,16 @@ namespace Alrizo {
                 // Repeated price names are renamed before ToDictionary, which would throw on a
                 // duplicate key. For example, three prices named "Hurt" become "Hurt", "Hurt1" and
                 // "Hurt2".
-                OznaczDuplikatyKolumnCen(magazynTowar);
+                if (magazynTowar != null)
+                {
+                    OznaczDuplikatyKolumnCen(magazynTowar);
+                }
 
                 // The set of price columns comes from the product's own prices only. A component
                 // price with a name the product lacks gets no column and is not written.
-                var cenyDlaTowaru = magazynTowar.Ceny.ToDictionary(c => c.Nazwa, c => c.Netto);
+                var cenyDlaTowaru = magazynTowar == null
+                    ? new Dictionary<string, decimal>()
+                    : magazynTowar.Ceny.ToDictionary(c => c.Nazwa, c => c.Netto);
                 foreach (var cenaTowaru in cenyDlaTowaru)
                 {
                     var nazwaColumny = cenaTowaru.Key;
