@@ -179,9 +179,9 @@ namespace Alrizo
                 if (e.IsGetData && e.Column.FieldName == "MagazynKod" && e.Column.Visible)
                 {
 
-                    // The node is looked up by visible index using e.NodeID, and each unbound
+                    // The node is looked up by its ID using e.NodeID, and each unbound
                     // column is resolved from the node's Kod value.
-                    DevExpress.XtraTreeList.Nodes.TreeListNode node = ((DevExpress.XtraTreeList.TreeList)sender).GetNodeByVisibleIndex(e.NodeID);
+                    DevExpress.XtraTreeList.Nodes.TreeListNode node = ((DevExpress.XtraTreeList.TreeList)sender).FindNodeByID(e.NodeID);
 
                     if (node != null)
                     {
@@ -206,7 +206,7 @@ namespace Alrizo
                 }
                 if (e.IsGetData && e.Column.FieldName == "MagazynNazwa" && e.Column.Visible)
                 {
-                    DevExpress.XtraTreeList.Nodes.TreeListNode node = ((DevExpress.XtraTreeList.TreeList)sender).GetNodeByVisibleIndex(e.NodeID);
+                    DevExpress.XtraTreeList.Nodes.TreeListNode node = ((DevExpress.XtraTreeList.TreeList)sender).FindNodeByID(e.NodeID);
                     if (node != null)
                     {
                         var kodSkladnika = Convert.ToString(node["Kod"]);
@@ -229,7 +229,7 @@ namespace Alrizo
                 // A component missing from the cache shows an empty note instead of no value.
                 if (e.IsGetData && e.Column.FieldName == "DodatkowaNotatka" && e.Column.Visible)
                 {
-                    DevExpress.XtraTreeList.Nodes.TreeListNode node = ((DevExpress.XtraTreeList.TreeList)sender).GetNodeByVisibleIndex(e.NodeID);
+                    DevExpress.XtraTreeList.Nodes.TreeListNode node = ((DevExpress.XtraTreeList.TreeList)sender).FindNodeByID(e.NodeID);
 
                     if (node != null)
                     {
@@ -251,7 +251,7 @@ namespace Alrizo
                 }
                 if (e.IsGetData && e.Column.FieldName == "czyUsuniety" && e.Column.Visible)
                 {
-                    DevExpress.XtraTreeList.Nodes.TreeListNode node = ((DevExpress.XtraTreeList.TreeList)sender).GetNodeByVisibleIndex(e.NodeID);
+                    DevExpress.XtraTreeList.Nodes.TreeListNode node = ((DevExpress.XtraTreeList.TreeList)sender).FindNodeByID(e.NodeID);
 
                     if (node != null)
                     {
