@@ -54,6 +54,11 @@ public class ZestDokZlec:DevExpress.XtraEditors.XtraForm
             {
                 components.Dispose();
             }
+            if (disposing && (_session != null))
+            {
+                _session.Dispose();
+                _session = null;
+            }
             base.Dispose(disposing);
         }
 
