@@ -338,9 +338,9 @@ namespace Alrizo
 			// 
 			// saveFileExcel
 			// 
-			this.saveFileExcel.DefaultExt = "XLS";
+			this.saveFileExcel.DefaultExt = "XLSX";
 			this.saveFileExcel.FileName = "zlecprac";
-			this.saveFileExcel.Filter = "Excel (*.XLS)|*.XLS";
+			this.saveFileExcel.Filter = "Excel (*.XLSX)|*.XLSX";
 			this.saveFileExcel.Title = "Wskaż plik do eksportu";
 			// 
 			// formLay
