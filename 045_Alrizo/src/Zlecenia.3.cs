@@ -710,7 +710,8 @@ namespace Alrizo
         private void cmdDrukujKarteMontazowa_Wiele(object sender, EventArgs e)
         {
             var zlecenie = zleceniaSerwis.ZwrocPodzlecenieDlaZleceniaINumeru(wybraneZlecenieGlowne, wybranePodzlecenieNumer);
-            // There is no null check before Wydzial is read, so this needs a selected sub-order.
+            // Wydzial is read only when a sub-order is selected.
+            if (zlecenie == null) return;
             XpoWydzialy selectedWydzial = zlecenie.Wydzial;
 
             List<XpoZlecenia> zlecenia = new List<XpoZlecenia>();
