@@ -790,8 +790,8 @@ namespace Alrizo
 				return;
 			}
 
-			// Remembered here so the next focus change can be compared against it.
-			IndexWybranegoWiersza = e.FocusedRowHandle;
+			// Once focus is on the stored row the index is cleared, so later focus moves are not pushed back.
+			IndexWybranegoWiersza = null;
 		}
 
 		#endregion Event Handlers
