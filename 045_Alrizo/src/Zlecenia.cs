@@ -314,12 +314,15 @@ namespace Alrizo
                     var slow = new SlowMaszyny(null, true, session);
                     slow.ShowDialog(this);
 
-                    // The machine record is created and saved after the dialog closes even when no
-                    // machine was chosen, in which case Maszyna is whatever the dialog left.
-                    XpoZleceniaMaszyny m = new XpoZleceniaMaszyny(session) { Maszyna = slow.Maszyna, Zlecenie = znalezionePodzlecenie };
-                    m.Save();
-                    znalezionePodzlecenie.PrzydzielonaMaszyna = m;
-                    znalezionePodzlecenie.Save();
+                    // The machine record is created and saved after the dialog closes only when a
+                    // machine was chosen.
+                    if (slow.Maszyna != null)
+                    {
+                        XpoZleceniaMaszyny m = new XpoZleceniaMaszyny(session) { Maszyna = slow.Maszyna, Zlecenie = znalezionePodzlecenie };
+                        m.Save();
+                        znalezionePodzlecenie.PrzydzielonaMaszyna = m;
+                        znalezionePodzlecenie.Save();
+                    }
                 }
             }
 
