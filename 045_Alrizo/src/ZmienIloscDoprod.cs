@@ -65,6 +65,9 @@ namespace Alrizo
             // The entered value is compared with the freshly loaded quantity, not the displayed
             // one. Only a decrease asks for confirmation; an equal or larger value is saved
             // without asking.
+            if (this.TextIlosc.EditValue == null) {
+                return;
+            }
             if ((decimal)this.TextIlosc.EditValue<locZlecProd.Ilosc) {
                 if(AppTools.MyMsgBox.NieTak("Uwaga zmniejszasz ilość na zleceniu, taka operacja nie modyfikuje dokumentów rezerwacji na wyższym poziomie, czy jesteś pewien że chcesz kontynuować?")==true) {
                 } else {
