@@ -48,6 +48,10 @@ namespace Harmonogramowanie
         /// 1 after Zapisz, 0 after Anuluj, and it stays 0 when the window is closed any other way.
         /// </summary>
         int result = 0;
+        // Last values passed to the setters, used when the matching text box can't be parsed.
+        private float yCell;
+        private float xGap;
+        private float yGap;
 
         private System.ComponentModel.Container components = null;
 
@@ -503,6 +507,7 @@ namespace Harmonogramowanie
 
         public void SetYCell(float cell)
         {
+            yCell = cell;
             txtYCell.Text = cell.ToString();
         }
 
@@ -518,11 +523,13 @@ namespace Harmonogramowanie
 
         public void SetXGap(float gap)
         {
+            xGap = gap;
             txtXGap.Text = gap.ToString();
         }
 
         public void SetYGap(float gap)
         {
+            yGap = gap;
             txtYGap.Text = gap.ToString();
         }
 
@@ -545,9 +552,11 @@ namespace Harmonogramowanie
         public int GetIter()
         {
             if (rbMax.Checked) return -1;
-            // Throws when the box is empty. Key filtering blocks non-digits, but pasted text and
-            // values too large for int still reach the parser.
-            return int.Parse(txtIter.Text);
+            // Falls back to -1, the maximum possible, when the box is empty or the value is not a
+            // valid int, such as pasted text or values too large for int.
+            int v;
+            if (!int.TryParse(txtIter.Text, out v)) v = -1;
+            return v;
         }
 
         public bool GetXDraw()
@@ -570,7 +579,9 @@ namespace Harmonogramowanie
             // float.Parse uses the current culture, and txtInt_KeyPress rejects the decimal
             // separator. So a value shown with a fraction by SetYCell can't be retyped, and if it
             // is left unedited it parses back.
-            return float.Parse(txtYCell.Text);
+            float v;
+            if (!float.TryParse(txtYCell.Text, out v)) v = yCell;
+            return v;
         }
 
         public int GetXVis()
@@ -591,14 +602,18 @@ namespace Harmonogramowanie
 
         public int GetXGap()
         {
-            // SetXGap writes a float but this parses an int. A value shown with a fraction, such
-            // as "2.5", throws here.
-            return int.Parse(txtXGap.Text);
+            // SetXGap writes a float, so this parses a float and drops the fraction. Text that
+            // can't be parsed falls back to the last value given to SetXGap.
+            float v;
+            if (!float.TryParse(txtXGap.Text, out v)) v = xGap;
+            return (int)v;
         }
 
         public int GetYGap()
         {
-            return int.Parse(txtYGap.Text);
+            float v;
+            if (!float.TryParse(txtYGap.Text, out v)) v = yGap;
+            return (int)v;
         }
 
         public int GetResult()
