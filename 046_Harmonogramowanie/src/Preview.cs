@@ -503,7 +503,7 @@ namespace Harmonogramowanie
             for (int i = 0; i < S.OperationCnt(); i++)
             {
                 if (i == id) continue;
-                if (machine[i] != machine[id]) continue;
+                if (Array.IndexOf(machine[i], machine[id][dragseg]) < 0) continue;
 
                 long lon, lno, lot;
                 int io, io1, job, on, on1, onx;
@@ -512,8 +512,9 @@ namespace Harmonogramowanie
 
                 S.RetrieveDataByID(i, out io, out io1, out job, out lot, out lno, out omachine2, out omachine2, out onx, out ostart, out ostime);
 
-                for (int j = 0; j < start[i].Length; i++)
+                for (int j = 0; j < start[i].Length; j++)
                 {
+                    if (machine[i][j] != machine[id][dragseg]) continue;
                     if (start[i][j] + stime[i][j] > pos &&
                         (start[i][j] + stime[i][j] - pos) / ticksperpixel < snapsize)
                         return start[i][j] + stime[i][j];
@@ -718,15 +719,17 @@ namespace Harmonogramowanie
                 int found;
                 if (state[drag] != Serializer.S_PAUSE)
                 {
-                    for (found = 0; found < ao.Length; found++)
+                    // An operation without a list of allowed machines may stay only on its current machine.
+                    int[] allowed = ao != null ? ao : new int[] { dragundoy };
+                    for (found = 0; found < allowed.Length; found++)
                     {
-                        if (ao[found] == ClickToMachine(e.Y))
+                        if (allowed[found] == ClickToMachine(e.Y))
                         {
                             break;
                         }
                     }
 
-                    if (found == ao.Length)
+                    if (found == allowed.Length)
                     {
                         MessageBox.Show(app.FormatCantMove(), "Błąd",
                                  MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -754,10 +757,11 @@ namespace Harmonogramowanie
                     else state[drag] = Serializer.S_OLD;
 
                 long nstart = ClickToTime(e.X) - dragx;
+                // The target machine is set first, so snapping looks at the blocks of that machine.
+                machine[drag][dragseg] = ClickToMachine(e.Y);
                 nstart = AlignToOther(drag, nstart, lon);
 
                 start[drag][dragseg] = nstart;
-                machine[drag][dragseg] = ClickToMachine(e.Y);
 
                 // Any manual move means the schedule has to be recomputed before it can be saved.
                 btnZapisz.Enabled = false;
@@ -829,10 +833,10 @@ namespace Harmonogramowanie
                 int[] ao;
                 S.RetrieveDataByID(drag, out io, out io2, out job, out lon2, out lon, out ao);
 
+                machine[drag][dragseg] = ClickToMachine(e.Y);
                 time = AlignToOther(drag, time, lon);
 
                 start[drag][dragseg] = time;
-                machine[drag][dragseg] = ClickToMachine(e.Y);
 
                 pctSchedule.Invalidate();
             }
