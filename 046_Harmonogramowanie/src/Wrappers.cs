@@ -42,9 +42,9 @@ namespace Harmonogramowanie
 				end = app.End;
 				labelid = app.LabelId;
 				location = app.Location;
-				// Assumes app.RecurrenceInfo is not null, since the wrapper reads its properties
-				// at once.
-				recurrenceinfo = new RecurrenceInfoWrapper(app.RecurrenceInfo);
+				// app.RecurrenceInfo is null for non-recurring appointments, so it is wrapped
+				// only when present.
+				recurrenceinfo = app.RecurrenceInfo != null ? new RecurrenceInfoWrapper(app.RecurrenceInfo) : null;
 				start = app.Start;
 				statusid = app.StatusId;
 				subject = app.Subject;

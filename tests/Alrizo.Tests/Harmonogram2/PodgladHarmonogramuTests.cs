@@ -68,5 +68,27 @@ namespace Alrizo.Tests.Harmonogram2
 
             Assert.Contains("Nie udało się znaleźć szeregowania, w którym operacja 1-20 oznaczona jako nie-do-ruszenia byłaby na wyznaczonym miejscu", komunikat);
         }
+
+        [Fact]
+        public void PrzerwaZeZwyklegoTerminuZapisujeSieIWracaZPliku()
+        {
+            // a machine pause from one ordinary, non-recurring calendar appointment
+            var maszyna = new Machine(1);
+            var termin = new DevExpress.XtraScheduler.Appointment(new DateTime(2026, 1, 5, 12, 0, 0), new DateTime(2026, 1, 5, 13, 0, 0), "Przerwa");
+            var plik = Path.Combine(Path.GetTempPath(), "Harmonogram2" + Guid.NewGuid().ToString("N") + ".xml");
+            try
+            {
+                new Schedule(new[] { maszyna }, new Job[0], new[] { new Pause(1, maszyna, new[] { termin }) }, new Operator[0], new Resource[0]).SaveTo(plik);
+
+                var pauza = Assert.Single(Schedule.LoadFrom(plik).pauses);
+                var wczytany = Assert.Single(AppointmentWrapper.UnwrapAll(pauza.protowrap));
+                Assert.Equal(termin.Start, wczytany.Start);
+                Assert.Equal(termin.End, wczytany.End);
+            }
+            finally
+            {
+                File.Delete(plik);
+            }
+        }
     }
 }
