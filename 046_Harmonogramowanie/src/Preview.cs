@@ -902,7 +902,7 @@ namespace Harmonogramowanie
             // rows leaves blank space below the last machine.
             vScrollBar1.Maximum = (int)(ys + pctSchedule.Size.Height / ycell / 2);
             vScrollBar1.LargeChange = (int)(pctSchedule.Size.Height / ycell);
-            vScrollBar1.SmallChange = (int)(ycell);
+            vScrollBar1.SmallChange = 1;
 
             // The vertical offset moves rows by whole row heights and adds one cell at the top,
             // matching the ycell subtracted in ClickToMachine.
@@ -1242,7 +1242,7 @@ namespace Harmonogramowanie
             vScrollBar1.Minimum = 0;
             vScrollBar1.Maximum = (int)(ys + pctSchedule.Size.Height / ycell / 2);
             vScrollBar1.LargeChange = (int)(pctSchedule.Size.Height / ycell);
-            vScrollBar1.SmallChange = (int)(ycell);
+            vScrollBar1.SmallChange = 1;
 
             e.Graphics.TranslateTransform(-hScrollBar1.Value, 0);
 

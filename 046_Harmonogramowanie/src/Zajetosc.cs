@@ -384,12 +384,12 @@ namespace Harmonogramowanie
                 // mid-panel. The vertical value counts rows, not pixels.
                 vScrollBar1.Maximum = ys + (int)(pctSchedule.Size.Height / ycell / 2.0f);
                 vScrollBar1.LargeChange = (int)(pctSchedule.Size.Height / ycell);
-                vScrollBar1.SmallChange = (int)ycell;
+                vScrollBar1.SmallChange = 1;
 
-                // Shifts the picture by the horizontal scroll in pixels and by whole rows of
-                // (ycell + ygap) for the vertical scroll. The extra ycell leaves one cell of space
+                // Shifts the picture by the horizontal scroll in pixels; the vertical scroll is
+                // applied through the row index. The extra ycell leaves one cell of space
                 // at the top. pctMachines_Paint relies on that same offset.
-                e.Graphics.TranslateTransform(-hScrollBar1.Value, (int)(-vScrollBar1.Value * (ycell + ygap)) + ycell);
+                e.Graphics.TranslateTransform(-hScrollBar1.Value, ycell);
             }
 
             for (int i = 0; i < S.machineLookUp.Count; i++)
@@ -482,7 +482,7 @@ namespace Harmonogramowanie
                 vScrollBar1.Minimum = 0;
                 vScrollBar1.Maximum = ys + (int)(pctSchedule.Size.Height / ycell / 2.0f);
                 vScrollBar1.LargeChange = (int)(pctSchedule.Size.Height / ycell);
-                vScrollBar1.SmallChange = (int)ycell;
+                vScrollBar1.SmallChange = 1;
 
                 e.Graphics.TranslateTransform(-hScrollBar1.Value, 0);
 
