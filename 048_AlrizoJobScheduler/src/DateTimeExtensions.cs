@@ -36,7 +36,13 @@ namespace Alrizo.JobScheduler
             var nWeekNumber = Iso8601WeekNumber(dt);
             if (dt.Month == 1)
             {
-                return nWeekNumber;
+                // Days still in the previous year's final week form the month's first week.
+                if (nWeekNumber >= 52)
+                {
+                    return 1;
+                }
+
+                return Iso8601WeekNumber(dt.AddDays(1 - dt.Day)) >= 52 ? nWeekNumber + 1 : nWeekNumber;
             }
 
             // Week number of the month's first day; the month's first week counts as 1.
@@ -47,9 +53,9 @@ namespace Alrizo.JobScheduler
         public static int WeekOfMonth2(this DateTime dt)
         {
             DateTime beginningOfMonth = new DateTime(dt.Year, dt.Month, 1);
-            // Day of month of the first Sunday. For a month starting Wednesday, (7-3)%7+1 = 5, so
+            // Day of month of the first Sunday after the 1st. For a month starting Wednesday, (7-3)+1 = 5, so
             // days 1-4 give week 1 and day 5 gives week 2.
-            int firstSundayDay = (7 - (int)beginningOfMonth.DayOfWeek) % 7 + 1;
+            int firstSundayDay = (7 - (int)beginningOfMonth.DayOfWeek) + 1;
 
             return 1 + (dt.Day + 7 - firstSundayDay) / 7;
         }
