@@ -562,7 +562,7 @@ namespace Alrizo.JobScheduler
                 }
                 else
                 {
-                    this.PauseTrigger(triggerKey);
+                    this.PauseTrigger(newTrigger.Key);
                 }
             }
             else
@@ -1499,7 +1499,11 @@ namespace Alrizo.JobScheduler
 
             if (interrupt)
             {
-                this.Shutdown();
+                this.Standby();
+                if (sres.InterruptJobsOnShutdown)
+                {
+                    InterruptExecutingJobs();
+                }
             }
 
             lock (lockObject)

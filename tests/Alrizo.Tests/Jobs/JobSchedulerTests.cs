@@ -128,6 +128,21 @@ namespace Alrizo.Tests.Jobs
         }
 
         [Fact]
+        public void SchedulerTakesJobsAfterAPauseThatInterruptsAndItsResume()
+        {
+            var scheduler = new JobScheduler.JobScheduler(new SchedulerResources { JobStore = NewStore() }, TimeSpan.Zero, TimeSpan.Zero);
+            scheduler.AddJob(new JobDefinition("report", "daily", "send-mail"), false);
+            var trigger = new SimpleTrigger("every-second", "daily", "report", "daily", DateTime.Now, null, 2, TimeSpan.FromSeconds(1));
+            scheduler.ScheduleJob(trigger);
+
+            Assert.True(scheduler.Pause(new[] { trigger.Key }, false, true));
+            scheduler.Resume();
+
+            scheduler.AddJob(new JobDefinition("backup", "daily", "copy-files"), false);
+            Assert.Equal(TriggerState.Normal, scheduler.GetTriggerState(trigger.Key));
+        }
+
+        [Fact]
         public void CronTriggerSkipsToTheNextWeekday()
         {
             var trigger = new CronTrigger("open", "", "report", "", new DateTime(2026, 1, 1), null, "0 30 9 ? * MON-FRI");
