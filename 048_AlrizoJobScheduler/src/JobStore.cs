@@ -195,6 +195,7 @@ namespace Alrizo.JobScheduler
 				{
 					var oldJob = jobsByKey[newJobKey];
 					jobsByKey[newJobKey] = newJobClone;
+					jobsByGroup[newJobKey.Group][newJobKey] = newJobClone;
 
 					// Only the change from disallowed to allowed is handled here: the job's
 					// blocked triggers are released at once.
@@ -567,14 +568,17 @@ namespace Alrizo.JobScheduler
 					return;
 				}
 
-				foreach (var tti in triggers.OfType<TriggerBase>())
+				// The stored triggers are changed in place, so they keep their state and their
+				// place in the waiting set; the file is written once.
+				foreach (var tti in triggers.Select(x => x.Trigger).OfType<TriggerBase>())
 				{
-					var t2 = tti.Clone() as TriggerBase;
-					t2.Arguments.AddRange(args);
-					StoreTrigger(t2, true, false);
+					if (tti.Arguments == null)
+					{
+						tti.Arguments = new DataDictionary();
+					}
+					tti.Arguments.AddRange(args);
 				}
 
-				// Stored with saveToFile false in the loop so the file is written once.
 				SetDirty(true); SaveToFile();
 			}
 		}
@@ -610,16 +614,19 @@ namespace Alrizo.JobScheduler
 		{
 			List<IJobDefinition> lst = null;
 
-			IDictionary<GroupedName, IJobDefinition> grpMap;
-			jobsByGroup.TryGetValue(group, out grpMap);
-			if (grpMap != null)
+			lock (lockObject)
 			{
-				lst = new List<IJobDefinition>();
-				foreach (var jobInfo in grpMap.Values)
+				IDictionary<GroupedName, IJobDefinition> grpMap;
+				jobsByGroup.TryGetValue(group, out grpMap);
+				if (grpMap != null)
 				{
-					if (jobInfo != null && jobInfo.JobType == jobType)
+					lst = new List<IJobDefinition>();
+					foreach (var jobInfo in grpMap.Values)
 					{
-						lst.Add(jobInfo);
+						if (jobInfo != null && jobInfo.JobType == jobType)
+						{
+							lst.Add(jobInfo);
+						}
 					}
 				}
 			}
@@ -646,17 +653,20 @@ namespace Alrizo.JobScheduler
 		public virtual IList<ITrigger> RetrieveTriggers(string group, string jobType)
 		{
 			List<ITrigger> lst = null;
-			IDictionary<GroupedName, TriggerInfo> grpMap;
-			triggersByGroup.TryGetValue(group, out grpMap);
-			if (grpMap != null)
+			lock (lockObject)
 			{
-				lst = new List<ITrigger>();
-				foreach (TriggerInfo ti in grpMap.Values)
+				IDictionary<GroupedName, TriggerInfo> grpMap;
+				triggersByGroup.TryGetValue(group, out grpMap);
+				if (grpMap != null)
 				{
-					var job = RetrieveJob(ti.JobKey);
-					if (job != null && job.JobType == jobType)
+					lst = new List<ITrigger>();
+					foreach (TriggerInfo ti in grpMap.Values)
 					{
-						lst.Add(ti.Trigger);
+						var job = RetrieveJob(ti.JobKey);
+						if (job != null && job.JobType == jobType)
+						{
+							lst.Add(ti.Trigger);
+						}
 					}
 				}
 			}
@@ -941,15 +951,18 @@ namespace Alrizo.JobScheduler
 			ISet<GroupedName> lst = null;
 			IDictionary<GroupedName, IJobDefinition> grpMap;
 
-			jobsByGroup.TryGetValue(group, out grpMap);
-			if (grpMap != null)
+			lock (lockObject)
 			{
-				lst = new HashSet<GroupedName>();
-				foreach (var jobInfo in grpMap.Values)
+				jobsByGroup.TryGetValue(group, out grpMap);
+				if (grpMap != null)
 				{
-					if (jobInfo != null && jobInfo.JobType == jobType)
+					lst = new HashSet<GroupedName>();
+					foreach (var jobInfo in grpMap.Values)
 					{
-						lst.Add(jobInfo.Key);
+						if (jobInfo != null && jobInfo.JobType == jobType)
+						{
+							lst.Add(jobInfo.Key);
+						}
 					}
 				}
 			}
@@ -1441,7 +1454,12 @@ namespace Alrizo.JobScheduler
 					var tNext = ti.Trigger.GetNextFireTime();
 					if (tNext != null && tNext.Value < SystemTime.Now())
 					{
+						bool wasWaiting = waitingTriggers.Remove(ti);
 						ti.Trigger.SetNextFireTime(SystemTime.Now());
+						if (wasWaiting)
+						{
+							waitingTriggers.Add(ti);
+						}
 					}
 					OnSchedulingChange(null);
 				}
@@ -1552,6 +1570,11 @@ namespace Alrizo.JobScheduler
 
 				foreach (TriggerInfo tinfo in triggers.ToArray())
 				{
+					if (tinfo.State == InternalTrigState.Error || tinfo.State == InternalTrigState.Complete)
+					{
+						continue;
+					}
+					waitingTriggers.Remove(tinfo);
 					if (tinfo.State == InternalTrigState.Blocked)
 					{
 						tinfo.State = InternalTrigState.Waiting;
@@ -1973,6 +1996,7 @@ namespace Alrizo.JobScheduler
 							}
 						}
 
+						waitingTriggers.Remove(item);
 						gti.SetNextFireTime(base_time + gti.FireDelayTime);
 						waitingTriggers.Add(item);
 						changed = true;
@@ -1991,33 +2015,39 @@ namespace Alrizo.JobScheduler
 		/// </summary>
 		public void StoreResult(SchedulerContext ctx, GroupedName triggerKey, object result)
 		{
-			var ti = GetTriggerInfo(triggerKey);
-			if (ti == null)
+			lock (lockObject)
 			{
-				return;
-			}
+				var ti = GetTriggerInfo(triggerKey);
+				if (ti == null)
+				{
+					return;
+				}
 
-			var depTriggers = GetDependentTriggers(ti, true);
-			if (depTriggers.Count() == 0)
-			{
-				return;
-			}
+				var depTriggers = GetDependentTriggers(ti, true);
+				if (depTriggers.Count() == 0)
+				{
+					return;
+				}
 
-			object oo;
-			if (ctx.TryGetValue("#result-arguments", out oo) == false)
-			{
-				ctx.Add("#result-arguments", oo = new Dictionary<GroupedName, object>());
-			}
-			var dicArgs = oo as Dictionary<GroupedName, object>;
-			foreach (var dep in depTriggers)
-			{
-				dicArgs[dep.Key] = result;
+				object oo;
+				if (ctx.TryGetValue("#result-arguments", out oo) == false)
+				{
+					ctx.Add("#result-arguments", oo = new Dictionary<GroupedName, object>());
+				}
+				var dicArgs = oo as Dictionary<GroupedName, object>;
+				foreach (var dep in depTriggers)
+				{
+					dicArgs[dep.Key] = result;
+				}
 			}
 		}
 
 		public IEnumerable<GroupedName> GetDependentTriggers(ITrigger trigger)
 		{
-			return GetTriggerInfo(trigger.Key).GetDependentTriggers();
+			lock (lockObject)
+			{
+				return GetTriggerInfo(trigger.Key).GetDependentTriggers().ToList();
+			}
 		}
 
 		#region nested types
