@@ -237,11 +237,16 @@ namespace Alrizo.JobScheduler
 
             // Starts from the last run before one day after afterTime, then steps until strictly
             // past afterTime, so a run exactly at afterTime is never returned.
-            test = GetFireTimeBefore(test.Value.AddDays(1));
+            test = GetFireTimeBefore(test.Value.AddDays(1)) ?? StartTime;
 
             while (test.Value <= afterTime.Value)
             {
                 test = GetNextIncludeDay(test.Value);
+            }
+
+            if (test.Value > endTime)
+            {
+                return null;
             }
 
             return test;
@@ -297,7 +302,7 @@ namespace Alrizo.JobScheduler
             dt = dt.AddDays(1);
 
             // Every step adds whole days, so the result keeps the time of day of dt.
-            while (!IsDayIncluded(dt))
+            while (!IsDayIncluded(dt) || !IsMonthIncluded(dt) || !IsWeekIncluded(dt))
             {
                 DateTime temp = dt.AddDays(1);
 
