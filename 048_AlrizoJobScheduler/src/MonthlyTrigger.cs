@@ -225,11 +225,16 @@ namespace Alrizo.JobScheduler
 
             // Starts from the last run before one day after afterTime, then steps until strictly
             // past afterTime, so a run exactly at afterTime is never returned.
-            test = GetFireTimeBefore(test.Value.AddDays(1));
+            test = GetFireTimeBefore(test.Value.AddDays(1)) ?? StartTime;
 
             while (test.Value <= afterTime.Value)
             {
                 test = GetNextIncludeDay(test.Value);
+            }
+
+            if (test.Value > endTime)
+            {
+                return null;
             }
 
             return test;
@@ -273,7 +278,7 @@ namespace Alrizo.JobScheduler
 
             // Steps whole days, so the result keeps the time of day of dt. A day such as the 31st
             // is reached only in months that have it.
-            while (!IsDayIncluded(dt))
+            while (!IsDayIncluded(dt) || !IsMonthIncluded(dt))
             {
                 DateTime temp = dt.AddDays(1);
 

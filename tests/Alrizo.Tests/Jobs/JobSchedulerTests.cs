@@ -143,6 +143,16 @@ namespace Alrizo.Tests.Jobs
         }
 
         [Fact]
+        public void MonthlyTriggerFiresOnlyInItsMonthsAndNotBeforeItsStart()
+        {
+            // Every day of February, from 2026-02-01 at 08:00.
+            var trigger = new MonthlyTrigger("february", "", "report", "", new DateTime(2026, 2, 1, 8, 0, 0), null, MonthsOfTheYear.February, null);
+
+            Assert.Equal(new DateTime(2026, 2, 1, 8, 0, 0), trigger.GetFireTimeAfter(new DateTime(2026, 1, 10)));
+            Assert.Equal(new DateTime(2027, 2, 1, 8, 0, 0), trigger.GetFireTimeAfter(new DateTime(2026, 2, 28, 9, 0, 0)));
+        }
+
+        [Fact]
         public void CronTriggerSkipsToTheNextWeekday()
         {
             var trigger = new CronTrigger("open", "", "report", "", new DateTime(2026, 1, 1), null, "0 30 9 ? * MON-FRI");
