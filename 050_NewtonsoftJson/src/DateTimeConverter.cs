@@ -1,5 +1,6 @@
 using Newtonsoft.Json.Converters;
 using System;
+using System.Globalization;
 
 namespace Newtonsoft.Json
 {
@@ -38,8 +39,15 @@ namespace Newtonsoft.Json
                 return null;
             }
 
-            // DateTime.Parse uses the current culture, so reading dates in other formats depends
-            // on the machine's settings.
+            // A value in Format, as WriteJson writes it, is read with that format.
+            if (!string.IsNullOrEmpty(Format)
+                && DateTime.TryParseExact(value, Format, CultureInfo.CurrentCulture, DateTimeStyles.None, out var exact))
+            {
+                return exact;
+            }
+
+            // Other values go to DateTime.Parse, which uses the current culture, so reading dates in
+            // other formats depends on the machine's settings.
             return DateTime.Parse(value);
         }
 
