@@ -15,7 +15,7 @@ namespace Newtonsoft.Json
 
         public override bool CanConvert(Type objectType)
         {
-            return objectType == typeof(Dictionary<,>);
+            return objectType.IsGenericType && objectType.GetGenericTypeDefinition() == typeof(Dictionary<,>);
         }
 
         public override object? ReadJson(JsonReader reader, Type objectType, object? existingValue, JsonSerializer serializer)
