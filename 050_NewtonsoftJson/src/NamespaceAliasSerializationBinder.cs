@@ -80,7 +80,7 @@ namespace Newtonsoft.Json
                     return System.Reflection.Assembly.Load(clrNamespace.Assembly).GetType(clrNamespace.Namespace + "." + typeName);
                 }
             }
-            if (string.IsNullOrEmpty(prefix))
+            if (string.IsNullOrEmpty(prefix) && string.IsNullOrEmpty(assemblyName))
             {
                 return Type.GetType("System." + typeName);
             }
@@ -368,7 +368,8 @@ namespace Newtonsoft.Json
                         if (name[i + 1] == ']')
                         {
                             i++;
-                            ai = 1;
+                            if (level == 0)
+                                ai = 1;
                             continue;
                         }
 
@@ -387,7 +388,10 @@ namespace Newtonsoft.Json
                         b.End = i - 1;
                         string blockContent = name.Substring(b.Start, i - b.Start);
                         if (!blockContent.Any(char.IsLetter))
-                            ai = blockContent.Count(x => x == ',') + 1;
+                        {
+                            if (level == 1)
+                                ai = blockContent.Count(x => x == ',') + 1;
+                        }
                         else if (blockContent[0] != '[') // nested block
                         {
                             b.TypeInfo = new ParsedTypeInfo(blockContent, binder);
