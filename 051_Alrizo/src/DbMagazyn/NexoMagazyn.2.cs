@@ -360,7 +360,7 @@ namespace Alrizo.DbMagazyn
                         poz.Cena.NettoPrzedRabatem = argZawDok[i].Cena;
                         if (poz.AsortymentAktualny.Rodzaj.CzyUsluga() && argTypDok == "PW")
                         {
-                            poz.Cena.NettoPrzedRabatem = poz.Cena.NettoPrzedRabatem + argZawDok[i].Cena;
+                            poz.Cena.NettoPrzedRabatem = argZawDok[i].Cena;
                         }
                     }
                     else

@@ -101,6 +101,31 @@ namespace Alrizo.Tests.Connectors
             Assert.Equal(197m, stan);
         }
 
+        /// <summary>Writes an internal receipt (PW) of one line, category Produkcja, into the warehouse MAG; gives its id and number.</summary>
+        private static int WystawPw(Magazyn magazyn, string baza, string symbol, string jm, decimal cena, out string nrDok)
+        {
+            int towar = Convert.ToInt32(SerwerSql.Wykonaj(baza, "SELECT Id FROM [ModelDanychContainer].[Asortymenty] WHERE Symbol = @baza", symbol));
+            int mag = Convert.ToInt32(SerwerSql.Wykonaj(baza, "SELECT Id FROM [ModelDanychContainer].[Magazyny] WHERE Symbol = 'MAG'"));
+            var pozycje = new[] { new ZawDok { TowId = towar, Kod = symbol, Jm = jm, Opis = "", Ilosc = 1m, Cena = cena } };
+            magazyn.PutDok("PW", "Produkcja", new List<int>(), mag, ref pozycje, "Zlecenie 9/2026", out int idDok, out nrDok,
+                out _, out _, "", 0, true, null, false, false, null);
+            return idDok;
+        }
+
+        /// <summary>A service line of an internal receipt keeps the net price it is given.</summary>
+        [Fact]
+        public void ServiceLineOfAnInternalReceiptKeepsItsPrice()
+        {
+            string baza = NowaFirma();
+            SerwerSql.Wykonaj(baza, "UPDATE [ModelDanychContainer].[Asortymenty] SET Rodzaj_Id = 1 WHERE Symbol = 'SZAFKA'");
+            var magazyn = Zaloguj(baza);
+
+            int idDok = WystawPw(magazyn, baza, "SZAFKA", "szt.", 100m, out string nrDok);
+
+            Assert.True(magazyn.KonkretnyMagazyn.GetDokZaw(idDok, nrDok, out ZawDok[] linie));
+            Assert.Equal(100m, Assert.Single(linie).Cena);
+        }
+
         [Fact]
         public void SilentLoginWithoutNexoLibrariesGivesTheConnectorsError()
         {
