@@ -559,10 +559,12 @@ namespace Alrizo.DbMagazyn
                     }
                 }
 
-                // The document is saved and disposed only on this path. The method returns true
-                // whether or not a document was found.
-                dokumentNexo.Zapisz();
+                // The document is saved and disposed only on this path. The method returns false
+                // when the save fails, and true otherwise, also when no document was found.
+                var zapisano = dokumentNexo.Zapisz();
                 dokumentNexo.Dispose();
+                if (!zapisano)
+                    return false;
             }
 
             return true;
