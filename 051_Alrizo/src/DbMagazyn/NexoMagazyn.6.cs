@@ -29,7 +29,7 @@ namespace Alrizo.DbMagazyn {
 			var pozycjeQuery = dokQuery.SelectMany(dok => dok.Pozycje).Where(d => idTowarow.Contains(d.AsortymentAktualny.Id));
 
 			// Remaining quantity is the batch's receipts into the document's own warehouse minus
-			// all of its issues, in any warehouse. The Count() == 0 guards yield 0 instead of a
+			// its issues from that same warehouse. The Count() == 0 guards yield 0 instead of a
 			// null Sum when a batch has no movements. Example: receipts 10 and 5, issues 12, gives
 			// 3.
 			var joinQuery = pozycjeQuery.SelectMany(poz => poz.Przyjecie.Partie, (p, partia) => new {
@@ -47,7 +47,8 @@ namespace Alrizo.DbMagazyn {
 				IloscPozostala =
 				(partia.Przychody.Count(mv => mv.Magazyn.Id == p.Dokument.MagazynId.Value) == 0 ? 0 :
 					partia.Przychody.Where(mv => mv.Magazyn.Id == p.Dokument.MagazynId.Value).Sum(r => (decimal)r.Ilosc)) -
-						(partia.Rozchody.Count() == 0 ? 0 : partia.Rozchody.Sum(r => (decimal)r.Ilosc))
+						(partia.Rozchody.Count(mv => mv.Magazyn.Id == p.Dokument.MagazynId.Value) == 0 ? 0 :
+							partia.Rozchody.Where(mv => mv.Magazyn.Id == p.Dokument.MagazynId.Value).Sum(r => (decimal)r.Ilosc))
 			});
 
 			// Only batches with stock left are returned; zero or negative balances are dropped.
