@@ -158,13 +158,13 @@ namespace Alrizo.DbMagazyn
             switch (typDokumentu)
             {
                 case TypDokumentu.FakturaSprzedazy:
-                    // Both date bounds are inclusive and are compared as given, with no separate
-                    // case for a null bound. ToDictionary throws if two documents share an Id, and
+                    // Both date bounds are inclusive, and a null bound leaves that side of the
+                    // range open. ToDictionary throws if two documents share an Id, and
                     // the same holds for the Add calls below.
                     var wszystkieFakturySprzedazy = Sfera.PodajObiektTypu<IDokumentySprzedazy>().Dane.Wszystkie()
                         .Where
                         (
-                            d => d.DataWprowadzenia >= dataUtworzeniaOd && d.DataWprowadzenia <= dataUtworzeniaDo
+                            d => (dataUtworzeniaOd == null || d.DataWprowadzenia >= dataUtworzeniaOd) && (dataUtworzeniaDo == null || d.DataWprowadzenia <= dataUtworzeniaDo)
                         )
                         .ToDictionary
                         (
@@ -183,7 +183,7 @@ namespace Alrizo.DbMagazyn
                     var wszystkiePrzychodyWewnetrzne = Sfera.PodajObiektTypu<IPrzychodyWewnetrzne>().Dane.Wszystkie()
                         .Where
                         (
-                            d => d.DataWprowadzenia >= dataUtworzeniaOd && d.DataWprowadzenia <= dataUtworzeniaDo
+                            d => (dataUtworzeniaOd == null || d.DataWprowadzenia >= dataUtworzeniaOd) && (dataUtworzeniaDo == null || d.DataWprowadzenia <= dataUtworzeniaDo)
                         )
                         .ToDictionary
                         (
@@ -202,7 +202,7 @@ namespace Alrizo.DbMagazyn
                     var wszystkieRozchodyWewnetrzne = Sfera.PodajObiektTypu<IRozchodyWewnetrzne>().Dane.Wszystkie()
                         .Where
                         (
-                            d => d.DataWprowadzenia >= dataUtworzeniaOd && d.DataWprowadzenia <= dataUtworzeniaDo
+                            d => (dataUtworzeniaOd == null || d.DataWprowadzenia >= dataUtworzeniaOd) && (dataUtworzeniaDo == null || d.DataWprowadzenia <= dataUtworzeniaDo)
                         )
                         .ToDictionary
                         (
@@ -221,7 +221,7 @@ namespace Alrizo.DbMagazyn
                     var wszystkiePrzyjeciaMiedzymagazynowe = Sfera.PodajObiektTypu<IPrzyjeciaMiedzymagazynowe>().Dane.Wszystkie()
                         .Where
                         (
-                            d => d.DataWprowadzenia >= dataUtworzeniaOd && d.DataWprowadzenia <= dataUtworzeniaDo
+                            d => (dataUtworzeniaOd == null || d.DataWprowadzenia >= dataUtworzeniaOd) && (dataUtworzeniaDo == null || d.DataWprowadzenia <= dataUtworzeniaDo)
                         )
                         .ToDictionary
                         (
@@ -240,7 +240,7 @@ namespace Alrizo.DbMagazyn
                     var wszystkiePrzesuniecieMiedzymagazynowe = Sfera.PodajObiektTypu<IZamowieniaDoDostawcow>().Dane.Wszystkie()
                         .Where
                         (
-                            d => d.DataWprowadzenia >= dataUtworzeniaOd && d.DataWprowadzenia <= dataUtworzeniaDo
+                            d => (dataUtworzeniaOd == null || d.DataWprowadzenia >= dataUtworzeniaOd) && (dataUtworzeniaDo == null || d.DataWprowadzenia <= dataUtworzeniaDo)
                         )
                         .ToDictionary
                         (
@@ -259,7 +259,7 @@ namespace Alrizo.DbMagazyn
                     var wszystkieZamowieniaOdKlientow = Sfera.PodajObiektTypu<IZamowieniaOdKlientow>().Dane.Wszystkie()
                         .Where
                         (
-                            d => d.DataWprowadzenia >= dataUtworzeniaOd && d.DataWprowadzenia <= dataUtworzeniaDo
+                            d => (dataUtworzeniaOd == null || d.DataWprowadzenia >= dataUtworzeniaOd) && (dataUtworzeniaDo == null || d.DataWprowadzenia <= dataUtworzeniaDo)
                         )
                         .ToDictionary
                         (
@@ -284,7 +284,7 @@ namespace Alrizo.DbMagazyn
                     var wszystkieDokumentyZakupow = Sfera.PodajObiektTypu<IDokumentyZakupu>().Dane.Wszystkie()
                         .Where
                         (
-                            d => d.DataWprowadzenia >= dataUtworzeniaOd && d.DataWprowadzenia <= dataUtworzeniaDo
+                            d => (dataUtworzeniaOd == null || d.DataWprowadzenia >= dataUtworzeniaOd) && (dataUtworzeniaDo == null || d.DataWprowadzenia <= dataUtworzeniaDo)
                         )
                         .ToDictionary
                         (
@@ -303,7 +303,7 @@ namespace Alrizo.DbMagazyn
                     var wszystkieDokumenty = Sfera.PodajObiektTypu<IWydaniaZewnetrzne>().Dane.Wszystkie()
                         .Where
                         (
-                            d => d.DataWprowadzenia >= dataUtworzeniaOd && d.DataWprowadzenia <= dataUtworzeniaDo
+                            d => (dataUtworzeniaOd == null || d.DataWprowadzenia >= dataUtworzeniaOd) && (dataUtworzeniaDo == null || d.DataWprowadzenia <= dataUtworzeniaDo)
                         )
                         .ToDictionary
                         (

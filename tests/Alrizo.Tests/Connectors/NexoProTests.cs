@@ -126,6 +126,20 @@ namespace Alrizo.Tests.Connectors
             Assert.Equal(100m, Assert.Single(linie).Cena);
         }
 
+        /// <summary>Without date bounds, the documents of a kind are read whatever their date.</summary>
+        [Fact]
+        public void DocumentsAreReadWithoutDateBounds()
+        {
+            string baza = NowaFirma();
+            var magazyn = Zaloguj(baza);
+            WystawPw(magazyn, baza, "BLACHA-2", "kg", 25m, out string nrDok);
+
+            var dokumenty = magazyn.KonkretnyMagazyn.PobierzDokumenty(TypDokumentu.PrzychodWewnetrzny, null, null,
+                new Alrizo.Types.Modele.Dokumenty.DodatkoweFiltryDokumentow());
+
+            Assert.Contains(nrDok, dokumenty.Select(d => d.Numer));
+        }
+
         [Fact]
         public void SilentLoginWithoutNexoLibrariesGivesTheConnectorsError()
         {
