@@ -555,7 +555,7 @@ FROM xpoTowView JOIN xpoTowViewMag m ON m.TowId = xpoTowView.TowId";
                         var wiersz = DsMagazyn.Towary.NewTowaryRow();
                         wiersz.Blokada = false;
                         wiersz.Dostawca = asortyment.DostawcaPodstawowy() != null ? asortyment.DostawcaPodstawowy().Symbol : string.Empty;
-                        wiersz.EAN = asortyment.PodstawowaJednostkaMiaryAsortymentu.PodstawowyKodKreskowy.Kod;
+                        wiersz.EAN = asortyment.PodstawowaJednostkaMiaryAsortymentu.PodstawowyKodKreskowy != null ? asortyment.PodstawowaJednostkaMiaryAsortymentu.PodstawowyKodKreskowy.Kod : string.Empty;
                         wiersz.ID = asortyment.Id;
                         wiersz.Jednostka = asortyment.PodstawowaJednostkaMiaryAsortymentu.JednostkaMiary.ToString();
                         wiersz.Kod = asortyment.Symbol;
