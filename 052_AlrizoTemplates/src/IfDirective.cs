@@ -30,8 +30,8 @@ class IfDirective : Directive
 		// A missing false block on one side only makes the two unequal.
 		if ((null == this.FalseBlock) != (null == objExpression.FalseBlock))
 			return false;
-		// Two if directives that both lack a false block return false here, not true.
-		return (this.FalseBlock != null) && this.FalseBlock.Equals(objExpression.FalseBlock);
+		// Two if directives that both lack a false block return true here.
+		return (this.FalseBlock == null) || this.FalseBlock.Equals(objExpression.FalseBlock);
 	}
 
 	protected override int GetHashCodeOverride()
