@@ -73,7 +73,7 @@ namespace Alrizo.PluginManagement.Services
                             // GetType returns null for an unknown TypeName, and RegisterType then
                             // throws.
                             var type = assembly.GetType(module.TypeName);
-                            _builder.RegisterType(type).As(iface);
+                            _builder.RegisterType(type).As(iface).ExternallyOwned();
                         }
                     }
                 }
@@ -95,7 +95,7 @@ namespace Alrizo.PluginManagement.Services
                             if (assembly != null)
                             {
                                 var type = assembly.GetType(module.TypeName);
-                                _builder.RegisterType(type).As(iface);
+                                _builder.RegisterType(type).As(iface).ExternallyOwned();
                             }
                         }
                     }
@@ -110,7 +110,7 @@ namespace Alrizo.PluginManagement.Services
                     var type = Type.GetType(plugin.TypeName + ", " + plugin.AssemblyName);
                     var iface = type?.GetInterface(plugin.InstanceOf);
                     if (iface != null)
-                        _builder.RegisterType(type).As(iface);
+                        _builder.RegisterType(type).As(iface).ExternallyOwned();
                 }
             }
 
@@ -123,8 +123,8 @@ namespace Alrizo.PluginManagement.Services
         {
             IEnumerable<T> returnValue = null;
 
-            // The scope is disposed before returning, so disposable instances reach the caller
-            // already disposed.
+            // The scope is disposed before returning; registrations are externally owned, so
+            // disposable instances reach the caller undisposed.
             using (var scope = _container.BeginLifetimeScope())
             {
                 // Resolving IEnumerable<T> returns every registration of T, or an empty sequence
