@@ -417,7 +417,7 @@ namespace Alrizo.Remoting.BinaryServices
 				, fileName
 				);
 
-			return System.IO.Path.Combine( null, (string.IsNullOrEmpty( fileName)
+			return System.IO.Path.Combine( System.IO.Path.GetTempPath(), (string.IsNullOrEmpty( fileName)
 				? System.Guid.NewGuid().ToString( "N")
 				: fileName));
 		}
