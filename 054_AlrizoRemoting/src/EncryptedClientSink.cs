@@ -618,7 +618,9 @@ namespace Alrizo.Remoting
 			}
 
 			// Negotiation successful, cache secure session
-			_securedHosts.Add(session.HostUri, session);
+			lock (_securedHosts.SyncRoot) {
+				_securedHosts[session.HostUri] = session;
+			}
 
 			return session;
 		}
