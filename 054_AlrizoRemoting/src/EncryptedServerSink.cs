@@ -650,10 +650,7 @@ namespace Alrizo.Remoting
 						DisposableEncryptedSession session = 
 							(DisposableEncryptedSession)sessionItem.Value;
 						
-						DateTime ip = session.LastUsed;
-						ip = ip.AddSeconds(_connectionTimeout);
-
-						if (ip.CompareTo(DateTime.Now) < 0) {
+						if ((DateTime.Now - session.LastUsed).TotalSeconds > _connectionTimeout) {
 							staleSessions.Add(session);
 						}
 					}

@@ -147,7 +147,7 @@ namespace Alrizo.Remoting
 		public virtual double GetDefaultSessionTimeout()
 		{
 			TimeSpan timespan = TimeSpan.MaxValue;
-			return timespan.Seconds;
+			return timespan.TotalSeconds;
 		}
 
 		protected virtual double DeriveSessionTimeout(string interval)
