@@ -121,7 +121,11 @@ namespace Alrizo.Remoting
 				formatter.Serialize(messageStream, list);
 				messageStream.Position = 0;		// reset the stream position to zero so the full stream is hashed
 
-				byte[] rehashedRequest	= _hash.ComputeHash(messageStream);
+				byte[] rehashedRequest;
+				lock (_hash)
+				{
+					rehashedRequest	= _hash.ComputeHash(messageStream);
+				}
 				messageStream.Close();
 
 				if (rehashedRequest == null || rehashedRequest.Length == 0)
@@ -199,7 +203,11 @@ namespace Alrizo.Remoting
 				formatterResponse.Serialize(retStreamResponse, responseObjectList);
 				retStreamResponse.Position		= 0;	// reset the stream position to zero so the full stream is hashed
 
-				byte[] hashResponse				= _hash.ComputeHash(retStreamResponse);
+				byte[] hashResponse;
+				lock (_hash)
+				{
+					hashResponse				= _hash.ComputeHash(retStreamResponse);
+				}
 				retStreamResponse.Close();
 
 				TransportHeadersUtil.SetMessageHash(responseHeaders, hashResponse);

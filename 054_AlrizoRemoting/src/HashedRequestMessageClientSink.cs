@@ -127,7 +127,11 @@ namespace Alrizo.Remoting
 				formatter.Serialize(retStream, objlist);
 				retStream.Position		= 0;	// reset the stream position to zero so the full stream is hashed
 
-				byte[] hash = _hash.ComputeHash(retStream);
+				byte[] hash;
+				lock (_hash)
+				{
+					hash = _hash.ComputeHash(retStream);
+				}
 				retStream.Close();
 
 				TransportHeadersUtil.SetMessageHash(requestHeaders, hash);

@@ -80,7 +80,11 @@ namespace Alrizo.Remoting
 				formatter.Serialize(stream, list);
 				stream.Position				= 0;		// reset the stream position to zero so the full stream is hashed
 
-				byte[] hashResponse = _hash.ComputeHash(stream);
+				byte[] hashResponse;
+				lock (_hash)
+				{
+					hashResponse = _hash.ComputeHash(stream);
+				}
 				stream.Close();
 
 				if (messageHash.Length != hashResponse.Length)
