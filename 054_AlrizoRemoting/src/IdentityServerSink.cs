@@ -95,14 +95,20 @@ namespace Alrizo.Remoting
 					}
 				}
 
-				ServerProcessing processingResponse =
-					_nextSink.ProcessMessage(sinkStack, requestMsg, requestHeaders, requestStream,
-					out responseMsg, out responseHeaders, out responseStream);
-
-				// remove applied identity
-				if (originalPrincipal != null)
+				ServerProcessing processingResponse;
+				try
 				{
-					Thread.CurrentPrincipal = originalPrincipal;
+					processingResponse =
+						_nextSink.ProcessMessage(sinkStack, requestMsg, requestHeaders, requestStream,
+						out responseMsg, out responseHeaders, out responseStream);
+				}
+				finally
+				{
+					// remove applied identity
+					if (originalPrincipal != null)
+					{
+						Thread.CurrentPrincipal = originalPrincipal;
+					}
 				}
 
 				return processingResponse;
