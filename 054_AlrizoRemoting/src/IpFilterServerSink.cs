@@ -128,7 +128,7 @@ namespace Alrizo.Remoting {
             get
             {
                 if (key == typeof(IpFilterServerSink))
-                    return _sinkChain[_sinkChain.IndexOf(key)];
+                    return _sinkChain[0];
                 else
                     return null;
             }
