@@ -80,8 +80,7 @@ namespace Alrizo.RuleFlow
             _engine = engine;
             _flow = flow;
             // Copies the existing flow's selector back onto itself; the stage builder map starts
-            // empty, so SetNextStage and SetChild return early until a stage is created or added
-            // here.
+            // empty, so SetNextStage and SetChild link the existing flow's stages by ID.
             SetFirstStageSelector(flow.FirstSelector);
             _stages = new Dictionary<string, IStageBuilder>();
         }
@@ -296,9 +295,9 @@ namespace Alrizo.RuleFlow
         /// </summary>
         public IFlowBuilder SetNextStage(string currentID, string nextID, object condition = null)
         {
-            // Returns silently rather than throwing when nothing was registered in this builder,
-            // e.g. one made from an existing Flow.
-            if (_stages == null || _stages.Count == 0)
+            // Returns silently rather than throwing when nothing was registered in this builder
+            // and the flow has no stages.
+            if (_stages == null || (_stages.Count == 0 && _flow.StageCount == 0))
                 return this;
 
             if (String.IsNullOrEmpty(currentID))
@@ -357,7 +356,7 @@ namespace Alrizo.RuleFlow
         public IFlowBuilder SetChild(string stageID, IFlow child, object condition = null)
         {
             // As with SetNextStage, an empty builder ignores the call without error.
-            if (_stages == null || _stages.Count == 0)
+            if (_stages == null || (_stages.Count == 0 && _flow.StageCount == 0))
                 return this;
 
             if (String.IsNullOrEmpty(stageID))
