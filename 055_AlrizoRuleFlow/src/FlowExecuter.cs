@@ -79,7 +79,8 @@ namespace Alrizo.RuleFlow
                 // The group is removed from the queue before executing; the stage outputs replace
                 // it.
                 var outputs = stage.Execute(input);
-                outputs = SplitTargetsInStage(flow, outputs.ToList());
+                if (outputs != null)
+                    outputs = SplitTargetsInStage(flow, outputs.ToList());
                 // Finished groups leave the queue; the rest are inserted back in sorted position.
                 AddNewStateInputs(flow, FilterFinished(outputs, finishedList));
             }

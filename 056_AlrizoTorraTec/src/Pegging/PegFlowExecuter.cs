@@ -79,7 +79,7 @@ namespace Alrizo.TorraTec.Pegging
                 var stageInput = SelectInput();
                 var currentStage = stageInput.CurrentStage;
                 StoreFlowKey(currentStage);
-                IEnumerable<IStageTargetGroup> executeTargets = stageInput.CurrentStage.Execute(stageInput);
+                IEnumerable<IStageTargetGroup> executeTargets = stageInput.CurrentStage.Execute(stageInput) ?? Enumerable.Empty<IStageTargetGroup>();
                 executeTargets = SplitTargetsInStage(flow, executeTargets);
                 var outputs = FilterAlign(flow, executeTargets);
                 // FilterFinished is lazy, so targets with no next stage are moved into

@@ -46,6 +46,32 @@ namespace Alrizo.Tests.Foundation2
             }
         }
 
+        // Picks no next stage for any group.
+        private class NoStageSelector : IStageSelector
+        {
+            public IEnumerable<IStageTargetGroup> Select(IStageTargetGroup target, IDictionary<string, ITransition> candidate) => null;
+        }
+
+        [Fact]
+        public void AStageThatEmitsNothingEndsTheRunWithoutAResult()
+        {
+            using (var engine = new Engine())
+            {
+                var builder = engine.CreateFlowBuilder().SetName("main")
+                    .SetChildStageSelector(BasicStageSelector.Default).SetNextStageSelector(new NoStageSelector());
+                builder.AddFirstStage(builder.CreateStage("A", true).AddRule(Log("a")).Build());
+                builder.AddStage(builder.CreateStage("B", true).AddRule(Log("b")));
+                builder.SetNextStage("A", "B");
+                var flow = builder.Build();
+
+                var log = new List<string>();
+                var result = engine.ExecuteFlow(flow, new List<IStageTargetGroup> { new Group { Tag = log } });
+
+                Assert.Empty(result);
+                Assert.Equal(new[] { "a" }, log);
+            }
+        }
+
         [Fact]
         public void FlowWithoutStagesIsRefused()
         {
