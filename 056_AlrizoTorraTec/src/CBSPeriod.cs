@@ -310,7 +310,7 @@ namespace Alrizo.TorraTec
 
                 if (next.EndTime <= at)
                 {
-                    if (next.EndTime > previous.EndTime)
+                    if (next.EndTime > previous.EndTime || previous.EndTime > at)
                         previous = next;
                 }
             }
