@@ -201,7 +201,7 @@ namespace Alrizo.TorraTec.Cbsim
                                 break;
                             MoveNext(contents);
                             group.RemoveBatch(contents);                           
-                            i++;
+                            batchGroup.Remove(contents);
                         }
 
                     }
@@ -911,6 +911,8 @@ namespace Alrizo.TorraTec.Cbsim
                         if (qty <= 0 && batch is CbsBatch)
                         {
                             batches.RemoveAt(bi--);
+                            foreach (var loadable in GetLoadables(batch))
+                                loadable.Batches.Remove(batch);
                             MoveNext(batch);
                         }
 
