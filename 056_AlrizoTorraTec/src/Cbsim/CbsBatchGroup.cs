@@ -49,7 +49,7 @@ namespace Alrizo.TorraTec.Cbsim
         {
             get
             {
-                // All Sample-based properties return a default on an empty group. They also assume
+                // All Sample-based properties return a default on an empty group. Most of them also assume
                 // that the first member is a CbsBatch, because Sample is null when the first
                 // member is a nested group.
                 if (First == null)
@@ -85,7 +85,7 @@ namespace Alrizo.TorraTec.Cbsim
         {
             get
             {
-                if (First == null)
+                if (Sample == null)
                     return null;
 
                 return Sample.CurrentStep;
@@ -96,11 +96,11 @@ namespace Alrizo.TorraTec.Cbsim
         {
             get
             {
-                if (First == null)
+                if (CurrentStep == null)
                     return null;
 
-                // When First is a nested group, Sample is null and this line throws, unlike the
-                // explicit ICbsBatch.CurrentStep, which returns null.
+                // When First is a nested group, Sample is null and this returns null, like the
+                // explicit ICbsBatch.CurrentStep.
                 return CurrentStep.StepID;
             }
         }
@@ -356,10 +356,11 @@ namespace Alrizo.TorraTec.Cbsim
 
         public virtual CbsBatchGroup DeepCopy()
         {
-            // The memberwise copy keeps the original comparer, weight evaluator and contents
-            // adapter. Members are re-added through Add before InitializePreset runs.
+            // The memberwise copy keeps the original comparer and weight evaluator.
+            // Members are re-added through Add before InitializePreset runs.
             var aBGroup = MemberwiseClone() as CbsBatchGroup;
             aBGroup._contents = new List<ICbsBatch>();
+            aBGroup._contentsAdapter = null;
             if (First != null)
             {
                 foreach (var item in Contents)
