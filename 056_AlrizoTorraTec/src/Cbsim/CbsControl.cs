@@ -78,8 +78,8 @@ namespace Alrizo.TorraTec.Cbsim
             {
                 DateTime searchingStartTime = nextStartTime;
                 // When the calendar pushes the start into a non-working period, step in whole
-                // horizons up to the first cycle boundary at or after the next working time.
-                while (searchingStartTime < nextWorkingTime)
+                // horizons up to the first cycle boundary after the next working time.
+                while (searchingStartTime <= nextWorkingTime)
                 {
                     searchingStartTime += (TimeSpan)horizon;
                 }
