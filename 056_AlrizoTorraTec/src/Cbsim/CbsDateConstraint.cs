@@ -80,16 +80,12 @@ namespace Alrizo.TorraTec.Cbsim
             if (Start != null)
             {
                 DateTime start = Start.Value;
-                // Before the window opens, an open-ended window decides from inc alone; with an
-                // End set, the End check still runs.
+                // Before the window opens the move is outside it, whether or not an End is set.
                 if (now < start)
                 {
                     UpdateStart(inc, start, ref releaseTime, ref endTime);
 
-                    if (End == null)
-                    {
-                        return inc;
-                    }
+                    return !inc;
                 }
             }
 
@@ -100,11 +96,11 @@ namespace Alrizo.TorraTec.Cbsim
                 if (end <= now)
                 {
                     UpdateEnd(inc, end, ref releaseTime, ref endTime);
-                    return inc;
+                    return !inc;
                 }
             }
 
-            return true;
+            return inc;
         }
 
         void ICbsConstraint.AddMove(ICbsBatch batch, double qty, CbsBucket bucket)

@@ -160,5 +160,21 @@ namespace Alrizo.Tests.TorraTec2
 
             Assert.Equal(new[] { "B1 S1 R1 00:00-00:20 20", "B1 S1 R1 00:40-01:00 20" }, CbsModel.Loads);
         }
+
+        [Fact]
+        public void A_date_window_refuses_moves_before_it_opens_and_after_it_closes()
+        {
+            var window = new CbsDateConstraint("W") { Start = CbsModel.Start.AddHours(1), End = CbsModel.Start.AddHours(2) };
+            Func<DateTime, bool> canMove = now =>
+            {
+                double qty = 10;
+                DateTime? release = null, end = null;
+                return window.CanMove(null, ref qty, now, null, ref release, ref end);
+            };
+
+            Assert.False(canMove(CbsModel.Start));
+            Assert.True(canMove(CbsModel.Start.AddMinutes(90)));
+            Assert.False(canMove(CbsModel.Start.AddHours(2)));
+        }
     }
 }
