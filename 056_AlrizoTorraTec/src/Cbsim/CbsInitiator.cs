@@ -332,8 +332,8 @@ namespace Alrizo.TorraTec.Cbsim
         public void InitializePlan(CbsPlan plan)
         {
             // Adds a plan after startup using the same matching as CreatePlans. The plan's Line is
-            // used even when ClassifyByLine is off, unlike CreatePlans.
-            var buckets = CbsSolver.Current.GetLine(plan.Line).GetBucketsByGroup();
+            // used only when ClassifyByLine is on, as in CreatePlans.
+            var buckets = CbsSolver.Current.GetLine(CbsConfiguration.Instance.ClassifyByLine ? plan.Line : null).GetBucketsByGroup();
             List<CbsBucket> matched = null;
             var groups = GetLoadableBucketGroupList(plan);
             foreach (var group in groups)
