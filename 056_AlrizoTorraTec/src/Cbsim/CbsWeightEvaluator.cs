@@ -286,6 +286,11 @@ public class CbsWeightEvaluator
 				}
 			case FactorType.STEPTYPE:
 				{
+					double batchValue = batch.WeightInfo.GetValue(factor);
+					if (batchValue != double.MinValue)
+					{
+						return batchValue;
+					}
 					WeightInfo weightInfo = stepInfos.SafeGet(batchKey);
 					if (weightInfo != null)
 					{
