@@ -138,7 +138,7 @@ namespace Alrizo.TorraTec.Cbsim.Constraints
             // When no resource is free yet, the end is looked up from the earliest free time
             // instead of from now.
             bool isNowOk = now >= min;
-            CbsDateConstraint.UpdateStart(true, now, ref releaseTime, ref endTime);
+            CbsDateConstraint.UpdateStart(true, isNowOk ? now : min, ref releaseTime, ref endTime);
             var end = minRes.GetEndTime(isNowOk ? now : min);
             if (end.HasValue)
                 CbsDateConstraint.UpdateEnd(true, end.Value, ref releaseTime, ref endTime);
