@@ -51,6 +51,7 @@ public abstract class BomSameSupport<T> : BomSupport<T>
                     else
                     {
                         prev.next = current.next;
+                        current.next = null;
                     }
                 }
                 else if (prev == null)
@@ -58,6 +59,7 @@ public abstract class BomSameSupport<T> : BomSupport<T>
                     // Removing the head when size is 1 clears tail as well, so the next Add starts
                     // a fresh list.
                     head = head.next;
+                    current.next = null;
                     if (size == 1)
                     {
                         tail = head = null;
