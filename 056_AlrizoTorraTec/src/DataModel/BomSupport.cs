@@ -47,7 +47,7 @@ public abstract class BomSupport<T>
     {
         if (!HasPrevs) return null;
         BomSupport<T> node;
-        for (node = this; node.HasPrevs; node = node.GetPrev(selector))
+        for (node = this; node != null && node.HasPrevs; node = node.GetPrev(selector))
         {
         }
         
@@ -128,7 +128,7 @@ public abstract class BomSupport<T>
     {
         if (!HasNexts) return null;
         BomSupport<T> node;
-        for (node = this; node.HasNexts; node = node.GetNext(selector))
+        for (node = this; node != null && node.HasNexts; node = node.GetNext(selector))
         {
         }
 
