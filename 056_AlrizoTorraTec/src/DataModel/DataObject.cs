@@ -67,7 +67,10 @@ public abstract class DataObject : ICustomTypeDescriptor
     /// </summary>
     protected virtual PropertyDescriptorCollection GetProperties(Attribute[] attributes)
     {
-        var attributeProperties = TypeDescriptor.GetProperties(this, attributes);
+        var reflectedProperties = TypeDescriptor.GetProperties(this, attributes, true);
+        var descriptors = new PropertyDescriptor[reflectedProperties.Count];
+        reflectedProperties.CopyTo(descriptors, 0);
+        var attributeProperties = new PropertyDescriptorCollection(descriptors);
         if (properties != null && properties.Count > 0)
         {
             foreach (DynamicProperty item in properties.Keys)
@@ -108,7 +111,7 @@ public abstract class DataObject : ICustomTypeDescriptor
 
     PropertyDescriptor ICustomTypeDescriptor.GetDefaultProperty()
     {
-        return TypeDescriptor.GetDefaultProperty(this);
+        return TypeDescriptor.GetDefaultProperty(this, true);
     }
 
     PropertyDescriptorCollection ICustomTypeDescriptor.GetProperties()
