@@ -33,8 +33,8 @@ public class FailureSchedule : PeriodSection
             var mttf = (int)Expression.Evaluate(mttfEx, 0);
             var mttr = (int)Expression.Evaluate(mttrEx, 0);
 
-            // If either value evaluates to zero, the base does not advance, so the loop runs on
-            // until later draws are non-zero.
+            // If either value evaluates to zero, no failure is recorded and the base advances by the
+            // other value; if both are zero, generation stops.
             if (mttf != 0 && mttr != 0)
             {
                 var failTime = basefailTime.AddSeconds(mttf);
@@ -47,6 +47,14 @@ public class FailureSchedule : PeriodSection
                     generated.Add(new FailureSchedule(failTime, repairTime));
                 }
                 basefailTime = failTime.AddSeconds(repairTime);
+            }
+            else if (mttf + mttr == 0)
+            {
+                break;
+            }
+            else
+            {
+                basefailTime = basefailTime.AddSeconds(mttf + mttr);
             }
         }
 

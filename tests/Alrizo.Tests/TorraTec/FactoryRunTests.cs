@@ -219,5 +219,15 @@ namespace Alrizo.Tests.TorraTec
             Assert.Equal(FabModel.Start.AddMinutes(50), FabModel.Finished["L2"]);
             Assert.Equal(FabModel.Start.AddMinutes(70), FabModel.Finished["L3"]);
         }
+
+        [Fact]
+        public void Failures_with_a_zero_repair_time_leave_the_tool_up_and_generation_ends()
+        {
+            var generate = System.Threading.Tasks.Task.Run(() => FailureSchedule.Generate(
+                FabModel.Start, FabModel.Start.AddDays(1), "0", "3600", DateTime.MinValue, DateTime.MinValue));
+
+            Assert.True(generate.Wait(TimeSpan.FromSeconds(10)), "failure generation does not end");
+            Assert.Empty(generate.Result);
+        }
     }
 }
