@@ -205,15 +205,14 @@ static class ExpressionDelegate
     }
 
     /// <summary>
-    /// The value parameter is typed as the element type, which must match the Action's object
-    /// parameter when the lambda is built.
+    /// The value parameter is typed object, as the Action's, and converted to the element type.
     /// </summary>
     public static Action<object, int, object> CreateArraySetter(Type type)
     {
         ParameterExpression target = Expression.Parameter(typeof(object), "target");
         ParameterExpression index = Expression.Parameter(typeof(int), "index");
-        ParameterExpression value = Expression.Parameter(type.GetElementType()!, "value");
-        return Expression.Lambda<Action<object, int, object>>(Expression.Assign(Expression.ArrayAccess(Expression.Convert(target, type), index), value), target, index, value).Compile();
+        ParameterExpression value = Expression.Parameter(typeof(object), "value");
+        return Expression.Lambda<Action<object, int, object>>(Expression.Assign(Expression.ArrayAccess(Expression.Convert(target, type), index), Expression.Convert(value, type.GetElementType()!)), target, index, value).Compile();
     }
 
     /// <summary>
