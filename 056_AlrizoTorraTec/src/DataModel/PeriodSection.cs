@@ -112,9 +112,8 @@ namespace Alrizo.TorraTec.DataModel
 
         public override int GetHashCode()
         {
-            // Uses the reference hash, so two equal periods can give different hash codes; hashed
-            // collections will not match them by value.
-            return base.GetHashCode();
+            // Uses start and end, matching Equals, so equal periods give the same hash code.
+            return start.GetHashCode() ^ (end.GetHashCode() * 397);
         }
         #region IFormattable
 

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using Alrizo.TorraTec;
+using Alrizo.TorraTec.DataModel;
 using Alrizo.TorraTec.TimeLibrary;
 using Xunit;
 
@@ -73,6 +75,36 @@ namespace Alrizo.Tests.TorraTec
         }
 
         [Fact]
+        public void With_a_day_starting_the_evening_before_the_next_day_starts_one_day_later()
+        {
+            var saved = FactoryConfiguration.Current;
+            try
+            {
+                FactoryConfiguration.Current = new FactoryConfiguration(new FactoryTimeInfo { StartOffset = TimeSpan.FromHours(-2) });
+
+                // Monday's shop day starts on Sunday at 22:00, Tuesday's on Monday at 22:00.
+                Assert.Equal(Monday.AddHours(-2), Monday.StartTimeOfDay());
+                Assert.Equal(Monday.AddHours(22), Monday.StartTimeOfNextDay());
+            }
+            finally
+            {
+                FactoryConfiguration.Current = saved;
+            }
+        }
+
+        [Fact]
+        public void Equal_periods_are_one_key()
+        {
+            var periods = new HashSet<PeriodSection>
+            {
+                new PeriodSection { StartTime = Monday.AddHours(8), EndTime = Monday.AddHours(10) },
+                new PeriodSection { StartTime = Monday.AddHours(8), EndTime = Monday.AddHours(10) },
+            };
+
+            Assert.Single(periods);
+        }
+
+        [Fact]
         public void Packed_text_unpacks_to_the_same_text()
         {
             string text = "LOT-001;STEP-10;EQP-A;" + new string('0', 40);
@@ -81,6 +113,26 @@ namespace Alrizo.Tests.TorraTec
 
             Assert.NotEqual(text, packed);
             Assert.Equal(text, packed.Unpack());
+        }
+
+        [Fact]
+        public void Packed_text_keeps_its_accented_letters()
+        {
+            string text = "Za\u017c\u00f3\u0142\u0107 g\u0119\u015bl\u0105 ja\u017a\u0144";
+
+            Assert.Equal(text, text.Pack().Unpack());
+        }
+
+        [Fact]
+        public void A_week_with_some_24_hour_days_still_has_non_working_time()
+        {
+            var calendar = new WorkCalendar("Line");
+            var wholeDay = new[] { new WorkingTime(TimeSpan.Zero, TimeSpan.Zero) };
+            calendar.SetWorkingTimes(DayOfWeek.Sunday, wholeDay);
+            calendar.SetWorkingTimes(DayOfWeek.Monday, wholeDay);
+
+            // Tuesday keeps the standard 8-12, 13-17.
+            Assert.True(calendar.HasNextNonWorkingTime(Monday));
         }
     }
 }
