@@ -98,7 +98,7 @@ namespace Alrizo.TorraTec.DataModel
             for (; date <= shiftEnd; date = ResourceEvent.UpdateDateFromCycle(date, evt.EventCycle))
             {
                 // Offset from the shift-day start; an event that runs past one day blocks the rest
-                // of the first day, then whole non-holiday days.
+                // of the first day, then non-holiday days up to the event end.
                 TimeSpan start0 = evt.RefStartDate.TimeOfDay - ShopCalendar.StartTime;
                 TimeSpan end0 = start0 + evt.Duration;
                 DateTime dt = date + start0;
@@ -111,13 +111,18 @@ namespace Alrizo.TorraTec.DataModel
 
                     for (int i = 0; i < end0.Days; i++)
                     {
-                        // Moves the loop date forward, so the next cycle step starts from the last
-                        // day blocked here.
-                        date = date.AddDays(1);
-                        if (date > shiftEnd)
+                        // The loop date stays as the cycle base; the last day is blocked only
+                        // until the event ends.
+                        DateTime day = date.AddDays(i + 1);
+                        if (day > shiftEnd)
                             break;
-                        if (!ShopCalendar.IsHoliday(date.Date))
-                            calendar.SetNonWorking(date);
+                        if (!ShopCalendar.IsHoliday(day.Date))
+                        {
+                            if (i < end0.Days - 1)
+                                calendar.SetNonWorking(day);
+                            else if (date + end0 > day)
+                                calendar.SetNonWorking(day, date + end0);
+                        }
                     }
                 }
             }
