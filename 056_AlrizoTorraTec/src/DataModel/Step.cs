@@ -177,7 +177,7 @@ namespace Alrizo.TorraTec.DataModel
 
             foreach (Transition item in Joins)
             {
-                if (item.Source is Step)
+                if (item.TransType == TransitionType.Rout && item.Source is Step)
                 {
                     yield return (Step)item.Source;
                 }
@@ -288,13 +288,22 @@ namespace Alrizo.TorraTec.DataModel
                 {
                     transferTime = item.TransferTime;
                 }
-                if (item.Target is Part)
+                if (item.Target is Part && LeadsTo((Part)item.Target, toStep))
                 {
                     transferTime = item.TransferTime + ((Part)item.Target).GetTranferTime(toStep);
                 }
             }
 
             return transferTime;
+        }
+
+        private static bool LeadsTo(Part part, Step toStep)
+        {
+            foreach (var s in part.GetNextSteps())
+            {
+                if ((object)s == toStep) return true;
+            }
+            return false;
         }
     }
 
