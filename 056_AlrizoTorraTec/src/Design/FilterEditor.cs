@@ -272,7 +272,15 @@ namespace Alrizo.TorraTec.Design
         { }
         private FilterInstance() { }
         //===Properties
-        public FCustomEntry Entry { get { return (FCustomEntry)Parent; } }
+        public FCustomEntry Entry
+        {
+            get
+            {
+                var p = Parent;
+                while (p != null && !(p is FCustomEntry)) p = p.Parent;
+                return p as FCustomEntry;
+            }
+        }
         /// <summary>
         /// Reflected filters cannot be deleted from the tree.
         /// </summary>

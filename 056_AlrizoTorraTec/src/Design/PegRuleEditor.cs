@@ -495,7 +495,12 @@ namespace Alrizo.TorraTec.Design
         #region node behavior 
         public Alrizo.Task.Execution.Design.Extension.FCustomEntry Entry
         {
-            get { return (Alrizo.Task.Execution.Design.Extension.FCustomEntry)Parent; }
+            get
+            {
+                var p = Parent;
+                while (p != null && !(p is Alrizo.Task.Execution.Design.Extension.FCustomEntry)) p = p.Parent;
+                return p as Alrizo.Task.Execution.Design.Extension.FCustomEntry;
+            }
         }
 
         /// <summary>

@@ -14,10 +14,17 @@ namespace Alrizo.TorraTec.Design
     public class WeightInstance : FDefinitionReference
     {
         /// <summary>
-        /// Only valid when the parent is an FCustomEntry; a weight inside a folder makes this cast
-        /// throw.
+        /// The nearest FCustomEntry above the weight, through any folders.
         /// </summary>
-        public FCustomEntry Entry => (FCustomEntry)Parent;
+        public FCustomEntry Entry
+        {
+            get
+            {
+                var p = Parent;
+                while (p != null && !(p is FCustomEntry)) p = p.Parent;
+                return p as FCustomEntry;
+            }
+        }
 
         public WeightInstance(FDefinitionEntry definition)
             : base(definition)
