@@ -180,6 +180,9 @@ namespace Alrizo.TorraTec.Design.Pegging
             // copy.nexts과 copy.prevs에 부모 복사 설정
             // 복사한 곳에서만 수행하므로 별도로 처리해 주지 않아도 됨
 
+            copy.nexts = new List<FPeggerArea>();
+            copy.prevs = new List<FPeggerArea>();
+
             if (this.HasNexts)
             {
                 // Gives the copy its own list; MemberwiseClone would otherwise leave it sharing
