@@ -109,7 +109,7 @@ namespace Alrizo.TorraTec.Design.Pegging
         {
             var refVarArea = new CodeVariableReferenceExpression("area" + an++);
 
-            func.Statements.VariableCreation(typeof(PeggerAreaBuilder2), refVarArea.VariableName, new CodePrimitiveExpression(area.Name), new CodePrimitiveExpression(an == 0));
+            func.Statements.VariableCreation(typeof(PeggerAreaBuilder2), refVarArea.VariableName, new CodePrimitiveExpression(area.Name), new CodePrimitiveExpression(an == 1));
 
             var refAddNode = Define.Invoke(typeof(PeggerAreaBuilder2).GetMethod(nameof(PeggerAreaBuilder2.AddNode))!);
             refAddNode.TargetObject = refVarArea;
@@ -517,7 +517,7 @@ namespace Alrizo.TorraTec.Design.Pegging
                             {
                                 // A case with no runnable first block jumps straight to the block
                                 // after AttachTo.
-                                firstBlock = GetNextBlock(nexts, c.AttachTo, pseudoEnd);
+                                firstBlock = string.IsNullOrEmpty(c.AttachTo) ? null : GetNextBlock(nexts, c.AttachTo, pseudoEnd);
                                 func.Statements.Invoke(refAddCase, new CodePrimitiveExpression(child.Name), new CodePrimitiveExpression(c.Name), new CodePrimitiveExpression(0), new CodePrimitiveExpression(firstBlock));
                             }
                         }
