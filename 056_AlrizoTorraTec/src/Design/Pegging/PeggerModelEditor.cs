@@ -271,7 +271,7 @@ namespace Alrizo.TorraTec.Design.Pegging
                 foreach (var citem in vitem.ChildItems)
                 {
                     if (citem is FCustomProjectItem)
-                        Validate(citem as FCustomProjectItem);
+                        DoValidate(citem as FCustomProjectItem);
                     else
                         citem.ValidateItem();
                 }
