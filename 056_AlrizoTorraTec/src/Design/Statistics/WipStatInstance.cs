@@ -46,12 +46,11 @@ namespace Alrizo.TorraTec.Design.Statistics
         }
 
         /// <summary>
-        /// Columns are built by MovingColumnInfo.Convert, not WipColumnInfo.Convert, so the column
-        /// objects come from that converter.
+        /// Columns are built by WipColumnInfo.Convert, so the column objects are WipColumnInfo.
         /// </summary>
         protected override List<StatColumnInfo> Convert(DataMetaInfo meta)
         {
-            return MovingColumnInfo.Convert(meta);
+            return WipColumnInfo.Convert(meta);
         }
 
         /// <summary>
