@@ -87,8 +87,10 @@ namespace Alrizo.TorraTec.Design
 
         public override bool Rename(IServiceProvider serviceProvider, FCustomProjectItem vitem, string newText)
         {
-            // A sibling with the same name blocks the rename and the item keeps its old name.
-            if (vitem.ContainsSiblingItem(newText))
+            // A name used anywhere under the root blocks the rename, as in CheckDup, because
+            // filters map to methods on one class; the item keeps its old name.
+            var found = vitem.CustomRootItem.FindItemRecur(newText, true);
+            if (vitem.ContainsSiblingItem(newText) || (found != null && found != vitem))
             {
                 vitem.ReportItemDuplicated(newText, null);
                 return false;
@@ -149,7 +151,7 @@ namespace Alrizo.TorraTec.Design
         {
             var vroot = vparent.CustomRootItem;
             // Duplicates are searched recursively over the whole root, so a name used in any
-            // folder is rejected. Rename below only checks siblings.
+            // folder is rejected.
             if (vroot.FindItemRecur(dialog.FactorName, true) != null)
             {
                 return  vroot.ItemDuplicatedMessage(dialog.FactorName);

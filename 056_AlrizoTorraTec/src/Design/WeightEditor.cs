@@ -104,9 +104,10 @@ namespace Alrizo.TorraTec.Design
 
         public override bool Rename(IServiceProvider serviceProvider, FCustomProjectItem vitem, string newText)
         {
-            // Names must be unique among siblings; a duplicate is reported and the rename is
-            // refused before anything changes.
-            if (vitem.ContainsSiblingItem(newText))
+            // Names must be unique under the whole root, because weights map to methods on one
+            // class; a duplicate is reported and the rename is refused before anything changes.
+            var found = vitem.CustomRootItem.FindItemRecur(newText, true);
+            if (vitem.ContainsSiblingItem(newText) || (found != null && found != vitem))
             {
                 vitem.ReportItemDuplicated(newText);
                 return false;
