@@ -188,11 +188,6 @@ namespace Alrizo.TorraTec.Pegging
 
         private IEnumerable<PegPart> ResumePegParts(BlockFlow flow, List<PegPart> finishedList)
         {
-            // With no align-order function, held parts are never resumed and stay in their align
-            // blocks after the run.
-            if (flow.CompareAlignFunction == null)
-                return null;
-
             if (flow.AlignBlocks == null || flow.AlignBlocks.Count == 0)
                 return null;
 
@@ -206,10 +201,13 @@ namespace Alrizo.TorraTec.Pegging
             if (nonEmptyBlockNames.Count == 0)
                 return null;
 
-            AlignComparer comparer = new AlignComparer(flow.CompareAlignFunction);
-
-            // The flow's align function decides which non-empty align block releases first.
-            nonEmptyBlockNames.Sort(comparer);
+            // The flow's align function decides which non-empty align block releases first; with
+            // none set, blocks release in their stored order.
+            if (flow.CompareAlignFunction != null)
+            {
+                AlignComparer comparer = new AlignComparer(flow.CompareAlignFunction);
+                nonEmptyBlockNames.Sort(comparer);
+            }
 
             string blockName = nonEmptyBlockNames[0];
             AlignBlock alignBlock1 = flow.AlignBlocks[blockName];
