@@ -22,7 +22,7 @@ public class FirstPegStageSelector : IStageSelector
         else
         {
             var templates = PeggerModelBuildInterface.Instance.GetStageTemplate(PeggerModel.Current.Name, lastStep);
-            var stage = PeggerModel.Current.GetStage(lastStep, templates![0], true) as PegStage;
+            var stage = PeggerModel.Current.GetStage(lastStep, templates?[0], true) as PegStage;
 
             target.CurrentStage = stage!;
         }
@@ -55,7 +55,7 @@ public class NextPegStageSelector : IStageSelector
             else
             {
                 var templatesOfPre = modelBuilder.GetStageTemplate(PeggerModel.Current.Name, prevStep);
-                var stage = PeggerModel.Current.GetStage(prevStep, templatesOfPre![0]) as PegStage;
+                var stage = PeggerModel.Current.GetStage(prevStep, templatesOfPre?[0]) as PegStage;
 
                 target.CurrentStage = stage!;
             }

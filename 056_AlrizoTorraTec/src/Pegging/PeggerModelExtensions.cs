@@ -83,9 +83,14 @@ public static class PeggerModelExtensions
             {
                 if (string.IsNullOrEmpty(state))
                 {
-                    // Here the template lookup result is indexed without a null check, unlike the
-                    // branch above.
-                    stageState = PeggerModelBuildInterface.Instance.GetStageTemplate(model.Name, step)![0];
+                    // Here the template lookup result is checked for null, as in the branch above.
+                    var stageTemplate = PeggerModelBuildInterface.Instance.GetStageTemplate(model.Name, step);
+                    if (stageTemplate is null)
+                    {
+                        ModelContext.Current.ErrorLister.Write(ErrorType.Error, Strings.CAT_PEG_BUILD, string.Format(Strings.ERROR_CAN_NOT_FIND_STAGETEMPLATE, step.StepID));
+                        return null;
+                    }
+                    stageState = stageTemplate[0];
                 }
                 else
                 {
