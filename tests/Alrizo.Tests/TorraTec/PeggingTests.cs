@@ -39,6 +39,21 @@ namespace Alrizo.Tests.TorraTec
                 => ((Lot)x.Material).AvailableTime.CompareTo(((Lot)y.Material).AvailableTime);
         }
 
+        // The model's actual output for the APPLY_ACT rule, ranked like the lots above.
+        private class RankedActs : ApplyActControl
+        {
+            public List<IMaterial> Acts = new List<IMaterial>();
+            public List<string> Pegs = new List<string>();
+
+            public override IList<IMaterial> GetActs(PegPart pegPart) => Acts;
+
+            public override int SortAct(MaterialInfo x, MaterialInfo y)
+                => ((Lot)x.Material).AvailableTime.CompareTo(((Lot)y.Material).AvailableTime);
+
+            public override void WriteActPeg(PegTarget target, IMaterial m, double qty)
+                => Pegs.Add(((Lot)m).Id + ":" + qty);
+        }
+
         private class DemandModel : IPeggerModelBase
         {
             public string Name => "PLAN";
@@ -99,6 +114,22 @@ namespace Alrizo.Tests.TorraTec
             Assert.Equal(0, first.Qty);
             Assert.Equal(20, second.Qty);
             Assert.All(wips.Lots, l => Assert.Equal(0, l.Qty));
+        }
+
+        [Fact]
+        public void Actual_output_is_applied_in_the_order_its_rule_ranks()
+        {
+            var acts = new RankedActs();
+            acts.Acts.Add(new Lot("A1", 60) { AvailableTime = new DateTime(2026, 12, 5) });
+            acts.Acts.Add(new Lot("A2", 60) { AvailableTime = new DateTime(2026, 12, 2) });
+            var part = new PegPart();
+            part.ReplacePegTargets(new[] { new PegTarget { PegPart = part, Qty = 40, DueDate = new DateTime(2026, 12, 10) } });
+
+            new ApplyAct().Execute(part);
+
+            // A2 is listed second but ranked first, so the whole demand goes to it.
+            Assert.Equal(new[] { "A2:40" }, acts.Pegs);
+            Assert.Equal(60, acts.Acts[0].Qty);
         }
     }
 }

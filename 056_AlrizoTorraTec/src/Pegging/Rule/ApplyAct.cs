@@ -56,9 +56,9 @@ namespace Alrizo.TorraTec.Pegging.Rule
             {
                 foreach (var target in targets)
                 {
-                    for (int j = 0; j < acts.Count; j++)
+                    for (int j = 0; j < newActs.Count; j++)
                     {
-                        var act = acts[j];
+                        var act = newActs[j].Material;
                         // Spent acts are skipped.
                         if (act.Qty == 0)
                             continue;
@@ -74,7 +74,7 @@ namespace Alrizo.TorraTec.Pegging.Rule
                             target.Qty -= pegQty;
                             act.Qty = 0;
                             // j-- keeps the index on the act that shifted into the removed slot.
-                            acts.RemoveAt(j--);
+                            newActs.RemoveAt(j--);
                             control.WriteActPeg(target, act, pegQty);
                             continue;
                         }
@@ -86,7 +86,7 @@ namespace Alrizo.TorraTec.Pegging.Rule
                             act.Qty -= pegQty;
                             target.Qty = 0;
                             if (act.Qty == 0)
-                                acts.RemoveAt(j--);
+                                newActs.RemoveAt(j--);
                             control.WriteActPeg(target, act, pegQty);
                             pegPart.RemovePegTarget(target);
                             break;
