@@ -571,9 +571,8 @@ namespace Alrizo.TorraTec.Pegging
                                       int remainEarlyProcessCapa, DateTime startTime, int fixDays, int gap)
         {
             List<MoPlan> splittedMoList = new List<MoPlan>();
-            // The original order is listed up front and again if it remains after week-zero
+            // The original order is listed only if it remains after week-zero
             // capacity runs out.
-            splittedMoList.Add(moPlan);
 
             int findIndex = 0;
             while (moPlan.Qty > 0)
@@ -585,7 +584,7 @@ namespace Alrizo.TorraTec.Pegging
                     break;
                 }
 
-                if (totalCapa[findIndex + gap] == 0)
+                if (totalCapa[findIndex + gap] == 0 || capa[findIndex] == 0)
                     findIndex++;
                 else
                 {
@@ -601,7 +600,7 @@ namespace Alrizo.TorraTec.Pegging
                         ++splitCnt;                   //1건짜리 mo plan 안생기게
 
                     MoPlan splitted = moPlan.Split(splitCnt);          //배정 mo
-                    splitted.DueDate = startTime.AddDays(findIndex);
+                    splitted.DueDate = startTime.AddDays(findIndex + gap);
 
                     splittedMoList.Add(splitted);
 
@@ -616,13 +615,15 @@ namespace Alrizo.TorraTec.Pegging
                         // overQty is negative here, so the overshoot is taken from the next day.
                         int overQty = capa[findIndex];
                         capa[findIndex] = 0;
-                        capa[findIndex + 1] += overQty;
+                        if (findIndex + 1 < capa.Length)
+                            capa[findIndex + 1] += overQty;
                     }
                     if (totalCapa[findIndex + gap] < 0)
                     {
                         int overQty = totalCapa[findIndex + gap];
                         totalCapa[findIndex + gap] = 0;
-                        totalCapa[findIndex + gap + 1] += overQty;
+                        if (findIndex + gap + 1 < totalCapa.Length)
+                            totalCapa[findIndex + gap + 1] += overQty;
                     }
 
 
@@ -706,7 +707,7 @@ namespace Alrizo.TorraTec.Pegging
             // Days already gone in the current week; the shared array starts at the planning
             // start.
             int gap = (startTime - startTime.StartDayOfWeekF()).Days;
-            int[] capa = new int[_weekDic.Count * 7 - gap + overWeeks.Length];
+            int[] capa = new int[weekCapa.Length * 7 - gap + overWeeks.Length];
 
             int firstFixIndex = -1;
             for (int i = 0; i < weekCapa.Length; i++)
@@ -808,9 +809,9 @@ namespace Alrizo.TorraTec.Pegging
                             int overDays = Math.Abs(cutoff);
                             for (int i = 0; i < overDays; i++)
                             {
-                                // Each overflow day gets an equal share; assigned, not added, so a
-                                // later bucket replaces an earlier one's share.
-                                overWeeks[i] = distributed / overDays;
+                                // Each overflow day gets an equal share; shares from several
+                                // buckets add up.
+                                overWeeks[i] += distributed / overDays;
                             }
                         }
                     }
