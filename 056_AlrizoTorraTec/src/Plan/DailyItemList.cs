@@ -971,9 +971,9 @@ public class DailyItemList<TItem> : IList<TItem>
 
     public DailyItemList<TItem> Clone()
     {
-        // The clone does not copy this list's comparer or allowMultiple. Same-date items from a
-        // multi list are merged on copy.
-        var result = new DailyItemList<TItem>();
+        // The clone keeps this list's comparer and allowMultiple, so same-date items from a
+        // multi list stay separate on copy.
+        var result = new DailyItemList<TItem>(_comparer, _allowMultiple);
         CopyTo(result);
         return result;
     }
