@@ -208,7 +208,7 @@ namespace Alrizo.TorraTec.Scripting
         public double Chi2(double nu) => Chi2(nu, default_nseed);
 
         public double Chi2(double nu, int nseed)
-            => Distributions.Functions.Cauchy(nu, GetRng(nseed));
+            => Distributions.Functions.Chi2(nu, GetRng(nseed));
 
         public double Erlang(double beta, int m) => Erlang(beta, m, default_nseed);
 
