@@ -408,7 +408,12 @@ namespace Alrizo.TorraTec
                 return date;
             }
 
-            // IsMinusStartOffset is not checked here, unlike StartTimeOfDay.
+            // IsMinusStartOffset is checked here, like StartTimeOfDay.
+            if (IsMinusStartOffset)
+            {
+                return date.Date + StartTime;
+            }
+
             return date.Date.AddDays(1) + StartTime;
         }
         #endregion
