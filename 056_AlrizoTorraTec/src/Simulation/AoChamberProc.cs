@@ -297,6 +297,9 @@ namespace Alrizo.TorraTec.Simulation
                 }
             }
 
+            var oldTactTime = TactTimeValue;
+            var oldSetupTime = SetupTimeValue;
+            var oldWaitSetupTime = WaitSetupTimeValue;
             TactTimeValue = tactTime;
             SetupTimeValue = setupTime;
             WaitSetupTimeValue = waitSetupTime;
@@ -312,17 +315,25 @@ namespace Alrizo.TorraTec.Simulation
 
             var inTime2 = inTime;   //now 처리시간을 고려 복귀 시점 계산 시간 수정
 
-            var numOfLoad = GetNumOfLoad(entity, numUnits, ref _availableCapacity);
+            var availableCapacity = _availableCapacity;
+            var numOfLoad = GetNumOfLoad(entity, numUnits, ref availableCapacity);
+            if (isReal)
+                _availableCapacity = availableCapacity;
 
             var capacity = Capacity;
-            var postPosition = capacity - _availableCapacity;
+            var postPosition = capacity - availableCapacity;
 
             // The new entity's offset is the unload time still left for the content that ended at
             // this entity's starting position.
             var info = new EntityInfo2(_entity, inTime2, WaitSetupTimeValue, SetupTimeValue, TactTimeValue, numOfLoad, GetRemainingTimeToUnload(prPosition), prPosition, postPosition);
 
             if (!isReal)
+            {
+                TactTimeValue = oldTactTime;
+                SetupTimeValue = oldSetupTime;
+                WaitSetupTimeValue = oldWaitSetupTime;
                 return info.GetEventTime(ProcessStates.LastUnloading);
+            }
 
             ContentList.Add(info);
             OnEntityStateChanged(info);
@@ -499,7 +510,7 @@ namespace Alrizo.TorraTec.Simulation
                     // A copy of StartingIndex is passed, so the stored EntityInfo2 is never
                     // modified by this query.
                     var numOfLoad = GetNumOfLoad(entity, position + 1, ref startingIndex);
-                    return now - ei.InTime + ei.WaitSetupTime + ei.SetupTime + ei.GetTactTime(numOfLoad);
+                    return ei.InTime + ei.WaitSetupTime + ei.SetupTime + ei.GetTactTime(numOfLoad) - now;
                 }
             }
             return Time.Zero;
