@@ -469,7 +469,7 @@ namespace Alrizo.TorraTec.Simulation
                     {
                         if (chamber.SetupStartTime == now || chamber.SetupEndTime == now)
                         {
-                            if (chamber.SetupEndTime == chamberTimer)
+                            if (chamber.SetupStartTime == now)
                             {
                                 this.OnChamberEntityLoading(chamber, chamber.Current, LoadingStates.SETUP);
                                 if (chamber.SetupEndTime < chamberTimer)
@@ -953,18 +953,20 @@ namespace Alrizo.TorraTec.Simulation
                                 {
                                     Time calcTime = (loadingStart >= chamberTime) ? loadingStart : chamberTime;
                                     // If the next unit would overlap a HardStop or ShiftForward PM
-                                    // window, the units placed so far on this chamber are reserved
-                                    // at once. The chamber's count is then cleared and the chamber
-                                    // is marked with the PM, so it takes no more units in this
-                                    // section.
+                                    // window, in a real run the units placed so far on this chamber
+                                    // are reserved at once and the chamber is marked with the PM.
+                                    // The chamber's count is then cleared, so it takes no more units
+                                    // in this section.
                                     if ((calcTime + tactTime) > ((Time)chamberSchedule.StartTime) && calcTime < ((Time)chamberSchedule.EndTime))
                                     {
-                                        ReserveChamberWorkInfo(entity, chambers, chamber, loadingStart, SetupWaitTime0, chamberOuttime[i], assignedUnits[i]);
+                                        if (isReal)
+                                            ReserveChamberWorkInfo(entity, chambers, chamber, loadingStart, SetupWaitTime0, chamberOuttime[i], assignedUnits[i]);
 
                                         assignedUnits[i] = 0;
 
                                         // DownSchedule 예약
-                                        chamber.PM = chamberSchedule;
+                                        if (isReal)
+                                            chamber.PM = chamberSchedule;
 
                                         assignedCnt++;
                                         continue;
