@@ -1153,11 +1153,11 @@ namespace Alrizo.TorraTec.Simulation
                     {
                         SecondResource setupCrew = GetSetupCrew(hb);
                         // GetSetupCrew can return null. PrepareSetupCrew then leaves SetupCrew
-                        // null, but the Reserve call below still uses the local crew.
+                        // null, and the Reserve call below is skipped.
                         PrepareSetupCrew(setupCrew);
 
                         SetupCrewTime = FindSetupCrewTime(this, hb, SetupCrew, RequiredCrews, SetupTime);
-                        setupCrew.Reserve(this, RequiredCrews, SetupCrewTime);
+                        setupCrew?.Reserve(this, RequiredCrews, SetupCrewTime);
                     }
                 }
             }
