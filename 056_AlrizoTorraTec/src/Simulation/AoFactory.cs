@@ -275,7 +275,19 @@ namespace Alrizo.TorraTec.Simulation
         public virtual void ReleaseToDispatchingAgent(IHandlingBatch hb)
         {
             OnRelease(hb);
-            FindDispatchingAgent(hb).Take(hb);
+            DispatchingAgent agent = FindDispatchingAgent(hb);
+            if (agent != null)
+            {
+                agent.Take(hb);
+                return;
+            }
+
+            Out(hb);
+            ModelContext.Current.ErrorLister.Write(
+                string.Format("ReleaseToDispatchingAgent:Step({0})", hb.CurrentStep.StepID)
+                , ErrorType.Warning
+                , Strings.CAT_SIM_DISPATCHING
+                , string.Format(Strings.WARN_CAN_NOT_FIND_DA, hb.Sample.LotID, hb.CurrentStep.StepID));
         }
 
         /// <summary>
