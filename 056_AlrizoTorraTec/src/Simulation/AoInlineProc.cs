@@ -39,11 +39,11 @@ namespace Alrizo.TorraTec.Simulation
             }
 
             /// <summary>
-            /// When true, every unit is loaded before the first one unloads. With 10 &gt; 1 * 4
+            /// When true, every unit is loaded before the first one unloads. With 10 &gt; 1 * 3
             /// above, the order is end setup, last loading, first unloading, last unloading.
             /// Single-unit entities follow the same order.
             /// </summary>
-            public bool IsFlowTimeLong { get { return FlowTime > TactTime * NumOfUnits; } }
+            public bool IsFlowTimeLong { get { return FlowTime > TactTime * (NumOfUnits - 1); } }
 
             public override ProcessStates GetNextState(ProcessStates state)
             {
@@ -519,7 +519,10 @@ namespace Alrizo.TorraTec.Simulation
             }
 
             if (info.RemainTime < nextOutTime)
+            {
                 nextOutTime = info.RemainTime;
+                NextOut = index;
+            }
 
             if (nextOutTime != Time.Infinity)
                 OutTimer.Restart(nextOutTime);
