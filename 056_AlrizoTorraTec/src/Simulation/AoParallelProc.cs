@@ -419,7 +419,10 @@ namespace Alrizo.TorraTec.Simulation
 
             // The timer is rearmed if the shortened entry now comes first.
             if (eInfo.RemainTime < nextOutTime)
+            {
                 nextOutTime = eInfo.RemainTime;
+                NextOut = index;
+            }
 
             if (nextOutTime != Time.Infinity)
             {
