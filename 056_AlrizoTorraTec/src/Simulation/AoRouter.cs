@@ -118,6 +118,8 @@ public class AoRouter : ActiveObject
     public void Unblock()
     {
         _blocked = false;
+        if (_initials != null && _initials.Count > 0)
+            AddTimeout(Time.Zero, processInitial);
     }
 
     public bool IsBlocked()
@@ -202,14 +204,15 @@ public class AoRouter : ActiveObject
 
     private void processInitial(object s, object args)
     {
-        // Stops while the router is blocked. The queue is then set to null, so entities still in
-        // it are not routed later.
-        while (_initials.Count > 0 && !_blocked)
+        // Stops while the router is blocked. Entities still in the queue are routed after
+        // Unblock.
+        while (_initials != null && _initials.Count > 0 && !_blocked)
         {
             _entity = _initials.Dequeue();
             onEntityIn(_entity);
         }
-        _initials = null;
+        if (_initials != null && _initials.Count == 0)
+            _initials = null;
     }
 
     protected override void OnDispose()
