@@ -97,8 +97,7 @@ namespace Alrizo.TorraTec.Simulation
         /// <summary>
         /// Stamps hb with releaseTime and returns the slot for the next batch under the same key.
         /// For example, a takt of 60 s and a batch count of 5 move the next slot 300 s later. The
-        /// stored time is releaseTime, not next, so callers must pass the returned value back in
-        /// themselves.
+        /// stored time is next, so the following GetReleasedTime call for the same key returns it.
         /// </summary>
         protected virtual System.DateTime Reserve(
             IHandlingBatch hb, DateTime releaseTime, int tactTimeSec, object key = null)
@@ -114,11 +113,11 @@ namespace Alrizo.TorraTec.Simulation
                 if (_availableTimes == null)
                     _availableTimes = new Dictionary<object, DateTime>();
 
-                _availableTimes[key] = releaseTime;
+                _availableTimes[key] = next;
             }
             else
             {
-                _nullAvailableTime = releaseTime;
+                _nullAvailableTime = next;
             }
 
             hb.ReleaseTime = releaseTime;
