@@ -134,13 +134,12 @@ namespace Alrizo.TorraTec.Simulation
 
         public virtual bool IsSlide { get; set; }
 
-        /// <summary> Resizes the plan array through the shared array pool. </summary>
+        /// <summary> Resizes the plan array to exactly the given count. </summary>
         private void ResizePlanArray(int count)
         {
             if (Plans.Length != count)
             {
-                System.Buffers.ArrayPool<LoadInfo>.Shared.Return(Plans, true);
-                Plans = System.Buffers.ArrayPool<LoadInfo>.Shared.Rent(count);
+                Plans = new LoadInfo[count];
             }
         }
 
