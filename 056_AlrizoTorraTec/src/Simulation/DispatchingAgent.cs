@@ -1180,7 +1180,7 @@ namespace Alrizo.TorraTec.Simulation
                 return;
             }
 
-            EnterEntity(entity, false, true);
+            EnterEntity(entity, false, _fireEvent);
         }
 
         public Type GetLotBatchType()
@@ -1512,7 +1512,10 @@ namespace Alrizo.TorraTec.Simulation
             lotGroup = null;
             if (entity is LotGroup<ILot, Step>)
             {
-                _lotGroups.Remove(entity);
+                if (key != null)
+                {
+                    _lotGroups.Remove(key);
+                }
                 lotGroup = entity;
                 return true;
             }
