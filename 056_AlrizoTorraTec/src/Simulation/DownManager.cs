@@ -312,6 +312,14 @@ namespace Alrizo.TorraTec.Simulation
             index = FindIndex(startTime, true, null);
             var table = _downSchedule.ScheduleTable;
 
+            // A leave item at the same instant belongs to the preceding section, so it is skipped.
+            Time fixedStart = Equipment.FixTime(startTime);
+            while (index >= 0 && index < table.Count && table[index].EventTime == fixedStart
+                   && table[index].Value == PeriodSection.SCHEDULE_LEAVE)
+            {
+                index++;
+            }
+
             if (index < 0 || index >= table.Count)
             {
                 return false;
