@@ -208,13 +208,13 @@ namespace Alrizo.TorraTec.Simulation
             if (DispatchInfoParallelEnabled &&
                 size >= DispatchInfoParallelThreshold)
             {
-                // A rented array can be longer than size, so the extra slots stay null and are
-                // added too.
+                // A rented array can be longer than size, so only the first size slots are
+                // added.
                 var temp = ArrayPool<EntityDispatchInfo>.Shared.Rent(size);
                 
                 Parallel.For(0, size, n => temp[n] = work(list[n], n));
               
-                Batches.AddRange(temp);
+                Batches.AddRange(new ArraySegment<EntityDispatchInfo>(temp, 0, size));
                 // Passing true clears the array before returning it, so the pool keeps no
                 // references to dispatch infos.
                 ArrayPool<EntityDispatchInfo>.Shared.Return(temp, true);
@@ -236,8 +236,7 @@ namespace Alrizo.TorraTec.Simulation
             {
                 if (edi == null)
                 {
-                    // Stops at the first null, which skips the empty slots left by the rented
-                    // array after the real entries.
+                    // Stops at the first null entry.
                     break;
                 }
 
