@@ -27,7 +27,8 @@ namespace Alrizo.TorraTec.Simulation
         public FilterMethod[] GetMethods(string key)
         {
             FilterMethod[] methods = Array.Empty<FilterMethod>();
-            filterGroup.TryGetValue(key, out methods);
+            if (!filterGroup.TryGetValue(key, out methods))
+                methods = Array.Empty<FilterMethod>();
             return methods;
         }
 
