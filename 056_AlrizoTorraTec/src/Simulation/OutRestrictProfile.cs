@@ -161,7 +161,7 @@ namespace Alrizo.TorraTec.Simulation
                 // The time where the last segment reaches the quantity cap. A flat last segment
                 // gives its own X.
                 var firstOverTime = lastSegment.GetFirstOverTime(maxQty);
-                bool isInvalid = true;
+                bool isInvalid = lastSegment.Slope >= 0;
                 if (_maxTime != null)
                 {
                     var maxTime = (float)_maxTime;
