@@ -25,8 +25,8 @@ public class RouterInPort : EntityInPort
     }
     protected override bool OnReceive(object msg)
     {
-        // This port accepts connections only from a DispatchOutPort.
-        if (!(msg is DispatchOutPort))
+        // This port accepts connections only from a RouterOutPort.
+        if (!(msg is RouterOutPort))
             throw new Exception(Strings.EXCEPTION_ROUTERINPORT_ONLY_CAN_CONNECT_ROUTEROUTPORT);
         base.OnReceive(msg);
         // The count is checked after the base class connects, so a second connection throws.
