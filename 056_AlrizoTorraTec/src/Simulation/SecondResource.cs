@@ -182,7 +182,7 @@ namespace Alrizo.TorraTec.Simulation
 
         /// <summary>
         /// A count of zero or below, or above the held count, releases the owner's whole seize; a
-        /// partial release keeps the entry with its original Count.
+        /// partial release keeps the entry with its Count reduced by the released units.
         /// </summary>
         public virtual void Release(ISecondResourceOwner owner, int count = -1)
         {
@@ -199,6 +199,11 @@ namespace Alrizo.TorraTec.Simulation
                 this.Uses -= count;
                 if (count == seizeInfo.Count)
                     this.seizedInfos.RemoveAt(index);
+                else
+                {
+                    seizeInfo.Count -= count;
+                    this.seizedInfos[index] = seizeInfo;
+                }
 
                 // Status only returns to Wait when no units at all are in use.
                 if (Uses == 0)
@@ -413,14 +418,14 @@ namespace Alrizo.TorraTec.Simulation
         }
 
         /// <summary>
-        /// Releases the machine's hold, then schedules OnReturnPM through the machine's timer with
-        /// zero delay at priority -30; the duration argument is not used.
+        /// Releases the machine's hold, then schedules OnReturnPM through the machine's timer after
+        /// the given duration at priority -30.
         /// </summary>
         public void ExecutePM(AoEquipment eqp, TimeSpan duration)
         {
             this.Release(eqp);
             this.Status = SecondResourceStatus.Maintenance;
-            eqp.AddTimeout(Time.Zero, OnReturnPM, -30);
+            eqp.AddTimeout(new Time(duration.TotalSeconds), OnReturnPM, -30);
         }
 
         /// <summary>

@@ -229,5 +229,24 @@ namespace Alrizo.Tests.TorraTec
             Assert.True(generate.Wait(TimeSpan.FromSeconds(10)), "failure generation does not end");
             Assert.Empty(generate.Result);
         }
+
+        private class Holder : ISecondResourceOwner
+        {
+            public string LocationKey => "T1";
+        }
+
+        [Fact]
+        public void A_tool_released_in_two_parts_frees_exactly_what_was_seized()
+        {
+            var tool = new SecondResource("R1", null) { Capacity = 3 };
+            var holder = new Holder();
+            tool.Seize(holder, 10, 3);
+
+            tool.Release(holder, 1);
+            tool.Release(holder);
+
+            Assert.Equal(0, tool.Uses);
+            Assert.Equal(3, tool.Availables);
+        }
     }
 }
