@@ -339,7 +339,9 @@ namespace Alrizo.TorraTec.Simulation
             var ec = EntityControl.Instance;
             // Shallow clone; without the plan copy below, the dummy would share the original lot's
             // plan list.
-            ILot ret = (ILot)MemberwiseClone();
+            var clone = (SingleRoutedEntity<TStep, TLoadInfo>)MemberwiseClone();
+            clone._plans = _plans == null ? null : new List<TLoadInfo>(_plans);
+            ILot ret = clone;
             if (CurrentPlan != null)
             {
                 var plan = CurrentPlan.MemberwiseCopy();
