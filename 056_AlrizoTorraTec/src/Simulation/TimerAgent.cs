@@ -98,12 +98,11 @@ namespace Alrizo.TorraTec.Simulation
                 return;
 
             var info = this.events.Peek();
-            // A negative remaining time does not restart the timer.
+            // A negative remaining time restarts the timer at zero.
             if (info.RestTime.IsValid)
             {
                 this.timer.Priority = info.Priority;
-                if (info.RestTime >= Time.Zero)
-                    this.timer.Restart(info.RestTime);
+                this.timer.Restart(info.RestTime >= Time.Zero ? info.RestTime : Time.Zero);
             }
         }
 
