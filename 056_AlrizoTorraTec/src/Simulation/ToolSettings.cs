@@ -411,6 +411,8 @@ namespace Alrizo.TorraTec.Simulation
         public void RegisterWaits(AoEquipment eqp)
         {
             var last = eqp.CurrentToolSettings;
+            if (!this.ValidateTool(last))
+                last = null;
             var fty = eqp.Factory;
 
             // RegisterWait
@@ -456,6 +458,8 @@ namespace Alrizo.TorraTec.Simulation
         public void UnRegisterWaits(AoEquipment eqp)
         {
             var last = eqp.CurrentToolSettings;
+            if (!this.ValidateTool(last))
+                last = null;
             var fty = eqp.Factory;
             // UnRegisterWait
             for (int i = 0; i < Items.Length; i++)
