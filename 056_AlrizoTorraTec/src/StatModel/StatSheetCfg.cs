@@ -130,8 +130,8 @@ namespace Alrizo.TorraTec.StatModel
 		public IStatColumn[] Keys
 		{
 			get {
-				// The key array is computed once and cached. A later SetKey call does not clear
-				// this cache, so Keys keeps returning the array built on its first read.
+				// The key array is computed once and cached. SetKey clears this cache, so Keys
+				// is rebuilt on the next read after a key flag changes.
 				if (keys == null)
 					keys = columns.Where(c => c.IsKey).ToArray();
 				return keys;
@@ -371,6 +371,7 @@ namespace Alrizo.TorraTec.StatModel
 		{
 			CheckLocked();
 			((StatColumn)column).IsKey = value;
+			keys = null;
 			return this;
 		}
 
@@ -675,7 +676,8 @@ namespace Alrizo.TorraTec.StatModel
 			// monitorEntity
 			monitorEntity = transferIn != null || transferOut != null
 				|| trackIn != null || trackOut != null
-				|| cancelWait != null || dispatchOut != null
+				|| holdIn != null || holdOut != null
+				|| cancelWait != null || dispatchIn != null || dispatchOut != null
 				|| outWaitIn != null || outWaitOut != null;
 
 			// monitorEquipment
