@@ -44,9 +44,9 @@ namespace Alrizo.TorraTec
         /// </summary>
         public static void Pack(this string data, Stream outputStream)
         {
-            // The default is ASCII, so characters outside ASCII are lost; Unpack must use the same
+            // The default is UTF-8, so characters outside ASCII are kept; Unpack must use the same
             // encoding.
-            Pack(data, outputStream, Encoding.ASCII);
+            Pack(data, outputStream, Encoding.UTF8);
         }
 
         /// <summary>
@@ -80,7 +80,7 @@ namespace Alrizo.TorraTec
         /// <param name="inputStream">To be unpacked.</param>
         public static string Unpack(this Stream inputStream)
         {
-            return Unpack(inputStream, Encoding.ASCII);
+            return Unpack(inputStream, Encoding.UTF8);
         }
 
         /// <summary>
