@@ -722,27 +722,24 @@ namespace Alrizo.TorraTec.TimeLibrary
 
         /// <summary>
         /// This method caches whether any weekday works and whether any weekday is not fully 24
-        /// hours, taking inherited days into account. The loop stops once its counter reaches two.
+        /// hours, taking inherited days into account. The loop stops once both flags are set.
         /// </summary>
         private void SetWorkingDaysFlags()
         {
             hasWorkingDays = false;
             hasNonWorkingDays = false;
-            int found = 0;
             for (int i = 0; i < 7; i++)
             {
                 WorkingDay wd = GetWorkingDay((DayOfWeek)i);
                 if (wd.IsWorking)
                 {
                     hasWorkingDays = true;
-                    found++;
                 }
                 if (!wd.Is24HoursWork())
                 {
                     hasNonWorkingDays = true;
-                    found++;
                 }
-                if (found == 2) break;
+                if (hasWorkingDays && hasNonWorkingDays) break;
             }
             workingDaysSet = true;
         }
@@ -1324,6 +1321,7 @@ namespace Alrizo.TorraTec.TimeLibrary
         public virtual void OnChanged(EventArgs e)
         {
             // While disableEvents is set, neither derived calendars nor listeners are notified.
+            workingDaysSet = false;
             if (!disableEvents)
             {
                 if (subCalendars != null)
