@@ -265,7 +265,7 @@ namespace Alrizo.TorraTec.Design.Pegging
 
             // pegpan dirty 설정
             if (isChanged)
-                ProjectItem.SetDirty();
+                projItem.SetDirty();
 
             return true;
         }
@@ -514,6 +514,12 @@ namespace Alrizo.TorraTec.Design.Pegging
             }
         }
 
+        private void listViewTextBox_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
+        {
+            if (e.KeyCode == Keys.Enter || e.KeyCode == Keys.Escape)
+                e.IsInputKey = true;
+        }
+
         private void listViewTextBox_Leave(object sender, EventArgs e)
         {
             listViewTextBox.Hide();
@@ -737,6 +743,7 @@ namespace Alrizo.TorraTec.Design.Pegging
             this.listViewTextBox.Size = new Size(100, 23);
             this.listViewTextBox.TabIndex = 4;
             this.listViewTextBox.Visible = false;
+            this.listViewTextBox.PreviewKeyDown += new PreviewKeyDownEventHandler(this.listViewTextBox_PreviewKeyDown);
             this.listViewTextBox.KeyPress += new KeyPressEventHandler(this.listViewTextBox_KeyPress);
             this.listViewTextBox.Leave += new EventHandler(this.listViewTextBox_Leave);
             // 
