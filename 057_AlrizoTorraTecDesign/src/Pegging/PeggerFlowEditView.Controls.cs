@@ -159,6 +159,11 @@ namespace Alrizo.TorraTec.Design.Pegging
 			// A tree node must be selected. Every item is disabled first and then re-enabled by
 			// entry kind; kinds not listed keep everything disabled.
 			FPeggerTreeNode node = this.treeView.SelectedNode as FPeggerTreeNode;
+			if (node == null)
+			{
+				e.Cancel = true;
+				return;
+			}
 			FExtProjectItem item = node.ProjectItem;
 
 			foreach (object item2 in this.treeView.ContextMenuStrip.Items)
