@@ -664,8 +664,10 @@ namespace Alrizo.TorraTec.Design.Pegging
 					{
 						if (link.Name == refName)
 						{
-							this.DeleteAllConnectedElement(link.Target, elt => elt is MDConnectPoint && elt.Name.EndsWith(caseEntry.AttachTo));
-							this.DeleteSelectedElement(link.Target);
+							if (this.DeleteAllConnectedElement(link.Target, elt => elt is MDConnectPoint && elt.Name.EndsWith(caseEntry.AttachTo)) != link.Target)
+							{
+								this.DeleteSelectedElement(link.Target);
+							}
 							deletedLink.Add(link);
 						}
 					}
@@ -765,7 +767,7 @@ namespace Alrizo.TorraTec.Design.Pegging
 
 		private void SetSwitchPointCount(string name)
 		{
-			if (name.EndsWith(SWITCH_USER_P) == false)
+			if (name.Contains("_" + SWITCH_USER_P + "_") == false)
 			{
 				return;
 			}
@@ -777,7 +779,7 @@ namespace Alrizo.TorraTec.Design.Pegging
 			}
 
 			// The third '_' field must be a number; Convert.ToInt32 throws otherwise.
-			_switchPointerCount[names[0]] = Convert.ToInt32(names[2]);
+			_switchPointerCount[names[0]] = System.Math.Max(_switchPointerCount.ContainsKey(names[0]) ? _switchPointerCount[names[0]] : 0, Convert.ToInt32(names[2]) + 1);
 		}
 		private int GetSwitchPointCount(string switchName)
 		{
