@@ -79,7 +79,7 @@ namespace Alrizo.TorraTec.Design.Pegging
 						{
 							targetItem = fnode.GetAlign(existItem.Name, true);
 						}
-						else
+						else if (existItem is MDStage)
 						{
 							MDStage selectedStage = existItem as MDStage;
 							if (selectedStage.ReferenceStagetemplates != null)
