@@ -789,7 +789,8 @@ namespace Alrizo.TorraTec.Design.Pegging
 		private void treeView_MouseDoubleClick(object sender, MouseEventArgs e)
 		{
 			// OpenEditor ignores a node without a project item.
-			FExtProjectItem projectItem = (this.treeView.SelectedNode as FPeggerTreeNode).ProjectItem;
+			FPeggerTreeNode selectedNode = this.treeView.SelectedNode as FPeggerTreeNode;
+			FExtProjectItem projectItem = selectedNode == null ? null : selectedNode.ProjectItem;
 			this.OpenEditor(projectItem);
 		}
 	}
