@@ -1069,7 +1069,7 @@ namespace Alrizo.TorraTec.Design.Pegging
                 return;
             }
 
-            if (elt is MDArea || elt is MDStock || elt is MDConnector)
+            if (!isFlowSymbol && (elt is MDArea || elt is MDStock || elt is MDConnector))
             {
                 _dragOveredObject = elt as MDConnectableObject;
                 e.Effect = DragDropEffects.Copy;
