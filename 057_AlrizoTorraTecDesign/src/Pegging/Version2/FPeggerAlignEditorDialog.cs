@@ -294,6 +294,22 @@ namespace Alrizo.TorraTec.Design.Pegging.Version2
 
         private void cancelButton_Click(object sender, EventArgs e)
         {
+            RestoreOriginalMethods();
+            // The designer also gives this button DialogResult.Cancel. The result is set here too
+            // so it is Cancel after the restore.
+            this.DialogResult = DialogResult.Cancel;
+            Close();
+        }
+
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            base.OnFormClosing(e);
+            if (!e.Cancel && this.DialogResult != DialogResult.OK)
+                RestoreOriginalMethods();
+        }
+
+        private void RestoreOriginalMethods()
+        {
             // A handler that was unset when the dialog opened is cleared again. Otherwise only the
             // selected method is put back.
             if (this._origGetAlignKeyMethod == null)
@@ -312,10 +328,6 @@ namespace Alrizo.TorraTec.Design.Pegging.Version2
             {
                 this._item.CompareAlignKeyAction.Method = this._origCompareAlignKeyMethod;
             }
-            // The designer also gives this button DialogResult.Cancel. The result is set here too
-            // so it is Cancel after the restore.
-            this.DialogResult = DialogResult.Cancel;
-            Close();
         }
 
         private void getAlignKeyComboBox_SelectionChanged(object sender, EventArgs e)
