@@ -150,7 +150,7 @@ namespace Alrizo.TorraTec.Design.Statistics
         {
             // A sheet with no output schema selected is shown as unsaved every time the view
             // activates.
-            IsDirty = string.IsNullOrEmpty(this.statSheetInfoControl.OutputSchema);
+            if (string.IsNullOrEmpty(this.statSheetInfoControl.OutputSchema)) IsDirty = true;
             base.Activate(viewSwitch);
         }
 

@@ -287,12 +287,10 @@ namespace Alrizo.TorraTec.Design.Statistics
 
         protected override void Activate(bool viewSwitch)
         {
-            // A sheet with no output schema is marked dirty on activation. One that has a schema
-            // is set clean each time the view is activated.
+            // A sheet with no output schema is marked dirty on activation. Any earlier dirty
+            // state is kept.
             if (statSheetInfoControl.OutputSchema == string.Empty || statSheetInfoControl.OutputSchema == null)
                 this.IsDirty = true;
-            else
-                this.IsDirty = false;
 
             base.Activate(viewSwitch);
         }

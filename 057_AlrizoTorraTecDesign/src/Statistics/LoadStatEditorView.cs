@@ -156,7 +156,7 @@ namespace Alrizo.TorraTec.Design.Statistics
         protected override void Activate(bool viewSwitch)
         {
             // Until an output schema has been chosen, every activation marks the view dirty.
-            IsDirty = string.IsNullOrEmpty(statSheetInfoControl.OutputSchema);
+            if (string.IsNullOrEmpty(statSheetInfoControl.OutputSchema)) IsDirty = true;
 
             base.Activate(viewSwitch);
         }

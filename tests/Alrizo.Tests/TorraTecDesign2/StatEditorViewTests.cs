@@ -49,6 +49,25 @@ namespace Alrizo.Tests.TorraTecDesign2
         }
 
         [Fact]
+        public void LoadStatEditorKeepsItsEditWhenActivatedAgain()
+        {
+            var project = new DesignProject(new MetaService().List(DataMetaLocation.DataSchema, "EqpLoad"));
+            var entry = new LoadStatInstance("EqpLoad") { RowType = "EqpLoad", Duration = Time.FromHours(2) };
+            entry.Columns.Add(new LoadStatColumnInfo { ColumnName = "EqpID", ColumnDataType = "string", IsKey = true });
+            var document = new VxmlDocument(entry, "LoadStat", entry.Name);
+
+            using (var view = new LoadStatEditorView(project))
+            {
+                view.LoadFromDocument(new DocumentItem(document));
+                ((StatSheetInfoControl)view.Controls.Find("statSheetInfoControl", true).Single()).EventCycle = 90;
+                ((IVxmlDocumentView)view).Activate(true);
+                Assert.True(view.SaveToDocument());
+            }
+
+            Assert.Equal(Time.FromMinutes(90), entry.Duration);
+        }
+
+        [Fact]
         public void EqpPlanEditorKeepsTheViewsOfTheStatisticKeyedByItsColumns()
         {
             var project = new DesignProject(new MetaService().List(DataMetaLocation.Local, "EqpPlan"));
