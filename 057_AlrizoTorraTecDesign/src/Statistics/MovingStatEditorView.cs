@@ -170,7 +170,7 @@ namespace Alrizo.TorraTec.Design.Statistics
         protected override void Activate(bool viewSwitch)
         {
             // A sheet with no output schema opens as dirty.
-            this.IsDirty = string.IsNullOrEmpty(this.statSheetInfoControl.OutputSchema);
+            if (string.IsNullOrEmpty(this.statSheetInfoControl.OutputSchema)) this.IsDirty = true;
             base.Activate(viewSwitch);
         }
 
@@ -296,7 +296,9 @@ namespace Alrizo.TorraTec.Design.Statistics
                     ss.Columns.Add(item.Instance);
             }
 
-            foreach (var statViewInfo in this.statSheetViewControl.GetStatView())
+            var statViews = this.statSheetViewControl.GetStatView().ToList();
+            ss.Views.Clear();
+            foreach (var statViewInfo in statViews)
             {
                 ss.Views.Add(statViewInfo);
             }
@@ -495,7 +497,7 @@ namespace Alrizo.TorraTec.Design.Statistics
 
         private void bindingSource1_AddingNew(object sender, AddingNewEventArgs e)
         {
-            e.NewObject = new EqpPlanColumnInfoEditable(new EqpPlanColumnInfo());
+            e.NewObject = new MovingColumnInfoEditable(new MovingColumnInfo());
         }
 
         private void deleteButton2_Click(object sender, EventArgs e)
