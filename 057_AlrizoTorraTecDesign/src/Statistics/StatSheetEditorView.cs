@@ -151,9 +151,10 @@ namespace Alrizo.TorraTec.Design.Statistics
 
         protected override void Activate(bool viewSwitch)
         {
-            // This overwrites any earlier dirty state. The view is dirty exactly when no output
+            // Any earlier dirty state is kept. The view is also marked dirty when no output
             // schema is bound.
-            this.IsDirty = string.IsNullOrEmpty(this.statSheetInfoControl.OutputSchema);
+            if (string.IsNullOrEmpty(this.statSheetInfoControl.OutputSchema))
+                this.IsDirty = true;
             
             base.Activate(viewSwitch);
         }
