@@ -198,7 +198,7 @@ namespace Alrizo.TorraTec.Design.Statistics
         protected override void Activate(bool viewSwitch)
         {
             // A sheet with no output schema yet counts as unsaved.
-            this.IsDirty = string.IsNullOrEmpty(this.statSheetInfoControl.OutputSchema);
+            if (string.IsNullOrEmpty(this.statSheetInfoControl.OutputSchema)) this.IsDirty = true;
 
             base.Activate(viewSwitch);
         }

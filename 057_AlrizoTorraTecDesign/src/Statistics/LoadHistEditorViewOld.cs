@@ -222,7 +222,7 @@ namespace Alrizo.TorraTec.Design.Statistics
         protected override void Activate(bool viewSwitch)
         {
             // A view with no output schema yet opens as dirty.
-            this.IsDirty = string.IsNullOrEmpty(this.statSheetInfoControl.OutputSchema);
+            if (string.IsNullOrEmpty(this.statSheetInfoControl.OutputSchema)) this.IsDirty = true;
             base.Activate(viewSwitch);
         }
 

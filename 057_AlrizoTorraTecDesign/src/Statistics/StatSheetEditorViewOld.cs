@@ -154,7 +154,7 @@ namespace Alrizo.TorraTec.Design.Statistics
         protected override void Activate(bool viewSwitch)
         {
             // An empty output schema marks the view dirty on every activation until one is chosen.
-            IsDirty = string.IsNullOrEmpty(statSheetInfoControl.OutputSchema); // 처음으로 들어 왔을때
+            IsDirty |= string.IsNullOrEmpty(statSheetInfoControl.OutputSchema); // 처음으로 들어 왔을때
             base.Activate(viewSwitch);
         }
 
