@@ -189,8 +189,8 @@ namespace Alrizo.TorraTec.Design.Statistics
                     // parameter in their header. The packing builder below uses load variables
                     // instead.
                     headerCode = StatExpressionHelper.
-                       GetHeaderCode(Project, StatExpressionHelper.GetEqpVars(Project),
-                       "ISimEntity entity", Entry.Name);
+                       GetHeaderCode(Project, Entry.Name,
+                       StatExpressionHelper.GetEqpVars(Project), "ISimEntity entity");
 
                     footerCode = StatExpressionHelper.
                         GetFooterCode(Project);
@@ -232,8 +232,8 @@ namespace Alrizo.TorraTec.Design.Statistics
                     else
                         expressionBuilderHost1.AddVariable("plan", typeof(LoadInfo));
 
-                    // This GetHeaderCode overload takes the sheet name before the variable list,
-                    // the reverse of the column builder's order.
+                    // GetHeaderCode takes the sheet name before the variable list, as in the
+                    // column builder.
                     headerCode1 = StatExpressionHelper.
                         GetHeaderCode(Project, Entry.Name, StatExpressionHelper.GetLoadVars(Project));
 

@@ -137,7 +137,7 @@ namespace Alrizo.TorraTec.Design.Statistics
                     expressionBuilderHost1.AddVariable("now", typeof(DateTime));
                     expressionBuilderHost1.AddVariable("modelCtx", typeof(ModelContext));
 
-                    headerCode1 = StatExpressionHelper.GetHeaderCode(Project, "", Entry.Name, "DateTime now");
+                    headerCode1 = StatExpressionHelper.GetHeaderCode(Project, Entry.Name, "", "DateTime now");
                     footerCode1 = StatExpressionHelper.GetFooterCode(Project);
                 }
 
@@ -176,7 +176,7 @@ namespace Alrizo.TorraTec.Design.Statistics
         protected override void Activate(bool viewSwitch)
         {
             // A definition with no output schema yet opens as dirty.
-            IsDirty = string.IsNullOrEmpty(statSheetInfoControl.OutputSchema);
+            if (string.IsNullOrEmpty(statSheetInfoControl.OutputSchema)) IsDirty = true;
 
             base.Activate(viewSwitch);
         }
@@ -297,7 +297,7 @@ namespace Alrizo.TorraTec.Design.Statistics
 
         /// <summary>
         /// Columns are cleared and rebuilt from the grid. Rows whose instance fails IsValid are
-        /// dropped. Views are appended to whatever ss already holds.
+        /// dropped. Views are cleared and rebuilt from the view control.
         /// </summary>
         private void SaveEntry(WipStatInstance ss)
         {
@@ -310,7 +310,9 @@ namespace Alrizo.TorraTec.Design.Statistics
                     ss.Columns.Add(row.Instance);
                 }
             }
-            foreach (var view in statSheetViewControl.GetStatView())
+            var views = statSheetViewControl.GetStatView().ToList();
+            ss.Views.Clear();
+            foreach (var view in views)
             {
                 ss.Views.Add(view);
             }
@@ -515,7 +517,7 @@ namespace Alrizo.TorraTec.Design.Statistics
 
         private void bindingSource1_AddingNew(object sender, AddingNewEventArgs e)
         {
-            e.NewObject = new EqpPlanColumnInfoEditable(new EqpPlanColumnInfo());
+            e.NewObject = new WipColumnInfoEditable(new WipColumnInfo());
         }
 
         private void columnGrid_ShowingEditor(object sender, CancelEventArgs e)

@@ -47,6 +47,27 @@ namespace Alrizo.Tests.TorraTecDesign3
         }
 
         [Fact]
+        public void WipStatEditorSavesEachViewOfTheStatisticOnce()
+        {
+            var project = new DesignProject(new MetaService().List(DataMetaLocation.DataSchema, "Wip"));
+            var entry = new WipStatInstance("Wip") { RowType = "Wip" };
+            entry.Columns.Add(new WipColumnInfo { ColumnName = "StepID", ColumnDataType = "string", IsKey = true });
+            var byStep = new StatViewInfo { Name = "ByStep" };
+            byStep.StringKeys = "StepID";
+            entry.Views.Add(byStep);
+            var document = new VxmlDocument(entry, "WipStat", entry.Name);
+
+            using (var view = new WipStatEditorView(project))
+            {
+                view.LoadFromDocument(new DocumentItem(document));
+                view.IsDirty = true;
+                Assert.True(view.SaveToDocument());
+            }
+
+            Assert.Equal(new[] { "ByStep" }, entry.Views.Select(v => v.Name));
+        }
+
+        [Fact]
         public void StatSheetEditorShowsTheKeysAndSavesTheStatisticBack()
         {
             var project = new DesignProject(new MetaService().List(DataMetaLocation.DataSchema, "Out"));
