@@ -116,7 +116,7 @@ namespace Alrizo.TorraTec.Design.Statistics
 
                     // Header and footer code are built once, on first use, with the entry name at
                     // that time. They are reassigned to the host on every access.
-                    headerCode = StatExpressionHelper.GetHeaderCode(Project, StatExpressionHelper.GetEqpVars(Project), "ISimEntity entity", Entry.Name);
+                    headerCode = StatExpressionHelper.GetHeaderCode(Project, Entry.Name, StatExpressionHelper.GetEqpVars(Project), "ISimEntity entity");
                     footerCode = StatExpressionHelper.GetFooterCode(Project);
                 }
 

@@ -113,7 +113,7 @@ namespace Alrizo.TorraTec.Design.Statistics
                     expressionBuilderHost1.AddVariable("now", typeof(DateTime));
                     expressionBuilderHost1.AddVariable("modelCtx", typeof(ModelContext));
 
-                    headerCode1 = StatExpressionHelper.GetHeaderCode(Project, "", Entry.Name, "DateTime now");
+                    headerCode1 = StatExpressionHelper.GetHeaderCode(Project, Entry.Name, "", "DateTime now");
                     footerCode1 = StatExpressionHelper.GetFooterCode(Project);
                 }
 
@@ -258,7 +258,7 @@ namespace Alrizo.TorraTec.Design.Statistics
         protected override void Activate(bool viewSwitch)
         {
             // A sheet with no output schema chosen yet starts out dirty.
-            this.IsDirty = string.IsNullOrEmpty(statSheetInfoControl.OutputSchema);
+            if (string.IsNullOrEmpty(statSheetInfoControl.OutputSchema)) this.IsDirty = true;
 
             base.Activate(viewSwitch);
         }
@@ -403,7 +403,7 @@ namespace Alrizo.TorraTec.Design.Statistics
             statSheetInfoControl.SaveEntry(ss);
 
             // Columns are rebuilt from the grid, so rows removed there disappear from the entry.
-            // Views are only appended to.
+            // Views are rebuilt from the view control in the same way.
             ss.Columns.Clear();
 
             foreach (DataGridViewRow row in columGrid.Rows)
@@ -417,7 +417,9 @@ namespace Alrizo.TorraTec.Design.Statistics
                 }
             }
 
-            foreach (var item in statSheetViewControl.GetStatView())
+            var views = statSheetViewControl.GetStatView().ToList();
+            ss.Views.Clear();
+            foreach (var item in views)
             {
                 ss.Views.Add(item);
             }
