@@ -169,7 +169,11 @@ namespace Alrizo.Serialization.Binary
             var type = DeserializeType(reader, context);
 
             if (!context.Options.AllowMismatchedAssemblies)
-                return type.Module.ResolveMember(reader.ReadInt32()) as PropertyInfo;
+            {
+                var token = reader.ReadInt32();
+                return type.GetProperties(Helper.BindingInstance | BindingFlags.Static)
+                    .FirstOrDefault(x => x.MetadataToken == token && x.Module == type.Module);
+            }
 
             var propertyName = reader.ReadString();
             return type.GetProperty(propertyName, Helper.BindingInstance | BindingFlags.Static)
@@ -513,21 +517,14 @@ namespace Alrizo.Serialization.Binary
 
         internal static object DeserializeContent(this BinaryReader reader, ReaderContext context, object content)
         {
-            try
-            {
-                var type = content.GetType();
-                if (Helper.IsDictionaryType(type))
-                    return reader.DeserializeDictionary(context, content);
-                if (Helper.IsIsDictionaryInterfaceType(type))
-                    return reader.DeserializeDictionaryInterface(context, content);
-                if (Helper.IsIEnumerableType(type))
-                    return reader.DeserializeEnumerable(context, content);
-                return reader.DeserializeObject(context, content);
-            }
-            catch
-            {
-                return content;
-            }
+            var type = content.GetType();
+            if (Helper.IsDictionaryType(type))
+                return reader.DeserializeDictionary(context, content);
+            if (Helper.IsIsDictionaryInterfaceType(type))
+                return reader.DeserializeDictionaryInterface(context, content);
+            if (Helper.IsIEnumerableType(type))
+                return reader.DeserializeEnumerable(context, content);
+            return reader.DeserializeObject(context, content);
         }
 
         public static object DeserializeExpando(this BinaryReader reader, ReaderContext context)
