@@ -229,10 +229,10 @@ internal static class Helper
 
         //If the implementation has parameterless constructor and a method called Add
         //it can be serialized because it does not require any special handling
-        if (HasDefaultConstructor(type))
+        if (!HasDefaultConstructor(type))
             return false;
 
-        // Reached only when there is no IEnumerable<T> constructor and no default constructor, so
+        // Reached only when there is no IEnumerable<T> constructor but a default constructor, so
         // the collection must be filled through an Add method.
         return type.GetTypeInfo().GetMethods(BindingInstance).Any(IsAddMethod);
     }
