@@ -88,7 +88,7 @@ internal class MemberAccessor
         {
             // A member with no getter reads as the default value of its type, computed once when
             // the expression is built.
-            GetterExpression = Expression.Lambda(funcType, Expression.Constant(DefaultValue.GetValue(Type)), objParam);
+            GetterExpression = Expression.Lambda(funcType, Expression.Constant(DefaultValue.GetValue(Type), Type), objParam);
         }
 
         if (HasSetter)
