@@ -180,11 +180,11 @@ public class CircularList<T>
     {
         if (item == null)
         {
-            // The loop walks raw array slots from _start up to _end with no wrap, and the index
-            // returned is the array slot, not the logical index used by the indexer.
-            for (int i = _start; i < _end; i++)
+            // The loop walks logical indices 0 up to Count through the wrapping indexer, and the
+            // index returned is the logical index used by the indexer.
+            for (int i = 0, n = Count; i < n; i++)
             {
-                if (_items[i] == null)
+                if (this[i] == null)
                 {
                     return i;
                 }
@@ -196,9 +196,9 @@ public class CircularList<T>
         {
             var cmp = System.Collections.Generic.EqualityComparer<T>.Default;
 
-            for (int i = _start; i < _end; i++)
+            for (int i = 0, n = Count; i < n; i++)
             {
-                if (cmp.Equals(_items[i], item))
+                if (cmp.Equals(this[i], item))
                 {
                     return i;
                 }
