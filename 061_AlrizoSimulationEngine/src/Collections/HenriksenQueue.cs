@@ -48,6 +48,7 @@ namespace Alrizo.Simulation.Engine.Collections
         private int arrayLength;
         private IComparer<T> comparer;
         private int size;
+        private int count;
 
         public HenriksenQueue()
         {
@@ -77,10 +78,9 @@ namespace Alrizo.Simulation.Engine.Collections
         }
 
         /// <summary>
-        /// size counts index slots, not list nodes. The value is size - 1 and does not grow in Add,
-        /// so it is not the number of queued items.
+        /// Number of queued items.
         /// </summary>
-        public int Count { get { return this.size - 1; } }
+        public int Count { get { return this.count; } }
 
         /// <summary>
         /// Gets a value indicating whether the queue is empty.
@@ -131,14 +131,18 @@ namespace Alrizo.Simulation.Engine.Collections
             SetRight(firstEntry, Right(firstNode));
             SetLeft(Right(firstNode), firstEntry);
 
-            // The node's links are cleared and its item released, but the slot is not returned to
-            // nodes, and entries[] may still reference it.
+            for (int i = 1; i < size; i++)
+                if (entries[i] == firstNode) entries[i] = Right(firstNode);
+
+            // Index slots that referenced the node are moved to its successor. The node's links are
+            // cleared and its item released, but the slot is not returned to nodes.
             SetRight(firstNode, NIL);
             SetLeft(firstNode, NIL);
 
             T key = Key(firstNode);
             SetKey(firstNode, default);
 
+            count--;
             version++;
 
             return key;
@@ -194,6 +198,7 @@ namespace Alrizo.Simulation.Engine.Collections
             SetLeft(finded, NIL);
             SetKey(finded, default);
 
+            count--;
             version++;
 
             return true;
@@ -220,6 +225,7 @@ namespace Alrizo.Simulation.Engine.Collections
             for (int i = 1; i < arrayLength; i++)
                 entries[i] = NIL;
 
+            count = 0;
             version++;
         }
 
@@ -251,50 +257,23 @@ namespace Alrizo.Simulation.Engine.Collections
             int node = NewNode(item, finded, Right(finded), item.ReadyTime);
             SetLeft(Right(node), node);
             SetRight(finded, node);
+            count++;
             version++;
         }
 
         /// <summary>
-        /// Succeeds only when the list holds ev and some index slot after its position references
-        /// it; a present item that no slot points at is reported false.
+        /// Succeeds when the list holds ev, whether or not an index slot references it.
         /// </summary>
         public bool Contains(T ev)
         {
-            if (FindEntry(ev, true) == NIL)
-                return false;
-
-            var key  = FindIndex(ev.ReadyTime);
-
-            // movement to future entry
-            key++;
-            var  enumerator = ComparerResolved;
-            while (key < size)
-            {
-                // get right node
-                T futureNode = Key(entries[key]); // future node's time is larger than current finding node
-
-                // if node's time is equal?
-                if (futureNode != null && enumerator.Compare(ev, futureNode) == 0)
-                {
-                    // if same time, compare item(event) object
-                    if (futureNode == ev)
-                        return true;
-                }
-                else break;
-
-                key++;
-            }
-
-            //not found
-            return false;
+            return FindEntry(ev, true) != NIL;
         }
 
         public void CopyTo(T[] array, int index)
         {
             if (array == null) throw new ArgumentNullException(nameof(array));
             if (array.Rank != 1) throw new ArgumentException("multi-dimension not supported");
-            // The capacity check uses Count, which is derived from the index size rather than the
-            // item count.
+            // The capacity check uses Count, the number of queued items.
             if (array.Length - index < this.Count) throw new ArgumentException("invalid capacity");
 
             foreach (var item in this)
