@@ -123,6 +123,10 @@ namespace Alrizo.Simulation.Engine.Collections
             root = MergePairs(Child(root));
 
             nodes.FreeNode(old);
+            version++;
+
+            if (node is INodeCache c)
+                c.NodeId = NIL;
 
             return node;
         }
