@@ -77,6 +77,10 @@ namespace Alrizo.Simulation.Engine.Collections
 
         public void Clear()
         {
+            foreach (var item in this)
+                if (item is INodeCache c)
+                    c.NodeId = NIL;
+
             root = NIL;
             nodes.Clear();
         }

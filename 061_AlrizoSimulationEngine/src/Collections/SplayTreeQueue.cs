@@ -67,6 +67,10 @@ namespace Alrizo.Simulation.Engine.Collections
 
         public void Clear()
         {
+            foreach (var item in this)
+                if (item is INodeCache c)
+                    c.NodeId = NIL;
+
             root = NIL;
             nodes.Clear();
         }
@@ -154,7 +158,7 @@ namespace Alrizo.Simulation.Engine.Collections
                 {
                     // Equal keys go to the left side, so a new item is placed after earlier items
                     // with the same key.
-                    if (comparer.Compare(item, Key(root_ref)) > 0) // compare newly added value and item of root
+                    if (comparer.Compare(item, Key(root_ref)) >= 0) // compare newly added value and item of root
                     {
                         i = Right(root_ref);
                         
@@ -208,7 +212,7 @@ namespace Alrizo.Simulation.Engine.Collections
                             SetRight(current_root, NIL);
                             finished = true;
                         }
-                        else if(comparer.Compare(item, Key(i)) > 0)
+                        else if(comparer.Compare(item, Key(i)) >= 0)
                         {
                             SetLeft(current_tail, root_ref);
                             SetParent(root_ref, current_tail);
@@ -495,7 +499,7 @@ namespace Alrizo.Simulation.Engine.Collections
             while (index != NIL)
             {
                 // A match on the comparer alone is not enough; among equal keys the exact instance
-                // is sought by reference.
+                // is sought by reference, or by value for value types.
                 int compared = comparer.Compare(item, Key(index));
 
                 if (compared > 0)
@@ -506,7 +510,7 @@ namespace Alrizo.Simulation.Engine.Collections
                 {
                     // Equal keys may sit on both sides of the first match, so in-order neighbours
                     // are scanned both ways while the comparison stays 0.
-                    if ((object)item == (object)Key(index))
+                    if (IsSameItem(item, Key(index)))
                         return index;
 
                     int current_index = index;
@@ -514,7 +518,7 @@ namespace Alrizo.Simulation.Engine.Collections
                     // left-most search
                     while (index != NIL && comparer.Compare(item, Key(index)) == 0)
                     {
-                        if ((object)item == (object)Key(index))
+                        if (IsSameItem(item, Key(index)))
                             return index;
 
                         index = Predecessor(index);
@@ -525,7 +529,7 @@ namespace Alrizo.Simulation.Engine.Collections
                     // right-most search
                     while (index != NIL && comparer.Compare(item, Key(index)) == 0)
                     {
-                        if ((object)item == (object)Key(index))
+                        if (IsSameItem(item, Key(index)))
                             return index;
 
                         index = Successor(index);
@@ -539,6 +543,13 @@ namespace Alrizo.Simulation.Engine.Collections
         }
               
          
+        private static bool IsSameItem(T a, T b)
+        {
+            return typeof(T).IsValueType
+                ? EqualityComparer<T>.Default.Equals(a, b)
+                : ReferenceEquals(a, b);
+        }
+
         /// <summary>
         /// In-order successor using parent links; returns NIL after the largest key.
         /// </summary>
