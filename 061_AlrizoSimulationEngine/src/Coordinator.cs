@@ -372,8 +372,8 @@ namespace Alrizo.Simulation.Engine
 
             if (_queue.IsEmpty)    // event Q is empty
             {
-                // An empty queue finishes the run, but _stop is not set, so DoAllEvents keeps
-                // looping unless something else ends it.
+                // An empty queue finishes the run and sets _stop, so DoAllEvents and RunSync end.
+                this._stop = true;
                 SetFinished(true);
                 return true;
             }
@@ -753,9 +753,9 @@ namespace Alrizo.Simulation.Engine
             {
                 var compTime = Backward ? _currentRealTime - t : t - _currentRealTime;
                 // This is the wall-clock target for t, the anchor plus the scaled simulation gap,
-                // minus the current ticks. For example, a gap of 2 at scale 1 targets 2000 ticks
-                // after the anchor, and with scale 2 it targets 1000 ticks.
-                var deltaT = _lastTicks + (long)(double)(1000.0 * compTime / _realTimeScale) - DateTime.Now.Ticks;
+                // minus the current time, in milliseconds. For example, a gap of 2 at scale 1 targets 2000 ms
+                // after the anchor, and with scale 2 it targets 1000 ms.
+                var deltaT = (_lastTicks - DateTime.Now.Ticks) / TimeSpan.TicksPerMillisecond + (long)(double)(1000.0 * compTime / _realTimeScale);
         
                 if (deltaT > 0)
                 {

@@ -41,6 +41,26 @@ namespace Alrizo.Tests.Simulation
             Assert.Equal(8.0, (double)model.Engine.Now);
         }
 
+        private class OneEvent : ExperimentSimulation
+        {
+            protected override ActiveObject CreateRoot(Coordinator c)
+            {
+                c.StopTime = 10;
+                var root = new ActiveObject(c);
+                root.AddTimeout(1, (s, a) => { });
+                return root;
+            }
+        }
+
+        [Fact]
+        public void RunSync_EndsWhenNoEventIsLeft()
+        {
+            var model = new OneEvent();
+
+            Assert.True(System.Threading.Tasks.Task.Run(() => model.RunSync()).Wait(10000));
+            Assert.Equal(CoordinatorStateType.Finished, model.Engine.State);
+        }
+
         [Fact]
         public void Delay_RejectsNegativeTimeout()
         {
