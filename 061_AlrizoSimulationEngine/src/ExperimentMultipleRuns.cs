@@ -7,6 +7,7 @@ namespace Alrizo.Simulation.Engine
     {
         public override int Runs => runs;
         private int runs = 0;
+        private bool runningSync;
 
         public ExperimentMultipleRuns()
         {
@@ -26,12 +27,18 @@ namespace Alrizo.Simulation.Engine
         /// </summary>
         protected internal override void OnFinished(Coordinator c)
         {
+            // RunSync reports and chains its runs itself.
+            if (this.runningSync)
+                return;
+
             this.OnFinished(c, runs);
             this.runs ++;
             if (this.ContinueRunning(this.runs))
             {
+                int run = this.runs;
                 this.Stop();
                 this.Start();
+                this.runs = run;
                 this._engine.Run();
             }
         }
@@ -44,15 +51,26 @@ namespace Alrizo.Simulation.Engine
             if (_engine.State == CoordinatorStateType.Idle)
                 Start();
 
+            bool again;
+            this.runningSync = true;
             do
             {
                 _engine.RunSync();
                 // The hook is called directly because RunSync does not rely on the Finished
-                // callback to chain runs. Each RunSync after the first starts from Finished, not
-                // Idle or Paused, so it returns without running.
+                // callback to chain runs. Each RunSync after the first would start from Finished,
+                // not Idle or Paused, so the model is stopped and started again between runs.
                 this.OnFinished(this._engine, this.runs);
                 runs++;
-            } while (this.ContinueRunning(this.runs));
+                again = this.ContinueRunning(this.runs);
+                if (again)
+                {
+                    int run = this.runs;
+                    this.Stop();
+                    this.Start();
+                    this.runs = run;
+                }
+            } while (again);
+            this.runningSync = false;
         }
     }
 }

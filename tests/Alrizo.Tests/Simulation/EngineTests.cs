@@ -61,6 +61,32 @@ namespace Alrizo.Tests.Simulation
             Assert.Equal(CoordinatorStateType.Finished, model.Engine.State);
         }
 
+        private class ThreeRuns : ExperimentMultipleRuns
+        {
+            public readonly List<string> Log = new List<string>();
+
+            protected override ActiveObject CreateRoot(Coordinator c)
+            {
+                c.StopTime = 10;
+                var root = new ActiveObject(c);
+                root.AddTimeout(1, (s, a) => Log.Add("event"));
+                return root;
+            }
+
+            public override bool OnFinished(Coordinator c, int run) { Log.Add("end " + run); return true; }
+            public override bool ContinueRunning(int run) => run < 3;
+        }
+
+        [Fact]
+        public void MultipleRuns_RunSync_RunsEachRunOnce()
+        {
+            var model = new ThreeRuns();
+
+            Assert.True(System.Threading.Tasks.Task.Run(() => model.RunSync()).Wait(10000));
+            Assert.Equal(new[] { "event", "end 0", "event", "end 1", "event", "end 2" }, model.Log);
+            Assert.Equal(3, model.Runs);
+        }
+
         [Fact]
         public void Delay_RejectsNegativeTimeout()
         {
