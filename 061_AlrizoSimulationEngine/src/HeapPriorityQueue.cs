@@ -178,11 +178,11 @@ public class HeapPriorityQueue<T>
         int? FindHelper(T item, int startIndex)
         {
             // Skips every subtree whose root is greater than the target, because all its
-            // descendants are greater still. Equality is by the comparer, so any element with
-            // equal priority is matched, not only the same object. The walk recurses, so its depth
-            // follows the height of the heap.
+            // descendants are greater still. An element with equal priority is matched only if it
+            // also equals the target; otherwise its subtree is searched. The walk recurses, so its
+            // depth follows the height of the heap.
             var cmp = comp.Compare(item, _heap[startIndex]);
-            if (cmp == 0)
+            if (cmp == 0 && System.Collections.Generic.EqualityComparer<T>.Default.Equals(item, _heap[startIndex]))
             {
                 return startIndex;
             }
@@ -410,7 +410,7 @@ public class HeapPriorityQueue<T>
 
                 if (value > 0)
                 {
-                    Grow(value);
+                    Array.Resize(ref _heap, value);
                 }
                 else
                 {
@@ -580,8 +580,8 @@ public class HeapPriorityQueue<T>
 
     public virtual HeapPriorityQueue<T> FindAll(Predicate<T> match)
     {
-        // The new queue uses the default comparer, not this queue's comparer.
-        var newQ = new HeapPriorityQueue<T>();
+        // The new queue uses this queue's comparer.
+        var newQ = new HeapPriorityQueue<T>(Comparer);
         for (int i = 0; i < _size; i++)
         {
             if (match(_heap[i]))

@@ -458,7 +458,7 @@ namespace Alrizo.Simulation.Engine.Collections
             if (node == NIL)
                 return NIL;
 
-            if (comparer.Compare(Key(node), item) == 0)
+            if (comparer.Compare(Key(node), item) == 0 && EqualityComparer<T>.Default.Equals(Key(node), item))
                 return node;
 
             var v = Find(Child(node), item, comparer);
