@@ -126,11 +126,11 @@ namespace Alrizo.Simulation.Engine
         {
             if (SampleCount == 0)
                 return 0;
-            // Returns a cumulative count, not a count divided by SampleCount.
+            // Returns the cumulative count divided by SampleCount.
             double i = 0;
             for (int j = 0; j < _list.Count && j <= index; j++)
                 i += (this[j] as Bucket).count;
-            return i;
+            return i / SampleCount;
         }
 
         public bool Contains(double value)
