@@ -89,8 +89,8 @@ namespace Alrizo.Simulation.Engine
                 }
                 else
                 {
-                    // The carried-over last bucket is rebuilt with count 1 and loses its count.
-                    merged = new Bucket(cur.Value);
+                    // The carried-over last bucket is rebuilt keeping its count.
+                    merged = new Bucket(cur.Value, cur.Count);
                     i++;
                 }
                 v.Add(merged);
