@@ -53,9 +53,9 @@ namespace Alrizo.Simulation.Engine.Threading
         {
             lock (_syncRoot)
             {
-                // Waits at most once. After a Clear or spurious wakeup the queue may still be
-                // empty, and the inner Dequeue then sees no element.
-                if (_queue.Count == 0)
+                // Rechecks the count after every wakeup, because a Clear or spurious wakeup may
+                // leave the queue empty.
+                while (_queue.Count == 0)
                 {
                     if (_closed) throw new QueueClosedException();
                     // A timeout of -1 waits forever; other values are milliseconds truncated to
@@ -87,7 +87,7 @@ namespace Alrizo.Simulation.Engine.Threading
         {
             lock (_syncRoot)
             {
-                if (_queue.Count == 0)
+                while (_queue.Count == 0)
                 {
                     if (_closed) throw new QueueClosedException();
                     if (!Monitor.Wait(_syncRoot, (int)timeout)) throw new TimeoutException();
