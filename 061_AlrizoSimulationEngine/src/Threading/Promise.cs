@@ -127,6 +127,10 @@ namespace Alrizo.Simulation.Engine.Threading
                 {
                     return DoWaitResult(timeout);
                 }
+                catch (TimeoutException)
+                {
+                    return null;
+                }
                 finally
                 {
                     // Pulses on every exit so other waiters recheck, even after a timeout.
