@@ -266,10 +266,10 @@ namespace Alrizo.Simulation.Engine
         public Time Round()
         {
             var t = this;
-            // Adding 0.5 before Convert's banker's rounding gives 2.5 + 0.5 = 3.0, which becomes
+            // Adding 0.5 and taking the floor gives 2.5 + 0.5 = 3.0, which becomes
             // 3, while 1.5 gives 2.0, which becomes 2; a fraction of exactly .5 therefore rounds
             // up.
-            t.time = Convert.ToInt64(t.time + 0.5);
+            t.time = Convert.ToInt64(Math.Floor(t.time + 0.5));
             return t;
         }
 
