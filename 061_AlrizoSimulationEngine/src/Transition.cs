@@ -12,8 +12,8 @@ namespace Alrizo.Simulation.Engine
         private GuardDelegate _guard;
 
         /// <summary>
-        /// The transition is registered with its enterState; a null enterState throws here even
-        /// though ExecuteAction allows one.
+        /// The transition is registered with its exitState; a null exitState throws here, while
+        /// ExecuteAction allows a null enterState.
         /// </summary>
         protected Transition(Statechart sc, GuardDelegate guard, ActionDelegate action, State exitState, State enterState)
             : base(sc.Owner)
@@ -24,7 +24,7 @@ namespace Alrizo.Simulation.Engine
             this._exitState = exitState;
             this._enterState = enterState;
 
-            this._enterState.AddTransition(this);
+            this._exitState.AddTransition(this);
         }
 
         public Statechart Statechart { get => this._statechart; }
