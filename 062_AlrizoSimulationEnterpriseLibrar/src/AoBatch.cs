@@ -243,8 +243,8 @@ namespace Alrizo.Simulation.EnterpriseLibrary
         // is being added and at which index.
         _entity = _queue.Get(_position);
         OnAdding();
-        // Entities are copied into the container's Contents only when Permanent is false.
-        if (!_permanent)
+        // Entities are copied into the container's Contents only when Permanent is true.
+        if (_permanent)
           _container.Contents.Add(_entity);
         _position++;
       }
