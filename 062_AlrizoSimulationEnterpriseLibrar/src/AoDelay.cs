@@ -183,7 +183,7 @@ namespace Alrizo.Simulation.EnterpriseLibrary
       if (GetDelayTime != null)
         return FixTime(GetDelayTime(this));
       else
-        return Time.MinValue;
+        return Time.Zero;
     }
 
     /// <include file='../Alrizo.Simulation/DelayAo.doc.xml' path='Docs/InternalUpdateStats/*'/>
