@@ -224,7 +224,7 @@ namespace Alrizo.Simulation.EnterpriseLibrary
       if (GetTimeout != null)
         return FixTime(GetTimeout(this));
       else
-        return Time.MinValue;
+        return _timeout;
     }
 
     /// <summary>
@@ -384,14 +384,14 @@ namespace Alrizo.Simulation.EnterpriseLibrary
       if (_allowTimeout)
       {
         // With timeouts enabled, each entity gets its own timer. Without a GetTimeout handler,
-        // Time.MinValue is used.
-        _timeout = OnGetTimeout();
+        // the Timeout property is used.
+        Time timeout = OnGetTimeout();
         // The timeout must be positive. Time.MaxValue passes this check but starts no timer.
-        if (_timeout <= Time.Zero)
+        if (timeout <= Time.Zero)
           throw new ArgumentException(" negative or zero timeout");
-        if (_timeout > Time.Zero && _timeout < Time.MaxValue)
+        if (timeout > Time.Zero && timeout < Time.MaxValue)
         {
-          DynamicEvent evn = AddTimeout(_timeout, onTimeout, _entity);
+          DynamicEvent evn = AddTimeout(timeout, onTimeout, _entity);
           evn.Priority = -300; // before the server gets activated
           Timers.Add(evn);
         }
