@@ -255,8 +255,11 @@ namespace Alrizo.Simulation.EnterpriseLibrary
             _entity = entity;
             //Server perform ProcessingTime
             Time st = OnGetServiceTime();
+            bool useConfigured = st.Equals(Time.MinValue);
+            if (useConfigured) st = _serviceTime;
             // Performance scales speed: 2.0 halves the service time, 0.5 doubles it.
-            _serviceTime = FixTime(st / _performance);
+            Time scaledTime = FixTime(st / _performance);
+            if (!useConfigured) _serviceTime = scaledTime;
             _timer.Reset();     // Reset the timer to compensate for rounding
             Time now = Engine.Now;
             Time minTime = Time.Infinity;
@@ -280,8 +283,8 @@ namespace Alrizo.Simulation.EnterpriseLibrary
                     _nextOut = i;
                 }
             }
-            _contents.Add(new ProcInfo(_entity, now, _serviceTime));
-            Time entTime = _serviceTime * (count + 1);
+            _contents.Add(new ProcInfo(_entity, now, scaledTime));
+            Time entTime = scaledTime * (count + 1);
             if (entTime < minTime)
             {
                 minTime = entTime;

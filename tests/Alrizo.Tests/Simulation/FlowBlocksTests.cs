@@ -83,6 +83,35 @@ namespace Alrizo.Tests.Simulation
             }
         }
 
+        private class FixedServiceModel : ExperimentSimulation
+        {
+            public AoSink Sink;
+
+            protected override ActiveObject CreateRoot(Coordinator c)
+            {
+                c.StopTime = 10.5;
+                var root = new ActiveObject(c);
+                var source = new AoSource(c) { NewType = typeof(Job), GetInterArrivalTime = s => 1 };
+                root.AddChild(source);
+                var server = new AoServer(c) { ServiceTime = 0.5 };
+                root.AddChild(server);
+                Sink = new AoSink(root);
+                source.Output.Connect(server.Input);
+                server.Output.Connect(Sink.Input);
+                return root;
+            }
+        }
+
+        [Fact]
+        public void ServerWithoutHandler_ServesInItsServiceTime()
+        {
+            var model = new FixedServiceModel();
+            model.RunSync();
+
+            Assert.Null(model.Engine.Exception);
+            Assert.Equal(10, model.Sink.Count);
+        }
+
         private static MM1Model Run(long seed, double stopTime)
         {
             return Run(new MM1Model(seed, stopTime));
