@@ -24,7 +24,7 @@ namespace Alrizo.Studio.AnalysisView.Browser
 
     public class BrowserEventArgs
     {
-        object[] Arguments { get; set; }
+        public object[] Arguments { get; private set; }
 
         public BrowserEventArgs(object[] args)
         {
