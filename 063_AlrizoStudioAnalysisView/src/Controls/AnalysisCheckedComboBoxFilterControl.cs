@@ -43,6 +43,7 @@ namespace Alrizo.Studio.AnalysisView.Controls
             this.checkedComboBox.Name = "checkedComboBox";
             this.checkedComboBox.Size = new System.Drawing.Size(87, 23);
             this.checkedComboBox.TabIndex = 0;
+            this.checkedComboBox.ItemChecked += new System.EventHandler(this.ComboBox_ItemChecked);
             // 
             // label
             // 

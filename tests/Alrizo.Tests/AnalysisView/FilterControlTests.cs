@@ -62,5 +62,19 @@ namespace Alrizo.Tests.AnalysisView
             box.SetItemChecked(box.Items.IndexOf("7"), false);
             Assert.Equal("(Qty=3 OR Qty=5)", filter.GetFilterString());
         }
+
+        [Fact]
+        public void CheckedComboBoxFilter_UncheckingAValue_RaisesFilterChangedWithTheNewFilter()
+        {
+            var item = new CheckedComboBoxFilter("Qty") { Value = new FilterValue("Qty") { SortOrder = SortOrder.Ascending } };
+            var filter = AnalysisCheckedComboBoxFilterControl.Create(item, Sales());
+            var box = All(filter).OfType<CheckedListBox>().Single();
+            var seen = new List<string>();
+            filter.OnFilterChanged += (s, e) => seen.Add(filter.GetFilterString());
+
+            box.SetItemChecked(box.Items.IndexOf("7"), false);
+
+            Assert.Equal(new[] { "(Qty=3 OR Qty=5)" }, seen);
+        }
     }
 }

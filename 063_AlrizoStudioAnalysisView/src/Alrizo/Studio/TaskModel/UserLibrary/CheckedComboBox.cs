@@ -15,6 +15,32 @@ namespace Alrizo.Studio.TaskModel.UserLibrary
 		}
 
 		/// <summary>
+		/// Raised after an item's check state has changed, when CheckedItems already holds it.
+		/// </summary>
+		public event EventHandler ItemChecked;
+
+		private bool applyingCheck;
+
+		// ItemCheck comes before the list takes the new state, so the state is applied here
+		// first and ItemChecked raised after it.
+		protected override void OnItemCheck(ItemCheckEventArgs ice)
+		{
+			if (applyingCheck)
+				return;
+			base.OnItemCheck(ice);
+			applyingCheck = true;
+			try
+			{
+				this.SetItemCheckState(ice.Index, ice.NewValue);
+			}
+			finally
+			{
+				applyingCheck = false;
+			}
+			ItemChecked?.Invoke(this, EventArgs.Empty);
+		}
+
+		/// <summary>
 		/// Setting null unchecks every item; setting a text checks exactly the items it lists.
 		/// </summary>
 		public object EditValue
