@@ -154,7 +154,10 @@ namespace Alrizo.Studio.AnalysisView.Controls
                     // ALL is only a display entry and never becomes a term.
                     if (selectedValue != " (ALL)")
                     {
-                        var Term = string.Format(format, value.Name, selectedValue);
+                        // An empty text (DBNull) of a non-string column becomes an IS NULL test.
+                        var Term = selectedValue.Length == 0 && colType != typeof(string)
+                            ? value.Name + " IS NULL"
+                            : string.Format(format, value.Name, selectedValue);
 
                         terms.Add(Term);
                     }

@@ -149,9 +149,15 @@ namespace Alrizo.Studio.AnalysisView.Controls
                 if (!this.SourceTable.Columns.Contains(colName))
                     return string.Empty;
                 // String values are quoted and embedded quotes doubled, so O'Brien becomes
-                // Name='O''Brien'; other types are written unquoted as their text.
-                if (this.SourceTable.Columns[colName].DataType == typeof(string))
+                // Name='O''Brien'; the empty text (DBNull) of other types becomes an IS NULL
+                // test, dates are quoted too, and other types are written unquoted as their text.
+                var type = this.SourceTable.Columns[colName].DataType;
+                if (type == typeof(string))
                     return $"{fv.Name}='{button.Text.Replace("'", "''")}'";
+                else if (string.IsNullOrEmpty(button.Text))
+                    return $"{fv.Name} IS NULL";
+                else if (type == typeof(DateTime))
+                    return $"{fv.Name}='{button.Text}'";
                 else
                     return $"{fv.Name}={button.Text}";
             }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
@@ -47,6 +48,21 @@ namespace Alrizo.Tests.AnalysisView
             Assert.Equal("Region='North'", filter.GetFilterString());
             table.DefaultView.RowFilter = filter.GetFilterString();
             Assert.Equal(2, table.DefaultView.Count);
+        }
+
+        [Fact]
+        public void RadioFilter_CheckedDate_FiltersItsRows()
+        {
+            var table = new DataTable();
+            table.Columns.Add("Day", typeof(DateTime));
+            table.Rows.Add(new DateTime(2026, 3, 1));
+            table.Rows.Add(new DateTime(2026, 3, 2, 8, 30, 0));
+
+            var filter = AnalysisRadioFilterControl.Create(new RadioFilter("Day") { Value = new FilterValue("Day") }, table);
+            All(filter).OfType<RadioButton>().ToList()[2].Checked = true;
+            table.DefaultView.RowFilter = filter.GetFilterString();
+
+            Assert.Equal(new DateTime(2026, 3, 2, 8, 30, 0), table.DefaultView.Cast<DataRowView>().Single()["Day"]);
         }
 
         [Fact]
