@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
+using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 
@@ -125,6 +126,7 @@ namespace Alrizo.Studio.AnalysisView.Controls
                         child = new TreeNode(value);
                         node.Nodes.Add(child);
                         nodes[ni] = child;
+                        Array.Clear(nodes, ni + 1, nodes.Length - ni - 1);
                     }
 
                     node = child;
@@ -211,10 +213,7 @@ namespace Alrizo.Studio.AnalysisView.Controls
                 if (!SourceTable.Columns.Contains(fieldName))
                     return string.Empty;
 
-                if (SourceTable.Columns[fieldName].DataType == typeof(string))
-                    return $"{fieldName}='{strValue.Replace("'", "''")}'";
-                else
-                    return $"{fieldName}={strValue}";
+                return GetCondition(fieldName, strValue);
             }
             else
             {
@@ -231,11 +230,25 @@ namespace Alrizo.Studio.AnalysisView.Controls
                     result = "(" + result + ")";
 
                 if (strFilters.Count > 0)
-                    result = $"({value}={strValue} AND {result})";
+                    result = SourceTable.Columns.Contains(value.Name)
+                        ? $"({GetCondition(value.Name, strValue)} AND {result})"
+                        : string.Empty;
                 
                 return result;
             }
 
+        }
+
+        private string GetCondition(string fieldName, string strValue)
+        {
+            var type = SourceTable.Columns[fieldName].DataType;
+            if (type == typeof(string))
+                return $"{fieldName}='{strValue.Replace("'", "''")}'";
+            if (strValue.Length == 0)
+                return $"{fieldName} IS NULL";
+            if (type == typeof(DateTime))
+                return $"{fieldName}=#{DateTime.Parse(strValue).ToString(CultureInfo.InvariantCulture)}#";
+            return $"{fieldName}={strValue}";
         }
 
         /// <summary>
@@ -268,14 +281,7 @@ namespace Alrizo.Studio.AnalysisView.Controls
                 if (!SourceTable.Columns.Contains(fieldName))
                     return string.Empty;
 
-                string strFilter = string.Empty;
-
-                if (SourceTable.Columns[fieldName].DataType == typeof(string))
-                    strFilter = $"{fieldName}='{n.Text.Replace("'", "''")}'";
-                else
-                    strFilter = $"{fieldName}={n.Text}";
-
-                strFilters.Add(strFilter);
+                strFilters.Add(GetCondition(fieldName, n.Text));
             }
 
             var result = string.Join(" AND ", strFilters);

@@ -92,5 +92,21 @@ namespace Alrizo.Tests.AnalysisView
 
             Assert.Equal(new[] { "(Qty=3 OR Qty=5)" }, seen);
         }
+
+        [Fact]
+        public void TreeFilter_ParentsWithTheSameChildValue_EachGetTheirOwnChild()
+        {
+            var item = new TreeFilter("Tree");
+            item.Values.Add(new FilterValue("Region") { SortOrder = SortOrder.Ascending });
+            item.Values.Add(new FilterValue("Qty") { SortOrder = SortOrder.Ascending });
+            var table = Sales();
+            table.Rows[1]["Qty"] = 7;
+
+            var filter = AnalysisTreeFilterControl.Create(item, table);
+            var root = All(filter).OfType<TreeView>().Single().Nodes[0];
+
+            Assert.Equal(new[] { "3", "7" }, root.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
+            Assert.Equal(new[] { "7" }, root.Nodes[1].Nodes.Cast<TreeNode>().Select(n => n.Text));
+        }
     }
 }
