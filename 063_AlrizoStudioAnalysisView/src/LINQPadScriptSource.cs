@@ -104,9 +104,16 @@ namespace Alrizo.Studio.AnalysisView
 			string tempPath = Path.GetTempFileName();
 			// The runner takes a file path, so the rewritten script is written to a fresh temp
 			// file before running.
-			File.WriteAllText(tempPath, script);
+			try
+			{
+				File.WriteAllText(tempPath, script);
 
-			result = ScriptRunner.RunScript(tempPath, false);
+				result = ScriptRunner.RunScript(tempPath, false);
+			}
+			finally
+			{
+				File.Delete(tempPath);
+			}
 			if (result == null)
 			{
 				// Return a dummy table...
@@ -149,7 +156,7 @@ namespace Alrizo.Studio.AnalysisView
 						{
 							// Values are matched by position, which holds because partial was
 							// built from result's columns in the same order.
-							partialRow[i] = Convert.ChangeType(dataRow[i], targetType);
+							partialRow[i] = dataRow[i] == DBNull.Value ? DBNull.Value : Convert.ChangeType(dataRow[i], targetType);
 						}
 						else
 						{
@@ -462,7 +469,7 @@ namespace Alrizo.Studio.AnalysisView
 				DBLINQPadConnectionData connection = dbData[i];
 
 				// Update provider name
-				XElement providerNode = this.GetXElement(node, "providerName");
+				XElement providerNode = this.GetXElement(node, "providerName", false);
 				if (providerNode == null)
 				{
 					node.Add(providerNode = new XElement("providerName"));
@@ -473,7 +480,7 @@ namespace Alrizo.Studio.AnalysisView
 				}
 
 				// Update connection string
-				XElement connectionStringNode = this.GetXElement(node, "connectionString");
+				XElement connectionStringNode = this.GetXElement(node, "connectionString", false);
 				if (connectionStringNode == null)
 				{
 					node.Add(connectionStringNode = new XElement("connectionString"));
@@ -486,7 +493,7 @@ namespace Alrizo.Studio.AnalysisView
 				}
 
 				// Update command timeout
-				XElement commandTimeoutNode = this.GetXElement(node, "commandTimeout");
+				XElement commandTimeoutNode = this.GetXElement(node, "commandTimeout", false);
 				if (commandTimeoutNode == null)
 				{
 					node.Add(commandTimeoutNode = new XElement("commandTimeout"));
@@ -497,7 +504,7 @@ namespace Alrizo.Studio.AnalysisView
 				}
 
 				// Update connection description
-				XElement descriptionNode = this.GetXElement(node, "description");
+				XElement descriptionNode = this.GetXElement(node, "description", false);
 				if (descriptionNode == null)
 				{
 					node.Add(descriptionNode = new XElement("description"));
@@ -508,10 +515,10 @@ namespace Alrizo.Studio.AnalysisView
 				}
 
 				// Update assembly  locations node            
-				XElement assemblyLocationsNode = this.GetXElement(node, "assemblyLocations");
+				XElement assemblyLocationsNode = this.GetXElement(node, "assemblyLocations", false);
 				if (assemblyLocationsNode == null)
 				{
-					node.Add(assemblyLocationsNode);
+					node.Add(assemblyLocationsNode = new XElement("assemblyLocations"));
 				}
 				if (!string.IsNullOrEmpty(connection.AssemblyLocations))
 				{
@@ -519,7 +526,7 @@ namespace Alrizo.Studio.AnalysisView
 				}
 
 				// Update provider version node
-				XElement providerVersionNode = this.GetXElement(node, "providerVersion");
+				XElement providerVersionNode = this.GetXElement(node, "providerVersion", false);
 				if (providerVersionNode == null)
 				{
 					node.Add(providerVersionNode = new XElement("providerVersion"));
