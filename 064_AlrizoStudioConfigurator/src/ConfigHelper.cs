@@ -371,7 +371,7 @@ namespace Alrizo.Studio.Configurator
         /// </summary>
         internal static string GetExecutionDirectory(bool isServer)
         {
-            var parent = GetExecutionParentDirectory(isServer);
+            var parent = GetExecutionParentDirectory(isServer) ?? GetBaseDirectory();
             if(isServer)
                 return Path.Combine(parent, ExecutionFolderName);
             return parent;
