@@ -87,6 +87,7 @@ namespace Alrizo.Studio.Configurator.UserInterface
             if (menu != null)
             {
                 menus.Remove(menu);
+                menu.Parent?.Controls.Remove(menu);
             }
         }
 
