@@ -545,7 +545,6 @@ namespace Alrizo.Studio.Configurator.UserInterface
                         if (key == manifest.Key)
                         {
                             found = true;
-                            break;
                         }
                         else
                         {
@@ -590,14 +589,15 @@ namespace Alrizo.Studio.Configurator.UserInterface
                                 break;
                             }
                         }
+
+                        break;
                     }
                 }
 
 
                 // Packages that are not execution packages get a second pass by Name, even when
                 // the first pass already matched. Here the versions are compared as
-                // culture-sensitive strings, not as Version values, so for example "1.10" sorts
-                // before "1.9".
+                // Version values, as in the first pass.
                 if (!ConfigHelper.IsExecutionPackage(newManifest))
                 {
                     foreach (DataGridViewRow row in dataGridView.Rows)
@@ -610,7 +610,7 @@ namespace Alrizo.Studio.Configurator.UserInterface
                             found = true;
 
                             var existingVersion = manifest.Version;
-                            if (!string.IsNullOrEmpty(existingVersion) && existingVersion.CompareTo(version) < 0)
+                            if (!string.IsNullOrEmpty(existingVersion) && new Version(existingVersion).CompareTo(new Version(version)) < 0)
                             {
                                 row.Cells[newVersionColumn.Name].Value = version;
                                 row.Cells[updateColumn.Name].Value = true;
