@@ -80,6 +80,7 @@ class LinqpadRun
             throw;
         }
 
+        var errTask = proc.StandardError.ReadToEndAsync();
         var output = new List<string>();
         var error = string.Empty;
         // CSV and expression output are kept as a single block, with no splitting on the table
@@ -92,8 +93,7 @@ class LinqpadRun
         {
             var sb = new StringBuilder(65536);
             string? line;
-            // Standard output is drained fully before ExitCode is read, so the process has ended
-            // by then.
+            // Standard output is drained fully before waiting for exit and reading ExitCode.
             while ((line = proc.StandardOutput.ReadLine()) != null)
             {
                 if (line == new_table)
@@ -113,10 +113,11 @@ class LinqpadRun
             }
         }
         // Partial tables are dropped on failure so callers never mix results with an error.
+        proc.WaitForExit();
         if (proc.ExitCode != 0)
         {
             output.Clear();
-            error = proc.StandardError.ReadToEnd();
+            error = errTask.Result;
         }
 
         return (output.ToArray(), error);
