@@ -90,6 +90,7 @@ namespace Alrizo.CodeDom {
 				case UnicodeCategory.LowercaseLetter:
 				case UnicodeCategory.TitlecaseLetter:
 				case UnicodeCategory.ModifierLetter:
+				case UnicodeCategory.OtherLetter:
 				case UnicodeCategory.NonSpacingMark:
 				case UnicodeCategory.SpacingCombiningMark:
 				case UnicodeCategory.DecimalDigitNumber:
@@ -161,7 +162,7 @@ namespace Alrizo.CodeDom {
 		}
 		#region ex.
 		/// <summary>
-		/// Same set as IsValidIdentifierPart plus OtherLetter.
+		/// Same set as IsValidIdentifierPart.
 		/// </summary>
 		private static UnicodeCategory[] validIdentifierCategories = new UnicodeCategory[] {
 				UnicodeCategory.TitlecaseLetter, UnicodeCategory.UppercaseLetter, UnicodeCategory.LowercaseLetter,

@@ -120,6 +120,7 @@ namespace Alrizo.Task.Execution.Design
                 case UnicodeCategory.LowercaseLetter:		// Ll
                 case UnicodeCategory.TitlecaseLetter:		// Lt
                 case UnicodeCategory.ModifierLetter:		// Lm
+                case UnicodeCategory.OtherLetter:			// Lo
                 case UnicodeCategory.NonSpacingMark:		// Mn
                 case UnicodeCategory.SpacingCombiningMark:	// Mc
                 case UnicodeCategory.DecimalDigitNumber:	// Nd
