@@ -139,7 +139,7 @@ namespace Alrizo.Task.Analyzer
         /// </summary>
         public bool RemoveCategory(string category)
         {
-            foreach (var item in this.GetItemList(category))
+            foreach (var item in this.GetItemList(category).ToList())
             {
                 this.RemoveItem(item);
             }
