@@ -256,9 +256,9 @@ public class CustomAnalysisOutput : ICustomAnalysisOutput, ICategorized, ICompac
 				int value = item.Value;
 				object item2 = row[key];
 				Type dataType = dataTable.Columns[value].DataType;
-				// Convert.ChangeType throws on DBNull or values that cannot be converted; that
+				// DBNull is kept as is. Convert.ChangeType throws on values that cannot be converted; that
 				// error is wrapped by the EvaluateOn* callers.
-				if (dataType != typeof(string))
+				if (dataType != typeof(string) && item2 != DBNull.Value)
 				{
 					item2 = Convert.ChangeType(item2, dataType);
 				}
