@@ -130,7 +130,7 @@ namespace Alrizo.Task.Analyzer
                 }
 
                 // 다음 Loop에서 실행할 Run들을 생성 (GetRunCount() > 0)   
-                var newRunCount = GetRunCount(context, finishedRuns, actx.LoopIndex + 1);
+                var newRunCount = GetRunCount(context, finishedRuns, actx.LoopIndex);
 
                 if (newRunCount > 0)
                 {
