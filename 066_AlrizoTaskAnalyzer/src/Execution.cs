@@ -592,7 +592,7 @@ public class Execution : IExecution, ICompactSerialization
             if (names.Contains(output.Name))
             {
                 // Without an on-end expression, the per-run sub-end tables are concatenated into
-                // one table. The first run's table is used as the target, so every later table
+                // one table. The first non-null table is used as the target, so every later table
                 // must have a compatible schema.
                 if (string.IsNullOrEmpty(output.OnEndExpression.Text))
                 {
@@ -608,10 +608,13 @@ public class Execution : IExecution, ICompactSerialization
                         else
                         {
                             var t = output.EvaluateOnSubEnd(ac);
-                            foreach (DataRow row in t.Rows)
-                            {
-                                dt.ImportRow(row);
-                            }
+                            if (dt == null)
+                                dt = t;
+                            else if (t != null)
+                                foreach (DataRow row in t.Rows)
+                                {
+                                    dt.ImportRow(row);
+                                }
                         }
 
                         if (reporter != null)
@@ -619,7 +622,7 @@ public class Execution : IExecution, ICompactSerialization
                         cnt++;
                     }
                     // With no runs, dt stays as the empty DataTable and is still saved; it becomes
-                    // null only when the first run's evaluation returns null.
+                    // null only when no run's evaluation returns a table.
                     if (dt == null)
                         continue;
 
