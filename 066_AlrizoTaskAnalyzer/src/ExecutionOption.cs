@@ -196,7 +196,7 @@ namespace Alrizo.Task.Analyzer
           
             foreach (KeyValuePair<string, object> pair in option.CustomExecutionOptions)
             {
-                this.CustomExecutionOptions.Add(pair.Key, pair.Value);
+                this.CustomExecutionOptions[pair.Key] = pair.Value;
             }
             
             foreach (KeyValuePair<string, object> pair in option.ExtendedProperties)
@@ -499,7 +499,7 @@ namespace Alrizo.Task.Analyzer
 
         /// <summary>
         /// Accepts either a ready List&lt;T&gt; or a separated string. For example, "a;b" with ';'
-        /// gives ["a", "b"]. An empty string gives a list holding one empty element.
+        /// gives ["a", "b"]. An empty string gives an empty list.
         /// </summary>
         bool TryGetListValue<T>(IDictionary<string, object> dic, string key, char separator, bool pop, out List<T> result)
         {
@@ -516,7 +516,8 @@ namespace Alrizo.Task.Analyzer
             }
             else if (value is string)
             {
-                string[] a = value.ToString().Split(separator);
+                string s = value.ToString();
+                string[] a = s.Length == 0 ? new string[0] : s.Split(separator);
                 List<T> lst = new List<T>();
                 Type type = typeof(T);
                 foreach (string str in a)

@@ -141,5 +141,20 @@ namespace Alrizo.Tests.Analyzer
             // The runs ran one after the other; the shared output file holds the last run's totals.
             Assert.Equal("Id,Total" + Environment.NewLine + "1,120" + Environment.NewLine + "2,400" + Environment.NewLine, File.ReadAllText(Path.Combine(dir, "totals.csv")));
         }
+
+        [Fact]
+        public void ExecutionOptionAssignedTwiceOrThroughItsDictionaryKeepsItsValues()
+        {
+            var source = new ExecutionOption();
+            source.CustomExecutionOptions["retries"] = 3;
+            var copy = new ExecutionOption();
+
+            copy.Assign(source);
+            copy.Assign(source);
+            copy.Assign(source.ToDictionary());
+
+            Assert.Equal(3, copy.CustomExecutionOptions["retries"]);
+            Assert.Empty(copy.InputSaveList);
+        }
     }
 }
