@@ -134,7 +134,7 @@ namespace Alrizo.Task.Analyzer
                 {
                     foreach (DataColumn pk in item.PrimaryKey)
                     {
-                        ret.TargetPrimaryKey.Add(pk.ColumnName, iRow[pk.ColumnName]);
+                        ret.TargetPrimaryKey[pk.ColumnName] = iRow[pk.ColumnName];
                     }
                     ret.TargetInitialValue = iRow[ret.TargetColumn];
                 }
