@@ -315,8 +315,7 @@ namespace Alrizo.Task.Analyzer.Expressions
                     componentTypes = new Dictionary<IComparable, ParameterType>();
                     tableTypes = new Dictionary<IComparable, TableType>();
 
-                    // Run metadata keys. Key text is matched exactly and case-sensitively, so
-                    // "EndTime" and "Endtime" are different names.
+                    // Run metadata keys. Key text is matched exactly and case-sensitively.
                     componentTypes.Add(Tuple.Create("RunIndex"), ParameterType.NUMBER);
                     componentTypes.Add(Tuple.Create("PrevRun", "RunIndex"), ParameterType.NUMBER);
                     componentTypes.Add(Tuple.Create("LoopIndex"), ParameterType.NUMBER);
@@ -325,8 +324,8 @@ namespace Alrizo.Task.Analyzer.Expressions
                     componentTypes.Add(Tuple.Create("PrevRun", "StartTime"), ParameterType.DATETIME);
                     componentTypes.Add(Tuple.Create("BaseRun", "StartTime"), ParameterType.DATETIME);
                     componentTypes.Add(Tuple.Create("EndTime"), ParameterType.DATETIME);
-                    componentTypes.Add(Tuple.Create("PrevRun", "Endtime"), ParameterType.DATETIME);
-                    componentTypes.Add(Tuple.Create("BaseRun", "Endtime"), ParameterType.DATETIME);
+                    componentTypes.Add(Tuple.Create("PrevRun", "EndTime"), ParameterType.DATETIME);
+                    componentTypes.Add(Tuple.Create("BaseRun", "EndTime"), ParameterType.DATETIME);
 
                     // Each input table is reachable directly and through the Default, PrevRun and
                     // BaseRun prefixes. tableTypes records which collection holds the schema for
