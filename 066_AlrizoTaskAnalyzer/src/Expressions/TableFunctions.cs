@@ -517,12 +517,11 @@ namespace Alrizo.Task.Analyzer.Expressions
 
             int count = 0;
 
-            // cols follows the order given in the arguments, while the clone keeps the table's own
-            // column order. Both must have the same length, so every name has to exist in the
-            // table exactly once.
-            foreach (var colname in columns)
+            // cols follows the clone's column order, which is the table's own column order, so
+            // each value lands in the matching column of the clone.
+            foreach (DataColumn cloneColumn in clone.Columns)
             {
-                cols[count++] = table.Columns[colname];
+                cols[count++] = table.Columns[cloneColumn.ColumnName];
             }
 
             clone.BeginLoadData();

@@ -23,5 +23,20 @@ namespace Alrizo.Tests.Analyzer
 
             Assert.Equal(90.0, Convert.ToDouble(result.Value));
         }
+
+        [Fact]
+        public void SelectTableKeepsEachValueInItsColumnWhateverTheOrderOfTheNames()
+        {
+            var parts = new DataTable("Parts");
+            parts.Columns.Add("Qty", typeof(int));
+            parts.Columns.Add("Price", typeof(int));
+            parts.Rows.Add(2, 30);
+            var expression = new Expression("Selected") { Text = "SelectTable(parts, Qty > 0, \"Price\", \"Qty\")" };
+
+            var table = (DataTable)expression.Eval(new Dictionary<string, object> { ["parts"] = parts }).Value;
+
+            Assert.Equal(2, table.Rows[0]["Qty"]);
+            Assert.Equal(30, table.Rows[0]["Price"]);
+        }
     }
 }
