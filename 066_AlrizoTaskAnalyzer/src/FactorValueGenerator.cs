@@ -102,9 +102,9 @@ namespace Alrizo.Task.Analyzer
                                 else
                                 {
                                     // Results are cached under the key (value, repeat, list
-                                    // index), so a combination seen before reuses its evaluated
+                                    // index, table), so a combination seen before reuses its evaluated
                                     // table instead of evaluating the expression again.
-                                    var id = Tuple.Create<IFactorValue, int, int>(factorValue, repeat, listIndex);
+                                    var id = Tuple.Create<IFactorValue, int, int, string>(factorValue, repeat, listIndex, tableKey);
                                     object obj;
                                     if (useCache && cache.TryGetValue(id, out obj))
                                     {
@@ -143,7 +143,7 @@ namespace Alrizo.Task.Analyzer
                             }
                             else
                             {
-                                var id = Tuple.Create<IFactorValue, int, int>(factorValue, repeat, listIndex);
+                                var id = Tuple.Create<IFactorValue, int, int, string>(factorValue, repeat, listIndex, variableName);
                                 var found = false;
                                 object cached;
                                 if (useCache && cache.TryGetValue(id, out cached))
