@@ -128,8 +128,8 @@ namespace Alrizo.Task.Analyzer
                     continue;
                 }
                 
-                if (ixLine == 0)
-                    set = new VariableSet();
+                if (ixLine == 0 && set == null)
+                    this.sets.Add(set = new VariableSet());
 
                 this.ParseVariable(line, set, ctx);
             }
@@ -232,7 +232,7 @@ namespace Alrizo.Task.Analyzer
         public static string ParseExpressionText(string text)
         {
             string str = text.Trim();
-            int ixLast = str.LastIndexOf(':');
+            int ixLast = str.IndexOf(':');
             if (ixLast < 0)
                 throw new FormatException("invalid format");
             if (!str.EndsWith("}"))
