@@ -164,16 +164,21 @@ namespace Alrizo.Task.Analyzer
                     {
                         if (item.Factor.FactorType == IntegratedFactorType.ArgumentSet || item.Factor.FactorType == IntegratedFactorType.DataSet)
                         {
+                            current = item;
                             bool find = false;
+                            int wraps = 0;
                             // Moves the generator forward until its current set's name matches the
-                            // run's entry. If no set matches, this loop never ends.
+                            // run's entry. If no set matches after a full cycle, this loop throws.
                             while (!find)
                             {
                                 string situation = "";
                                 run.Factors.TryGetValue(item.Factor.Name, out situation);
                                 if ((item.CurrentFactorLevels as SetLevels).Name != situation)
                                 {
-                                    item.MoveNext(context);
+                                    if (item.MoveNext(context) && ++wraps > 1)
+                                    {
+                                        throw new InvalidOperationException(string.Format("No level of factor '{0}' matches '{1}'", item.Factor.Name, situation));
+                                    }
                                 }
                                 else
                                 {
