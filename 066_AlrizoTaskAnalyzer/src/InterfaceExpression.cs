@@ -90,7 +90,7 @@ namespace Alrizo.Task.Analyzer
                     Type[] types = assem.GetTypes();
                     foreach (Type type in types)
                     {
-                        if (IsUpdaterClass(type))
+                        if (IsUpdaterClass(type) && (type.Name == this.className || type.FullName == this.className))
                         {
                             this.updater = (IConfigurationVariableUpdater)Activator.CreateInstance(type);
                             break;
@@ -142,7 +142,7 @@ namespace Alrizo.Task.Analyzer
         public static Tuple<string, string> ParseExpressionText(string text)
         {
             string str = text.Trim();
-            int ixLast = str.LastIndexOf(':');
+            int ixLast = str.IndexOf(':');
             if (ixLast < 0)
                 throw new FormatException("invalid format");
             if (!str.EndsWith("}"))
