@@ -101,6 +101,8 @@ namespace Alrizo.Task.Analyzer
             }
             
             clone.LevelsType = this.LevelsType;
+            clone.RepeatCount = this.RepeatCount;
+            clone.Sequence = this.Sequence;
             return clone;
 
         }

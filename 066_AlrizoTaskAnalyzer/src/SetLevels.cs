@@ -83,14 +83,14 @@ namespace Alrizo.Task.Analyzer
         #region Methods
 
         /// <summary>
-        /// RepeatCount and Sequence are reset, not copied. The dictionary is new, but the edit-info
+        /// RepeatCount and Sequence are copied. The dictionary is new, but the edit-info
         /// objects are shared with the source.
         /// </summary>
         public object Clone()
         {
             SetLevels setLevels = new SetLevels();
-            setLevels.RepeatCount = 0;
-            setLevels.Sequence = int.MaxValue;
+            setLevels.RepeatCount = this.RepeatCount;
+            setLevels.Sequence = this.Sequence;
             setLevels.Name = this.Name;
             setLevels.Description = this.Description;
             setLevels.LevelsDirectory = this.LevelsDirectory;
