@@ -445,7 +445,7 @@ namespace Alrizo.Task.Analyzer
             }
 
             clone.Columns.Remove("@Action");
-            return table;
+            return clone;
         }
 
         private DataTable CloneTable(DataTable source)
