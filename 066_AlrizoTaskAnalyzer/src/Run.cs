@@ -426,7 +426,7 @@ namespace Alrizo.Task.Analyzer
                 // storage setup below never applies to them.
                 case DataStorageType.Output:
                     var modelEngine = this.Model;
-                    if(modelEngine.Experiments.Count == 0)
+                    if(modelEngine == null || modelEngine.Experiments.Count == 0)
                     {
                         return null;
                     }
