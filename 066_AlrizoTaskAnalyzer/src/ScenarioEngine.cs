@@ -342,10 +342,12 @@ namespace Alrizo.Task.Analyzer
         }
 
         public ScenarioEngine(string name, string modelPath, TargetDefinition target)
+            : this()
         {
             this.Name = System.IO.Path.GetFileNameWithoutExtension(name);
             this.Directory = System.IO.Path.GetDirectoryName(name);
             this.ModelName = modelPath;
+            this.Assign(target);
 
             if (this.CustomExecutionOutputs.GetItem("DefaultReport") == null)
             {
@@ -377,6 +379,10 @@ namespace Alrizo.Task.Analyzer
 
         public void Modify(string modelPath, string uiAss, string uiConfig)
         {
+            if (!String.Equals(this.ModelName, modelPath))
+            {
+                this.baseModel = null;
+            }
             this.ModelName = modelPath;
             this.ModelUIAssembly = uiAss;
             this.ModelUIConfig = uiConfig;
@@ -606,6 +612,7 @@ namespace Alrizo.Task.Analyzer
         /// <returns>the scenario loaded from the stream.</returns>
         public static ScenarioEngine Load(Stream stream, string fileName, ITargetManager targetManager)
         {
+            scenarioPath = fileName;
             var engine = ScenarioEngine.LoadDecrypt(stream);
             engine.FilePath = fileName;
 
@@ -796,6 +803,7 @@ namespace Alrizo.Task.Analyzer
 
         private static ScenarioEngine Load(Stream contentStream, int version)
         {
+            oldproperties = null;
             ScenarioEngine engine = CompactConvert.DeserializeObject<ScenarioEngine>(contentStream);
 
             // converting factor
