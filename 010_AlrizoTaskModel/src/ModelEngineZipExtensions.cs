@@ -94,7 +94,7 @@ namespace Alrizo.Task.Model
             {
                 var now1 = now.ToString("yyyyMM");
                 // Only a month stamp after the first character builds a prefix pattern; otherwise
-                // the pattern ends up as "*.zip" and matches any archive in the folder.
+                // no search is made, so a new archive is created.
                 var pos = filename.IndexOf(now1);
                 string pattern;
                 if (pos > 0)
@@ -105,9 +105,9 @@ namespace Alrizo.Task.Model
                 {
                     pattern = "";
                 }
-                // The extension is appended again, giving e.g. "M1_202403*.zip*.zip"; the chosen
-                // name is the greatest by string comparison.
-                var recentFilename = GetRecentZipFile(path, pattern + "*" + ext);
+                // The pattern already ends in "*" plus the extension, e.g. "M1_202403*.zip"; the
+                // chosen name is the greatest by string comparison.
+                var recentFilename = string.IsNullOrEmpty(pattern) ? null : GetRecentZipFile(path, pattern);
                 if (!string.IsNullOrEmpty(recentFilename))
                     filename = recentFilename;
             }

@@ -105,17 +105,16 @@ namespace Alrizo.Task.Analyzer
 
 				// Build a search pattern from the name's prefix up to the current year-month, so
 				// any archive from this month with the same prefix matches. If the name holds no
-				// year-month, or it sits at position zero, the pattern stays empty and the search
-				// below matches every archive with this extension.
+				// year-month, or it sits at position zero, the pattern stays empty and no search
+				// is made, so a new archive is created.
 				var frontStrIndex = filename.IndexOf(now.ToString("yyyyMM"));
 				if (frontStrIndex > 0)
 				{
 					pattern = filename.Remove(frontStrIndex) + now.ToString("yyyyMM") + "*" + extension;
 				}
 
-				// The pattern already ends in "*" plus the extension, so this appends a second
-				// copy; the extra wildcard also matches an empty run.
-				var fileName = GetRecentZipFile(path, pattern + "*" + extension);
+				// The pattern already ends in "*" plus the extension.
+				var fileName = string.IsNullOrEmpty(pattern) ? null : GetRecentZipFile(path, pattern);
 				if (string.IsNullOrEmpty(fileName) == false)
 				{
 					filename = fileName;
