@@ -129,15 +129,15 @@ namespace Alrizo.Task.Analyzer
             string origDirectory = props.Get<string>("#scenario-directory", string.Empty);
             if (string.IsNullOrEmpty(origDirectory))
             {
-                origDirectory = System.IO.Path.GetDirectoryName(_scenarioFileName);
+                origDirectory = System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(_scenarioFileName));
             }
             origDirectory = System.IO.Path.GetFullPath(origDirectory);
             return System.IO.Path.Combine(System.IO.Path.GetDirectoryName(System.IO.Path.GetDirectoryName(origDirectory)), "Execution", System.IO.Path.GetRandomFileName().Replace(".", ""));
         }
 
         /// <summary>
-        /// Recursively copies files, overwriting existing ones; any failure stops the copy silently
-        /// and leaves it partial.
+        /// Recursively copies files, overwriting existing ones; any failure stops the copy and is
+        /// passed on to the caller.
         /// </summary>
         private void CopyDirectory(string fromDir, string toDir, string[] dirFilterNames, string[] fileFilterNames)
         {
@@ -189,6 +189,7 @@ namespace Alrizo.Task.Analyzer
             }
             catch (System.Exception)
             {
+                throw;
             }
         }
 
