@@ -267,10 +267,11 @@ namespace Alrizo.Task.Analyzer.Service
         [System.Runtime.Serialization.EnumMember]
         ListScenario,
         /// <summary>
-        /// This member has no EnumMember attribute. Once other members are marked, the data
-        /// contract serializer fails when sending this value. Its ordinal still shifts every later
+        /// This member carries the EnumMember attribute like its siblings, so the data
+        /// contract serializer can send this value. Its ordinal still shifts every later
         /// member.
         /// </summary>
+        [System.Runtime.Serialization.EnumMember]
         ListScenarioUpdates,
 
         [System.Runtime.Serialization.EnumMember]
