@@ -845,10 +845,13 @@ namespace Alrizo.Task.Analyzer.Service
 {args.Exception.ToString()}");
                 return 0;
             }
-            if (tryUnlock)
-                return 0;
-            tryUnlock = true;
-            InputAccessHelper.OnSaveError -= TryUnlockDatabase;
+            lock (lockObject)
+            {
+                if (tryUnlock)
+                    return 0;
+                tryUnlock = true;
+                InputAccessHelper.OnSaveError -= TryUnlockDatabase;
+            }
             var engine = sender as ModelEngine;
             var datasourceName = engine.Inputs.GetItem(args.Key).ActiveAction.DataSource;
             var connectionString = engine.DataSources.GetDataSource(datasourceName).Items.First().ConnectionString;
@@ -875,8 +878,11 @@ namespace Alrizo.Task.Analyzer.Service
 {args.Exception.ToString()}");
                 }
             }
-            InputAccessHelper.OnSaveError += TryUnlockDatabase;
-            tryUnlock = false;
+            lock (lockObject)
+            {
+                InputAccessHelper.OnSaveError += TryUnlockDatabase;
+                tryUnlock = false;
+            }
             return result;
         }
 
