@@ -150,7 +150,7 @@ namespace Alrizo.Task.Analyzer
             // clone한 datatable에서 추가했던 @Action 컬럼제거
             clone.Columns.Remove("@Action");
 
-            return table;
+            return clone;
         }
 
         /// <summary>
