@@ -82,7 +82,7 @@ namespace Alrizo.Task.Analyzer
                 if (ret == null || ret.Value == null)
                     return 0.0;
 
-                return Convert.ToDouble(ret);
+                return Convert.ToDouble(ret.Value);
             }
             catch (Exception ex)
             {

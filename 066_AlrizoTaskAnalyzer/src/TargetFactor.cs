@@ -85,8 +85,8 @@ namespace Alrizo.Task.Analyzer
                 if (exprResult == null || exprResult.Value == null)
                     return 0.0;
 
-                // Converts the result object itself rather than its Value property.
-                return Convert.ToDouble(exprResult);
+                // Converts the Value property of the result object.
+                return Convert.ToDouble(exprResult.Value);
             }
             catch (Exception ex)
             {
