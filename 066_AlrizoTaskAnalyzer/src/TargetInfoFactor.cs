@@ -74,7 +74,7 @@ namespace Alrizo.Task.Analyzer
                 var exprResult = Expression.Eval(context);
                 if (exprResult == null || exprResult.Value == null)
                     return 0.0;
-                return Convert.ToDouble(exprResult);
+                return Convert.ToDouble(exprResult.Value);
             }
             catch (Exception ex)
             {
