@@ -9,14 +9,23 @@ namespace Alrizo.Task.Execution.DebuggerShim
     [DataContract(Name = "SpecialType")]
     public enum SpecialTypeEnum
     {
+        [EnumMember]
         None,
+        [EnumMember]
         DictionaryEntry,
+        [EnumMember]
         KeyValuePair,
+        [EnumMember]
         EntityTable,
+        [EnumMember]
         EntityView,
+        [EnumMember]
         TypedList,
+        [EnumMember]
         DataTable,
+        [EnumMember]
         DataView,
+        [EnumMember]
         DataRow,
     }
 }
