@@ -528,7 +528,7 @@ namespace Alrizo.Task.Execution.DebuggerShim
             if (IsSpecialType() && Members == null)
                 throw new InvalidOperationException("Entity table TypeMeta's Members is not populated!");
 
-            using FileStream file = File.OpenWrite(path);
+            using FileStream file = File.Create(path);
 
             var jsonSerializer = new DataContractJsonSerializer(typeof(TypeMeta));
             jsonSerializer.WriteObject(file, this);
@@ -639,7 +639,10 @@ namespace Alrizo.Task.Execution.DebuggerShim
                     if (itemType == null)
                         itemType = GetElementType(item);
 
-                    itemType.WriteRow(item, writer);
+                    if (itemType == null)
+                        writer.Write(null_str);
+                    else
+                        itemType.WriteRow(item, writer);
                     writer.EndRecord();
 
                     if (settings.WasCancellationRequested())
@@ -930,6 +933,13 @@ namespace Alrizo.Task.Execution.DebuggerShim
                     if (factory == null)
                         factory = GetElementType((object)item);
 
+                    if (factory == null)
+                    {
+                        if (settings.WasCancellationRequested())
+                            break;
+                        continue;
+                    }
+
                     // Primitive items are replaced in place by converting column 1; non-primitive
                     // items are edited member by member and stay the same object.
                     if (factory.IsPrimitive)
@@ -948,6 +958,8 @@ namespace Alrizo.Task.Execution.DebuggerShim
                             if (!member.IsReadOnly && TryConvertFromString(member.Type, s, out var val))
                                 member.SetValue(item, val);
                         }
+                        if (factory.Type.IsValueType)
+                            col[index] = item;
                     }
 
                     if (settings.WasCancellationRequested())
