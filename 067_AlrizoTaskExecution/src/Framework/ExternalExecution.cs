@@ -256,7 +256,7 @@ namespace Alrizo.Task.Execution.Framework
 			{
 				progressMonitor?.Info($"{key} exprot to csv ...");
 				string file = Path.Combine(dir, key + ".csv");
-				using (var fileStream = File.OpenWrite(file))
+				using (var fileStream = File.Create(file))
 				using (var writer = new StreamWriter(fileStream))
 				{
 					context.Inputs.ExportCsv(key, writer);
@@ -294,7 +294,7 @@ namespace Alrizo.Task.Execution.Framework
 			{
 				progressMonitor?.Info($"{key} exprot to csv ...");
 				string file = Path.Combine(dir, key + ".csv");
-				using (var fileStream = File.OpenWrite(file))
+				using (var fileStream = File.Create(file))
 				using (var writer = new StreamWriter(fileStream))
 				{
 					context.Outputs.ExportCsv(key, writer);
@@ -455,6 +455,8 @@ namespace Alrizo.Task.Execution.Framework
 			{
 
 				string os = Environment.GetEnvironmentVariable("OS");
+				if (os == null && Environment.OSVersion.Platform == PlatformID.Unix)
+					os = "linux";
 				if (os == null)
 					throw new TaskExecutionException("Could not read environment variable for OS");
 
@@ -488,7 +490,7 @@ namespace Alrizo.Task.Execution.Framework
 				process.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
 				process.StartInfo.CreateNoWindow = true;
 				process.StartInfo.UseShellExecute = false;
-				process.StartInfo.RedirectStandardError = true;
+				process.StartInfo.RedirectStandardError = consumeStreams;
 				process.StartInfo.RedirectStandardOutput = true;
 				process.StartInfo.EnvironmentVariables["ProjectDirectory"] = workingDirectory;
 
@@ -716,7 +718,7 @@ namespace Alrizo.Task.Execution.Framework
 				var keys = GetSaveOrderList().ToArray();
 				if (keys.Length == 0)
 				{
-					foreach (var key in context.Inputs.GetItemList())
+					foreach (var key in context.Outputs.GetItemList())
 					{
 						AddUpload(context, key);
 					}
