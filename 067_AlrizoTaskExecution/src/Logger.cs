@@ -5,7 +5,7 @@ using Alrizo.Common;
 namespace Alrizo.Task.Execution
 {
     /// <summary>
-    /// Static front for one active IModelLog. Every method does nothing, and IsEnabled returns
+    /// Static front for one active IModelLog. Every method logs nothing, and IsEnabled returns
     /// false, while no handler is set.
     /// </summary>
     public class Logger
@@ -154,17 +154,16 @@ namespace Alrizo.Task.Execution
         }
 
         /// <summary>
-        /// The rethrow happens after the lock is released. With no handler set, the early return
-        /// also skips the rethrow.
+        /// The rethrow happens after the lock is released. With no handler set, nothing is logged
+        /// but the rethrow still happens.
         /// </summary>
         public static void Error(string msg, Exception e, bool throwEx)
         {
             lock (_sync)
             {
                 IModelLog log = _logger;
-                if (log == null)
-                    return;
-                log.LogError(e, msg);
+                if (log != null)
+                    log.LogError(e, msg);
             }
 
             if (throwEx)
