@@ -389,27 +389,23 @@ namespace Alrizo.Task.Execution
         /// </summary>
         public void RemoveReference(string referenceName)
         {
-            string removedModuleName = string.Empty;
             for (int i = 0; i < infos.Count; i++)
             {
                 var info = infos[i];
                 if (info.ReferenceName.Equals(referenceName))
                 {
-                    removedModuleName = info.ModuleName;
                     recentRemoved = info.Name;
                     infos.RemoveAt(i);
                     i--;
+                    this.DisableModuleExtension(info.ModuleName, info.Name);
                 }
             }
 
-            // Only the last removed name is reported and disabled; earlier ones from the same
-            // reference stay enabled.
+            // Only the last removed name is reported; every removed one is disabled above.
             if (ReferenceRemoved != null)
             {
                 ReferenceRemoved(recentRemoved, EventArgs.Empty);
             }
-
-            this.DisableModuleExtension(removedModuleName, recentRemoved);
         }
 
         public void FillReference()
@@ -463,7 +459,8 @@ namespace Alrizo.Task.Execution
 
         private Assembly CurrentDomain_AssemblyResolve(object sender, ResolveEventArgs args)
         {
-            return AppDomain.CurrentDomain.GetAssemblies().Where(x => x.GetName().Name == args.Name).FirstOrDefault();
+            var requestedName = new AssemblyName(args.Name).Name;
+            return AppDomain.CurrentDomain.GetAssemblies().Where(x => x.GetName().Name == requestedName).FirstOrDefault();
         }
     }
 }
