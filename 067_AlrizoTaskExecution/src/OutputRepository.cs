@@ -79,7 +79,7 @@ public abstract class OutputRepository : RepositoryBase, IModelConfigurable
             layer = context.Outputs;
         }
 
-        if (layer != null && context.IsResetResult())
+        if (layer != null && context != null && context.IsResetResult())
         {
             layer.Clear();
         }
@@ -281,7 +281,7 @@ public abstract class OutputRepository : RepositoryBase, IModelConfigurable
 
     public IEntityWriter GetEntityWriter(Type type)
     {
-        var method = this.GetGenericMethod("GetEntityWriter", type);
+        var method = type == null ? null : typeof(OutputRepository).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic).FirstOrDefault(x => x.Name == "GetEntityWriter" && x.IsGenericMethodDefinition && x.GetParameters().Length == 0)?.MakeGenericMethod(type);
         if (method == null)
         {
             return null;
@@ -297,7 +297,7 @@ public abstract class OutputRepository : RepositoryBase, IModelConfigurable
 
     public IBufferedEntityWriter GetBufferedWriter(Type type)
     {
-        var method = this.GetGenericMethod("GetBufferedWriter", type);
+        var method = type == null ? null : typeof(OutputRepository).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic).FirstOrDefault(x => x.Name == "GetBufferedWriter" && x.IsGenericMethodDefinition && x.GetParameters().Length == 0)?.MakeGenericMethod(type);
         if (method == null)
         {
             return null;
@@ -394,7 +394,7 @@ public abstract class OutputRepository : RepositoryBase, IModelConfigurable
         {
             return typeof(T).Name;
         }
-        return ((LinqToDB.Mapping.TableAttribute)attri).Name;
+        return ((LinqToDB.Mapping.TableAttribute)attri).Name ?? typeof(T).Name;
     }
 
     public void Flush()
