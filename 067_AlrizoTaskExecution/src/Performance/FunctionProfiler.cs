@@ -117,7 +117,7 @@ namespace Alrizo.Task.Execution.Performance
 
             var ft = profiler.Get(name);
             // Only direct self-recursion is counted. A re-entry through another function pushes
-            // and restarts the timer.
+            // the timer again without restarting it.
             bool recur = (profiler.steps.Count > 0 && profiler.Peek() == ft);
             var callpathName = profiler.GetCallPath2(name);
             // The parent's timer is keyed by the parent name, so it is the same object as the
@@ -154,7 +154,7 @@ namespace Alrizo.Task.Execution.Performance
             else
             {
                 Instance.Push(timer);
-                timer.Start();
+                if (!timer.IsStarted) timer.Start();
             }
 
             if (subt != null)
@@ -184,6 +184,17 @@ namespace Alrizo.Task.Execution.Performance
             FunctionProfiler.OnExit(ft, subt);
         }
 
+        private static int CountBelowTop(FunctionTimer timer)
+        {
+            var steps = Instance.steps;
+            int n = 0;
+            for (int i = 0; i < steps.Count - 1; i++)
+            {
+                if (steps[i] == timer) n++;
+            }
+            return n;
+        }
+
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         private static bool VerifyExit(FunctionTimer timer)
         {
@@ -197,13 +208,14 @@ namespace Alrizo.Task.Execution.Performance
         private static void OnExit(FunctionTimer timer, FunctionTimer subt)
         {
             // Each recursive exit undoes one AddRecursive, and only the last exit stops the timer.
-            if (timer.Recursive > 0)
+            int below = CountBelowTop(timer);
+            if (timer.Recursive > below)
             {
                 timer.RemoveRecursive();
             }
             else
             {
-                timer.Stop();
+                if (below == 0) timer.Stop();
                 Instance.Pop();
 
                 if (subt != null)
