@@ -44,6 +44,8 @@ namespace Alrizo.Task.Execution.Persists
         private Action<IPersistContext> monitorTableAction;
 
         private bool batchUpload = true;
+
+        private bool endUploadAdded;
         /// <summary>
         /// Reads the model context at construction, so ModelContext.Current must already be set
         /// when the persister is resolved.
@@ -75,13 +77,17 @@ namespace Alrizo.Task.Execution.Persists
                 output.Flush();
             }
 
-            // This appends EndUpload to the action list on every run, so a second run on the same
-            // instance runs it twice.
-            if (this.batchUpload) this.EndUpload();
+            // This appends EndUpload to the action list on the first run only, so it runs once
+            // per run on the same instance.
+            if (this.batchUpload && !this.endUploadAdded)
+            {
+                this.EndUpload();
+                this.endUploadAdded = true;
+            }
 
             // Needs a non-null output here. With errors, only the partially uploaded keys are
             // committed again.
-            if (context.ModelContext.HasErrors && output.HasPartiallyUploads())
+            if (context.ModelContext.HasErrors && output != null && output.HasPartiallyUploads())
             {
                 this.paritialUploads = output.PartialUploads;
             }
@@ -372,9 +378,9 @@ namespace Alrizo.Task.Execution.Persists
             Type bt = t.BaseType;
             while (bt != null)
             {
-                // bt.BaseType is null once bt is object, so the walk ends at a base whose parent
-                // has a different name.
-                if (t.Name == bt.BaseType.Name)
+                // bt.BaseType is null once bt is object, so the walk ends there or at a base whose
+                // parent has a different name.
+                if (bt.BaseType != null && t.Name == bt.BaseType.Name)
                 {
                     bt = bt.BaseType;
                 }
