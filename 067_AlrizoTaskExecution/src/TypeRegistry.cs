@@ -134,10 +134,9 @@ namespace Alrizo.Task.Execution
 			public Func<object[], object> GetCreator(Type serviceType, object[] args, string name = null)
 			{
 				int num = args.Length;
-				// When no name is given the cache key is the argument count, for example "2". A
-				// name overrides this, so the same name with different arity shares one cache
-				// slot.
-				var key = Tuple.Create(serviceType, name ?? num.ToString() ?? "");
+				// The cache key combines the name and the argument count, for example "name/2", so
+				// the same name with different arity uses separate cache slots.
+				var key = Tuple.Create(serviceType, (name ?? "") + "/" + num.ToString());
 				Func<object[], object> result = null;
 				lock (syncObject)
 				{
