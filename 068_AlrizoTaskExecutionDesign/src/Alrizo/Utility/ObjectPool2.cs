@@ -65,7 +65,7 @@ namespace Alrizo.Utility
                 available = new Semaphore(capacity, capacity);
             }
             buffer = new T[capacity];
-            // addIndex starts at capacity - 1 so that (addIndex - 1) == removeIndex means empty;
+            // addIndex starts at capacity - 1 and addIndex == removeIndex means empty;
             // with capacity 4 and removeIndex 0, three prefilled objects can be taken before the
             // factory is used.
             addIndex = capacity - 1;
@@ -83,7 +83,18 @@ namespace Alrizo.Utility
                 available.WaitOne();
             }
 
-            return DoTake();
+            try
+            {
+                return DoTake();
+            }
+            catch
+            {
+                if (!extendable)
+                {
+                    available.Release();
+                }
+                throw;
+            }
         }
 
         /// <summary>Recycle the object to the pool</summary>
@@ -111,7 +122,7 @@ namespace Alrizo.Utility
             lock (sync)
             {
                 // Get the add bit removed
-                if ((addIndex & ~bit) - 1 != removeIndex)
+                if ((addIndex & ~bit) != removeIndex)
                 {
                     // At most a few compare-exchange tries; if all fail, buffered may still hold a
                     // slot that was read but not claimed.
@@ -122,7 +133,7 @@ namespace Alrizo.Utility
                         int origOut = removeIndex;
 
                         // Buffer is empty
-                        if ((addIndex & ~bit) - 1 == origOut || spin == 0)
+                        if ((addIndex & ~bit) == origOut || spin == 0)
                         {
                             break;
                         }
@@ -167,8 +178,8 @@ namespace Alrizo.Utility
         }
 
         /// <summary>
-        /// Null targets are ignored; an object whose deactivation throws is still stored if there
-        /// is room, and only a full buffer leads to OnDestroy.
+        /// Null targets are ignored; an object whose deactivation throws, or that meets a full
+        /// buffer, is passed to OnDestroy instead of being stored.
         /// </summary>
         protected bool DoRelease(T target)
         {
@@ -194,7 +205,7 @@ namespace Alrizo.Utility
             {
                 // Full when the gap reaches capacity - 1, keeping the one spare slot that the
                 // empty test in DoTake depends on.
-                if (addIndex - removeIndex >= capacity - 1)
+                if (destroy || addIndex - removeIndex >= capacity - 1)
                 {
                     // The cache is full
                     destroy = true;
@@ -284,11 +295,15 @@ namespace Alrizo.Utility
             {
                 if (OnDestroy != null)
                 {
-                    foreach (var item in buffer)
+                    for (var i = removeIndex; i < (addIndex & ~bit); i++)
                     {
-                        // Runs over every slot, including ones that are empty or null; a throwing
+                        // Runs over the stored objects only; a throwing
                         // OnDestroy stops the close before disposed is set.
-                        OnDestroy(item);
+                        var item = buffer[i % capacity];
+                        if (item != null)
+                        {
+                            OnDestroy(item);
+                        }
                     }
                 }
                 Array.Clear(buffer, 0, buffer.Length);
