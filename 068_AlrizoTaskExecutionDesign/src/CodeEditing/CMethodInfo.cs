@@ -18,6 +18,7 @@ namespace Alrizo.Task.Execution.Design.CodeEditing
             if (clr == null) return;
             this.ReturnType = clr.ReturnType;
             this.Parameters = clr.Parameters;
+            this.Attributes = clr.Attributes;
         }
 
         /// <summary>
