@@ -32,7 +32,7 @@ namespace Alrizo.Task.Execution.Design.CodeEditing
             // name, such as "Int32[]".
             if (!clrType.IsArray && clrType.HasElementType) clrType = clrType.GetElementType();
             // Nested types keep the outer class: "A.B.Outer+Inner" becomes "Outer+Inner".
-            if (clrType.IsNested) Name = clrType.FullName.Substring(clrType.Namespace.Length + 1);
+            if (clrType.IsNested && clrType.FullName != null) Name = clrType.FullName.Substring(string.IsNullOrEmpty(clrType.Namespace) ? 0 : clrType.Namespace.Length + 1);
             else Name = clrType.Name;
 
             if (Name.EndsWith("&")) Name = Name.Substring(0, Name.Length - 1);
