@@ -18,7 +18,7 @@ namespace Alrizo.Task.Execution.Design
 			{
 				// inherit is true, so the attribute is also found when it comes from a base
 				// declaration.
-				var attrs = p.GetCustomAttributes(atype, true);
+				var attrs = Attribute.GetCustomAttributes(p, atype, true);
 				if (attrs != null && attrs.Length > 0)
 				{
 					yield return p;
