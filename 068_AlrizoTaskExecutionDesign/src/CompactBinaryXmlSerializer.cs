@@ -57,8 +57,8 @@ namespace Alrizo.Task.Execution.Design
 			var data = serInfo.Element("data");
 			if (data != null)
 			{
-				// The flag is set on the serializer instance, and it makes later property reading
-				// and writing on that serializer do nothing.
+				// The flag is set on the serializer instance, and it makes property reading and
+				// writing on that serializer do nothing until an element without data is read.
 				isBinary = true;
 
 				var firt = data.Nodes().OfType<XText>().FirstOrDefault();
@@ -88,6 +88,7 @@ namespace Alrizo.Task.Execution.Design
 			}
 
 			// Without a data element the normal XML path creates the instance.
+			isBinary = false;
 			return base.CreateInstance(manager, objectType, name, serInfo);
 		}
 	}
