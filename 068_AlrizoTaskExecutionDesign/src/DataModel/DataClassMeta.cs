@@ -251,19 +251,27 @@ namespace Alrizo.Task.Execution.Design.DataModel
         }
 
         /// <summary>
-        /// The clone gets its own mapping and description dictionaries, so edits to those on the
-        /// clone do not reach this instance's copies.
+        /// The clone gets its own mapping, value, key and description collections, so edits to those
+        /// on the clone do not reach this instance's copies.
         /// </summary>
         public override DataMetaInfo Clone()
         {
             var clone = (DataClassMeta)base.Clone();
-            if (HasBaseMappings)
+            if (baseMappings != null)
             {
                 clone.baseMappings = new Dictionary<string, string>(baseMappings);
             }
-            if (HasBaseDescriptions)
+            if (baseDescriptions != null)
             {
                 clone.baseDescriptions = new Dictionary<string, string>(baseDescriptions);
+            }
+            if (baseValues != null)
+            {
+                clone.baseValues = new Dictionary<string, object>(baseValues);
+            }
+            if (baseKeys != null)
+            {
+                clone.baseKeys = new List<string>(baseKeys);
             }
             return clone;
         }
