@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Runtime.Serialization;
+using System.Text.RegularExpressions;
 
 using Alrizo.DataActions.Metadata;
 using Alrizo.XmlSerialization;
@@ -359,16 +360,16 @@ namespace Alrizo.Task.Execution.Design.DataModel
         internal bool UpdatePropertyTypes(string oldName, string newName)
         {
             bool changed = false;
+            string namePattern = @"(?<!\w)" + Regex.Escape(oldName) + @"(?!\w)";
             foreach (PropertyMeta prop in Properties)
             {
-                // This is a substring match, so generic and array type names are updated too.
-                if (!string.IsNullOrEmpty(prop.PropertyType) && prop.PropertyType.Contains(oldName))
+                // A whole-name match, so generic and array type names are updated too.
+                if (!string.IsNullOrEmpty(prop.PropertyType) && Regex.IsMatch(prop.PropertyType, namePattern))
                 {
                     changed = true;
-                    // Replace substitutes every occurrence. For example, with oldName "Order" and
-                    // newName "Job", "List<Order>" becomes "List<Job>" and "OrderLine" becomes
-                    // "JobLine".
-                    prop.PropertyType = prop.PropertyType.Replace(oldName, newName);
+                    // Every occurrence is replaced. For example, with oldName "Order" and newName
+                    // "Job", "List<Order>" becomes "List<Job>" and "OrderLine" stays.
+                    prop.PropertyType = Regex.Replace(prop.PropertyType, namePattern, newName.Replace("$", "$$"));
                 }
             }
             return changed;

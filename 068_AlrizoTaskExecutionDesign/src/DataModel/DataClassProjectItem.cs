@@ -7,6 +7,7 @@ using Alrizo.Task.Execution.Design.VModel;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 
 
 namespace Alrizo.Task.Execution.Design.DataModel
@@ -418,7 +419,7 @@ namespace Alrizo.Task.Execution.Design.DataModel
 
         /// <summary>
         /// Both names are changed to their location form first. Any ContainerType containing the
-        /// old name is then changed by plain substring replacement.
+        /// old name as a whole name is then changed to the new name.
         /// </summary>
         void UpdatePropertyTypes(DataMetaLocation loc, string oldName, string newName)
         {
@@ -430,9 +431,10 @@ namespace Alrizo.Task.Execution.Design.DataModel
             {
                 SetDirty();
             }
-            if (!string.IsNullOrEmpty(content.ContainerType) && content.ContainerType.Contains(oldName))
+            string namePattern = @"(?<!\w)" + Regex.Escape(oldName) + @"(?!\w)";
+            if (!string.IsNullOrEmpty(content.ContainerType) && Regex.IsMatch(content.ContainerType, namePattern))
             {
-                content.ContainerType = content.ContainerType.Replace(oldName, newName); 
+                content.ContainerType = Regex.Replace(content.ContainerType, namePattern, newName.Replace("$", "$$")); 
                 SetDirty();
             }
         }
@@ -527,7 +529,7 @@ namespace Alrizo.Task.Execution.Design.DataModel
             var classItem = ClassItem;
             // A key made of this class's name followed by a view item name also matches. For
             // example, "Order" plus the view "List" gives "OrderList".
-            if (classItem.Content.HasViewItems && key.StartsWith(Name))
+            if (classItem != null && classItem.Content.HasViewItems && key.StartsWith(Name))
             {
                 string vn = key.Substring(Name.Length);
                 return classItem.Content.ViewItems.FirstOrDefault(x => x.Name == vn) != null;
