@@ -129,7 +129,7 @@ public class DataMartProjectItem : FExtProjectItem {
 
     DataMartProjectItem AddFolder(string folderName, bool isReadOnly = false) {
         var fe = Entry;
-        var entry = new FDataMartFolder(folderName);
+        var entry = new FDataMartFolder(folderName) { IsReadOnly = isReadOnly };
         EnsureChildren(true);
         fe.AddChild(entry, true);
         var newItem = new DataMartProjectItem(entry);
@@ -266,9 +266,8 @@ public class DataMartProjectItem : FExtProjectItem {
         for (int i = 0; i < count; i++) {
             var part = parts[i];
             var last = i == count - 1;
-            // On the last path part the predicate matches any child, so the first child found is
-            // returned, not a folder with that name.
-            f = fp.FindItem<DataMartProjectItem>((f) => last || ((f.IsFolderItem) && f.Name == part));
+            // Each path part matches only a folder child with that name.
+            f = fp.FindItem<DataMartProjectItem>((f) => (f.IsFolderItem) && f.Name == part);
             if (f == null) {
                 if (!create) return null;
                 // Missing folders are created one level at a time, so a path like "a/b" creates
@@ -292,9 +291,9 @@ public class DataMartProjectItem : FExtProjectItem {
     }
 
     void Project_ItemChanged(object sender, VProjectItemChangeEventArgs args) {
-        // Events pass on when they are property changes from a handled item type, or any event
-        // from a group item; everything else is ignored.
-        if (args.Action != VProjectItemChangeAction.PropertyChanged || !IsItemEventTarget(args)) {
+        // Events pass on when they come from a handled item type, or from a group item;
+        // everything else is ignored.
+        if (!IsItemEventTarget(args)) {
             if (!IsItemEventTargetAny(args)) return;
         }
 
@@ -367,7 +366,7 @@ public class DataMartProjectItem : FExtProjectItem {
         if (action == VProjectItemChangeAction.CollectionAdd) {
             var myFolder = FindFolder(folderName, true, true);
             if (myFolder == null) return;
-            AddObject(name, true, isVModel);
+            myFolder.AddObject(name, true, isVModel);
         }
         else if (action == VProjectItemChangeAction.CollectionRemove) {
             var myFolder = FindFolder(folderName, true, true);
