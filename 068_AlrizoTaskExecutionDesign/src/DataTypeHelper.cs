@@ -145,9 +145,13 @@ namespace Alrizo.Task.Execution.Design
                     return false;
 
                 i++;
-                // After the closing '>', only a '.' followed by more type text may appear.
+                // After the closing '>', only a '.' followed by more type text may appear, or,
+                // inside an argument list, a ',' followed by the next argument.
                 if (i != n)
                 {
+                    if (text[i] == ',' && level > 0)
+                        return ValidateType(text.Substring(i + 1), level + 1);
+
                     if (text[i] != '.')
                         return false;
 
@@ -239,6 +243,13 @@ namespace Alrizo.Task.Execution.Design
                 i = MatchBrace(typeName, index + 1);
                 if (i < 0)
                     return typeName;
+
+                if (level > 0)
+                {
+                    string[] parts = SplitGeneric(typeName, out bool ok);
+                    if (ok && parts.Length > 1)
+                        return string.Join(",", Enumerable.Repeat("", parts.Length));
+                }
 
                 string s1 = RemoveGenericParameters(typeName.Substring(0, index), level + 1);
                 string s2 = RemoveGenericParameters(typeName.Substring(index + 1, i - index - 1), level + 1);
