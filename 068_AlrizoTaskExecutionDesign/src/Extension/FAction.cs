@@ -211,9 +211,16 @@ namespace Alrizo.Task.Execution.Design.Extension
 			{
 				throw new InvalidOperationException(Resources.EXCEPTION_CANNOT_REMOVE_CHILD);
 			}
-			// Lookup is by name, so with duplicate names the entry removed may be a different node
-			// with the same name than the one passed in.
-			int index = InnerList.BinarySearch(node, FENodeComparer.Name);
+			// Lookup is by identity, so with duplicate names only the node passed in is removed.
+			int index = -1;
+			for (int i = 0; i < InnerList.Count; i++)
+			{
+				if (ReferenceEquals(InnerList[i], node))
+				{
+					index = i;
+					break;
+				}
+			}
 			if (index >= 0)
 			{
 				Children.RemoveAt(index);
@@ -411,8 +418,8 @@ namespace Alrizo.Task.Execution.Design.Extension
 		[OnDeserialized]
 		private void OnDeserialized(StreamingContext context)
 		{
-			// When no localized text is found this replaces the description with null, including
-			// for non-reflected entries.
+			// When no localized text is found the stored description is kept, including for
+			// non-reflected entries.
 			Description = GetLocalizedDescription(Reflected, Description);
 		}
 
@@ -427,7 +434,7 @@ namespace Alrizo.Task.Execution.Design.Extension
 					return attr.GetString(description);
 				}
 			}
-			return null;
+			return description;
 		}
 
 		public string AddCodeField(CodeTypeDeclaration clazz, ISet<string> fields)
