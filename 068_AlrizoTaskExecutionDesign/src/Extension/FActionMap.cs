@@ -1027,6 +1027,10 @@ namespace Alrizo.Task.Execution.Design.Extension
         /// </summary>
         protected virtual void OnDeserialized(StreamingContext context)
         {
+            if (bindables == null)
+            {
+                bindables = new Dictionary<MethodInfo, List<FActionEntry>>();
+            }
             foreach (var c in Definitions)
             {
                 c.Parent = this;
@@ -1072,6 +1076,10 @@ namespace Alrizo.Task.Execution.Design.Extension
                         foreach (var m in maps)
                         {
                             var other = m.FindCustom(c.Name);
+                            if (other == null)
+                            {
+                                continue;
+                            }
                             foreach (var n in other.Children)
                             {
                                 if (!dict.ContainsKey(n.Name))
