@@ -343,9 +343,10 @@ namespace Alrizo.Task.Execution.Design.Extension
             string[] pkgs = Directory.GetFiles(vfeDir, vfeNoExt + "(*)" + Path.GetExtension(vfePath));
             foreach (string file in pkgs)
             {
-                int beginIdx = file.IndexOf('(');
-                int closeIdx = file.IndexOf(')', beginIdx);
-                this.LoadPkgIfExists(file.Substring(beginIdx + 1, closeIdx - beginIdx - 1));
+                string name = Path.GetFileName(file);
+                int beginIdx = name.IndexOf('(', vfeNoExt.Length);
+                int closeIdx = name.IndexOf(')', beginIdx);
+                this.LoadPkgIfExists(name.Substring(beginIdx + 1, closeIdx - beginIdx - 1));
             }
         }
         void LoadPkgIfExists(string pkg)
@@ -486,6 +487,9 @@ namespace Alrizo.Task.Execution.Design.Extension
                     if (!all)
                         continue;
                     targetFile = Path.Combine(path, each.FullName);
+                    string rootDir = Path.GetFullPath(path).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
+                    if (!Path.GetFullPath(targetFile).StartsWith(rootDir, StringComparison.OrdinalIgnoreCase))
+                        continue;
                     string dir = Path.GetDirectoryName(targetFile);
                     if (!Directory.Exists(dir))
                     {
