@@ -110,14 +110,14 @@ namespace Alrizo.Task.Execution.Design
             if (string.IsNullOrEmpty(path))
                 path = DefaultIconName;
 
-            // Unknown names are treated as full resource paths. The stream is always read from
-            // this assembly, even for ids imported from the DocComments assembly, so those may
-            // return null.
+            // Unknown names are treated as full resource paths. The stream is read from this
+            // assembly first and then from the DocComments assembly, for ids imported from it.
             if (!pathMap.TryGetValue(path, out var iconpath))
                 iconpath = path;
 
             var assembly = typeof(IconConstants).Assembly;
-            return assembly.GetManifestResourceStream(iconpath);
+            return assembly.GetManifestResourceStream(iconpath)
+                ?? typeof(Alrizo.DocComments.DocumentedAssembly).Assembly.GetManifestResourceStream(iconpath);
         }
 
         public static System.IO.Stream LoadResourceStreamBullet(string path)
@@ -253,29 +253,28 @@ namespace Alrizo.Task.Execution.Design
                 Type a = (Type)member;
                 if (a.IsInterface)
                     item = "interface";
-                else if (a.IsValueType)
+                else if (a.IsValueType && !a.IsEnum)
                     item = "structure";
                 else if (Alrizo.DocComments.Helper.IsDelegate(a))
                     item = "delegate";
                 else if (a.IsEnum)
                     item = "enum";
 
-                // The flags are tested from the widest mask down. NestedFamily (4) includes the
-                // bits of NestedAssembly (5) and NestedPrivate (3) and is checked first, so a
-                // protected internal type (7) matches it.
-                if ((a.Attributes & TypeAttributes.NestedFamily) == TypeAttributes.NestedFamily)
+                // The visibility is compared as a whole value. A protected internal type (7)
+                // is shown as protected.
+                if (a.IsNestedFamily || a.IsNestedFamORAssem || a.IsNestedFamANDAssem)
                 {
                     item += "_protected";
                 }
-                else if ((a.Attributes & TypeAttributes.NestedAssembly) == TypeAttributes.NestedAssembly)
+                else if (a.IsNestedAssembly)
                 {
                     item += "_sealed";
                 }
-                else if ((a.Attributes & TypeAttributes.NestedPrivate) == TypeAttributes.NestedPrivate)
+                else if (a.IsNestedPrivate)
                 {
                     item += "_private";
                 }
-                else if ((a.Attributes & TypeAttributes.Public) != TypeAttributes.Public)
+                else if (a.IsNotPublic)
                 {
                     item += "_sealed";
                 }
@@ -294,7 +293,7 @@ namespace Alrizo.Task.Execution.Design
                 // These are bit tests on access levels that are not separate flags. Family (4)
                 // also matches Public (6) and FamANDAssem (2) matches Family, so the order of the
                 // tests decides the icon.
-                if ((value & MethodAttributes.Family) == MethodAttributes.Family)
+                if (value != MethodAttributes.Public && (value & MethodAttributes.Family) == MethodAttributes.Family)
                 {
                     item += "_protected";
                 }
@@ -314,7 +313,7 @@ namespace Alrizo.Task.Execution.Design
                 // Constants keep their own base name, and the access suffix is still added.
                 if (a.IsLiteral)
                     item = "constant";
-                if ((a.Attributes & FieldAttributes.Family) == FieldAttributes.Family)
+                if (!a.IsPublic && (a.Attributes & FieldAttributes.Family) == FieldAttributes.Family)
                 {
                     item += "_protected";
                 }
@@ -331,7 +330,7 @@ namespace Alrizo.Task.Execution.Design
             {
                 item = "method";
                 MethodInfo a = (MethodInfo)member;
-                if ((a.Attributes & MethodAttributes.Family) == MethodAttributes.Family)
+                if (!a.IsPublic && (a.Attributes & MethodAttributes.Family) == MethodAttributes.Family)
                 {
                     item = "method_protected";
                 }
@@ -353,7 +352,7 @@ namespace Alrizo.Task.Execution.Design
                 MethodAttributes get = a.GetGetMethod() != null ? a.GetGetMethod().Attributes & MethodAttributes.MemberAccessMask : 0;
                 MethodAttributes set = a.GetSetMethod() != null ? a.GetSetMethod().Attributes & MethodAttributes.MemberAccessMask : 0;
                 MethodAttributes value = (int)get > (int)set ? get : set;
-                if ((value & MethodAttributes.Family) == MethodAttributes.Family)
+                if (value != MethodAttributes.Public && (value & MethodAttributes.Family) == MethodAttributes.Family)
                 {
                     item += "_protected";
                 }
