@@ -45,7 +45,7 @@ namespace Alrizo.Task.Execution.Design.Persists
         public bool UseTransaction { get; set; }
 
         [DataMember]
-        [DefaultValue(false)]
+        [DefaultValue(true)]
         public bool IsPerformance { get; set; }
 
         [DataMember]
@@ -65,8 +65,8 @@ namespace Alrizo.Task.Execution.Design.Persists
         public bool UseOldFile { get; set; }
 
         /// <summary>
-        /// The constructor sets IsPerformance to true, which differs from its DefaultValue(false),
-        /// so a serializer that skips default values will not round-trip a false value.
+        /// The constructor sets IsPerformance to true, matching its DefaultValue(true),
+        /// so a serializer that skips default values round-trips both values.
         /// </summary>
         public EntityItem() : base()
         {

@@ -41,5 +41,38 @@ namespace Alrizo.Tests.Design
             Assert.NotNull(loaded.PersistInput.FindDataItem("Products"));
             Assert.True(loaded.PersistInput.IsInput);
         }
+
+        [Fact]
+        public void ModelWithoutInputItemsKeepsItsArgumentsAndChildDocNames()
+        {
+            var doc = new VModelDoc { Name = "Plan" };
+            doc.Arguments.Add(new ArgumentInfo("Horizon") { InitialValue = 7 });
+            doc.ChildDocs.Add(new VModelDoc { Name = "Variant" });
+
+            new VModelFileSystem(doc, dir).Save();
+            var loaded = new VModelFileSystem().Load(dir, "Plan");
+
+            Assert.False(loaded.IsDataService);
+            Assert.Equal(new[] { "Horizon" }, loaded.Arguments.Keys.ToArray());
+            Assert.Equal("Variant", Assert.Single(loaded.ChildDocs).Name);
+        }
+
+        [Fact]
+        public void PersistFlagsTurnedOffStayOffAfterSaveAndLoad()
+        {
+            var doc = new VModelDoc { Name = "Plan" };
+            doc.Inputs.AddItem(new DataItem("Master", "Products"));
+            doc.PersistInput.AutoBatch = false;
+            var group = doc.PersistInput.AddGroup("Master Persists");
+            group.IsPerformance = false;
+            group.AddItem(doc.Inputs.GetItem("Products"), null, true).IsPerformance = false;
+
+            new VModelFileSystem(doc, dir).Save();
+            var loaded = new VModelFileSystem().Load(dir, "Plan").PersistInput;
+
+            Assert.False(loaded.AutoBatch);
+            Assert.False(loaded.GetGroupItems()["Master Persists"].IsPerformance);
+            Assert.False(loaded.FindDataItem("Products").IsPerformance);
+        }
     }
 }
