@@ -14,7 +14,7 @@ namespace Alrizo.Task.Execution.Design.Persists
     public class GroupItem : BaseItem
 	{
         [DataMember]
-        [DefaultValue(false)]
+        [DefaultValue(true)]
         public bool IsPerformance { get; set; }
 
         [DataMember]
