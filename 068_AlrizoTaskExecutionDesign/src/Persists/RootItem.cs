@@ -60,13 +60,13 @@ namespace Alrizo.Task.Execution.Design.Persists
 
         /// <summary>
         /// These values must match the DefaultValue attributes, or default-skipping serializers
-        /// lose them, except AutoBatch, whose default attribute is false.
+        /// lose them.
         /// </summary>
         public RootItem() : base()
         {
             ThreadCount = 1;
             RetryCount = 3;
-            AutoBatch = true;
+            AutoBatch = false;
         }
 
         public static RootItem Create(PersistType type)
