@@ -424,7 +424,7 @@ namespace Alrizo.Task.Execution.Design.Projects
         {
             if (IsDefinition || IsActionEntry)
             {
-                return base.Rename();
+                return base.Rename(newText);
             }
             if (IsCustomFolder)
             {
@@ -688,12 +688,12 @@ namespace Alrizo.Task.Execution.Design.Projects
                 }
                 else
                 {
-                    base.DragOver(node, e);
+                    base.DragDrop(node, e);
                 }
             }
             else
             {
-                base.DragOver(node, e);
+                base.DragDrop(node, e);
             }
         }
 
