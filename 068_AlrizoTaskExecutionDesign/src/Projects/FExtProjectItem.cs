@@ -317,7 +317,7 @@ namespace Alrizo.Task.Execution.Design.Projects
 					{
 						var entry = this.Entry as FActionEntry;
 						dependentTo = this.Parent.FindItem(entry.DependentTo) as FExtProjectItem;
-						dependentTo.dependentRef = true;
+						if (dependentTo != null) dependentTo.dependentRef = true;
 					}
 				}
 				return dependentTo;
@@ -679,7 +679,7 @@ namespace Alrizo.Task.Execution.Design.Projects
 			var status = ftr?.Disabled;
 			if (svc.ShowDefinitionDialog(helper, node) == null) return;
 
-			bool changeStatus = status != ftr.Disabled;
+			bool changeStatus = ftr != null && status != ftr.Disabled;
 			EndEdit(helper, node, changeStatus);
 		}
 
