@@ -83,7 +83,7 @@ namespace Alrizo.Task.Execution.Design.PropertyEditing
         {
             // Exclusive means the grid accepts only entries from the list, so free text cannot be
             // typed in.
-            return true;
+            return GetStandardValues(context) != null;
         }
 
         /// <summary>
@@ -97,7 +97,7 @@ namespace Alrizo.Task.Execution.Design.PropertyEditing
         /// </returns>
         public override bool GetStandardValuesSupported(ITypeDescriptorContext context)
         {
-            return true;
+            return GetStandardValues(context) != null;
         }
     }
 }
