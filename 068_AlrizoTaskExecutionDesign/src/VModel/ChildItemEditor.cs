@@ -53,7 +53,10 @@ namespace Alrizo.Task.Execution.Design.VModel
             {
                 var child = x.FindItem(group.Name) as VModelProjectItem;
                 if (child == null)
+                {
                     child = new DataItemGroupItem(group.Name);
+                    x.AddInheritedItem(child);
+                }
 
                 if (child.FindItem<DataItemDocItem>(item.Name) == null)
                 {
