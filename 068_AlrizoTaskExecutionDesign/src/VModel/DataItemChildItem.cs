@@ -235,8 +235,8 @@ namespace Alrizo.Task.Execution.Design.VModel
             if (Inheritance != InheritanceType.Override) return;
             IFxEditorService service = RootItem.Project.GetService<IFxEditorService>();
             if (service == null) return;
-            // A true dialog result returns early, and the revert goes ahead only on other results.
-            if (service != null && service.ShowMessageDialog(Resources.STR_REVERT_DATAACTION, Resources.STR_CONFIRM) == true)
+            // Any result other than true returns early, and the revert goes ahead only on confirmation.
+            if (service != null && service.ShowMessageDialog(Resources.STR_REVERT_DATAACTION, Resources.STR_CONFIRM) != true)
             {
                 return;
             }
