@@ -202,7 +202,7 @@ namespace Alrizo.Task.Execution.Design.VModel
             if (item != null)
             {
                 // Returns true whether or not the item exists.
-                item.Category = Caption;
+                item.Category = Name;
             }
 
             return true;
