@@ -120,6 +120,6 @@ namespace Alrizo.Task.Execution.Design.VModel
 
         Override = 8,
 
-        Disabled = 10,
+        Disabled = 16,
     }
 }
