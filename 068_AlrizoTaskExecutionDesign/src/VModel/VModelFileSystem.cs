@@ -215,7 +215,7 @@ namespace Alrizo.Task.Execution.Design.VModel
 
         private bool CheckDataService(string dir)
         {
-            return !Directory.Exists(GetPath(dir, "Inputs"));
+            return !File.Exists(GetPath(dir, "Arguments.json"));
         }
 
         private VModelDoc LoadDoc(VModelDoc doc, string key, string dir)
@@ -227,9 +227,10 @@ namespace Alrizo.Task.Execution.Design.VModel
                 doc.Name = key;
 
                 // The data-service flag is not written to any file, so a model whose folder has no
-                // Inputs subfolder is read as a data service; SaveDoc writes data-service inputs
-                // to MyQuery and never creates Inputs.
+                // Arguments.json is read as a data service; SaveDoc never writes that file for a
+                // data service.
                 var isDataService = doc.IsDataService || CheckDataService(dir);
+                doc.IsDataService = isDataService;
 
                 doc.TargetDefinition = Deserialize<TargetDefinition>(GetPath(dir, "TargetDefinition.json"));
                 if (!isDataService)
@@ -304,7 +305,7 @@ namespace Alrizo.Task.Execution.Design.VModel
                     {
                         // Directory.GetDirectories returns full paths, so Path.Combine keeps only
                         // dirName and the child's files are read from that folder.
-                        var child = LoadDoc(null, dirName, Path.Combine(DirChildDocs, dirName));
+                        var child = LoadDoc(null, Path.GetFileName(dirName), Path.Combine(DirChildDocs, dirName));
                         if (child != null)
                         {
                             doc.ChildDocs.Add(child);
@@ -546,7 +547,8 @@ namespace Alrizo.Task.Execution.Design.VModel
             }
             else if (args.Name == "Contents")
             {
-                if (targetConfigItem.Name == args.Value.ToString())
+                var metaService = Project.GetService<IDataMetaService>();
+                if (targetConfigItem.Name == metaService.ToLocationName(DataMetaLocation.Input, args.ProjectItem.Name))
                 {
                     var dictionary = (Dictionary<string, string>)args.Value;
                     isChanged |= targetConfigItem.UpdateFields(dictionary);

@@ -31,7 +31,7 @@ namespace Alrizo.Tests.Design
             fs.Save();
             var loaded = new VModelFileSystem().Load(dir, "Svc");
 
-            // The queries go to MyQuery, and with no Inputs folder the model reads back as a data service.
+            // The queries go to MyQuery, and with no Arguments.json the model reads back as a data service.
             Assert.True(Directory.Exists(Path.Combine(fs.Dir, "MyQuery")));
             Assert.False(File.Exists(Path.Combine(fs.Dir, "Arguments.json")));
             Assert.NotNull(loaded.Inputs.GetItem("Orders"));
