@@ -225,8 +225,8 @@ namespace Alrizo.Task.JobIntergration
                 case ArgumentType.IntegerNumber:
                     // Parsing uses the current culture and throws on malformed text, which aborts
                     // the whole conversion.
-                    if (!string.IsNullOrEmpty(ainfo.Value)) value = int.Parse(ainfo.Value);
-                    typeName = "int";
+                    if (!string.IsNullOrEmpty(ainfo.Value)) value = long.Parse(ainfo.Value) is var l && l >= int.MinValue && l <= int.MaxValue ? (object)(int)l : l;
+                    typeName = value is long ? "long" : "int";
                     break;
                 case ArgumentType.RealNumber:
                     if (!string.IsNullOrEmpty(ainfo.Value)) value = float.Parse(ainfo.Value);
@@ -257,9 +257,9 @@ namespace Alrizo.Task.JobIntergration
                 case ArgumentType.EnumString:
                     {
                         if (!string.IsNullOrEmpty(ainfo.Value)) value = ainfo.Value;
-                        // The lowercased enum name, plus ":range" when present, forms the type
+                        // The "file", "dir" or "enum" key, plus ":range" when present, forms the type
                         // name that ConvertToArgumentInfo parses back.
-                        typeName = ainfo.Type.ToString().ToLower();
+                        typeName = ainfo.Type == ArgumentType.FileName ? Key_FileArgumentType : ainfo.Type == ArgumentType.DirectoryName ? Key_DirArgumentType : Key_EnumARgumentType;
                         if (!string.IsNullOrEmpty(ainfo.Range)) typeName = typeName + ":" + ainfo.Range;
                     }
                     break;

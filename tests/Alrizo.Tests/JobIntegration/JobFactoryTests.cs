@@ -1,5 +1,6 @@
 using System;
 using Alrizo.JobScheduler;
+using Alrizo.Task.JobIntergration;
 using Xunit;
 
 namespace Alrizo.Tests.JobIntegration
@@ -31,6 +32,19 @@ namespace Alrizo.Tests.JobIntegration
             Assert.Same(jobType, added);
             Assert.IsType<CountingJob>(factory.Create(Firing("counting"), null));
             Assert.Null(factory.Create(Firing("unknown"), null));
+        }
+
+        [Fact]
+        public void AFileArgumentOfAJobTypeComesBackFromItsTargetDefinition()
+        {
+            var jobType = new JobTypeInfo(Guid.NewGuid().ToString(), "import", "Tests", typeof(CountingJob), "reads a file");
+            jobType.Arguments.Add(new ArgumentInfo("Files", "input", "input", ArgumentType.FileName, "in.csv", "*.csv", ""));
+
+            var back = Helper.ConvertToJobTypeInfo(Helper.ConvertToTargetDefinition(jobType));
+
+            var argument = Assert.Single(back.Arguments);
+            Assert.Equal(ArgumentType.FileName, argument.Type);
+            Assert.Equal("*.csv", argument.Range);
         }
     }
 }
