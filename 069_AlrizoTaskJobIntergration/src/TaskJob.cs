@@ -66,6 +66,7 @@ namespace Alrizo.Task.JobIntergration
             var startExecutingTime = System.DateTime.Now;
             _logger?.LogInformation("Starting Execute on Task " + strJobName);
             ITaskExecutionContext taskContext = null;
+            Exception runException = null;
             try
             {
                 var contextArgs = new Dictionary<string, object>();
@@ -119,6 +120,8 @@ namespace Alrizo.Task.JobIntergration
             catch (Exception ex)
             {
                 _logger?.LogError(ex, "Threw an Exception on executing task " + strJobName + ": ");
+                // As in GetException, what an interrupt causes is not a failure of the job.
+                if (!_interrupt) runException = ex;
             }
             finally
             {
@@ -127,11 +130,11 @@ namespace Alrizo.Task.JobIntergration
                 {
                     //寫入執行紀錄（成功）
                     if (taskContext != null)
-                        DBLogger.WriteTaskEndLog(taskContext, this.task.Exception);
+                        DBLogger.WriteTaskEndLog(taskContext, runException ?? GetException());
 
                     // Failures caused by ThreadAbort are not rethrown. Other task exceptions
                     // become a JobExecutionException.
-                    var ex = GetException();
+                    var ex = runException ?? GetException();
                     //非中斷引發的Exception
                     if (ex != null && !(ex is System.Threading.ThreadAbortException))
                         throw new I.JobExecutionException(string.Format("Threw an Exception on executing task {0}", strJobName), ex, false);

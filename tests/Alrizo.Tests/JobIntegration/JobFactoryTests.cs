@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using Alrizo.JobScheduler;
+using Alrizo.Task.Framework;
 using Alrizo.Task.JobIntergration;
 using Xunit;
 
@@ -32,6 +34,39 @@ namespace Alrizo.Tests.JobIntegration
             Assert.Same(jobType, added);
             Assert.IsType<CountingJob>(factory.Create(Firing("counting"), null));
             Assert.Null(factory.Create(Firing("unknown"), null));
+        }
+
+        private class FailingContextService : ITaskService
+        {
+            public ITargetManager Targets => null;
+            public ITaskExecutionContext CreateContext(IDictionary<string, object> contextArgs, IDictionary<string, object> taskArgs)
+                => throw new InvalidOperationException("no context");
+            public ITask CreateTask(string jobType, string key, TaskIsolation isolation) => null;
+            public string FixPath(string path, IDictionary<string, object> props) => path;
+        }
+
+        private class IdleTask : ITask
+        {
+            public object Result => null;
+            public Exception Exception => null;
+            public Alrizo.Task.Framework.TaskStatus Status => default;
+            public void Init(ITaskExecutionContext context) { }
+            public void Run() { }
+            public void Stop() { }
+            public object Command(string[] args) => null;
+            public void Reset() { }
+            public void Step() { }
+            public void Pause() { }
+            public void Dispose() { }
+        }
+
+        [Fact]
+        public void ATaskJobWhoseContextCannotBeMadeFails()
+        {
+            IJob job = new TaskJob(new FailingContextService(), new IdleTask());
+            var context = new JobExecutionContext(null, Firing("task"), job, null);
+
+            Assert.Throws<JobExecutionException>(() => job.Execute(context));
         }
 
         [Fact]
