@@ -57,6 +57,8 @@ namespace Alrizo.Task.JobIntergration
         internal void Shutdown()
         {
             taskService.Targets.Changed -= new EventHandler(Targets_Changed);
+            this.typeFactory.SchedulerResources.JobTypeAdded -= SchedulerResources_JobTypeAdded;
+            this.typeFactory.SchedulerResources.JobTypeDeleted -= SchedulerResources_JobTypeDeleted;
         }
 
         private void Targets_Changed(object sender, EventArgs e)
