@@ -1756,8 +1756,11 @@ namespace Alrizo
                                     newZlecRow.Nazwa = z.DodatkowyNumer;
                                     newZlecRow.Numer = z.DodatkowyNumer;
                                 }
-                                newZlecRow.Produkt = z.ProduktGlowny.Nazwa.Trim();
-                                newZlecRow.Wyrob = z.ProduktGlowny.Kod.Trim();
+                                if (z.ProduktGlowny != null)
+                                {
+                                    newZlecRow.Produkt = z.ProduktGlowny.Nazwa.Trim();
+                                    newZlecRow.Wyrob = z.ProduktGlowny.Kod.Trim();
+                                }
                                 newZlecRow.Ilosc = z.Ilosc;
                                 newZlecRow.Data = z.DataPrzyjecia.ToShortDateString();
                                 newZlecRow.DataZak = z.DataWysylki.ToShortDateString();
@@ -1819,6 +1822,7 @@ namespace Alrizo
                                             // Each selected part is followed by "/", and the last
                                             // "/" is removed below. Name and notes give
                                             // "Turning/Deburr".
+                                            newOprRow.Nazwa = string.Empty;
                                             if (xxx.PokazNazwe)
                                             {
                                                 newOprRow.Nazwa = rR.Operacja.Nazwa.Trim() + "/";
@@ -1831,7 +1835,10 @@ namespace Alrizo
                                             {
                                                 newOprRow.Nazwa = newOprRow.Nazwa + rR.Uwagi.Trim() + "/";
                                             }
-                                            newOprRow.Nazwa = newOprRow.Nazwa.Substring(0, newOprRow.Nazwa.Length - 1);
+                                            if (newOprRow.Nazwa.Length > 0)
+                                            {
+                                                newOprRow.Nazwa = newOprRow.Nazwa.Substring(0, newOprRow.Nazwa.Length - 1);
+                                            }
                                             newOprRow.Tj = rR.Tj;
                                             // Tc uses the sub-order quantity, while Ilosc stays
                                             // per unit here.
@@ -2400,7 +2407,7 @@ namespace Alrizo
                                 {
                                     newZlecRow.NazwaWariantu = z.Zlecenie.NazwaWariantu;
                                 }
-                                else
+                                else if (z.Skladnik != null)
                                 {
                                     newZlecRow.NazwaWariantu = z.Skladnik.Wariant.Nazwa;
                                 }
@@ -2752,7 +2759,7 @@ namespace Alrizo
                                     wariantKonfigu = wydzial.WariantWydruku;
                                 }
 
-                                var kServ = new Alrizo.Baza.Serwisy.KonfiguracjeSerwis(wydzial.Session);
+                                var kServ = new Alrizo.Baza.Serwisy.KonfiguracjeSerwis(xzp.Session);
                                 var c = kServ.ZwrocKonfigiDlaTypu(RRR.GetType());
                                 // The user is asked only when more than one configuration exists
                                 // and the global setting does not force the default. Cancelling

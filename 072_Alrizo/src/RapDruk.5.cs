@@ -190,14 +190,14 @@ namespace Alrizo
                             Alrizo.UI.Utils.Reports.ReportsConfiguration.ZaladujKonfiguracjeWydruku(argZlecenie, xtraRe18);
                             xtraRe18.DsRapZlec.Zlecenia.Clear();
                             DsRapZlecenia.ZleceniaRow zlec = xtraRe18.DsRapZlec.Zlecenia.NewZleceniaRow();
-                            // This null check covers only Rysunek. The lines after it dereference
-                            // ProduktGlowny without a check, so an order without a main product
-                            // still throws NullReferenceException.
                             if (argZlecenie.ProduktGlowny != null) zlec.Rysunek = argZlecenie.ProduktGlowny.NrRysunku;
                             zlec.Id = argZlecenie.Oid;
                             zlec.Nazwa = argZlecenie.Numer;
-                            zlec.Produkt = argZlecenie.ProduktGlowny.Nazwa.Trim();
-                            zlec.Wyrob = argZlecenie.ProduktGlowny.Kod.Trim();
+                            if (argZlecenie.ProduktGlowny != null)
+                            {
+                                zlec.Produkt = argZlecenie.ProduktGlowny.Nazwa.Trim();
+                                zlec.Wyrob = argZlecenie.ProduktGlowny.Kod.Trim();
+                            }
                             zlec.Ilosc = argZlecenie.Ilosc;
                             zlec.Data = argZlecenie.DataPrzyjecia.ToShortDateString();
                             zlec.DataZak = argZlecenie.DataWysylki.ToShortDateString();
@@ -246,9 +246,8 @@ namespace Alrizo
                                         O.Nr = (pozycja.Numer >= 10 ? pozycja.Numer.ToString() : "0" + pozycja.Numer.ToString()) + O.Nr;
                                         O.Symbol = operacja.Operacja.Symbol.Trim();
                                         // Each selected part gets a trailing "/", and the final
-                                        // Substring removes the last one. If none of the three
-                                        // flags is set, Nazwa still holds its unset value when
-                                        // Substring is reached.
+                                        // Substring removes the last one.
+                                        O.Nazwa = string.Empty;
                                         if (konfigDialog.PokazNazwe)
                                         {
                                             O.Nazwa = operacja.Operacja.Nazwa.Trim() + "/";
@@ -263,7 +262,10 @@ namespace Alrizo
                                         }
                                         // Removes the trailing separator. For example,
                                         // "Cut/Deburr/" becomes "Cut/Deburr".
-                                        O.Nazwa = O.Nazwa.Substring(0, O.Nazwa.Length - 1);
+                                        if (O.Nazwa.Length > 0)
+                                        {
+                                            O.Nazwa = O.Nazwa.Substring(0, O.Nazwa.Length - 1);
+                                        }
                                         O.Tpz = operacja.Tpz;
                                         O.Tj = operacja.Tj;
                                         O.Opis = operacja.Opis;
@@ -431,8 +433,11 @@ namespace Alrizo
                                 zlec.Nazwa = argZlecenie.DodatkowyNumer;
                                 zlec.Numer = argZlecenie.DodatkowyNumer;
                             }
-                            zlec.Produkt = argZlecenie.ProduktGlowny.Nazwa.Trim();
-                            zlec.Wyrob = argZlecenie.ProduktGlowny.Kod.Trim();
+                            if (argZlecenie.ProduktGlowny != null)
+                            {
+                                zlec.Produkt = argZlecenie.ProduktGlowny.Nazwa.Trim();
+                                zlec.Wyrob = argZlecenie.ProduktGlowny.Kod.Trim();
+                            }
                             zlec.Ilosc = argZlecenie.Ilosc;
                             zlec.Data = argZlecenie.DataPrzyjecia.ToShortDateString();
                             zlec.DataZak = argZlecenie.DataWysylki.ToShortDateString();
@@ -479,6 +484,7 @@ namespace Alrizo
                                         }
                                         O.Nr = (pozycja.Numer >= 10 ? pozycja.Numer.ToString() : "0" + pozycja.Numer.ToString()) + O.Nr;
                                         O.Symbol = operacja.Operacja.Symbol.Trim();
+                                        O.Nazwa = string.Empty;
                                         if (konfigDialog.PokazNazwe)
                                         {
                                             O.Nazwa = operacja.Operacja.Nazwa.Trim() + "/";
@@ -491,7 +497,10 @@ namespace Alrizo
                                         {
                                             O.Nazwa = O.Nazwa + operacja.Uwagi.Trim() + "/";
                                         }
-                                        O.Nazwa = O.Nazwa.Substring(0, O.Nazwa.Length - 1);
+                                        if (O.Nazwa.Length > 0)
+                                        {
+                                            O.Nazwa = O.Nazwa.Substring(0, O.Nazwa.Length - 1);
+                                        }
                                         // Total time = per-piece operation quantity × item
                                         // quantity × unit time, rounded to 4 places. Example: 2 ×
                                         // 50 × 0.125 = 12.5.
@@ -661,8 +670,11 @@ namespace Alrizo
                             if (argZlecenie.ProduktGlowny != null) zlec.Rysunek = argZlecenie.ProduktGlowny.NrRysunku;
                             zlec.Id = argZlecenie.Oid;
                             zlec.Nazwa = argZlecenie.Numer;
-                            zlec.Produkt = argZlecenie.ProduktGlowny.Nazwa.Trim();
-                            zlec.Wyrob = argZlecenie.ProduktGlowny.Kod.Trim();
+                            if (argZlecenie.ProduktGlowny != null)
+                            {
+                                zlec.Produkt = argZlecenie.ProduktGlowny.Nazwa.Trim();
+                                zlec.Wyrob = argZlecenie.ProduktGlowny.Kod.Trim();
+                            }
                             zlec.Ilosc = argZlecenie.Ilosc;
                             zlec.Data = argZlecenie.DataPrzyjecia.ToShortDateString();
                             zlec.DataZak = argZlecenie.DataWysylki.ToShortDateString();
@@ -674,7 +686,7 @@ namespace Alrizo
                             int nr1 = 1;
                             // Batch size used as a multiplier for component quantities. Values of
                             // 1 or less, including zero and negatives, are treated as 1.
-                            decimal partia = argZlecenie.ProduktGlowny.WielkoscPartii;
+                            decimal partia = argZlecenie.ProduktGlowny?.WielkoscPartii ?? 1;
                             if (partia <= 1) partia = 1;
                             var skladnikiDict = new Dictionary<string, DsRapZlecenia.SkladnikiRow>();
                             var ListaSkładników = new SortedList<string, DsRapZlecenia.SkladnikiRow>();
@@ -866,8 +878,11 @@ namespace Alrizo
                             if (argZlecenie.ProduktGlowny != null) zlec.Rysunek = argZlecenie.ProduktGlowny.NrRysunku;
                             zlec.Id = argZlecenie.Oid;
                             zlec.Nazwa = argZlecenie.Numer;
-                            zlec.Produkt = argZlecenie.ProduktGlowny.Nazwa.Trim();
-                            zlec.Wyrob = argZlecenie.ProduktGlowny.Kod.Trim();
+                            if (argZlecenie.ProduktGlowny != null)
+                            {
+                                zlec.Produkt = argZlecenie.ProduktGlowny.Nazwa.Trim();
+                                zlec.Wyrob = argZlecenie.ProduktGlowny.Kod.Trim();
+                            }
                             zlec.Ilosc = argZlecenie.Ilosc;
                             zlec.Data = argZlecenie.DataPrzyjecia.ToShortDateString();
                             zlec.DataZak = argZlecenie.DataWysylki.ToShortDateString();
