@@ -155,7 +155,7 @@ namespace Alrizo
                         // Recurses with skladnik2 as the parent. The call fills
                         // skladnik2.SkladnikiPodrzedne itself and returns [skladnik2], so the tree
                         // goes as deep as the variant structure.
-                        List<SkladnikZleceniaProdukcyjnegoRaport> skladnikiDlaWariantu = PobierzStruktureDlaPlaceholderowegoWydruku(skladnik.WariantSkladnika, skladnik2);
+                        List<SkladnikZleceniaProdukcyjnegoRaport> skladnikiDlaWariantu = skladnik.WariantSkladnika != null ? PobierzStruktureDlaPlaceholderowegoWydruku(skladnik.WariantSkladnika, skladnik2) : null;
                         if (skladnikiDlaWariantu != null)
                         {
                             // Flattening [skladnik2] one level yields exactly the children the
