@@ -717,9 +717,7 @@ namespace Alrizo
                                         }
                                         O.Nr = (pozycja.Numer >= 10 ? pozycja.Numer.ToString() : "0" + pozycja.Numer.ToString()) + O.Nr;
                                         O.Symbol = operacja.Operacja.Symbol.Trim();
-                                        // Nazwa is never set in this template before this line, so
-                                        // the Substring works on the row's default value.
-                                        O.Nazwa = O.Nazwa.Substring(0, O.Nazwa.Length - 1);
+                                        O.Nazwa = operacja.Operacja.Nazwa.Trim();
                                         O.Tpz = operacja.Tpz;
                                         O.Tj = operacja.Tj;
                                         O.Opis = operacja.Opis;
