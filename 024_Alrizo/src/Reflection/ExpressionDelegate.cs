@@ -10,13 +10,13 @@ namespace Alrizo.Reflection;
 internal static class ExpressionDelegate
 {
     /// <summary>
-    /// Binds an instance constructor by the runtime types of args, using non-public binding flags.
+    /// Binds a public or non-public instance constructor by the runtime types of args.
     /// </summary>
     public static T CreateInstance<T>(params object[] args)
     {
         var type = typeof(T);
         return (T)type.Assembly.CreateInstance(type.FullName, false,
-            BindingFlags.Instance | BindingFlags.NonPublic, null, args, null, null);
+            BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, args, null, null);
     }
 
     public static Func<T, object[], object> CreateInvoker<T>(MethodInfo methodInfo)
