@@ -200,6 +200,11 @@ namespace Alrizo.UI.Forms.Komentarze
         {
             // Both date fields must hold a value, since EditValue is converted to text and parsed
             // back.
+            if (dateEditOd.EditValue == null || dateEditDo.EditValue == null)
+            {
+                MyMsgBox.XtraMess("Najpierw wybierz daty od i do!", null);
+                return;
+            }
             DateTime dataOd = DateTime.Parse(dateEditOd.EditValue.ToString());
             DateTime dataDo = DateTime.Parse(dateEditDo.EditValue.ToString());
             // Each reload replaces the data source with a freshly fetched list.
