@@ -58,7 +58,8 @@ namespace Alrizo.Tests.DokumentyZlecen
         /// <paramref name="akcja"/> on the list, its order and production order, while <paramref name="okna"/> answers
         /// the dialogs that open (a timer on the message loop; true when answered).
         /// </summary>
-        internal static void NaZleceniu(System.Action<string, Alrizo.Zlecenia, XpoZlecenia, XpoZleceniaProdukcyjne> akcja, Func<Form, bool> okna)
+        internal static void NaZleceniu(System.Action<string, Alrizo.Zlecenia, XpoZlecenia, XpoZleceniaProdukcyjne> akcja, Func<Form, bool> okna,
+            System.Action<Session, XpoTowary, XpoTowary> struktura = null)
         {
             string firma = FirmaSql.Utworz("FirmaDok", true);
             string bazaProgramu = SerwerSql.NowaBaza("AlrizoDok");
@@ -121,7 +122,10 @@ namespace Alrizo.Tests.DokumentyZlecen
                     var material = sesja.FindObject<XpoTowView>(new DevExpress.Data.Filtering.BinaryOperator("Kod", "BLACHA-2")).Towar;
                     material.TypSkladnika = "M";
                     material.Save();
-                    produkt.DomyslnyWariant.AddSklad(material, null, 2m, 2m, null, 0m);
+                    if (struktura != null)
+                        struktura(sesja, produkt, material);
+                    else
+                        produkt.DomyslnyWariant.AddSklad(material, null, 2m, 2m, null, 0m);
                 }
                 using (var okno = new MainForm())
                 {
@@ -271,6 +275,39 @@ namespace Alrizo.Tests.DokumentyZlecen
                 tak.PerformClick();
                 return true;
             });
+        }
+
+        /// <summary>
+        /// The limit card's data ("Drukuj kartę limitową" loads it with RapDruk.ZaladujDaneRaportuZeZlecenProdukcyjnych):
+        /// a component's node links its parent's node, and every node of that tree is a component with its code and
+        /// list of children, none an empty node standing for one already built.
+        /// </summary>
+        [Fact]
+        public void DaneKartyLimitowejMajaDrzewoSkladnikowBezPustychWezlow()
+        {
+            List<Alrizo.UI.Modele.RaportyZlecen.SkladnikZleceniaProdukcyjnegoRaport> skladniki = null;
+            NaZleceniu((firma, lista, zlecenie, podzlecenie) =>
+            {
+                var raport = Assert.Single(RapDruk.ZaladujDaneRaportuZeZlecenProdukcyjnych(new List<XpoZleceniaProdukcyjne> { podzlecenie }));
+                skladniki = Assert.Single(raport.ZleceniaProdukcyjne).ListaSkladnikow;
+            }, okno => false, (sesja, produkt, material) =>
+            {
+                // SZAFKA made of one SRUBA-M8, itself made of 2 kg of BLACHA-2
+                var polprodukt = sesja.FindObject<XpoTowView>(new DevExpress.Data.Filtering.BinaryOperator("Kod", "SRUBA-M8")).Towar;
+                polprodukt.TypSkladnika = "P";
+                polprodukt.Save();
+                produkt.DomyslnyWariant.AddSklad(polprodukt, null, 1m, 1m, null, 0m);
+                polprodukt.DomyslnyWariant.AddSklad(material, null, 2m, 2m, null, 0m);
+            });
+
+            // the card lists both components; the sub-product's node holds its material's
+            Assert.Equal(new[] { "SRUBA-M8", "BLACHA-2" }, skladniki.Select(s => s.KodSkladnika));
+            var sruba = skladniki[0];
+            var blacha = Assert.Single(sruba.SkladnikiPodrzedne);
+            Assert.Equal("BLACHA-2", blacha.KodSkladnika);
+            Assert.Equal("SRUBA-M8", blacha.SkladnikNadrzedny.KodSkladnika);
+            // the material's node links its parent's, which lists no empty node in the material's place
+            Assert.DoesNotContain(blacha.SkladnikNadrzedny.SkladnikiPodrzedne, s => s.KodSkladnika == null || s.SkladnikiPodrzedne == null);
         }
 
         internal static IEnumerable<Button> Przyciski(Control c)

@@ -49,9 +49,12 @@ namespace Alrizo.UI.Modele.RaportyZlecen
                 produktGlownyKod = skladnik.SkladnikNadrzedny.Towar?.Kod;
                 produktGlownyIlosc = skladnik.SkladnikNadrzedny.Ilosc;
                 // The parent is built with the same visited set. Because the current component is
-                // already in the set, the parent's pass over its own children yields an empty node
-                // for this one rather than recursing back into it.
-                skladnikNadrzedny = new SkladnikZleceniaProdukcyjnegoRaport(skladnik.SkladnikNadrzedny, visited);
+                // already in the set, the parent's pass over its own children skips this one
+                // rather than recursing back into it.
+                if (!visited.Contains(skladnik.SkladnikNadrzedny))
+                {
+                    skladnikNadrzedny = new SkladnikZleceniaProdukcyjnegoRaport(skladnik.SkladnikNadrzedny, visited);
+                }
             }
             // Always created here, so after a full build SkladnikiPodrzedne is never null, even
             // when the component has no children.
@@ -60,7 +63,10 @@ namespace Alrizo.UI.Modele.RaportyZlecen
             {
                 foreach (XpoZleceniaSkladniki podrzedny in skladnik.Skladniki)
                 {
-                    skladnikiPodrzedne.Add(new SkladnikZleceniaProdukcyjnegoRaport(podrzedny, visited));
+                    if (!visited.Contains(podrzedny))
+                    {
+                        skladnikiPodrzedne.Add(new SkladnikZleceniaProdukcyjnegoRaport(podrzedny, visited));
+                    }
                 }
             }
             // From here on Towar and Towar.TowarWidok must be non-null; they are dereferenced
