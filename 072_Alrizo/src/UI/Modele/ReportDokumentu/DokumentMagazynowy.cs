@@ -23,9 +23,9 @@ namespace Alrizo.UI.Modele.ReportDokumentu
             // from the current data; an unknown warehouse id leaves both empty.
             Baza.Db.Mag.FillMagazyny();
 
-            // The lookup dereferences ZdeserializowanDane without the null-conditional used below,
-            // so a document with no deserialized data fails here before any field is copied.
-            var magazyn = Baza.Db.Mag.DsMagazyn.Magazyny.FirstOrDefault(m => m.ID == cacheDokument.ZdeserializowanDane.MagazynId);
+            // The lookup uses the same null-conditional as the fields below, so a document with no
+            // deserialized data matches no warehouse and leaves both warehouse fields empty.
+            var magazyn = Baza.Db.Mag.DsMagazyn.Magazyny.FirstOrDefault(m => m.ID == cacheDokument.ZdeserializowanDane?.MagazynId);
 
             // Text fields fall back to an empty string so report bindings never receive null,
             // while Koszt, Status and the dates stay nullable to keep "not set" apart from zero or
