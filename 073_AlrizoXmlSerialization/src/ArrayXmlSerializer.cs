@@ -39,7 +39,7 @@ namespace Alrizo.XmlSerialization
 
             if (!arrayType.IsArray && arrayType.IsPrimitive)
             {
-                string[] strs = element.Value.Split(',');
+                string[] strs = element.Value.Length == 0 ? new string[0] : element.Value.Split(',');
                 var cnv = TypeDescriptor.GetConverter(arrayType);
                 for (int i = 0; i < strs.Length; i++)
                     ar.Add(cnv.ConvertFrom(null, System.Globalization.CultureInfo.InvariantCulture, strs[i]));

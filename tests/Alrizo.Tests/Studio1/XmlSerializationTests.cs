@@ -78,5 +78,33 @@ namespace Alrizo.Tests.Studio1
                 Assert.Equal(steps, copy.Steps);
             }
         }
+
+        public class Sample
+        {
+            public string Name { get; set; }
+            public string Note { get; set; } = "";
+            public int? Retries { get; set; } = 3;
+            public int[] Counts { get; set; }
+            public List<string> Steps { get; set; }
+        }
+
+        private static T RoundTrip<T>(T value)
+        {
+            var ms = new MemoryStream();
+            var xs = new Alrizo.XmlSerialization.XmlSerialization { RootName = "sample", Namespace = "urn:alrizo-tests", NamespacePrefix = "t", SerializationManager = { DefaultAssembly = typeof(T).Assembly } };
+            xs.Serialize(value, ms);
+            ms.Position = 0;
+            return (T)xs.Deserialize(ms);
+        }
+
+        [Fact]
+        public void EmptyNumberArrayRoundTrips()
+        {
+            var copy = RoundTrip(new Sample { Name = "s", Counts = new int[0] });
+
+            Assert.Equal("s", copy.Name);
+            Assert.Empty(copy.Counts);
+        }
+
     }
 }
