@@ -129,6 +129,9 @@ namespace Alrizo.XmlSerialization
             if (item is ISerializeTest serializeTest)
                 return serializeTest.ShouldSerialize();
 
+            if (item == null)
+                return true;
+
             var shouldSerializeAsXmlItem = GetShouldSerializeAsXmlItemMethod(item.GetType());
             return shouldSerializeAsXmlItem == null || (bool)shouldSerializeAsXmlItem.Invoke(item, Array.Empty<object>());
         }

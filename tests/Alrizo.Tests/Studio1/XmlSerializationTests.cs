@@ -106,5 +106,13 @@ namespace Alrizo.Tests.Studio1
             Assert.Empty(copy.Counts);
         }
 
+        [Fact]
+        public void ListWithNullItemRoundTrips()
+        {
+            var copy = RoundTrip(new Sample { Name = "s", Steps = new List<string> { "cut", null, "weld" } });
+
+            Assert.Equal(new[] { "cut", null, "weld" }, copy.Steps);
+        }
+
     }
 }
