@@ -597,6 +597,10 @@ namespace Alrizo.XmlSerialization
 
 				if (string.IsNullOrEmpty(attr.Value))
 				{
+					if (!pd.IsReadOnly && pd.PropertyType != typeof(string) && (!pd.PropertyType.IsValueType || Nullable.GetUnderlyingType(pd.PropertyType) != null))
+					{
+						ReflectionHelpers.SetPropertyValue(instance, pd, null);
+					}
 					continue;
 				}
 

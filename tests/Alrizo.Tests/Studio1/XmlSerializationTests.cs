@@ -114,5 +114,13 @@ namespace Alrizo.Tests.Studio1
             Assert.Equal(new[] { "cut", null, "weld" }, copy.Steps);
         }
 
+        [Fact]
+        public void NullReplacesDefaultAndEmptyTextStays()
+        {
+            var copy = RoundTrip(new Sample { Name = "s", Retries = null });
+
+            Assert.Null(copy.Retries);
+            Assert.Equal("", copy.Note);
+        }
     }
 }
