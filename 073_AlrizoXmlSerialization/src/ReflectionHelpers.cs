@@ -84,7 +84,7 @@ namespace Alrizo.XmlSerialization
             if (isDesigner == false && _setters.TryGetValue(descriptor, out fih) == false)
             {
                 PropertyInfo pi = instance.GetType().GetProperty(descriptor.Name);
-                if (pi != null)
+                if (pi != null && pi.GetSetMethod(true) != null)
                 {
                     // The true argument lets non-public setters be compiled too.
                     fih = BuildMethodInvoker(pi.GetSetMethod(true));
