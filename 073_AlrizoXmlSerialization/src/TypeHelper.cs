@@ -89,7 +89,7 @@ namespace Alrizo.XmlSerialization
 
             foreach (Type t in type.GetInterfaces())
             {
-                if (s && t.IsGenericType && t.GetGenericTypeDefinition() == genericType)
+                if (t.IsGenericType && t.GetGenericTypeDefinition() == genericType)
                 {
                     return true;
                 }

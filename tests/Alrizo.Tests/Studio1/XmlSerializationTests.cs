@@ -122,5 +122,30 @@ namespace Alrizo.Tests.Studio1
             Assert.Null(copy.Retries);
             Assert.Equal("", copy.Note);
         }
+
+        // Files that the serializer itself writes read back whole.
+        public class Tags : HashSet<string> { }
+
+        public class Labelled
+        {
+            public string Name { get; set; }
+
+            [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+            public Tags Tags { get; } = new Tags();
+        }
+
+        [Fact]
+        public void CollectionOfGenericInterfaceOnlyKeepsItems()
+        {
+            var l = new Labelled { Name = "l" };
+            l.Tags.Add("x");
+            l.Tags.Add("y");
+
+            var ms = new MemoryStream();
+            NewSerialization().Serialize(l, ms);
+            var copy = (Labelled)NewSerialization().Deserialize(new MemoryStream(ms.ToArray()));
+
+            Assert.True(copy.Tags.SetEquals(new[] { "x", "y" }));
+        }
     }
 }
