@@ -128,7 +128,8 @@ namespace Alrizo.XmlSerialization
             }
 
             string parentNs = DefaultNamespacePrefix;
-            if (this.prefixNamespaceMap.TryGetValue(nsPrefix, out parentNs))
+            TypeResolver parent = this.parentResolver as TypeResolver;
+            if (parent != null && parent.prefixNamespaceMap.TryGetValue(nsPrefix.ToLowerInvariant(), out parentNs))
             {
                 return parentNs;
             }
@@ -190,7 +191,7 @@ namespace Alrizo.XmlSerialization
                 return this;
             }
 
-            this.namespacePrefixMap.Remove(ns);
+            this.namespacePrefixMap.Remove(ns.ToLowerInvariant());
             this.prefixNamespaceMap.Remove(prefix);
             return this;
         }
