@@ -160,14 +160,14 @@ namespace Alrizo.XmlSerialization
                 }
 
                 XAttribute xmlns = root.Attribute("xmlns");
+                Assembly assembly = null;
                 if (xmlns != null && !string.IsNullOrEmpty(xmlns.Value))
                 {
                     string assemblyString = xmlns.Value;
-                    Assembly assembly = null;
 
                     try
                     {
-                        assembly = Assembly.Load(assemblyString);
+                        assembly = LoadAssembly(assemblyString);
                     }
                     catch (Exception ex)
                     {
@@ -180,7 +180,7 @@ namespace Alrizo.XmlSerialization
                         this._manager.DefaultAssembly = assembly;
                     }
                 }
-                else if (instance != null)
+                if (assembly == null && instance != null)
                 {
                     this._manager.DefaultAssembly = instance.GetType().Assembly;
                 }
@@ -262,6 +262,30 @@ namespace Alrizo.XmlSerialization
                 }
 
                 return instance;
+            }
+        }
+
+        private static Assembly LoadAssembly(string assemblyString)
+        {
+            AssemblyName name;
+            try
+            {
+                name = new AssemblyName(assemblyString);
+            }
+            catch (Exception)
+            {
+                return null;
+            }
+
+            try
+            {
+                return Assembly.Load(assemblyString);
+            }
+            catch (FileNotFoundException) when (name.Version == null)
+            {
+                // an ordinary namespace URI names no assembly; a full assembly name that
+                // cannot be found is still reported
+                return null;
             }
         }
 

@@ -147,5 +147,17 @@ namespace Alrizo.Tests.Studio1
 
             Assert.True(copy.Tags.SetEquals(new[] { "x", "y" }));
         }
+
+        [Fact]
+        public void SettingsSavedAtRootReadBack()
+        {
+            var xs = new Alrizo.XmlSerialization.XmlSerialization { RootName = "Settings", Namespace = "urn:alrizo-tests", SerializeAtRoot = true };
+            var ms = new MemoryStream();
+            xs.Serialize(new Job { Name = "j" }, ms);
+            var copy = new Job();
+            xs.Deserialize(new MemoryStream(ms.ToArray()), copy);
+
+            Assert.Equal("j", copy.Name);
+        }
     }
 }
