@@ -86,6 +86,7 @@ namespace Alrizo.XmlSerialization
         //Serialization Internals (xml naming)
         private string keyPrefix;
         private string lastPrefix;
+        private Stack<string> prefixStack = new Stack<string>();
 
         //internal 
         private IServiceProvider _serviceProvider;       
@@ -143,6 +144,8 @@ namespace Alrizo.XmlSerialization
                 }
 
                 this.defaultAssembly = value;
+                if (this.defaultAssembly == null)
+                    return;
 
                 tr.RegisterDefaultNamespace(this.defaultAssembly.FullName);
                 tr.RegisterAssembly(this.defaultAssembly, this.defaultAssembly.FullName);
@@ -185,6 +188,7 @@ namespace Alrizo.XmlSerialization
             object[] attributes = type.GetCustomAttributes(typeof(XmlDefKeyPrefixAttribute), true);
             if (attributes != null && attributes.Length != 0)
             {
+                prefixStack.Push(keyPrefix);
                 string propertyName = (attributes[0] as XmlDefKeyPrefixAttribute).Name;
                 PropertyInfo propertyInfo = type.GetProperty(propertyName);
                 if (propertyInfo != null)
@@ -203,7 +207,7 @@ namespace Alrizo.XmlSerialization
             object[] attributes = value.GetType().GetCustomAttributes(typeof(XmlDefKeyPrefixAttribute), true);
             if (attributes != null && attributes.Length != 0)
             {
-                keyPrefix = lastPrefix;
+                keyPrefix = prefixStack.Count > 0 ? prefixStack.Pop() : lastPrefix;
             }
         }
 
@@ -415,6 +419,7 @@ namespace Alrizo.XmlSerialization
             this.instances.Clear();
             this.serMap.Clear();
             this.idMap.Clear();
+            this.writtenXmlns.Clear();
             if (this.extendedProperties != null)
                 this.extendedProperties = null;
             if (definitionMap != null)
@@ -472,7 +477,7 @@ namespace Alrizo.XmlSerialization
             if (index > 0)
                 s0 = s0.Substring(0, index);
             Type type;
-            if (!typeResolver.ResolveType(XmlSerializationKeys.DefaultNamespacePrefix, s0, out type))
+            if (typeResolver == null || !typeResolver.ResolveType(XmlSerializationKeys.DefaultNamespacePrefix, s0, out type))
                 return base.GetType(typeName);
             if (index != -1)
             {
@@ -601,7 +606,7 @@ namespace Alrizo.XmlSerialization
         {
             TypeName typeName = ResolveName(type);
             var prefix = AddXmlName(typeName);
-            return new XElement(XNamespace.Get(typeName.Namespace) + XmlHelper.EncodeTypeName(type.Name));
+            return new XElement(XNamespace.Get(typeName.Namespace) + XmlHelper.EncodeTypeName(typeName.Name));
         }
 
         public XElement CreateElement(object value, XElement container)

@@ -159,5 +159,19 @@ namespace Alrizo.Tests.Studio1
 
             Assert.Equal("j", copy.Name);
         }
+
+        [Fact]
+        public void SecondSaveWithSameSerializerReadsBack()
+        {
+            var xs = NewSerialization();
+            var job = new Job { Name = "j", Steps = new List<string> { "cut", "weld" } };
+            xs.Serialize(job, new MemoryStream());
+            var ms = new MemoryStream();
+            xs.Serialize(job, ms);
+            var copy = (Job)NewSerialization().Deserialize(new MemoryStream(ms.ToArray()));
+
+            Assert.Equal("j", copy.Name);
+            Assert.Equal(job.Steps, copy.Steps);
+        }
     }
 }
