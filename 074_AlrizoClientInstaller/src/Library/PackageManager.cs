@@ -386,6 +386,7 @@ namespace AlrizoClientInstaller.Library
                 p.StartInfo.RedirectStandardError = true;
                 p.StartInfo.RedirectStandardOutput = true;
                 p.Start();
+                p.BeginErrorReadLine();
 
                 string output = p.StandardOutput.ReadToEnd();
                 p.WaitForExit();

@@ -45,12 +45,14 @@ namespace Alrizo.Tests.StudioUi
         public string PackageDir => Path.Combine(Root, "packages");
         public string TargetDir => Path.Combine(Root, "target");
         public string RegistryDir => Path.Combine(Root, "registry");
+        public string BinDir => Path.Combine(Root, "bin");
 
         public InstallerSandbox()
         {
             Directory.CreateDirectory(AppDir);
             Directory.CreateDirectory(PackageDir);
             Directory.CreateDirectory(TargetDir);
+            Directory.CreateDirectory(BinDir);
 
             var setupKey = Path.Combine(RegistryDir, "LocalMachine", "software", "cynotec", "alrizo", "setup");
             Directory.CreateDirectory(setupKey);
@@ -120,12 +122,18 @@ namespace Alrizo.Tests.StudioUi
             };
             info.EnvironmentVariables["MONO_REGISTRY_PATH"] = RegistryDir;
             info.EnvironmentVariables["STUDIOUI_TARGET"] = TargetDir;
+            // Programs that the installer starts by name (cmd.exe) are looked up here first.
+            info.EnvironmentVariables["PATH"] = BinDir + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH");
             using (var process = Process.Start(info))
             {
                 var error = process.StandardError.ReadToEndAsync();
-                var output = process.StandardOutput.ReadToEnd();
-                Assert.True(process.WaitForExit(120000), "installer did not finish");
-                return output + error.Result;
+                var output = process.StandardOutput.ReadToEndAsync();
+                if (!process.WaitForExit(120000))
+                {
+                    process.Kill();
+                    Assert.True(false, "installer did not finish");
+                }
+                return output.Result + error.Result;
             }
         }
 
@@ -156,6 +164,26 @@ namespace Alrizo.Tests.StudioUi
                 Assert.False(File.Exists(Path.Combine(sandbox.TargetDir, "hello.txt")), log);
                 Assert.False(File.Exists(Path.Combine(sandbox.AppDir, "Tool-manifest.xml")));
                 Assert.Equal("Tool", File.ReadAllText(Path.Combine(sandbox.TargetDir, "uninstalled.marker")));
+            }
+        }
+
+        [Fact]
+        public void AutoInstallRunsThePackageScriptThatWritesMuchToStandardError()
+        {
+            using (var sandbox = new InstallerSandbox())
+            {
+                sandbox.WritePackage("Tool", "1.2.3.4");
+                File.WriteAllText(Path.Combine(sandbox.PackageDir, "Tool-Script.ps1"), "Write-Warning 'check the settings'\n");
+                // Stands in for cmd.exe /C powershell.exe ... -file Tool-Script.ps1: a script whose
+                // warnings (standard error) outgrow the pipe's buffer, then one line of output.
+                var shell = Path.Combine(sandbox.BinDir, "cmd.exe");
+                File.WriteAllText(shell, "#!/bin/sh\ni=0\nwhile [ $i -lt 5000 ]; do echo \"WARNING: check the settings ($i)\" >&2; i=$((i+1)); done\necho done\n");
+                Process.Start("chmod", "+x \"" + shell + "\"").WaitForExit();
+
+                var log = sandbox.Run("-install:Tool.mdz", "-basedir:" + sandbox.PackageDir, "-auto");
+
+                Assert.Contains("Done script return value : 0", log);
+                Assert.Contains("CustomScript Success", File.ReadAllText(Path.Combine(sandbox.PackageDir, "Tool-Script.log")));
             }
         }
 
