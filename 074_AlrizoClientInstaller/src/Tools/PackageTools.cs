@@ -84,13 +84,13 @@ namespace AlrizoClientInstaller.Tools
                 var lst = this._packageManager.ExtractManifests(file);
                 updatePackage.AddRange(lst);
             }
-            // The comparer returns 999 whenever either name is "ML", so it is not symmetric and
-            // the order of "ML" packages relative to others is not fixed by this sort; List.Sort
-            // may also reject such a comparer at run time.
+            // Packages are sorted by name, with "ML" packages placed after all others so that
+            // their Domain packages are checked first.
             updatePackage.Sort
                 (
                     (x, y) =>
-                    x.PackageName != "ML" && y.PackageName != "ML" ? x.PackageName.CompareTo(y.PackageName) : 999
+                    x.PackageName == y.PackageName ? 0 : x.PackageName == "ML" ? 1 : y.PackageName == "ML" ? -1 :
+                    x.PackageName.CompareTo(y.PackageName)
                 );
 
             foreach (var pkg in updatePackage)
@@ -187,9 +187,8 @@ namespace AlrizoClientInstaller.Tools
                 {
                     obj = new ClientPackageInfo(pkg);
                 }
-                // Check is set on the incoming pkg, not on obj; when obj is an installed entry or
-                // a new wrapper, the item added to the target list keeps its own Check value.
-                pkg.Check = bCheck;
+                // Check is set on obj, the item added to the target list.
+                obj.Check = bCheck;
                 this._targetInnerLst.Add(obj);
             }
             this._targetInnerLst.Sort();

@@ -84,7 +84,7 @@ namespace Alrizo.Tests.StudioUi
         /// <summary>
         /// Writes Name.mdz: a manifest listing hello.txt, and hello.txt.
         /// </summary>
-        public string WritePackage(string name, string version)
+        public string WritePackage(string name, string version, string mode = "COPY")
         {
             var actions = typeof(InstallerTestActions);
             var manifest =
@@ -94,7 +94,7 @@ namespace Alrizo.Tests.StudioUi
                 "  <version>" + version + "</version>\n" +
                 "  <description>test package</description>\n" +
                 "  <customActionType>" + actions.FullName + ", " + actions.Assembly.GetName().Name + "</customActionType>\n" +
-                "  <install>COPY</install>\n" +
+                "  <install>" + mode + "</install>\n" +
                 "  <installpath>%STUDIOUI_TARGET%</installpath>\n" +
                 "  <files><file name=\"hello.txt\" path=\"\" /></files>\n" +
                 "</manifest>\n";
@@ -164,6 +164,21 @@ namespace Alrizo.Tests.StudioUi
                 Assert.False(File.Exists(Path.Combine(sandbox.TargetDir, "hello.txt")), log);
                 Assert.False(File.Exists(Path.Combine(sandbox.AppDir, "Tool-manifest.xml")));
                 Assert.Equal("Tool", File.ReadAllText(Path.Combine(sandbox.TargetDir, "uninstalled.marker")));
+            }
+        }
+
+        [Fact]
+        public void AutoInstallOfADomainPackageWithTheMLPackageOfItsVersionInstallsBoth()
+        {
+            using (var sandbox = new InstallerSandbox())
+            {
+                sandbox.WritePackage("Cosmos", "3.0.0.0", "DOMAIN");
+                sandbox.WritePackage("ML", "3.0.0.0", "DOMAIN");
+
+                var log = sandbox.Run("-install:Cosmos.mdz;ML.mdz", "-basedir:" + sandbox.PackageDir, "-auto");
+
+                Assert.Contains("'Cosmos' package installation complete", log);
+                Assert.Contains("'ML' package installation complete", log);
             }
         }
 
