@@ -155,9 +155,9 @@ namespace AlrizoClientInstaller.UserInterface
 
                 gridView.Columns[ColName.Progress].Visible = false;
 
-                // Only this view binds a sequence ordered by Priority, descending, instead of the
-                // list itself.
-                this.gridControl.DataSource = this.Tools.TargetPackageInfoLst.OrderByDescending(x => x.Priority);
+                // Only this view binds a copy of the list ordered by Priority, descending, instead
+                // of the list itself.
+                this.gridControl.DataSource = this.Tools.TargetPackageInfoLst.OrderByDescending(x => x.Priority).ToList();
             }
             else if (type == InterfaceUIType.UnInstallingView)
             {
