@@ -27,7 +27,7 @@ namespace CommandLineParser
 
         public static ArgMap ParseArg<TOptions>(ArgInputMethod inputMethod = ArgInputMethod.Positional)
         {
-            return ParseArg(Environment.GetCommandLineArgs(), inputMethod);
+            return ParseArg(Environment.GetCommandLineArgs().Skip(1).ToArray(), inputMethod);
         }
         /// <summary>
         /// Never throws; any exception during parsing turns into a null result, so callers that
@@ -57,7 +57,7 @@ namespace CommandLineParser
 
         public static TOptions Parse<TOptions>(ArgInputMethod inputMethod = ArgInputMethod.Positional) where TOptions : class
         {
-            return Parse<TOptions>(Environment.GetCommandLineArgs(), inputMethod);
+            return Parse<TOptions>(Environment.GetCommandLineArgs().Skip(1).ToArray(), inputMethod);
         }
 
         static Type string_type = typeof(string);
@@ -78,8 +78,8 @@ namespace CommandLineParser
 
                 var arr = options.Values.ToArray();
                 // Help wins over version: "-h -v" prints only help. With no options at all, help
-                // is shown unless allowEmpty is set.
-                if (arr.Length == 0 && !allowEmpty || arr.Any(x => x.Command == Help || x.Command == "h"))
+                // and no loose words, help is shown unless allowEmpty is set.
+                if (arr.Length == 0 && notOptions.Count == 0 && !allowEmpty || arr.Any(x => x.Command == Help || x.Command == "h"))
                 {
                     ShowHelp(type, inputMethod);
                     return default(TOptions);
@@ -91,13 +91,13 @@ namespace CommandLineParser
                     return default(TOptions);
                 }
 
-                if (arr.Length == 0 && allowEmpty)
+                if (arr.Length == 0 && notOptions.Count == 0 && allowEmpty)
                     return (TOptions)result;
 
                 var properties = type.GetProperties(BindingFlags.Public | BindingFlags.Instance);
                 var arrS = properties.Where(x => x.GetCustomAttributes().Any(y => y is OptionAttribute)).ToArray();
-                var sets = arrS.Where(x => x.GetCustomAttributes().Any(y => (y as OptionAttribute).IsFlag == false)).ToArray();
-                var flags = arrS.Where(x => x.GetCustomAttributes().Any(y => (y as OptionAttribute).IsFlag == true)).ToArray();
+                var sets = arrS.Where(x => x.GetCustomAttributes().Any(y => y is OptionAttribute t && t.IsFlag == false)).ToArray();
+                var flags = arrS.Where(x => x.GetCustomAttributes().Any(y => y is OptionAttribute t && t.IsFlag == true)).ToArray();
 
                 Dictionary<string, bool> requiredCheck = new Dictionary<string, bool>();
 
