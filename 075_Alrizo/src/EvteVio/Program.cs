@@ -371,9 +371,16 @@ namespace EvteVio
                 return DateTime.MinValue;
             }
 
-            // Out-of-range parts such as month 13 make the DateTime constructor throw, because
-            // this call is outside the try block.
-            return new DateTime(year, month, day, h, m, s);
+            // Out-of-range parts such as month 13 make the DateTime constructor throw, and are
+            // then treated like any other unreadable value.
+            try
+            {
+                return new DateTime(year, month, day, h, m, s);
+            }
+            catch (ArgumentOutOfRangeException)
+            {
+                return DateTime.MinValue;
+            }
         }
     }
 }

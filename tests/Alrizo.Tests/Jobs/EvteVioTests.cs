@@ -87,5 +87,16 @@ namespace Alrizo.Tests.Jobs
             Assert.Equal("result of the plan", File.ReadAllText(Path.Combine(local, "plan_20260101", "result.txt")));
             Assert.False(File.Exists(Path.Combine(local, "plan_20260101.zip")));
         }
+
+        [Fact]
+        public void ListShowsAFileWhoseNameHoldsNoValidDate()
+        {
+            File.Copy(Path.Combine(root, "server", "models", "plan_20260101.zip"), Path.Combine(root, "server", "models", "plan_20261301.zip"));
+
+            var list = Run("dotnet", "\"" + EvteVio() + "\" -list -v1 -uri:" + uri + " -sub:models");
+
+            Assert.Contains("plan_20261301.zip;", list);
+            Assert.Contains("plan_20260101.zip;", list);
+        }
     }
 }
