@@ -3,6 +3,6 @@ namespace CommandLineParser
   /// <summary>
   /// Selects how the parser reads arguments, either by position or by -name:value.
   /// </summary>
-  enum ArgInputMethod
+  public enum ArgInputMethod
   { Positional, Named }
 }
