@@ -1,5 +1,5 @@
 // Stands in for the members of DevExpress' GanttControl that the project's pieces of the class (GanttControl.cs,
-// GanttControl.2.cs, GanttControl.3.cs) call but do not hold: its fields, mappings, options, the task list indexed by
+// GanttControl.Editing.cs, GanttControl.Propagation.cs) call but do not hold: its fields, mappings, options, the task list indexed by
 // node id, the dependency source, events, the loading of tasks when the nodes are built, and a plain chart panel
 // beside the task list that draws the task bars and dependency lines.
 namespace DevExpress.XtraGantt {
