@@ -20,28 +20,28 @@ internal class SqlServerDataProviderEx : DataProviderEx
 		// As for Oracle: a failed Number read leaves -1 and may supply a generic message.
 		if (exc.GetType().Name.EndsWith("SqlException"))
 		{
-			string text = exc.Message;
-			int num = -1;
+			string message = exc.Message;
+			int number = -1;
 			try
 			{
-				num = ProviderHelper.GetInstanceProperty<int>(exc, "Number");
+				number = ProviderHelper.GetInstanceProperty<int>(exc, "Number");
 			}
 			catch
 			{
-				if (text.Length == 0)
+				if (message.Length == 0)
 				{
-					text = "System Error: Please check your SqlServer installation/path.";
+					message = "System Error: Please check your SqlServer installation/path.";
 				}
 			}
-			return new AdoException(text, "", num);
+			return new AdoException(message, "", number);
 		}
 		return ProviderHelper.WrapException(exc);
 	}
 
 	public override bool IsDeadLock(Exception ex)
 	{
-		Exception ex2 = WrapException(ex, null);
-		if (ex2 is AdoException && (ex2 as AdoException).Number == 1205)
+		Exception wrapped = WrapException(ex, null);
+		if (wrapped is AdoException && (wrapped as AdoException).Number == 1205)
 		{
 			return true;
 		}
@@ -54,17 +54,17 @@ internal class SqlServerDataProviderEx : DataProviderEx
 		// items have no Class, the answer is false.
 		if (ex.GetType().Name.EndsWith("SqlException"))
 		{
-			IEnumerable instanceProperty;
+			IEnumerable errors;
 			try
 			{
-				instanceProperty = ProviderHelper.GetInstanceProperty<object>(ex, "Errors") as IEnumerable;
+				errors = ProviderHelper.GetInstanceProperty<object>(ex, "Errors") as IEnumerable;
 			}
 			catch
 			{
 				return false;
 			}
 			PropertyInfo propertyInfo = null;
-			foreach (object item in instanceProperty)
+			foreach (object item in errors)
 			{
 				if (propertyInfo == null)
 				{
@@ -74,8 +74,8 @@ internal class SqlServerDataProviderEx : DataProviderEx
 						return false;
 					}
 				}
-				int num = Convert.ToInt32(propertyInfo.GetValue(item, null));
-				if (num >= 20 || num == 14)
+				int severityClass = Convert.ToInt32(propertyInfo.GetValue(item, null));
+				if (severityClass >= 20 || severityClass == 14)
 				{
 					return true;
 				}
@@ -88,7 +88,7 @@ internal class SqlServerDataProviderEx : DataProviderEx
 	{
 		// The credential arguments are appended after the table or query and the direction in the
 		// bcp modes.
-		string text = string.Format(" -U {0} -P {1} -S {2} ", QuoteArgument(options.UserID), QuoteArgument(options.Password), QuoteArgument(options.DataSource));
+		string credentials = string.Format(" -U {0} -P {1} -S {2} ", QuoteArgument(options.UserID), QuoteArgument(options.Password), QuoteArgument(options.DataSource));
 		if (!string.IsNullOrEmpty(options.Database))
 		{
 			// The database argument is added before any other arguments are set. The script branch
@@ -99,18 +99,18 @@ internal class SqlServerDataProviderEx : DataProviderEx
 		if (options.IsUpload)
 		{
 			// Upload: bcp "table" in with an optional format file, reading the data file.
-			IDictionary<string, object> dictionary = PropertyReader.Parse(options.Script);
-			string text2 = ArgUtil.GetValue<string>(dictionary, "table-name", "");
-			string path = ArgUtil.GetValue<string>(dictionary, "format-file", "");
-			if (string.IsNullOrEmpty(text2))
+			IDictionary<string, object> properties = PropertyReader.Parse(options.Script);
+			string tableName = ArgUtil.GetValue<string>(properties, "table-name", "");
+			string formatFile = ArgUtil.GetValue<string>(properties, "format-file", "");
+			if (string.IsNullOrEmpty(tableName))
 			{
 				throw new DataException("missing table-name property");
 			}
-			startInfo.Arguments += $" {QuoteArgument(text2)} in";
-			startInfo.Arguments += text;
-			if (!string.IsNullOrEmpty(path))
+			startInfo.Arguments += $" {QuoteArgument(tableName)} in";
+			startInfo.Arguments += credentials;
+			if (!string.IsNullOrEmpty(formatFile))
 			{
-				startInfo.Arguments += $" -f {QuoteArgument(Path.GetFullPath(path))}";
+				startInfo.Arguments += $" -f {QuoteArgument(Path.GetFullPath(formatFile))}";
 			}
 			startInfo.Arguments += $" {QuoteArgument(Path.GetFullPath(options.DataFile))}";
 			return;
@@ -119,34 +119,34 @@ internal class SqlServerDataProviderEx : DataProviderEx
 		// table uses out.
 		if (!string.IsNullOrEmpty(options.DataFile))
 		{
-			IDictionary<string, object> dictionary2 = PropertyReader.Parse(options.Script);
-			string text3 = ArgUtil.GetValue<string>(dictionary2, "table-name", "");
-			string path2 = ArgUtil.GetValue<string>(dictionary2, "format-file", "");
-			string text4 = ArgUtil.GetValue<string>(dictionary2, "query", "");
-			if (!string.IsNullOrEmpty(text4))
+			IDictionary<string, object> properties = PropertyReader.Parse(options.Script);
+			string tableName = ArgUtil.GetValue<string>(properties, "table-name", "");
+			string formatFile = ArgUtil.GetValue<string>(properties, "format-file", "");
+			string query = ArgUtil.GetValue<string>(properties, "query", "");
+			if (!string.IsNullOrEmpty(query))
 			{
-				startInfo.Arguments += $" {QuoteArgument(text4)} queryout ";
+				startInfo.Arguments += $" {QuoteArgument(query)} queryout ";
 			}
 			else
 			{
-				if (string.IsNullOrEmpty(text3))
+				if (string.IsNullOrEmpty(tableName))
 				{
 					throw new DataException("missing table-name property");
 				}
-				startInfo.Arguments += $" {QuoteArgument(text3)} out";
+				startInfo.Arguments += $" {QuoteArgument(tableName)} out";
 			}
-			if (!string.IsNullOrEmpty(path2))
+			if (!string.IsNullOrEmpty(formatFile))
 			{
-				startInfo.Arguments += $" -f {QuoteArgument(Path.GetFullPath(path2))}";
+				startInfo.Arguments += $" -f {QuoteArgument(Path.GetFullPath(formatFile))}";
 			}
-			startInfo.Arguments += text;
+			startInfo.Arguments += credentials;
 			startInfo.Arguments += $" {QuoteArgument(Path.GetFullPath(options.DataFile))}";
 			return;
 		}
 		// Without a data file the script runs through sqlcmd from a temp input file; nocount
 		// suppresses row-count lines.
 		startInfo.FileName = "sqlcmd";
-		startInfo.Arguments += text;
+		startInfo.Arguments += credentials;
 		TempFile temporaryFile = TempFile.GetRandom("control", ".sql", null);
 		// Tells the caller to drop the line after the header in sqlcmd output.
 		options.SkipLineAfterHeaders = true;
