@@ -19,23 +19,23 @@ internal class OracleDataProviderEx : DataProviderEx
 	{
 		if (exc.GetType().Name.EndsWith("OracleException"))
 		{
-			string text = exc.Message;
-			int num = -1;
+			string message = exc.Message;
+			int number = -1;
 			try
 			{
-				// If reading Number fails, num stays -1 and an empty message gets a generic text.
-				num = ProviderHelper.GetInstanceProperty<int>(exc, "Number");
+				// If reading Number fails, number stays -1 and an empty message gets a generic text.
+				number = ProviderHelper.GetInstanceProperty<int>(exc, "Number");
 			}
 			catch
 			{
-				if (text.Length == 0)
+				if (message.Length == 0)
 				{
-					text = "System Error: Please check your Oracle installation/path.";
+					message = "System Error: Please check your Oracle installation/path.";
 				}
 			}
 			// For this error number the connection is closed; close failures are ignored so the
 			// wrapped error is still returned.
-			if (num == 1089)
+			if (number == 1089)
 			{
 				try
 				{
@@ -45,7 +45,7 @@ internal class OracleDataProviderEx : DataProviderEx
 				{
 				}
 			}
-			return new AdoException(text, "", num);
+			return new AdoException(message, "", number);
 		}
 		return ProviderHelper.WrapException(exc);
 	}
@@ -56,10 +56,10 @@ internal class OracleDataProviderEx : DataProviderEx
 	/// </summary>
 	public override bool CanRetry(Exception ex)
 	{
-		Exception ex2 = WrapException(ex, null);
-		if (ex2 is AdoException)
+		Exception wrapped = WrapException(ex, null);
+		if (wrapped is AdoException)
 		{
-			switch ((ex2 as AdoException).Number)
+			switch ((wrapped as AdoException).Number)
 			{
 			case 2049:
 			case 12541:
@@ -71,10 +71,10 @@ internal class OracleDataProviderEx : DataProviderEx
 
 	public override bool IsConnectionBroken(Exception ex)
 	{
-		Exception ex2 = WrapException(ex, null);
-		if (ex2 is AdoException)
+		Exception wrapped = WrapException(ex, null);
+		if (wrapped is AdoException)
 		{
-			switch ((ex2 as AdoException).Number)
+			switch ((wrapped as AdoException).Number)
 			{
 			case 24:
 			case 28:
@@ -100,67 +100,67 @@ internal class OracleDataProviderEx : DataProviderEx
 	public override void WriteProcessStartInfo(ProcessStartInfo startInfo, SqlCmdOptions options)
 	{
 		// Credentials are passed as one "user/password@source" argument.
-		string text = QuoteArgument(string.Format("{0}/{1}@{2}", options.UserID, options.Password, options.DataSource)) + " ";
+		string credentials = QuoteArgument(string.Format("{0}/{1}@{2}", options.UserID, options.Password, options.DataSource)) + " ";
 		if (options.IsUpload)
 		{
 			startInfo.FileName = "sqlldr";
-			startInfo.Arguments = text;
+			startInfo.Arguments = credentials;
 			// Upload writes a loader control file; SKIP=1 drops the header line of the
 			// comma-separated data file.
 			TempFile temporaryFile = TempFile.GetRandom("control", ".ctl", null);
 			startInfo.Arguments += QuoteArgument("control=" + temporaryFile.FullPath);
-			IDictionary<string, object> dictionary = PropertyReader.Parse(options.Script);
-			string value = ArgUtil.GetValue<string>(dictionary, "table-name", "");
+			IDictionary<string, object> properties = PropertyReader.Parse(options.Script);
+			string tableName = ArgUtil.GetValue<string>(properties, "table-name", "");
 			// Script holds properties; table-name is required, and target-columns goes verbatim
 			// into the column list.
-			if (string.IsNullOrEmpty(value))
+			if (string.IsNullOrEmpty(tableName))
 			{
 				throw new DataException("missing table-name property");
 			}
-			string value2 = ArgUtil.GetValue<string>(dictionary, "target-columns", "");
+			string targetColumns = ArgUtil.GetValue<string>(properties, "target-columns", "");
 			using StreamWriter streamWriter = new StreamWriter(temporaryFile.FullPath);
 			streamWriter.WriteLine("OPTIONS (SKIP=1)");
 			streamWriter.WriteLine("load data");
 			streamWriter.WriteLine("infile '{0}'", Path.GetFullPath(options.DataFile));
-			streamWriter.WriteLine("into table {0}", value);
+			streamWriter.WriteLine("into table {0}", tableName);
 			streamWriter.WriteLine("fields terminated by \",\"");
 			streamWriter.WriteLine("optionally enclosed by '\"'");
 			streamWriter.WriteLine("trailing nullcols ");
-			streamWriter.WriteLine("( {0} )", value2);
+			streamWriter.WriteLine("( {0} )", targetColumns);
 			return;
 		}
 		startInfo.FileName = "sqlplus";
-		startInfo.Arguments = text;
-		TempFile temporaryFile2 = TempFile.GetRandom(null, ".sql", null);
-		startInfo.Arguments += QuoteArgument("@" + temporaryFile2.FullPath);
-		using StreamWriter streamWriter2 = new StreamWriter(temporaryFile2.FullPath);
+		startInfo.Arguments = credentials;
+		TempFile scriptFile = TempFile.GetRandom(null, ".sql", null);
+		startInfo.Arguments += QuoteArgument("@" + scriptFile.FullPath);
+		using StreamWriter scriptWriter = new StreamWriter(scriptFile.FullPath);
 		// With a data file, output is spooled there as comma-separated rows with a heading and no
 		// prompt or echo noise.
 		if (!string.IsNullOrEmpty(options.DataFile))
 		{
-			streamWriter2.WriteLine("set echo off");
-			streamWriter2.WriteLine("set feedback off");
-			streamWriter2.WriteLine("set sqlprompt ''");
-			streamWriter2.WriteLine("set term off");
-			streamWriter2.WriteLine("set trims off");
-			streamWriter2.WriteLine("set colsep ,");
-			streamWriter2.WriteLine("set linesize 32766");
-			streamWriter2.WriteLine("set pagesize 0 embedded on");
-			streamWriter2.WriteLine("set newpage none");
-			streamWriter2.WriteLine("set heading on");
-			streamWriter2.WriteLine("set underline off");
-			streamWriter2.WriteLine("spool '{0}'", Path.GetFullPath(options.DataFile));
-			streamWriter2.WriteLine(options.Script);
-			streamWriter2.WriteLine("spool off");
-			streamWriter2.WriteLine("exit");
+			scriptWriter.WriteLine("set echo off");
+			scriptWriter.WriteLine("set feedback off");
+			scriptWriter.WriteLine("set sqlprompt ''");
+			scriptWriter.WriteLine("set term off");
+			scriptWriter.WriteLine("set trims off");
+			scriptWriter.WriteLine("set colsep ,");
+			scriptWriter.WriteLine("set linesize 32766");
+			scriptWriter.WriteLine("set pagesize 0 embedded on");
+			scriptWriter.WriteLine("set newpage none");
+			scriptWriter.WriteLine("set heading on");
+			scriptWriter.WriteLine("set underline off");
+			scriptWriter.WriteLine("spool '{0}'", Path.GetFullPath(options.DataFile));
+			scriptWriter.WriteLine(options.Script);
+			scriptWriter.WriteLine("spool off");
+			scriptWriter.WriteLine("exit");
 		}
 		else
 		{
-			streamWriter2.WriteLine("set echo off");
-			streamWriter2.WriteLine("set sqlprompt ''");
-			streamWriter2.WriteLine("set newpage none");
-			streamWriter2.WriteLine(options.Script);
-			streamWriter2.WriteLine("exit");
+			scriptWriter.WriteLine("set echo off");
+			scriptWriter.WriteLine("set sqlprompt ''");
+			scriptWriter.WriteLine("set newpage none");
+			scriptWriter.WriteLine(options.Script);
+			scriptWriter.WriteLine("exit");
 		}
 	}
 
