@@ -99,15 +99,15 @@ internal static class ProviderHelper
 	/// </summary>
 	public static DbException GetInnerDbException(Exception ex)
 	{
-		DbException ex2 = ex as DbException;
-		while (ex2 != null)
+		DbException dbException = ex as DbException;
+		while (dbException != null)
 		{
-			if (!(ex2.InnerException is DbException result))
+			if (!(dbException.InnerException is DbException inner))
 			{
-				return ex2;
+				return dbException;
 			}
-			ex2 = result;
+			dbException = inner;
 		}
-		return ex2;
+		return dbException;
 	}
 }
