@@ -109,13 +109,13 @@ public class DataReaderFilter : Disposable, IDataReaderFilter, IValueObject
 
 	bool IValueObject.TryGetValue(object key, out object value)
 	{
-		int num = (int)key;
-		if (num < 0)
+		int ordinal = (int)key;
+		if (ordinal < 0)
 		{
 			value = null;
 			return false;
 		}
-		value = reader[num];
+		value = reader[ordinal];
 		return true;
 	}
 

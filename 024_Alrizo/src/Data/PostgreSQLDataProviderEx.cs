@@ -16,37 +16,37 @@ internal class PostgreSQLDataProviderEx : DataProviderEx
 		// number, otherwise the driver's ErrorCode stays.
 		if (exc.GetType().Name.EndsWith("NpgsqlException"))
 		{
-			string text = exc.Message ?? "";
-			int num = ((DbException)exc).ErrorCode;
+			string message = exc.Message ?? "";
+			int number = ((DbException)exc).ErrorCode;
 			string code = ProviderHelper.GetInstanceProperty<string>(exc, "Code");
 			switch (code)
 			{
 			case "28P01":
-				num = -100102;
+				number = -100102;
 				break;
 			case "3D000":
-				num = -100101;
+				number = -100101;
 				break;
 			case "23505":
-				num = -100103;
+				number = -100103;
 				break;
 			case "55P03":
-				num = -100104;
+				number = -100104;
 				break;
 			default:
 				// A timeout with no code is recognised only by the " CommandTimeout " text in the
 				// message.
-				if (string.IsNullOrEmpty(code) && text.IndexOf(" CommandTimeout ", StringComparison.OrdinalIgnoreCase) > 0)
+				if (string.IsNullOrEmpty(code) && message.IndexOf(" CommandTimeout ", StringComparison.OrdinalIgnoreCase) > 0)
 				{
-					num = -100105;
+					number = -100105;
 				}
 				else if (int.TryParse(code, out var result))
 				{
-					num = result;
+					number = result;
 				}
 				break;
 			}
-			return new AdoException(text, "", num);
+			return new AdoException(message, "", number);
 		}
 		// IO failures get the same number as the first mapped code.
 		if (exc is IOException)

@@ -109,10 +109,10 @@ public static class ProviderUtil
 		}
 		// Unknown factories yield their namespace, e.g. "Foo.Bar.BazFactory" gives "Foo.Bar"; a
 		// name without a dot is returned whole.
-		int num = fullName.LastIndexOf('.');
-		if (num > 0)
+		int lastDot = fullName.LastIndexOf('.');
+		if (lastDot > 0)
 		{
-			return fullName.Substring(0, num);
+			return fullName.Substring(0, lastDot);
 		}
 		return fullName;
 	}
