@@ -60,7 +60,7 @@ public class MainForm : XtraForm
 
     public bool Wykonaj(bool argTest)
     {
-        bool flag = true;
+        bool bezBledow = true;
         oEx = new Microsoft.Office.Interop.Excel.ApplicationClass();
         oEx.Visible = false;
         wb = oEx.Workbooks.Open(impFile, 0, false, 5, "", "", false, XlPlatform.xlWindows, "", true, false, 0, true, false, false);
@@ -164,7 +164,7 @@ public class MainForm : XtraForm
             {
                 log.WriteLine("Brak składnika : " + kodTow);
                 logErr.WriteLine("Brak składnika : " + kodTow);
-                flag = false;
+                bezBledow = false;
                 if (argTest)
                 {
                     // Test mode keeps a null entry for the column, so getSklad returns null
@@ -261,7 +261,7 @@ public class MainForm : XtraForm
             {
                 log.WriteLine("Brak opakowania");
                 logErr.WriteLine("Wiersz - " + row.ToString() + " - Brak opakowania");
-                flag = false;
+                bezBledow = false;
             }
 
             // ilosc opakowania
@@ -290,7 +290,7 @@ public class MainForm : XtraForm
             {
                 log.WriteLine("Brak produktu " + kodProduktu);
                 logErr.WriteLine("Wiersz - " + row.ToString() + " - Brak produktu " + kodProduktu);
-                flag = false;
+                bezBledow = false;
                 if (argTest)
                 {
                     // oszukiwanie testu
@@ -306,7 +306,7 @@ public class MainForm : XtraForm
             {
                 log.WriteLine("Brak półproduktu "+ kodSkladnika);
                 logErr.WriteLine("Wiersz - " + row.ToString() + " - Brak półproduktu " + kodSkladnika);
-                flag = false;
+                bezBledow = false;
                 if (argTest)
                 {
                     // oszukiwanie testu
@@ -349,7 +349,7 @@ public class MainForm : XtraForm
                 {
                     log.WriteLine("Brak składników półproduktu "+ kodSkladnika);
                     logErr.WriteLine("Wiersz - " + row.ToString() + " - Brak składników półproduktu " + kodSkladnika);
-                    flag = false;
+                    bezBledow = false;
                     if (argTest)
                     {
                         // oszukiwanie testu
@@ -454,7 +454,7 @@ public class MainForm : XtraForm
             log.WriteLine();
         } while (true);
 
-        return flag;
+        return bezBledow;
     }
 
     private XpoTowary getTow(string argKod, string argTyp, string argWydzial, bool argCzyDodac, int argRow)
