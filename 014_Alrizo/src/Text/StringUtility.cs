@@ -153,9 +153,9 @@ namespace Alrizo.Text {
             return SplitToDictionary<T>( text, false, separators );
         }
 
-        public static IDictionary<string, T> SplitToDictionary<T>( string text, bool ignoeCase, params char[] separators ) {
+        public static IDictionary<string, T> SplitToDictionary<T>( string text, bool ignoreCase, params char[] separators ) {
             IDictionary<string, T> dictionary;
-            if ( ignoeCase ) {
+            if ( ignoreCase ) {
                 dictionary = new Dictionary<string, T>( StringComparer.CurrentCultureIgnoreCase );
             }
             else {
