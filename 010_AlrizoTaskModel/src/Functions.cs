@@ -99,12 +99,12 @@ namespace Alrizo.Task.Model
             var l = new List<string>();
             using (var accessor = engine.DataAccessorFor(target, null, null))
             {
-                var d = accessor.Query(null);
-                foreach (var d1 in d)
+                var readers = accessor.Query(null);
+                foreach (var reader in readers)
                 {
-                    while (d1.Read())
+                    while (reader.Read())
                     {
-                        l.Add(d1.GetString(0));
+                        l.Add(reader.GetString(0));
                     }
 
                 }

@@ -92,14 +92,14 @@ namespace Alrizo.Task.Model
             path = model.GetValidPath(path);
             if (updateToRecent)
             {
-                var now1 = now.ToString("yyyyMM");
+                var monthStamp = now.ToString("yyyyMM");
                 // Only a month stamp after the first character builds a prefix pattern; otherwise
                 // no search is made, so a new archive is created.
-                var pos = filename.IndexOf(now1);
+                var pos = filename.IndexOf(monthStamp);
                 string pattern;
                 if (pos > 0)
                 {
-                    pattern = filename.Remove(pos) + now1 + "*" + ext;
+                    pattern = filename.Remove(pos) + monthStamp + "*" + ext;
                 }
                 else
                 {
@@ -142,14 +142,14 @@ namespace Alrizo.Task.Model
         {
             // GetFiles throws if the pattern is invalid.
             var files = Directory.GetFiles(path, pattern);
-            string f = null;
-            foreach (var f1 in files)
+            string recent = null;
+            foreach (var file in files)
             {
-                if (f == null || string.Compare(f, f1) < 0)
-                    f = f1;
+                if (recent == null || string.Compare(recent, file) < 0)
+                    recent = file;
             }
-            if (f != null)
-                return Path.GetFileName(f);
+            if (recent != null)
+                return Path.GetFileName(recent);
             else
                 return null;
         }

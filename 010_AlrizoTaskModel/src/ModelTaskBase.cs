@@ -346,9 +346,9 @@ namespace Alrizo.Task.Model
                 return null;
             }
             PropertyDictionary created = new PropertyDictionary();
-            using (var reader0 = new System.IO.FileStream(xml, System.IO.FileMode.Open, System.IO.FileAccess.Read))
+            using (var stream = new System.IO.FileStream(xml, System.IO.FileMode.Open, System.IO.FileAccess.Read))
             {
-                XmlTextReader reader = new XmlTextReader(reader0);
+                XmlTextReader reader = new XmlTextReader(stream);
                 reader.XmlResolver = null;
                 while (reader.Read())
                 {

@@ -289,10 +289,10 @@ namespace Alrizo.ProcessHosting
         {
             // Blocks on a worker round trip. The local metadata comes first, and the worker's is
             // appended.
-            var s2 = _processServer?.EvalAsync(x => x.GetServerStatusMetadata()).ConfigureAwait(false).GetAwaiter().GetResult();
-            if (s2 == null || s2.Length <= 0)
+            var workerMetadata = _processServer?.EvalAsync(x => x.GetServerStatusMetadata()).ConfigureAwait(false).GetAwaiter().GetResult();
+            if (workerMetadata == null || workerMetadata.Length <= 0)
                 return serverStatusMetadata;
-            return serverStatusMetadata.Concat(s2).ToArray();
+            return serverStatusMetadata.Concat(workerMetadata).ToArray();
         }
 
         public StatusInfoCollection? CollectServerStatus(StatusInfoCollection? nodeStatus)

@@ -351,14 +351,14 @@ namespace Alrizo.Studio.UIComponents.ExpressionBuilder
                     category = selected[0].Tag as ICategory;
             }
 
-            IEnumerable<ITreeNode> nodes2 = null;
+            IEnumerable<ITreeNode> items = null;
             ImageList imageList = null;
 
             // When no category is selected, both the items and the image list are cleared to null.
             IItemProvider provider = category;
             if (provider != null)
             {
-                nodes2 = provider.Items;
+                items = provider.Items;
                 imageList = provider.ImageList;
             }
 
@@ -366,7 +366,7 @@ namespace Alrizo.Studio.UIComponents.ExpressionBuilder
             // the list.
             SetDescription(string.Empty);
 
-            itemController.Nodes = nodes2;
+            itemController.Nodes = items;
             itemController.ImageList = imageList;
         }
 

@@ -139,15 +139,15 @@ namespace Alrizo.Collections
 			this[key, wc] = null;
 		}
 
-		internal IEnumerable<TrieNode<T>> FindAny(char key, bool wc1, bool wc2)
+		internal IEnumerable<TrieNode<T>> FindAny(char key, bool wildcard, bool wildcardKey)
 		{
-			if (wc1 && this.any != null)
+			if (wildcard && this.any != null)
 				yield return this.any;
 			if (this.children != null)
 			{
 				// A wildcard character in the query matches every ordinary child, whereas a plain
 				// character matches only its own child.
-				if ((wc1 || wc2) && key == CollectionConfig.TrieWildChar)
+				if ((wildcard || wildcardKey) && key == CollectionConfig.TrieWildChar)
 				{
 					foreach (var child in children)
 						if (child.Value != null)
