@@ -92,10 +92,10 @@ namespace Alrizo.Task.Model
                     batchArgs.Clear();
                 }
 
-                BatchExperiment tmp = other as BatchExperiment;
-                if (tmp.batchArgs != null && tmp.batchArgs.Count > 0)
+                BatchExperiment otherBatch = other as BatchExperiment;
+                if (otherBatch.batchArgs != null && otherBatch.batchArgs.Count > 0)
                 {
-                    foreach (var item in tmp.batchArgs)
+                    foreach (var item in otherBatch.batchArgs)
                     {
                         BatchArgs.Add(item.Clone());
                     }

@@ -75,10 +75,10 @@ namespace Alrizo.Serialization.Compact {
         }
 
         public ICompactSerializationSurrogate GetSurrogate( Type type, out ICompactSurrogateSelector selector ) {
-            ICompactSerializationSurrogate tmp;
-            if ( this.surrogates.TryGetValue( type, out tmp ) ) {
+            ICompactSerializationSurrogate surrogate;
+            if ( this.surrogates.TryGetValue( type, out surrogate ) ) {
                 selector = this;
-                return tmp;
+                return surrogate;
             }
             else if ( this.nextSelector != null ) {
                 return this.nextSelector.GetSurrogate( type, out selector );
