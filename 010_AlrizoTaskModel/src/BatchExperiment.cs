@@ -253,8 +253,7 @@ namespace Alrizo.Task.Model
         /// <returns></returns>
         private string GetResultName(Dictionary<string, object> infos)
         {
-            var tmp = CreateResultName(infos);
-            return "(" + tmp + ")";
+            return "(" + CreateResultName(infos) + ")";
         }
 
         private string CreateResultName(Dictionary<string, object> infos)
