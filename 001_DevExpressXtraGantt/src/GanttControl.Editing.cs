@@ -509,8 +509,7 @@ namespace DevExpress.XtraGantt {
 			HashSet<int> visited = new HashSet<int>();
 			Queue<int> queue = CreateGanttControlTaskQueue();
 			queue.Enqueue(dependentNode.Id);
-			bool result = CheckDependencyLoopCore(queue, node, visited);
-			return result;
+			return CheckDependencyLoopCore(queue, node, visited);
 		}
 		void AddInTaskQueue(int id, Queue<int> queue, HashSet<int> visited) {
 			if (visited.Contains(id))

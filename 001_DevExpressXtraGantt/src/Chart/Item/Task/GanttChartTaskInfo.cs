@@ -428,8 +428,7 @@ namespace DevExpress.XtraGantt.Chart.Item.Task {
 			// In right-to-left layouts the filled part is anchored to the bar's right edge. For
 			// example, X 100, width 200 and progress 0.25 give x = 250 and a width of 50.
 			float x = chartInfo.IsRightToLeft ? bounds.X + bounds.Width * (1.0f - adjustedProgress) : bounds.X;
-			RectangleF res = new RectangleF(x, bounds.Y, bounds.Width * adjustedProgress, bounds.Height);
-			return res;
+			return new RectangleF(x, bounds.Y, bounds.Width * adjustedProgress, bounds.Height);
 		}
 		protected virtual RectangleF CalcVisibleShapeBounds(GanttChartViewInfo chartInfo) {
 			return chartInfo.GetVisibleBounds(ShapeBounds);
