@@ -105,7 +105,7 @@ namespace Alrizo.Task.Model
         {
             this.Index = 0;
                         
-            var result = this.Evaluate(experiment, this.Expression) as object;
+            var result = this.Evaluate(experiment, this.Expression);
             // A string result is IEnumerable but is kept whole, so a plain literal like "ab" stays
             // a single value "ab"; an empty string gives no values.
             if (result != null && result is IEnumerable && !(result is string && ((string)result).Length != 0))
