@@ -45,7 +45,7 @@ namespace Alrizo.Studio.UIComponents.Design
 		{
 			// The page is added through TabPages.Add and then put into the designer container.
 			// That gives it a Site and a generated Name, which the next line copies into Text.
-			VsTabPage newPage = (TabControl.TabPages.Add() as VsTabPage);
+			VsTabPage newPage = TabControl.TabPages.Add();
 			TabControl.Container.Add(newPage);
 			newPage.Text = newPage.Name;
 			return newPage;
