@@ -690,14 +690,14 @@ namespace Alrizo.Studio.Configurator.Design
         public static void AddRegistryDefaultProgram(string installPath, string exeName, string extension)
         {
             var HKCU = Microsoft.Win32.RegistryKey.OpenBaseKey(Microsoft.Win32.RegistryHive.CurrentUser, Microsoft.Win32.RegistryView.Registry32);
-            var subKey1 = HKCU.CreateSubKey(string.Format(@"Software\Classes\{0}\shell\open\command", exeName));
+            var openCommandKey = HKCU.CreateSubKey(string.Format(@"Software\Classes\{0}\shell\open\command", exeName));
             // Produces "installPath\exe" "%1", so a file path with spaces reaches the program as a
             // single argument.
             string path = string.Format("\"{0}\\{1}\" \"%1\"", installPath, exeName);
-            subKey1.SetValue("", path);
-            var subKey2 = HKCU.CreateSubKey(string.Format(@"Software\Classes\{0}", extension));
+            openCommandKey.SetValue("", path);
+            var extensionKey = HKCU.CreateSubKey(string.Format(@"Software\Classes\{0}", extension));
             path = exeName;
-            subKey2.SetValue("", path);
+            extensionKey.SetValue("", path);
         }
 
         [System.Security.Permissions.RegistryPermission(System.Security.Permissions.SecurityAction.Assert, Unrestricted = true)]
