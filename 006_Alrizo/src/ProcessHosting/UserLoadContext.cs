@@ -34,12 +34,12 @@ public partial class UserLoadContext : AssemblyLoadContext
         {
             if (string.IsNullOrEmpty(Instance.ProbingSet.AspNetFolder)) return null;
 
-            var path1 = Path.Combine(_instance.ProbingSet.AspNetFolder, name.Name + ".dll");
-            if (!File.Exists(path1))
+            var aspNetPath = Path.Combine(_instance.ProbingSet.AspNetFolder, name.Name + ".dll");
+            if (!File.Exists(aspNetPath))
                 return null;
             // Prefers a path our probing finds and falls back to the ASP.NET folder copy; the load
             // lands in the default context.
-            return AssemblyLoadContext.Default.LoadFromAssemblyPath(_instance.FindAssemblyPath(name.Name, filePathIfKnown: null) ?? path1);
+            return AssemblyLoadContext.Default.LoadFromAssemblyPath(_instance.FindAssemblyPath(name.Name, filePathIfKnown: null) ?? aspNetPath);
         };
     }
 

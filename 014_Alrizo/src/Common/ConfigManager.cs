@@ -66,10 +66,10 @@ public static class ConfigManager
         var platform = System.Environment.OSVersion.Platform.ToString();
         // With ASPNETCORE_ENVIRONMENT unset, env is empty and the name becomes
         // "appsettings..Win32NT.json" on Windows, for example.
-        var path1 = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, $"appsettings.{env}.{platform}.json");
-        if (File.Exists(path1))
+        var platformPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, $"appsettings.{env}.{platform}.json");
+        if (File.Exists(platformPath))
         {
-            configBuilder.AddJsonFile(path1, optional: false, reloadOnChange: true);
+            configBuilder.AddJsonFile(platformPath, optional: false, reloadOnChange: true);
         }
         // Added last, so its keys override the base and platform files.
         if (!string.IsNullOrEmpty(MoreConfigFilePath) && File.Exists(MoreConfigFilePath))
