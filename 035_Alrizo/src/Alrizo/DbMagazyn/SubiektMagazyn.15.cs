@@ -1,8 +1,0 @@
-using System;
-using Alrizo.Types;
-namespace Alrizo.DbMagazyn
-{
-    public partial class SubiektMagazyn : IMagazyn, IDisposable
-    {
-    }
-}
