@@ -44,8 +44,8 @@ namespace Alrizo.DataActions
       // anything else, ".7Z" included, is opened as a zip archive.
       if( fext == ".7z" )
       {
-        string tmp2 = Path.Combine(dir, "tmp");
-        string getStdOut = SevenZipHelper.UnZipFor7z(zipfile, tmp2);
+        string extractDir = Path.Combine(dir, "tmp");
+        string getStdOut = SevenZipHelper.UnZipFor7z(zipfile, extractDir);
         // Non-empty output from the unpacker is only reported; conversion still runs on whatever
         // was extracted.
         if( !string.IsNullOrEmpty(getStdOut) )
@@ -53,10 +53,10 @@ namespace Alrizo.DataActions
           monitor?.Info($"{zipfile} exprot to csv ... error has occured");
         }
         // The monitor is not passed on, so per-file progress is not reported for 7z archives.
-        Export7zToCsv(dir, tmp2, null);
+        Export7zToCsv(dir, extractDir, null);
         // The temporary extraction folder is removed only when conversion succeeds; an exception
         // leaves it behind.
-        Directory.Delete(tmp2, true);
+        Directory.Delete(extractDir, true);
 
         return;
       }
