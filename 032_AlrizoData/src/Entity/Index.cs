@@ -682,16 +682,16 @@ namespace Alrizo.Data.Entity
         /// </summary>
         public int InsertRecordToIndex(T record)
         {
-            int num = -1;
+            int position = -1;
             if (record != null)
             {
                 var filter = this.RowFilter;
                 if ((filter == null) || filter.Invoke(record))
                 {
-                    num = this.InsertRecord(record, false);
+                    position = this.InsertRecord(record, false);
                 }
             }
-            return num;
+            return position;
         }
         public bool IsKeyInIndex(object key)
         {
