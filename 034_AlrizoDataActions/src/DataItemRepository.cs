@@ -848,18 +848,18 @@ public class DataItemRepository : ICompactSerialization, IDataItemProvider, IDis
 
             // One property that is missing from the reference, or that FixTo rejects, is enough to
             // rebuild this item's meta from the reference.
-            bool flag = false;
+            bool needsFix = false;
             foreach (var pt in mt.Properties)
             {
                 var po = mo.Properties[pt.Name];
                 if (po == null || !pt.FixTo(po))
                 {
-                    flag = true;
+                    needsFix = true;
                     break;
                 }
             }
 
-            if (flag)
+            if (needsFix)
             {
                 var m = FixMeta(mt, mo);
                 if (m != null)
@@ -891,18 +891,18 @@ public class DataItemRepository : ICompactSerialization, IDataItemProvider, IDis
                 continue;
             }
 
-            bool flag = false;
+            bool needsFix = false;
             foreach (DataColumn col in t.Columns)
             {
                 var c = o.Columns[col.ColumnName];
                 if (c == null || !Tools.FixDataColumn(col, c))
                 {
-                    flag = true;
+                    needsFix = true;
                     break;
                 }
             }
 
-            if (flag)
+            if (needsFix)
             {
                 FixSchema(t, o);
             }
