@@ -176,21 +176,21 @@ namespace Alrizo.DbMagazyn
                     // Deleting a line shifts the 1-based indexes, so each pass removes at most one
                     // line with zero or negative quantity and the scan restarts until a full pass
                     // removes none.
-                    bool b;
+                    bool nothingRemoved;
                     do
                     {
-                        b = true;
+                        nothingRemoved = true;
                         for (int j = 1; j <= dok.Pozycje.Liczba; j++)
                         {
                             SuPozycja poz = (SuPozycja)dok.Pozycje[j];
                             if (poz.IloscJm <= 0)
                             {
                                 poz.Usun();
-                                b = false;
+                                nothingRemoved = false;
                                 break;
                             }
                         }
-                    } while (b == false);
+                    } while (nothingRemoved == false);
                 }
                 dok.Przelicz();
                 dok.AutoPrzeliczanie = true;
@@ -370,8 +370,8 @@ namespace Alrizo.DbMagazyn
             try
             {
                 // Type values above 2, or text that is not a number, become 0.
-                int x = int.Parse(argRow.Typ.Trim());
-                kontrah.Typ = x > 2 ? 0 : x;
+                int typ = int.Parse(argRow.Typ.Trim());
+                kontrah.Typ = typ > 2 ? 0 : typ;
             }
             catch
             {
