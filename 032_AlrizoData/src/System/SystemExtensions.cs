@@ -10,7 +10,7 @@ namespace System
     /// Thin overloads and shims that give older framework targets the call shapes used elsewhere in
     /// the code.
     /// </summary>
-    internal static class SystemExntesions
+    internal static class SystemExtensions
     {
         /// <summary>
         /// Reads into the whole array from offset zero; the return value can be less than the array
