@@ -100,8 +100,7 @@ namespace Alrizo.DbMagazyn
 
 		private static int PobierzTypObiektuDlaTowarow()
 		{
-			int result = -14;
-			return result;
+			return -14;
 		}
 
 		private Dictionary<string, string> PobierzPolaWlasneDlaTypuObiektu(int typObiektu)
@@ -185,8 +184,7 @@ namespace Alrizo.DbMagazyn
 
 		public Dictionary<int, List<int>> PobierzFlagiDlaObiektow(List<int> idObiektu, int idGrupy)
 		{
-			Dictionary<int, List<int>> result = new Dictionary<int, List<int>>();
-			return result;
+			return new Dictionary<int, List<int>>();
 		}
 
 		public void WycofajSkutekMagazynowy(int idDokumentu)
@@ -207,8 +205,7 @@ namespace Alrizo.DbMagazyn
 
 		public int PobierzTypObiektuDlaKontrahentow()
 		{
-			int result = -12;
-			return result;
+			return -12;
 		}
 
 		public MagazynTowar PobierzTowarZMagazynu(int idTowaru)
@@ -307,8 +304,7 @@ namespace Alrizo.DbMagazyn
 
 		private static string pobierzNazweKolumnyZWartosciPozycji()
 		{
-			string result = "ob_WartMag";
-			return result;
+			return "ob_WartMag";
 		}
 
 		private static string pobierzNazweKolumnyZCenaPozycji(TypDokumentu typDokumentu)
