@@ -6,7 +6,7 @@ namespace Alrizo.Dodatki.Harmonogramowanie.Controls
 	/// <summary>
 	/// Hour scale limited to 06:00-20:00, skipping the night between days.
 	/// </summary>
-	public class OneHourCustomTimeScalecs : TimeScale
+	public class OneHourCustomTimeScale : TimeScale
 	{
 		const int StartHour = 6;
 		const int FinishHour = 20;
