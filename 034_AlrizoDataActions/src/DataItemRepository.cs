@@ -870,7 +870,7 @@ public class DataItemRepository : ICompactSerialization, IDataItemProvider, IDis
         }
     }
 
-    public void Fixup1(DataItemRepository full)
+    public void FixupSchemas(DataItemRepository full)
     {
         var names = this.GetItemList().ToArray();
         if (names.Length == 0)
