@@ -31,7 +31,7 @@ namespace Alrizo.DbMagazyn
 
         public string[] GetDok4Zlec(string argZlecNr)
         {
-            ArrayList L = new ArrayList();
+            ArrayList numery = new ArrayList();
             using (SqlConnection sc = new SqlConnection(AppConnStr))
             {
                 SqlCommand cm = sc.CreateCommand();
@@ -57,17 +57,17 @@ namespace Alrizo.DbMagazyn
                     try
                     {
                         var tmp = dr.GetString(0);
-                        L.Add(tmp);
+                        numery.Add(tmp);
                     }
                     catch { }
                 }
                 cm.Connection.Close();
                 cm.Dispose();
             }
-            var res = new string[L.Count];
-            for (var i = 0; i < L.Count; i++)
+            var res = new string[numery.Count];
+            for (var i = 0; i < numery.Count; i++)
             {
-                res[i] = L[i].ToString();
+                res[i] = numery[i].ToString();
             }
             return res;
         }

@@ -15,12 +15,12 @@ namespace Alrizo.DbMagazyn
                 cmd.CommandType = System.Data.CommandType.Text;
                 cmd.CommandText = string.Format("\r\n                SELECT [dok_DataWyst] AS Data\r\n                  FROM [{0}].[dbo].[dok__Dokument]\r\n                 WHERE [dok_Id] = {1}\r\n\t\t\t    ", this.sqlBaza.Trim(), argDokId);
                 cmd.Connection.Open();
-                object tmp = cmd.ExecuteScalar();
-                if (tmp != null)
+                object dataWystawienia = cmd.ExecuteScalar();
+                if (dataWystawienia != null)
                 {
                     // The value goes through a string and back, so parsing depends on the current
                     // culture.
-                    result = System.DateTime.Parse(tmp.ToString());
+                    result = System.DateTime.Parse(dataWystawienia.ToString());
                 }
                 cmd.Connection.Close();
                 cmd.Dispose();

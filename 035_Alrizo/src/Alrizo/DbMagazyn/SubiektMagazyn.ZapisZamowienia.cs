@@ -406,25 +406,25 @@ namespace Alrizo.DbMagazyn
             // Phones are added in order, so the index tracks the 1-based position of the phone
             // just added; fax gets position 2 only if a phone was added first.
             int indeks = 0;
-            string temp = argRow.Telefon.Trim();
-            if (temp.Length > 0)
+            string numer = argRow.Telefon.Trim();
+            if (numer.Length > 0)
             {
                 indeks++;
                 // Phone and fax numbers are cut to 35 characters.
-                temp = temp.Length > 35 ? temp.Remove(35) : temp;
-                kontrah.Telefony.Dodaj(temp);
+                numer = numer.Length > 35 ? numer.Remove(35) : numer;
+                kontrah.Telefony.Dodaj(numer);
                 KhTelefon telefon = (KhTelefon)kontrah.Telefony[indeks];
-                telefon.Numer = temp;
+                telefon.Numer = numer;
                 telefon.Rodzaj = 0;
             }
-            temp = argRow.Fax.Trim();
-            if (temp.Length > 0)
+            numer = argRow.Fax.Trim();
+            if (numer.Length > 0)
             {
                 indeks++;
-                temp = temp.Length > 35 ? temp.Remove(35) : temp;
-                kontrah.Telefony.Dodaj(temp);
+                numer = numer.Length > 35 ? numer.Remove(35) : numer;
+                kontrah.Telefony.Dodaj(numer);
                 KhTelefon telefon = (KhTelefon)kontrah.Telefony[indeks];
-                telefon.Numer = temp;
+                telefon.Numer = numer;
                 telefon.Rodzaj = 1;
             }
             // Only one bank account is added, at position 1.

@@ -388,12 +388,12 @@ namespace Alrizo.Navireo.DbMagazyn
                             cmd.Connection = connection;
                             connection.Open();
 
-                            var tmp = cmd.ExecuteScalar();
+                            var nazwaBazy = cmd.ExecuteScalar();
                             // Guards against a database NULL. If no database matches, the result
                             // is an empty string, and the dialog receives exactly that.
-                            if (tmp != DBNull.Value)
+                            if (nazwaBazy != DBNull.Value)
                             {
-                                dbName = tmp.ToString();
+                                dbName = nazwaBazy.ToString();
                             }
 
                             connection.Close();
