@@ -56,8 +56,7 @@ namespace Alrizo.DbMagazyn
                 {
                     try
                     {
-                        var tmp = dr.GetString(0);
-                        numery.Add(tmp);
+                        numery.Add(dr.GetString(0));
                     }
                     catch { }
                 }
