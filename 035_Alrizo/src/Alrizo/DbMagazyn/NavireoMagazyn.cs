@@ -617,8 +617,8 @@ SELECT @Cena
                 throw new ArgumentException("Nieznany kod kontrahenta");
 
             /// usunięcie starych rezerwacji dokumentu 
-            bool czyDokumentyRezerwacjiIstniejs = dokumentyRezerwacjiId.Any();
-            if (czyDokumentyRezerwacjiIstniejs)
+            bool czyDokumentyRezerwacjiIstnieja = dokumentyRezerwacjiId.Any();
+            if (czyDokumentyRezerwacjiIstnieja)
             {
                 // Sums the quantities per product across all lines being issued. The total is used
                 // up as reservation lines of every document are reduced, so it is taken off once.
