@@ -50,11 +50,11 @@ internal class EditableTypeInfo
     /// <summary>
     /// get the type info for a designated wrapper/target pair
     /// </summary>
-    internal static EditableTypeInfo GetFor(Type wapper, Type target)
+    internal static EditableTypeInfo GetFor(Type wrapper, Type target)
     {
         // The target type is used only when the entry is first created. Later calls for the same
         // wrapper get the cached info, whatever target they pass.
-        return _contexts.GetOrAdd(wapper, t => CreateTypeInfo(t, target));
+        return _contexts.GetOrAdd(wrapper, t => CreateTypeInfo(t, target));
     }
 
     /// <summary>

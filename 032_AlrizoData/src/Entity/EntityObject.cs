@@ -71,7 +71,7 @@ namespace Alrizo.Data.Entity
 		/// can be skipped. Boxed int 3 against boxed long 3 cannot, because Int32.Equals(Int64) is
 		/// false.
 		/// </summary>
-		internal static bool CanSkipAssignement(object oldValue, object newValue)
+		internal static bool CanSkipAssignment(object oldValue, object newValue)
 		{
 			if (oldValue == newValue) return true;
 			if ((oldValue is ValueType) && (newValue is ValueType) && oldValue.Equals(newValue))

@@ -1154,10 +1154,10 @@ namespace Alrizo.Data.Entity
                 // and their references released.
                 if (findIndexes != null)
                 {
-                    Dictionary<string, Index<T>> oldFindIndexex = findIndexes;
+                    Dictionary<string, Index<T>> oldFindIndexes = findIndexes;
                     findIndexes = null;
 
-                    foreach (KeyValuePair<string, Index<T>> kvp in oldFindIndexex)
+                    foreach (KeyValuePair<string, Index<T>> kvp in oldFindIndexes)
                     {
                         kvp.Value.RemoveRef();
                     }
