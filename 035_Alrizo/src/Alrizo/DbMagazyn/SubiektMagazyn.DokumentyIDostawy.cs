@@ -173,16 +173,16 @@ namespace Alrizo.DbMagazyn
                     {
                         // Lines are collected first and deleted afterwards. Deleting inside the
                         // 1-based index loop would shift the positions still to be visited.
-                        var pozydjeDoUsuniecia = new List<SuPozycja>();
+                        var pozycjeDoUsuniecia = new List<SuPozycja>();
                         for (var i = 1; i <= dokument.Pozycje.Liczba; i++)
                         {
                             SuPozycja item = dokument.Pozycje[i];
                             if (idPozycji.Contains((int)(item.Id)))
                             {
-                                pozydjeDoUsuniecia.Add(item);
+                                pozycjeDoUsuniecia.Add(item);
                             }
                         }
-                        foreach (SuPozycja poz in pozydjeDoUsuniecia)
+                        foreach (SuPozycja poz in pozycjeDoUsuniecia)
                         {
                             poz.Usun();
                         }

@@ -362,11 +362,11 @@ namespace Alrizo.DbMagazyn
             return idStandardowyTypu;
         }
 
-        private Alrizo.Types.TypDokumentu? pobierzTypDokumentuWAlrizo(int idTypuDokumentuSubiket)
+        private Alrizo.Types.TypDokumentu? pobierzTypDokumentuWAlrizo(int idTypuDokumentuSubiekt)
         {
             // Null when the Subiekt type id has no entry in the map or its key is not positive.
             Alrizo.Types.TypDokumentu? result = null;
-            System.Collections.Generic.KeyValuePair<int, Alrizo.Types.TypDokumentu> idPary = this._mapaDokumentowSubiektNaAlrizo.FirstOrDefault((System.Collections.Generic.KeyValuePair<int, Alrizo.Types.TypDokumentu> pair) => pair.Key == idTypuDokumentuSubiket);
+            System.Collections.Generic.KeyValuePair<int, Alrizo.Types.TypDokumentu> idPary = this._mapaDokumentowSubiektNaAlrizo.FirstOrDefault((System.Collections.Generic.KeyValuePair<int, Alrizo.Types.TypDokumentu> pair) => pair.Key == idTypuDokumentuSubiekt);
             if (idPary.Key > 0)
             {
                 result = new Alrizo.Types.TypDokumentu?(idPary.Value);
