@@ -32,7 +32,7 @@ namespace Alrizo.DbMagazyn
         {
         }
 
-        public void UsunOznaczenieDokumentuJakoRealizowanegoWValrono(string numerDokumenu, string uwagi)
+        public void UsunOznaczenieDokumentuJakoRealizowanegoWValrono(string numerDokumentu, string uwagi)
         {
         }
 
