@@ -144,8 +144,8 @@ namespace Alrizo
 					// A dictionary field with no defined values falls back to a free-text memo.
 					if (dodatkowePoleStandardowe.WartosciSlownikowe.Count > 0)
 					{
-						object[] array = dodatkowePoleStandardowe.WartosciSlownikowe.ToArray();
-						string text = edytowanyObiekt.PobierzWartoscPola<string>(dodatkowePoleStandardowe.NazwaPola);
+						object[] wartosciSlownikowe = dodatkowePoleStandardowe.WartosciSlownikowe.ToArray();
+						string wartoscPola = edytowanyObiekt.PobierzWartoscPola<string>(dodatkowePoleStandardowe.NazwaPola);
 						bool? zezwalajNaWyborWieluWartosci = dodatkowePoleStandardowe.ZezwalajNaWyborWieluWartosci;
 						// When ZezwalajNaWyborWieluWartosci is null or false, control falls
 						// through to the single-choice combo below.
@@ -162,12 +162,12 @@ namespace Alrizo
 								// The same string is loaded back through SetEditValue and saved
 								// from Text.
 								checkedComboBoxEdit.Properties.SeparatorChar = ';';
-								object[] array2 = array;
+								object[] array2 = wartosciSlownikowe;
 								foreach (object value in array2)
 								{
 									checkedComboBoxEdit.Properties.Items.Add(value.ToString());
 								}
-								checkedComboBoxEdit.SetEditValue(text);
+								checkedComboBoxEdit.SetEditValue(wartoscPola);
 								layoutControlItem.Control = checkedComboBoxEdit;
 								break;
 							}
@@ -176,12 +176,12 @@ namespace Alrizo
 						{
 							Name = string.Format("dictionaryComboBoxDla_{0}", dodatkowePoleStandardowe.NazwaPola)
 						};
-						object[] array3 = array;
+						object[] array3 = wartosciSlownikowe;
 						foreach (object item in array3)
 						{
 							comboBoxEdit.Properties.Items.Add(item.ToString());
 						}
-						comboBoxEdit.Text = text;
+						comboBoxEdit.Text = wartoscPola;
 						layoutControlItem.Control = comboBoxEdit;
 					}
 					else
@@ -195,8 +195,8 @@ namespace Alrizo
 							memoEdit.Properties.MaxLength = maxLengthPolTekstowych.Value;
 						}
 						layoutControlItem.Control = memoEdit;
-						string text2 = edytowanyObiekt.PobierzWartoscPola<string>(dodatkowePoleStandardowe.NazwaPola);
-						memoEdit.Text = text2;
+						string wartoscPola = edytowanyObiekt.PobierzWartoscPola<string>(dodatkowePoleStandardowe.NazwaPola);
+						memoEdit.Text = wartoscPola;
 					}
 					break;
 				case TypDodatkowegoPolaStandardowego.Logiczne:

@@ -150,11 +150,11 @@ namespace Alrizo
 				MyMsgBox.Mess("Nie można usunąć tej maszyny.\nJest przypisana do produktu " + val.Towar.Kod);
 				return;
 			}
-			XpoZleceniaMaszyny val2 = _sesja.FindObject<XpoZleceniaMaszyny>(new BinaryOperator("Maszyna", xpoMaszyny));
-			if (val2 != null)
+			XpoZleceniaMaszyny zlecenieMaszyny = _sesja.FindObject<XpoZleceniaMaszyny>(new BinaryOperator("Maszyna", xpoMaszyny));
+			if (zlecenieMaszyny != null)
 			{
-				val2.Zlecenie.Reload();
-				MyMsgBox.Mess("Nie można usunąć tej maszyny.\nJest przypisana do zlecenia " + val2.Zlecenie.PelnyNumer);
+				zlecenieMaszyny.Zlecenie.Reload();
+				MyMsgBox.Mess("Nie można usunąć tej maszyny.\nJest przypisana do zlecenia " + zlecenieMaszyny.Zlecenie.PelnyNumer);
 			}
 			else if (MyMsgBox.NieTak("Czy na pewno chcesz usunąć tę maszynę ?"))
 			{

@@ -103,12 +103,12 @@ namespace Alrizo.GUI.Forms
 			// combo is null, the stored value is left unchanged.
 			if (comboEditWyswietlanaCenaNaStrukturze.EditValue != null)
 			{
-				string text;
-				if ((text = comboEditWyswietlanaCenaNaStrukturze.EditValue.ToString()) != null && text == "brak")
+				string cenaDoWyswietlania;
+				if ((cenaDoWyswietlania = comboEditWyswietlanaCenaNaStrukturze.EditValue.ToString()) != null && cenaDoWyswietlania == "brak")
 				{
-					text = string.Empty;
+					cenaDoWyswietlania = string.Empty;
 				}
-				towar.CenaDoWyswietlaniaNaStrukturze = text;
+				towar.CenaDoWyswietlaniaNaStrukturze = cenaDoWyswietlania;
 			}
 			towar.Jednostka = comboBoxEditJednostka.EditValue.ToString();
 			// The precision is stored only when the override box is checked and the value differs
@@ -375,18 +375,18 @@ namespace Alrizo.GUI.Forms
 		{
 			if (towar.AktywneWarianty.Count > 0)
 			{
-				bool flag = false;
+				bool maSkladniki = false;
 				foreach (XpoWarianty aktywneWariant in towar.AktywneWarianty)
 				{
 					if (aktywneWariant.Skladniki.Count > 0)
 					{
-						flag = true;
+						maSkladniki = true;
 						break;
 					}
 				}
 				// A product that has components in any active variant can't be changed back to a
 				// material. The change from material to product is always allowed.
-				if (flag && e.OldValue.ToString().Equals("P"))
+				if (maSkladniki && e.OldValue.ToString().Equals("P"))
 				{
 					MyMsgBox.Mess("Ten produkt ma składniki\nNie można go zmienić");
 					e.Cancel = true;
@@ -599,16 +599,16 @@ namespace Alrizo.GUI.Forms
 		{
 			if (base.Visible)
 			{
-				bool flag = false;
+				bool zmienionoJednostke = false;
 				if (comboBoxEditJednostka.EditValue != null)
 				{
-					flag = (towar.Jednostka != comboBoxEditJednostka.EditValue.ToString());
+					zmienionoJednostke = (towar.Jednostka != comboBoxEditJednostka.EditValue.ToString());
 				}
-				if (flag)
+				if (zmienionoJednostke)
 				{
 					OdswiezPrecyzje();
 				}
-				if (flag && MyMsgBox.NieTak("Uwaga! Zmieniono jednostkę towaru - czy chcesz zmienić na przypisaniach towaru do struktur?"))
+				if (zmienionoJednostke && MyMsgBox.NieTak("Uwaga! Zmieniono jednostkę towaru - czy chcesz zmienić na przypisaniach towaru do struktur?"))
 				{
 					foreach (XpoSkladniki skladnik in towar.Skladniki)
 					{

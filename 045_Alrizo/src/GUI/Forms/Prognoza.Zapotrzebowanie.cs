@@ -90,9 +90,9 @@ namespace Alrizo.GUI.Forms
                     {
                         Dictionary<XpoTowary, PozycjaDoAnalizy> tmpProdukty = new Dictionary<XpoTowary, Baza.PozycjaDoAnalizy>();
 
-                        foreach (KeyValuePair<XpoTowary, PozycjaDoAnalizy> item2 in item.Value)
+                        foreach (KeyValuePair<XpoTowary, PozycjaDoAnalizy> pozycja in item.Value)
                         {
-                            DodajTowarDoListy(item2.Key, item2.Value.Ilosc, tmpProdukty, item2.Value.Wariant, item2.Value);
+                            DodajTowarDoListy(pozycja.Key, pozycja.Value.Ilosc, tmpProdukty, pozycja.Value.Wariant, pozycja.Value);
                         }
                         WyliczWynikDlaListy(tmpProdukty, item.Key, sbBledy);
                     }
@@ -108,9 +108,9 @@ namespace Alrizo.GUI.Forms
 
                     foreach (KeyValuePair<DateTime, Dictionary<XpoTowary, PozycjaDoAnalizy>> item in lista)
                     {
-                        foreach (KeyValuePair<XpoTowary, PozycjaDoAnalizy> item2 in item.Value)
+                        foreach (KeyValuePair<XpoTowary, PozycjaDoAnalizy> pozycja in item.Value)
                         {
-                            DodajTowarDoListy(item2.Key, item2.Value.Ilosc, tmpProdukty, item2.Value.Wariant, item2.Value);
+                            DodajTowarDoListy(pozycja.Key, pozycja.Value.Ilosc, tmpProdukty, pozycja.Value.Wariant, pozycja.Value);
                         }
                     }
 
@@ -253,11 +253,11 @@ namespace Alrizo.GUI.Forms
             }
             else
             {
-                PozycjaDoAnalizy tmp = lista[towar];
-                tmp.Ilosc = tmp.Ilosc + pozycjaDoAnalizy.Ilosc;
-                tmp.IloscZrealizowana = tmp.IloscZrealizowana + pozycjaDoAnalizy.IloscZrealizowana;
+                PozycjaDoAnalizy istniejacaPozycja = lista[towar];
+                istniejacaPozycja.Ilosc = istniejacaPozycja.Ilosc + pozycjaDoAnalizy.Ilosc;
+                istniejacaPozycja.IloscZrealizowana = istniejacaPozycja.IloscZrealizowana + pozycjaDoAnalizy.IloscZrealizowana;
 
-                tmp.Zamowienia.AddRange(pozycjaDoAnalizy.Zamowienia);
+                istniejacaPozycja.Zamowienia.AddRange(pozycjaDoAnalizy.Zamowienia);
 
 
 

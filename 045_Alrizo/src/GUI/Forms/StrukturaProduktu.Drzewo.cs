@@ -106,20 +106,20 @@ namespace Alrizo.GUI.Forms
             // children. Example: parent 10 with children 4 and 6 shows 20.
             if (e.Column == this.colKosztPracy && !string.IsNullOrEmpty(e.Text) && e.Node.ParentNode != null)
             {
-                decimal num = Convert.ToDecimal(e.Node.ParentNode.GetDisplayText((DevExpress.XtraTreeList.Columns.TreeListColumn)this.colKosztPracy));
-                e.Text = (num + this.PoliczSumeWartosciDzieciDlaKolumny(e.Node.ParentNode.Nodes, this.colKosztPracy)).ToString();
+                decimal kosztPracyRodzica = Convert.ToDecimal(e.Node.ParentNode.GetDisplayText((DevExpress.XtraTreeList.Columns.TreeListColumn)this.colKosztPracy));
+                e.Text = (kosztPracyRodzica + this.PoliczSumeWartosciDzieciDlaKolumny(e.Node.ParentNode.Nodes, this.colKosztPracy)).ToString();
             }
             if (e.Column == this.colKosztyRazem && !string.IsNullOrEmpty(e.Text) && e.Node.ParentNode != null)
             {
-                decimal num = Convert.ToDecimal(e.Node.ParentNode.GetDisplayText((DevExpress.XtraTreeList.Columns.TreeListColumn)this.colKosztyRazem));
-                e.Text = (num + this.PoliczSumeWartosciDzieciDlaKolumny(e.Node.ParentNode.Nodes, this.colKosztyRazem)).ToString();
+                decimal kosztyRazemRodzica = Convert.ToDecimal(e.Node.ParentNode.GetDisplayText((DevExpress.XtraTreeList.Columns.TreeListColumn)this.colKosztyRazem));
+                e.Text = (kosztyRazemRodzica + this.PoliczSumeWartosciDzieciDlaKolumny(e.Node.ParentNode.Nodes, this.colKosztyRazem)).ToString();
             }
             if (e.Column != this.collWartosc || string.IsNullOrEmpty(e.Text) || e.Node.ParentNode == null)
                 return;
             // Value comes from the raw cell value, while the two columns above use display text,
             // which Convert.ToDecimal must be able to parse.
-            decimal num1 = Convert.ToDecimal(e.Node.ParentNode.GetValue(this.collWartosc));
-            e.Text = (num1 + this.PoliczSumeWartosciDzieciDlaKolumny(e.Node.ParentNode.Nodes, this.collWartosc)).ToString();
+            decimal wartoscRodzica = Convert.ToDecimal(e.Node.ParentNode.GetValue(this.collWartosc));
+            e.Text = (wartoscRodzica + this.PoliczSumeWartosciDzieciDlaKolumny(e.Node.ParentNode.Nodes, this.collWartosc)).ToString();
         }
 
         private void treeList_FocusedNodeChanged_1(
@@ -148,9 +148,9 @@ namespace Alrizo.GUI.Forms
             {
                 // The total cost is never stored and is always computed as labour plus value, e.g.
                 // 12.5 + 30 gives 42.5. A null cell counts as 0.
-                decimal num1 = Convert.ToDecimal(e.Node.GetValue(this.colKosztPracy));
-                decimal num2 = Convert.ToDecimal(e.Node.GetValue(this.collWartosc));
-                e.Value = num1 + num2;
+                decimal kosztPracy = Convert.ToDecimal(e.Node.GetValue(this.colKosztPracy));
+                decimal wartosc = Convert.ToDecimal(e.Node.GetValue(this.collWartosc));
+                e.Value = kosztPracy + wartosc;
             }
             else
             {
@@ -158,8 +158,8 @@ namespace Alrizo.GUI.Forms
                 // skipped so no goods lookup runs for them.
                 if (!e.Column.FieldName.StartsWith("TowarPoleWlansAlrizo-") || !e.Column.Visible)
                     return;
-                int result = int.Parse(((DataRowView)this.treeList.GetDataRecordByNode(e.Node))["TowarID"].ToString());
-                var towar = pobierzTowarById(result);
+                int towarId = int.Parse(((DataRowView)this.treeList.GetDataRecordByNode(e.Node))["TowarID"].ToString());
+                var towar = pobierzTowarById(towarId);
                 if (towar != null)
                 {
                     // Strips the prefix to get the user field name. If the field has no value, the
@@ -180,22 +180,22 @@ namespace Alrizo.GUI.Forms
           decimal wielkoscPartii,
           decimal procent)
         {
-            decimal num = new Decimal();
+            decimal ilosc = new Decimal();
             if (wielkoscPartii != Decimal.Zero)
                 // The quantity is kept as a fraction of the batch, as the percentage grid stores
                 // it (10 percent gives 0.1 for any batch), so the batch size cancels out.
-                num = procent / new Decimal(100) * wielkoscPartii / wielkoscPartii;
-            return num;
+                ilosc = procent / new Decimal(100) * wielkoscPartii / wielkoscPartii;
+            return ilosc;
         }
         /// <summary>
         /// Sums the quantities of the rows currently passing the percentage view filter.
         /// </summary>
         private decimal WyliczSumeIlosci()
         {
-            decimal num = new Decimal();
+            decimal suma = new Decimal();
             foreach (DataRowView row in this.dvStrukturaProcentowa)
-                num += (Decimal)row["Ilosc"];
-            return num;
+                suma += (Decimal)row["Ilosc"];
+            return suma;
         }
         /// <summary>
         /// Empty percentage cells are skipped. A non-empty value that does not parse as a decimal
@@ -203,14 +203,14 @@ namespace Alrizo.GUI.Forms
         /// </summary>
         private decimal WyliczSumeProcentow()
         {
-            decimal num = new Decimal();
+            decimal suma = new Decimal();
             foreach (object row in this.dvStrukturaProcentowa)
             {
                 string str = ((DataRowView)row)["IloscWProcentach"].ToString();
                 if (!string.IsNullOrEmpty(str))
-                    num += Decimal.Parse(str);
+                    suma += Decimal.Parse(str);
             }
-            return num;
+            return suma;
         }
         private void xpCollectionOperacjeWariantu_ResolveSession(
           object sender,
