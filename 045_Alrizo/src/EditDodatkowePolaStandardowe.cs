@@ -162,8 +162,7 @@ namespace Alrizo
 								// The same string is loaded back through SetEditValue and saved
 								// from Text.
 								checkedComboBoxEdit.Properties.SeparatorChar = ';';
-								object[] array2 = wartosciSlownikowe;
-								foreach (object value in array2)
+								foreach (object value in wartosciSlownikowe)
 								{
 									checkedComboBoxEdit.Properties.Items.Add(value.ToString());
 								}
@@ -176,8 +175,7 @@ namespace Alrizo
 						{
 							Name = string.Format("dictionaryComboBoxDla_{0}", dodatkowePoleStandardowe.NazwaPola)
 						};
-						object[] array3 = wartosciSlownikowe;
-						foreach (object item in array3)
+						foreach (object item in wartosciSlownikowe)
 						{
 							comboBoxEdit.Properties.Items.Add(item.ToString());
 						}
