@@ -106,12 +106,12 @@ namespace Alrizo.GUI.Forms
             // children. Example: parent 10 with children 4 and 6 shows 20.
             if (e.Column == this.colKosztPracy && !string.IsNullOrEmpty(e.Text) && e.Node.ParentNode != null)
             {
-                decimal kosztPracyRodzica = Convert.ToDecimal(e.Node.ParentNode.GetDisplayText((DevExpress.XtraTreeList.Columns.TreeListColumn)this.colKosztPracy));
+                decimal kosztPracyRodzica = Convert.ToDecimal(e.Node.ParentNode.GetDisplayText(this.colKosztPracy));
                 e.Text = (kosztPracyRodzica + this.PoliczSumeWartosciDzieciDlaKolumny(e.Node.ParentNode.Nodes, this.colKosztPracy)).ToString();
             }
             if (e.Column == this.colKosztyRazem && !string.IsNullOrEmpty(e.Text) && e.Node.ParentNode != null)
             {
-                decimal kosztyRazemRodzica = Convert.ToDecimal(e.Node.ParentNode.GetDisplayText((DevExpress.XtraTreeList.Columns.TreeListColumn)this.colKosztyRazem));
+                decimal kosztyRazemRodzica = Convert.ToDecimal(e.Node.ParentNode.GetDisplayText(this.colKosztyRazem));
                 e.Text = (kosztyRazemRodzica + this.PoliczSumeWartosciDzieciDlaKolumny(e.Node.ParentNode.Nodes, this.colKosztyRazem)).ToString();
             }
             if (e.Column != this.collWartosc || string.IsNullOrEmpty(e.Text) || e.Node.ParentNode == null)
