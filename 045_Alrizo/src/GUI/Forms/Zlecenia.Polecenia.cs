@@ -85,7 +85,7 @@ namespace Alrizo
                         // The "all under this order" entry needs more than one sub-order in the
                         // department and at most one selected row.
                         if (podZleceniaNaWydziale != null && podZleceniaNaWydziale.Count > 1
-                            && AdvBandedGridView1.SelectedRowsCount <= 1) //wtedy nie dodajemy tej opcji żeby nei mieć #238
+                            && AdvBandedGridView1.SelectedRowsCount <= 1)
                         {
                             //jeżeli jest więcej niż jedno podzlecenie to możliwa realizacja samego głównego zlecenia
                             menu.Items.Add(new DXMenuItem("Przydziel : wszystkie w ramach tego zlecenia", cmdRealizacjaWszystkichPodzlecen));
