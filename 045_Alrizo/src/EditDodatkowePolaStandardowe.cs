@@ -211,15 +211,15 @@ namespace Alrizo
 				}
 				case TypDodatkowegoPolaStandardowego.Calkowite:
 				{
-					SpinEdit spinEdit2 = new SpinEdit
+					SpinEdit spinEdit = new SpinEdit
 					{
 						Name = string.Format("spinEditDla_{0}", dodatkowePoleStandardowe.NazwaPola)
 					};
 					// The long field is read and written as int, so values outside the int range
 					// do not fit.
-					int value2 = edytowanyObiekt.PobierzWartoscPola<int>(dodatkowePoleStandardowe.NazwaPola);
-					spinEdit2.Value = value2;
-					layoutControlItem.Control = spinEdit2;
+					int wartoscPola = edytowanyObiekt.PobierzWartoscPola<int>(dodatkowePoleStandardowe.NazwaPola);
+					spinEdit.Value = wartoscPola;
+					layoutControlItem.Control = spinEdit;
 					break;
 				}
 				case TypDodatkowegoPolaStandardowego.Liczbowe:
@@ -228,8 +228,8 @@ namespace Alrizo
 					{
 						Name = string.Format("spinEditDla_{0}", dodatkowePoleStandardowe.NazwaPola)
 					};
-					decimal value3 = edytowanyObiekt.PobierzWartoscPola<decimal>(dodatkowePoleStandardowe.NazwaPola);
-					spinEdit.Value = value3;
+					decimal wartoscPola = edytowanyObiekt.PobierzWartoscPola<decimal>(dodatkowePoleStandardowe.NazwaPola);
+					spinEdit.Value = wartoscPola;
 					layoutControlItem.Control = spinEdit;
 					layoutControlItem.TextVisible = true;
 					break;
