@@ -143,11 +143,11 @@ namespace Alrizo
 			}
 			// A machine linked to a product or order must not be deleted. The related object is
 			// reloaded so the message shows current data.
-			XpoTowarMaszyny val = _sesja.FindObject<XpoTowarMaszyny>(new BinaryOperator("Maszyna", xpoMaszyny));
-			if (val != null)
+			XpoTowarMaszyny towarMaszyny = _sesja.FindObject<XpoTowarMaszyny>(new BinaryOperator("Maszyna", xpoMaszyny));
+			if (towarMaszyny != null)
 			{
-				val.Towar.Reload();
-				MyMsgBox.Mess("Nie można usunąć tej maszyny.\nJest przypisana do produktu " + val.Towar.Kod);
+				towarMaszyny.Towar.Reload();
+				MyMsgBox.Mess("Nie można usunąć tej maszyny.\nJest przypisana do produktu " + towarMaszyny.Towar.Kod);
 				return;
 			}
 			XpoZleceniaMaszyny zlecenieMaszyny = _sesja.FindObject<XpoZleceniaMaszyny>(new BinaryOperator("Maszyna", xpoMaszyny));
