@@ -456,57 +456,57 @@ namespace Alrizo
         /// </summary>
         private bool checkIlRap()
         {
-            decimal riler = 0;
-            decimal raz = 0;
-            bool temp = true;
+            decimal sumaIlosci = 0;
+            decimal sumaBrakow = 0;
+            bool wynik = true;
 
             // Once components are chosen, the quantity is tied to them and may no longer be
             // changed here.
-            bool oki = !czyListaSklad || czyPustaListaSklad;
+            bool moznaZmienicIlosc = !czyListaSklad || czyPustaListaSklad;
 
             foreach (XpoRaporty r in collPrac)
             {
-                riler += r.Ilosc;
-                raz += r.IlBrak;
+                sumaIlosci += r.Ilosc;
+                sumaBrakow += r.IlBrak;
             }
-            if (spinEditIlosc.Value != riler)
+            if (spinEditIlosc.Value != sumaIlosci)
             {
                 if (MyMsgBox.TakNie("Raportowana ilość produktów = " + spinEditIlosc.Value.ToString() +
-                    "\nSuma przydzielonych produktów do pracowników = " + riler.ToString() + "\nCzy nastąpiła pomyłka ?"))
+                    "\nSuma przydzielonych produktów do pracowników = " + sumaIlosci.ToString() + "\nCzy nastąpiła pomyłka ?"))
                 {
-                    temp = false;
+                    wynik = false;
                 }
-                else if (oki)
+                else if (moznaZmienicIlosc)
                 {
-                    temp = true;
-                    spinEditIlosc.Value = riler;
+                    wynik = true;
+                    spinEditIlosc.Value = sumaIlosci;
                 }
                 else
                 {
                     MyMsgBox.Mess("Nie można już zmienić ilości do produkcji");
-                    temp = false;
+                    wynik = false;
                 }
             }
 
-            if (temp && spinEditBrakow.Value != raz)
+            if (wynik && spinEditBrakow.Value != sumaBrakow)
             {
                 if (MyMsgBox.TakNie("Raportowana ilość braków produktów = " + spinEditBrakow.Value.ToString() +
-                    "\nSuma przydzielonych braków produktów do pracowników = " + raz.ToString() + "\nCzy nastąpiła pomyłka ?"))
+                    "\nSuma przydzielonych braków produktów do pracowników = " + sumaBrakow.ToString() + "\nCzy nastąpiła pomyłka ?"))
                 {
-                    temp = false;
+                    wynik = false;
                 }
-                else if (oki)
+                else if (moznaZmienicIlosc)
                 {
-                    temp = true;
-                    spinEditBrakow.Value = raz;
+                    wynik = true;
+                    spinEditBrakow.Value = sumaBrakow;
                 }
                 else
                 {
                     MyMsgBox.Mess("Nie można już zmienić ilości do produkcji");
-                    temp = false;
+                    wynik = false;
                 }
             }
-            return temp;
+            return wynik;
         }
 
         /// <summary>
@@ -705,12 +705,12 @@ namespace Alrizo
             if (!zbiorcze)
             {
                 decimal suma = 0;
-                decimal raz = 0;
+                decimal sumaBrakow = 0;
 
                 foreach (XpoRaporty r in collPrac)
                 {
                     suma += r.Ilosc;
-                    raz += r.IlBrak;
+                    sumaBrakow += r.IlBrak;
                 }
                 // With no split, a single report takes the whole quantity, dated from the picker
                 // and the shift field. It is assigned to the given worker when there is one.
@@ -745,7 +745,7 @@ namespace Alrizo
                         ((XpoRaporty)collPrac[0]).Zmiana = (int)textZmiana.EditValue;
                     }
                 }
-                else if (suma != argIlosc || raz != argBraki)
+                else if (suma != argIlosc || sumaBrakow != argBraki)
                 {
                     MyMsgBox.Mess("Ilość niezgodna z ilością na liście raportów pracowników");
                     return false;
