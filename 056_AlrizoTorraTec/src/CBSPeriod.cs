@@ -369,9 +369,9 @@ namespace Alrizo.TorraTec
                 return false;
             }
 
-            CbsPeriod obj2 = (CbsPeriod)obj;
+            CbsPeriod other = (CbsPeriod)obj;
 
-            return (this.StartTime.Equals(obj2.StartTime) && this.EndTime.Equals(obj2.EndTime) && this.SameWorkingTimes(obj2));
+            return (this.StartTime.Equals(other.StartTime) && this.EndTime.Equals(other.EndTime) && this.SameWorkingTimes(other));
 
         }
         /// <summary>

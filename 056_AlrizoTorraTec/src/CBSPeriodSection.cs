@@ -83,8 +83,8 @@ namespace Alrizo.TorraTec
                 return false;
             }
 
-            CbsPeriodSection obj2 = (CbsPeriodSection)obj;
-            return (this.StartTime.Equals(obj2.StartTime) && this.EndTime.Equals(obj2.EndTime));
+            CbsPeriodSection other = (CbsPeriodSection)obj;
+            return (this.StartTime.Equals(other.StartTime) && this.EndTime.Equals(other.EndTime));
         }
 
         public override int GetHashCode()

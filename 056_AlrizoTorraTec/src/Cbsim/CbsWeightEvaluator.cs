@@ -325,7 +325,7 @@ public class CbsWeightEvaluator
 		{
 			return list;
 		}
-		List<ICbsBatch> list2 = new List<ICbsBatch>(list.Count);
+		List<ICbsBatch> result = new List<ICbsBatch>(list.Count);
 		foreach (ICbsBatch item in list)
 		{
 			WeightInfo weightInfo = item.WeightInfo;
@@ -342,13 +342,13 @@ public class CbsWeightEvaluator
 			}
 			if (comparer == null)
 			{
-				list2.Add(item);
+				result.Add(item);
 			}
 			else
 			{
-				ListExtensions.AddSort(list2, item, comparer);
+				ListExtensions.AddSort(result, item, comparer);
 			}
 		}
-		return list2;
+		return result;
 	}
 }

@@ -136,10 +136,10 @@ namespace Alrizo.TorraTec.Design
                 if (vitem.ContainsSiblingItem(newText))
                     return false;
 
-                string obj = vitem.Name;
+                string oldName = vitem.Name;
 
                 vitem.SetName(newText, false);
-                vitem.RaisedRenamed(obj);
+                vitem.RaisedRenamed(oldName);
 
                 return true;
             }

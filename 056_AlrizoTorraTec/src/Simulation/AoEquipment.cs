@@ -1371,16 +1371,16 @@ namespace Alrizo.TorraTec.Simulation
         /// </summary>
         public void SeizeToolSettings(params IHandlingBatch[] batches)
         {
-            bool flag = false;
+            bool seized = false;
             foreach(var batch in batches)
             {
-                if(batch == null || batch.ToolSettings == null || flag)
+                if(batch == null || batch.ToolSettings == null || seized)
                 {
                     continue;
                 }
                 // 가장 처음만... 점유
                 batch.ToolSettings.Seize(this, CurrentToolSettings);
-                flag = true;
+                seized = true;
             }
         }
 
@@ -1867,8 +1867,8 @@ namespace Alrizo.TorraTec.Simulation
             var lot = hb.Sample;
             lot.CurrentPlan.LoadedResource = Target;
             var startTime = FixStartTime(lot);
-            bool flag = false;
-            bool flag2 = false;
+            bool entered = false;
+            bool runFinished = false;
             for (int i = 0, length = Processes.Length; i < length; ++i)
             {
                 var proc = Processes[i];
@@ -1878,17 +1878,17 @@ namespace Alrizo.TorraTec.Simulation
                     if (!(proc.AddInitial(hb, startTime, false)))
                     {
                         // Entity가 Processing 도중 시뮬레이션이 종료된 상황, (or precedent wip)
-                        flag2 = true;
+                        runFinished = true;
                     }
-                    flag = true;
+                    entered = true;
                     break;
                 }
             }
-            if (!flag)
+            if (!entered)
             { // 공정에 투입할 수 없는 경우는 Buffer로 넣음 (running wip 초과로..)
                 AddInBuffer(hb);
             }
-            else if (flag2)
+            else if (runFinished)
             {
                 RunToOut(hb);// AddInitial ->  false = RunFinished
                 // running wip time over -> don't track in

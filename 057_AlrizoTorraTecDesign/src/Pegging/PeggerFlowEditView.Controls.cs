@@ -166,11 +166,11 @@ namespace Alrizo.TorraTec.Design.Pegging
 			}
 			FExtProjectItem item = node.ProjectItem;
 
-			foreach (object item2 in this.treeView.ContextMenuStrip.Items)
+			foreach (object stripItem in this.treeView.ContextMenuStrip.Items)
 			{
-				if (item2 is ToolStripMenuItem)
+				if (stripItem is ToolStripMenuItem)
 				{
-					ToolStripMenuItem menuItem = item2 as ToolStripMenuItem;
+					ToolStripMenuItem menuItem = stripItem as ToolStripMenuItem;
 					menuItem.Enabled = false;
 
 					// Stages and predefined references allow only Refresh.

@@ -162,19 +162,19 @@ namespace Alrizo.TorraTec.Design.Pegging
             var root = vparent.CustomRootItem;
             var dialog = Tools.GetService<IVDialogService>(serviceProvider);
 
-            string text = null;
+            string name = null;
             while (true)
             {
-                text = dialog.Prompt(DesignStrings.STR_ADDITEM_CREATE_PEG_MODEL
-                                            , DesignStrings.STR_ADDITEM_ENTER_NAME, text);
-                if (string.IsNullOrEmpty(text)) return null;
+                name = dialog.Prompt(DesignStrings.STR_ADDITEM_CREATE_PEG_MODEL
+                                            , DesignStrings.STR_ADDITEM_ENTER_NAME, name);
+                if (string.IsNullOrEmpty(name)) return null;
 
-                if (root.FindItemRecur(text, true) == null) break;
+                if (root.FindItemRecur(name, true) == null) break;
 
-                dialog.ShowMessage(string.Format("'{0}' already exists", text));
+                dialog.ShowMessage(string.Format("'{0}' already exists", name));
             }
 
-            return new FPeggerModel(text);
+            return new FPeggerModel(name);
         }
 
         public override bool CallOpenAfterAddItem()
