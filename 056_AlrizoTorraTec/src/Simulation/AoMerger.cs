@@ -141,7 +141,7 @@ namespace Alrizo.TorraTec.Simulation
 
             object item;
             if (!_storage.TryGetValue(key, out item))
-                _storage[key] = item = (object)valueFactory(key);
+                _storage[key] = item = valueFactory(key);
 
             return (T)item;
         }

@@ -5,7 +5,7 @@ namespace Alrizo.TorraTec.Design.Statistics
     internal class EqpPlanColumnInfoEditable : Alrizo.Data.EditableAdapters.EditableAdapter<EqpPlanColumnInfo>
     {
         public EqpPlanColumnInfoEditable(StatColumnInfo info)
-            : base((EqpPlanColumnInfo)(object)info)
+            : base((EqpPlanColumnInfo)info)
         {
             ResetChanges();
         }
