@@ -273,10 +273,10 @@ public class DailyItemList<TItem> : IList<TItem>
         // This needs at least two items, since the first item's quantity is moved into the second.
         if (Count > 1)
         {
-            var item1 = (DailyItem)this[0];
-            if (item1.Quantity < minQty)
+            var first = (DailyItem)this[0];
+            if (first.Quantity < minQty)
             {
-                this[1].Quantity += item1.Quantity;
+                this[1].Quantity += first.Quantity;
                 RemoveAt(0);
             }
         }

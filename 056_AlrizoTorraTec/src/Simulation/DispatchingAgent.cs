@@ -358,10 +358,10 @@ namespace Alrizo.TorraTec.Simulation
         private ISimEntity InstantiateContainer()
         {
             ISimEntity entity = null;
-            object obj = null;
+            object instance = null;
             try
             {
-                obj = Activator.CreateInstance(NewType);
+                instance = Activator.CreateInstance(NewType);
             }
             catch (Exception e)
             {
@@ -371,7 +371,7 @@ namespace Alrizo.TorraTec.Simulation
 
             try
             {
-                entity = (ISimEntity)obj;
+                entity = (ISimEntity)instance;
             }
             catch (Exception e)
             {

@@ -343,9 +343,9 @@ namespace Alrizo.TorraTec.Simulation
                 foreach (var kvp in this.reserved)
                 {
                     var tup = kvp.Value;
-                    var count0 = tup.Item1;
+                    var reservedCount = tup.Item1;
                     var reserveTime = tup.Item2;
-                    tempCount += count0;
+                    tempCount += reservedCount;
                     releaseTime = this.GetMinReleaseTime(releaseTimes, reserveTime);
                     if (tempCount >= count)
                     {

@@ -39,10 +39,10 @@ namespace Alrizo.TorraTec.Simulation
                 return;
 
             var soon = this.events.Peek();
-            var info1 = new TimeInfo(this, state, handler, now, delay) { Priority = priority };
+            var newInfo = new TimeInfo(this, state, handler, now, delay) { Priority = priority };
 
-            this.map.Add(state, info1);
-            this.events.Add(info1);
+            this.map.Add(state, newInfo);
+            this.events.Add(newInfo);
 
             // The shared timer is only restarted when the new entry becomes the earliest.
             if (this.events.Peek() != soon)

@@ -73,19 +73,19 @@ namespace Alrizo.TorraTec.StatModel
             if (sheet == null)
                 throw new ArgumentNullException(string.Format(Strings.EXCEPTION_ARG_NULL, "StatCollector.Register", "sheet"));
             sheets.Add(sheet as IStatSheetInternal);
-            var sheet2 = sheet as IStatSheetInternal;
-            sheet2.SetClock(this);
-            if (!moniterEntity && sheet2.MonitorEntity)
+            var internalSheet = sheet as IStatSheetInternal;
+            internalSheet.SetClock(this);
+            if (!moniterEntity && internalSheet.MonitorEntity)
             {
                 factory.Monitor.Add((IEntityMonitor)this);
                 moniterEntity = true;
             }
-            if (!moniterEquipment && sheet2.MonitorEquipment)
+            if (!moniterEquipment && internalSheet.MonitorEquipment)
             {
                 factory.Monitor.Add((IEquipmentMonitor)this);
                 moniterEquipment = true;
             }
-            factory.CalendarEvents.Register(sheet2.GetEventer());
+            factory.CalendarEvents.Register(internalSheet.GetEventer());
         }
         /// <summary>
         /// The monitor subscriptions stay in place even after the last sheet that needed them is
