@@ -772,7 +772,7 @@ namespace Alrizo.TorraTec.Design.Pegging
         /// </summary>
         private void OnView_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyValue != 46) // Delete
+            if (e.KeyValue != (int)Keys.Delete)
             {
                 return;
             }
