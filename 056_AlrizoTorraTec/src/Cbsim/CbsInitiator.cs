@@ -308,8 +308,7 @@ namespace Alrizo.TorraTec.Cbsim
         protected virtual Tuple<WeightPreset, SelectionType> SelectBucketStepPreset(CbsBucketStep bucketGroup, IEnumerable<Tuple<WeightPreset, SelectionType>> presets)
         {
             // Default picks the first pair in bucket order.
-            var preset = presets.FirstOrDefault();
-            return preset;
+            return presets.FirstOrDefault();
         }
 
         [FEAction]

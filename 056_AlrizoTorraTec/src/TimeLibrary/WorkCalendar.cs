@@ -452,8 +452,7 @@ namespace Alrizo.TorraTec.TimeLibrary
         {
             // With a null base, the constructor fills all seven days with CreateDefaultWorkingDay
             // and marks them Standard.
-            WorkCalendar cal = new("Standard", null);
-            return cal;
+            return new WorkCalendar("Standard", null);
         }
 
         protected override void Dispose(bool disposing)
