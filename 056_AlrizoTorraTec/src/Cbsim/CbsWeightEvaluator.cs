@@ -181,48 +181,48 @@ public class CbsWeightEvaluator
 	/// </summary>
 	private void EvaluateOne(ConcurrentDictionary<Tuple<string, WeightPreset>, WeightInfo> stepInfos, ICbsBatch cb, IDispatchContext ctx)
 	{
-		WeightInfo weightInfo = null;
-		WeightInfo weightInfo2 = null;
-		WeightInfo weightInfo3 = cb.WeightInfo;
+		WeightInfo fixedInfo = null;
+		WeightInfo stepInfo = null;
+		WeightInfo batchInfo = cb.WeightInfo;
 		Tuple<string, WeightPreset> batchKey = GetBatchKey(cb);
 		if (FactorList != null)
 		{
 			// Only the per-batch info is cleared; cached FIXED and STEPTYPE values are reused.
-			weightInfo3.Reset();
+			batchInfo.Reset();
 			foreach (IWeightMethod factor in FactorList)
 			{
 				WeightFactor weightFactor = factor.Factor;
 				if (weightFactor.Type == FactorType.FIXED)
 				{
-					if (weightInfo == null)
+					if (fixedInfo == null)
 					{
-						weightInfo = fixedInfos.GetOrAdd(batchKey, (Tuple<string, WeightPreset> _) => new WeightInfo());
+						fixedInfo = fixedInfos.GetOrAdd(batchKey, (Tuple<string, WeightPreset> _) => new WeightInfo());
 					}
-					WeightValue weightValue = weightInfo.GetFixedValueData(weightFactor);
+					WeightValue weightValue = fixedInfo.GetFixedValueData(weightFactor);
 					// MinValue marks "not yet computed"; anything else is taken from the cache.
 					if (weightValue.IsMinValue)
 					{
 						weightValue = GetWeight(weightFactor, factor.Method, cb, ctx);
 					}
-					weightInfo.SetValueData(weightFactor, weightValue);
+					fixedInfo.SetValueData(weightFactor, weightValue);
 				}
 				else if (stepInfos != null && weightFactor.Type == FactorType.STEPTYPE)
 				{
-					if (weightInfo2 == null)
+					if (stepInfo == null)
 					{
-						weightInfo2 = stepInfos.GetOrAdd(batchKey, (Tuple<string, WeightPreset> _) => new WeightInfo());
+						stepInfo = stepInfos.GetOrAdd(batchKey, (Tuple<string, WeightPreset> _) => new WeightInfo());
 					}
-					WeightValue weightValue = weightInfo2.GetValueData(weightFactor);
+					WeightValue weightValue = stepInfo.GetValueData(weightFactor);
 					if (weightValue.IsMinValue)
 					{
 						weightValue = GetWeight(weightFactor, factor.Method, cb, ctx);
 					}
-					weightInfo2.SetValueData(weightFactor, weightValue);
+					stepInfo.SetValueData(weightFactor, weightValue);
 				}
 				else
 				{
 					WeightValue valueData = GetWeight(weightFactor, factor.Method, cb, ctx);
-					weightInfo3.SetValueData(weightFactor, valueData);
+					batchInfo.SetValueData(weightFactor, valueData);
 				}
 			}
 		}
@@ -248,18 +248,18 @@ public class CbsWeightEvaluator
 	{
 		double weightedSum = 0.0;
 		Tuple<string, WeightPreset> key = GetBatchKey(batch);
-		WeightInfo weightInfo = fixedInfos.SafeGet(key);
-		if (weightInfo != null)
+		WeightInfo fixedInfo = fixedInfos.SafeGet(key);
+		if (fixedInfo != null)
 		{
-			weightedSum += weightInfo.GetWeightedSum();
+			weightedSum += fixedInfo.GetWeightedSum();
 		}
-		WeightInfo weightInfo2 = stepInfos.SafeGet(key);
-		if (weightInfo2 != null)
+		WeightInfo stepInfo = stepInfos.SafeGet(key);
+		if (stepInfo != null)
 		{
-			weightedSum += weightInfo2.GetWeightedSum();
+			weightedSum += stepInfo.GetWeightedSum();
 		}
-		WeightInfo weightInfo3 = batch.WeightInfo;
-		weightedSum += weightInfo3.GetWeightedSum();
+		WeightInfo batchInfo = batch.WeightInfo;
+		weightedSum += batchInfo.GetWeightedSum();
 		return weightedSum;
 	}
 

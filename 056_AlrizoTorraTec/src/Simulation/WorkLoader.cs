@@ -93,15 +93,15 @@ namespace Alrizo.TorraTec.Simulation
 
                 control.SortProfileLot(step, eqp, lotList);
 
-                WorkLot lot2 = null;
+                WorkLot firstLot = null;
                 if (lotList != null && lotList.Count > 0)
-                    lot2 = lotList[0];
+                    firstLot = lotList[0];
 
                 bool isOperation = true;
 
                 // A stopped equipment is marked and skipped; the control is expected not to select
                 // it again, or the loop runs until the iteration cap.
-                if (control.IsStopLoading(step, eqp, lot2))
+                if (control.IsStopLoading(step, eqp, firstLot))
                 {
                     eqp.Stop = true;
                     continue;
@@ -109,8 +109,8 @@ namespace Alrizo.TorraTec.Simulation
 
                 if (Group.Agent.AddDummyProfile)
                 {
-                    var qty = control.GetProfileLotQty(lot2);
-                    var tacttime = control.GetTactTime(eqp, lot2);
+                    var qty = control.GetProfileLotQty(firstLot);
+                    var tacttime = control.GetTactTime(eqp, firstLot);
                     // True when the equipment has not yet received a busy section in this load.
                     var eqpMultitasks = !loadedEqps.Contains(eqp);
 
@@ -118,12 +118,12 @@ namespace Alrizo.TorraTec.Simulation
 
                     // All section bounds start at the later of the equipment and lot available
                     // times, or at the lot time when the equipment time is unset.
-                    tsetup = esetup = sbusy = spm = epm = eqp.AvailableTime.IsMinOrMax ? lot2.AvailableTime : (eqp.AvailableTime > lot2.AvailableTime ? eqp.AvailableTime : lot2.AvailableTime);
+                    tsetup = esetup = sbusy = spm = epm = eqp.AvailableTime.IsMinOrMax ? firstLot.AvailableTime : (eqp.AvailableTime > firstLot.AvailableTime ? eqp.AvailableTime : firstLot.AvailableTime);
                     // Example: tact time 30 s and quantity 10 give a busy end 300 s after the
                     // start.
                     ebusy = sbusy + (Time)(tacttime.TotalSeconds * qty);
 
-                    control.GetProfileTimes(step, eqp, lot2, eqpMultitasks, ref tsetup, ref esetup, ref sbusy, ref ebusy, ref spm, ref epm, ref isOperation);
+                    control.GetProfileTimes(step, eqp, firstLot, eqpMultitasks, ref tsetup, ref esetup, ref sbusy, ref ebusy, ref spm, ref epm, ref isOperation);
 
                     // Setup
                     var sections = new List<ProfileSection>();
@@ -156,8 +156,8 @@ namespace Alrizo.TorraTec.Simulation
                         if (p.StartTime > btime)
                         {
                             //Dummy lot for idle
-                            var tempLot = control.CreateDummyWorkLot(step, eqp, lot2, WorkLotType.Idle,
-                                btime, p.StartTime, lot2.StepKey, lot2.Step);
+                            var tempLot = control.CreateDummyWorkLot(step, eqp, firstLot, WorkLotType.Idle,
+                                btime, p.StartTime, firstLot.StepKey, firstLot.Step);
                             tempLot.InEqp = eqp;
                             tempLot.InTime = btime;
                             tempLot.OutTime = p.StartTime;
@@ -166,18 +166,18 @@ namespace Alrizo.TorraTec.Simulation
 
                         if (p.Type == WorkLotType.Busy)
                         {
-                            lot2.InEqp = eqp;
-                            lot2.InTime = p.StartTime;
-                            lot2.OutTime = p.EndTime;
-                            eqp.Step.Profiles.Add(eqp, lot2);
+                            firstLot.InEqp = eqp;
+                            firstLot.InTime = p.StartTime;
+                            firstLot.OutTime = p.EndTime;
+                            eqp.Step.Profiles.Add(eqp, firstLot);
 
                             // Only the busy section records the real lot as assigned; setup, PM
                             // and idle sections use dummy lots.
-                            eqp.Step.ProfileAssignWips.Add(lot2);
+                            eqp.Step.ProfileAssignWips.Add(firstLot);
                         }
                         else
                         {
-                            var tempLot = control.CreateDummyWorkLot(step, eqp, lot2, p.Type, p.StartTime, p.EndTime, lot2.StepKey, lot2.Step);
+                            var tempLot = control.CreateDummyWorkLot(step, eqp, firstLot, p.Type, p.StartTime, p.EndTime, firstLot.StepKey, firstLot.Step);
                             tempLot.InEqp = eqp;
                             tempLot.InTime = p.StartTime;
                             tempLot.OutTime = p.EndTime;
@@ -194,25 +194,25 @@ namespace Alrizo.TorraTec.Simulation
                 }
                 else
                 {
-                    lot2.InEqp = eqp;
+                    firstLot.InEqp = eqp;
                     // Without dummy profiles the lot starts at the later of the two available
                     // times and is appended as busy.
-                    lot2.InTime = eqp.AvailableTime.IsMinOrMax ? lot2.AvailableTime : eqp.AvailableTime > lot2.AvailableTime ? eqp.AvailableTime : lot2.AvailableTime;
+                    firstLot.InTime = eqp.AvailableTime.IsMinOrMax ? firstLot.AvailableTime : eqp.AvailableTime > firstLot.AvailableTime ? eqp.AvailableTime : firstLot.AvailableTime;
 
-                    var qty = control.GetProfileLotQty(lot2);
-                    var tacttime = control.GetTactTime(eqp, lot2);
+                    var qty = control.GetProfileLotQty(firstLot);
+                    var tacttime = control.GetTactTime(eqp, firstLot);
 
-                    eqp.AvailableTime = lot2.OutTime = lot2.InTime + (Time)(tacttime.TotalSeconds * qty);
+                    eqp.AvailableTime = firstLot.OutTime = firstLot.InTime + (Time)(tacttime.TotalSeconds * qty);
 
-                    eqp.Step.Profiles.Add(eqp, lot2);
-                    eqp.Step.ProfileAssignWips.Add(lot2);
+                    eqp.Step.Profiles.Add(eqp, firstLot);
+                    eqp.Step.ProfileAssignWips.Add(firstLot);
                 }
 
                 // Advanced lots are only added after real work, and only when advancing is not
                 // locked.
                 if (isOperation && !LockAdvance)
                 {
-                    var advance = control.Advance(eqp.Step, lot2);
+                    var advance = control.Advance(eqp.Step, firstLot);
                     if (advance != null)
                     {
                         foreach (var lot in advance)

@@ -213,38 +213,38 @@ namespace Alrizo.TorraTec.Design.Pegging
 
 			bool isEndSymbol = symbol.Name.EndsWith(SWITCH_END_P);
 
-			MDLinker link2 = new MDLinker(LinkShapeType.Straight, true, false);
+			MDLinker nextLink = new MDLinker(LinkShapeType.Straight, true, false);
 			// A switch end point gets a switch linker below it. Inside a case link, the
 			// continuation stays a switch linker unless the symbol is a connect point that isn't a
 			// switch.
 			if (isEndSymbol == true)
 			{
-				link2 = new MDSwitchLinker();
+				nextLink = new MDSwitchLinker();
 			}
 			else if (linker is MDSwitchLinker)
 			{
 				if (symbol is MDConnectPoint == false || symbol is MDSwitch == true)
 				{
-					link2 = new MDSwitchLinker();
+					nextLink = new MDSwitchLinker();
 				}
 			}
 
-			link2.StartAnchor = sourceAnchor;
-			link2.EndAnchor = targetAnchor != null? targetAnchor: target.GetAnchor(AnchorPosition.Top);
+			nextLink.StartAnchor = sourceAnchor;
+			nextLink.EndAnchor = targetAnchor != null? targetAnchor: target.GetAnchor(AnchorPosition.Top);
 
 			//copy data to this item
 			if (linker.Tag != null)
 			{
 				// The Tag is the owning case node, so items added later on this link join the same
 				// case.
-				link2.Tag = linker.Tag;
+				nextLink.Tag = linker.Tag;
 			}
 			
 			Group elements = this.mainView.Content as Group;
 			elements.Elements.Add(symbol);
-			elements.Elements.Add(link2);
+			elements.Elements.Add(nextLink);
 
-			return link2;
+			return nextLink;
 		}
 		/// <summary>
 		/// Add an switch symbol to flow diagram.
@@ -729,20 +729,20 @@ namespace Alrizo.TorraTec.Design.Pegging
 			if (_dragOveredLink != null)
 			{
 				MDLinker dragTarget = _dragOveredLink as MDLinker;
-                Element connect1 = null;
+                Element existingPoint = null;
                 // An existing point at either end of the hovered link is reused. Otherwise a
                 // numbered user point is created and registered under the hovered link's case.
                 if (dragTarget.Source != null && dragTarget.Source is MDConnectPoint)
                 {
-                    connect1 = dragTarget.Source;
+                    existingPoint = dragTarget.Source;
                 }
                 else if (dragTarget.Target != null && dragTarget.Target is MDConnectPoint)
                 {
-                    connect1 = dragTarget.Target;
+                    existingPoint = dragTarget.Target;
                 }
 
 				MDConnectPoint connect = null;
-				if (connect1 == null)
+				if (existingPoint == null)
 				{
 					connect = new MDConnectPoint();
 					connect.SetTextName(string.Format("{0}_{1}_{2}", parentName, SWITCH_USER_P, GetSwitchPointCount(parentName)), "");
@@ -751,7 +751,7 @@ namespace Alrizo.TorraTec.Design.Pegging
 				}
 				else
 				{
-					connect = connect1 as MDConnectPoint;
+					connect = existingPoint as MDConnectPoint;
 				}
 				link.EndAnchor = connect.GetAnchor(position);
 				// AttachTo keeps the new end on save and when the switch is redrawn.

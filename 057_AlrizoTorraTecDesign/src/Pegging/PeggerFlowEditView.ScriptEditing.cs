@@ -285,16 +285,16 @@ namespace Alrizo.TorraTec.Design.Pegging
 		{
 			_updating = true;
 			FPeggerTreeNode node = this.treeView.SelectedNode as FPeggerTreeNode;
-			FExtProjectItem projectItem2 = node.ProjectItem;
-			if (projectItem2 != null)
+			FExtProjectItem selectedItem = node.ProjectItem;
+			if (selectedItem != null)
 			{
 				// The new item gets a tree node and opens straight away in the editor.
-				VProjectItem newItem = projectItem2.AddItem();
+				VProjectItem newItem = selectedItem.AddItem();
 				if (newItem != null)
 				{
 					FPeggerTreeNode itemNode = new FPeggerTreeNode(newItem as FExtProjectItem, true);
 					node.Nodes.Add(itemNode);
-					projectItem2.RefreshNode();
+					selectedItem.RefreshNode();
 					this.IsDirty = true;
 					this.OpenEditor(itemNode.ProjectItem);
 				}
@@ -305,10 +305,10 @@ namespace Alrizo.TorraTec.Design.Pegging
 		{
 			_updating = true;
 			FPeggerTreeNode node = this.treeView.SelectedNode as FPeggerTreeNode;
-			FExtProjectItem projectItem2 = node.ProjectItem;
-			if (projectItem2 != null)
+			FExtProjectItem selectedItem = node.ProjectItem;
+			if (selectedItem != null)
 			{
-				projectItem2.EditProperties();
+				selectedItem.EditProperties();
 				node.Rebuild();
 			}
 			_updating = false;
@@ -328,9 +328,9 @@ namespace Alrizo.TorraTec.Design.Pegging
 		{
 			_updating = true;
 			FPeggerTreeNode node = this.treeView.SelectedNode as FPeggerTreeNode;
-			FExtProjectItem projectItem2 = node.ProjectItem;
+			FExtProjectItem selectedItem = node.ProjectItem;
 			// The node leaves the tree only if unbinding succeeds.
-			if (projectItem2 != null && projectItem2.TryUnbind() == true)
+			if (selectedItem != null && selectedItem.TryUnbind() == true)
 			{
 				this.treeView.Nodes.Remove(node);
 			}
