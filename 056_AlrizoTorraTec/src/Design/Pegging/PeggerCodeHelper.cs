@@ -161,20 +161,20 @@ namespace Alrizo.TorraTec.Design.Pegging
 
             // Only the first OnBeginFlow and the first OnEndFlow function are used, and only when
             // they carry code.
-            var ff = node.FixedFunctions.FirstOrDefault(f => f.FuncType == FPeggerFuncType.OnBeginFlow);
-            var ff2 = node.FixedFunctions.FirstOrDefault(f => f.FuncType == FPeggerFuncType.OnEndFlow);
+            var beginFlowFunc = node.FixedFunctions.FirstOrDefault(f => f.FuncType == FPeggerFuncType.OnBeginFlow);
+            var endFlowFunc = node.FixedFunctions.FirstOrDefault(f => f.FuncType == FPeggerFuncType.OnEndFlow);
 
-            if (ff != null && ff.Code != null)
+            if (beginFlowFunc != null && beginFlowFunc.Code != null)
             {
-                var refMethod1 = Define.Invoke(nodeType.GetMethod(nameof(PeggerNormalNodeBuilder.SetOnBeginFlowFunction)));
-                refMethod1.TargetObject = varNode;
-                func.Statements.Invoke(refMethod1, GetFunctionRef(ff));
+                var setFunction = Define.Invoke(nodeType.GetMethod(nameof(PeggerNormalNodeBuilder.SetOnBeginFlowFunction)));
+                setFunction.TargetObject = varNode;
+                func.Statements.Invoke(setFunction, GetFunctionRef(beginFlowFunc));
             }
-            if (ff2 != null && ff2.Code != null)
+            if (endFlowFunc != null && endFlowFunc.Code != null)
             {
-                var refMethod1 = Define.Invoke(nodeType.GetMethod(nameof(PeggerNormalNodeBuilder.SetOnEndFlowFunction)));
-                refMethod1.TargetObject = varNode;
-                func.Statements.Invoke(refMethod1, GetFunctionRef(ff2));
+                var setFunction = Define.Invoke(nodeType.GetMethod(nameof(PeggerNormalNodeBuilder.SetOnEndFlowFunction)));
+                setFunction.TargetObject = varNode;
+                func.Statements.Invoke(setFunction, GetFunctionRef(endFlowFunc));
             }
 
             // The stage list name shares the node's number, so each node gets its own list
@@ -328,41 +328,41 @@ namespace Alrizo.TorraTec.Design.Pegging
 
             // Only the first function of each fixed type is used, and a function without code is
             // skipped.
-            var ff = node.FixedFunctions.FirstOrDefault(f => f.FuncType == FPeggerFuncType.CompareAlign);
-            var ff1 = node.FixedFunctions.FirstOrDefault(f => f.FuncType == FPeggerFuncType.Comparer);
-            var ff2 = node.FixedFunctions.FirstOrDefault(f => f.FuncType == FPeggerFuncType.TargetComparer);
-            var ff3 = node.FixedFunctions.FirstOrDefault(f => f.FuncType == FPeggerFuncType.OnBeginFlow);
-            var ff4 = node.FixedFunctions.FirstOrDefault(f => f.FuncType == FPeggerFuncType.OnEndFlow);
+            var alignFunc = node.FixedFunctions.FirstOrDefault(f => f.FuncType == FPeggerFuncType.CompareAlign);
+            var comparerFunc = node.FixedFunctions.FirstOrDefault(f => f.FuncType == FPeggerFuncType.Comparer);
+            var targetComparerFunc = node.FixedFunctions.FirstOrDefault(f => f.FuncType == FPeggerFuncType.TargetComparer);
+            var beginFlowFunc = node.FixedFunctions.FirstOrDefault(f => f.FuncType == FPeggerFuncType.OnBeginFlow);
+            var endFlowFunc = node.FixedFunctions.FirstOrDefault(f => f.FuncType == FPeggerFuncType.OnEndFlow);
 
-            if (ff != null && ff.Code != null)
+            if (alignFunc != null && alignFunc.Code != null)
             {
-                var refMethod1 = Define.Invoke(nodeType.GetMethod(nameof(PeggerProcessNodeBuilder.SetCompareAlignFunction)));
-                refMethod1.TargetObject = varNode;
-                func.Statements.Invoke(refMethod1, GetFunctionRef(ff));
+                var setFunction = Define.Invoke(nodeType.GetMethod(nameof(PeggerProcessNodeBuilder.SetCompareAlignFunction)));
+                setFunction.TargetObject = varNode;
+                func.Statements.Invoke(setFunction, GetFunctionRef(alignFunc));
             }
-            if (ff1 != null && ff1.Code != null)
+            if (comparerFunc != null && comparerFunc.Code != null)
             {
-                var refMethod1 = Define.Invoke(nodeType.GetMethod(nameof(PeggerProcessNodeBuilder.SetPegPartComparer)));
-                refMethod1.TargetObject = varNode;
-                func.Statements.Invoke(refMethod1, GetFunctionRef(ff1));
+                var setFunction = Define.Invoke(nodeType.GetMethod(nameof(PeggerProcessNodeBuilder.SetPegPartComparer)));
+                setFunction.TargetObject = varNode;
+                func.Statements.Invoke(setFunction, GetFunctionRef(comparerFunc));
             }
-            if (ff2 != null && ff2.Code != null)
+            if (targetComparerFunc != null && targetComparerFunc.Code != null)
             {
-                var refMethod1 = Define.Invoke(nodeType.GetMethod(nameof(PeggerProcessNodeBuilder.SetPegTargetComparer)));
-                refMethod1.TargetObject = varNode;
-                func.Statements.Invoke(refMethod1, GetFunctionRef(ff2));
+                var setFunction = Define.Invoke(nodeType.GetMethod(nameof(PeggerProcessNodeBuilder.SetPegTargetComparer)));
+                setFunction.TargetObject = varNode;
+                func.Statements.Invoke(setFunction, GetFunctionRef(targetComparerFunc));
             }
-            if (ff3 != null && ff3.Code != null)
+            if (beginFlowFunc != null && beginFlowFunc.Code != null)
             {
-                var refMethod1 = Define.Invoke(nodeType.GetMethod(nameof(PeggerProcessNodeBuilder.SetOnBeginFlowFunction)));
-                refMethod1.TargetObject = varNode;
-                func.Statements.Invoke(refMethod1, GetFunctionRef(ff3));
+                var setFunction = Define.Invoke(nodeType.GetMethod(nameof(PeggerProcessNodeBuilder.SetOnBeginFlowFunction)));
+                setFunction.TargetObject = varNode;
+                func.Statements.Invoke(setFunction, GetFunctionRef(beginFlowFunc));
             }
-            if (ff4 != null && ff4.Code != null)
+            if (endFlowFunc != null && endFlowFunc.Code != null)
             {
-                var refMethod1 = Define.Invoke(nodeType.GetMethod(nameof(PeggerProcessNodeBuilder.SetOnEndFlowFunction)));
-                refMethod1.TargetObject = varNode;
-                func.Statements.Invoke(refMethod1, GetFunctionRef(ff4));
+                var setFunction = Define.Invoke(nodeType.GetMethod(nameof(PeggerProcessNodeBuilder.SetOnEndFlowFunction)));
+                setFunction.TargetObject = varNode;
+                func.Statements.Invoke(setFunction, GetFunctionRef(endFlowFunc));
             }
 
             // The next-block map is built once for the whole node and shared by the recursive
