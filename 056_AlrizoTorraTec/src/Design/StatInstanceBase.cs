@@ -167,13 +167,13 @@ namespace Alrizo.TorraTec.Design
                             new CParameterInfo("row", CreateRowType(serviceProvider))
                         });
                 case StatEventFor.EntityRowFunc:
-                    var p2 = new List<IParameterInfo>();
-                    p2.Add(new CParameterInfo("sheet", CreateSheetType(serviceProvider)));
-                    p2.Add(new CParameterInfo("entity", CreateSimEntityType()));
+                    var parameters = new List<IParameterInfo>();
+                    parameters.Add(new CParameterInfo("sheet", CreateSheetType(serviceProvider)));
+                    parameters.Add(new CParameterInfo("entity", CreateSimEntityType()));
                     // Only moving statistics pass an extra isTrackIn flag to row-producing hooks.
                     if (this is Alrizo.TorraTec.Design.Statistics.MovingStatInstance)
-                        p2.Add(new CParameterInfo("isTrackIn", CTypeInfo.Create(typeof(bool))));
-                    return new CMethodInfo("", CreateRowType(serviceProvider), "", p2.ToArray());
+                        parameters.Add(new CParameterInfo("isTrackIn", CTypeInfo.Create(typeof(bool))));
+                    return new CMethodInfo("", CreateRowType(serviceProvider), "", parameters.ToArray());
                 case StatEventFor.Equipment:
                     return new CMethodInfo("", CTypeInfo.Void, "", new IParameterInfo[]
                         {

@@ -424,27 +424,27 @@ namespace Alrizo.TorraTec.TimeLibrary
         {
             WorkCalendar cal = new("Night Shift", null);
             cal.SetNonWorking(DayOfWeek.Sunday);
-            WorkingTime[] n1 = new WorkingTime[]
+            WorkingTime[] workingTimes = new WorkingTime[]
 			{
 				new WorkingTime(TimeSpan.FromHours(23), TimeSpan.FromHours(24))
 			};
-            cal.SetWorkingTimes(DayOfWeek.Monday, n1);
-            n1 = new WorkingTime[]
+            cal.SetWorkingTimes(DayOfWeek.Monday, workingTimes);
+            workingTimes = new WorkingTime[]
 			{
 				new WorkingTime(TimeSpan.FromHours(0), TimeSpan.FromHours(3)),
 				new WorkingTime(TimeSpan.FromHours(4), TimeSpan.FromHours(8)),
 				new WorkingTime(TimeSpan.FromHours(23), TimeSpan.FromHours(24))
 			};
-            cal.SetWorkingTimes(DayOfWeek.Tuesday, n1);
-            cal.SetWorkingTimes(DayOfWeek.Wednesday, n1);
-            cal.SetWorkingTimes(DayOfWeek.Thursday, n1);
-            cal.SetWorkingTimes(DayOfWeek.Friday, n1);
-            n1 = new WorkingTime[]
+            cal.SetWorkingTimes(DayOfWeek.Tuesday, workingTimes);
+            cal.SetWorkingTimes(DayOfWeek.Wednesday, workingTimes);
+            cal.SetWorkingTimes(DayOfWeek.Thursday, workingTimes);
+            cal.SetWorkingTimes(DayOfWeek.Friday, workingTimes);
+            workingTimes = new WorkingTime[]
 			{
 				new WorkingTime(TimeSpan.FromHours(0), TimeSpan.FromHours(3)),
 				new WorkingTime(TimeSpan.FromHours(4), TimeSpan.FromHours(8))
 			};
-            cal.SetWorkingTimes(DayOfWeek.Saturday, n1);
+            cal.SetWorkingTimes(DayOfWeek.Saturday, workingTimes);
             return cal;
         }
 
