@@ -99,7 +99,7 @@ namespace Alrizo.TorraTec.Simulation
         protected virtual void WriteBuffer(List<TChangeInfo> list, TChangeInfo last)
         {
             // A copy is stored because LastInfo is reused and changed in place after each write.
-            list?.Add((TChangeInfo)(object)last.Copy());
+            list?.Add((TChangeInfo)last.Copy());
         }
 
         protected virtual void WriteBuffer(StringBuilder buf, TChangeInfo info, string sep)
