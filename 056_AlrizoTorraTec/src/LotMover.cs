@@ -1,2 +1,0 @@
-using Alrizo.Simulation.Engine;
-using Alrizo.TorraTec.DataModel;
