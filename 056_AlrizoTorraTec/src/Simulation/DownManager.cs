@@ -121,8 +121,8 @@ namespace Alrizo.TorraTec.Simulation
         /// <returns></returns>
         IEnumerable<AoScheduleItem> BuildEvents(IDownEvents handler, AoEquipment aeqp)
         {
-            var tmp = handler.GetSchedules(aeqp);
-            if (tmp == null)
+            var schedules = handler.GetSchedules(aeqp);
+            if (schedules == null)
             {
                 return null;
             }
@@ -134,7 +134,7 @@ namespace Alrizo.TorraTec.Simulation
 
             PeriodSection prevItem = null;
             AoScheduleItem startItem = null, endItem = null;
-            foreach (var item in tmp)
+            foreach (var item in schedules)
             {
                 // The clamp runs before the empty check, so an item that ended before now becomes
                 // empty and is dropped.
