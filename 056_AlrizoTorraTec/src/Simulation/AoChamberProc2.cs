@@ -847,8 +847,7 @@ namespace Alrizo.TorraTec.Simulation
             Time SetupWaitTime0 = SetupTimeValue + WaitSetupTimeValue;
             var chambersInfo = LoadingChambersValue;
             var downParent = (this.Parent as AoEquipment);
-            var tmp = downParent.DownManager;
-            var scheduleStartItems = tmp.GetNextStartSchedItemByParallelChamber();
+            var scheduleStartItems = downParent.DownManager.GetNextStartSchedItemByParallelChamber();
             SectionInfo[] sections = GetLoadingSections(inTime, chambers, SetupWaitTime0, scheduleStartItems);
 
             int chamberCount = chambersInfo.Length;
