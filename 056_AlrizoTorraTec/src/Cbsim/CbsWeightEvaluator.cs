@@ -141,8 +141,8 @@ public class CbsWeightEvaluator
 		{
 			// Copied to a list so the parallel loop and the in-place sort never touch the caller's
 			// list.
-			List<ICbsBatch> re = bats.ToList();
-			Parallel.ForEach(re, delegate (ICbsBatch hb)
+			List<ICbsBatch> copy = bats.ToList();
+			Parallel.ForEach(copy, delegate (ICbsBatch hb)
 			{
 				EvaluateOne(stepInfos, hb, ctx);
 				return;
@@ -150,9 +150,9 @@ public class CbsWeightEvaluator
 			if (comparer != null)
 			{
 				// 4096 is passed straight to ParallelAlgorithms.Sort.
-				ParallelAlgorithms.Sort(re, comparer, 4096);
+				ParallelAlgorithms.Sort(copy, comparer, 4096);
 			}
-			return re;
+			return copy;
 		}
 		if (comparer != null)
 		{
