@@ -230,39 +230,39 @@ public class CustomAnalysisOutput : ICustomAnalysisOutput, ICategorized, ICompac
 			return null;
 		}
 		DataTable dataTable = Schema.Clone();
-		DataTable dataTable2 = (DataTable)expressionResult;
-		Dictionary<int, int> dictionary = new Dictionary<int, int>();
+		DataTable source = (DataTable)expressionResult;
+		Dictionary<int, int> columnMap = new Dictionary<int, int>();
 		// Columns are matched by exact, case-sensitive name. Result columns with no match in the
 		// schema are dropped, and schema columns with no source stay DBNull.
-		for (int num2 = 0; num2 < dataTable2.Columns.Count; num2++)
+		for (int sourceIndex = 0; sourceIndex < source.Columns.Count; sourceIndex++)
 		{
-			DataColumn dataColumn = dataTable2.Columns[num2];
-			for (int num3 = 0; num3 < dataTable.Columns.Count; num3++)
+			DataColumn sourceColumn = source.Columns[sourceIndex];
+			for (int targetIndex = 0; targetIndex < dataTable.Columns.Count; targetIndex++)
 			{
-				DataColumn dataColumn2 = dataTable.Columns[num3];
-				if (dataColumn.ColumnName == dataColumn2.ColumnName)
+				DataColumn targetColumn = dataTable.Columns[targetIndex];
+				if (sourceColumn.ColumnName == targetColumn.ColumnName)
 				{
-					dictionary[num2] = num3;
+					columnMap[sourceIndex] = targetIndex;
 					break;
 				}
 			}
 		}
-		foreach (DataRow row in dataTable2.Rows)
+		foreach (DataRow row in source.Rows)
 		{
 			DataRow dataRow = dataTable.NewRow();
-			foreach (KeyValuePair<int, int> item in dictionary)
+			foreach (KeyValuePair<int, int> item in columnMap)
 			{
 				int key = item.Key;
 				int value = item.Value;
-				object item2 = row[key];
+				object cellValue = row[key];
 				Type dataType = dataTable.Columns[value].DataType;
 				// DBNull is kept as is. Convert.ChangeType throws on values that cannot be converted; that
 				// error is wrapped by the EvaluateOn* callers.
-				if (dataType != typeof(string) && item2 != DBNull.Value)
+				if (dataType != typeof(string) && cellValue != DBNull.Value)
 				{
-					item2 = Convert.ChangeType(item2, dataType);
+					cellValue = Convert.ChangeType(cellValue, dataType);
 				}
-				dataRow[value] = item2;
+				dataRow[value] = cellValue;
 			}
 			dataTable.Rows.Add(dataRow);
 		}
