@@ -171,14 +171,14 @@ namespace Alrizo.Simulation.Engine.Collections
 
             // movement to future entry
             key++;
-            var enumerator = ComparerResolved;
+            var resolvedComparer = ComparerResolved;
             while (key < size)
             {
                 // get right node
                 var futureNode = Key(entries[key]); // future node's time is larger than current finding node
 
                 // if node's time is equal?
-                if (futureNode != null && enumerator.Compare(ev, futureNode) == 0)
+                if (futureNode != null && resolvedComparer.Compare(ev, futureNode) == 0)
                 {
                     // if same time, compare item(event) object
                     if (futureNode == ev)
