@@ -311,16 +311,12 @@ namespace Alrizo.Simulation.Engine.Collections
 
         private int FindNode(T item)
         {
-            T item0;
-
             if (root == NIL)
                 return NIL;
 
             var comparer = Comparer;
 
-            item0 = item;
-
-            return Find(root, item0, comparer);
+            return Find(root, item, comparer);
         }
 
 
