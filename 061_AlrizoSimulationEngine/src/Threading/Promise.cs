@@ -146,10 +146,10 @@ namespace Alrizo.Simulation.Engine.Threading
         private object DoWaitResult(long timeout)
         {
             object r = null;
-            long timeout1 = timeout;
+            long remaining = timeout;
             long t0;
             // Only a timeout of 1 or more is bounded; 0 or a negative value waits forever.
-            bool timeouted = false;
+            bool timedOut = false;
 
             t0 = Environment.TickCount;
             while (!_has)
@@ -160,16 +160,16 @@ namespace Alrizo.Simulation.Engine.Threading
                 }
                 else
                 {
-                    if (timeout1 <= 0)
+                    if (remaining <= 0)
                     {
-                        timeouted = true;
+                        timedOut = true;
                         break;
                     }
-                    Monitor.Wait(_syncRoot, (int)timeout1);
+                    Monitor.Wait(_syncRoot, (int)remaining);
                     // The remaining time is measured from the start, so wakeups that find no
                     // result do not extend the total wait. With a 1000 ms limit, waking at 300 ms
                     // leaves 700 ms.
-                    timeout1 = timeout - (Environment.TickCount - t0);
+                    remaining = timeout - (Environment.TickCount - t0);
                 }
             }
             r = _result;
@@ -178,7 +178,7 @@ namespace Alrizo.Simulation.Engine.Threading
             // same locked section only if it was set before this point.
             _has = false;
 
-            if (timeouted) throw new TimeoutException();
+            if (timedOut) throw new TimeoutException();
             return r;
         }
 
