@@ -321,7 +321,7 @@ namespace Alrizo.Task.Execution
             var args = taskContext.Arguments;
             // Defaults to "TSK" when no model name is given; the fallback VersionInfo below uses
             // the same name with the fire time.
-            var modelName = DictUtil.GetValue(args, "model-name", (string)"TSK");
+            var modelName = DictUtil.GetValue(args, "model-name", "TSK");
 
             var ver = SetupVersion(modelName, taskContext.FireTime);
             if (ver == null) {
