@@ -536,8 +536,8 @@ namespace Alrizo.Task.Analyzer
                 }
                 catch (IOException ex)
                 {
-                    int ERROR_SHARING_VIOLATION = System.Runtime.InteropServices.Marshal.GetHRForException(ex) & ((1 << 16) - 1);
-                    if (ERROR_SHARING_VIOLATION == 32 || ERROR_SHARING_VIOLATION == 33)
+                    int errorCode = System.Runtime.InteropServices.Marshal.GetHRForException(ex) & ((1 << 16) - 1);
+                    if (errorCode == 32 || errorCode == 33)
                     {
                         var watcher = new FileSystemWatcher(System.IO.Path.GetDirectoryName(fileName)) { EnableRaisingEvents = true };
                         watcher.Changed += (o, we) =>
