@@ -174,18 +174,18 @@ namespace Alrizo.Task.Analyzer.Service
 
                 var wsDM = this.ServiceHelper.GetDeployManagementService();
 
-                var info2 = ServiceUtils.ToScenarioOperationInfo(scn.Name, guid);
+                var operationInfo = ServiceUtils.ToScenarioOperationInfo(scn.Name, guid);
                 var project = wsDM.GetProjectByName(guid);
                 if (project == null)
                 {
-                    throw new ServiceOperationFailedException(ServiceFunction.UploadScenario, "Validate Project", info2, "DoneUploadScenario");
+                    throw new ServiceOperationFailedException(ServiceFunction.UploadScenario, "Validate Project", operationInfo, "DoneUploadScenario");
                 }
 
                 var retChangeset = new ProjectChangeset(project.ProjectID, userID, "First Upload", DateTime.Now);
                 var projChangesetNo = wsDM.Commit(retChangeset, files);
                 if (projChangesetNo <= 0)
                 {
-                    throw new ServiceOperationFailedException(ServiceFunction.UploadScenario, "Commit Project", info2, "DoneUploadScenario");
+                    throw new ServiceOperationFailedException(ServiceFunction.UploadScenario, "Commit Project", operationInfo, "DoneUploadScenario");
                 }
 
                 var now = DateTime.Now;
@@ -200,7 +200,7 @@ namespace Alrizo.Task.Analyzer.Service
                 });
                 if (retHistory <= 0)
                 {
-                    throw new ServiceOperationFailedException(ServiceFunction.UploadScenario, "Add Scenario Upload History", info2, "DoneUploadScenario");
+                    throw new ServiceOperationFailedException(ServiceFunction.UploadScenario, "Add Scenario Upload History", operationInfo, "DoneUploadScenario");
                 }
 
                 scn.LastUpdateTime = now;
@@ -208,7 +208,7 @@ namespace Alrizo.Task.Analyzer.Service
                 var retUpdate = ServiceUtils.UpdateScenario(scn);
                 if (retUpdate <= 0)
                 {
-                    throw new ServiceOperationFailedException(ServiceFunction.UploadScenario, "Activate Scenario", info2, "DoneUploadScenario");
+                    throw new ServiceOperationFailedException(ServiceFunction.UploadScenario, "Activate Scenario", operationInfo, "DoneUploadScenario");
                 }
 
                 return projChangesetNo;
@@ -234,23 +234,23 @@ namespace Alrizo.Task.Analyzer.Service
                 }
 
                 var wsDM = this.ServiceHelper.GetDeployManagementService();
-                var info2 = ServiceUtils.ToScenarioOperationInfo(scn.Name, guid);
+                var operationInfo = ServiceUtils.ToScenarioOperationInfo(scn.Name, guid);
                 var project = wsDM.GetProjectByName(guid);
                 if (project == null)
                 {
-                    throw new ServiceOperationFailedException(ServiceFunction.UploadScenario, "Validate Project", info2, "CancelUploadScenario");
+                    throw new ServiceOperationFailedException(ServiceFunction.UploadScenario, "Validate Project", operationInfo, "CancelUploadScenario");
                 }
 
                 var chkRemoveProject = wsDM.RemoveProject(project.ProjectID, true);
                 if (chkRemoveProject <= 0)
                 {
-                    throw new ServiceOperationFailedException(ServiceFunction.UploadScenario, "Remove Project", info2, "CancelUploadScenario");
+                    throw new ServiceOperationFailedException(ServiceFunction.UploadScenario, "Remove Project", operationInfo, "CancelUploadScenario");
                 }
 
                 var chkRemoveScn = ServiceUtils.RemoveScenario(scn);
                 if (chkRemoveScn <= 0)
                 {
-                    throw new ServiceOperationFailedException(ServiceFunction.UploadScenario, "Remove Scenario", info2, "CancelUploadScenario");
+                    throw new ServiceOperationFailedException(ServiceFunction.UploadScenario, "Remove Scenario", operationInfo, "CancelUploadScenario");
                 }
                 return 1;
             }
@@ -279,7 +279,7 @@ namespace Alrizo.Task.Analyzer.Service
                     throw new ServiceOperationFailedException(ServiceFunction.DownloadScenario, "Validate Scenario", infoString, "PrepareDownloadScenario");
                 }
 
-                var infoString2 = ServiceUtils.ToScenarioOperationInfo(info.Name, guid);
+                var operationInfo = ServiceUtils.ToScenarioOperationInfo(info.Name, guid);
 
                 var file = Path.Combine(dir, info.Name);
                 if (!file.EndsWith(".vscenario", StringComparison.InvariantCultureIgnoreCase))
@@ -289,7 +289,7 @@ namespace Alrizo.Task.Analyzer.Service
 
                 if (!File.Exists(file))
                 {
-                    throw new ServiceOperationFailedException(ServiceFunction.DownloadScenario, "Validate Scenario File", infoString2, "PrepareDownloadScenario");
+                    throw new ServiceOperationFailedException(ServiceFunction.DownloadScenario, "Validate Scenario File", operationInfo, "PrepareDownloadScenario");
                 }
 
                 var allFiles = new List<string>();
@@ -328,11 +328,11 @@ namespace Alrizo.Task.Analyzer.Service
                 }
 
                 var wsDM = this.ServiceHelper.GetDeployManagementService();
-                var info2 = ServiceUtils.ToScenarioOperationInfo(scn.Name, guid);
+                var operationInfo = ServiceUtils.ToScenarioOperationInfo(scn.Name, guid);
                 var project = wsDM.GetProjectByName(guid);
                 if (project == null)
                 {
-                    throw new ServiceOperationFailedException(ServiceFunction.UpdateScenario, "Validate Project", info2, "PrepareUpdateScenario");
+                    throw new ServiceOperationFailedException(ServiceFunction.UpdateScenario, "Validate Project", operationInfo, "PrepareUpdateScenario");
                 }
 
                 IEnumerable<ProjectFile> files = wsDM.GetProjectFiles(project.ProjectID);
@@ -343,7 +343,7 @@ namespace Alrizo.Task.Analyzer.Service
                 var retUpdate = ServiceUtils.UpdateScenario(scn);
                 if (retUpdate <= 0)
                 {
-                    throw new ServiceOperationFailedException(ServiceFunction.UpdateScenario, "Deactivate Scenario ", info2, "PrepareUpdateScenario");
+                    throw new ServiceOperationFailedException(ServiceFunction.UpdateScenario, "Deactivate Scenario ", operationInfo, "PrepareUpdateScenario");
                 }
                 return new ScenarioUploadInfo(scn.Name, guid, null, dirs, files);
             }
@@ -374,18 +374,18 @@ namespace Alrizo.Task.Analyzer.Service
 
                 var wsDM = this.ServiceHelper.GetDeployManagementService();
 
-                var info2 = ServiceUtils.ToScenarioOperationInfo(scn.Name, guid);
+                var operationInfo = ServiceUtils.ToScenarioOperationInfo(scn.Name, guid);
                 var project = wsDM.GetProjectByName(guid);
                 if (project == null)
                 {
-                    throw new ServiceOperationFailedException(ServiceFunction.UpdateScenario, "Validate Project", info2, "DoneUpdateScenario");
+                    throw new ServiceOperationFailedException(ServiceFunction.UpdateScenario, "Validate Project", operationInfo, "DoneUpdateScenario");
                 }
 
                 var retChangeset = new ProjectChangeset(project.ProjectID, userID, comment, DateTime.Now);
                 var projChangesetNo = wsDM.Commit(retChangeset, files);
                 if (projChangesetNo <= 0)
                 {
-                    throw new ServiceOperationFailedException(ServiceFunction.UpdateScenario, "Commit Project", info2, "DoneUpdateScenario");
+                    throw new ServiceOperationFailedException(ServiceFunction.UpdateScenario, "Commit Project", operationInfo, "DoneUpdateScenario");
                 }
 
                 var now = DateTime.Now;
@@ -400,7 +400,7 @@ namespace Alrizo.Task.Analyzer.Service
                 });
                 if (retHistory <= 0)
                 {
-                    throw new ServiceOperationFailedException(ServiceFunction.UpdateScenario, "Add Scenario Update History", info2, "DoneUpdateScenario");
+                    throw new ServiceOperationFailedException(ServiceFunction.UpdateScenario, "Add Scenario Update History", operationInfo, "DoneUpdateScenario");
                 }
 
                 scn.LastUpdateTime = now;
@@ -408,7 +408,7 @@ namespace Alrizo.Task.Analyzer.Service
                 var retUpdate = ServiceUtils.UpdateScenario(scn);
                 if (retUpdate <= 0)
                 {
-                    throw new ServiceOperationFailedException(ServiceFunction.UpdateScenario, "Activate Scenario", info2, "DoneUpdateScenario");
+                    throw new ServiceOperationFailedException(ServiceFunction.UpdateScenario, "Activate Scenario", operationInfo, "DoneUpdateScenario");
                 }
 
                 return projChangesetNo;
@@ -434,18 +434,18 @@ namespace Alrizo.Task.Analyzer.Service
                 }
 
                 var wsDM = this.ServiceHelper.GetDeployManagementService();
-                var info2 = ServiceUtils.ToScenarioOperationInfo(scn.Name, guid);
+                var operationInfo = ServiceUtils.ToScenarioOperationInfo(scn.Name, guid);
                 var project = wsDM.GetProjectByName(guid);
                 if (project == null)
                 {
-                    throw new ServiceOperationFailedException(ServiceFunction.UpdateScenario, "Validate Project", info2, "CancelUpdateScenario");
+                    throw new ServiceOperationFailedException(ServiceFunction.UpdateScenario, "Validate Project", operationInfo, "CancelUpdateScenario");
                 }
 
                 scn.IsActive = true;
                 var retUpdate = ServiceUtils.UpdateScenario(scn);
                 if (retUpdate <= 0)
                 {
-                    throw new ServiceOperationFailedException(ServiceFunction.UpdateScenario, "Activate Scenario", info2, "CancelUpdateScenario");
+                    throw new ServiceOperationFailedException(ServiceFunction.UpdateScenario, "Activate Scenario", operationInfo, "CancelUpdateScenario");
                 }
 
                 return 1;
@@ -470,7 +470,7 @@ namespace Alrizo.Task.Analyzer.Service
                     throw new ServiceOperationFailedException(ServiceFunction.UpdateScenario, "Validate Scenario", info, "EditScenario");
                 }
 
-                var info2 = ServiceUtils.ToScenarioOperationInfo(scn.Name, guid);
+                var operationInfo = ServiceUtils.ToScenarioOperationInfo(scn.Name, guid);
 
                 var now = DateTime.Now;
                 scn.Description = description;
@@ -479,7 +479,7 @@ namespace Alrizo.Task.Analyzer.Service
                 var retUpdateScn = ServiceUtils.UpdateScenario(scn);
                 if (retUpdateScn <= 0)
                 {
-                    throw new ServiceOperationFailedException(ServiceFunction.UpdateScenario, "Update Scenario", info2, "EditScenario");
+                    throw new ServiceOperationFailedException(ServiceFunction.UpdateScenario, "Update Scenario", operationInfo, "EditScenario");
                 }
 
                 var retHistory = ServiceUtils.AddScenarioUpdateHistory(new ScenarioUpdateInfo
@@ -492,7 +492,7 @@ namespace Alrizo.Task.Analyzer.Service
                 });
                 if (retHistory <= 0)
                 {
-                    throw new ServiceOperationFailedException(ServiceFunction.UploadScenario, "Add Scenario Update History", info2, "EditScenario");
+                    throw new ServiceOperationFailedException(ServiceFunction.UploadScenario, "Add Scenario Update History", operationInfo, "EditScenario");
                 }
 
                 return 1;
@@ -602,8 +602,8 @@ namespace Alrizo.Task.Analyzer.Service
                 }
                 catch (Exception innerException)
                 {
-                    string infoString2 = ServiceUtils.ToScenarioOperationInfo(scn.Name, guid);
-                    throw new ServiceOperationFailedException(ServiceFunction.ListScenarioUpdates, "Get Scenario Updates", innerException, infoString2, "GetScenarioUpdates");
+                    string operationInfo = ServiceUtils.ToScenarioOperationInfo(scn.Name, guid);
+                    throw new ServiceOperationFailedException(ServiceFunction.ListScenarioUpdates, "Get Scenario Updates", innerException, operationInfo, "GetScenarioUpdates");
                 }
             }
             catch (Exception ex)
@@ -651,26 +651,26 @@ namespace Alrizo.Task.Analyzer.Service
                     throw new ServiceOperationFailedException(ServiceFunction.RemoveScenario, "Get Scenario", infoString, "RemoveScenario");
                 }
                 var wsDM = ServiceHelper.GetDeployManagementService();
-                string infoString2 = ServiceUtils.ToScenarioOperationInfo(scn.Name, guid);
+                string operationInfo = ServiceUtils.ToScenarioOperationInfo(scn.Name, guid);
                 var project = wsDM.GetProjectByName(guid);
                 if (project == null)
                 {
-                    throw new ServiceOperationFailedException(ServiceFunction.RemoveScenario, "Validate Project", infoString2, "RemoveScenario");
+                    throw new ServiceOperationFailedException(ServiceFunction.RemoveScenario, "Validate Project", operationInfo, "RemoveScenario");
                 }
                 var chkRemoveProject = wsDM.RemoveProject(project.ProjectID, true);
                 if (chkRemoveProject <= 0)
                 {
-                    throw new ServiceOperationFailedException(ServiceFunction.RemoveScenario, "Remove Project", infoString2, "RemoveScenario");
+                    throw new ServiceOperationFailedException(ServiceFunction.RemoveScenario, "Remove Project", operationInfo, "RemoveScenario");
                 }
                 var chkRemoveScn = ServiceUtils.RemoveScenario(scn);
                 if (chkRemoveScn <= 0)
                 {
-                    throw new ServiceOperationFailedException(ServiceFunction.RemoveScenario, "Remove Scenario", infoString2, "RemoveScenario");
+                    throw new ServiceOperationFailedException(ServiceFunction.RemoveScenario, "Remove Scenario", operationInfo, "RemoveScenario");
                 }
                 var chkRemoveHistory = ServiceUtils.RemoveScenarioUpdateHistory(guid);
                 if (chkRemoveHistory <= 0)
                 {
-                    throw new ServiceOperationFailedException(ServiceFunction.RemoveScenario, "Remove Scenario Update History", infoString2, "RemoveScenario");
+                    throw new ServiceOperationFailedException(ServiceFunction.RemoveScenario, "Remove Scenario Update History", operationInfo, "RemoveScenario");
                 }
 
                 ServiceUtils.RemoveScenarioSchedules(guid);
@@ -706,11 +706,11 @@ namespace Alrizo.Task.Analyzer.Service
                 }
 
                 var jobScheduler = this.ServiceHelper.GetJobScheduler();
-                var infoString2 = ServiceUtils.ToScenarioOperationInfo(info.Name, guid);
+                var operationInfo = ServiceUtils.ToScenarioOperationInfo(info.Name, guid);
 
                 if (this.ServiceHelper.GetDeployManagementService().GetProjectByName(guid) == null)
                 {
-                    throw new ServiceOperationFailedException(ServiceFunction.ScheduleScenario, "Validate Project", infoString2, "ExecuteScenario");
+                    throw new ServiceOperationFailedException(ServiceFunction.ScheduleScenario, "Validate Project", operationInfo, "ExecuteScenario");
                 }
 
                 var jobName = string.Empty;
@@ -759,7 +759,7 @@ namespace Alrizo.Task.Analyzer.Service
                 }
                 catch (Exception ex)
                 {
-                    throw new ServiceOperationFailedException(ServiceFunction.ScheduleScenario, "Add Job", ex, infoString2, "ExecuteScenario");
+                    throw new ServiceOperationFailedException(ServiceFunction.ScheduleScenario, "Add Job", ex, operationInfo, "ExecuteScenario");
                 }
 
                 var scheduledTime = DateTime.Now.AddSeconds(3);
@@ -999,12 +999,12 @@ namespace Alrizo.Task.Analyzer.Service
                     string info = ServiceUtils.ToScenarioOperationInfo(guid);
                     throw new ServiceOperationFailedException(ServiceFunction.ListScenarioSchedule, "Validate Scenario", info, "RemoveScenarioExecutionHistory");
                 }
-                var infoString2 = ServiceUtils.ToScenarioOperationInfo(scn.Name, guid);
+                var operationInfo = ServiceUtils.ToScenarioOperationInfo(scn.Name, guid);
 
                 var sch = ServiceUtils.GetScenarioSchedule(guid, executionName, scheduledTime);
                 if (sch == null)
                 {
-                    throw new ServiceOperationFailedException(ServiceFunction.ListScenarioSchedule, "Valudate Scenario Schedule", infoString2, "RemoveScenarioExecutionHistory");
+                    throw new ServiceOperationFailedException(ServiceFunction.ListScenarioSchedule, "Valudate Scenario Schedule", operationInfo, "RemoveScenarioExecutionHistory");
                 }
 
                 ServiceUtils.RemoveScenarioExecutionHistory(guid, sch.TriggerName, scheduledTime);
@@ -1038,12 +1038,12 @@ namespace Alrizo.Task.Analyzer.Service
                     var info = ServiceUtils.ToScenarioOperationInfo(guid);
                     throw new ServiceOperationFailedException(ServiceFunction.ScheduleScenario, "Validate Scenario", info, "GetScenarioExecutionOptions");
                 }
-                var infoString2 = ServiceUtils.ToScenarioOperationInfo(scn.Name, guid);
+                var operationInfo = ServiceUtils.ToScenarioOperationInfo(scn.Name, guid);
 
                 var hist = ServiceUtils.GetScenarioExecutionHistory(guid, triggerName, scheduledTime);
                 if (hist == null)
                 {
-                    throw new ServiceOperationFailedException(ServiceFunction.ScheduleScenario, "Validate Scenario History", infoString2, "GetScenarioExecutionOptions");
+                    throw new ServiceOperationFailedException(ServiceFunction.ScheduleScenario, "Validate Scenario History", operationInfo, "GetScenarioExecutionOptions");
                 }
 
                 return ServiceUtils.GetScenarioExecutionOptions(guid, scheduledTime);
@@ -1070,12 +1070,12 @@ namespace Alrizo.Task.Analyzer.Service
                     var info = ServiceUtils.ToScenarioOperationInfo(guid);
                     throw new ServiceOperationFailedException(ServiceFunction.ListScenarioSchedule, "Validate Scenario", info, "GetScenarioExecutionReport");
                 }
-                var infoString2 = ServiceUtils.ToScenarioOperationInfo(scn.Name, guid);
+                var operationInfo = ServiceUtils.ToScenarioOperationInfo(scn.Name, guid);
 
                 var hist = ServiceUtils.GetScenarioExecutionHistory(guid, triggerName, scheduledTime);
                 if (hist == null)
                 {
-                    throw new ServiceOperationFailedException(ServiceFunction.ListScenarioSchedule, "Scenario History", infoString2, "GetScenarioExecutionReport");
+                    throw new ServiceOperationFailedException(ServiceFunction.ListScenarioSchedule, "Scenario History", operationInfo, "GetScenarioExecutionReport");
                 }
 
                 var report = new DataTable("Report");
@@ -1185,12 +1185,12 @@ namespace Alrizo.Task.Analyzer.Service
                     var info = ServiceUtils.ToScenarioOperationInfo(guid);
                     throw new ServiceOperationFailedException(ServiceFunction.DownloadScenario, "Validate Scenario", info, "GetDownloadFileName");
                 }
-                var infoString2 = ServiceUtils.ToScenarioOperationInfo(scn.Name, guid);
+                var operationInfo = ServiceUtils.ToScenarioOperationInfo(scn.Name, guid);
 
                 var hist = ServiceUtils.GetScenarioExecutionHistory(guid, triggerName, scheduledTime);
                 if (hist == null)
                 {
-                    throw new ServiceOperationFailedException(ServiceFunction.DownloadScenario, "Validate Scenario History", infoString2, "GetDownloadFileName");
+                    throw new ServiceOperationFailedException(ServiceFunction.DownloadScenario, "Validate Scenario History", operationInfo, "GetDownloadFileName");
                 }
 
                 var retDir = ServiceHelper.GetDeployAgent().GetWorkingDirectory();
