@@ -935,10 +935,10 @@ namespace Alrizo.Task.Analyzer.Service
 
                 foreach (var kpi in kpis)
                 {
-                    double value2;
-                    if (kpiEntries.TryGetValue(Tuple.Create(runHistory.RunIndex, kpi), out value2))
+                    double kpiValue;
+                    if (kpiEntries.TryGetValue(Tuple.Create(runHistory.RunIndex, kpi), out kpiValue))
                     {
-                        row[kpi] = value2;
+                        row[kpi] = kpiValue;
                     }
                 }
 
