@@ -1578,12 +1578,12 @@ namespace Alrizo.Task.Analyzer.Service
                                 var splits = info.Split(',');
                                 if (splits.Length == 2)
                                 {
-                                    var fqn1 = splits[1].Trim();
-                                    var fqn2 = splits[0].Trim();
+                                    var assemblyName = splits[1].Trim();
+                                    var typeName = splits[0].Trim();
 
                                     try
                                     {
-                                        dynamic provider = (ScenarioExecutor)domain.CreateInstanceAndUnwrap(fqn1, fqn2);
+                                        dynamic provider = (ScenarioExecutor)domain.CreateInstanceAndUnwrap(assemblyName, typeName);
                                         if (provider != null)
                                         {
                                             var list = provider.GetTargetDefinitions();
