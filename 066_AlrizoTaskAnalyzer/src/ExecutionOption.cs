@@ -385,10 +385,10 @@ namespace Alrizo.Task.Analyzer
                 }
             }
             {
-                Dictionary<string, object> dic2;
-                if (TryGetValue<Dictionary<string, object>>(dic, "#custom-executor-options", true, out dic2))
+                Dictionary<string, object> customOptions;
+                if (TryGetValue<Dictionary<string, object>>(dic, "#custom-executor-options", true, out customOptions))
                 {
-                    foreach (KeyValuePair<string, object> pair in dic2)
+                    foreach (KeyValuePair<string, object> pair in customOptions)
                     {
                         this.CustomExecutionOptions[pair.Key] = pair.Value;
                     }
