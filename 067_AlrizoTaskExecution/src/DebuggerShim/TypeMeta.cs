@@ -1417,15 +1417,15 @@ namespace Alrizo.Task.Execution.DebuggerShim
                 return true;
             }
 
-            var converter2 = TypeDescriptor.GetConverter(type);
-            if (converter2 != null)
+            var typeConverter = TypeDescriptor.GetConverter(type);
+            if (typeConverter != null)
             {
                 // A converter must work both ways so the value round-trips through the CSV text it
                 // was written with.
-                if (converter2.CanConvertFrom(typeof(string)) &&
-                    converter2.CanConvertTo(typeof(string)))
+                if (typeConverter.CanConvertFrom(typeof(string)) &&
+                    typeConverter.CanConvertTo(typeof(string)))
                 {
-                    ret = converter2.ConvertFromInvariantString(s);
+                    ret = typeConverter.ConvertFromInvariantString(s);
 
                     return true;
                 }
