@@ -56,7 +56,7 @@ namespace Alrizo.Task.Execution.Performance
         /// Returns the enclosing timer name: the top of the stack on entry, or the one below the
         /// top on exit. It returns null for a direct re-entry.
         /// </summary>
-        private string GetCallPath2(string name, bool atBegin = true)
+        private string GetEnclosingTimerName(string name, bool atBegin = true)
         {
             if (steps.Count == 0) return null;
             if (atBegin)
@@ -119,7 +119,7 @@ namespace Alrizo.Task.Execution.Performance
             // Only direct self-recursion is counted. A re-entry through another function pushes
             // the timer again without restarting it.
             bool recur = (profiler.steps.Count > 0 && profiler.Peek() == ft);
-            var callpathName = profiler.GetCallPath2(name);
+            var callpathName = profiler.GetEnclosingTimerName(name);
             // The parent's timer is keyed by the parent name, so it is the same object as the
             // parent's own timer.
             var subt = callpathName != null ? profiler.Get(callpathName) : null;
@@ -137,7 +137,7 @@ namespace Alrizo.Task.Execution.Performance
 
             var ft = profiler.Get(name);
             bool recur = (profiler.steps.Count > 0 && profiler.Peek() == ft);
-            var callpathName = profiler.GetCallPath2(name);
+            var callpathName = profiler.GetEnclosingTimerName(name);
             var subt = callpathName != null ? profiler.Get(callpathName) : null;
 
             FunctionProfiler.OnEntry(ft, subt, recur);
@@ -178,7 +178,7 @@ namespace Alrizo.Task.Execution.Performance
             // Unbalanced or out-of-order exits are ignored instead of corrupting the stack.
             if (!VerifyExit(ft)) return;
 
-            var callpathName = Instance.GetCallPath2(name, false);
+            var callpathName = Instance.GetEnclosingTimerName(name, false);
             var subt = callpathName != null ? Instance. Get(callpathName) : null;
 
             FunctionProfiler.OnExit(ft, subt);
