@@ -163,14 +163,14 @@ namespace Alrizo.Studio.AnalysisView.Controls
                     }
                 }
 
-                var terms2 = string.Join(" OR ", terms);
+                var filter = string.Join(" OR ", terms);
 
                 // Several terms are wrapped in parentheses so an outer AND with other filters
                 // binds to the whole OR group, e.g. (A OR B) AND C.
                 if (terms.Count > 1)
-                    terms2 = '(' + terms2 + ')';
+                    filter = '(' + filter + ')';
 
-                return terms2;
+                return filter;
             }
 
             return string.Empty;
