@@ -70,7 +70,7 @@ namespace Alrizo.Task.Analyzer
             dataVersion = archive.ReadVersion();
 
             this.TargetName = archive.ReadString();
-            this.TargetKeys = (Dictionary<string, Object>)(object)archive.ReadDictionary<Object>();
+            this.TargetKeys = archive.ReadDictionary<Object>();
             this.TargetValueName = archive.ReadString();
             this.TargetInitialValue = archive.ReadString();
 
