@@ -187,7 +187,7 @@ namespace Alrizo.Task.Analyzer
                     var enableList = this.Execution.Option.EnabledFactorValueList.Where(x => x.Contains(factor.Name)).ToArray();
                     foreach (var factorValueName in enableList)
                     {
-                        if (((string)factorValueName.Split('/').First()) == factor.Name)
+                        if (factorValueName.Split('/').First() == factor.Name)
                         {
                             enabledFactorValueCount++;
                             break;
@@ -244,9 +244,9 @@ namespace Alrizo.Task.Analyzer
                         // A target-based factor contributes the size of the list in its first
                         // level entry. Factors with no levels, or an empty first list, leave the
                         // count unchanged.
-                        if ((factor.FactorLevels != null) && (factor.FactorLevels.Count > 0) && (((Levels)(ILevels)factor.FactorLevels[0]).LevelsList.Count > 0))
+                        if ((factor.FactorLevels != null) && (factor.FactorLevels.Count > 0) && (((Levels)factor.FactorLevels[0]).LevelsList.Count > 0))
                         {
-                            count *= ((Levels)(ILevels)factor.FactorLevels[0]).LevelsList.Count;
+                            count *= ((Levels)factor.FactorLevels[0]).LevelsList.Count;
                         }
                     }
                 }
