@@ -274,7 +274,7 @@ namespace Alrizo.Simulation.Engine.Collections
                 return false;
 
             if (Key(e) is INodeCache c)
-                c.NodeId = 0;
+                c.NodeId = NIL;
 
             if (e == root)
             {
@@ -387,7 +387,7 @@ namespace Alrizo.Simulation.Engine.Collections
 
         public bool Contains(T item)
         {
-            return FindNode(item) != 0;
+            return FindNode(item) != NIL;
         }
 
         public void CopyTo(T[] array, int index)

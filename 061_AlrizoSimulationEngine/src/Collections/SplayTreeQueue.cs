@@ -437,7 +437,7 @@ namespace Alrizo.Simulation.Engine.Collections
                 return false;
 
             if (Key(e) is INodeCache c)
-                c.NodeId = 0;
+                c.NodeId = NIL;
 
             // After splaying, e is the root, so its two subtrees are independent and can be joined
             // without touching other nodes.
@@ -668,7 +668,7 @@ namespace Alrizo.Simulation.Engine.Collections
 
         public bool Contains(T item)
         {
-            return FindNode(item) != 0;
+            return FindNode(item) != NIL;
         }
 
         public void CopyTo(T[] array, int index)
