@@ -305,7 +305,7 @@ namespace Alrizo.Simulation.Engine.Collections
                 var parent = Parent(e);
                 var gparent = Parent(parent);
 
-                int temp;
+                int ggparent;
 
                 if (e == Left(parent))
                 {
@@ -337,9 +337,9 @@ namespace Alrizo.Simulation.Engine.Collections
                     }
                     else
                     {
-                        // temp is the great-grandparent, which must be relinked to e once gparent
+                        // ggparent is the great-grandparent, which must be relinked to e once gparent
                         // has moved below it.
-                        temp = Parent(gparent);
+                        ggparent = Parent(gparent);
 
                         SetLeft(gparent, Right(parent));
 
@@ -357,14 +357,14 @@ namespace Alrizo.Simulation.Engine.Collections
 
                         SetRight(e, parent);
 
-                        SetParent(e, temp);
+                        SetParent(e, ggparent);
 
-                        if (temp != NIL)
+                        if (ggparent != NIL)
                         {
-                            if (Left(temp) == gparent)
-                                SetLeft(temp, e);
+                            if (Left(ggparent) == gparent)
+                                SetLeft(ggparent, e);
                             else
-                                SetRight(temp, e);
+                                SetRight(ggparent, e);
                         }
                     }
                 }
@@ -398,7 +398,7 @@ namespace Alrizo.Simulation.Engine.Collections
                     }
                     else
                     {
-                        temp = Parent(gparent);
+                        ggparent = Parent(gparent);
 
                         SetRight(gparent, Left(parent));
 
@@ -417,14 +417,14 @@ namespace Alrizo.Simulation.Engine.Collections
 
                         SetLeft(e, parent);
 
-                        SetParent(e, temp);
+                        SetParent(e, ggparent);
 
-                        if (temp != NIL)
+                        if (ggparent != NIL)
                         {
-                            if (Left(temp) == gparent)
-                                SetLeft(temp, e);
+                            if (Left(ggparent) == gparent)
+                                SetLeft(ggparent, e);
                             else
-                                SetRight(temp, e);
+                                SetRight(ggparent, e);
                         }
                     }
                 }                    
