@@ -156,15 +156,15 @@ namespace Alrizo.Task.Analyzer
 
                                     // Reads the next value from the context's value-list cache. An
                                     // array result is stored back and its first element is used.
-                                    object tmp = ac.GetValueListCache(null);
-                                    if (ac != null && tmp.GetType().IsArray)
+                                    object nextValue = ac.GetValueListCache(null);
+                                    if (ac != null && nextValue.GetType().IsArray)
                                     {
-                                        ac.AddValueListCache(tmp);
-                                        variableValue = (tmp as Array).GetValue(0);
+                                        ac.AddValueListCache(nextValue);
+                                        variableValue = (nextValue as Array).GetValue(0);
                                     }
                                     else
                                     {
-                                        variableValue = tmp;
+                                        variableValue = nextValue;
                                         // A non-array result turns caching off for the rest of
                                         // this generator's life, so later combinations are always
                                         // evaluated fresh.
