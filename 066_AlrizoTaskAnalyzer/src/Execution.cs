@@ -1130,7 +1130,7 @@ public class Execution : IExecution, ICompactSerialization
 
         if (Option.EnabledFactorValueList.Count <= 0)
         {
-            bool bEmptyFacter = false;
+            bool runWithoutFactor = false;
 
             // option is read through the field here; the Option getter on the line above has
             // already created it. A value that cannot be converted to bool is ignored and treated
@@ -1140,21 +1140,21 @@ public class Execution : IExecution, ICompactSerialization
                 try
                 {
                     if (Convert.ToBoolean(v))
-                        bEmptyFacter = true;
+                        runWithoutFactor = true;
                 }
                 catch { }
             }
-            if (!bEmptyFacter && option.CustomExecutionOptions.TryGetValue("#run-without-factor", out v))
+            if (!runWithoutFactor && option.CustomExecutionOptions.TryGetValue("#run-without-factor", out v))
             {
                 try
                 {
                     if (Convert.ToBoolean(v))
-                        bEmptyFacter = true;
+                        runWithoutFactor = true;
                 }
                 catch { }
             }
 
-            if (!bEmptyFacter)
+            if (!runWithoutFactor)
                 throw new System.Exception("enabled factor not found.");
         }
     }
