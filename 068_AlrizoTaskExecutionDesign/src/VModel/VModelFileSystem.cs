@@ -440,18 +440,18 @@ namespace Alrizo.Task.Execution.Design.VModel
             if (IsItemEventTarget(args) == false)
                 return;
 
-            var item3 = args.ProjectItem as VModelProjectItem;
+            var changedItem = args.ProjectItem as VModelProjectItem;
 
-            if (item3 is DataItemDocItem && args.Action == VProjectItemChangeAction.Set)
+            if (changedItem is DataItemDocItem && args.Action == VProjectItemChangeAction.Set)
             {
-                if (item3.Doc == this.doc)
+                if (changedItem.Doc == this.doc)
                 {
                     if (args.Name == "Name")
                     {
                         // For a Set event args.Value carries the old name; the item's meta
                         // location decides whether the input or output persist entry is renamed.
                         var old = args.Value.ToString();
-                        this.doc.UpdatePersist(item3.GetMetaLocation() == DataMetaLocation.Input, old, item3.Name);
+                        this.doc.UpdatePersist(changedItem.GetMetaLocation() == DataMetaLocation.Input, old, changedItem.Name);
                     }
 
                     UpdateConfigTable(args);
@@ -464,17 +464,17 @@ namespace Alrizo.Task.Execution.Design.VModel
                     {
                         var oldName = args.Value.ToString();
                         var item = FindItemRecur<DataItemDocItem>(x => x.Name == oldName, false);
-                        item?.FixName(item3.Name);
+                        item?.FixName(changedItem.Name);
                     }
                     else if (args.Name == "Contents")
                     {
                         var tableName = args.ProjectItem.Name;
-                        var docName = item3.Doc.Name;
+                        var docName = changedItem.Doc.Name;
 
-                        DataItemDocItem docItem1 = null;
+                        DataItemDocItem docItem = null;
                         if (docName == this.Doc.Name)
                         {
-                            docItem1 = FindItemRecur<DataItemDocItem>(x => x.Name == tableName, false);
+                            docItem = FindItemRecur<DataItemDocItem>(x => x.Name == tableName, false);
                         }
                         else
                         {
@@ -484,14 +484,14 @@ namespace Alrizo.Task.Execution.Design.VModel
                             {
                                 if (rootItem.Name != docName)
                                     continue;
-                                docItem1 = rootItem.FindItemRecur<DataItemDocItem>(x => x.Name == tableName, false);
+                                docItem = rootItem.FindItemRecur<DataItemDocItem>(x => x.Name == tableName, false);
                             }
                         }
 
-                        if (docItem1 != null)
+                        if (docItem != null)
                         {
-                            var dataItem = (docItem1 as DataItemDocItem).DataItem;
-                            var parentItem = (docItem1 as DataItemDocItem).ParentDataItem;
+                            var dataItem = docItem.DataItem;
+                            var parentItem = docItem.ParentDataItem;
                             // The change is pushed to the editor and the node only when this
                             // item's meta info differs from its parent's.
                             if (dataItem.MetaInfo != parentItem.MetaInfo)
@@ -499,14 +499,14 @@ namespace Alrizo.Task.Execution.Design.VModel
                                 var editService = Project.GetService<IVModelEditorService>();
                                 editService?.UpdateParentChange(dataItem.MetaInfo, parentItem.MetaInfo, args.Value);
 
-                                docItem1.UpdateItem(dataItem);
+                                docItem.UpdateItem(dataItem);
                             }
                         }
                     }
                 }
             }
-            else if (item3 is DataItemGroupItem && args.Action == VProjectItemChangeAction.CollectionRemove
-                && item3.Doc != doc)
+            else if (changedItem is DataItemGroupItem && args.Action == VProjectItemChangeAction.CollectionRemove
+                && changedItem.Doc != doc)
             {
                 // A group removed in another model: remove the item with that name from this doc
                 // and from the tree.
