@@ -85,24 +85,23 @@ namespace Alrizo
                 item = skladnikNadrzedny;
             }
             XPCollection skladnikiWariantu = w.Skladniki;
-            List<XpoSkladniki> list;
+            List<XpoSkladniki> skladniki;
             if (skladnikiWariantu != null)
             {
-                list = skladnikiWariantu.Cast<XpoSkladniki>().ToList<XpoSkladniki>();
+                skladniki = skladnikiWariantu.Cast<XpoSkladniki>().ToList<XpoSkladniki>();
             }
             else
             {
-                list = null;
+                skladniki = null;
             }
-            List<XpoSkladniki> list2 = list;
             // A null collection and an empty one are handled alike: the item comes back with no
             // children.
-            if (list2?.Count > 0)
+            if (skladniki?.Count > 0)
             {
                 // Indeks is 1-based and counts only within this level. Every level starts again at
                 // 1, and the root keeps 0.
                 int index = 1;
-                using (List<XpoSkladniki>.Enumerator enumerator = list2.GetEnumerator())
+                using (List<XpoSkladniki>.Enumerator enumerator = skladniki.GetEnumerator())
                 {
                     while (enumerator.MoveNext())
                     {
@@ -110,7 +109,7 @@ namespace Alrizo
                         // All component items hold quantity 1 of the main product, so Ilosc is the
                         // per-unit amount from the structure. The delivery and stock values are
                         // sample values for the printout.
-                        SkladnikZleceniaProdukcyjnegoRaport skladnik2 = new SkladnikZleceniaProdukcyjnegoRaport
+                        SkladnikZleceniaProdukcyjnegoRaport skladnikRaportu = new SkladnikZleceniaProdukcyjnegoRaport
                         {
                             DodatkowyOpis = skladnik.Skladnik.DodatkowaNotatka,
                             Ilosc = skladnik.Ilosc,
@@ -152,26 +151,26 @@ namespace Alrizo
                             SkladnikNadrzedny = item,
                             SkladnikiPodrzedne = new List<SkladnikZleceniaProdukcyjnegoRaport>()
                         };
-                        // Recurses with skladnik2 as the parent. The call fills
-                        // skladnik2.SkladnikiPodrzedne itself and returns [skladnik2], so the tree
+                        // Recurses with skladnikRaportu as the parent. The call fills
+                        // skladnikRaportu.SkladnikiPodrzedne itself and returns [skladnikRaportu], so the tree
                         // goes as deep as the variant structure.
-                        List<SkladnikZleceniaProdukcyjnegoRaport> skladnikiDlaWariantu = skladnik.WariantSkladnika != null ? PobierzStruktureDlaPlaceholderowegoWydruku(skladnik.WariantSkladnika, skladnik2) : null;
+                        List<SkladnikZleceniaProdukcyjnegoRaport> skladnikiDlaWariantu = skladnik.WariantSkladnika != null ? PobierzStruktureDlaPlaceholderowegoWydruku(skladnik.WariantSkladnika, skladnikRaportu) : null;
                         if (skladnikiDlaWariantu != null)
                         {
-                            // Flattening [skladnik2] one level yields exactly the children the
+                            // Flattening [skladnikRaportu] one level yields exactly the children the
                             // recursive call just added. The result is a new list holding the same
                             // items, so the order of the structure is kept.
-                            skladnik2.SkladnikiPodrzedne = (from o in skladnikiDlaWariantu
+                            skladnikRaportu.SkladnikiPodrzedne = (from o in skladnikiDlaWariantu
                                                             from x in o.SkladnikiPodrzedne
                                                             select x).ToList<SkladnikZleceniaProdukcyjnegoRaport>();
                         }
                         else
                         {
-                            skladnik2.SkladnikiPodrzedne = new List<SkladnikZleceniaProdukcyjnegoRaport>();
+                            skladnikRaportu.SkladnikiPodrzedne = new List<SkladnikZleceniaProdukcyjnegoRaport>();
                         }
                         // Attached only after the recursion, so each component appears in its
                         // parent's list once its own subtree is complete.
-                        item?.SkladnikiPodrzedne.Add(skladnik2);
+                        item?.SkladnikiPodrzedne.Add(skladnikRaportu);
                         index++;
                     }
                 }
