@@ -374,10 +374,10 @@ namespace Alrizo
             {
                 // The first element is expected to be an XpoZleceniaProdukcyjne. The 'as' cast
                 // yields null for any other type.
-                XpoWydzialy noteBook = (listaZlecenProdukcyjnych[0] as XpoZleceniaProdukcyjne).Wydzial;
-                if (noteBook != null && !string.IsNullOrEmpty(noteBook.WariantWydruku))
+                XpoWydzialy wydzial = (listaZlecenProdukcyjnych[0] as XpoZleceniaProdukcyjne).Wydzial;
+                if (wydzial != null && !string.IsNullOrEmpty(wydzial.WariantWydruku))
                 {
-                    ReportsConfiguration.LoadConfiguration(report, noteBook.WariantWydruku);
+                    ReportsConfiguration.LoadConfiguration(report, wydzial.WariantWydruku);
                 }
             }
         }
