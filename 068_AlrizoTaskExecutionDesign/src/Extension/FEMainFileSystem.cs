@@ -9,17 +9,17 @@ public class FEMainFileSystem : FEActionFileSystem
     }
 
     public FEMainFileSystem(FMainMap doc, string dir)
-      : base((FActionMap) doc, dir)
+      : base(doc, dir)
     {
     }
 
-    protected override FENode CreateNode() => (FENode) new FMainMap();
+    protected override FENode CreateNode() => new FMainMap();
 
     public override void Save()
     {
         base.Save();
         FMainMap node = this.Node as FMainMap;
-        this.Serialize(this.GetPath("-Config-.json"), (object) node.Config);
+        this.Serialize(this.GetPath("-Config-.json"), node.Config);
     }
 
     /// <summary>
