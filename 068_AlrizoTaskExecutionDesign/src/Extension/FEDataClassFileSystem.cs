@@ -13,7 +13,7 @@ public class FEDataClassFileSystem : FENodeFileSystem
     {
     }
 
-    protected override FENode CreateNode() => (FENode) new FDataClassRoot();
+    protected override FENode CreateNode() => new FDataClassRoot();
 
     public override void Save()
     {
@@ -21,9 +21,9 @@ public class FEDataClassFileSystem : FENodeFileSystem
         FDataClassRoot node = this.Node as FDataClassRoot;
         // Each collection goes to its own fixed file name under the node's directory, which DoLoad
         // reads back under the same name.
-        this.Serialize(this.GetPath("-DataMarts-.json"), (object) node.DataMarts);
-        this.Serialize(this.GetPath("-Constants-.json"), (object) node.Constants);
-        this.Serialize(this.GetPath("-Enums-.json"), (object) node.Enums);
+        this.Serialize(this.GetPath("-DataMarts-.json"), node.DataMarts);
+        this.Serialize(this.GetPath("-Constants-.json"), node.Constants);
+        this.Serialize(this.GetPath("-Enums-.json"), node.Enums);
     }
 
     protected override void DoLoad(FENode doc)

@@ -92,7 +92,7 @@ public class FOptionTable :
         // The value is not passed on. Handlers read it back through the indexer.
         if (this.PropertyChanged == null)
             return;
-        this.PropertyChanged((object) this, new PropertyChangedEventArgs(key));
+        this.PropertyChanged(this, new PropertyChangedEventArgs(key));
     }
 
     protected virtual void OnGetValue(PropertySpecificationEventArgs e) => e.Value = this[e.Property.Name];
@@ -105,7 +105,7 @@ public class FOptionTable :
         {
             object obj;
             // A null key, a missing key and a stored null all read as null.
-            return key != null && this.propertyValues != null && this.propertyValues.TryGetValue(key, out obj) ? obj : (object) null;
+            return key != null && this.propertyValues != null && this.propertyValues.TryGetValue(key, out obj) ? obj : null;
         }
         set
         {
@@ -127,38 +127,37 @@ public class FOptionTable :
             bool flag = attrFilter != null && attrFilter.Length != 0;
             foreach (IPropertySpecification specification in this.Specifications)
             {
-                PropertySpecificationDescriptor specificationDescriptor1 = new PropertySpecificationDescriptor(specification, (IPropertyBag) this);
+                PropertySpecificationDescriptor specificationDescriptor1 = new PropertySpecificationDescriptor(specification, this);
                 // A descriptor passes only if it matches all filter attributes.
-                if (!flag || ((MemberDescriptor) specificationDescriptor1).Attributes.Contains(attrFilter))
+                if (!flag || specificationDescriptor1.Attributes.Contains(attrFilter))
                 {
-                    PropertySpecificationDescriptor specificationDescriptor2 = specificationDescriptor1;
-                    propertyDescriptorList.Add((PropertyDescriptor) specificationDescriptor2);
+                    propertyDescriptorList.Add(specificationDescriptor1);
                 }
             }
         }
         return new PropertyDescriptorCollection(propertyDescriptorList.ToArray());
     }
 
-    AttributeCollection ICustomTypeDescriptor.GetAttributes() => TypeDescriptor.GetAttributes((object) this, true);
+    AttributeCollection ICustomTypeDescriptor.GetAttributes() => TypeDescriptor.GetAttributes(this, true);
 
-    string ICustomTypeDescriptor.GetClassName() => TypeDescriptor.GetClassName((object) this, true);
+    string ICustomTypeDescriptor.GetClassName() => TypeDescriptor.GetClassName(this, true);
 
-    string ICustomTypeDescriptor.GetComponentName() => TypeDescriptor.GetComponentName((object) this, true);
+    string ICustomTypeDescriptor.GetComponentName() => TypeDescriptor.GetComponentName(this, true);
 
-    TypeConverter ICustomTypeDescriptor.GetConverter() => TypeDescriptor.GetConverter((object) this, true);
+    TypeConverter ICustomTypeDescriptor.GetConverter() => TypeDescriptor.GetConverter(this, true);
 
-    EventDescriptor ICustomTypeDescriptor.GetDefaultEvent() => TypeDescriptor.GetDefaultEvent((object) this, true);
+    EventDescriptor ICustomTypeDescriptor.GetDefaultEvent() => TypeDescriptor.GetDefaultEvent(this, true);
 
     /// <summary>
     /// No property is marked as the default.
     /// </summary>
-    PropertyDescriptor ICustomTypeDescriptor.GetDefaultProperty() => (PropertyDescriptor) null;
+    PropertyDescriptor ICustomTypeDescriptor.GetDefaultProperty() => null;
 
-    object ICustomTypeDescriptor.GetEditor(Type editorBaseType) => TypeDescriptor.GetEditor((object) this, editorBaseType, true);
+    object ICustomTypeDescriptor.GetEditor(Type editorBaseType) => TypeDescriptor.GetEditor(this, editorBaseType, true);
 
-    EventDescriptorCollection ICustomTypeDescriptor.GetEvents() => TypeDescriptor.GetEvents((object) this, true);
+    EventDescriptorCollection ICustomTypeDescriptor.GetEvents() => TypeDescriptor.GetEvents(this, true);
 
-    EventDescriptorCollection ICustomTypeDescriptor.GetEvents(Attribute[] attributes) => TypeDescriptor.GetEvents((object) this, attributes, true);
+    EventDescriptorCollection ICustomTypeDescriptor.GetEvents(Attribute[] attributes) => TypeDescriptor.GetEvents(this, attributes, true);
 
     PropertyDescriptorCollection ICustomTypeDescriptor.GetProperties() => ((ICustomTypeDescriptor) this).GetProperties(new Attribute[0]);
 
@@ -168,7 +167,7 @@ public class FOptionTable :
         return this.GetProperties(attrFilter);
     }
 
-    object ICustomTypeDescriptor.GetPropertyOwner(PropertyDescriptor pd) => (object) this;
+    object ICustomTypeDescriptor.GetPropertyOwner(PropertyDescriptor pd) => this;
 
     void IPropertyBag.GetValue(PropertySpecificationEventArgs e) => this.OnGetValue(e);
 
