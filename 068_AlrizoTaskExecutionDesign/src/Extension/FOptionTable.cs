@@ -124,14 +124,14 @@ public class FOptionTable :
         if (this.Specifications != null)
         {
             // A null or empty filter returns every specification.
-            bool flag = attrFilter != null && attrFilter.Length != 0;
+            bool hasFilter = attrFilter != null && attrFilter.Length != 0;
             foreach (IPropertySpecification specification in this.Specifications)
             {
-                PropertySpecificationDescriptor specificationDescriptor1 = new PropertySpecificationDescriptor(specification, this);
+                PropertySpecificationDescriptor descriptor = new PropertySpecificationDescriptor(specification, this);
                 // A descriptor passes only if it matches all filter attributes.
-                if (!flag || specificationDescriptor1.Attributes.Contains(attrFilter))
+                if (!hasFilter || descriptor.Attributes.Contains(attrFilter))
                 {
-                    propertyDescriptorList.Add(specificationDescriptor1);
+                    propertyDescriptorList.Add(descriptor);
                 }
             }
         }
