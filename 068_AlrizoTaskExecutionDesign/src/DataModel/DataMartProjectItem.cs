@@ -173,10 +173,10 @@ public class DataMartProjectItem : FExtProjectItem {
             if (!IsFolderItem) {
                 var refactor = Project.GetService<IRefactorService>();
                 if (refactor != null) {
-                    var obj = new Dictionary<string, string> { { oldName, newText } };
+                    var renames = new Dictionary<string, string> { { oldName, newText } };
                     // Dependent references are renamed first; if that fails the entry keeps its
                     // old name.
-                    if (!refactor.RenameProperty(this, this.Mart.Name, obj))
+                    if (!refactor.RenameProperty(this, this.Mart.Name, renames))
                         return false;
                 }
             }
@@ -483,10 +483,10 @@ public class DataMartProjectItem : FExtProjectItem {
             ClearFolder("<MODEL>");
             return;
         }
-        var obj = vModel.PersistInput;
+        var persistInput = vModel.PersistInput;
         IDictionary<string, Persists.EntityItem> opts = null;
-        if (obj != null)
-            opts = obj.AllDataItemsDictionaryWith();
+        if (persistInput != null)
+            opts = persistInput.AllDataItemsDictionaryWith();
         Generate(vModel.Inputs, opts, temp);
         
         if (vModel.HasChildDocs) {
@@ -502,10 +502,10 @@ public class DataMartProjectItem : FExtProjectItem {
             ClearFolder("<MODEL>");
             return;
         }
-        var obj = vModel.PersistOutput;
+        var persistOutput = vModel.PersistOutput;
         IDictionary<string, Persists.EntityItem> opts = null;
-        if (obj != null)
-            opts = obj.AllDataItemsDictionaryWith();
+        if (persistOutput != null)
+            opts = persistOutput.AllDataItemsDictionaryWith();
 
         Generate(vModel.Outputs, opts, false);
 

@@ -129,13 +129,13 @@ namespace Alrizo.Task.Execution.Design.Projects
 		/// </summary>
 		protected string GetNewName(string name, IEnumerable<VProjectItem> collection)
 		{
-			int num = 1;
+			int number = 1;
 			collection ??= this.ChildItems;
 			HashSet<string> set = new();
 			collection.ForEach(x => set.Add(x.Name));
 
-			while (set.Contains($"{name} ({num})")) num++;
-			return $"{name} ({num})";
+			while (set.Contains($"{name} ({number})")) number++;
+			return $"{name} ({number})";
 		}
 
 		/// <summary>

@@ -141,12 +141,12 @@ namespace AlrizoClientInstaller.Tools
                         , packageFileName));
                     }
 
-                    var obj = ClientPackageListHelper.GetSamePackageName(this._pkgInnerLst, pkg);
-                    if (obj != null)
+                    var installed = ClientPackageListHelper.GetSamePackageName(this._pkgInnerLst, pkg);
+                    if (installed != null)
                     {
                         // Only a strictly lower version is rejected; an equal version falls
                         // through, since an exact match was already filtered out above.
-                        if (obj.GetVersion().CompareTo(new System.Version(pkg.DetailVersion)) > 0)
+                        if (installed.GetVersion().CompareTo(new System.Version(pkg.DetailVersion)) > 0)
                         {
                             throw new Exception(string.Format("Cannot add a mdz file with a version "
                            + "that is low version "
@@ -178,18 +178,18 @@ namespace AlrizoClientInstaller.Tools
             _targetInnerLst.Clear();
             foreach (var pkg in target)
             {
-                var obj = ClientPackageListHelper.GetSamePackageName(_pkgInnerLst, pkg);
-                if (obj != null)
+                var targetInfo = ClientPackageListHelper.GetSamePackageName(_pkgInnerLst, pkg);
+                if (targetInfo != null)
                 {
-                    obj.SetUpdateInfo(pkg);
+                    targetInfo.SetUpdateInfo(pkg);
                 }
                 else
                 {
-                    obj = new ClientPackageInfo(pkg);
+                    targetInfo = new ClientPackageInfo(pkg);
                 }
-                // Check is set on obj, the item added to the target list.
-                obj.Check = bCheck;
-                this._targetInnerLst.Add(obj);
+                // Check is set on targetInfo, the item added to the target list.
+                targetInfo.Check = bCheck;
+                this._targetInnerLst.Add(targetInfo);
             }
             this._targetInnerLst.Sort();
             this.TargetPackageInfoLst.ResetBindings();
