@@ -84,7 +84,7 @@ namespace AlrizoClientInstaller
                 var packages = _tools.LoadUpdatePackageFile(files);
                 if (packages.Count == 0)
                     throw new Exception("The selected version of the component is already installed. Please select another version.");
-                _tools.UpdateTargetPackge(packages, true);
+                _tools.UpdateTargetPackage(packages, true);
                 SetView(InterfaceUIType.InstallSetView);
             }
             catch (Exception ex)

@@ -61,7 +61,7 @@ namespace AlrizoClientInstaller
                 if (_isInstall)
                 {
                     MainForm.CurViewType = InterfaceUIType.InstallingView;
-                    tools.UpdateTargetPackge(tools.LoadUpdatePackageFile(_items), true);
+                    tools.UpdateTargetPackage(tools.LoadUpdatePackageFile(_items), true);
                     packages = tools.TargetPackageInfoLst.Cast<PackageInfo>().ToList();
                     if (packages.Count == 0)
                         _log.WriteLog("The selected packages are already installed.", true);

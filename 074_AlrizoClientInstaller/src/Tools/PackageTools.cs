@@ -166,14 +166,14 @@ namespace AlrizoClientInstaller.Tools
         {
             // Every installed package is put into the target list with Check false, for the user
             // to pick what to remove.
-            UpdateTargetPackge(this._pkgInnerLst, false);
+            UpdateTargetPackage(this._pkgInnerLst, false);
         }
 
         /// <summary>
         /// Installed entries with the same name are updated in place and reused, so the target list
         /// shares objects with PackageInfoLst.
         /// </summary>
-        public void UpdateTargetPackge(List<ClientPackageInfo> target, bool bCheck = true)
+        public void UpdateTargetPackage(List<ClientPackageInfo> target, bool bCheck = true)
         {
             _targetInnerLst.Clear();
             foreach (var pkg in target)

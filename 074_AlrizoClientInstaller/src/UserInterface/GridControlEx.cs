@@ -250,7 +250,7 @@ namespace AlrizoClientInstaller.UserInterface
         /// </summary>
         public void LoadInstallPackage(string[] files)
         {
-            // The checks below run in order and throw before UpdateTargetPackge, so a rejected
+            // The checks below run in order and throw before UpdateTargetPackage, so a rejected
             // selection leaves the target list untouched.
             List<ClientPackageInfo> updateLst = this.Tools.LoadUpdatePackageFile(files);
 
@@ -291,7 +291,7 @@ namespace AlrizoClientInstaller.UserInterface
                 }
             }
 
-            this.Tools.UpdateTargetPackge(updateLst, true);
+            this.Tools.UpdateTargetPackage(updateLst, true);
         }
 
         /// <summary>
