@@ -1706,8 +1706,8 @@ namespace Alrizo
                             // Template 22 first asks which operation texts to show. Its choices
                             // are read while building operation names and again in
                             // InicjalizujPoZaladowaniuDanych.
-                            var xxx = new Alrizo.UI.Reports.KonfiguracjaWydrukuKartyZlecenia();
-                            xxx.ShowDialog();
+                            var konfiguracja = new Alrizo.UI.Reports.KonfiguracjaWydrukuKartyZlecenia();
+                            konfiguracja.ShowDialog();
 
                             // Template 22 prints one card for the whole parent order. All of that
                             // order's production orders are merged into it.
@@ -1823,15 +1823,15 @@ namespace Alrizo
                                             // "/" is removed below. Name and notes give
                                             // "Turning/Deburr".
                                             newOprRow.Nazwa = string.Empty;
-                                            if (xxx.PokazNazwe)
+                                            if (konfiguracja.PokazNazwe)
                                             {
                                                 newOprRow.Nazwa = rR.Operacja.Nazwa.Trim() + "/";
                                             }
-                                            if (xxx.PokazOpis)
+                                            if (konfiguracja.PokazOpis)
                                             {
                                                 newOprRow.Nazwa = newOprRow.Nazwa + rR.Opis.Trim() + "/";
                                             }
-                                            if (xxx.PokazUwagi)
+                                            if (konfiguracja.PokazUwagi)
                                             {
                                                 newOprRow.Nazwa = newOprRow.Nazwa + rR.Uwagi.Trim() + "/";
                                             }
@@ -2040,7 +2040,7 @@ namespace Alrizo
 
                                 // This must run after all rows are added, because it applies the
                                 // dialog options to the filled report.
-                                report.InicjalizujPoZaladowaniuDanych(xxx);
+                                report.InicjalizujPoZaladowaniuDanych(konfiguracja);
                             }
                             return report;
                         }
