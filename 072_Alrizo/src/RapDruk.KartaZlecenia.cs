@@ -635,14 +635,14 @@ namespace Alrizo
                             // Template 24 hands every component to its own form, with no quantity
                             // filter and no merging, and shows it modally. _report stays null, so
                             // no preview follows, but print dates are still written.
-                            var obro24 = new Alrizo.UI.Reports.Raport24();
+                            var raport24 = new Alrizo.UI.Reports.Raport24();
                             foreach (XpoZleceniaProdukcyjne pozycja in lista)
                             {
                                 if (pozycja.Skladnik != null)
                                 {
                                     foreach (XpoZleceniaSkladniki sklad in pozycja.Skladnik.Skladniki)
                                     {
-                                        obro24.Add(sklad, pozycja);
+                                        raport24.Add(sklad, pozycja);
                                     }
                                 }
                                 else
@@ -650,12 +650,12 @@ namespace Alrizo
                                     pozycja.Zlecenie.GetSklad();
                                     foreach (SkladnikZlecenia item in (System.Collections.ArrayList)pozycja.Zlecenie.GetList(pozycja.Zlecenie.SkladnikiZlecenia))
                                     {
-                                        obro24.Add(item, pozycja);
+                                        raport24.Add(item, pozycja);
                                     }
                                 }
 
                             }
-                            obro24.ShowDialog();
+                            raport24.ShowDialog();
                             break;
                         }
                     case 23:

@@ -267,12 +267,12 @@ namespace Alrizo
 
                                 // The order's own component set (Skladnik) is preferred. Without
                                 // it, the component list is taken from the parent order.
-                                var xrz = z.Skladnik;
-                                if (xrz != null)
+                                var skladZlecenia = z.Skladnik;
+                                if (skladZlecenia != null)
                                 {
-                                    newZlecRow.Opis = xrz.Opis;
+                                    newZlecRow.Opis = skladZlecenia.Opis;
 
-                                    foreach (XpoZleceniaSkladniki r in xrz.Skladniki)
+                                    foreach (XpoZleceniaSkladniki r in skladZlecenia.Skladniki)
                                     {
                                         var newSklRow = report.dsRapZlec.Skladniki.NewSkladnikiRow();
                                         newSklRow.Id = z.Oid;
@@ -416,12 +416,12 @@ namespace Alrizo
                                 // numbering.
                                 numer = 1;
 
-                                var xrz = z.Skladnik;
-                                if (xrz != null)
+                                var skladZlecenia = z.Skladnik;
+                                if (skladZlecenia != null)
                                 {
-                                    newZlecRow.Opis = xrz.Opis;
+                                    newZlecRow.Opis = skladZlecenia.Opis;
 
-                                    foreach (XpoZleceniaSkladniki r in xrz.Skladniki)
+                                    foreach (XpoZleceniaSkladniki r in skladZlecenia.Skladniki)
                                     {
                                         // Components with a zero or negative quantity are skipped.
                                         // This also keeps the division in the net quantity below
@@ -494,12 +494,12 @@ namespace Alrizo
                                 report.dsRapZlec.Zlecenia.AddZleceniaRow(newZlecRow);
                                 int numer = 1;
 
-                                var xrz = z.Skladnik;
-                                if (xrz != null)
+                                var skladZlecenia = z.Skladnik;
+                                if (skladZlecenia != null)
                                 {
-                                    newZlecRow.Opis = xrz.Opis;
+                                    newZlecRow.Opis = skladZlecenia.Opis;
 
-                                    foreach (XpoZleceniaSkladniki r in xrz.Skladniki)
+                                    foreach (XpoZleceniaSkladniki r in skladZlecenia.Skladniki)
                                     {
                                         var newSklRow = report.dsRapZlec.Skladniki.NewSkladnikiRow();
                                         newSklRow.Id = z.Oid;
@@ -1373,11 +1373,11 @@ namespace Alrizo
                                             var magaz = Db.Mag.DsMagazyn.Magazyny.FindByID(xpoCechTow.MagazynId);
                                             newZlecRow.ZamowienieMagazyn = magaz.Nazwa;
 
-                                            foreach (Cecha ddd in xpoCechTow.Cechy)
+                                            foreach (Cecha cecha in xpoCechTow.Cechy)
                                             {
-                                                if (ddd.Nazwa.ToLower().Contains("grupa"))
+                                                if (cecha.Nazwa.ToLower().Contains("grupa"))
                                                 {
-                                                    newZlecRow.ZamowienieCechy = ddd.Wartosc;
+                                                    newZlecRow.ZamowienieCechy = cecha.Wartosc;
                                                     break;
                                                 }
                                             }
@@ -1862,7 +1862,7 @@ namespace Alrizo
                                         {
                                             if (rs.Ilosc <= 0) { continue; }
                                             Alrizo.UI.Reports.DsRapZlecenia.SkladnikiRow newSklRow = null;
-                                            bool tomato = false;
+                                            bool scalono = false;
                                             // Components are merged across sub-orders by item
                                             // code. A repeated code adds to the existing row
                                             // instead of creating a new one.
@@ -1875,22 +1875,22 @@ namespace Alrizo
                                                     // formatIlosci's precision: with "n2", 12.50 + 7.25
                                                     // gives "19.75".
                                                     var old = string.IsNullOrEmpty(newSklRow.Ilosc.Trim()) ? 0 : System.Convert.ToDecimal(newSklRow.Ilosc.Trim());
-                                                    var old100 = string.IsNullOrEmpty(newSklRow.IloscNetto.Trim()) ? 0 : System.Convert.ToDecimal(newSklRow.IloscNetto.Trim());
+                                                    var oldNetto = string.IsNullOrEmpty(newSklRow.IloscNetto.Trim()) ? 0 : System.Convert.ToDecimal(newSklRow.IloscNetto.Trim());
 
                                                     newSklRow.Ilosc = (old + (rs.IlPotrzeb)).ToString(formatIlosci).PadLeft(12);
 
 
                                                     // Net quantities are accumulated the same way, each
                                                     // part computed as IlPotrzeb × IloscNetto / Ilosc.
-                                                    newSklRow.IloscNetto = (old100 + (Math.Round(rs.IlPotrzeb * rs.IloscNetto / rs.Ilosc, 6))).ToString(formatIlosci).PadLeft(12);
+                                                    newSklRow.IloscNetto = (oldNetto + (Math.Round(rs.IlPotrzeb * rs.IloscNetto / rs.Ilosc, 6))).ToString(formatIlosci).PadLeft(12);
 
 
 
 
                                                 }
-                                                tomato = true;
+                                                scalono = true;
                                             }
-                                            if (!tomato)
+                                            if (!scalono)
                                             {
                                                 newSklRow = report.DsRapZlec.Skladniki.NewSkladnikiRow();
                                                 newSklRow.Id = z.Oid;
@@ -1942,21 +1942,21 @@ namespace Alrizo
                                             // by zero.
                                             if (rr.Ilosc <= 0) { continue; }
                                             Alrizo.UI.Reports.DsRapZlecenia.SkladnikiRow newSklRow = null;
-                                            bool tomato = false;
+                                            bool scalono = false;
                                             {
                                                 if (listaSkl.ContainsKey(rr.Kod))
                                                 {
                                                     newSklRow = listaSkl[rr.Kod];
                                                     var old = string.IsNullOrEmpty(newSklRow.Ilosc.Trim()) ? 0 : System.Convert.ToDecimal(newSklRow.Ilosc.Trim());
-                                                    var old100 = string.IsNullOrEmpty(newSklRow.IloscNetto.Trim()) ? 0 : System.Convert.ToDecimal(newSklRow.IloscNetto.Trim());
+                                                    var oldNetto = string.IsNullOrEmpty(newSklRow.IloscNetto.Trim()) ? 0 : System.Convert.ToDecimal(newSklRow.IloscNetto.Trim());
 
                                                     newSklRow.Ilosc = (old + (rr.IlPotrzeb)).ToString(formatIlosci).PadLeft(12);
 
-                                                    newSklRow.IloscNetto = (old100 + (Math.Round(rr.IlPotrzeb * rr.IloscNetto / rr.Ilosc, 6))).ToString(formatIlosci).PadLeft(12);
+                                                    newSklRow.IloscNetto = (oldNetto + (Math.Round(rr.IlPotrzeb * rr.IloscNetto / rr.Ilosc, 6))).ToString(formatIlosci).PadLeft(12);
 
-                                                    tomato = true;
+                                                    scalono = true;
                                                 }
-                                                if (!tomato)
+                                                if (!scalono)
                                                 {
 
                                                     newSklRow = report.DsRapZlec.Skladniki.NewSkladnikiRow();
@@ -2049,7 +2049,7 @@ namespace Alrizo
                             // Template 24 opens its own window instead of returning a report.
                             // After break the method returns null, and the orders are still marked
                             // as printed.
-                            var vog = new Alrizo.UI.Reports.Raport24();
+                            var raport24 = new Alrizo.UI.Reports.Raport24();
                             foreach (XpoZleceniaProdukcyjne z in collZlec)
                             {
                                 if (z.Skladnik != null)
@@ -2057,7 +2057,7 @@ namespace Alrizo
                                     foreach (XpoZleceniaSkladniki r in z.Skladnik.Skladniki)
                                     {
 
-                                        vog.Add(r, z);
+                                        raport24.Add(r, z);
                                     }
 
                                 }
@@ -2067,11 +2067,11 @@ namespace Alrizo
                                     foreach (SkladnikZlecenia r in z.Zlecenie.GetList(z.Zlecenie.SkladnikiZlecenia))
                                     {
 
-                                        vog.Add(r, z);
+                                        raport24.Add(r, z);
                                     }
                                 }
                             }
-                            vog.ShowDialog();
+                            raport24.ShowDialog();
                             break;
                         }
                     case 23:
@@ -2466,7 +2466,7 @@ namespace Alrizo
                                     {
                                         if (r.Ilosc <= 0) { continue; }
                                         Alrizo.UI.Reports.DsRapZlecenia.SkladnikiRow newSklRow = null;
-                                        bool tomato = false;
+                                        bool scalono = false;
                                         // Components are merged by item code across all orders,
                                         // with totals re-read from their formatted text.
                                         if (listaSkl.ContainsKey(r.Towar.Kod))
@@ -2474,14 +2474,14 @@ namespace Alrizo
                                             newSklRow = listaSkl[r.Towar.Kod];
                                             {
                                                 var old = string.IsNullOrEmpty(newSklRow.Ilosc.Trim()) ? 0 : System.Convert.ToDecimal(newSklRow.Ilosc.Trim());
-                                                var old100 = string.IsNullOrEmpty(newSklRow.IloscNetto.Trim()) ? 0 : System.Convert.ToDecimal(newSklRow.IloscNetto.Trim());
+                                                var oldNetto = string.IsNullOrEmpty(newSklRow.IloscNetto.Trim()) ? 0 : System.Convert.ToDecimal(newSklRow.IloscNetto.Trim());
 
                                                 newSklRow.Ilosc = (old + (r.IlPotrzeb)).ToString(formatIlosci).PadLeft(12);
-                                                newSklRow.IloscNetto = (old100 + (Math.Round(r.IlPotrzeb * r.IloscNetto / r.Ilosc, 6))).ToString(formatIlosci).PadLeft(12);
+                                                newSklRow.IloscNetto = (oldNetto + (Math.Round(r.IlPotrzeb * r.IloscNetto / r.Ilosc, 6))).ToString(formatIlosci).PadLeft(12);
                                             }
-                                            tomato = true;
+                                            scalono = true;
                                         }
-                                        if (!tomato)
+                                        if (!scalono)
                                         {
                                             newSklRow = dll.DsRapZlec.Skladniki.NewSkladnikiRow();
                                             newSklRow.Id = z.Oid;
@@ -2515,19 +2515,19 @@ namespace Alrizo
                                     {
                                         if (r.Ilosc <= 0) { continue; }
                                         Alrizo.UI.Reports.DsRapZlecenia.SkladnikiRow newSklRow = null;
-                                        bool tomato = false;
+                                        bool scalono = false;
                                         {
                                             if (listaSkl.ContainsKey(r.Kod))
                                             {
                                                 newSklRow = listaSkl[r.Kod];
                                                 var old = string.IsNullOrEmpty(newSklRow.Ilosc.Trim()) ? 0 : System.Convert.ToDecimal(newSklRow.Ilosc.Trim());
-                                                var old100 = string.IsNullOrEmpty(newSklRow.IloscNetto.Trim()) ? 0 : System.Convert.ToDecimal(newSklRow.IloscNetto.Trim());
+                                                var oldNetto = string.IsNullOrEmpty(newSklRow.IloscNetto.Trim()) ? 0 : System.Convert.ToDecimal(newSklRow.IloscNetto.Trim());
 
                                                 newSklRow.Ilosc = (old + (r.IlPotrzeb)).ToString(formatIlosci).PadLeft(12);
-                                                newSklRow.IloscNetto = (old100 + (Math.Round(r.IlPotrzeb * r.IloscNetto / r.Ilosc, 6))).ToString(formatIlosci).PadLeft(12);
-                                                tomato = true;
+                                                newSklRow.IloscNetto = (oldNetto + (Math.Round(r.IlPotrzeb * r.IloscNetto / r.Ilosc, 6))).ToString(formatIlosci).PadLeft(12);
+                                                scalono = true;
                                             }
-                                            if (!tomato)
+                                            if (!scalono)
                                             {
 
                                                 newSklRow = dll.DsRapZlec.Skladniki.NewSkladnikiRow();
@@ -2752,24 +2752,24 @@ namespace Alrizo
                             if (collZlec != null && collZlec.Count > 0 && wariantKonfigu == null)
                             {
                                 wariantKonfigu = "";
-                                var xzp = collZlec[0] as XpoZleceniaProdukcyjne;
-                                var wydzial = xzp.Wydzial;
+                                var zlecenieProdukcyjne = collZlec[0] as XpoZleceniaProdukcyjne;
+                                var wydzial = zlecenieProdukcyjne.Wydzial;
                                 if (wydzial != null)
                                 {
                                     wariantKonfigu = wydzial.WariantWydruku;
                                 }
 
-                                var kServ = new Alrizo.Baza.Serwisy.KonfiguracjeSerwis(xzp.Session);
+                                var kServ = new Alrizo.Baza.Serwisy.KonfiguracjeSerwis(zlecenieProdukcyjne.Session);
                                 var c = kServ.ZwrocKonfigiDlaTypu(RRR.GetType());
                                 // The user is asked only when more than one configuration exists
                                 // and the global setting does not force the default. Cancelling
                                 // keeps the department variant.
                                 if (c.Count > 1 && !Alrizo.Baza.KonfigAplikacjiGlobalny.PobierzKonfig().WybierzDomyslnaKonfiguracjeDlaWydruku)
                                 {
-                                    var ddd = new Alrizo.Baza.Forms.WyborWariantuKonfiguracjiView(c);
-                                    if (ddd.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                                    var wyborWariantu = new Alrizo.Baza.Forms.WyborWariantuKonfiguracjiView(c);
+                                    if (wyborWariantu.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                                     {
-                                        wariantKonfigu = ddd.WybranaKonfiguracj.WariantKonfigu;
+                                        wariantKonfigu = wyborWariantu.WybranaKonfiguracj.WariantKonfigu;
                                     }
                                 }
                             }
@@ -2853,11 +2853,11 @@ namespace Alrizo
                                             var magaz = Db.Mag.DsMagazyn.Magazyny.FindByID(xpoCechTow.MagazynId);
                                             newZlecRow.ZamowienieMagazyn = magaz.Nazwa;
 
-                                            foreach (Cecha ddd in xpoCechTow.Cechy)
+                                            foreach (Cecha cecha in xpoCechTow.Cechy)
                                             {
-                                                if (ddd.Nazwa.ToLower().Contains("grupa"))
+                                                if (cecha.Nazwa.ToLower().Contains("grupa"))
                                                 {
-                                                    newZlecRow.ZamowienieCechy = ddd.Wartosc;
+                                                    newZlecRow.ZamowienieCechy = cecha.Wartosc;
                                                     break;
                                                 }
                                             }
@@ -3097,10 +3097,10 @@ namespace Alrizo
                                         var konfg = Alrizo.Baza.KonfigAplikacjiGlobalny.PobierzKonfig();
                                         if (c.Count > 1 && !konfg.WybierzDomyslnaKonfiguracjeDlaWydruku)
                                         {
-                                            var ddd = new Alrizo.Baza.Forms.WyborWariantuKonfiguracjiView(c);
-                                            if (ddd.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                                            var wyborWariantu = new Alrizo.Baza.Forms.WyborWariantuKonfiguracjiView(c);
+                                            if (wyborWariantu.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                                             {
-                                                cc = ddd.WybranaKonfiguracj.WariantKonfigu;
+                                                cc = wyborWariantu.WybranaKonfiguracj.WariantKonfigu;
                                             }
                                             UI.Utils.Reports.ReportsConfiguration.LoadConfiguration(RRR, cc);
                                         }
