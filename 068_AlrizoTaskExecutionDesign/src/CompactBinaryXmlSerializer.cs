@@ -61,10 +61,10 @@ namespace Alrizo.Task.Execution.Design
 				// writing on that serializer do nothing until an element without data is read.
 				isBinary = true;
 
-				var firt = data.Nodes().OfType<XText>().FirstOrDefault();
+				var firstText = data.Nodes().OfType<XText>().FirstOrDefault();
 				// Only the first text node of the data element is decoded; FixBase64 runs on that
 				// text before decoding.
-				var source = firt != null ? XmlHelper.FixBase64(firt.Value) : "";
+				var source = firstText != null ? XmlHelper.FixBase64(firstText.Value) : "";
 				if (source.Length > 0)
 				{
 					var value = new byte[source.Length];

@@ -36,13 +36,13 @@ namespace Alrizo.Task.Execution.Design
         /// </summary>
         static IconConstants()
         {
-            var dict1 = new Dictionary<string, int>();
-            var dict2 = new Dictionary<string, string>();
+            var indexes = new Dictionary<string, int>();
+            var paths = new Dictionary<string, string>();
 
             var docRoot = DocRoot;
             var extRoot = ExtRoot;
-            dict1[DefaultIconName] = 0;
-            dict2[DefaultIconName] = typeof(IconConstants).Namespace + ".Common." + DefaultIconName;
+            indexes[DefaultIconName] = 0;
+            paths[DefaultIconName] = typeof(IconConstants).Namespace + ".Common." + DefaultIconName;
             int count = 1;
 
             #region import of task assembly
@@ -54,14 +54,14 @@ namespace Alrizo.Task.Execution.Design
                 if (s.StartsWith(docRoot))
                 {
                     string id = s.Substring(docRoot.Length);
-                    dict1[id] = count++;
-                    dict2[id] = s;
+                    indexes[id] = count++;
+                    paths[id] = s;
                 }
                 else if (s.StartsWith(extRoot) && !s.Contains("bullet_"))
                 {
                     string id = s.Substring(extRoot.Length);
-                    dict1[id] = count++;
-                    dict2[id] = s;
+                    indexes[id] = count++;
+                    paths[id] = s;
                 }
             }
 
@@ -76,14 +76,14 @@ namespace Alrizo.Task.Execution.Design
                 if (s.StartsWith(docRoot))
                 {
                     string id = s.Substring(docRoot.Length);
-                    dict1[id] = count++;
-                    dict2[id] = s;
+                    indexes[id] = count++;
+                    paths[id] = s;
                 }
                 else if (s.StartsWith(extRoot) && !s.Contains("bullet_"))
                 {
                     string id = s.Substring(extRoot.Length);
-                    dict1[id] = count++;
-                    dict2[id] = s;
+                    indexes[id] = count++;
+                    paths[id] = s;
                 }
             } 
 
@@ -91,8 +91,8 @@ namespace Alrizo.Task.Execution.Design
 
             // The maps are assigned only after both are fully built, so readers never see a
             // half-filled map.
-            indexMap = dict1;
-            pathMap = dict2;
+            indexMap = indexes;
+            pathMap = paths;
         }
 
         public static int GetIndex(string name)

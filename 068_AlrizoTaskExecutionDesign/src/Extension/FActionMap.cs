@@ -387,21 +387,21 @@ namespace Alrizo.Task.Execution.Design.Extension
         {
             // Action lookup keyed as "category/component/name", for example
             // "-Predefined-/Timer/Start".
-            Dictionary<string, FActionEntry> dict2 = ActionEntryToDictionary();
-            var dict3 = (from x in definitions select x).ToDictionary(x => x.Name);
+            Dictionary<string, FActionEntry> actions = ActionEntryToDictionary();
+            var categories = (from x in definitions select x).ToDictionary(x => x.Name);
             List<FDefinitionEntry> defs = new List<FDefinitionEntry>();
-            var dict4 = new MultiValueDictionary<FDefinitionEntry, IFDefinitionNodeHolder>();
+            var holders = new MultiValueDictionary<FDefinitionEntry, IFDefinitionNodeHolder>();
 
             (from x in map.Customs
              from y in x.GetDefinitionHolders()
              where y.Method != null
-             select y).ForEach(x => { dict4.Add(x.Method, x); });
+             select y).ForEach(x => { holders.Add(x.Method, x); });
             foreach (var cat in map.Definitions)
             {
                 FDefinitionCategory fdc, fc;
                 // A category that exists only in the target is adopted as a whole and all of its
                 // entries are queued for binding.
-                if (!dict3.TryGetValue(cat.Name, out fdc))
+                if (!categories.TryGetValue(cat.Name, out fdc))
                 {
                     definitions.Add(cat);
                     (from x in cat.Children.OfType<FDefinitionEntry>() select x).ForEach(x =>
@@ -413,27 +413,27 @@ namespace Alrizo.Task.Execution.Design.Extension
                 // Sorting is done before FixDefinitions looks entries up by index in this
                 // category.
                 fdc.SortChildren();
-                FixDefinitions(cat, fdc, dict4).ForEach(x => { defs.Add(x); });
+                FixDefinitions(cat, fdc, holders).ForEach(x => { defs.Add(x); });
                 continue;
             }
             foreach (var c in map.Extensions)
             {
-                MergeActions(c, dict2, rebind);
+                MergeActions(c, actions, rebind);
             }
             // Privates are fixed before the target's privates are merged, so the lookup below
             // resolves to the shared reflected entries.
             FixPrivates();
             if (map.HasPrivates)
             {
-                MergeActions(map.Privates, dict2, rebind, true);
+                MergeActions(map.Privates, actions, rebind, true);
             }
             foreach (var cu in map.Customs)
             {
-                MergeCustomActions(cu, dict2, rebind);
+                MergeCustomActions(cu, actions, rebind);
             }
             // Runs last, after every action has been merged, so reference actions resolve against
             // the final lookup.
-            MergeDefinitions(defs, dict2);
+            MergeDefinitions(defs, actions);
         }
 
         /// <summary>

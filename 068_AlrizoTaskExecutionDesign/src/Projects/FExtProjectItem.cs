@@ -650,22 +650,22 @@ namespace Alrizo.Task.Execution.Design.Projects
 		{
 			var svc = Project.GetService<IFxEditorService>();
 			var helper = Project.GetHelper(RootEntry);
-			var fettr = svc.ShowDefinitionDialog(helper, fa, this.HasChildEntry ? GetUsedCategory() : null);
-			if (fettr == null) return null;
+			var reference = svc.ShowDefinitionDialog(helper, fa, this.HasChildEntry ? GetUsedCategory() : null);
+			if (reference == null) return null;
 
 			var attrs = Project.IsDomainProject ? helper.GetFeatureAttachToAttribute(fa.Category, fa.Component, fa.Name) : null;
 
 			var mi = helper.CreateMethodInfo(
-				fa.ExtensionMethod, fettr.Category, fettr.Name, attrs);
-			fettr.Code = helper.AddMethod(mi, fettr.Description);
+				fa.ExtensionMethod, reference.Category, reference.Name, attrs);
+			reference.Code = helper.AddMethod(mi, reference.Description);
 
 			// The method is generated in code first, and child items are loaded before the new
 			// entry is added to the action.
 			EnsureChildren(true);
-			fa.AddChild(fettr, true);
+			fa.AddChild(reference, true);
 
-			helper.AddDefinition(fettr.Definition);
-			var item = new FExtProjectItem(fettr);
+			helper.AddDefinition(reference.Definition);
+			var item = new FExtProjectItem(reference);
 			AddChildItem(item);
 			RaiseChanged(VProjectItemChangeAction.CollectionAdd, item);
 			return item;
