@@ -327,14 +327,14 @@ namespace AlrizoClientInstaller.Library
 
                 if (info.ZipPath.Length > 0)
                 {
-                    FileInfo sriptInfo = null;
+                    FileInfo scriptInfo = null;
                     var rootDir = Path.GetDirectoryName(info.ZipPath[0]);
                     string matchString = info.PackageName + @"-Script.ps1";
-                    sriptInfo = new FileInfo(Path.Combine(rootDir, matchString));
-                    if (sriptInfo.Exists)
+                    scriptInfo = new FileInfo(Path.Combine(rootDir, matchString));
+                    if (scriptInfo.Exists)
                     {
-                        monitor.WriteLog($"Executing script : {sriptInfo.FullName}");
-                        int exitCode = ExecuteCustomScript(sriptInfo.FullName);
+                        monitor.WriteLog($"Executing script : {scriptInfo.FullName}");
+                        int exitCode = ExecuteCustomScript(scriptInfo.FullName);
                         monitor.WriteLog($"Done script return value : {exitCode}");
                     }
                 }
@@ -365,11 +365,11 @@ namespace AlrizoClientInstaller.Library
         {
             try
             {
-                var sriptInfo = new FileInfo(filename);
-                if (sriptInfo.Exists == false)
+                var scriptInfo = new FileInfo(filename);
+                if (scriptInfo.Exists == false)
                     return 1;
 
-                var workingDir = sriptInfo.DirectoryName;
+                var workingDir = scriptInfo.DirectoryName;
                 var executeCmd = $"powershell.exe -noprofile -executionpolicy bypass -file ";
                 var argument = "\"" + filename + "\"";
 
@@ -392,7 +392,7 @@ namespace AlrizoClientInstaller.Library
                 p.WaitForExit();
 
                 //Print log file
-                var fileName = sriptInfo.Name.Replace(sriptInfo.Extension, string.Empty);
+                var fileName = scriptInfo.Name.Replace(scriptInfo.Extension, string.Empty);
                 using (System.IO.StreamWriter sw = new System.IO.StreamWriter(System.IO.Path.Combine(workingDir, fileName + ".log"), false))
                 {
                     sw.Write(output);
@@ -617,22 +617,22 @@ namespace AlrizoClientInstaller.Library
         public List<String> GetLockedFiles(ComponentPackageManifest manifest)
         {
             var removePath = PathHelper.GetInstallPath(manifest, this.InstallType);
-            var antherPaths = new List<string>();
-            if (new DirectoryInfo(removePath).Exists == false) return antherPaths;
+            var otherPaths = new List<string>();
+            if (new DirectoryInfo(removePath).Exists == false) return otherPaths;
 
             //All information in the install path
             var appDir = new DirectoryInfo(PathHelper.GetApplicationPath());
-            if (appDir.Exists == false) return antherPaths;
+            if (appDir.Exists == false) return otherPaths;
             var packages = LoadPackage(appDir);
 
             //List only the remaining packages that share a path.
             var adjacentPackages = packages.Where(x => x.CurManifest.Directory == removePath && x.PackageName != manifest.Name);
-            foreach (var adjacenPackage in adjacentPackages)
+            foreach (var adjacentPackage in adjacentPackages)
             {
-                antherPaths.AddRange(adjacenPackage.GetUsedFilePath());
+                otherPaths.AddRange(adjacentPackage.GetUsedFilePath());
             }
 
-            return antherPaths;
+            return otherPaths;
         }
 
         private int DeleteInstallFile(ComponentPackageManifest manifest, List<String> lockedPath, IActionMonitor monitor, IInstallMonitor installMointor)
