@@ -423,9 +423,9 @@ namespace Alrizo.Task.Execution.Design
             if (string.IsNullOrEmpty(typeName))
                 return null;
 
-            var z1 = DataTypeMapper.ToSimpleType(typeName);
-            if (z1 != null)
-                return z1;
+            var simpleType = DataTypeMapper.ToSimpleType(typeName);
+            if (simpleType != null)
+                return simpleType;
 
             // Time is loaded by an assembly-qualified name. Type.GetType returns null if that
             // assembly cannot be found.
