@@ -280,8 +280,7 @@ namespace Alrizo.Task.Execution.Design.VModel
         internal bool RenameInternal()
         {
             if (IsInherited) return false;
-            var ret = GetEditorService().Rename((IDataItemDocItem)this);
-            return ret;
+            return GetEditorService().Rename((IDataItemDocItem)this);
         }
 
         internal bool RenameInternal(string newName)

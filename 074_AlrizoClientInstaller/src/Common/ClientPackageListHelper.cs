@@ -16,8 +16,7 @@ namespace AlrizoClientInstaller.Common
             if (own.Count == 0)
                 return true;
 
-            var result = own[0].CurManifest.Version == pkg.CurManifest.Version;
-            return result;
+            return own[0].CurManifest.Version == pkg.CurManifest.Version;
         }
 
         /// <summary>

@@ -245,8 +245,7 @@ namespace Scheduler.Core.Services
                         .Where(inv => inv.IntersectsWith(interval)));
                 }
             }
-            List<Interval> intersecting = allIntersectingBusyIntervals;
-            return intersecting;
+            return allIntersectingBusyIntervals;
         }
 
         private void RemoveFreeInterval(ResourceInSchedule resource, Interval interval)
