@@ -705,7 +705,7 @@ namespace Alrizo.Task.Execution.Design.Projects
 				SetDirty();
 				return;
 			}
-			var fo = false;
+			var renamed = false;
 			if (node.Code.MethodName != node.Name)
 			{
 				var mi = GetMethodInfo(node, helper);
@@ -716,7 +716,7 @@ namespace Alrizo.Task.Execution.Design.Projects
 					this.SetName(node.Name, false);
 					this.RaisedRenamed(old);
 				}
-				fo = true;
+				renamed = true;
 			}
 			helper.ModifyCode(node, node.Name);
 			this.BeginUpateTreeView();
@@ -739,7 +739,7 @@ namespace Alrizo.Task.Execution.Design.Projects
 					this.Parent.SetDirty();
 				}
 
-				if (fo)
+				if (renamed)
 				{
 					UpdateReferenceNodes(fdt);
 				}
