@@ -320,9 +320,9 @@ namespace Alrizo.Task.Execution.Design
                     string[] items0 = typeName.Split(',');
                     for (i = 0; i < items0.Length; i++)
                     {
-                        string s3 = items0[i];
-                        if (s3.Contains('.'))
-                            items0[i] = metaService.ToNativeName(s3);
+                        string item = items0[i];
+                        if (item.Contains('.'))
+                            items0[i] = metaService.ToNativeName(item);
                     }
 
                     return string.Join(",", items0);

@@ -472,12 +472,12 @@ namespace Alrizo.XmlSerialization
 
         protected override Type GetType(string typeName)
         {
-            string s0 = typeName;
+            string elementTypeName = typeName;
             var index = typeName.IndexOf("[]", 0);
             if (index > 0)
-                s0 = s0.Substring(0, index);
+                elementTypeName = elementTypeName.Substring(0, index);
             Type type;
-            if (typeResolver == null || !typeResolver.ResolveType(XmlSerializationKeys.DefaultNamespacePrefix, s0, out type))
+            if (typeResolver == null || !typeResolver.ResolveType(XmlSerializationKeys.DefaultNamespacePrefix, elementTypeName, out type))
                 return base.GetType(typeName);
             if (index != -1)
             {
