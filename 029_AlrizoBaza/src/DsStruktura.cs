@@ -697,7 +697,7 @@ namespace Alrizo.Baza
                     else if (rModif.Status == "p")
                     {
                         if (wariant == null)
-                            wariant = (XpoWarianty)argProdukt.Warianty.Lookup(rModif.WariantID);
+                            wariant = argProdukt.Warianty.Lookup(rModif.WariantID);
                         if (wariant == null) continue;
                         wariant.Nazwa = rModif.Wariant;
                         wariant.Save();
@@ -721,7 +721,7 @@ namespace Alrizo.Baza
                         }
 
                         if (wariant == null)
-                            wariant = (XpoWarianty)argProdukt.Warianty.Lookup(rModif.WariantID);
+                            wariant = argProdukt.Warianty.Lookup(rModif.WariantID);
                         if (!archiwizacje.Contains(wariant))
                         {
                             //lets archive potential old version of a variants before removing the object
@@ -737,7 +737,7 @@ namespace Alrizo.Baza
                     else
                     {
                         if (wariant == null)
-                            wariant = (XpoWarianty)argProdukt.Warianty.Lookup(rModif.WariantID);
+                            wariant = argProdukt.Warianty.Lookup(rModif.WariantID);
                         if (wariant == null) continue;
                     }
 

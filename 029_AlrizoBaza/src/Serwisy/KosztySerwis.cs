@@ -199,22 +199,22 @@ namespace Alrizo.Baza.Serwisy
                             // Unit time spreads setup time Tpz over the total order quantity, then
                             // transport markup percent is added. Example: 0.5 h unit time, 10 %
                             // markup, 4 units, rate 50 gives 0.5 * 1.1 * 4 * 50 = 110.
-                            koszt = (decimal)czasJednStaly.TotalHours * (100 + zlecenieProdukcyjne.TransportNarzut) / 100 * (decimal)iloscNaKtoraLiczymyKosztPracy * zlecenieProdukcyjne.Stawka;
+                            koszt = (decimal)czasJednStaly.TotalHours * (100 + zlecenieProdukcyjne.TransportNarzut) / 100 * iloscNaKtoraLiczymyKosztPracy * zlecenieProdukcyjne.Stawka;
                         }
                     }
                     else
                     {
-                        koszt = (decimal)iloscNaKtoraLiczymyKosztPracy * zlecenieProdukcyjne.Tkw;
+                        koszt = iloscNaKtoraLiczymyKosztPracy * zlecenieProdukcyjne.Tkw;
                     }
 
                     _logger.Trace($"WyliczKosztPracyPlanowany - koszt pracy : {koszt}");
-                    koszt += (decimal)iloscNaKtoraLiczymyKosztPracy * GetKosztMaszyny(zlecenieProdukcyjne) * (decimal)CzasySerwis.WyliczCzasJednostkowy(zlecenieProdukcyjne.Tpz, zlecenieProdukcyjne.Tj, iloscCalkowitaWZleceniu).TotalHours;
+                    koszt += iloscNaKtoraLiczymyKosztPracy * GetKosztMaszyny(zlecenieProdukcyjne) * (decimal)CzasySerwis.WyliczCzasJednostkowy(zlecenieProdukcyjne.Tpz, zlecenieProdukcyjne.Tj, iloscCalkowitaWZleceniu).TotalHours;
                     _logger.Trace($"WyliczKosztPracyPlanowany - z narzutem maszynowym : {koszt}");
                     // The nullable product is null when KosztyNarzutZarzadu is null, so a missing
                     // overhead adds 0.
-                    koszt += (decimal?)(iloscNaKtoraLiczymyKosztPracy * zlecenieProdukcyjne.KosztyNarzutZarzadu) ?? 0;
+                    koszt += (iloscNaKtoraLiczymyKosztPracy * zlecenieProdukcyjne.KosztyNarzutZarzadu) ?? 0;
                     _logger.Trace($"WyliczKosztPracyPlanowany - z narzutem zarzadu : {koszt}");
-                    koszt += (decimal?)(iloscNaKtoraLiczymyKosztPracy * zlecenieProdukcyjne.DodatkowyKosztWariantu) ?? 0;
+                    koszt += (iloscNaKtoraLiczymyKosztPracy * zlecenieProdukcyjne.DodatkowyKosztWariantu) ?? 0;
                     _logger.Trace($"WyliczKosztPracyPlanowany - z kosztem wariantu : {koszt}");
 
                     break;
@@ -229,12 +229,12 @@ namespace Alrizo.Baza.Serwisy
                         else
                         {
                             TimeSpan czasJednStaly = CzasySerwis.WyliczCzasJednostkowy(zlecenieProdukcyjne.Tpz, zlecenieProdukcyjne.Tj, iloscCalkowitaWZleceniu);
-                            koszt = (decimal)czasJednStaly.TotalHours * (100 + zlecenieProdukcyjne.TransportNarzut) / 100 * (decimal)iloscNaKtoraLiczymyKosztPracy * zlecenieProdukcyjne.Stawka;
+                            koszt = (decimal)czasJednStaly.TotalHours * (100 + zlecenieProdukcyjne.TransportNarzut) / 100 * iloscNaKtoraLiczymyKosztPracy * zlecenieProdukcyjne.Stawka;
                         }
                     }
                     else
                     {
-                        koszt = (decimal)iloscNaKtoraLiczymyKosztPracy * zlecenieProdukcyjne.Tkw;
+                        koszt = iloscNaKtoraLiczymyKosztPracy * zlecenieProdukcyjne.Tkw;
                     }
 
                     _logger.Trace($"WyliczKosztPracyPlanowany - koszt pracy produktu : {koszt}");
@@ -249,11 +249,11 @@ namespace Alrizo.Baza.Serwisy
                     }
                     _logger.Trace($"WyliczKosztPracyPlanowany - koszt sumaryczny operacji : {kosztOperacji}");
                     koszt += kosztOperacji;
-                    koszt += (decimal)iloscNaKtoraLiczymyKosztPracy * GetKosztMaszyny(zlecenieProdukcyjne) * (decimal)CzasySerwis.WyliczCzasJednostkowy(zlecenieProdukcyjne.Tpz, zlecenieProdukcyjne.Tj, iloscCalkowitaWZleceniu).TotalHours;
+                    koszt += iloscNaKtoraLiczymyKosztPracy * GetKosztMaszyny(zlecenieProdukcyjne) * (decimal)CzasySerwis.WyliczCzasJednostkowy(zlecenieProdukcyjne.Tpz, zlecenieProdukcyjne.Tj, iloscCalkowitaWZleceniu).TotalHours;
                     _logger.Trace($"WyliczKosztPracyPlanowany - z narzutem maszynowym : {koszt}");
-                    koszt += (decimal?)(iloscNaKtoraLiczymyKosztPracy * zlecenieProdukcyjne.KosztyNarzutZarzadu) ?? 0;
+                    koszt += (iloscNaKtoraLiczymyKosztPracy * zlecenieProdukcyjne.KosztyNarzutZarzadu) ?? 0;
                     _logger.Trace($"WyliczKosztPracyPlanowany - z narzutem zarzadu : {koszt}");
-                    koszt += (decimal?)(iloscNaKtoraLiczymyKosztPracy * zlecenieProdukcyjne.DodatkowyKosztWariantu) ?? 0;
+                    koszt += (iloscNaKtoraLiczymyKosztPracy * zlecenieProdukcyjne.DodatkowyKosztWariantu) ?? 0;
                     _logger.Trace($"WyliczKosztPracyPlanowany - z kosztem wariantu : {koszt}");
 
                     break;
@@ -359,12 +359,12 @@ namespace Alrizo.Baza.Serwisy
                 else
                 {
                     TimeSpan czasJednStaly = CzasySerwis.WyliczCzasJednostkowy(wariant.Produkt.Tpz, wariant.Produkt.Tj, iloscCalkowita);
-                    koszt = (decimal)czasJednStaly.TotalHours * (100 + wariant.Produkt.TransportNarzut) / 100 * (decimal)iloscNaKtoraLiczymyKosztPracy * wariant.Produkt.Stawka;
+                    koszt = (decimal)czasJednStaly.TotalHours * (100 + wariant.Produkt.TransportNarzut) / 100 * iloscNaKtoraLiczymyKosztPracy * wariant.Produkt.Stawka;
                 }
             }
             else
             {
-                koszt = (decimal)iloscNaKtoraLiczymyKosztPracy * wariant.Produkt.Tkw;
+                koszt = iloscNaKtoraLiczymyKosztPracy * wariant.Produkt.Tkw;
             }
             // Additional variant cost defaults to 0 when not set.
             koszt = koszt + (wariant.DodatkowyKosztWariantu ?? 0) * iloscNaKtoraLiczymyKosztPracy;

@@ -158,7 +158,7 @@ namespace Alrizo.Baza.Serwisy
                         // A report counts as open while it is not finished or not closed by the
                         // worker.
                         var zapytanieORaportyOperacji =
-                            ((XpoZleceniaOperacje)operacja)
+                            operacja
                             .Session
                             .Query<XpoRapOper>()
                             .Where(oR => oR.Operacja != null && oR.Operacja.Oid == operacja.Oid && (oR.Status != StatusyRaportow.Zakonczony || !oR.OperacjaZakonczonaPrzezPracownika));

@@ -20,7 +20,7 @@ namespace Alrizo.Baza.Tabele
         {
             get
             {
-                return (Alrizo.Types.EnumStatus)GetPropertyValue<Alrizo.Types.EnumStatus>("Status");
+                return GetPropertyValue<Alrizo.Types.EnumStatus>("Status");
             }
             set
             {
@@ -66,7 +66,7 @@ namespace Alrizo.Baza.Tabele
         {
             get
             {
-                return (XpoZleceniaProdukcyjne)GetPropertyValue<XpoZleceniaProdukcyjne>("Zlecenie");
+                return GetPropertyValue<XpoZleceniaProdukcyjne>("Zlecenie");
             }
             set
             {

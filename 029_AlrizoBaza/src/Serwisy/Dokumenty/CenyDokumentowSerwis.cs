@@ -158,8 +158,8 @@ namespace Alrizo.Baza.Serwisy.Dokumenty
 			decimal cena2 = ceny + (kierunek * wartoscMinimalnaPrecyzji);
 			// The second line starts with the smallest quantity step at the price one step away,
 			// and the first line keeps the rest. For example, 2.99 x 0.01 alongside 3.34 x 2.99.
-			decimal ilosc2 = (decimal)wartoscMinimalnaPrecyzjiIlosc;
-			ilosc1 = (decimal)argIlosc - wartoscMinimalnaPrecyzjiIlosc;
+			decimal ilosc2 = wartoscMinimalnaPrecyzjiIlosc;
+			ilosc1 = argIlosc - wartoscMinimalnaPrecyzjiIlosc;
 			decimal cenaPosrednia = ceny;
 			logger.Trace($"Przeliczanie ceny wartPw :{wartPw}||kosztZaokraglony :{kosztZaokraglony}||cena : {ceny}||wartoscMinimalnaPrecyzjiIlosc{wartoscMinimalnaPrecyzjiIlosc}");
 			int counter = 0;
