@@ -4,7 +4,7 @@ namespace Alrizo.RuleFlow
     /// <summary>
     /// Combines several groups so they move through stages as one.
     /// </summary>
-    public interface IMergedStageTargetGroup11 : IStageTargetGroup
+    public interface IMergedStageTargetGroup : IStageTargetGroup
     {
         IList<IStageTargetGroup> Items { get; }
 
