@@ -117,11 +117,11 @@ namespace Alrizo.DbMagazyn
             // The using block closes the connection even when the query or the read throws.
             using (SqlConnection appConn = new SqlConnection(AppConnStr))
             {
-                SqlCommand custCMD2 = appConn.CreateCommand();
-                custCMD2.CommandType = CommandType.Text;
+                SqlCommand cmd = appConn.CreateCommand();
+                cmd.CommandType = CommandType.Text;
                 if (idMagazynow.Where(i => i != 0).Count() > 0)
                 {
-                    custCMD2.CommandText = string.Format(@"
+                    cmd.CommandText = string.Format(@"
 				    SELECT Asortyment_Id,
 					    Sum(IloscDostepna) AS Stan,
                         Sum(IloscZarezerwowanaIlosciowo) AS Rez,
@@ -134,7 +134,7 @@ namespace Alrizo.DbMagazyn
                 }
                 else
                 {
-                    custCMD2.CommandText = string.Format(@"
+                    cmd.CommandText = string.Format(@"
 				    SELECT Asortyment_Id,
 					    Sum(IloscDostepna) AS Stan,
                         Sum(IloscZarezerwowanaIlosciowo) AS Rez,
@@ -144,9 +144,9 @@ namespace Alrizo.DbMagazyn
                    GROUP BY Asortyment_Id
 			        ", this.sqlBaza.Trim() + "", idListWhereExpre);
                 }
-                custCMD2.Connection.Open();
+                cmd.Connection.Open();
 
-                SqlDataReader reader = custCMD2.ExecuteReader();
+                SqlDataReader reader = cmd.ExecuteReader();
                 while (reader.Read())
                 {
                     var stanMagazynowyTowaru = new StanMagazynowyTowaru();
@@ -157,8 +157,8 @@ namespace Alrizo.DbMagazyn
 
                     lista.Add(stanMagazynowyTowaru);
                 }
-                custCMD2.Connection.Close();
-                custCMD2.Dispose();
+                cmd.Connection.Close();
+                cmd.Dispose();
             }
 
             return lista;
@@ -180,20 +180,20 @@ namespace Alrizo.DbMagazyn
             {
                 using (SqlConnection appConn = new SqlConnection(AppConnStr))
                 {
-                    SqlCommand custCMD2 = appConn.CreateCommand();
-                    custCMD2.CommandType = CommandType.Text;
-                    custCMD2.CommandText =
+                    SqlCommand cmd = appConn.CreateCommand();
+                    cmd.CommandType = CommandType.Text;
+                    cmd.CommandText =
                         string.Format(@"
                 SELECT Symbol AS jm, Precyzja AS Precyzja FROM [{0}].[ModelDanychContainer].[JednostkiMiar]
 			"
                 ,this.sqlBaza.Trim()+"");
 
-                    custCMD2.Connection.Open();
+                    cmd.Connection.Open();
 
-                    SqlDataReader reader2 = custCMD2.ExecuteReader();
-                    while (reader2.Read())
+                    SqlDataReader reader = cmd.ExecuteReader();
+                    while (reader.Read())
                     {
-                        lista.Add(new Jednostka { Kod = reader2.GetString(0), Precyzja = reader2.GetInt32(1) });
+                        lista.Add(new Jednostka { Kod = reader.GetString(0), Precyzja = reader.GetInt32(1) });
                     }
                 }
             }
@@ -215,12 +215,12 @@ namespace Alrizo.DbMagazyn
             if (idTowarow.Length > 0)
             using (SqlConnection appConn = new SqlConnection(AppConnStr))
             {
-                SqlCommand custCMD2 = appConn.CreateCommand();
-                custCMD2.CommandType = CommandType.Text;
+                SqlCommand cmd = appConn.CreateCommand();
+                cmd.CommandType = CommandType.Text;
                 // The converter tables are left joined, so a unit with no converter still comes
                 // back with a NULL factor and a NULL parent symbol. A unit with several converters
                 // comes back once per converter.
-                custCMD2.CommandText =
+                cmd.CommandText =
                     string.Format(@"
                 SELECT jma.[Asortyment_Id] AS IdTowaru, jm.Symbol AS JednostkaMiary, jm.Precyzja AS Precyzja,
                 LiczbaJednostkiNadrzednej as przelicznik,
@@ -233,33 +233,33 @@ namespace Alrizo.DbMagazyn
                 WHERE jma.Asortyment_Id in ({1})                
 			", this.sqlBaza.Trim()+"", idString);
 
-                custCMD2.Connection.Open();
+                cmd.Connection.Open();
 
-                SqlDataReader reader2 = custCMD2.ExecuteReader();
-                while (reader2.Read())
+                SqlDataReader reader = cmd.ExecuteReader();
+                while (reader.Read())
                 {
-                    int idTowaru = reader2.GetInt32(0);
+                    int idTowaru = reader.GetInt32(0);
                     if (!listaJednostek.ContainsKey(idTowaru))
                     {
                         listaJednostek.Add(idTowaru, new List<Jednostka>());
                     }
                     Jednostka j = new Jednostka();
                     // A NULL column leaves the matching Jednostka property at its default value.
-                    if (!reader2.IsDBNull(1))
+                    if (!reader.IsDBNull(1))
                     {
-                        j.Kod = reader2.GetString(1);
+                        j.Kod = reader.GetString(1);
                     }
-                    if (!reader2.IsDBNull(2))
+                    if (!reader.IsDBNull(2))
                     {
-                        j.Precyzja = reader2.GetInt32(2);
+                        j.Precyzja = reader.GetInt32(2);
                     }
-                    if (!reader2.IsDBNull(3))
+                    if (!reader.IsDBNull(3))
                     {
-                        j.Przelicznik = reader2.GetDecimal(3);
+                        j.Przelicznik = reader.GetDecimal(3);
                     }
-                    if (!reader2.IsDBNull(4))
+                    if (!reader.IsDBNull(4))
                     {
-                        j.SymbolJednostkiNadrzednej = reader2.GetString(4);
+                        j.SymbolJednostkiNadrzednej = reader.GetString(4);
                     }
                     listaJednostek[idTowaru].Add(j);
 
@@ -436,29 +436,29 @@ FROM xpoTowView JOIN xpoTowViewMag m ON m.TowId = xpoTowView.TowId";
         {
             using (SqlConnection appConn = new SqlConnection(appConnStr))
             {
-                SqlCommand custCMD2 = appConn.CreateCommand();
+                SqlCommand cmd = appConn.CreateCommand();
                 // The first batch drops a table that holds the view's name, since it would block
                 // CREATE VIEW. It then returns the view's Object_ID, which comes back as DBNull
                 // when no view exists.
-                custCMD2.CommandText = string.Format(@"
+                cmd.CommandText = string.Format(@"
                     USE [{0}] 
                     IF Object_ID('xpoTowViewMag','U') > 0
 	                    DROP TABLE xpoTowViewMag
 
                     SELECT Object_ID('xpoTowViewMag','V')
                 ", alrizoDbName.Trim());
-                custCMD2.CommandType = CommandType.Text;
-                custCMD2.Connection.Open();
-                object exists = custCMD2.ExecuteScalar();
+                cmd.CommandType = CommandType.Text;
+                cmd.Connection.Open();
+                object exists = cmd.ExecuteScalar();
                 // The old view is dropped only when it exists, so a rebuild request on a database
                 // without the view does not fail here.
                 if (!(exists == System.DBNull.Value) && argCzyUsuwac)
                 {
-                    custCMD2.CommandText = string.Format(@"
+                    cmd.CommandText = string.Format(@"
                        USE [{0}] 
                        drop view xpoTowViewMag
     				", alrizoDbName.Trim());
-                    custCMD2.ExecuteScalar();
+                    cmd.ExecuteScalar();
                 }
                 // The view is built when it is missing, or when argCzyUsuwac asks for a rebuild.
                 // An existing view with argCzyUsuwac false is left as it is.
@@ -467,7 +467,7 @@ FROM xpoTowView JOIN xpoTowViewMag m ON m.TowId = xpoTowView.TowId";
                     // CREATE VIEW must be the first statement in its batch, so this text has no
                     // USE. The view lands in the database chosen by the earlier USE, which still
                     // applies because the same connection stays open.
-                    custCMD2.CommandText = string.Format(@"
+                    cmd.CommandText = string.Format(@"
                     CREATE VIEW  [dbo].xpoTowViewMag 
                         AS
                         SELECT  IsNull(x.OID,0) AS LocalId,
@@ -524,14 +524,14 @@ FROM xpoTowView JOIN xpoTowViewMag m ON m.TowId = xpoTowView.TowId";
                           WHERE (t.Rodzaj_Id IN (1, 2, 4) OR t.Rodzaj_Id IS NULL) 
     				", alrizoDbName.Trim(), sqlBaza.Trim());
 
-                    custCMD2.ExecuteScalar();
+                    cmd.ExecuteScalar();
                 }
                 // the program reads its goods view xpoTowView (XpoTowView): the rows of the view above come into it
-                custCMD2.CommandText = PrzepisanieWidokuTowarow;
-                custCMD2.ExecuteNonQuery();
+                cmd.CommandText = PrzepisanieWidokuTowarow;
+                cmd.ExecuteNonQuery();
                 appConn.Close();
-                custCMD2.Connection.Close();
-                custCMD2.Dispose();
+                cmd.Connection.Close();
+                cmd.Dispose();
             }
         }
 
@@ -614,21 +614,21 @@ FROM xpoTowView JOIN xpoTowViewMag m ON m.TowId = xpoTowView.TowId";
             DsMagazyn.Magazyny.Clear();
             using (SqlConnection appConn = new SqlConnection(appConnStr))
             {
-                SqlCommand custCMD2 = appConn.CreateCommand();
-                custCMD2.CommandType = CommandType.Text;
-                custCMD2.CommandText =
+                SqlCommand cmd = appConn.CreateCommand();
+                cmd.CommandType = CommandType.Text;
+                cmd.CommandText =
                     string.Format(@"
 				SELECT 	Id AS ID,
 					Symbol AS Symbol,
 					Nazwa AS Nazwa
 				FROM [{0}].[ModelDanychContainer].Magazyny 				
 			", sqlBaza.Trim() + "");
-                custCMD2.Connection.Open();
-                SqlDataAdapter da = new SqlDataAdapter(custCMD2);
+                cmd.Connection.Open();
+                SqlDataAdapter da = new SqlDataAdapter(cmd);
                 da.Fill(DsMagazyn, "Magazyny");
                 da.Dispose();
-                custCMD2.Connection.Close();
-                custCMD2.Dispose();
+                cmd.Connection.Close();
+                cmd.Dispose();
             }
         }
 
