@@ -61,10 +61,10 @@ public sealed class TemplateEngine
 	public static bool Evaluate(string input, System.Collections.IDictionary globals, out string output)
 	{
 		// Output is collected in memory and then handed back.
-		using (var output2 = new System.IO.StringWriter())
+		using (var writer = new System.IO.StringWriter())
 		{
-			bool result = Evaluate(input, globals, output2);
-			output = output2.ToString();
+			bool result = Evaluate(input, globals, writer);
+			output = writer.ToString();
 			// Success with empty output still counts as false here.
 			return result && !string.IsNullOrEmpty(output);
 		}

@@ -35,7 +35,7 @@ namespace Alrizo.ObjectExpressions
 
     public AggregateFunctionInfo Find(string name)
     {
-      return this.GetAggregates().Find(info1 => string.Compare(info1.Name, name, true) == 0);
+      return this.GetAggregates().Find(info => string.Compare(info.Name, name, true) == 0);
     }
 
     private List<AggregateFunctionInfo> aggregates;
