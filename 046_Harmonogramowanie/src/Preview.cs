@@ -664,15 +664,15 @@ namespace Harmonogramowanie
             for (int i = 0; i < S.OperationCnt(); i++)
             {
                 long lon, lon1;
-                int io, io1, io2, job, job1;
+                int jobnr, opernr, onext, ostate;
                 int[] ao, ao2;
                 // This call also refreshes the cached machine, start and duration arrays for every
                 // operation, undoing any unsaved in-memory move of theirs.
-                S.RetrieveDataByID(i, out io, out io1, out io2, out lon1, out lon, out ao, out machine[i], out job1, out start[i], out stime[i]);
+                S.RetrieveDataByID(i, out jobnr, out opernr, out onext, out lon1, out lon, out ao, out machine[i], out ostate, out start[i], out stime[i]);
                 for (int j = 0; j < stime[i].Length; j++)
                 {
                     // Pauses are checked against job -1, which the pause methods register.
-                    if (start[i][j] < time && start[i][j] + stime[i][j] > time && machine[i][j] == r && jobsInfo[io].visible)
+                    if (start[i][j] < time && start[i][j] + stime[i][j] > time && machine[i][j] == r && jobsInfo[jobnr].visible)
                     {
                         tempoper = i;
                         tempseg = j;
