@@ -54,7 +54,7 @@ internal class TemplateLexer : Lexer
         return this.Reader.Current == '.';
     }
 
-    public TemplateToken Read2()
+    public TemplateToken ReadTemplateToken()
     {
         this.op = null;
         this.ttoken = TemplateToken.None;
@@ -179,7 +179,7 @@ internal class TemplateLexer : Lexer
     /// </summary>
     private bool ScanDirective(ref TemplateToken ttoken)
     {
-        this.ScanIdentifier2();
+        this.ScanDirectiveName();
         string s = this.GetDirectiveIdentiferString();
         switch (s)
         {
@@ -237,7 +237,7 @@ internal class TemplateLexer : Lexer
         return true;
     }
 
-    private void ScanIdentifier2()
+    private void ScanDirectiveName()
     {
         // "#{name}" lets a directive be written directly against following text; the braces are
         // consumed and the name is read up to '}'.

@@ -61,7 +61,7 @@ class TemplateParser : ExpressionParser, IDisposable
 		while (true)
 		{
 			int textStart = lexer.Reader.Position;
-			TemplateToken t = lexer.Read2();
+			TemplateToken t = lexer.ReadTemplateToken();
 			int tokenStart = lexer.StartLocation.Position;
 			text.Append(input, textStart, tokenStart - textStart);
 			bool alone = AloneBefore(tokenStart, out int indent);
