@@ -50,7 +50,7 @@ namespace Alrizo.JobScheduler
             return (nWeekNumber - nMonthJanuaryWeekNumber) + 1;
         }
 
-        public static int WeekOfMonth2(this DateTime dt)
+        public static int WeekOfMonthFromSunday(this DateTime dt)
         {
             DateTime beginningOfMonth = new DateTime(dt.Year, dt.Month, 1);
             // Day of month of the first Sunday after the 1st. For a month starting Wednesday, (7-3)+1 = 5, so

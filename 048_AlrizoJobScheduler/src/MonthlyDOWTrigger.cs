@@ -273,7 +273,7 @@ namespace Alrizo.JobScheduler
             }
 
             // A week number of 1 maps to bit 0.
-            int weekBit = dt.WeekOfMonth2() - 1;
+            int weekBit = dt.WeekOfMonthFromSunday() - 1;
             return ((WeeksOfMonth & (WhichWeek)((int)1 << weekBit)) != 0);
         }
 
