@@ -262,7 +262,7 @@ namespace Alrizo.JobScheduler
 
             // DayOfWeek counts Sunday as 0, so Sunday is bit 0 and Wednesday (3) is mask 8.
             int dayBit = (int)dt.DayOfWeek;
-            return ((DaysOfWeek & (DaysOfTheWeek)((int)1 << dayBit)) != 0);
+            return ((DaysOfWeek & (DaysOfTheWeek)(1 << dayBit)) != 0);
         }
 
         protected bool IsWeekIncluded(DateTime dt)
@@ -274,7 +274,7 @@ namespace Alrizo.JobScheduler
 
             // A week number of 1 maps to bit 0.
             int weekBit = dt.WeekOfMonthFromSunday() - 1;
-            return ((WeeksOfMonth & (WhichWeek)((int)1 << weekBit)) != 0);
+            return ((WeeksOfMonth & (WhichWeek)(1 << weekBit)) != 0);
         }
 
         protected bool IsMonthIncluded(DateTime dt)
@@ -286,7 +286,7 @@ namespace Alrizo.JobScheduler
 
             // January is bit 0 and December is bit 11 (mask 2048).
             int monthBit = dt.Month - 1;
-            return ((MonthsOfYear & (MonthsOfTheYear)((int)1 << monthBit)) != 0);
+            return ((MonthsOfYear & (MonthsOfTheYear)(1 << monthBit)) != 0);
         }
 
         protected DateTime GetNextIncludeDay(DateTime dt)

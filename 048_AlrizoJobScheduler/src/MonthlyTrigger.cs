@@ -250,7 +250,7 @@ namespace Alrizo.JobScheduler
             int day = dt.Day;
             // Day 1 is bit 0 and day 31 is bit 30, so no selected day reaches the sign bit.
             int dayBit = day - 1;
-            return ((daysOfMonth & (int)((int)1 << dayBit)) != 0);
+            return ((daysOfMonth & (1 << dayBit)) != 0);
         }
 
         protected bool IsMonthIncluded(DateTime dt)
@@ -262,7 +262,7 @@ namespace Alrizo.JobScheduler
 
             // January is bit 0 and December is bit 11 (mask 2048).
             int monthBit = dt.Month - 1;
-            return ((MonthsOfYear & (MonthsOfTheYear)((int)1 << monthBit)) != 0);
+            return ((MonthsOfYear & (MonthsOfTheYear)(1 << monthBit)) != 0);
         }
 
         protected DateTime GetNextIncludeDay(DateTime dt)
