@@ -883,8 +883,8 @@ namespace Harmonogramowanie
             {
                 hScrollBar1.Enabled = true;
                 hScrollBar1.Minimum = 0;
-                hScrollBar1.Maximum = (int)pctSchedule.Width;
-                hScrollBar1.LargeChange = (int)pctSchedule.Width;
+                hScrollBar1.Maximum = pctSchedule.Width;
+                hScrollBar1.LargeChange = pctSchedule.Width;
                 hScrollBar1.SmallChange = xstep;
             }
             else
@@ -892,7 +892,7 @@ namespace Harmonogramowanie
                 hScrollBar1.Enabled = true;
                 hScrollBar1.Minimum = 0;
                 hScrollBar1.Maximum = (int)((xs - xstart) / ticksperpixel) + pctSchedule.Width;
-                hScrollBar1.LargeChange = (int)pctSchedule.Width;
+                hScrollBar1.LargeChange = pctSchedule.Width;
                 hScrollBar1.SmallChange = xstep;
             }
 
@@ -1225,8 +1225,8 @@ namespace Harmonogramowanie
             {
                 hScrollBar1.Enabled = true;
                 hScrollBar1.Minimum = 0;
-                hScrollBar1.Maximum = (int)pctSchedule.Width;
-                hScrollBar1.LargeChange = (int)pctSchedule.Width;
+                hScrollBar1.Maximum = pctSchedule.Width;
+                hScrollBar1.LargeChange = pctSchedule.Width;
                 hScrollBar1.SmallChange = xstep;
             }
             else
@@ -1234,7 +1234,7 @@ namespace Harmonogramowanie
                 hScrollBar1.Enabled = true;
                 hScrollBar1.Minimum = 0;
                 hScrollBar1.Maximum = (int)((xs - xstart) / ticksperpixel) + pctSchedule.Width;
-                hScrollBar1.LargeChange = (int)pctSchedule.Width;
+                hScrollBar1.LargeChange = pctSchedule.Width;
                 hScrollBar1.SmallChange = xstep;
             }
 
@@ -1477,7 +1477,7 @@ namespace Harmonogramowanie
 
             // Starts one column before the earliest item, then rounds down to midnight through the
             // date picker, which also fires its ValueChanged and resets xstart.
-            xstart -= (long)ticksperpixel * xstep;
+            xstart -= ticksperpixel * xstep;
             DateTime xstartd = new DateTime(xstart);
             dtStart.Value = new DateTime(xstartd.Year, xstartd.Month, xstartd.Day);
             RebuildLayout();

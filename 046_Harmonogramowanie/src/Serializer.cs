@@ -1679,8 +1679,8 @@ namespace Harmonogramowanie
                         Operation n = new Operation();
                         n.job_id = job[i];
                         n.oper_id = i;
-                        n.start = (long)oldstart[i][k];
-                        n.time = (long)oldstime[i][k];
+                        n.start = oldstart[i][k];
+                        n.time = oldstime[i][k];
                         n.seg_id = k;
                         PushJob(n);
                     }
@@ -1692,8 +1692,8 @@ namespace Harmonogramowanie
                         Operation n = new Operation();
                         n.job_id = job[i];
                         n.oper_id = i;
-                        n.start = (long)oldstart[i][k];
-                        n.time = (long)oldstime[i][k];
+                        n.start = oldstart[i][k];
+                        n.time = oldstime[i][k];
                         n.seg_id = k;
                         PushJob(n);
                     }
@@ -1779,8 +1779,8 @@ namespace Harmonogramowanie
             // Job -1 holds operations with no job: no tolerance, no deadline and the highest
             // priority. It must exist before PrepareData checks job keys.
             tol.Add( -1, (long)-1 );        // Operacje bez przypisanego joba. Po deadline!
-            deadline.Add( -1, (long)Int64.MaxValue);                // Można zrobić w dowolnym czasie
-            prio.Add( -1, (int)Int32.MaxValue );      
+            deadline.Add( -1, Int64.MaxValue);                // Można zrobić w dowolnym czasie
+            prio.Add( -1, Int32.MaxValue );      
 
 
             operations_cnt = 0;             // Na razie nie ma operacji
