@@ -218,7 +218,7 @@ namespace Alrizo.JobScheduler
             trig.Validate();
 
             DateTime? ft = trig.InitializeFireTime();
-            if (!(((object)trigger) is TriggerDependentTrigger) && !ft.HasValue)
+            if (!(trigger is TriggerDependentTrigger) && !ft.HasValue)
             {
                 throw new JobSchedulerException(string.Format("Based on configured schedule, the given trigger '{0}' will never fire.", trigger.Key));
             }
@@ -235,7 +235,7 @@ namespace Alrizo.JobScheduler
                 this.PauseTrigger(trigger.Key);
             }
 
-            return ((object)trigger is TriggerDependentTrigger) ? DateTime.MaxValue : ft.Value;
+            return (trigger is TriggerDependentTrigger) ? DateTime.MaxValue : ft.Value;
         }
 
         /// <summary>
@@ -546,7 +546,7 @@ namespace Alrizo.JobScheduler
 
             trig.Validate();
             DateTime? ft = trig.InitializeFireTime();
-            if (!ft.HasValue && !(((object)newTrigger) is TriggerDependentTrigger))
+            if (!ft.HasValue && !(newTrigger is TriggerDependentTrigger))
             {
                 throw new JobSchedulerException(string.Format("Based on configured schedule, the given trigger '{0}' will never fire.", trig.Key));
             }
