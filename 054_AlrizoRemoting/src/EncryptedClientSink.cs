@@ -125,20 +125,20 @@ namespace Alrizo.Remoting
 					sinkProperties = new Hashtable(3);
 					sinkProperties.Add(
 						RemotingSinkChainPropertyStoreEnum.IS_ENCRYPTED, 
-						(bool)true);
+						true);
 				} else {
 					sinkProperties = _nextChannelSink.Properties;
 					if (sinkProperties == null) {
 						sinkProperties = new Hashtable(3);
 						sinkProperties.Add(
 							RemotingSinkChainPropertyStoreEnum.IS_ENCRYPTED, 
-							(bool)true);
+							true);
 					} else {
 						if (!sinkProperties.Contains(
 							RemotingSinkChainPropertyStoreEnum.IS_ENCRYPTED)) {
 							sinkProperties.Add(
 								RemotingSinkChainPropertyStoreEnum.IS_ENCRYPTED, 
-								(bool)true);
+								true);
 						}
 					}
 				}

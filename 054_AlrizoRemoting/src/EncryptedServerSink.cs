@@ -114,20 +114,20 @@ namespace Alrizo.Remoting
 					sinkProperties = new Hashtable(3);
 					sinkProperties.Add(
 						RemotingSinkChainPropertyStoreEnum.IS_ENCRYPTED, 
-						(bool)true);
+						true);
 				} else {
 					sinkProperties = _next.Properties;
 					if (sinkProperties == null) {
 						sinkProperties = new Hashtable(3);
 						sinkProperties.Add(
 							RemotingSinkChainPropertyStoreEnum.IS_ENCRYPTED, 
-							(bool)true);
+							true);
 					} else {
 						if (!sinkProperties.Contains(
 							RemotingSinkChainPropertyStoreEnum.IS_ENCRYPTED)) {
 							sinkProperties.Add(
 								RemotingSinkChainPropertyStoreEnum.IS_ENCRYPTED, 
-								(bool)true);
+								true);
 						}
 					}
 				}
