@@ -32,8 +32,7 @@ namespace Alrizo.TorraTec.General.Simulation
         {
             LotID = wip.LotID;
             Product = wip.Product;
-            // Requires wip.Process to be a Route, because the cast throws otherwise.
-            Route = (Alrizo.TorraTec.DataModel.Route)wip.Process;
+            Route = wip.Process;
             WipInfo = wip;
             UnitQtyDouble = wip.UnitQty;
             // A lot built from WIP always starts in Wait, and it takes its state and state time
@@ -107,7 +106,7 @@ namespace Alrizo.TorraTec.General.Simulation
 
         protected override LoadInfo CreateLoadInfo(GeneralStep task)
         {
-            return EntityControl.Instance.CreateLoadInfo(this, task as Alrizo.TorraTec.DataModel.Step);
+            return EntityControl.Instance.CreateLoadInfo(this, task);
         }
 
         public virtual Lot Clone()
