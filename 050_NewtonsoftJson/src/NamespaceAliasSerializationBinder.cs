@@ -18,7 +18,7 @@ namespace Newtonsoft.Json
         private readonly Dictionary<Type, TypeName> typeNameMap = new Dictionary<Type, TypeName>();
 
         private AssemblyName defaultAssemblyName;
-        private string defaultAssmblyPrefix;
+        private string defaultAssemblyPrefix;
         private readonly ISerializationBinder _parentBinder = null;
 
         private ClrNamespace GetNamespace(string prefix)
@@ -52,7 +52,7 @@ namespace Newtonsoft.Json
             if (string.IsNullOrEmpty(@namespace))
                 return defaultAssemblyName.FullName;
 
-            if (!@namespace.StartsWith(defaultAssmblyPrefix))
+            if (!@namespace.StartsWith(defaultAssemblyPrefix))
                 return @namespace;
 
             AssemblyName v = new AssemblyName(@namespace);
@@ -210,7 +210,7 @@ namespace Newtonsoft.Json
         {
             defaultAssemblyName = assembly.GetName();
             int li = defaultAssemblyName.Name.IndexOf('.');
-            defaultAssmblyPrefix = li > 0 ? defaultAssemblyName.Name.Substring(0, li) : defaultAssemblyName.Name;
+            defaultAssemblyPrefix = li > 0 ? defaultAssemblyName.Name.Substring(0, li) : defaultAssemblyName.Name;
             RegisterAssembly(@namespace, String.Empty, assembly);
             RegisterAssembly(assembly);
         }
