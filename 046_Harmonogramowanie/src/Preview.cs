@@ -401,8 +401,8 @@ namespace Harmonogramowanie
             // arrays through the out parameters.
             for (int i = 0; i < S.OperationCnt(); i++)
             {
-                long lon, lno, lot;
-                int io, io1, job, on, on1, onx;
+                long lno, lot;
+                int io, io1, job;
                 int[] omachine2;
 
                 S.RetrieveDataByID(i, out io, out io1, out job, out lot, out lno, out omachine2, out machine[i], out state[i], out start[i], out stime[i]);
@@ -505,8 +505,8 @@ namespace Harmonogramowanie
                 if (i == id) continue;
                 if (Array.IndexOf(machine[i], machine[id][dragseg]) < 0) continue;
 
-                long lon, lno, lot;
-                int io, io1, job, on, on1, onx;
+                long lno, lot;
+                int io, io1, job, onx;
                 int[] omachine2;
                 long[] ostart, ostime;
 
@@ -581,10 +581,9 @@ namespace Harmonogramowanie
             {
                 if (state[i] != Serializer.S_PAUSE)
                 {
-                    long lon, lno, lot;
-                    int i2, io, io1, job, on, on1, onx;
+                    long lno, lot;
+                    int io, io1, job;
                     int[] om;
-                    long[] ostart, ostime;
                     S.RetrieveDataByID(i, out io, out io1, out job, out lot, out lno, out om, out machine[i], out state[i], out start[i], out stime[i]);
                 }
             }
@@ -665,7 +664,7 @@ namespace Harmonogramowanie
             {
                 long lon, lon1;
                 int jobnr, opernr, onext, ostate;
-                int[] ao, ao2;
+                int[] ao;
                 // This call also refreshes the cached machine, start and duration arrays for every
                 // operation, undoing any unsaved in-memory move of theirs.
                 S.RetrieveDataByID(i, out jobnr, out opernr, out onext, out lon1, out lon, out ao, out machine[i], out ostate, out start[i], out stime[i]);
