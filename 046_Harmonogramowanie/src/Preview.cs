@@ -401,11 +401,11 @@ namespace Harmonogramowanie
             // arrays through the out parameters.
             for (int i = 0; i < S.OperationCnt(); i++)
             {
-                long lno, lot;
-                int io, io1, job;
+                long otime, ooffset;
+                int jobnr, opernr, onext;
                 int[] omachine2;
 
-                S.RetrieveDataByID(i, out io, out io1, out job, out lot, out lno, out omachine2, out machine[i], out state[i], out start[i], out stime[i]);
+                S.RetrieveDataByID(i, out jobnr, out opernr, out onext, out ooffset, out otime, out omachine2, out machine[i], out state[i], out start[i], out stime[i]);
             }
             // The list is appended to, not cleared, so calling this twice would duplicate rows.
             foreach (int key in machinesInfo.Keys)
@@ -505,12 +505,12 @@ namespace Harmonogramowanie
                 if (i == id) continue;
                 if (Array.IndexOf(machine[i], machine[id][dragseg]) < 0) continue;
 
-                long lno, lot;
-                int io, io1, job, onx;
+                long otime, ooffset;
+                int jobnr, opernr, onext, ostate;
                 int[] omachine2;
                 long[] ostart, ostime;
 
-                S.RetrieveDataByID(i, out io, out io1, out job, out lot, out lno, out omachine2, out omachine2, out onx, out ostart, out ostime);
+                S.RetrieveDataByID(i, out jobnr, out opernr, out onext, out ooffset, out otime, out omachine2, out omachine2, out ostate, out ostart, out ostime);
 
                 for (int j = 0; j < start[i].Length; j++)
                 {
@@ -581,10 +581,10 @@ namespace Harmonogramowanie
             {
                 if (state[i] != Serializer.S_PAUSE)
                 {
-                    long lno, lot;
-                    int io, io1, job;
+                    long otime, ooffset;
+                    int jobnr, opernr, onext;
                     int[] om;
-                    S.RetrieveDataByID(i, out io, out io1, out job, out lot, out lno, out om, out machine[i], out state[i], out start[i], out stime[i]);
+                    S.RetrieveDataByID(i, out jobnr, out opernr, out onext, out ooffset, out otime, out om, out machine[i], out state[i], out start[i], out stime[i]);
                 }
             }
             pctSchedule.Invalidate();
