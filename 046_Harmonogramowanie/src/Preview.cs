@@ -710,11 +710,11 @@ namespace Harmonogramowanie
                 timerDrag.Enabled = false;
 
                 long lon, lon1;
-                int io, io1, io2, job;
+                int io, ostate, io2, job;
                 int[] ao;
                 // Reloading restores the stored segment position, so the live drag preview is
                 // replaced by the serializer's data before the checks.
-                S.RetrieveDataByID(drag, out job, out io, out io2, out lon1, out lon, out ao, out machine[drag], out io1, out start[drag], out stime[drag]);
+                S.RetrieveDataByID(drag, out job, out io, out io2, out lon1, out lon, out ao, out machine[drag], out ostate, out start[drag], out stime[drag]);
                 int found;
                 if (state[drag] != Serializer.S_PAUSE)
                 {
@@ -827,10 +827,10 @@ namespace Harmonogramowanie
 
                 long time = ClickToTime(e.X) - dragx;
 
-                int io, io2, job;
+                int jobnr, opernr, onext;
                 long lon, lon2;
                 int[] ao;
-                S.RetrieveDataByID(drag, out io, out io2, out job, out lon2, out lon, out ao);
+                S.RetrieveDataByID(drag, out jobnr, out opernr, out onext, out lon2, out lon, out ao);
 
                 machine[drag][dragseg] = ClickToMachine(e.Y);
                 time = AlignToOther(drag, time, lon);
