@@ -144,7 +144,7 @@ namespace Harmonogramowanie
         private int heap_size = 0;              
 
         // liczba operacji w kolejce
-        private int n = 0;
+        private int heap_count = 0;
 
         //Tablica zawierająca aktualny wybrany program
         private int[] program;              
@@ -438,8 +438,8 @@ namespace Harmonogramowanie
             int r = right(i);
             int s;
             // Min-heap on cmp(): the smallest operation is kept at the root.
-            if (l <= n && cmp(heap[l], heap[i]) < 0) s = l; else s = i;
-            if (r <= n && cmp(heap[r], heap[s]) < 0) s = r;
+            if (l <= heap_count && cmp(heap[l], heap[i]) < 0) s = l; else s = i;
+            if (r <= heap_count && cmp(heap[r], heap[s]) < 0) s = r;
             if (!(s==i))
             {
                 Operation tmp = heap[i];
@@ -456,8 +456,8 @@ namespace Harmonogramowanie
         private Operation GetNextJob()
         {
             Operation res = heap[1];
-            heap[1] = heap[n];
-            n--;
+            heap[1] = heap[heap_count];
+            heap_count--;
             heapify(1);
             return res;
         }
@@ -470,20 +470,20 @@ namespace Harmonogramowanie
         {
             // Za małe - powiększ
             int i;
-            // Doubles capacity when slot n+1 would not fit. PreSerialize starts with heap_size 3,
-            // so capacity grows 3, 6, 12, and so on. Only slots 1..n are copied because slot 0 is
+            // Doubles capacity when slot heap_count+1 would not fit. PreSerialize starts with heap_size 3,
+            // so capacity grows 3, 6, 12, and so on. Only slots 1..heap_count are copied because slot 0 is
             // unused.
-            if (!(n + 1 < heap_size))
+            if (!(heap_count + 1 < heap_size))
             {
                 Operation[] tmp = new Operation[heap_size * 2];
-                for (i = 1; i <= n; i++)
+                for (i = 1; i <= heap_count; i++)
                     tmp[i] = heap[i];
                 heap_size *= 2;
                 heap = tmp;
             }
-            n++;
+            heap_count++;
 
-            i = n;
+            i = heap_count;
             // Sift-up: parents that compare greater than p move down until p's place is found.
             while ( i > 1 && cmp(heap[parent(i)], p) > 0 )
             {
@@ -1350,7 +1350,7 @@ namespace Harmonogramowanie
         {
             badoper = 0;
             badseg = -1;
-            while (n > 0)
+            while (heap_count > 0)
             {            
                 Operation o = GetNextJob();
                 // Windows that ended before this forward operation's start cannot block it or
@@ -1785,7 +1785,7 @@ namespace Harmonogramowanie
 
             operations_cnt = 0;             // Na razie nie ma operacji
             heap_size = 0;                  // Nie ma kupki
-            n = 0;                          // W kupce nie ma operacji
+            heap_count = 0;                 // W kupce nie ma operacji
 
         }
 
@@ -1905,7 +1905,7 @@ namespace Harmonogramowanie
 
             heap_size = 3;
             heap = new Operation[heap_size];
-            n = 0;
+            heap_count = 0;
 
             // Machine count is the highest machine number used plus one. Machine numbers are array
             // indexes and must be non-negative.
