@@ -34,7 +34,7 @@ namespace Harmonogramowanie
 
         private IAppearance app;
         private StringFormat SFCenter;
-        private Preview S;
+        private Preview preview;
 
 
         private long xs;
@@ -138,13 +138,13 @@ namespace Harmonogramowanie
             SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.DoubleBuffer, true);
             UpdateStyles();
 
-            S = s;
+            preview = s;
 
             SFCenter = new StringFormat();
             SFCenter.Alignment = StringAlignment.Center;
             SFCenter.LineAlignment = StringAlignment.Center;
 
-            ys = S.machinesInfo.Count;
+            ys = preview.machinesInfo.Count;
             // xs is a tick count. Horizontal scrolling converts it to pixels through
             // ticksperpixel.
             xs = 1000;
@@ -358,7 +358,7 @@ namespace Harmonogramowanie
 
         private void pctSchedule_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
         {
-            if (S != null)
+            if (preview != null)
             {
                 // A scroll value only reaches Maximum − LargeChange + 1. Adding one panel width to
                 // the content width lets the last content pixel reach the left edge.
@@ -392,7 +392,7 @@ namespace Harmonogramowanie
                 e.Graphics.TranslateTransform(-hScrollBar1.Value, ycell);
             }
 
-            for (int i = 0; i < S.machineLookUp.Count; i++)
+            for (int i = 0; i < preview.machineLookUp.Count; i++)
             {
                 int index = i - vScrollBar1.Value;
                 if (index < 0) continue;
@@ -400,11 +400,11 @@ namespace Harmonogramowanie
                 long w;
                 double percent;
                 long wszystkie;
-                S.S.RetrieveMachineStats(S.machineLookUp[i], out w, out wszystkie);
+                preview.S.RetrieveMachineStats(preview.machineLookUp[i], out w, out wszystkie);
                 // Keeps two decimals of the percentage before the integer division drops them. For
-                // w = 45 and wszystkie − S.xstart = 60, 45·10000/60 = 7500, which gives 75.00. A
+                // w = 45 and wszystkie − preview.xstart = 60, 45·10000/60 = 7500, which gives 75.00. A
                 // machine with wszystkie == 0 is shown at exactly 100%.
-                percent = wszystkie == 0 ? 100 : w * 10000 / (wszystkie - S.xstart) / (double)100;
+                percent = wszystkie == 0 ? 100 : w * 10000 / (wszystkie - preview.xstart) / (double)100;
                 // The 100% mark sits at three quarters of the panel width. At width 718 that is
                 // 538 px, so 150% draws 807 px and runs past the edge. Red marks any load above
                 // 100%.
@@ -429,17 +429,17 @@ namespace Harmonogramowanie
 
         private void pctMachines_Paint( object sender, System.Windows.Forms.PaintEventArgs e )
         {
-            for( int i = 0; i < S.machineLookUp.Count; i++ )
+            for( int i = 0; i < preview.machineLookUp.Count; i++ )
             {
                 int index = i - vScrollBar1.Value;
                 if( index < 0 ) continue;
 
                 long p;
                 long c;
-                S.S.RetrieveMachineStats( S.machineLookUp[ i ], out p, out c );
+                preview.S.RetrieveMachineStats( preview.machineLookUp[ i ], out p, out c );
                 // This percentage is whole and truncated (75.9 shows as 75), unlike the bar
                 // length, which keeps two decimals.
-                string s = app.FormatMachineLabel( S.machineLookUp[ i ], new TimeSpan( p ), c == 0 ? 100 : p * 100 / ( c - S.xstart ) );
+                string s = app.FormatMachineLabel( preview.machineLookUp[ i ], new TimeSpan( p ), c == 0 ? 100 : p * 100 / ( c - preview.xstart ) );
 
                 // Centres the label on its bar. The bar starts at index·(ycell + ygap) + ycell and
                 // is ycell tall, so its middle is + ycell·3/2. This panel is not translated, so
@@ -460,7 +460,7 @@ namespace Harmonogramowanie
 
         private void pctDaty_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
         {
-            if (S != null)
+            if (preview != null)
             {
                 if ((xs - xstart) / ticksperpixel <= pctSchedule.Width)
                 {
@@ -513,7 +513,7 @@ namespace Harmonogramowanie
 
         private void btnFilter_Click(object sender, System.EventArgs e)
         {
-            S.btnFilter_Click(sender, e);
+            preview.btnFilter_Click(sender, e);
             pctSchedule.Invalidate();
             pctMachines.Invalidate();
 			pctDaty.Invalidate();
