@@ -488,8 +488,7 @@ namespace Harmonogramowanie
         /// </summary>
         private long ClickToTime(int x)
         {
-            long time = xstart + (x + hScrollBar1.Value) * ticksperpixel;
-            return time;
+            return xstart + (x + hScrollBar1.Value) * ticksperpixel;
         }
 
         /// <summary>

@@ -50,8 +50,7 @@ namespace Alrizo.Serialization.Binary
             if (site is null)
                 return null;
 
-            var changeService = site.GetService(typeof(IComponentChangeService)) as IComponentChangeService;
-            return changeService;
+            return site.GetService(typeof(IComponentChangeService)) as IComponentChangeService;
         }
 
         internal static void RaiseComponentChanged(IComponent component, string propertyName)

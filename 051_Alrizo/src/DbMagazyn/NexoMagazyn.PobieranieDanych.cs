@@ -476,8 +476,7 @@ namespace Alrizo.DbMagazyn
 
         private static int PobierzObiektIdDokumentu(TypDokumentu typDokumentu)
         {
-            var objektId = 0;
-            return objektId;
+            return 0;
         }
 
         #endregion

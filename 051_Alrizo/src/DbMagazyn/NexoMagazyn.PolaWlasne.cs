@@ -108,8 +108,7 @@ namespace Alrizo.DbMagazyn
 
         public List<string> PobierzCechyTowaru(int idTowaru)
         {
-            List<string> lCechy = new List<string>();
-            return lCechy;
+            return new List<string>();
         }
 
         /// <summary>

@@ -249,8 +249,7 @@ namespace Alrizo.DbMagazyn
             var noweId = PobierzListeGrup().Max(pair => pair.Key);
             noweId++;
 
-            var grupa = new KeyValuePair<int, string>(0, nazwaGrupy);
-            return grupa;
+            return new KeyValuePair<int, string>(0, nazwaGrupy);
         }
 
         /// <summary>
