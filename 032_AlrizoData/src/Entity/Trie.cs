@@ -539,17 +539,17 @@ internal class Trie<K> : IIndexCollection<K>
 			return child.index;
 		}
 
-		internal IEnumerable<int> FindAny(char key, bool wc1, bool wc2)
+		internal IEnumerable<int> FindAny(char key, bool wildcard, bool wildcardKey)
 		{
 			int any = Any;
-			if(wc1 && any != NIL) yield return any;
+			if(wildcard && any != NIL) yield return any;
 
 			var children = Children;
 			if(children == null) yield break;
 
 			// A wildcard char in the search key matches every child; a wildcard node in the trie
 			// matches any char.
-			if((wc1 || wc2) && key == CollectionConfig.TrieWildChar)
+			if((wildcard || wildcardKey) && key == CollectionConfig.TrieWildChar)
 				foreach(var kvp in children)
 				{
 					if(kvp.Value == NIL) continue;
