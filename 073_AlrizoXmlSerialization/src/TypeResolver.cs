@@ -15,7 +15,7 @@ namespace Alrizo.XmlSerialization
         
         private readonly ITypeResolver parentResolver;
         private AssemblyName defaultAssembly;
-        private string defaultAssmblyPrefix;
+        private string defaultAssemblyPrefix;
 
         public TypeResolver()
             : this(new UnknownTypeResolver())
@@ -170,11 +170,11 @@ namespace Alrizo.XmlSerialization
             int index = this.defaultAssembly.Name.IndexOf('.');
             if (index > 0)
             {
-                this.defaultAssmblyPrefix = this.defaultAssembly.Name.Substring(0, index);
+                this.defaultAssemblyPrefix = this.defaultAssembly.Name.Substring(0, index);
             }
             else
             {
-                this.defaultAssmblyPrefix = this.defaultAssembly.Name;
+                this.defaultAssemblyPrefix = this.defaultAssembly.Name;
             }
             
             this.RegisterNamespace(name, DefaultNamespacePrefix);
@@ -429,7 +429,7 @@ namespace Alrizo.XmlSerialization
                 return ns;
             }
 
-            if (!ns.StartsWith(this.defaultAssmblyPrefix))
+            if (!ns.StartsWith(this.defaultAssemblyPrefix))
             {
                 return ns;
             }
