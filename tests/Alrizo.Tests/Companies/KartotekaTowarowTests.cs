@@ -76,7 +76,7 @@ namespace Alrizo.Tests.Companies
                 using (var okno = new MainForm())
                 {
                     okno.Show();
-                    ListaZlecen3.EkranZMenu.Otworz<Alrizo.GUI.Forms.WybSkladnik>(okno, "Alrizo.GUI.Forms.WybSkladnik", lista =>
+                    ListaZlecen.EkranZMenu.Otworz<Alrizo.GUI.Forms.WybSkladnik>(okno, "Alrizo.GUI.Forms.WybSkladnik", lista =>
                     {
 
                     Assert.Equal("Kolor", lista.gridTowView.Columns["Cecha1"].Caption);
@@ -110,12 +110,12 @@ namespace Alrizo.Tests.Companies
             NaFirmie(baza =>
             {
                 Db.CheckTow();
-                Desktop4.WatekOkien.Uruchom(() =>
+                Desktop.WatekOkien.Uruchom(() =>
                 {
                     using (var okno = new MainForm())
                     {
                         okno.Show();
-                        ListaZlecen3.EkranZMenu.Otworz<Alrizo.GUI.Forms.WybSkladnik>(okno, "Alrizo.GUI.Forms.WybSkladnik", lista =>
+                        ListaZlecen.EkranZMenu.Otworz<Alrizo.GUI.Forms.WybSkladnik>(okno, "Alrizo.GUI.Forms.WybSkladnik", lista =>
                         {
                         lista.gridTowView.FocusedRowHandle = Enumerable.Range(0, lista.gridTowView.DataRowCount).Single(i => (string)lista.gridTowView.GetRowCellValue(i, "Kod") == "SZAFKA");
 

@@ -32,7 +32,7 @@ namespace Alrizo.Tests.Desktop
             }
 
             // the windows run on a UI thread of their own (see WatekOkien)
-            Desktop4.WatekOkien.Uruchom(() =>
+            Desktop.WatekOkien.Uruchom(() =>
             {
                 using (var okno = new SlowMaszyny(null, false, new Session(warstwa)))
                 {

@@ -33,7 +33,7 @@ namespace Alrizo.Tests.Desktop
 
             // as the main menu opens it: a dictionary window (not a picker) with its own session
             // the windows run on a UI thread of their own (see WatekOkien)
-            Desktop4.WatekOkien.Uruchom(() =>
+            Desktop.WatekOkien.Uruchom(() =>
             {
                 using (var okno = new SlowMaszyny(null, false, new Session(warstwa)))
                 {

@@ -75,7 +75,7 @@ namespace Alrizo.Tests.Kartoteki
                     numer = zlecProd.PelnyNumer;
                 }
 
-                Desktop4.WatekOkien.Uruchom(() =>
+                Desktop.WatekOkien.Uruchom(() =>
                 {
                     using (var okno = new MainForm())
                     {

@@ -41,7 +41,7 @@ namespace Alrizo.Tests.Kartoteki
             var nazwa = "Kolor" + System.Guid.NewGuid().ToString("N").Substring(0, 4);
             Alrizo.Tests.Companies.KartotekaTowarowTests.NaFirmie(baza =>
             {
-              Desktop4.WatekOkien.Uruchom(() =>
+              Desktop.WatekOkien.Uruchom(() =>
               {
                 using (var okno = new MainForm())
                 {
@@ -113,7 +113,7 @@ namespace Alrizo.Tests.Kartoteki
                 pola[1].SetValue(null, false);
                 try
                 {
-                    Desktop4.WatekOkien.Uruchom(() =>
+                    Desktop.WatekOkien.Uruchom(() =>
                     {
                         using (var okno = new MainForm())
                         {

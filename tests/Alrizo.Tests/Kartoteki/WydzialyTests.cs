@@ -38,7 +38,7 @@ namespace Alrizo.Tests.Kartoteki
         public void DodanyZMenuWydzialDostajePierwszyWolnyNumer()
         {
             var symbol = "W" + Guid.NewGuid().ToString("N").Substring(0, 4);
-            Alrizo.Tests.Companies.KartotekaTowarowTests.NaFirmie(baza => Desktop4.WatekOkien.Uruchom(() =>
+            Alrizo.Tests.Companies.KartotekaTowarowTests.NaFirmie(baza => Desktop.WatekOkien.Uruchom(() =>
             {
                 var zajete = new XPCollection<XpoWydzialy>(Session.DefaultSession).Select(w => w.Numer).ToList();
                 var wolny = Enumerable.Range(1, XpoWydzialy.IloscWydzialow).First(n => !zajete.Contains(n));

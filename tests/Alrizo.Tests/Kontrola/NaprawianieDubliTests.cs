@@ -7,7 +7,7 @@ using Alrizo.Baza;
 using Alrizo.Baza.Core;
 using Alrizo.Baza.Progs.Kontrola;
 using Alrizo.Baza.Tabele;
-using Alrizo.Tests.AddOns3;
+using Alrizo.Tests.AddOns;
 using DevExpress.XtraBars;
 using DevExpress.Xpo;
 using DevExpress.Xpo.DB;
@@ -80,7 +80,7 @@ namespace Alrizo.Tests.Kontrola
                 using (var okno = new MainForm())
                 {
                     okno.Show();
-                    ListaZlecen3.EkranZMenu.Otworz<NaprawianieDubliWidok>(okno, typeof(NaprawianieDubliWidok).FullName, widok =>
+                    ListaZlecen.EkranZMenu.Otworz<NaprawianieDubliWidok>(okno, typeof(NaprawianieDubliWidok).FullName, widok =>
                     {
                     var duble = (System.Collections.Generic.List<DubleTowaru>)((DevExpress.XtraGrid.GridControl)widok.Controls.Find("gridControlDubleTowarow", true).Single()).DataSource;
                     var dubel = Assert.Single(duble);

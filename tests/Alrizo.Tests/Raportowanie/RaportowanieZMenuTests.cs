@@ -76,7 +76,7 @@ namespace Alrizo.Tests.Raportowanie
                 using (var okno = new MainForm())
                 {
                     okno.Show();
-                    ListaZlecen3.EkranZMenu.Otworz<AutoRaport>(okno, "Alrizo.AutoRaport", raportowanie =>
+                    ListaZlecen.EkranZMenu.Otworz<AutoRaport>(okno, "Alrizo.AutoRaport", raportowanie =>
                     {
                     Form raport = null;
                     string blad = null;

@@ -190,12 +190,12 @@ namespace Alrizo.Tests.Struktura
                     p.Close();
                 });
 
-                Desktop4.WatekOkien.Uruchom(() =>
+                Desktop.WatekOkien.Uruchom(() =>
                 {
                     using (var okno = new MainForm())
                     {
                         okno.Show();
-                        ListaZlecen3.EkranZMenu.Otworz<WybSkladnik>(okno, "Alrizo.GUI.Forms.WybSkladnik", lista =>
+                        ListaZlecen.EkranZMenu.Otworz<WybSkladnik>(okno, "Alrizo.GUI.Forms.WybSkladnik", lista =>
                         {
                         krokami(kroki, () =>
                         {

@@ -1,0 +1,95 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using Alrizo.Baza;
+using Alrizo.Baza.Core;
+using Alrizo.Baza.Serwisy;
+using Alrizo.Baza.Tabele;
+using Alrizo.Types;
+using Xunit;
+
+namespace Alrizo.Tests.Baza
+{
+    using Magazyn = Alrizo.Types.Magazyn;
+
+    [Collection("Baza")]
+    public class DokumentZleceniaTests
+    {
+        /// <summary>
+        /// The warehouse system behind Db.Mag: PutDok gives document 55 and keeps its arguments;
+        /// the document's fields set afterwards are kept too; every other call answers empty.
+        /// </summary>
+        private class MagazynDokumentow : RealProxy
+        {
+            public object[] PutDok;
+            public readonly Dictionary<string, object> PolaDokumentu = new Dictionary<string, object>();
+
+            public MagazynDokumentow() : base(typeof(IMagazyn)) { }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                var wywolanie = (IMethodCallMessage)msg;
+                var metoda = (MethodInfo)wywolanie.MethodBase;
+                var argumenty = wywolanie.Args.ToArray();
+                if (metoda.Name == "PutDok")
+                {
+                    PutDok = wywolanie.Args;
+                    var parametry = metoda.GetParameters().Select(p => p.Name).ToList();
+                    argumenty[parametry.IndexOf("argDokId")] = 55;
+                    argumenty[parametry.IndexOf("argDokNr")] = "RW 55/2031";
+                    argumenty[parametry.IndexOf("argWart")] = 0m;
+                    argumenty[parametry.IndexOf("argKoszt")] = 0m;
+                }
+                else if (metoda.Name == "UstawWartoscPolaDokumentu")
+                    PolaDokumentu[(string)wywolanie.Args[1]] = wywolanie.Args[3];
+                object wynik = null;
+                if (metoda.ReturnType == typeof(string))
+                    wynik = "";
+                else if (metoda.ReturnType.IsValueType && metoda.ReturnType != typeof(void))
+                    wynik = Activator.CreateInstance(metoda.ReturnType);
+                return new ReturnMessage(wynik, argumenty, argumenty.Length, wywolanie.LogicalCallContext, wywolanie);
+            }
+        }
+
+        public DokumentZleceniaTests()
+        {
+            Alrizo.Tests.Baza.BazaTestowa.Przygotuj();
+        }
+
+        [Fact]
+        public void DokumentRwDlaZleceniaIdzieDoMagazynuZOdbiorcaIZapisujeSiePrzyZleceniu()
+        {
+            var poprzedni = Db.Mag;
+            var magazyn = new MagazynDokumentow();
+            typeof(Db).GetProperty("Mag").SetValue(null, new Magazyn { Operator = poprzedni.Operator, KonkretnyMagazyn = (IMagazyn)magazyn.GetTransparentProxy() });
+            try
+            {
+                using (var sesja = FabrykaSesjiXpo.PobierzNowaSesje())
+                {
+                    var zlecenie = new XpoZlecenia(sesja) { TypZlecenia = "R", Rok = 2031, Nr = 3 };
+                    var zlProd = new XpoZleceniaProdukcyjne(sesja) { Zlecenie = zlecenie, ZlecenieGlowne = true, Ilosc = 1 };
+                    var pozycje = new[] { new ZawDok { TowId = 302, Ilosc = 4, IdMagazynu = 2 } };
+
+                    // as the add-document window issues an RW from warehouse 2, received by worker 9
+                    var dokument = ZleceniaProdukcyjneSerwis.WystawDokumentDlaZlecenia(TypDokumentu.RW, zlProd: zlProd, zlozenie: pozycje,
+                        uwagi: "pilne", magWejsciowyId: 2, magDelId: 0, opis: "Zlecenie: R/31/0003", odebral: 9);
+
+                    Assert.Equal("RW 55/2031", dokument.Numer);
+                    Assert.Equal(55, dokument.DokId);
+                    Assert.Contains(dokument, zlProd.Dokumenty.Cast<XpoDokumenty>());
+                    var parametry = typeof(IMagazyn).GetMethods().First(m => m.Name == "PutDok" && m.GetParameters()[2].ParameterType == typeof(List<int>)).GetParameters().Select(p => p.Name).ToList();
+                    Assert.Equal(2, magazyn.PutDok[parametry.IndexOf("argMag")]);
+                    Assert.Equal(9, magazyn.PutDok[parametry.IndexOf("idPracownikaOdbiorcy")]);
+                    Assert.Equal("pilne", magazyn.PolaDokumentu["Uwagi"]);
+                }
+            }
+            finally
+            {
+                typeof(Db).GetProperty("Mag").SetValue(null, poprzedni);
+            }
+        }
+    }
+}

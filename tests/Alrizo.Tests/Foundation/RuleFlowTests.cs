@@ -1,0 +1,99 @@
+using System;
+using System.Collections.Generic;
+using Alrizo.RuleFlow;
+using Xunit;
+
+namespace Alrizo.Tests.Foundation
+{
+    public class RuleFlowTests
+    {
+        private class Group : IStageTargetGroup
+        {
+            public IList<IStageTarget> TargetList { get; } = new List<IStageTarget>();
+            public IStageTarget FirstTarget => TargetList.Count > 0 ? TargetList[0] : null;
+            public IStage CurrentStage { get; set; }
+            public object Tag { get; set; }
+            public IList<IStageTargetGroup> BranchList { get; set; }
+            public void AddTarget(IStageTarget target) => TargetList.Add(target);
+            public void AddTargets(IEnumerable<IStageTarget> targets) { foreach (var t in targets) AddTarget(t); }
+            public IStageTargetGroup Clone() => (IStageTargetGroup)MemberwiseClone();
+        }
+
+        private static IRule Log(string name) =>
+            new RuleAction(g => { ((List<string>)g.Tag).Add(name); return g; }, name);
+
+        [Fact]
+        public void FlowRunsItsStagesInOrderToAResult()
+        {
+            using (var engine = new Engine())
+            {
+                var builder = engine.CreateFlowBuilder().SetName("main")
+                    .SetChildStageSelector(BasicStageSelector.Default).SetNextStageSelector(BasicStageSelector.Default);
+                var first = builder.CreateStage("A", true).AddRule(Log("a1")).AddRule(Log("a2"));
+                var second = builder.CreateStage("B", true).AddRule(Log("b"));
+                builder.AddFirstStage(first.Build());
+                builder.AddStage(second);
+                builder.SetNextStage("A", "B");
+                var flow = builder.Build();
+
+                var log = new List<string>();
+                var group = new Group { Tag = log };
+                var result = engine.ExecuteFlow(flow, new List<IStageTargetGroup> { group });
+
+                Assert.Same(group, Assert.Single(result));
+                Assert.Null(group.CurrentStage);
+                Assert.Equal(new[] { "a1", "a2", "b" }, log);
+            }
+        }
+
+        // Picks no next stage for any group.
+        private class NoStageSelector : IStageSelector
+        {
+            public IEnumerable<IStageTargetGroup> Select(IStageTargetGroup target, IDictionary<string, ITransition> candidate) => null;
+        }
+
+        [Fact]
+        public void AStageThatEmitsNothingEndsTheRunWithoutAResult()
+        {
+            using (var engine = new Engine())
+            {
+                var builder = engine.CreateFlowBuilder().SetName("main")
+                    .SetChildStageSelector(BasicStageSelector.Default).SetNextStageSelector(new NoStageSelector());
+                builder.AddFirstStage(builder.CreateStage("A", true).AddRule(Log("a")).Build());
+                builder.AddStage(builder.CreateStage("B", true).AddRule(Log("b")));
+                builder.SetNextStage("A", "B");
+                var flow = builder.Build();
+
+                var log = new List<string>();
+                var result = engine.ExecuteFlow(flow, new List<IStageTargetGroup> { new Group { Tag = log } });
+
+                Assert.Empty(result);
+                Assert.Equal(new[] { "a" }, log);
+            }
+        }
+
+        [Fact]
+        public void FlowWithoutStagesIsRefused()
+        {
+            using (var engine = new Engine())
+            {
+                var builder = engine.CreateFlowBuilder().SetName("empty");
+                Assert.Throws<InvalidOperationException>(() => builder.Build());
+            }
+        }
+
+        [Fact]
+        public void PresetSkipsRulesThatAreNotRegistered()
+        {
+            using (var engine = new Engine())
+            {
+                engine.Rules.AddRule(Log("known"));
+                engine.Rules.AddPreset(new RulePreset("p", new[] { "known", "missing" }, null));
+
+                var rule = Assert.Single(engine.Rules.GetPresetRules("p"));
+                Assert.Equal("known", rule.Name);
+                Assert.Empty(engine.Rules.GetPresetRules("no such preset"));
+            }
+        }
+    }
+}

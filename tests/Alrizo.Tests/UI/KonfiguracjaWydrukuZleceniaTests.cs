@@ -1,0 +1,44 @@
+using Alrizo.Baza.Core;
+using Alrizo.Baza.Serwisy;
+using Alrizo.Baza.Serwisy.Zlecenia;
+using Alrizo.Baza.Tabele;
+using Alrizo.Tests.Baza;
+using Alrizo.UI.Utils.Reports;
+using Xunit;
+
+namespace Alrizo.Tests.UI
+{
+    [Collection("Baza")]
+    public class KonfiguracjaWydrukuZleceniaTests
+    {
+        public KonfiguracjaWydrukuZleceniaTests()
+        {
+            BazaTestowa.Przygotuj();
+        }
+
+        [Fact]
+        public void KartaZleceniaBierzeWariantWydrukuZKonfiguracjiZlecenia()
+        {
+            using (var sesja = FabrykaSesjiXpo.GetNewUnitOfWork())
+            {
+                var zlecenie = new XpoZlecenia(sesja) { TypZlecenia = "Z", Rok = 2026, Nr = 901 };
+                zlecenie.Save();
+                // the order's print settings name the variant "Hala 2" for the order card of template 23
+                var konfiguracja = KonfiguracjaZlecenSerwis.PobierzKonfiguracjeZlecenia(zlecenie);
+                KonfiguracjaZlecenSerwis.PobierzKonfiguracjeDlaRaportu(konfiguracja, typeof(XtraRe23)).WariantWydruku = "Hala 2";
+                konfiguracja.Save();
+                var serwis = new KonfiguracjeSerwis(sesja);
+                var wariant = serwis.StworzKonfiguracjeDlaType(typeof(XtraRe23));
+                wariant.WariantKonfigu = "Hala 2";
+                wariant.DomyslnyKonfig = false;
+                wariant.Konfiguracja = "<XtraReportsLayoutSerializer />";
+                Assert.True(serwis.ZapiszKonfiguracjeDlaTypu(wariant, typeof(XtraRe23)));
+                sesja.CommitChanges();
+
+                Assert.True(ReportsConfiguration.ZaladujKonfiguracjeWydruku(zlecenie, new XtraRe23()));
+                // no print setting of this order names a variant for template 6
+                Assert.False(ReportsConfiguration.ZaladujKonfiguracjeWydruku(zlecenie, new XtraRe6()));
+            }
+        }
+    }
+}

@@ -1,0 +1,72 @@
+using System;
+using System.Collections.Generic;
+using Alrizo.Baza.Core;
+using Alrizo.Baza.Tabele;
+using Alrizo.Tests.Baza;
+using Xunit;
+
+namespace Alrizo.Tests.UI
+{
+    [Collection("Baza")]
+    public class RapDrukTests
+    {
+        public RapDrukTests()
+        {
+            BazaTestowa.Przygotuj();
+        }
+
+        private static XpoZleceniaProdukcyjne ZapisaneZlecenie(int nr)
+        {
+            using (var sesja = FabrykaSesjiXpo.GetNewUnitOfWork())
+            {
+                var produkt = new XpoTowary(sesja) { TowId = nr, MagazynId = 1, TypSkladnika = "P" };
+                var zlecenie = new XpoZlecenia(sesja) { TypZlecenia = "Z", Rok = 2026, Nr = nr, ProduktGlowny = produkt, Ilosc = 3, IloscPlan = 3 };
+                zlecenie.Save();
+                zlecenie.SetZlec();
+                sesja.CommitChanges();
+                return zlecenie.ZlecenieGlowne;
+            }
+        }
+
+        private static DevExpress.XtraReports.UI.XtraReport KartaPracy(int wzor, XpoZleceniaProdukcyjne produkcyjne)
+        {
+            // as the orders screen prints a work card of the given template for the picked orders
+            return new RapDruk().Przygotuj_Karte_Pracy_Zbiorcza(wzor, "2026-12-15", "ZP701", "Tokarnia", "ZP/701", "Wałek", "opis", "3", "2026-12-20", "Jan Kowalski",
+                new List<XpoZleceniaProdukcyjne> { produkcyjne });
+        }
+
+        [Fact]
+        public void KartaPracyWzor1BudujeSieZZapisanegoZleceniaIZnaczyJeJakoWydrukowane()
+        {
+            var produkcyjne = ZapisaneZlecenie(701);
+
+            var raport = KartaPracy(1, produkcyjne);
+
+            var teksty = WydrukiTestowe.Teksty(raport);
+            Assert.IsType<XtraRe1>(raport);
+            Assert.Contains("Jan Kowalski", teksty);
+            Assert.Contains("ZP701", teksty);
+            Assert.Contains(teksty, t => t.StartsWith(produkcyjne.Numer + " / "));
+            Assert.Equal(1, produkcyjne.Wydrukowane);
+        }
+
+        [Fact]
+        public void KartaKtoraNieDostajeDanychZMagazynuNieZnaczyZleceniaJakoWydrukowanego()
+        {
+            var produkcyjne = ZapisaneZlecenie(702);
+
+            // template 7 reads the stock of the components; no warehouse system is chosen
+            var konkretny = Alrizo.Baza.Db.Mag.KonkretnyMagazyn;
+            Alrizo.Baza.Db.Mag.KonkretnyMagazyn = null;
+            try
+            {
+                Assert.Throws<InvalidOperationException>(() => KartaPracy(7, produkcyjne));
+            }
+            finally
+            {
+                Alrizo.Baza.Db.Mag.KonkretnyMagazyn = konkretny;
+            }
+            Assert.Equal(0, produkcyjne.Wydrukowane);
+        }
+    }
+}
