@@ -99,6 +99,24 @@ namespace Alrizo.Tests.Data
 		}
 
 		[Fact]
+		public void ModifiedRowsLoadIntoReadOnlyColumns()
+		{
+			var file = new DataTableFile(dir, "items.vdat");
+			var original = Sample();
+			original.Columns["Id"].ReadOnly = true;
+			original.AcceptChanges();
+			original.Rows[0]["Name"] = "screw";
+			file.Save(original);
+
+			var loaded = file.Load();
+
+			Assert.Equal(DataRowState.Modified, loaded.Rows[0].RowState);
+			Assert.Equal("bolt", loaded.Rows[0]["Name", DataRowVersion.Original]);
+			Assert.Equal("screw", loaded.Rows[0]["Name"]);
+			Assert.True(loaded.Columns["Id"].ReadOnly);
+		}
+
+		[Fact]
 		public void StreamWithoutSignatureIsNotOpened()
 		{
 			using var stream = new MemoryStream(new byte[] { 1, 2, 3, 4, 5, 6, 7, 8 });

@@ -923,7 +923,7 @@ public class DataTableFileReader : DbDataReader
 
     /// <summary>
     /// Loads every remaining row into dt. Loading starts from the current stream position, so rows
-    /// already consumed by Read are not included. suppressSchema collects read-only column indices
+    /// already consumed by Read are not included. suppressSchema makes read-only columns writable
     /// and relaxes foreign-key rules in the DataSet that point at dt, and both are restored in
     /// finally, even when reading throws.
     /// </summary>
@@ -1148,7 +1148,10 @@ public class DataTableFileReader : DbDataReader
         for (int i = 0; i < dt.Columns.Count; i++)
         {
             if (string.IsNullOrEmpty(dt.Columns[i].Expression) && dt.Columns[i].ReadOnly)
+            {
                 list.Add(i);
+                dt.Columns[i].ReadOnly = false;
+            }
         }
         return list;
     }
