@@ -9,7 +9,8 @@ namespace AppTools
 	/// <summary>
 	/// Record locks are rows in a RecLock table kept by the dbLock and dbUnLock procedures. Each
 	/// procedure call first deletes locks whose server session (spid and login time) no longer
-	/// exists, so a lock lasts only as long as the session that took it.
+	/// exists, so a lock lasts only as long as the session that took it; the caller's connection
+	/// is therefore left open.
 	/// </summary>
 	public static class AppLock
 	{
@@ -52,10 +53,7 @@ namespace AppTools
 			// The procedure selects a single bit column, which arrives here as bool.
 			bool result = (bool)cmd.ExecuteScalar();
 
-			// The caller's connection is closed here. makeProd reopens it on the next lock or
-			// unlock call, but any other user of the connection must reopen it itself.
-			if (cmd.Connection != null)
-				cmd.Connection.Close();
+			// The caller's connection stays open, so the session that holds the lock goes on.
 			
 			// Odchwycenie i obsługa błędów
 			if (!result)
@@ -82,8 +80,6 @@ namespace AppTools
             // The procedure's result is not read, so releasing a lock that does not exist goes
             // unreported.
             cmd.ExecuteScalar();
-			if (cmd.Connection != null)
-				cmd.Connection.Close();	
 		}
 
         private static void makeProd(SqlConnection argConn, string argDb)

@@ -25,5 +25,19 @@ namespace Alrizo.Tests.SqlServer
             AppLock.DbUnLock(polaczenie, baza, "xpoZlecenia", "17");
             Assert.Equal(0, SerwerSql.Wykonaj(baza, "SELECT COUNT(*) FROM RecLock"));
         }
+
+        [Fact]
+        public void BlokadaTrwaPoKolejnymWywolaniuBezPuliPolaczen()
+        {
+            string baza = SerwerSql.NowaBaza("Lock");
+            using (var polaczenie = new SqlConnection(SerwerSql.Polaczenie("master") + ";Pooling=false"))
+            using (var inne = new SqlConnection(SerwerSql.Polaczenie("master") + ";Pooling=false"))
+            {
+                Assert.True(AppLock.DbLock(polaczenie, baza, "xpoZlecenia", "17", ""));
+                // the next lock call clears only the locks of ended sessions
+                Assert.True(AppLock.DbLock(inne, baza, "xpoZlecenia", "18", ""));
+                Assert.Equal(1, SerwerSql.Wykonaj(baza, "SELECT COUNT(*) FROM RecLock WHERE lc_recKey = '17'"));
+            }
+        }
     }
 }
