@@ -99,8 +99,9 @@ internal class OracleDataProviderEx : DataProviderEx
 
 	public override void WriteProcessStartInfo(ProcessStartInfo startInfo, SqlCmdOptions options)
 	{
-		// Credentials are passed as one "user/password@source" argument.
-		string credentials = QuoteArgument(string.Format("{0}/{1}@{2}", options.UserID, options.Password, options.DataSource)) + " ";
+		// Credentials are passed as one "user@source" argument; the tool then asks for the password,
+		// which WriteStandardInput gives it, so it never shows in the process arguments.
+		string credentials = QuoteArgument(string.Format("{0}@{1}", options.UserID, options.DataSource)) + " ";
 		if (options.IsUpload)
 		{
 			startInfo.FileName = "sqlldr";
@@ -162,6 +163,11 @@ internal class OracleDataProviderEx : DataProviderEx
 			scriptWriter.WriteLine(options.Script);
 			scriptWriter.WriteLine("exit");
 		}
+	}
+
+	public override void WriteStandardInput(TextWriter stdInput, SqlCmdOptions options)
+	{
+		stdInput.WriteLine(options.Password);
 	}
 
 	/// <summary>

@@ -146,7 +146,9 @@ internal class SqlServerDataProviderEx : DataProviderEx
 		// Without a data file the script runs through sqlcmd from a temp input file; nocount
 		// suppresses row-count lines.
 		startInfo.FileName = "sqlcmd";
-		startInfo.Arguments += credentials;
+		// sqlcmd takes the password from SQLCMDPASSWORD, so it stays out of the process arguments.
+		startInfo.EnvironmentVariables["SQLCMDPASSWORD"] = options.Password;
+		startInfo.Arguments += string.Format(" -U {0} -S {1} ", QuoteArgument(options.UserID), QuoteArgument(options.DataSource));
 		TempFile temporaryFile = TempFile.GetRandom("control", ".sql", null);
 		// Tells the caller to drop the line after the header in sqlcmd output.
 		options.SkipLineAfterHeaders = true;

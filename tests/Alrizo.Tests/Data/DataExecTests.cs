@@ -127,6 +127,24 @@ namespace Alrizo.Tests.Data
         }
 
         [Fact]
+        public void SqlCmdScriptOnOracleGivesThePasswordOnStandardInput()
+        {
+            var provider = (IDataProviderEx)Activator.CreateInstance(typeof(DataProviderEx).Assembly.GetType("Alrizo.Data.OracleDataProviderEx"), true);
+            using (var options = new SqlCmdOptions { DataSource = "plant", UserID = "scott", Password = "tiger", Script = "select 1 from dual;" })
+            {
+                var start = new ProcessStartInfo();
+                var input = new StringWriter();
+                provider.WriteProcessStartInfo(start, options);
+                provider.WriteStandardInput(input, options);
+
+                Assert.Equal("sqlplus", start.FileName);
+                Assert.StartsWith("\"scott@plant\" ", start.Arguments);
+                Assert.DoesNotContain("tiger", start.Arguments);
+                Assert.Equal("tiger" + Environment.NewLine, input.ToString());
+            }
+        }
+
+        [Fact]
         public void SqlCmdOnAProviderWithoutCommandLineToolFailsAsTheAction()
         {
             var sources = new DataSourceRepository();
