@@ -117,6 +117,29 @@ namespace Alrizo.Tests.Data
 		}
 
 		[Fact]
+		public void RowsWithErrorsDoNotShiftTheRowsAfterThem()
+		{
+			var file = new DataTableFile(dir, "items.vdat");
+			var original = Sample();
+			original.AcceptChanges();
+			original.Rows[0].Delete();
+			original.Rows[0].RowError = "not deleted on the server";
+			original.Rows[1].RowError = "check the row";
+			original.Rows[1].SetColumnError("Name", "no name");
+			file.Save(original);
+
+			var loaded = file.Load();
+			var read = new System.Collections.Generic.List<object>();
+			using (var reader = file.OpenRead())
+				while (reader.Read())
+					read.Add(reader["Id"]);
+
+			Assert.Equal(new object[] { 2, 3 }, new[] { loaded.Rows[0]["Id"], loaded.Rows[1]["Id"] });
+			Assert.Equal("no name", loaded.Rows[0].GetColumnError("Name"));
+			Assert.Equal(new object[] { 3 }, read);
+		}
+
+		[Fact]
 		public void StreamWithoutSignatureIsNotOpened()
 		{
 			using var stream = new MemoryStream(new byte[] { 1, 2, 3, 4, 5, 6, 7, 8 });

@@ -851,21 +851,21 @@ public class DataTableFileReader : DbDataReader
             {
                 //load original value
                 reader.ReadObjectArrayNoRef(ref originalValues);
-                return false;
             }
-
-            // Current values come before original values in the record; swapping these two reads
-            // would mix the two versions.
-            reader.ReadObjectArrayNoRef(ref currentValues);
-            reader.ReadObjectArrayNoRef(ref originalValues);
+            else
+            {
+                // Current values come before original values in the record; swapping these two reads
+                // would mix the two versions.
+                reader.ReadObjectArrayNoRef(ref currentValues);
+                reader.ReadObjectArrayNoRef(ref originalValues);
+            }
         }
 
         // The row error string must be read past even though it is discarded here; a record
-        // carrying errors is not exposed as a reader row.
+        // carrying errors, like an original-only record, is not exposed as a reader row.
         if (flags[DataTableFileWriter.RowHasRowError])
         {
             this.reader.ReadStringNullable();
-            return false;
         }
 
         // Column errors are stored as a count followed by (Int32 column index, nullable string)
@@ -878,10 +878,10 @@ public class DataTableFileReader : DbDataReader
                 this.reader.ReadInt32();
                 this.reader.ReadStringNullable();
             }
-            return false;
         }
 
-        return true;
+        return (!flags[DataTableFileWriter.RowHasOldData] || flags[DataTableFileWriter.RowHasNewData])
+            && !flags[DataTableFileWriter.RowHasRowError] && !flags[DataTableFileWriter.RowHasColumnErrors];
     }
 
     public override int RecordsAffected
@@ -1035,21 +1035,22 @@ public class DataTableFileReader : DbDataReader
                 //has old data , skip the next row
                 if (!this.flags[DataTableFileWriter.RowHasNewData])
                 {
-                    //load original value
+                    //load original value; row stays null, so its errors are read past below
                     this.reader.ReadObjectArrayNoRef(ref this.originalValues);
-                    continue;
                 }
-
-                this.reader.ReadObjectArrayNoRef(ref this.currentValues);
-                this.reader.ReadObjectArrayNoRef(ref this.originalValues);
-
-                if (filter == null || filter.IsMatch(this.currentValues))
+                else
                 {
-                    // Loading the original values accepted and then assigning the current values
-                    // leaves the row Modified, with both versions available.
-                    row = dataTable.LoadDataRow(this.originalValues, true);
-                    row.ItemArray = this.currentValues;
-                    reads++;
+                    this.reader.ReadObjectArrayNoRef(ref this.currentValues);
+                    this.reader.ReadObjectArrayNoRef(ref this.originalValues);
+
+                    if (filter == null || filter.IsMatch(this.currentValues))
+                    {
+                        // Loading the original values accepted and then assigning the current values
+                        // leaves the row Modified, with both versions available.
+                        row = dataTable.LoadDataRow(this.originalValues, true);
+                        row.ItemArray = this.currentValues;
+                        reads++;
+                    }
                 }
             }
 
