@@ -573,10 +573,12 @@ namespace Alrizo.Remoting
 					key, 
 					client);
 
-				if (_clientSessions.Contains(session.IP)) {
-					EndSession(session.IP);
+				lock (_clientSessions.SyncRoot) {
+					if (_clientSessions.Contains(session.IP)) {
+						EndSession(session.IP);
+					}
+					_clientSessions[session.IP] = session;
 				}
-				_clientSessions[session.IP] = session;
 
 				// Construct session id using SHA1
 				HashAlgorithm hashAlgor = 

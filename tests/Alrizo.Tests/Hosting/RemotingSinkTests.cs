@@ -137,6 +137,36 @@ namespace Alrizo.Tests.Hosting
             Assert.Contains("10.20.31.7", ex.Message);
         }
 
+        [Fact]
+        public void Session_key_waits_while_the_reaper_walks_the_session_table()
+        {
+            var hostKey = new Alrizo.Security.RSAPrivateKey();
+            var sink = new EncryptedServerSink(hostKey, Alrizo.Encryption.SymmetricMethod.TripleDES, 600, TimeSpan.FromHours(1), new CountingSink());
+            // the status arrives as text, as the TCP channel delivers it
+            var headers = new TransportHeaders { ["__IPAddress"] = IPAddress.Loopback, ["S_SESSION"] = ((int)EncryptionHandshakeEnum.KeyExchangeRequest).ToString() };
+            sink.ProcessMessage(null, null, headers, new MemoryStream(), out _, out var reply, out _);
+            var host = hostKey.PublicKey;
+            var server = Alrizo.Security.RSAPublicKey.FromXml(reply.GetServerKeyXml());
+            var key = Alrizo.Encryption.SymmetricKey.CreateAlgorithm(Alrizo.Encryption.SymmetricMethod.TripleDES);
+            headers = new TransportHeaders { ["__IPAddress"] = IPAddress.Loopback, ["S_SESSION"] = ((int)EncryptionHandshakeEnum.SessionKeyInit).ToString() };
+            headers.SetSessionId(host.Encrypt(server.Encrypt(Guid.NewGuid().ToByteArray())));
+            headers.SetSessionKey(host.Encrypt(server.Encrypt(key.Key)));
+            headers.SetSessionIV(host.Encrypt(server.Encrypt(key.IV)));
+            var sessions = (IDictionary)typeof(EncryptedServerSink).GetField("_clientSessions", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(sink);
+            ITransportHeaders keyReply = null;
+            var exchange = new System.Threading.Thread(() => sink.ProcessMessage(null, null, headers, new MemoryStream(), out _, out keyReply, out _));
+
+            lock (sessions.SyncRoot) // as the reaper holds it while it walks the table
+            {
+                exchange.Start();
+                Assert.False(exchange.Join(500));
+            }
+
+            Assert.True(exchange.Join(30000));
+            Assert.NotNull(keyReply.GetSessionHash());
+            Assert.Equal(1, sessions.Count);
+        }
+
         private static void Process(IServerChannelSink sink, string clientAddress)
         {
             var headers = new TransportHeaders();
