@@ -1566,10 +1566,19 @@ namespace Alrizo.JobScheduler
 
         public virtual void MatchAdminPassword(string password)
         {
+            var file = Path.Combine(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), Alrizo.JobScheduler.JobStore.ALRIZO_PATH), AdminPasswordFile);
+            if (password != (File.Exists(file) ? File.ReadAllText(file) : DefaultAdminPassword))
+            {
+                throw new JobSchedulerException("The admin password does not match.");
+            }
         }
 
         public virtual void ChangeAdminPassword(string password, string newPassword)
         {
+            MatchAdminPassword(password);
+            var dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), Alrizo.JobScheduler.JobStore.ALRIZO_PATH);
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, AdminPasswordFile), newPassword);
         }
 
         #endregion

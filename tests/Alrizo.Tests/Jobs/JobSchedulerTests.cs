@@ -143,6 +143,16 @@ namespace Alrizo.Tests.Jobs
         }
 
         [Fact]
+        public void AdminPasswordMatchesOnlyTheOneLastSet()
+        {
+            var scheduler = new JobScheduler.JobScheduler(new SchedulerResources { JobStore = NewStore() }, TimeSpan.Zero, TimeSpan.Zero);
+            scheduler.ChangeAdminPassword("<default-admin-password>", "night-shift");
+
+            scheduler.MatchAdminPassword("night-shift");
+            Assert.Throws<JobSchedulerException>(() => scheduler.MatchAdminPassword("day-shift"));
+        }
+
+        [Fact]
         public void MonthlyTriggerFiresOnlyInItsMonthsAndNotBeforeItsStart()
         {
             // Every day of February, from 2026-02-01 at 08:00.
