@@ -354,7 +354,8 @@ namespace Alrizo.Data.Entity
             EntityMember member = table.BrowsingMembers[index];
             if (member != null)
             {
-                member.SetValue(userObject, newValue);
+                // The getters report null as DBNull.Value, so DBNull.Value is written back as null.
+                member.SetValue(userObject, newValue == DBNull.Value ? null : newValue);
             }
         }
         #endregion

@@ -90,6 +90,31 @@ namespace Alrizo.Tests.Data
 			Assert.Equal(new[] { 2, 3, 1 }, Enumerable.Range(0, view.Count).Select(i => view[i].Id).ToArray());
 		}
 
+		public class Note : EntityObject
+		{
+			private string text;
+			public int Id { get; set; }
+			public string Text
+			{
+				get => text;
+				set { OnPropertyChanging(nameof(Text)); text = value; OnPropertyChanged(nameof(Text)); }
+			}
+		}
+
+		[Fact]
+		public void RejectChangesRestoresANullOriginal()
+		{
+			var table = new EntityTable<Note>("Notes", true);
+			var note = new Note { Id = 1 };
+			table.Rows.Add(note);
+			table.AcceptChanges();
+
+			note.Text = "draft";
+			table.RejectChanges();
+
+			Assert.Null(note.Text);
+		}
+
 		[Fact]
 		public void QueryBecomesAFilteredSortedView()
 		{
