@@ -688,8 +688,8 @@ namespace Alrizo.Baza.Serwisy
                         // without a delivery.
                         var poprawneDostawy = ZweryfikujDostepnoscDostawDlaPozycjiDokumentu(zawartoscRealizacji, guidyProcesowania);
 
-                        // Lines tied to "P" deliveries are issued first. When a warehouse has any,
-                        // the "M" lines of that warehouse are not issued in this pass.
+                        // Lines tied to "P" deliveries are issued first, then the "M" lines of
+                        // the same warehouse on a document of their own.
                         var pozycjePrzyjeciaMagazynowego = poprawneDostawy.Where(poz => poz.Typ == "P").ToList();
                         var pozycjeMagazynowe = poprawneDostawy.Where(poz => poz.Typ == "M").ToList();
 
@@ -706,7 +706,6 @@ namespace Alrizo.Baza.Serwisy
 
                             RealizacjaOdlozonegoDokumentu(odlozonyDokument, efektywnyDokument, idMagazynu, zlecenieProdukcyjne, guidRealizacji, rezerwacjaNaUzycie);
                         }
-                        else
                         if (pozycjeMagazynowe != null && pozycjeMagazynowe.Count > 0)
                         {
                             var efektywnyDokument = pozycjeMagazynowe.ToArray();

@@ -8,7 +8,9 @@ using Alrizo.Baza;
 using Alrizo.Baza.Core;
 using Alrizo.Baza.Serwisy;
 using Alrizo.Baza.Tabele;
+using Alrizo.Baza.Tabele.Dokumenty;
 using Alrizo.Types;
+using Alrizo.Types.Modele.Stany;
 using Xunit;
 
 namespace Alrizo.Tests.Baza
@@ -25,6 +27,8 @@ namespace Alrizo.Tests.Baza
         private class MagazynDokumentow : RealProxy
         {
             public object[] PutDok;
+            public readonly List<ZawDok[]> WystawionePozycje = new List<ZawDok[]>();
+            public readonly DatasetMagazyn Ds = new DatasetMagazyn();
             public readonly Dictionary<string, object> PolaDokumentu = new Dictionary<string, object>();
 
             public MagazynDokumentow() : base(typeof(IMagazyn)) { }
@@ -42,11 +46,19 @@ namespace Alrizo.Tests.Baza
                     argumenty[parametry.IndexOf("argDokNr")] = "RW 55/2031";
                     argumenty[parametry.IndexOf("argWart")] = 0m;
                     argumenty[parametry.IndexOf("argKoszt")] = 0m;
+                    WystawionePozycje.Add((ZawDok[])argumenty[parametry.IndexOf("argZawDok")]);
                 }
                 else if (metoda.Name == "UstawWartoscPolaDokumentu")
                     PolaDokumentu[(string)wywolanie.Args[1]] = wywolanie.Args[3];
                 object wynik = null;
-                if (metoda.ReturnType == typeof(string))
+                if (metoda.Name == "get_DsMagazyn" || metoda.ReturnType == typeof(DatasetMagazyn))
+                    wynik = Ds;
+                else if (metoda.Name == "PobierzStanyMagazynoweDlaTowarow")
+                    // 10 of every good in every warehouse asked for
+                    wynik = ((int[])wywolanie.Args[0]).SelectMany(m => ((int[])wywolanie.Args[1]).Select(t => new StanMagazynowyTowaru { IdMagazynu = m, IdTowaruWSystemiMagazynowym = t, Stan = 10m })).ToList<StanMagazynowyTowaru>();
+                else if (metoda.ReturnType.IsGenericType && typeof(System.Collections.IEnumerable).IsAssignableFrom(metoda.ReturnType))
+                    wynik = Activator.CreateInstance(metoda.ReturnType.IsInterface ? typeof(List<>).MakeGenericType(metoda.ReturnType.GetGenericArguments()[0]) : metoda.ReturnType);
+                else if (metoda.ReturnType == typeof(string))
                     wynik = "";
                 else if (metoda.ReturnType.IsValueType && metoda.ReturnType != typeof(void))
                     wynik = Activator.CreateInstance(metoda.ReturnType);
@@ -88,6 +100,39 @@ namespace Alrizo.Tests.Baza
             }
             finally
             {
+                typeof(Db).GetProperty("Mag").SetValue(null, poprzedni);
+            }
+        }
+
+        [Fact]
+        public void OdlozonyRozchodWystawiaPolproduktyIMaterialyTegoSamegoMagazynu()
+        {
+            var poprzedni = Db.Mag;
+            var magazyn = new MagazynDokumentow();
+            magazyn.Ds.Magazyny.Rows.Add(2, "MAG", "Magazyn główny");
+            typeof(Db).GetProperty("Mag").SetValue(null, new Magazyn { Operator = poprzedni.Operator, KonkretnyMagazyn = (IMagazyn)magazyn.GetTransparentProxy() });
+            // a database of its own, so that the orders other tests left in the shared one stay out of the stock check
+            var poprzedniaWarstwa = DevExpress.Xpo.XpoDefault.DataLayer;
+            DevExpress.Xpo.XpoDefault.DataLayer = new DevExpress.Xpo.SimpleDataLayer(new DevExpress.Xpo.DB.InMemoryDataStore(DevExpress.Xpo.DB.AutoCreateOption.DatabaseAndSchema));
+            try
+            {
+                using (var sesja = FabrykaSesjiXpo.PobierzNowaSesje())
+                {
+                    // a deferred issue from warehouse 2 of one semi-product and one material
+                    var dokument = new OdlozonyDokument(sesja) { Typ = TypDokumentu.Rozchodowy, IdMagazynu = 2 };
+                    dokument.Pozycje.Add(new PozycjaDokumentu(sesja) { Towar = Alrizo.Tests.Prognoza.ZamowieniaTests.Produkt(sesja, 8301, "KORPUS", "P"), Ilosc = 1, IdMagazynu = 2 });
+                    dokument.Pozycje.Add(new PozycjaDokumentu(sesja) { Towar = Alrizo.Tests.Prognoza.ZamowieniaTests.Produkt(sesja, 8302, "PLYTA", "M"), Ilosc = 3, IdMagazynu = 2 });
+                    dokument.Save();
+
+                    DokumentySerwis.ZrealizujOdlozonyDokument(dokument);
+
+                    Assert.True(dokument.Wykonany);
+                    Assert.Equal(new[] { 8301, 8302 }, magazyn.WystawionePozycje.SelectMany(p => p).Select(p => p.TowId).OrderBy(t => t));
+                }
+            }
+            finally
+            {
+                DevExpress.Xpo.XpoDefault.DataLayer = poprzedniaWarstwa;
                 typeof(Db).GetProperty("Mag").SetValue(null, poprzedni);
             }
         }
