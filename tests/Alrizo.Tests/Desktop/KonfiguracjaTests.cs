@@ -42,6 +42,23 @@ namespace Alrizo.Tests.Desktop
         }
 
         [Fact]
+        public void PolePoZapisieBezZmianMaTeSameWartosciSlownikowe()
+        {
+            // a dictionary field opened from the list and saved twice without a change
+            using (var sesja = FabrykaSesjiXpo.PobierzNowaSesje())
+            {
+                var pole = new DodatkowePoleStandardowe(sesja) { Typ = TypDodatkowegoPolaStandardowego.Tekstowe, WartosciSlownikowe = new System.Collections.ArrayList { "czerwony", "zielony" } };
+                for (int i = 0; i < 2; i++)
+                    using (var edycja = new Alrizo.Baza.Alrizo2.Widoki.DodatkowePolaStandardowe.EdycjaPolaDodatkowegoStandardowegoView(sesja, pole, typeof(Alrizo.Baza.Tabele.XpoTowary)))
+                    {
+                        edycja.Show();
+                        ((SimpleButton)edycja.GetType().GetField("buttonZapisz", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(edycja)).PerformClick();
+                    }
+                Assert.Equal(new object[] { "czerwony", "zielony" }, pole.WartosciSlownikowe.ToArray());
+            }
+        }
+
+        [Fact]
         public void ZasobSieciowyZKonfiguracjiZapisujeSieAUsunietyZnika()
         {
             var nazwa = @"\\serwer\zalaczniki" + System.Guid.NewGuid().ToString("N").Substring(0, 6);

@@ -60,7 +60,9 @@ namespace Alrizo.Baza.Alrizo2.Widoki.DodatkowePolaStandardowe
         bulder.AppendLine(item);
       }
 
-      this.memoWartosciPolDodatkowych.Text = bulder.ToString();
+      // Without the newline AppendLine leaves after the last value, which the memo would read
+      // back as one more, empty value.
+      this.memoWartosciPolDodatkowych.Text = bulder.ToString(0, Math.Max(0, bulder.Length - Environment.NewLine.Length));
 
       this.comboTypPola.Text = dodatkowePole.Typ.ToString();
 
@@ -90,8 +92,7 @@ namespace Alrizo.Baza.Alrizo2.Widoki.DodatkowePolaStandardowe
     private void buttonZapisz_Click(object sender, EventArgs e)
     {
       dodatkowePole.WyswietlanaNazwa = this.textEditWyswietlanaNazwa.Text;
-      // Each memo line is trimmed and kept, blank lines included; the memo text built with
-      // AppendLine ends in a newline, so the stored list can end with an empty value.
+      // Each memo line is trimmed and kept, blank lines included.
       dodatkowePole.WartosciSlownikowe = new ArrayList(memoWartosciPolDodatkowych.Lines.Select<string, string>((string s) => { return s.Trim(); }).ToArray());
       dodatkowePole.Pokazuj = this.checkEditPokazujPole.Checked;
       dodatkowePole.ZezwalajNaWyborWieluWartosci = this.checkEditWieleWartosci.Checked;
