@@ -39,17 +39,17 @@ namespace Alrizo.Baza.Serwisy.Cache
 				var cacheDostawyDlaTowaru = sesja.Query<CacheDostawa>()
 					.Where((d) => d.IdMagazynoweTowaru == dostawyDlaTowaru.Key).ToList();
 
+				if (cacheDostawyDlaTowaru.Count > 0)
+				{
+					//stare dostawy usuwam przed update'm bo update moze to stan spowodowac ze dwa rekordy beda mialy ten sam numer dostawy i nasrozwali nam w programie
+					sesja.Delete(cacheDostawyDlaTowaru);
+				}
+
 				foreach (var dostawa in dostawyDlaTowaru)
 				{
 					var cacheDostawa = new CacheDostawa(sesja);
 					cacheDostawa.Inicjalizuj(dostawa, listaTowarowWpaczce.FirstOrDefault(t=>t.TowId == dostawyDlaTowaru.Key));
 					cacheDostawa.Save();
-				}
-
-				if (cacheDostawyDlaTowaru.Count > 0)
-				{
-					//stare dostawy usuwam przed update'm bo update moze to stan spowodowac ze dwa rekordy beda mialy ten sam numer dostawy i nasrozwali nam w programie
-					sesja.Delete(cacheDostawyDlaTowaru);
 				}
 			}
 		}
