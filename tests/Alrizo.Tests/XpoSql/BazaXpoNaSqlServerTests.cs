@@ -123,5 +123,26 @@ namespace Alrizo.Tests.XpoSql
             }
             Assert.NotNull(zapytanieProgramu("SELECT GCRecord FROM xpoOperacje WHERE OID = @oid", oid));
         }
+
+        [Fact]
+        public void PomiarKontrolnyZUlamkiemWracaWNastepnymUruchomieniuBezZaokraglenia()
+        {
+            uruchomProgram();
+            int oid;
+            using (var uow = FabrykaSesjiXpo.GetNewUnitOfWork())
+            {
+                var pomiar = new Alrizo.Baza.Tabele.Operacje.PomiarKontrolnyOperacji(uow) { WymiarA = 12.35m, WymiarG = 0.5m };
+                uow.CommitChanges();
+                oid = pomiar.Oid;
+            }
+
+            uruchomProgram();
+            using (var sesja = FabrykaSesjiXpo.PobierzNowaSesje())
+            {
+                var pomiar = sesja.GetObjectByKey<Alrizo.Baza.Tabele.Operacje.PomiarKontrolnyOperacji>(oid);
+                Assert.Equal(12.35m, pomiar.WymiarA);
+                Assert.Equal(0.5m, pomiar.WymiarG);
+            }
+        }
     }
 }

@@ -59,52 +59,52 @@ namespace Alrizo.Baza.Tabele.Operacje
         }
 
         /// <summary>
-        /// The DbType "decimal" has no precision given, so the database default scale applies. On
-        /// SQL Server that default is (18,0), which drops fractions.
+        /// The dimensions are kept with four decimal places; a bare "decimal" would take SQL
+        /// Server's default (18,0) and drop fractions.
         /// </summary>
-        [DbType("decimal")]
+        [DbType("decimal(18,4)")]
         public decimal WymiarA
         {
             get { return wymiarA; }
             set { this.wymiarA = value; }
         }
 
-        [DbType("decimal")]
+        [DbType("decimal(18,4)")]
         public decimal WymiarB
         {
             get { return wymiarB; }
             set { this.wymiarB = value; }
         }
 
-        [DbType("decimal")]
+        [DbType("decimal(18,4)")]
         public decimal WymiarC
         {
             get { return wymiarC; }
             set { this.wymiarC = value; }
         }
 
-        [DbType("decimal")]
+        [DbType("decimal(18,4)")]
         public decimal WymiarD
         {
             get { return wymiarD; }
             set { this.wymiarD = value; }
         }
 
-        [DbType("decimal")]
+        [DbType("decimal(18,4)")]
         public decimal WymiarE
         {
             get { return wymiarE; }
             set { this.wymiarE = value; }
         }
 
-        [DbType("decimal")]
+        [DbType("decimal(18,4)")]
         public decimal WymiarF
         {
             get { return wymiarF; }
             set { this.wymiarF = value; }
         }
 
-        [DbType("decimal")]
+        [DbType("decimal(18,4)")]
         public decimal WymiarG
         {
             get { return wymiarG; }
