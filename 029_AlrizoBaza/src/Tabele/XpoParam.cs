@@ -83,7 +83,7 @@ namespace Alrizo.Baza.Tabele
         /// <summary>
         /// A decimal with scale 2 and value zero, so the default rate reads as 0.00.
         /// </summary>
-        [DbType("TinyInt")]
+        [DbType("decimal(18,6)")]
         public decimal StawkaZaGodzine = new decimal(0, 0, 0, false, 2);
 
         [DbType("TinyInt")]
