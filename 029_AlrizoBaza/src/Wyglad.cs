@@ -81,11 +81,11 @@ namespace Alrizo.Baza
                         // look unchanged instead of falling back to flat.
                         DefWyglad df = (DefWyglad)s.ReadObject(f);
                         lf = UserLookAndFeel.Default;
+                        // Called before setting the style from the file, so the style from the
+                        // file is what finally applies.
+                        lf.SetFlatStyle();
                         lf.Style = df.Style;
                         lf.SkinName = "";
-                        // Called after setting the style from the file, so the flat style is what
-                        // finally applies.
-                        lf.SetFlatStyle();
                     }
                     catch
                     {}

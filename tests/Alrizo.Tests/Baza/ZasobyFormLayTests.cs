@@ -1,10 +1,13 @@
+using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
 using System.Reflection;
 using AppTools;
 using Alrizo.Baza.Controls;
 using Alrizo.Baza.Forms;
 using Alrizo.Baza.Modele.Towary;
+using DevExpress.LookAndFeel;
 using Xunit;
 
 namespace Alrizo.Tests.Baza
@@ -35,6 +38,25 @@ namespace Alrizo.Tests.Baza
                     okno.Close();
                 }
             });
+        }
+
+        /// <summary>The style written by Wyglad to LAY\WYGLAD.XML is the one it reads back.</summary>
+        [Fact]
+        public void StylZapisanyPrzezWygladWracaPrzyOdczycie()
+        {
+            var wyglad = UserLookAndFeel.Default;
+            var poprzedni = new { wyglad.Style, wyglad.SkinName, wyglad.UseDefaultLookAndFeel, wyglad.UseWindowsXPTheme };
+            try
+            {
+                new Alrizo.Baza.Wyglad().Style = LookAndFeelStyle.Office2003;
+                Assert.Equal(LookAndFeelStyle.Office2003, new Alrizo.Baza.Wyglad().Style);
+            }
+            finally
+            {
+                File.Delete(AppDomain.CurrentDomain.BaseDirectory + @"LAY\WYGLAD.XML");
+                wyglad.SetStyle(poprzedni.Style, poprzedni.UseWindowsXPTheme, poprzedni.UseDefaultLookAndFeel);
+                wyglad.SkinName = poprzedni.SkinName;
+            }
         }
     }
 }
