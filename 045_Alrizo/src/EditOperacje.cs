@@ -127,10 +127,10 @@ namespace Alrizo
             textEditNazwa.EditValue = operacja.Nazwa;
             textEditSymbol.EditValue = operacja.Symbol;
             memoEditOpis.EditValue = operacja.Opis;
-            lookUpEditTyp.EditValue = operacja.TypOperacji;
             // collTypyOperacji takes this session in ResolveSession, so the chosen type belongs to
             // the same session as the operation it is assigned to.
             this._sesja = operacja.Session;
+            lookUpEditTyp.EditValue = operacja.TypOperacji;
 
             textEditTpz.EditValue = operacja.Tpz;
             textEditTj.EditValue = operacja.Tj;
