@@ -42,9 +42,11 @@ namespace Alrizo.RuleFlow
                 var targetGroup = target.Clone();
                 targetGroup.CurrentStage = stage;
 
-                // The clone's own target list is enumerated while AddTarget appends to it; a
-                // List-backed list throws on modification.
-                foreach (var tt in targetGroup.TargetList)
+                // The clone's targets are copied out and its list cleared, so it holds only the
+                // ratio-applied copies (a group whose TargetList is a copy keeps its own as well).
+                var targets = new List<IStageTarget>(targetGroup.TargetList);
+                targetGroup.TargetList.Clear();
+                foreach (var tt in targets)
                 {
                     var newTarget = ApplyRatio(tt, ratio);
                     targetGroup.AddTarget(newTarget);

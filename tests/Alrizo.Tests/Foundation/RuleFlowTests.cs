@@ -72,6 +72,52 @@ namespace Alrizo.Tests.Foundation
             }
         }
 
+        private class Target : IStageTarget
+        {
+            public float Qty;
+            public IInput Input => null;
+            public IStageTargetGroup TargetGroup { get; set; }
+            public IStageTarget Clone(IStageTargetGroup newTargetGroup) => new Target { Qty = Qty, TargetGroup = newTargetGroup };
+        }
+
+        // A group whose clone holds copies of its targets.
+        private class CopyingGroup : Group, IStageTargetGroup
+        {
+            IStageTargetGroup IStageTargetGroup.Clone()
+            {
+                var copy = new CopyingGroup();
+                foreach (var t in TargetList) copy.AddTarget(t.Clone(copy));
+                return copy;
+            }
+        }
+
+        private class ScalingSelector : RatioStageSelector
+        {
+            public override IStageTarget ApplyRatio(IStageTarget target, float ratio) =>
+                new Target { Qty = ((Target)target).Qty * ratio, TargetGroup = target.TargetGroup };
+        }
+
+        private class Candidate : ITransition
+        {
+            public IStage Stage { get; set; }
+            public object Condition { get; set; }
+        }
+
+        [Fact]
+        public void RatioSelectorSplitsTheTargetsByTheCandidatesRatios()
+        {
+            var group = new CopyingGroup();
+            group.AddTarget(new Target { Qty = 10, TargetGroup = group });
+            var candidate = new Dictionary<string, ITransition> { ["A"] = new Candidate { Condition = "0.9" }, ["B"] = new Candidate { Condition = "0.1" } };
+
+            var result = new List<IStageTargetGroup>(new ScalingSelector().Select(group, candidate));
+
+            Assert.Equal(2, result.Count);
+            Assert.Equal(9f, ((Target)Assert.Single(result[0].TargetList)).Qty, 3);
+            Assert.Equal(1f, ((Target)Assert.Single(result[1].TargetList)).Qty, 3);
+            Assert.Equal(10f, ((Target)Assert.Single(group.TargetList)).Qty);
+        }
+
         [Fact]
         public void FlowWithoutStagesIsRefused()
         {
