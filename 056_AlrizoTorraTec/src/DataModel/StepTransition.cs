@@ -23,14 +23,14 @@ namespace Alrizo.TorraTec.DataModel
         }
 
         /// <summary>
-        /// Source and Target validate as they are set, so the Part-to-Part check has already run
-        /// before the final call.
+        /// Both ends are validated together before either is set, so a refused Part-to-Part link
+        /// leaves neither end registered.
         /// </summary>
         public Transition(Linkable from, Linkable to)
         {
+            this.Validate(from, to);
             this.Source = from;
             this.Target = to;
-            this.Validate(from, to);
         }
         #endregion Contructor
 

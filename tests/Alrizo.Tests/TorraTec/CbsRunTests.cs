@@ -162,6 +162,17 @@ namespace Alrizo.Tests.TorraTec
         }
 
         [Fact]
+        public void A_link_between_two_parts_is_refused_and_leaves_the_parts_unlinked()
+        {
+            var from = new Part("A1");
+            var to = new Part("A2");
+
+            Assert.Throws<Exception>(() => from.LinkTo(to));
+            Assert.False(from.HasSplits);
+            Assert.False(to.HasJoins);
+        }
+
+        [Fact]
         public void A_date_window_refuses_moves_before_it_opens_and_after_it_closes()
         {
             var window = new CbsDateConstraint("W") { Start = CbsModel.Start.AddHours(1), End = CbsModel.Start.AddHours(2) };
