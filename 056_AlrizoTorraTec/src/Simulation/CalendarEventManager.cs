@@ -111,6 +111,12 @@ namespace Alrizo.TorraTec.Simulation
                         info.Next = now + duration;
                     }
 
+                    // An event whose window opens later first fires when it opens.
+                    if (evt.StartBoundary > info.Next)
+                    {
+                        info.Next = evt.StartBoundary.Value;
+                    }
+
                     // An event whose Initialize fails is marked dead but keeps its entry, so Done
                     // is still called on it.
                     if (!evt.Initialize(manager))
@@ -131,8 +137,9 @@ namespace Alrizo.TorraTec.Simulation
             }
 
             /// <summary>
-            /// Events that have left their boundary window are marked dead here for good. With fire
-            /// true, only events that are due now are returned.
+            /// Events that have left their boundary window are marked dead here for good; one whose
+            /// window has not opened yet waits for it. With fire true, only events that are due now
+            /// are returned.
             /// </summary>
             IEnumerable<EventInfo> ActiveEvents(bool fire)
             {
@@ -144,7 +151,7 @@ namespace Alrizo.TorraTec.Simulation
                     {
                         continue;
                     }
-                    if (!evt.InBoundary(now))
+                    if (!evt.InBoundary(now) && !(evt.StartBoundary > now))
                     {
                         Deads.Add(evt);
                         continue;

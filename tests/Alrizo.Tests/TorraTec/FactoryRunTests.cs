@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Alrizo.DataActions;
 using Alrizo.Task.Execution;
 using Alrizo.Task.Framework;
@@ -183,6 +184,25 @@ namespace Alrizo.Tests.TorraTec
         }
     }
 
+    /// <summary>The model with one calendar event whose window opens 15 minutes into the run and closes at 40.</summary>
+    internal class FabLateEventSimulation : FabSimulation
+    {
+        public static readonly List<DateTime> Runs = new List<DateTime>();
+
+        protected override void Configure()
+        {
+            base.Configure();
+            ServiceLocator.RegisterInstance<ICalendarEvent>(new CalendarEventDelegator
+            {
+                Name = "Late",
+                Duration = Alrizo.Simulation.Engine.Time.FromMinutes(10),
+                StartBoundary = FabModel.Start.AddMinutes(15),
+                EndBoundary = FabModel.Start.AddMinutes(40),
+                RunAction = (evt, cm) => { Runs.Add(cm.NowDT); return true; },
+            });
+        }
+    }
+
     /// <summary>The host's list of the run's warnings and errors.</summary>
     public class FabErrors : IErrorInfoList
     {
@@ -228,6 +248,23 @@ namespace Alrizo.Tests.TorraTec
 
             Assert.True(generate.Wait(TimeSpan.FromSeconds(10)), "failure generation does not end");
             Assert.Empty(generate.Result);
+        }
+
+        [Fact]
+        public void An_event_whose_window_opens_later_fires_from_its_start_boundary()
+        {
+            FabModel.Build();
+            FabLateEventSimulation.Runs.Clear();
+            var errors = new FabErrors();
+            var values = new Dictionary<string, object> { ["#error-Info"] = errors };
+            var args = new Dictionary<string, object> { ["start-time"] = FabModel.Start, ["period"] = 1.0f };
+            var task = new ModelTask();
+            task.Init(new TaskExecutionContext(null, values, args));
+
+            ModelRunner.Execute(task.Context, new FabLateEventSimulation());
+
+            Assert.True(task.Exception == null, task.Exception + string.Join("\n", errors.Lines));
+            Assert.Equal(new[] { 15.0, 25.0, 35.0 }, FabLateEventSimulation.Runs.Select(t => (t - FabModel.Start).TotalMinutes));
         }
 
         private class Holder : ISecondResourceOwner
