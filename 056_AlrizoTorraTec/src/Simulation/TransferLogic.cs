@@ -2,6 +2,7 @@ using Alrizo.TorraTec.DataModel;
 using Alrizo.Simulation.Engine;
 using Alrizo.Task.Execution;
 using System.ComponentModel;
+using System.Linq;
 
 namespace Alrizo.TorraTec.Simulation
 {
@@ -23,11 +24,11 @@ namespace Alrizo.TorraTec.Simulation
         [Description("DESC_PREDEF_TRANSFER_ON_DELIVERED_DEF")]
         public void ON_DELIVERED_DEF(TransportAdapter ta, string key, string sourceLocation, string targetLocation, ref bool handled)
         {
-            ISimEntity resource = ServiceLocator.Resolve<ISimEntity>(true);
+            ISimEntity resource = ta.Fifo.OfType<IHandlingBatch>().FirstOrDefault(x => x.BatchID == key);
 
-            // The cast throws if Fifo is not a SearchQueue; an entity absent from the queue is
-            // left in place.
-            if (((SearchQueue<ISimEntity>)ta.Fifo).Contains(resource))
+            // The cast throws if Fifo is not a SearchQueue; a key with no batch waiting in the
+            // queue leaves the transfer alone.
+            if (resource != null && ((SearchQueue<ISimEntity>)ta.Fifo).Contains(resource))
             {
                 ta.Factory.Transfer.TakeOut(resource);
             }

@@ -203,6 +203,13 @@ namespace Alrizo.Tests.TorraTec
         }
     }
 
+    /// <summary>A transport adapter that only holds its queue.</summary>
+    public class FabTransport : TransportAdapter
+    {
+        public FabTransport() : base(null) { }
+        protected override ICollection<string> GetLoadableList(Alrizo.Simulation.Engine.ISimEntity entity) => null;
+    }
+
     /// <summary>The host's list of the run's warnings and errors.</summary>
     public class FabErrors : IErrorInfoList
     {
@@ -265,6 +272,19 @@ namespace Alrizo.Tests.TorraTec
 
             Assert.True(task.Exception == null, task.Exception + string.Join("\n", errors.Lines));
             Assert.Equal(new[] { 15.0, 25.0, 35.0 }, FabLateEventSimulation.Runs.Select(t => (t - FabModel.Start).TotalMinutes));
+        }
+
+        [Fact]
+        public void A_delivery_for_a_batch_that_is_not_waiting_leaves_the_transfer_alone()
+        {
+            var ta = new FabTransport();
+            var waiting = new LotBatch<ILot, Step> { BatchID = "B1" };
+            ta.Fifo.Enqueue(waiting);
+            bool handled = false;
+
+            new TransferLogic().ON_DELIVERED_DEF(ta, "B2", "S1", "S2", ref handled);
+
+            Assert.Equal(new[] { waiting }, ta.Fifo);
         }
 
         private class Holder : ISecondResourceOwner
