@@ -114,14 +114,14 @@ namespace Alrizo.Simulation.Engine
 
         internal virtual void Execute()
         {
-            // The flag is cleared before OnActivate so the action can schedule this event again.
+            // The flag is cleared and the firing time kept before OnActivate so the action can
+            // schedule this event again.
             _scheduled = false;
+            _lastTime = _readyTime;
 
             _isActive = true;
             OnActivate();
             _isActive = false;
-
-            _lastTime = _readyTime;
         }
         public void Destroy()
         {

@@ -87,6 +87,29 @@ namespace Alrizo.Tests.Simulation
             Assert.Equal(3, model.Runs);
         }
 
+        private class RecycledTick : ExperimentSimulation
+        {
+            public EventTimeout Tick;
+
+            protected override ActiveObject CreateRoot(Coordinator c)
+            {
+                c.StopTime = 5;
+                var root = new ActiveObject(c);
+                Tick = new EventTimeout(root, 2, (s, a) => { }) { Recycle = true };
+                Tick.Start();
+                return root;
+            }
+        }
+
+        [Fact]
+        public void RecycledTimeout_LastTimeIsWhenItLastFired()
+        {
+            var model = new RecycledTick();
+            model.RunSync();
+
+            Assert.Equal(4.0, (double)model.Tick.LastTime);
+        }
+
         [Fact]
         public void Delay_RejectsNegativeTimeout()
         {
