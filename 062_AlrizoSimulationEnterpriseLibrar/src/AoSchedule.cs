@@ -402,8 +402,6 @@ namespace Alrizo.Simulation.EnterpriseLibrary
                 // Row values are truncated to whole capacity units.
                 scheduledLimit = (int)_scheduleTable[_step].Value;
                 _tag = _scheduleTable[_step].Tag;
-                // Listeners are called here, before _limit and _capacity are adjusted below.
-                OnNotify();
                 _step++;
             }
             if (_period != -1 && _step >= _scheduleTable.Count) // reached end of periodic timetable
@@ -476,6 +474,8 @@ namespace Alrizo.Simulation.EnterpriseLibrary
             }
             if (_capacity < 0)
                 _capacity = 0;
+            // Listeners are called once _limit and _capacity hold the row's values.
+            OnNotify();
 
             // Next capacity change event
             if (t != Time.Infinity)

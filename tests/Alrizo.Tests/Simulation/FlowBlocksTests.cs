@@ -102,6 +102,33 @@ namespace Alrizo.Tests.Simulation
             }
         }
 
+        private class TimetableModel : ExperimentSimulation
+        {
+            public readonly List<string> Seen = new List<string>();
+
+            protected override ActiveObject CreateRoot(Coordinator c)
+            {
+                c.StopTime = 10;
+                var root = new ActiveObject(c);
+                var schedule = new AoSchedule(root)
+                {
+                    ScheduleTable = new List<AoScheduleItem> { new AoScheduleItem(2, 3), new AoScheduleItem(5, 1) }
+                };
+                schedule.Notify += s => Seen.Add(schedule.Limit + "/" + schedule.Capacity);
+                return root;
+            }
+        }
+
+        [Fact]
+        public void Schedule_NotifiesWithTheCapacityOfTheRowReached()
+        {
+            var model = new TimetableModel();
+            model.RunSync();
+
+            Assert.Null(model.Engine.Exception);
+            Assert.Equal(new[] { "3/3", "1/1" }, model.Seen);
+        }
+
         [Fact]
         public void ServerWithoutHandler_ServesInItsServiceTime()
         {
