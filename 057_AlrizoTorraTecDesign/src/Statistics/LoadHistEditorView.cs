@@ -809,6 +809,7 @@ namespace Alrizo.TorraTec.Design.Statistics
                     if (otherRowData != null && rowData != otherRowData &&
                         string.Equals((otherRowData as PackingColumnEditable).Instance.Name, newName))
                     {
+                        e.Valid = false;
                         e.ErrorText = string.Format(Alrizo.TorraTec.Design.Properties.Resources.STR_ERROR_ALEADY_EXIST, newName);
                     }
                 }

@@ -6,6 +6,8 @@ using Alrizo.Task.Execution.Design.DataModel;
 using Alrizo.TorraTec.Design;
 using Alrizo.TorraTec.Design.Statistics;
 using Alrizo.TorraTec.StatModel;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Grid;
 using Xunit;
 
 namespace Alrizo.Tests.TorraTecDesign
@@ -122,6 +124,32 @@ namespace Alrizo.Tests.TorraTecDesign
             Assert.Equal(new[] { "EqpID", "Info" }, entry.Columns.Select(c => c.ColumnName));
             Assert.Equal(LoadHistCollectType.LOAD_INFO, ((LoadHistColumnInfo)entry.Columns[1]).CollectType);
             Assert.Equal("hb.LotID", entry.PackingColumns.Single(p => p.Name == "LotID").TargetValue);
+        }
+
+        [Fact]
+        public void LoadHistEditorRejectsAPackingNameThatAnotherRowHas()
+        {
+            var project = new DesignProject(new MetaService().List(DataMetaLocation.DataSchema, "EqpHist"));
+            var entry = new LoadHistInstance("Hist") { RowType = "EqpHist" };
+            entry.PackingColumns.Add(new LoadHistPackingColumnInfo { Name = "LotID", TargetValue = "hb.LotID" });
+            entry.PackingColumns.Add(new LoadHistPackingColumnInfo { Name = "StepID", TargetValue = "hb.StepID" });
+
+            using (var view = new LoadHistEditorView(project))
+            {
+                view.LoadFromDocument(new DocumentItem(new VxmlDocument(entry, "LoadHist", entry.Name)));
+                var packing = (GridControl)view.Controls.Find("gridControl1", true).Single();
+                var packingView = (GridView)packing.MainView;
+                packingView.FocusedRowHandle = 1;
+                packingView.FocusedColumn = packingView.Columns["Name"];
+
+                packing.InnerGrid.Rows[1].Cells["packingNameGridColumn"].Value = "LotID";
+                ((System.ComponentModel.IEditableObject)packingView.GetRow(1)).EndEdit();
+
+                view.IsDirty = true;
+                Assert.True(view.SaveToDocument());
+            }
+
+            Assert.Equal(new[] { "LotID", "StepID" }, entry.PackingColumns.Select(p => p.Name));
         }
 
         private sealed class DocumentItem : IVxmlDocumentItem
