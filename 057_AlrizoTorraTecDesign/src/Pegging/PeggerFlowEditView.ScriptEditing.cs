@@ -213,12 +213,12 @@ namespace Alrizo.TorraTec.Design.Pegging
 		/// </summary>
 		private void OnDefinitionAddMouseClick(object sender, ElementMouseEventArgs e)
 		{
-			_updating = true;
 			if (_selectedDefMemberGroupItem == null)
 			{
 				return;
 			}
 
+			_updating = true;
 			if (_selectedDefinitionItem != null)
 			{
 				_selectedDefinitionItem.LostFocus();
