@@ -154,9 +154,9 @@ namespace Alrizo.TorraTec.Design.Pegging
                 // 复制用户指定的参考阶段定义的子项
                 foreach (var child in source.Entry.Children)
                 {
-                    // The reference stage's child objects are passed as they are; this code makes
-                    // no copies of them.
-                    stageProjectItem.Entry.AddChild(child, true);
+                    // Each child of the reference stage is copied, so the two stages do not share
+                    // their child objects.
+                    stageProjectItem.Entry.AddChild(child.Clone(), true);
                 }
             }
 
