@@ -65,10 +65,12 @@ namespace Alrizo.Task.Model
         /// </summary>
         static string MakeDataDirectory(LocalStorageType storageType, string dataDirectory)
         {
-            // The full path has its extension removed first, so a path already ending in ".mdf" or
-            // ".db3" is not given a second extension. For example "data\\tasks.mdf" with SQLite
-            // becomes the full path ending "tasks.db3".
-            dataDirectory = System.IO.Path.GetFullPath(dataDirectory).RemoveExtension();
+            // A full path already ending in ".mdf" or ".db3" has that extension removed first, so it
+            // is not given a second one; any other dot belongs to the name. For example
+            // "data\\tasks.mdf" with SQLite becomes the full path ending "tasks.db3".
+            dataDirectory = System.IO.Path.GetFullPath(dataDirectory);
+            if (new[] { ".db3", ".mdf" }.Contains(System.IO.Path.GetExtension(dataDirectory), StringComparer.OrdinalIgnoreCase))
+                dataDirectory = dataDirectory.RemoveExtension();
             switch (storageType)
             {
                 case LocalStorageType.SQLite:

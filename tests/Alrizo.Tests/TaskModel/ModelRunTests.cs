@@ -143,6 +143,15 @@ namespace Alrizo.Tests.TaskModel
         }
 
         [Fact]
+        public void ModelInputDataIsKeptInTheModelsInputsFolder()
+        {
+            var path = BuildModel(dir);
+
+            using (var accessor = ModelEngine.Load(path).LocalAccessorFor("Parts"))
+                Assert.Equal(Path.Combine(dir, "Totals.Inputs"), accessor.DataDirectory);
+        }
+
+        [Fact]
         public void UpdateModelKeepsTheArgumentFileValuesInTheModel()
         {
             var path = BuildModel(dir);
