@@ -20,11 +20,11 @@ namespace Alrizo.Task.Execution.Design.CodeEditing
         {
             this.Name = clr.Name;
             this.Type = CTypeInfo.Create(clr.ParameterType);
-            // Out parameters are by-ref types too, so IsOut has to be checked before IsByRef or
-            // they would become Ref.
+            // Out and in parameters are by-ref types too, so IsOut and IsIn have to be checked
+            // before IsByRef or they would become Ref.
             if (clr.IsOut) Kind = ParameterType.Out; else
-                if (clr.ParameterType.IsByRef) Kind = ParameterType.Ref; else
-                    if (clr.IsIn) Kind = ParameterType.In; else
+                if (clr.IsIn) Kind = ParameterType.In; else
+                    if (clr.ParameterType.IsByRef) Kind = ParameterType.Ref; else
                         Kind = ParameterType.Value;
         }
 

@@ -1,7 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Alrizo.DataActions;
+using Alrizo.Task.Execution.Design.CodeEditing;
 using Alrizo.Task.Execution.Design.DataModel;
 using Alrizo.Task.Execution.Design.Extension;
 using Alrizo.Task.Execution.Design.Persists;
@@ -105,6 +107,17 @@ namespace Alrizo.Tests.Design
             Assert.True(loaded.Enums.Items.Single().IsEnum);
             Assert.Equal(new[] { "MaxLot" }, loaded.Constants.Arguments.Keys.ToArray());
             Assert.NotNull(loaded.DataMarts.GetRoot(false));
+        }
+
+        private static void TakesIn(in int value, ref int other) { }
+
+        [Fact]
+        public void AnInParameterIsPassedByInputReference()
+        {
+            var parameters = typeof(ModelRulesTests).GetMethod(nameof(TakesIn), BindingFlags.NonPublic | BindingFlags.Static).GetParameters();
+
+            Assert.Equal(ParameterType.In, new CParameterInfo(parameters[0]).Kind);
+            Assert.Equal(ParameterType.Ref, new CParameterInfo(parameters[1]).Kind);
         }
     }
 }
