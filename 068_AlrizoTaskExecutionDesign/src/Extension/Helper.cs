@@ -47,8 +47,9 @@ namespace Alrizo.Task.Execution.Design.Extension {
 			// 如果是事件，则取该事件的raise方法
 			if (memberInfo is EventInfo) {
 				EventInfo evtInfo = memberInfo as EventInfo;
-					// Returns null when the event defines no raise method.
-					return evtInfo.GetRaiseMethod();
+					// Without a raise method (as with events declared in C#) the Invoke method of the
+					// event's delegate type is taken, as for fields and properties.
+					return evtInfo.GetRaiseMethod() ?? evtInfo.EventHandlerType.GetMethod("Invoke");
 			}
 			// 如果是方法，则直接返回
 			if (memberInfo is MethodInfo) 

@@ -119,5 +119,18 @@ namespace Alrizo.Tests.Design
             Assert.Equal(ParameterType.In, new CParameterInfo(parameters[0]).Kind);
             Assert.Equal(ParameterType.Ref, new CParameterInfo(parameters[1]).Kind);
         }
+
+        private class Raiser
+        {
+#pragma warning disable CS0067
+            public event EventHandler Changed;
+#pragma warning restore CS0067
+        }
+
+        [Fact]
+        public void AnEventGivesItsDelegatesInvokeMethodAsADelegateFieldDoes()
+        {
+            Assert.Equal(typeof(EventHandler).GetMethod("Invoke"), Helper.GetMethod(typeof(Raiser).GetEvent(nameof(Raiser.Changed))));
+        }
     }
 }
