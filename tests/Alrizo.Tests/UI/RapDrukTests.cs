@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using Alrizo.Baza.Core;
 using Alrizo.Baza.Tabele;
 using Alrizo.Tests.Baza;
+using Alrizo.UI.Modele.RaportyZlecen;
+using Alrizo.UI.Tasks;
 using Xunit;
 
 namespace Alrizo.Tests.UI
@@ -67,6 +69,29 @@ namespace Alrizo.Tests.UI
                 Alrizo.Baza.Db.Mag.KonkretnyMagazyn = konkretny;
             }
             Assert.Equal(0, produkcyjne.Wydrukowane);
+        }
+
+        [Fact]
+        public void KodPrzygotowaniaRaportuZUstawienZmieniaDaneRaportuZlecen()
+        {
+            // on a company's warehouse system, whose libraries the configured code is compiled with
+            Alrizo.Tests.Companies.KartotekaTowarowTests.NaFirmie(baza =>
+            {
+                var konfig = Alrizo.Baza.KonfigAplikacjiGlobalny.PobierzKonfig();
+                konfig.KodPrzygotowaniaRaportu = "daneRaportu.Add(new Alrizo.UI.Modele.RaportyZlecen.ZlecenieRaport());";
+                try
+                {
+                    var dane = new List<ZlecenieRaport>();
+
+                    new EpilogLadowaniaDanychDoRaportuZlecen().Wykonaj(dane, new List<XpoZleceniaProdukcyjne>());
+
+                    Assert.Single(dane);
+                }
+                finally
+                {
+                    konfig.KodPrzygotowaniaRaportu = null;
+                }
+            });
         }
     }
 }

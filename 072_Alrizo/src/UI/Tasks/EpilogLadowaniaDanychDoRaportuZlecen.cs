@@ -27,6 +27,7 @@ namespace Alrizo.UI.Tasks
             funkcjaDlaWykonaniaPrzygotowania.OpisyParametrowFunkcji = new ParametrFunkcjiOpis[]
                 {new ParametrFunkcjiOpis(typeof(List<ZlecenieRaport>), "daneRaportu"),
                     new ParametrFunkcjiOpis(typeof(List<XpoZleceniaProdukcyjne>), "listaZlecenProdukcyjnych")};
+            funkcjaDlaWykonaniaPrzygotowania.KodCialaFunkcji = KonfigAplikacjiGlobalny.PobierzKonfig().KodPrzygotowaniaRaportu;
 
             // The lists go in as references, so any changes made to them in place are seen by the
             // caller's report rows.
