@@ -72,6 +72,24 @@ namespace Alrizo.Tests.UI
         }
 
         [Fact]
+        public void PodsumowanieSkladnikowWybranychZlecenNieZmieniaSkladnikowZlecen()
+        {
+            // as template 32 sums the components of the picked orders: 2 x 3 and 2 x 4
+            var pierwszy = new SkladnikZleceniaProdukcyjnegoRaport { KodSkladnika = "BLACHA-2", IloscZeStruktury = 2, Ilosc = 6 };
+            var drugi = new SkladnikZleceniaProdukcyjnegoRaport { KodSkladnika = "BLACHA-2", IloscZeStruktury = 2, Ilosc = 8 };
+            var zlecenia = new List<ZlecenieRaport> { new ZlecenieRaport { ZleceniaProdukcyjne = new List<ZlecenieProdukcyjneRaport>
+            {
+                new ZlecenieProdukcyjneRaport { IloscPlanowana = 3, ListaSkladnikow = new List<SkladnikZleceniaProdukcyjnegoRaport> { pierwszy } },
+                new ZlecenieProdukcyjneRaport { IloscPlanowana = 4, ListaSkladnikow = new List<SkladnikZleceniaProdukcyjnegoRaport> { drugi } }
+            } } };
+
+            var raport = new ZleceniaRaport(zlecenia);
+
+            Assert.Equal(14m, Assert.Single(raport.PodsumowaniaSkladnikow).Ilosc);
+            Assert.Equal(6m, pierwszy.Ilosc);
+        }
+
+        [Fact]
         public void KodPrzygotowaniaRaportuZUstawienZmieniaDaneRaportuZlecen()
         {
             // on a company's warehouse system, whose libraries the configured code is compiled with

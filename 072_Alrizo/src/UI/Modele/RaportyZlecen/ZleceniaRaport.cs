@@ -44,11 +44,9 @@ namespace Alrizo.UI.Modele.RaportyZlecen
                         }
                         else
                         {
-                            // The first occurrence of a code is itself stored in the summary and
-                            // has its own Ilosc raised, so that production order's ListaSkladnikow
-                            // entry is the same object as the summary row and shows the total.
-                            _skladniki[k].Ilosc += _ilosc;
-                            PodsumowaniaSkladnikow.Add( _skladniki[k] );
+                            // The first occurrence of a code starts a summary row of its own, so
+                            // the production order's ListaSkladnikow entry keeps its quantity.
+                            PodsumowaniaSkladnikow.Add( new SkladnikZleceniaProdukcyjnegoRaport { KodSkladnika = _skladniki[k].KodSkladnika, NazwaSkladnika = _skladniki[k].NazwaSkladnika, Jm = _skladniki[k].Jm, Ilosc = _ilosc } );
                         }
                     }
                 }
