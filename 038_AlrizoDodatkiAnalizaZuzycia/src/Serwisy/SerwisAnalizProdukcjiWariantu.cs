@@ -52,13 +52,20 @@ namespace Alrizo.Dodatki.AnalizaZuzycia.Serwisy
                     element.IloscPlanowana += tablica[i].IloscPlanowana;
                     element.IloscWykonana += tablica[i].IloscWykonana;
 
-                    // Components are summed by position j, so this assumes every order of a
-                    // variant has the same component list in the same order. If a later order has
-                    // fewer components, this indexing throws.
-                    for (int j = 0; j < element.Skladniki.Count(); j++)
+                    // The n-th component of a product code is summed into the n-th one of that code,
+                    // so orders of a variant may list their components in any order or leave some
+                    // out; a component that only a later order has is added.
+                    foreach (var skladnik in tablica[i].Skladniki)
                     {
-                        element.Skladniki[j].PlanowaneZuzycie += tablica[i].Skladniki[j].PlanowaneZuzycie;
-                        element.Skladniki[j].RzeczywisteZuzycie += tablica[i].Skladniki[j].RzeczywisteZuzycie;
+                        var n = tablica[i].Skladniki.TakeWhile(s => s != skladnik).Count(s => s.KodTowaru.Equals(skladnik.KodTowaru));
+                        var suma = element.Skladniki.Where(s => s.KodTowaru.Equals(skladnik.KodTowaru)).Skip(n).FirstOrDefault();
+                        if (suma == null)
+                            element.Skladniki.Add(skladnik);
+                        else
+                        {
+                            suma.PlanowaneZuzycie += skladnik.PlanowaneZuzycie;
+                            suma.RzeczywisteZuzycie += skladnik.RzeczywisteZuzycie;
+                        }
                     }
                 }
                 else
