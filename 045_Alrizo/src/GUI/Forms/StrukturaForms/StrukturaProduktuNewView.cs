@@ -422,18 +422,18 @@ namespace Alrizo.GUI.Forms.StrukturaForms
 		/// </summary>
 		private void buttonZalaczniki_Click(object sender, EventArgs e)
 		{
-			DataRowView drv = (DataRowView)treeList.GetDataRecordByNode(treeList.FocusedNode);
+			IElementStruktury wierszStruktury = (IElementStruktury)treeList.GetDataRecordByNode(treeList.FocusedNode);
 
-			// Attachments belong to variants, and only variant rows have ParentID 0.
-			if (Int32.Parse(drv["ParentID"].ToString()) != 0)
+			// Attachments belong to variants, and only variant rows have ParentId 0.
+			if (wierszStruktury.ParentId != 0)
 			{
 				AppTools.MyMsgBox.Mess("Musisz wskazać wiersz wariantu, który chcesz usunąć");
 				return;
 			}
-			// Rows whose Status is "n" open nothing.
-			if (drv["Status"].ToString() != "n")
+			// A new, not yet saved variant opens nothing.
+			if (!_sesja.IsNewObject(wierszStruktury.Wariant))
 			{
-				XpoWarianty war = (XpoWarianty)_sesja.GetObjectByKey(typeof(XpoWarianty), Int32.Parse(drv["WariantID"].ToString()), true);
+				XpoWarianty war = wierszStruktury.Wariant;
 				if (war == null)
 				{
 					AppTools.MyMsgBox.Mess("Brak takiego wariantu");
