@@ -873,7 +873,7 @@ namespace Harmonogramowanie
                                 bool end_between = other.start + other.time >= from && other.start + other.time <= to;
                                 if (start_between && end_between)
                                 {
-                                    GetAndExpandOperators(x.machine_id,0,0).Remove(x);
+                                    GetAndExpandOperators(other.machine_id,0,0).Remove(other);
                                 }
                                 else if (start_between && !end_between)
                                 {
@@ -950,7 +950,7 @@ namespace Harmonogramowanie
                                 bool end_between = other.start + other.time >= from && other.start + other.time <= to;
                                 if (start_between && end_between)
                                 {
-                                    GetAndExpandResources(x.machine_id,0,0).Remove(x);
+                                    GetAndExpandResources(other.machine_id,0,0).Remove(other);
                                 }
                                 else if (start_between && !end_between)
                                 {

@@ -72,5 +72,46 @@ namespace Alrizo.Tests.AddOns
                 File.Delete(plik);
             }
         }
+
+        [Fact]
+        public void Serializer_ExclusiveOperatorIsNotDoubleBookedOnAnotherMachine()
+        {
+            // one person, exclusive: on machine 1 for 0..10, on machine 2 for 0..2 and 4..8
+            var s = new Serializer();
+            s.AddOperator(7, 1, 0, 10, TimeSpan.Zero, true);
+            s.AddOperator(7, 2, 0, 2, TimeSpan.Zero, true);
+            s.AddOperator(7, 2, 4, 4, TimeSpan.Zero, true);
+            s.SetJobParams(1, 0, 100, 1, 0, false, false);
+            s.SetJobParams(2, 1, 100, 1, 0, false, false);
+            s.AddNewOperation(1, 10, -1, 0, 3, 0, new[] { 1 });
+            s.AddNewOperation(2, 10, -1, 0, 1, 0, new[] { 2 });
+            s.PrepareData();
+            s.Serialize(0, 0);
+
+            s.RetrieveData(1, 10, out _, out _, out _, out _, out _, out long[] aStart, out long[] aTime);
+            s.RetrieveData(2, 10, out _, out _, out _, out _, out _, out long[] bStart, out long[] bTime);
+            Assert.True(aStart[0] + aTime[0] <= bStart[0] || bStart[0] + bTime[0] <= aStart[0], "the operator works on both machines at once");
+        }
+
+        [Fact]
+        public void Serializer_ResourceIsNotDoubleBookedOnAnotherMachine()
+        {
+            // one resource: on machine 1 for 0..10, on machine 2 for 0..2 and 4..8
+            var s = new Serializer();
+            s.AddResource(7, 1, 0, 10, TimeSpan.Zero);
+            s.AddResource(7, 2, 0, 2, TimeSpan.Zero);
+            s.AddResource(7, 2, 4, 4, TimeSpan.Zero);
+            s.SetJobParams(1, 0, 100, 1, 0, false, false);
+            s.SetJobParams(2, 1, 100, 1, 0, false, false);
+            s.AddNewOperation(1, 10, -1, 0, 3, 0, new[] { 1 });
+            s.AddNewOperation(2, 10, -1, 0, 1, 0, new[] { 2 });
+            s.PrepareData();
+            s.Serialize(0, 0);
+
+            s.RetrieveData(1, 10, out _, out _, out _, out _, out _, out long[] aStart, out long[] aTime);
+            s.RetrieveData(2, 10, out _, out _, out _, out _, out _, out long[] bStart, out long[] bTime);
+            Assert.True(aStart[0] + aTime[0] <= bStart[0] || bStart[0] + bTime[0] <= aStart[0], "the resource is used on both machines at once");
+        }
+
     }
 }
