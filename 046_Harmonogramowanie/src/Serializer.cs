@@ -892,6 +892,7 @@ namespace Harmonogramowanie
                                     split.start = other.start;
                                     split.recurrence = other.recurrence;
                                     split.recurring = other.recurring;
+                                    split.exclusive = other.exclusive;
                                     split.time = from - other.start;
                                     split.oper_id = other.oper_id;
                                     split.machine_id = other.machine_id;

@@ -113,5 +113,25 @@ namespace Alrizo.Tests.AddOns
             Assert.True(aStart[0] + aTime[0] <= bStart[0] || bStart[0] + bTime[0] <= aStart[0], "the resource is used on both machines at once");
         }
 
+        [Fact]
+        public void Serializer_ExclusiveOperatorIsNotDoubleBookedInTheRestOfASplitEntry()
+        {
+            // one person, exclusive, on machines 1, 2 and 3 for 0..10; the operation kept on machine 1 at 5
+            // leaves machines 2 and 3 the person's time before 5
+            var s = new Serializer();
+            for (int m = 1; m <= 3; m++)
+                s.AddOperator(7, m, 0, 10, TimeSpan.Zero, true);
+            for (int j = 1; j <= 3; j++)
+                s.SetJobParams(j, 0, 100, 1, 0, false, false);
+            s.AddOldOperation(1, 10, -1, 0, 2, 0, new[] { 1 }, new long[] { 5 }, new[] { 1 }, new long[] { 2 });
+            s.AddNewOperation(2, 10, -1, 0, 2, 0, new[] { 2 });
+            s.AddNewOperation(3, 10, -1, 0, 2, 0, new[] { 3 });
+            s.PrepareData();
+            s.Serialize(0, 1);
+
+            s.RetrieveData(2, 10, out _, out _, out _, out _, out _, out long[] bStart, out long[] bTime);
+            s.RetrieveData(3, 10, out _, out _, out _, out _, out _, out long[] cStart, out long[] cTime);
+            Assert.True(bStart[0] + bTime[0] <= cStart[0] || cStart[0] + cTime[0] <= bStart[0], "the operator works on both machines at once");
+        }
     }
 }
