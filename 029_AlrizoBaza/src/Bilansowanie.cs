@@ -1886,6 +1886,9 @@ namespace Alrizo.Baza
                         }
                     }
                 }
+                // The claims are saved now and lower the other orders' free quantities, so the
+                // next order of the run starts with an empty list.
+                listaRezProd.Clear();
             }
             return true;
         }

@@ -309,6 +309,77 @@ namespace Alrizo.Tests.ListaZlecen
         }
 
         /// <summary>
+        /// Two orders of SZAFKA (1 BLACHA-2 of 50 FARBA each; 40 FARBA in stock) selected and balanced together, with
+        /// balancing against other production orders on, while a balanced order of 100 FARBA has them free: the first
+        /// takes 10 of it, the second 50, each once (the second order's run reserved the first's 10 again: 70).
+        /// </summary>
+        [Fact]
+        public void BilansowanieZaznaczonychZlecen_RezerwujeZInnegoZleceniaRazNaSkladnik()
+        {
+            decimal zarezerwowano = 0;
+            NaNowejBazie((firma, baza) =>
+            {
+                Db.CheckTow();
+                Param.CzyBilansZlecMag = true;
+                using (var sesja = FabrykaSesjiXpo.PobierzNowaSesje())
+                {
+                    var wydzial = new XpoWydzialy(sesja, 1, "MON", "Montaż", WzorceWydruku.Działowy, TypyZakonczenia.Brak, 1);
+                    wydzial.Save();
+                    // SZAFKA is made of 1 BLACHA-2, made of 50 FARBA: all three semi-products
+                    XpoTowary nadrzedny = null;
+                    foreach (var (kod, ilosc) in new[] { ("SZAFKA", 0m), ("BLACHA-2", 1m), ("FARBA", 50m) })
+                    {
+                        var towar = sesja.FindObject<XpoTowView>(new DevExpress.Data.Filtering.BinaryOperator("Kod", kod)).Towar;
+                        towar.TypSkladnika = "P";
+                        towar.Wydzial = wydzial;
+                        towar.Save();
+                        nadrzedny?.DomyslnyWariant.AddSklad(towar, null, ilosc, ilosc, null, 0m);
+                        nadrzedny = towar;
+                    }
+                }
+                using (var okno = new MainForm())
+                {
+                    var lista = OtworzListe(okno);
+                    var widok = Pole<DevExpress.XtraGrid.Views.BandedGrid.AdvBandedGridView>(lista, "AdvBandedGridView1");
+                    foreach (var (kod, ilosc) in new[] { ("FARBA ", 100m), ("SZAFKA ", 1m), ("SZAFKA ", 1m) })
+                    {
+                        wEdycji = e =>
+                        {
+                            var produkty = Pole<DevExpress.XtraEditors.ComboBoxEdit>(e, "cmbProdukt");
+                            produkty.SelectedItem = produkty.Properties.Items.Cast<object>().Single(i => i.ToString().StartsWith(kod));
+                            Pole<DevExpress.XtraEditors.SpinEdit>(e, "spinIlosc").Value = ilosc;
+                        };
+                        Klik(lista, "cmdAdd");
+                    }
+                    wEdycji = null;
+                    var wiersze = Enumerable.Range(0, widok.DataRowCount).OrderBy(r => Convert.ToInt32(widok.GetRowCellValue(r, "OID"))).ToList();
+                    foreach (var wybrane in new[] { wiersze.Take(1), wiersze.Skip(1) })
+                    {
+                        widok.ClearSelection();
+                        foreach (int wiersz in wybrane)
+                            widok.SelectRow(wiersz);
+                        widok.FocusedRowHandle = wybrane.First();
+                        var zlecenie = Pole<Session>(lista, "sesja").GetObjectByKey<XpoZlecenia>(Convert.ToInt32(widok.GetRowCellValue(wybrane.First(), "OID")));
+                        lista.GetType().GetField("wybraneZlecenieGlowne", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(lista, zlecenie);
+                        lista.GetType().GetMethod("wykonajBilansowanieWlasciwe", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(lista, new object[] { null, EventArgs.Empty });
+                    }
+                    zarezerwowano = Convert.ToDecimal(SerwerSql.Wykonaj(baza, "SELECT SUM(IloscRez) FROM xpoRezerwacje WHERE GCRecord IS NULL"));
+                    lista.Close();
+                    okno.Close();
+                }
+            }, okno =>
+            {
+                if (okno is Alrizo.Baza.Forms.ListaBrakowView brakiOkno)
+                {
+                    Klik(brakiOkno, "cmdExit");
+                    return true;
+                }
+                return Okna(okno);
+            });
+            Assert.Equal(60m, zarezerwowano);
+        }
+
+        /// <summary>
         /// The issue of a balanced order (A6): the list's menu "Przydziel : tylko wskazane podzlecenie" on the order's
         /// production order opens the realisation window, whose workers are those of the company's warehouse system;
         /// a worker chosen there and saved is assigned to the production order.
