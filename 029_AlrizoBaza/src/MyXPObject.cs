@@ -16,6 +16,11 @@ namespace Alrizo.Baza
         [NonPersistent]
         protected bool isSaved = false;
 
+        /// <summary>
+        /// Set by OnSaving for a new object, whose insert OnSaved writes to Audit once the key is assigned.
+        /// </summary>
+        private bool czyNowy;
+
         public bool? Zablokowany { get; set; }
 
         private struct Change
@@ -130,9 +135,9 @@ namespace Alrizo.Baza
                 throw;
             }
             // Insert or Update is chosen by IsNewObject at this point, before the object is
-            // committed.
+            // committed; a new object has no key yet, so its insert is written by OnSaved.
             if (this.Session.IsNewObject(this))
-                this.UpdateAudit(Action.Insert);
+                czyNowy = true;
             else
                 this.UpdateAudit(Action.Update);
         }
@@ -140,6 +145,11 @@ namespace Alrizo.Baza
         protected override void OnSaved()
         {
             base.OnSaved();
+            if (czyNowy)
+            {
+                czyNowy = false;
+                this.UpdateAudit(Action.Insert);
+            }
         }
 
         /// <summary>

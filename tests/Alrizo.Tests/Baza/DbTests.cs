@@ -60,5 +60,26 @@ namespace Alrizo.Tests.Baza
             Assert.Equal(8, Db.GetNewZlecNr("T", 2031));
             Assert.Equal(1, Db.GetNewZlecNr("T", 2032));
         }
+
+        /// <summary>A business object whose changes are tracked.</summary>
+        public class SledzonyObiekt : MyXPObject
+        {
+            public SledzonyObiekt(DevExpress.Xpo.Session session) : base(session) { }
+            public string Nazwa;
+            public override bool TrackChanges() { return true; }
+        }
+
+        [Fact]
+        public void ZapisNowegoSledzonegoObiektuZapisujeAuditWstawieniaZJegoKluczem()
+        {
+            using (var sesja = FabrykaSesjiXpo.PobierzNowaSesje())
+            {
+                var obiekt = new SledzonyObiekt(sesja) { Nazwa = "nowy" };
+                obiekt.Save();
+                var rekord = string.Format("{0}({1})", obiekt.ClassInfo.FullName, obiekt.Oid);
+                var audit = Assert.Single(new DevExpress.Xpo.XPCollection<Audit>(sesja).Where(a => a.AuditedRecord == rekord));
+                Assert.Equal(Alrizo.Baza.Action.Insert, audit.Action);
+            }
+        }
     }
 }
