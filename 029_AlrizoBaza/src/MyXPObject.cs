@@ -31,7 +31,7 @@ namespace Alrizo.Baza
         }
 
         /// <summary>
-        /// Filled by OnChanged and OnDeleting, read by UpdateAudit.
+        /// Filled by OnChanged and OnDeleting, read and emptied by UpdateAudit.
         /// </summary>
         private List<Change> changes = new List<Change>();
 
@@ -179,6 +179,7 @@ namespace Alrizo.Baza
                         modInfo.Save();
                     }
                     audit.Save();
+                    changes.Clear();
                 }
             }
         }

@@ -65,7 +65,8 @@ namespace Alrizo.Tests.Baza
         public class SledzonyObiekt : MyXPObject
         {
             public SledzonyObiekt(DevExpress.Xpo.Session session) : base(session) { }
-            public string Nazwa;
+            string nazwa;
+            public string Nazwa { get { return nazwa; } set { SetPropertyValue("Nazwa", ref nazwa, value); } }
             public override bool TrackChanges() { return true; }
         }
 
@@ -79,6 +80,22 @@ namespace Alrizo.Tests.Baza
                 var rekord = string.Format("{0}({1})", obiekt.ClassInfo.FullName, obiekt.Oid);
                 var audit = Assert.Single(new DevExpress.Xpo.XPCollection<Audit>(sesja).Where(a => a.AuditedRecord == rekord));
                 Assert.Equal(Alrizo.Baza.Action.Insert, audit.Action);
+            }
+        }
+
+        [Fact]
+        public void AuditZmianySledzonegoObiektuNiePowtarzaZmianPoprzedniegoZapisu()
+        {
+            using (var sesja = FabrykaSesjiXpo.PobierzNowaSesje())
+            {
+                var obiekt = new SledzonyObiekt(sesja) { Nazwa = "nowy" };
+                obiekt.Save();
+                obiekt.Nazwa = "zmieniony";
+                obiekt.Save();
+                var rekord = string.Format("{0}({1})", obiekt.ClassInfo.FullName, obiekt.Oid);
+                var audit = Assert.Single(new DevExpress.Xpo.XPCollection<Audit>(sesja).Where(a => a.AuditedRecord == rekord && a.Action == Alrizo.Baza.Action.Update));
+                var zmiana = Assert.Single(audit.Modifications);
+                Assert.Equal("zmieniony", zmiana.NewValue);
             }
         }
     }
