@@ -325,10 +325,12 @@ namespace Alrizo.RuleFlow
             if (next == null)
                 throw new ArgumentNullException(String.Format(Strings.EXCEPTION_ARG_NULL, "FlowBuilder.SetNextStage", "next"));
 
-            // The cast assumes a concrete Stage; any other IStage gives null and a
-            // NullReferenceException on the next line.
+            // A Stage takes the link through AddNext; any other IStage takes it in its own NextList.
             var curr = current as Stage;
-            curr.AddNext(next.StageID, new Transition(next, condition));
+            if (curr != null)
+                curr.AddNext(next.StageID, new Transition(next, condition));
+            else
+                current.NextList[next.StageID] = new Transition(next, condition);
             return this;
         }
 

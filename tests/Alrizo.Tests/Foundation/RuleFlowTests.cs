@@ -118,6 +118,48 @@ namespace Alrizo.Tests.Foundation
             Assert.Equal(10f, ((Target)Assert.Single(group.TargetList)).Qty);
         }
 
+        // A stage of the caller's own, not derived from Stage.
+        private class OwnStage : IStage
+        {
+            public OwnStage(string id) { StageID = id; }
+            public string StageID { get; }
+            public IDictionary<string, ITransition> ChildList { get; } = new Dictionary<string, ITransition>();
+            public IDictionary<string, ITransition> NextList { get; } = new Dictionary<string, ITransition>();
+            public IEngine Engine => null;
+            public int Level => 0;
+            public IList<IRule> RuleList => null;
+            public IStage Parent => null;
+            public IFlow Flow => null;
+            public IStageSelector ChildSelector => null;
+            public IStageSelector NextSelector => null;
+            public IStageProperties Properties { get; set; }
+            public object Tag { get; set; }
+            public bool AvailableToMerge => true;
+            public string State { get; set; }
+            public bool Enabled { get; set; }
+            public IEnumerable<IStageTargetGroup> Execute(IStageTargetGroup target) => null;
+            public IStageTargetGroup ExecuteRule(IStageTargetGroup target) => target;
+            public IEnumerable<IStageTargetGroup> SelectChild(IStageTargetGroup target) => null;
+            public IEnumerable<IStageTargetGroup> SelectNext(IStageTargetGroup target) => null;
+            public IEnumerable<IStageTargetGroup> SelectNextOrParent(IStageTargetGroup target) => null;
+        }
+
+        [Fact]
+        public void OwnStageAddedToTheFlowTakesItsNextStage()
+        {
+            using (var engine = new Engine())
+            {
+                var builder = engine.CreateFlowBuilder().SetName("main")
+                    .SetChildStageSelector(BasicStageSelector.Default).SetNextStageSelector(BasicStageSelector.Default);
+                var own = new OwnStage("A");
+                builder.AddFirstStage(own);
+                builder.AddStage(builder.CreateStage("B", true));
+                builder.SetNextStage("A", "B");
+
+                Assert.Equal("B", Assert.Single(own.NextList).Value.Stage.StageID);
+            }
+        }
+
         [Fact]
         public void FlowWithoutStagesIsRefused()
         {
