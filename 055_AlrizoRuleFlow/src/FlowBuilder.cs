@@ -397,15 +397,20 @@ namespace Alrizo.RuleFlow
                 throw new ArgumentNullException(String.Format(Strings.EXCEPTION_ARG_NULL, "FlowBuilder.SetChlid", "child"));
             var current = stage as Stage;
             // Every first stage of the child becomes a child transition of this stage, keyed by
-            // its ID, so equal IDs overwrite.
+            // its ID, so equal IDs overwrite; a stage that is not a Stage takes it in its own
+            // ChildList.
             foreach (var s in child.FirstList)
             {
                 var first = s.Stage as Stage;
-                var childID = first.StageID;
-                current.AddChild(childID, new Transition(first, condition));
+                var childID = s.Stage.StageID;
+                if (current != null)
+                    current.AddChild(childID, new Transition(s.Stage, condition));
+                else
+                    stage.ChildList[childID] = new Transition(s.Stage, condition);
                 // Parent is overwritten, so a child flow linked under two stages keeps only the
-                // last parent.
-                first.Parent = current;
+                // last parent; a first stage that is not a Stage keeps its own.
+                if (first != null)
+                    first.Parent = stage;
             }
             return this;
         }

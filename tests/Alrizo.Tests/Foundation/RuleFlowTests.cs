@@ -161,6 +161,28 @@ namespace Alrizo.Tests.Foundation
         }
 
         [Fact]
+        public void OwnStagesTakeAChildFlow()
+        {
+            using (var engine = new Engine())
+            {
+                var child = engine.CreateFlowBuilder().SetName("child")
+                    .SetChildStageSelector(BasicStageSelector.Default).SetNextStageSelector(BasicStageSelector.Default);
+                var ownChild = new OwnStage("C");
+                var stageChild = child.CreateStage("D", true).Build();
+                child.AddFirstStage(ownChild);
+                child.AddFirstStage(stageChild);
+                var builder = engine.CreateFlowBuilder().SetName("main");
+                var own = new OwnStage("P");
+                builder.AddFirstStage(own);
+                builder.SetChild("P", child);
+
+                Assert.Same(ownChild, own.ChildList["C"].Stage);
+                Assert.Same(stageChild, own.ChildList["D"].Stage);
+                Assert.Same(own, stageChild.Parent);
+            }
+        }
+
+        [Fact]
         public void FlowWithoutStagesIsRefused()
         {
             using (var engine = new Engine())
