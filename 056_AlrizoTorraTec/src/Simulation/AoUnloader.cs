@@ -160,7 +160,8 @@ namespace Alrizo.TorraTec.Simulation
 
         /// <summary>
         /// Keeps emitting while the test holds, so every pass must shrink the queue. A custom
-        /// Unload handler has to remove entries, or the loop does not end.
+        /// Unload handler has to remove entries, and in Batch mode Adding has to accept the head, or
+        /// the loop does not end.
         /// </summary>
         protected virtual void ProcessOut()
         {
@@ -251,8 +252,8 @@ namespace Alrizo.TorraTec.Simulation
                         _container.Contents.Add(_entity);
                         _position++;
                     }
-                    // Removes _batchSize head entries, independent of how many OnAdding accepted.
-                    for (int i = 0; i < _batchSize; i++)
+                    // Removes only the head entries OnAdding accepted; a refused one stays queued.
+                    for (int i = 0; i < _position; i++)
                         _queue.RemoveAt(0);
 
                     OnExit();

@@ -1,0 +1,57 @@
+using System.Collections.Generic;
+using Alrizo.Simulation.Engine;
+using Alrizo.Simulation.EnterpriseLibrary;
+using Alrizo.TorraTec.DataModel;
+using Alrizo.TorraTec.General.DataModel;
+using Alrizo.TorraTec.Simulation;
+using Xunit;
+
+namespace Alrizo.Tests.TorraTec
+{
+    // The simulation's own blocks (056 Simulation/AoUnloader.cs), each on a bare engine.
+    public class SimulationBlockTests
+    {
+        private class Job : ISimEntity
+        {
+            public int Priority => 0;
+            public IList<ISimResource> Resources => null;
+            public bool HasResources => false;
+            public IList<ISimEntity> Contents => null;
+            public bool HasContents => false;
+            public int NumOfUnits => 1;
+        }
+
+        /// <summary>A job each time unit into a batching unloader whose batches close after their first job.</summary>
+        private class UnloaderModel : ExperimentSimulation
+        {
+            public AoUnloader Unloader;
+            public int Arrived, Batched;
+
+            protected override ActiveObject CreateRoot(Coordinator c)
+            {
+                c.StopTime = 10.5;
+                var root = new ActiveObject(c);
+                var source = new AoSource(c) { NewType = typeof(Job), GetInterArrivalTime = s => 1 };
+                root.AddChild(source);
+                Unloader = new AoUnloader(root) { Type = AoUnloaderType.Batch, BatchSize = 2 };
+                Unloader.Enter = u => Arrived++;
+                Unloader.Adding = u => Unloader.Position == 0;
+                Unloader.Exit = u => Batched += Unloader.Container.Contents.Count;
+                var sink = new AoSink(root);
+                source.Output.Connect(Unloader.Input);
+                Unloader.Output.Connect(sink.Input);
+                return root;
+            }
+        }
+
+        [Fact]
+        public void A_job_the_batch_refuses_stays_queued_for_the_next_batch()
+        {
+            var model = new UnloaderModel();
+            model.RunSync();
+
+            Assert.Null(model.Engine.Exception);
+            Assert.Equal(model.Arrived, model.Batched + model.Unloader.Count);
+        }
+    }
+}
