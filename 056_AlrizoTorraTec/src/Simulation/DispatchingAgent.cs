@@ -122,8 +122,8 @@ namespace Alrizo.TorraTec.Simulation
         }
 
         /// <summary>
-        /// With split on, only a batch holding more than one lot is entered, as its separate lots;
-        /// a single-lot batch is ignored. With split off, the batch enters whole.
+        /// With split on, a batch holding more than one lot is entered as its separate lots;
+        /// a single-lot batch, or any batch with split off, enters whole.
         /// </summary>
         public void Add(IHandlingBatch hb, bool split = true)
         {
@@ -144,6 +144,10 @@ namespace Alrizo.TorraTec.Simulation
                 {
                     DoEnter(item);
                 }
+            }
+            else
+            {
+                DoEnter(hb);
             }
         }
 

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Alrizo.Tests.TorraTec
 {
-    // The simulation's own blocks (056 Simulation/AoUnloader.cs), each on a bare engine.
+    // The simulation's own blocks (056 Simulation/AoUnloader.cs, DispatchingAgent.cs), each on a bare engine.
     public class SimulationBlockTests
     {
         private class Job : ISimEntity
@@ -52,6 +52,30 @@ namespace Alrizo.Tests.TorraTec
 
             Assert.Null(model.Engine.Exception);
             Assert.Equal(model.Arrived, model.Batched + model.Unloader.Count);
+        }
+
+        private class Model : ExperimentSimulation
+        {
+            protected override ActiveObject CreateRoot(Coordinator c) => new ActiveObject(c);
+        }
+
+        private class Agent : DispatchingAgent
+        {
+            public readonly List<ISimEntity> Entered = new List<ISimEntity>();
+            public Agent() : base(new Model().Engine) { }
+            protected override void EnterEntity(ISimEntity entity) => Entered.Add(entity);
+        }
+
+        [Fact]
+        public void A_batch_of_one_lot_enters_the_agent()
+        {
+            var agent = new Agent();
+            var batch = new LotBatch<ILot, Step> { BatchID = "B1" };
+            batch.Contents.Add(new FabLot("L1", new Product("PROD", new Process("P1"))));
+
+            agent.Add(batch);
+
+            Assert.Same(batch, Assert.Single(agent.Entered));
         }
     }
 }
