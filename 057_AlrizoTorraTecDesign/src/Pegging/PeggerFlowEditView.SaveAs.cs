@@ -334,8 +334,9 @@ namespace Alrizo.TorraTec.Design.Pegging
 						getFrom = AnchorPosition.Left;
 					}
 
-					// A link with this name already present is not drawn again.
-					if (root.FindChild(refName) == null)
+					// A link with this name already present is not drawn again; it carries the case.
+					next = root.FindChild(refName) as MDLinker;
+					if (next == null)
 					{
 						MDSwitchLinker link = new MDSwitchLinker();
 						link.SetTextName(displayName, refName);

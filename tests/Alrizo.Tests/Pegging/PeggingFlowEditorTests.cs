@@ -7,11 +7,13 @@ using System.Threading;
 using System.Windows.Forms;
 using Alrizo.Diagram;
 using Alrizo.Diagram.Forms;
+using Alrizo.Diagram.Graphic;
 using Alrizo.Studio.UIComponents;
 using Alrizo.Task.Execution.Design;
 using Alrizo.Task.Execution.Design.Extension;
 using Alrizo.TorraTec.Design;
 using Alrizo.TorraTec.Design.Pegging;
+using Alrizo.TorraTec.Diagrams;
 using Alrizo.TorraTec.Diagrams.FEView;
 using AlrizoStudio;
 using Xunit;
@@ -31,7 +33,7 @@ namespace Alrizo.Tests.Pegging
         /// A project with a pegging map: the model Main (area Assembly with the flow Flow1, which uses the stage
         /// template CutStage as its stage Cut), the stage template CutStage with the rule LotRule, and the rule.
         /// </summary>
-        private string WritePeggingMap()
+        private string WritePeggingMap(Action<FPeggerNode> fill = null)
         {
             var mapDir = Path.Combine(dir, JsonSerialization.ModelFilesDir, "Pegging");
             Directory.CreateDirectory(mapDir);
@@ -52,6 +54,7 @@ namespace Alrizo.Tests.Pegging
 
             var flow = new FPeggerNode("Flow1");
             flow.GetStage("Cut", "CutStage", true);
+            fill?.Invoke(flow);
             var area = new FPeggerArea("Assembly") { AreaType = FPeggerAreaType.Normal };
             area.AddNode(flow);
             var model = new FPeggerModel("Main");
@@ -146,6 +149,68 @@ namespace Alrizo.Tests.Pegging
             var savedStage = (PegStageInstance)saved.FindCustom("Stages").FindChildByName("CutStage");
             Assert.Equal("cutting to length", savedStage.Description);
             Assert.Equal("LotRule", savedStage.Rules.Single().Name);
+        }
+
+        [Fact]
+        public void SwitchRedrawnAfterItsEditor_LeavesEachCaseOnItsOwnLink()
+        {
+            // SW1's case B holds the switch SW10; OK in SW1's editor redraws SW1 with what it holds.
+            var itemPath = WritePeggingMap(flow =>
+            {
+                flow.GetSwitchPoint("SW1_StartPoint", true);
+                var sw1 = flow.GetSwitch("SW1", true);
+                flow.GetSwitchPoint("SW1_EndPoint", true);
+                sw1.AddCase("A").Order = 1;
+                var b = sw1.AddCase("B");
+                b.Order = 2;
+                b.GetSwitchPoint("SW10_StartPoint", true);
+                var sw10 = b.GetSwitch("SW10", true);
+                b.GetSwitchPoint("SW10_EndPoint", true);
+                sw10.AddCase("C").Order = 1;
+                sw10.AddCase("D").Order = 2;
+            });
+            var misplaced = new List<string>();
+            Exception error = null;
+            var thread = new Thread(() =>
+            {
+                var timer = new System.Windows.Forms.Timer { Interval = 200 };
+                timer.Tick += (s, e) =>
+                {
+                    foreach (var dialog in Application.OpenForms.OfType<FPeggerSwitchEditorDialog>().ToList())
+                        ((Button)dialog.Controls.Find("okButton", true).Single()).PerformClick();
+                };
+                timer.Start();
+                try
+                {
+                    using (var form = (EditorForm)AlrizoStudio.Program.Start(new[] { itemPath }))
+                    {
+                        form.Show();
+                        Application.DoEvents();
+                        var modelDiagram = All(form.View).OfType<DiagramView>().First();
+                        Mouse(modelDiagram, modelDiagram.Content.FindChild("Flow1"), "OnMouseDoubleClick", 2);
+                        var flowDiagram = All(All(form.View).OfType<PeggerFlowEditView>().Single()).OfType<DiagramView>().Single();
+                        Mouse(flowDiagram, flowDiagram.Content.FindChild("SW1"), "OnMouseDoubleClick", 2);
+                        // A case link is named "<switch>_<case>" and carries its case as its Tag.
+                        misplaced.AddRange(((Group)flowDiagram.Content).Elements.OfType<MDLinker>()
+                            .Where(l => l.Name.Contains("_") && l.Name != ((FENode)l.Tag)?.Parent?.Name + "_" + ((FENode)l.Tag)?.Name)
+                            .Select(l => l.Name + " carries " + ((FENode)l.Tag)?.Name));
+                    }
+                }
+                catch (Exception ex)
+                {
+                    error = ex;
+                }
+                finally
+                {
+                    timer.Dispose();
+                }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            Assert.True(thread.Join(TimeSpan.FromSeconds(120)));
+            if (error != null)
+                throw new Exception("The pegging editor failed", error);
+            Assert.Empty(misplaced);
         }
     }
 }
