@@ -263,7 +263,10 @@ namespace Alrizo.TorraTec.Design.Pegging
 
             this.mainView.Selection.AddSelectedElement(ruleMethod);
 			_selectedRuleAction = ruleMethod;
-			root.Elements.Add(_map);
+			if (root.Elements.Contains(_map) == false)
+			{
+				root.Elements.Add(_map);
+			}
 			root.Elements.Add(_mapLinker);
 		}
 		/// <summary>
