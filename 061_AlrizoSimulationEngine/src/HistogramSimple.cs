@@ -23,8 +23,7 @@ namespace Alrizo.Simulation.Engine
             _minVal = min < max ? min : max;
             _maxVal = min < max ? max : min;
             _size = size != 0 ? size : 1;
-            // Uses the raw arguments, so min > max gives a negative width.
-            this._width = (max - min) / _size;
+            this._width = (_maxVal - _minVal) / _size;
             Reset();
         }
 
@@ -38,9 +37,9 @@ namespace Alrizo.Simulation.Engine
             _width = width != 0.00 ? width : 2.00;
             // Rounds the bucket count up when the range is not an exact multiple of width; for
             // example, range 10 and width 3 give 4 buckets.
-            _size = (int)((max - min) / _width);
+            _size = (int)((_maxVal - _minVal) / _width);
             this._size =
-                (max - min) / _width - _size == 0
+                (_maxVal - _minVal) / _width - _size == 0
                     ? this._size
                     : this._size + 1;
             Reset();

@@ -49,6 +49,20 @@ namespace Alrizo.Tests.Simulation
         }
     
         [Fact]
+        public void HistogramSimple_BinsValuesWhenMinAndMaxAreGivenReversed()
+        {
+            var bySize = new HistogramSimple(10.0, 0.0, 5);
+            var byWidth = new HistogramSimple(10.0, 0.0, 2.0);
+            bySize.Add(7);
+            byWidth.Add(7);
+
+            Assert.Equal(1, bySize.SampleCount);
+            Assert.Equal(6.0, bySize.Find(7).Value);
+            Assert.Equal(1, byWidth.SampleCount);
+            Assert.Equal(6.0, byWidth.Find(7).Value);
+        }
+
+        [Fact]
         public void TimeConverter_ReadsSecondsAndTimeSpanText()
         {
             var conv = TypeDescriptor.GetConverter(typeof(Time));
