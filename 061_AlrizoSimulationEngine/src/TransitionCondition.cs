@@ -103,8 +103,8 @@ namespace Alrizo.Simulation.Engine
         }
 
         /// <summary>
-        /// Returns true only when the condition held and activation was delayed. Either way
-        /// monitoring stops here, and OnActivate decides whether it resumes.
+        /// Returns true only when the condition held and activation was delayed. Then monitoring
+        /// stops here, and OnActivate decides whether it resumes; a false condition is polled again.
         /// </summary>
         bool IPredicateEvent.Check()
         {
@@ -113,14 +113,11 @@ namespace Alrizo.Simulation.Engine
             if (IsScheduled) return false;  // already scheduled
             
             // run only once
-            _isMonitoring = false;
-            // Unsubmitted before testing so the predicate is not polled again while its activation
-            // is pending.
-            this.Engine.Unsubmit(this);
-
-            // run only once
             if (TestCondition())
             {
+                _isMonitoring = false;
+                // Unsubmitted so the predicate is not polled again while its activation is pending.
+                this.Engine.Unsubmit(this);
                 if (!IsScheduled)
                 {
                     Delay();

@@ -110,6 +110,35 @@ namespace Alrizo.Tests.Simulation
             Assert.Equal(4.0, (double)model.Tick.LastTime);
         }
 
+        private class ConditionChart : ExperimentSimulation
+        {
+            public Statechart Chart;
+            public State Closed, Open;
+
+            protected override ActiveObject CreateRoot(Coordinator c)
+            {
+                c.StopTime = 10;
+                var root = new ActiveObject(c);
+                var opened = false;
+                root.AddTimeout(2, (s, a) => opened = true);
+                Chart = new Statechart(root);
+                Closed = Chart.AddState("Closed", true);
+                Open = Chart.AddState("Open");
+                Chart.AddTransition(Closed, new ConditionDelegate(s => opened), Open);
+                return root;
+            }
+        }
+
+        [Fact]
+        public void ConditionTransition_FiresWhenItsConditionBecomesTrueLater()
+        {
+            var model = new ConditionChart();
+            model.RunSync();
+
+            Assert.Null(model.Engine.Exception);
+            Assert.Same(model.Open, model.Chart.ActiveState);
+        }
+
         [Fact]
         public void Delay_RejectsNegativeTimeout()
         {
