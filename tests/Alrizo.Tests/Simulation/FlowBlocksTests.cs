@@ -139,6 +139,16 @@ namespace Alrizo.Tests.Simulation
             Assert.Equal(10, model.Sink.Count);
         }
 
+        [Fact]
+        public void Sink_KeepsTheLastEntityAfterTheRun()
+        {
+            var model = new FixedServiceModel();
+            model.RunSync();
+
+            Assert.Null(model.Engine.Exception);
+            Assert.NotNull(model.Sink.Entity);
+        }
+
         private static MM1Model Run(long seed, double stopTime)
         {
             return Run(new MM1Model(seed, stopTime));
