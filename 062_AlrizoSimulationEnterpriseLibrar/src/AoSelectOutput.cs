@@ -92,9 +92,6 @@ namespace Alrizo.Simulation.EnterpriseLibrary
         }
         private bool checkInput(object sender)
         {
-            // Cleared on every check, so Entity does not keep a previous item while the input is
-            // being polled.
-            _entity = null;
             return Input.IsEntityReady();
         }
 

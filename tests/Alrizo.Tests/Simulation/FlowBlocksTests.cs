@@ -149,6 +149,34 @@ namespace Alrizo.Tests.Simulation
             Assert.NotNull(model.Sink.Entity);
         }
 
+        private class SelectModel : ExperimentSimulation
+        {
+            public AoSelectOutput Select;
+
+            protected override ActiveObject CreateRoot(Coordinator c)
+            {
+                c.StopTime = 3.5;
+                var root = new ActiveObject(c);
+                var source = new AoSource(c) { NewType = typeof(Job), GetInterArrivalTime = s => 1 };
+                root.AddChild(source);
+                Select = new AoSelectOutput(root) { SelectCondition = s => true };
+                source.Output.Connect(Select.Input);
+                Select.OutputTrue.Connect(new AoSink(root).Input);
+                Select.OutputFalse.Connect(new AoSink(root).Input);
+                return root;
+            }
+        }
+
+        [Fact]
+        public void SelectOutput_KeepsTheLastEntityAfterTheRun()
+        {
+            var model = new SelectModel();
+            model.RunSync();
+
+            Assert.Null(model.Engine.Exception);
+            Assert.NotNull(model.Select.Entity);
+        }
+
         private static MM1Model Run(long seed, double stopTime)
         {
             return Run(new MM1Model(seed, stopTime));
