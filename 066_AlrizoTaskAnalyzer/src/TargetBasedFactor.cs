@@ -119,8 +119,7 @@ namespace Alrizo.Task.Analyzer
         #region ICompactSerialization
 
         /// <summary>
-        /// Levels are read as the concrete Levels type, so SetLevels written by Serialize do not
-        /// come back as SetLevels.
+        /// Levels come back as the type Serialize wrote, Levels or SetLevels.
         /// </summary>
         public void Deserialize(DeserializationArchive archive)
         {
@@ -130,7 +129,7 @@ namespace Alrizo.Task.Analyzer
             this.Description = archive.ReadString();
             this.FactorType = (IntegratedFactorType)archive.ReadInt32();
             this.FactorTargetInfo = archive.ReadCompact<FactorTargetInfo>();
-            List<Levels> factorLevels = archive.ReadCompacts<Levels>();
+            List<ILevels> factorLevels = archive.ReadCompacts<ILevels>();
 
             if (factorLevels != null)
             {

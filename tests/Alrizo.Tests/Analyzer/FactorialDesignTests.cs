@@ -43,5 +43,16 @@ namespace Alrizo.Tests.Analyzer
             Assert.Equal(IntegratedFactorType.Argument, copy.FactorType);
             Assert.Equal(new[] { "10", "20" }, copy.FactorLevels.Select(l => l.ToString()));
         }
+
+        [Fact]
+        public void TargetFactorKeepsItsSetLevelsThroughTheScenarioFormat()
+        {
+            var factor = new TargetBasedFactor("Speed", "Arguments") { FactorType = IntegratedFactorType.DataSet };
+            factor.FactorLevels.Add(new SetLevels("fast"));
+
+            var copy = CompactConvert.DeserializeObject<TargetBasedFactor>(CompactConvert.SerializeObject(factor));
+
+            Assert.Equal("fast", Assert.IsType<SetLevels>(Assert.Single(copy.FactorLevels)).Name);
+        }
     }
 }
