@@ -81,7 +81,7 @@ namespace Alrizo.Task.Analyzer
         /// <returns>레벨 값</returns>
         public ILevels GetFactorValue(string name)
         {
-            return (ILevels)this.FactorLevels;
+            return this.FactorLevels.Find(x => (x as SetLevels)?.Name == name);
         }
 
         /// <summary>

@@ -45,6 +45,14 @@ namespace Alrizo.Tests.Analyzer
         }
 
         [Fact]
+        public void FactorGivesItsLevelOfTheName()
+        {
+            var factor = Factor("Speed", "10", "20");
+
+            Assert.Same(factor.FactorLevels[1], factor.GetFactorValue("20"));
+        }
+
+        [Fact]
         public void TargetFactorKeepsItsSetLevelsThroughTheScenarioFormat()
         {
             var factor = new TargetBasedFactor("Speed", "Arguments") { FactorType = IntegratedFactorType.DataSet };
