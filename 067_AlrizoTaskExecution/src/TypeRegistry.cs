@@ -134,9 +134,9 @@ namespace Alrizo.Task.Execution
 			public Func<object[], object> GetCreator(Type serviceType, object[] args, string name = null)
 			{
 				int num = args.Length;
-				// The cache key combines the name and the argument count, for example "name/2", so
-				// the same name with different arity uses separate cache slots.
-				var key = Tuple.Create(serviceType, (name ?? "") + "/" + num.ToString());
+				// The cache key combines the name and the argument types, for example
+				// "name/System.String,System.Int32", so each argument list uses its own cache slot.
+				var key = Tuple.Create(serviceType, (name ?? "") + "/" + string.Join(",", args.Select(a => a?.GetType().FullName)));
 				Func<object[], object> result = null;
 				lock (syncObject)
 				{
@@ -150,9 +150,12 @@ namespace Alrizo.Task.Execution
 
 				lock (syncObject)
 				{
-					// The constructor is chosen only by parameter count, taking the first one of
-					// that length that reflection returns. Argument types are not compared.
-					var ci = newType.GetConstructors().FirstOrDefault(c => c.GetParameters().Length == num);
+					// The constructor is the first one that reflection returns whose parameters take
+					// the arguments by count and type; a null argument fits any parameter.
+					var ci = newType.GetConstructors().FirstOrDefault(c => c.GetParameters().Length == num
+						&& c.GetParameters().All(p => args[p.Position] == null || p.ParameterType.IsInstanceOfType(args[p.Position])));
+					if (ci == null)
+						throw new MissingMethodException(newType.FullName, ".ctor");
 					nctors[key] = result = Internal.ExpressionDelegate.CreateNewObject<object>(ci);
 				}
 

@@ -34,6 +34,14 @@ namespace Alrizo.Tests.TaskExecution
     {
     }
 
+    /// <summary>Two constructors of one parameter each.</summary>
+    public class Label
+    {
+        public Label(string text) { Text = text; }
+        public Label(int number) { Text = "#" + number; }
+        public string Text { get; }
+    }
+
     [Collection("TaskExecution")]
     public class ServiceLocatorTests : IDisposable
     {
@@ -94,6 +102,13 @@ namespace Alrizo.Tests.TaskExecution
             Assert.IsType<LoudGreeter>(TypeRegistry.Create<IGreeter>("loud"));
             Assert.IsType<PlainGreeter>(TypeRegistry.Create<IGreeter>());
             Assert.Equal(typeof(PlainGreeter), TypeRegistry.Resolve<IGreeter>("unknown"));
+        }
+
+        [Fact]
+        public void TypeRegistryPicksTheConstructorThatTakesTheArguments()
+        {
+            Assert.Equal("a", TypeRegistry.Create<Label>(new object[] { "a" }).Text);
+            Assert.Equal("#5", TypeRegistry.Create<Label>(new object[] { 5 }).Text);
         }
     }
 }
