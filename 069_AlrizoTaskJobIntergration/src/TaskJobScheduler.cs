@@ -108,12 +108,14 @@ namespace Alrizo.Task.JobIntergration
 		void IService.Continue()
 		{
 			if (Status != ServiceControllerStatus.Paused) throw new InvalidOperationException();
+			Start();
 			ChangeStatus(ServiceControllerStatus.Running);
 		}
 
 		void IService.Pause()
 		{
 			if (Status != ServiceControllerStatus.Running) throw new InvalidOperationException();
+			Standby();
 			ChangeStatus(ServiceControllerStatus.Paused);
 		}
 
@@ -128,7 +130,7 @@ namespace Alrizo.Task.JobIntergration
 
 		void IService.Stop()
 		{
-			if (!IsStarted) return;
+			if (!IsStarted && Status != ServiceControllerStatus.Paused) return;
 			ChangeStatus(ServiceControllerStatus.Stopping);
 			Shutdown();
 			ChangeStatus(ServiceControllerStatus.Stopped);
