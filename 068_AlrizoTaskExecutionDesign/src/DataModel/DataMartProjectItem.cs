@@ -487,13 +487,14 @@ public class DataMartProjectItem : FExtProjectItem {
         IDictionary<string, Persists.EntityItem> opts = null;
         if (persistInput != null)
             opts = persistInput.AllDataItemsDictionaryWith();
-        Generate(vModel.Inputs, opts, temp);
+        var repos = new List<DataActions.DataItemRepository> { vModel.Inputs };
         
         if (vModel.HasChildDocs) {
             foreach (var doc in vModel.ChildDocs) {
-                Generate(doc.Inputs, opts, temp);
+                repos.Add(doc.Inputs);
             }
         }
+        Generate(repos, opts, temp);
     }
 
     private void GenerateOutput() {
@@ -507,13 +508,14 @@ public class DataMartProjectItem : FExtProjectItem {
         if (persistOutput != null)
             opts = persistOutput.AllDataItemsDictionaryWith();
 
-        Generate(vModel.Outputs, opts, false);
+        var repos = new List<DataActions.DataItemRepository> { vModel.Outputs };
 
         if (vModel.HasChildDocs) {
             foreach (var doc in vModel.ChildDocs) {
-                Generate(doc.Outputs, opts, false);
+                repos.Add(doc.Outputs);
             }
         }
+        Generate(repos, opts, false);
     }
 
     private void GenerateMyObjects(bool temp = false) {
@@ -574,17 +576,17 @@ public class DataMartProjectItem : FExtProjectItem {
         }
     }
     /// <summary>
-    /// Syncs the "&lt;MODEL&gt;" folder with one repository: creates the folder on first need, adds
-    /// a read-only VModel object per repository item whose temporary flag matches, then drops
-    /// children not added in this call.
+    /// Syncs the "&lt;MODEL&gt;" folder with the model's repositories: creates the folder on first
+    /// need, adds a read-only VModel object per repository item whose temporary flag matches, then
+    /// drops children not added in this call.
     /// </summary>
-    void Generate(DataActions.DataItemRepository repo, IDictionary<string, Persists.EntityItem> opts, bool temp) {
+    void Generate(IEnumerable<DataActions.DataItemRepository> repos, IDictionary<string, Persists.EntityItem> opts, bool temp) {
         var folders = this.FolderItem.Folders.ToDictionary((f) => f.Name);
         // The tree item for "<MODEL>" is looked up only once child items exist, so stale entries
         // are removed from the visible tree too; otherwise only the entry model is pruned.
         var myFolder = IsChildItemsCreated ? FindFolder("<MODEL>", false, true) : null;
         var added = new List<string>();
-        foreach (var it in repo.GetItems()) {
+        foreach (var it in repos.SelectMany((r) => r.GetItems())) {
             Persists.EntityItem ei;
             // An item counts as temporary only when the persist dictionary exists, holds its name
             // and marks it temporary; a null dictionary makes every item non-temporary.

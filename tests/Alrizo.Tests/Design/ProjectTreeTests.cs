@@ -64,6 +64,26 @@ namespace Alrizo.Tests.Design
             Assert.Throws<ArgumentNullException>(() => new TreeProject().DeleteProjectItem(database));
         }
 
+        [Fact]
+        public void OutputMartListsTheItemsOfEveryChildModel()
+        {
+            var doc = new VModelDoc { Name = "Plan" };
+            doc.Outputs.AddItem(new DataItem("Main"));
+            foreach (var name in new[] { "First", "Second" })
+            {
+                var child = new VModelDoc { Name = name };
+                child.Outputs.AddItem(new DataItem(name));
+                doc.ChildDocs.Add(child);
+            }
+            var project = new TreeProject { Model = doc };
+            var mart = (DataMartProjectItem)project.ProjectItem.AddChildItem(new DataMartProjectItem(new FDataMartRoot("OutputMart", null)));
+
+            mart.Refresh();
+
+            var model = mart.FolderItem.Folders.Single(f => f.Name == "<MODEL>");
+            Assert.Equal(new[] { "First", "Main", "Second" }, model.Children.Select(c => c.Name).OrderBy(n => n).ToArray());
+        }
+
         /// <summary>
         /// A project with one root that holds model items; what the tests do not reach is not supported.
         /// </summary>
@@ -111,7 +131,8 @@ namespace Alrizo.Tests.Design
             public override IFExtensionHelper GetHelper(FENode map) => throw new NotSupportedException();
             public override IVSolution Solution => throw new NotSupportedException();
             public override AlrizoLicType LicType => throw new NotSupportedException();
-            public override VModelDoc VModel => throw new NotSupportedException();
+            public VModelDoc Model { get; set; }
+            public override VModelDoc VModel => Model ?? throw new NotSupportedException();
             public override VxmlDocument DocVModel => throw new NotSupportedException();
             public override IEnumerable<VxmlDocument> Documents() => throw new NotSupportedException();
             public override VxmlDocument DocMain => throw new NotSupportedException();
