@@ -904,7 +904,7 @@ public class DataItemRepository : ICompactSerialization, IDataItemProvider, IDis
 
             if (needsFix)
             {
-                FixSchema(t, o);
+                GetItem(name).MetaInfo = FixSchema(t, o).ToDataMetaInfo();
             }
         }
     }

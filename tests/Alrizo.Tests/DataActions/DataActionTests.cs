@@ -258,6 +258,25 @@ namespace Alrizo.Tests.DataActions
         }
 
         [Fact]
+        public void FixupSchemasTakesTheReferenceColumnTypes()
+        {
+            var local = new Alrizo.DataActions.Metadata.DataMetaInfo("Parts");
+            local.AddProperty("Id", typeof(int));
+            local.AddProperty("Name", typeof(string));
+            var reference = new Alrizo.DataActions.Metadata.DataMetaInfo("Parts");
+            reference.AddProperty("Id", typeof(int));
+            reference.AddProperty("Name", typeof(int));
+            var repository = new DataItemRepository("local");
+            repository.AddItem(new DataItem("Parts") { MetaInfo = local });
+            var full = new DataItemRepository("full");
+            full.AddItem(new DataItem("Parts") { MetaInfo = reference });
+
+            repository.FixupSchemas(full);
+
+            Assert.Equal(typeof(int), repository.GetSchema("Parts").Columns["Name"].DataType);
+        }
+
+        [Fact]
         public void LayerUsesTheActionNamedByTheItemOptions()
         {
             var item = Item("Items", new DataAction("first", "src"), new InputItemOptions());
