@@ -559,7 +559,7 @@ namespace Alrizo.Task.Execution.Design.DataModel
                     continue;
                 }
                 var cls = item.Entry as FDataClassItem;
-                if(cls.Content != null && cls.Content.IsDiscriminatorDefault)
+                if(cls?.Content != null && cls.Content.IsDiscriminatorDefault)
                 {
                     cls.Content.IsDiscriminatorDefault = false;
                     item.SetDirty();

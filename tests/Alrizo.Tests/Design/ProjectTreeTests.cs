@@ -84,6 +84,24 @@ namespace Alrizo.Tests.Design
             Assert.Equal(new[] { "First", "Main", "Second" }, model.Children.Select(c => c.Name).OrderBy(n => n).ToArray());
         }
 
+        [Fact]
+        public void DiscriminatorDefaultSkipsAFolderBesideTheSubclasses()
+        {
+            var parent = new FDataClassItem("Order", new FDataClassFolder("Orders"));
+            var first = new FDataClassItem("Sale");
+            first.Content.IsDiscriminatorDefault = true;
+            parent.AddChild(first);
+            parent.AddChild(new FDataClassFolder("Drafts"));
+            var second = new FDataClassItem("Return");
+            parent.AddChild(second);
+            var item = new DataClassProjectItem(parent).ChildItems.OfType<DataClassProjectItem>().Single(i => i.Name == "Return");
+            second.Content.IsDiscriminatorDefault = true;
+
+            typeof(DataClassProjectItem).GetMethod("UpdateDiscriminatorDefault", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(item, null);
+
+            Assert.False(first.Content.IsDiscriminatorDefault);
+        }
+
         /// <summary>
         /// A project with one root that holds model items; what the tests do not reach is not supported.
         /// </summary>
