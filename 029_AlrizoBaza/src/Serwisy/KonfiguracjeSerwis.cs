@@ -89,7 +89,7 @@ namespace Alrizo.Baza.Serwisy
                         }
                     }
                     // Saves the whole collection, including configs whose flag did not change.
-                    sesja.Save(konfiguracje);
+                    sesja.Save((System.Collections.ICollection)konfiguracje);
                 }
                 wynik = true;
             }

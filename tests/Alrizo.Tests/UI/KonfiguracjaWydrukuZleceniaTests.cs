@@ -40,5 +40,21 @@ namespace Alrizo.Tests.UI
                 Assert.False(ReportsConfiguration.ZaladujKonfiguracjeWydruku(zlecenie, new XtraRe6()));
             }
         }
+
+        [Fact]
+        public void PierwszyZapisanyWariantWzoruJestJegoDomyslnym()
+        {
+            using (var sesja = FabrykaSesjiXpo.GetNewUnitOfWork())
+            {
+                var serwis = new KonfiguracjeSerwis(sesja);
+                var wariant = serwis.StworzKonfiguracjeDlaType(typeof(XtraRe3));
+                wariant.Konfiguracja = "<XtraReportsLayoutSerializer />";
+                Assert.True(serwis.ZapiszKonfiguracjeDlaTypu(wariant, typeof(XtraRe3)));
+                sesja.CommitChanges();
+            }
+
+            using (var karta = new XtraRe3())
+                Assert.True(ReportsConfiguration.LoadConfiguration(karta));
+        }
     }
 }
