@@ -56,9 +56,7 @@ namespace Alrizo.Baza.Serwisy
         {
             return sesja.FindObject<XpoKonfiguracja>(
                 new GroupOperator(
-                    new FunctionOperator(FunctionOperatorType.StartsWith,
-                        new OperandProperty("NazwaObiektu"),
-                        new OperandValue(PobierzNazweTypu(typObiektu))),
+                    new BinaryOperator("NazwaObiektu", PobierzNazweTypu(typObiektu)),
                     new BinaryOperator("DomyslnyKonfig", true)
                     ));
         }

@@ -56,5 +56,28 @@ namespace Alrizo.Tests.UI
             using (var karta = new XtraRe3())
                 Assert.True(ReportsConfiguration.LoadConfiguration(karta));
         }
+
+        [Fact]
+        public void WzorBezWlasnegoDomyslnegoWariantuNieBierzeWariantuInnegoWzoru()
+        {
+            using (var sesja = FabrykaSesjiXpo.GetNewUnitOfWork())
+            {
+                var serwis = new KonfiguracjeSerwis(sesja);
+                var wariant = serwis.StworzKonfiguracjeDlaType(typeof(XtraRe23));
+                wariant.WariantKonfigu = "Biuro";
+                wariant.DomyslnyKonfig = true;
+                wariant.Konfiguracja = "<XtraReportsLayoutSerializer />";
+                Assert.True(serwis.ZapiszKonfiguracjeDlaTypu(wariant, typeof(XtraRe23)));
+                sesja.CommitChanges();
+            }
+
+            using (var karta23 = new XtraRe23())
+            using (var karta2 = new XtraRe2())
+            {
+                Assert.True(ReportsConfiguration.LoadConfiguration(karta23));
+                // template 2 has no default variant of its own, and template 23's is not its
+                Assert.False(ReportsConfiguration.LoadConfiguration(karta2));
+            }
+        }
     }
 }
