@@ -29,16 +29,14 @@ namespace Alrizo.Baza.Serwisy
         }
 
         /// <summary>
-        /// StartsWith also matches types whose full name begins with this one, such as nested types
-        /// "A.B+C" or "A.BC". Their configs are included as well.
+        /// Only the configs stored under this type's full name; those of types whose full name
+        /// begins with it, such as "A.B+C" or "A.BC", are not included.
         /// </summary>
         public IList<XpoKonfiguracja> ZwrocKonfigiDlaTypu(Type typObiektu)
         {
             var out1 = new XPCollection<XpoKonfiguracja>(
                     sesja,
-                    new FunctionOperator(FunctionOperatorType.StartsWith,
-                        new OperandProperty("NazwaObiektu"),
-                        new OperandValue(PobierzNazweTypu(typObiektu)))
+                    new BinaryOperator("NazwaObiektu", PobierzNazweTypu(typObiektu))
                 );
             return out1;
         }

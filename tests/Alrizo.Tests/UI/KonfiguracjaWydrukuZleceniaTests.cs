@@ -79,5 +79,26 @@ namespace Alrizo.Tests.UI
                 Assert.False(ReportsConfiguration.LoadConfiguration(karta2));
             }
         }
+
+        [Fact]
+        public void DomyslnyWariantWzoruZostajeGdyInnyWzorZapisujeSwoj()
+        {
+            using (var sesja = FabrykaSesjiXpo.GetNewUnitOfWork())
+            {
+                var serwis = new KonfiguracjeSerwis(sesja);
+                foreach (var typ in new[] { typeof(XtraRe12), typeof(XtraRe1) })
+                {
+                    var wariant = serwis.StworzKonfiguracjeDlaType(typ);
+                    wariant.DomyslnyKonfig = true;
+                    wariant.Konfiguracja = "<XtraReportsLayoutSerializer />";
+                    Assert.True(serwis.ZapiszKonfiguracjeDlaTypu(wariant, typ));
+                    sesja.CommitChanges();
+                }
+            }
+
+            // saving template 1's default leaves template 12's in place
+            using (var karta12 = new XtraRe12())
+                Assert.True(ReportsConfiguration.LoadConfiguration(karta12));
+        }
     }
 }
