@@ -91,6 +91,20 @@ namespace Alrizo.Tests.Data
         }
 
         [Fact]
+        public void BulkCopyCopiesTheRowsOfATableWithoutAName()
+        {
+            var cs = Db("dst", "CREATE TABLE Items (Id INTEGER, Name TEXT)");
+            var rows = new DataTable();
+            rows.Columns.Add("Id", typeof(int));
+            rows.Columns.Add("Name", typeof(string));
+            rows.Rows.Add(1, "bolt");
+
+            using (var db = new DataConnection("SQLite.MS", cs))
+            using (var copy = new DataTableBulkCopy(db))
+                Assert.Equal(1, copy.BulkCopy(rows, rows.Rows.Cast<DataRow>(), new BulkCopyOptions { TableName = "Items" }).RowsCopied);
+        }
+
+        [Fact]
         public void BulkCopyWithoutTableNameIsRefused()
         {
             var sources = new DataSourceRepository();

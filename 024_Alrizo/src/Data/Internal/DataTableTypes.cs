@@ -283,7 +283,7 @@ internal static class DataTableTypes
 
     /// <summary>
     /// Types are keyed only by TableName. A later table with the same name but other columns gets
-    /// the type built from the first table.
+    /// the type built from the first table. A table without a name gets a type of its own on each call.
     /// </summary>
     public static Type GetType(DataTable dataTable)
     {
@@ -296,7 +296,7 @@ internal static class DataTableTypes
         // same name.
         lock (dynamicAssembly)
         {
-            string typeName = dataTable.TableName;
+            string typeName = dataTable.TableName is { Length: > 0 } tableName ? tableName : Guid.NewGuid().ToString();
 
             {
                 var type = dynamicAssembly.GetType(typeName);
