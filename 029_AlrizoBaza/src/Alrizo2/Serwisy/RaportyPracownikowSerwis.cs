@@ -279,7 +279,7 @@ namespace Alrizo.Baza.Alrizo2.Serwisy
 
         [DisplayName(@"Nazwisko Imię")] public string PracNazwImie => Raport.PracId?.NazwiskoImie;
 
-        [DisplayName(@"Kod")] public int? PracKod => Raport.PracId.Oid;
+        [DisplayName(@"Kod")] public int? PracKod => Raport.PracId?.Oid;
 
         [DisplayName(@"Wydział")] public string PracWydzial => Raport.PracId?.Wydzial;
 
