@@ -1657,12 +1657,12 @@ namespace Harmonogramowanie
                 childs[next[i]]++;
             }
 
-            // Ready new operations start at job start plus their own offset. In keep-old mode old
-            // operations are queued per recorded segment whether or not they have predecessors,
-            // and free windows are always queued at their recorded times.
+            // Ready new operations (and in replan mode ready old ones) start at job start plus their
+            // own offset. In keep-old mode old operations are queued per recorded segment whether or
+            // not they have predecessors, and free windows are always queued at their recorded times.
             for (int i = 0; i < operations_cnt; i++)
             {
-                if (childs[i] == 0 && state[i] == S_NORMAL )
+                if (childs[i] == 0 && (state[i] == S_NORMAL || (state[i] == S_OLD && update == 0)))
                 {
                     Operation n = new Operation();
                     n.job_id = job[i];

@@ -133,5 +133,22 @@ namespace Alrizo.Tests.AddOns
             s.RetrieveData(3, 10, out _, out _, out _, out _, out _, out long[] cStart, out long[] cTime);
             Assert.True(bStart[0] + bTime[0] <= cStart[0] || cStart[0] + cTime[0] <= bStart[0], "the operator works on both machines at once");
         }
+
+        [Fact]
+        public void Serializer_ReplanningOldOperationsPlacesAJobThatStartsWithOne()
+        {
+            // job 1: old operation 10 (recorded at 50 on machine 1), then new operation 20
+            var s = new Serializer();
+            s.SetJobParams(1, 0, 1000, 1, 0, false, false);
+            s.AddOldOperation(1, 10, 20, 0, 5, 0, new[] { 1 }, new long[] { 50 }, new[] { 1 }, new long[] { 5 });
+            s.AddNewOperation(1, 20, -1, 0, 5, 0, new[] { 1 });
+            s.PrepareData();
+            s.Serialize(0, 0);
+
+            s.RetrieveData(1, 10, out _, out _, out _, out _, out _, out long[] aStart, out _);
+            s.RetrieveData(1, 20, out _, out _, out _, out _, out _, out long[] bStart, out _);
+            Assert.NotEmpty(aStart);
+            Assert.NotEmpty(bStart);
+        }
     }
 }
