@@ -405,7 +405,7 @@ namespace Alrizo.TorraTec.Design.Pegging
 					{
 						if (item is MDConnectPoint)
 						{
-							if (item.Name.StartsWith(sw.Name))
+							if (item.Name.StartsWith(sw.Name + "_"))
 							{
 								// The bottom case stops at this switch's end point. A side case
 								// stops at the first point of this switch and stores it as
@@ -624,7 +624,7 @@ namespace Alrizo.TorraTec.Design.Pegging
 						if (link.EndAnchor.Owner != null && link.EndAnchor.Owner is MDConnectableObject)
 						{
 							// Side case contents are removed up to the next point of this switch.
-							this.DeleteAllConnectedElement(link.EndAnchor.Owner, elt => elt is MDConnectPoint && elt.Name.StartsWith(item.Name));
+							this.DeleteAllConnectedElement(link.EndAnchor.Owner, elt => elt is MDConnectPoint && elt.Name.StartsWith(item.Name + "_"));
 						}
 						this.DeleteSelectedElement(link.EndAnchor.Owner);
 						willRemove.Add(link);

@@ -154,7 +154,7 @@ namespace Alrizo.Tests.Pegging
         [Fact]
         public void SwitchRedrawnAfterItsEditor_LeavesEachCaseOnItsOwnLink()
         {
-            // SW1's case B holds the switch SW10; OK in SW1's editor redraws SW1 with what it holds.
+            // SW1's case B holds the switch SW10; OK in SW1's editor redraws SW1 with what it holds, and the flow is saved.
             var itemPath = WritePeggingMap(flow =>
             {
                 flow.GetSwitchPoint("SW1_StartPoint", true);
@@ -194,6 +194,8 @@ namespace Alrizo.Tests.Pegging
                         misplaced.AddRange(((Group)flowDiagram.Content).Elements.OfType<MDLinker>()
                             .Where(l => l.Name.Contains("_") && l.Name != ((FENode)l.Tag)?.Parent?.Name + "_" + ((FENode)l.Tag)?.Name)
                             .Select(l => l.Name + " carries " + ((FENode)l.Tag)?.Name));
+                        misplaced.AddRange(((Group)flowDiagram.Content).Elements.Where(el => el.Name == "SW10").Skip(1).Select(el => "stale SW10"));
+                        Assert.True(form.Save());
                     }
                 }
                 catch (Exception ex)
@@ -211,6 +213,9 @@ namespace Alrizo.Tests.Pegging
             if (error != null)
                 throw new Exception("The pegging editor failed", error);
             Assert.Empty(misplaced);
+            var saved = (FActionMap)new FEActionFileSystem().Load(dir, "Pegging");
+            var savedFlow = ((FPeggerModel)saved.FindCustom("Models").FindChildByName("Main")).Areas.Single(a => a.Name == "Assembly").Nodes.Single(n => n.Name == "Flow1");
+            Assert.Equal("SW1_EndPoint", savedFlow.GetSwitch("SW1").GetCase("B").AttachTo);
         }
     }
 }
