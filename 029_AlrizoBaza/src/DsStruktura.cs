@@ -509,14 +509,14 @@ namespace Alrizo.Baza
             }
         }
 
-        public void ChangeKolej(int argOldKolej, int argKolej)
+        public void ChangeKolej(int argParentId, int argOldKolej, int argKolej)
         {
             // Only positions between 1 and 999998 are accepted. The move shifts every non-removed
-            // top-level row between the old and new position by one. The moved row's own new
-            // position must be set by the caller, because this loop shifts it too.
+            // child row of argParentId, the variant, between the old and new position by one. The
+            // moved row's own new position must be set by the caller, because this loop shifts it too.
             if (argKolej > 0 && argKolej < 999999 && argKolej != argOldKolej)
             {
-                var rows = GetStrukturaRows(1, "Kolejnosc") as StrukturaRow[];
+                var rows = GetStrukturaRows(argParentId, "Kolejnosc") as StrukturaRow[];
                 foreach (StrukturaRow r in rows)
                 {
                     if (r.Status != "u" && r.Kolejnosc >= Math.Min(argKolej, argOldKolej) && r.Kolejnosc <= Math.Max(argKolej, argOldKolej))
@@ -916,12 +916,12 @@ namespace Alrizo.Baza
             return wynik;
         }
 
-        public void SetKolej()
+        public void SetKolej(int argParentId)
         {
-            // Positions are renumbered 1, 2, 3 in the current order, with ties broken by ID and
-            // removed rows skipped. AcceptChanges is called so the DataSet does not record the row
+            // The child rows of argParentId are renumbered 1, 2, 3 in the current order, with ties
+            // broken by ID and removed rows skipped. AcceptChanges is called so the DataSet does not record the row
             // as changed, while the status "p" still tells the save to write it.
-            var rows = GetStrukturaRows(1, "Kolejnosc, ID") as StrukturaRow[];
+            var rows = GetStrukturaRows(argParentId, "Kolejnosc, ID") as StrukturaRow[];
             int loop = 0;
             foreach (StrukturaRow row in rows)
             {

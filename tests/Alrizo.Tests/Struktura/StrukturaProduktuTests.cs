@@ -92,6 +92,27 @@ namespace Alrizo.Tests.Struktura
         }
 
         /// <summary>
+        /// Moving or renumbering the components of a variant other than the first (row ID 1) shifts that variant's
+        /// components and leaves those of the other variants as they are.
+        /// </summary>
+        [Fact]
+        public void KolejnoscSkladnikowZmieniaSieWWariancieInnymNizPierwszy()
+        {
+            var ds = new Alrizo.Baza.DsStruktura();
+            foreach (var (rodzic, kolejnosc) in new[] { (0, 0), (0, 0), (1, 1), (1, 2), (2, 1), (2, 3) })
+            {
+                var r = ds.Struktura.NewStrukturaRow();
+                (r.ParentID, r.Kolejnosc, r.Status) = (rodzic, kolejnosc, " ");
+                ds.Struktura.AddStrukturaRow(r);
+            }
+            int[] kolejnosci() => ds.Struktura.Where(r => r.ParentID > 0).OrderBy(r => r.ID).Select(r => r.Kolejnosc).ToArray();
+            ds.ChangeKolej(2, 3, 1);
+            Assert.Equal(new[] { 1, 2, 2, 4 }, kolejnosci());
+            ds.SetKolej(2);
+            Assert.Equal(new[] { 1, 2, 1, 2 }, kolejnosci());
+        }
+
+        /// <summary>
         /// A goods made a product on its card gets, in its structure, a new variant with a component picked from the goods
         /// list with its quantity; the card saves it, and opened again shows it and gives the variant an operation from
         /// the dictionary with a machine and its time, which the variant's list of operations shows; all read back from the database, and the where-used list of the component

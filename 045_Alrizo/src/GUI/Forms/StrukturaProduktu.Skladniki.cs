@@ -414,7 +414,7 @@ namespace Alrizo.GUI.Forms
                         int kolejnosc = 999999;
                         // Blank text keeps 999999. Non-numeric text makes TryParse write 0.
                         if (esi.textKolejnosc.Text != "") int.TryParse(esi.textKolejnosc.Text, out kolejnosc);
-                        this.dsStruktura.ChangeKolej(999999, kolejnosc);
+                        this.dsStruktura.ChangeKolej(RootId, 999999, kolejnosc);
 
                         int newRowId = 0;
                         if (_wyb.WybranySkladnik.TypSkladnika == "P" && newWar != null)
@@ -525,7 +525,7 @@ namespace Alrizo.GUI.Forms
                 return;
             }
             // Read before removal. ChangeKolej then closes the gap at this position.
-            int kolejnosc = (int)r["Kolejnosc"];
+            int kolejnosc = (int)r["Kolejnosc"], parentId = (int)r["ParentID"];
 
             // The price update runs before RemRow because it needs the row's data.
             this.zaktualizujCeneProduktu(this.pobierzStruktureProduktu(this.produkt.Kod), (DsStruktura.StrukturaRow)r.Row, false);
@@ -535,7 +535,7 @@ namespace Alrizo.GUI.Forms
             this.dsStruktura.RemRow(zamRowWarId);
             this.treeList.EndUpdate();
 
-            this.dsStruktura.ChangeKolej(kolejnosc, 999998);
+            this.dsStruktura.ChangeKolej(parentId, kolejnosc, 999998);
         }
 
         private void simpleButtonUsunOperacje_Click(object sender, EventArgs e)
@@ -557,7 +557,7 @@ namespace Alrizo.GUI.Forms
             {
                 return;
             }
-            int kolejnosc = (int)r["Kolejnosc"];
+            int kolejnosc = (int)r["Kolejnosc"], parentId = (int)r["ParentID"];
 
             DsStruktura.StrukturaRow wiersz = (DsStruktura.StrukturaRow)r.Row;
 
@@ -573,7 +573,7 @@ namespace Alrizo.GUI.Forms
             this.dsStruktura.RemRow(zamRowWarId);
             this.treeList.EndUpdate();
 
-            this.dsStruktura.ChangeKolej(kolejnosc, 999998);
+            this.dsStruktura.ChangeKolej(parentId, kolejnosc, 999998);
         }
 
         private void cmdEditSkl_Click(object sender, EventArgs e)
@@ -744,7 +744,7 @@ namespace Alrizo.GUI.Forms
                 int.TryParse(esi.textKolejnosc.Text, out nowaKolejnosc);
                 // Reorders the other rows from the old position to the new one before the new
                 // position is stored on this row.
-                this.dsStruktura.ChangeKolej(staraKolejnosc, nowaKolejnosc);
+                this.dsStruktura.ChangeKolej((int)r["ParentID"], staraKolejnosc, nowaKolejnosc);
                 r["Kolejnosc"] = nowaKolejnosc;
 
                 // Value is recalculated from the final Ilosc, which percentage mode may have
