@@ -7,7 +7,7 @@ using Xunit;
 namespace Alrizo.Tests.Baza
 {
     /// <summary>
-    /// The edit-screen descriptor generator (EkranKonfiguracjiEdycji): where a generated
+    /// The edit-screen descriptor generator (EkranKonfiguracjiEdycji): its second screen, and where a generated
     /// configuration is saved.
     /// </summary>
     [Collection("Baza")]
@@ -37,6 +37,18 @@ namespace Alrizo.Tests.Baza
                     XpoKonfiguracja.zapiszKonfigDlaRoli(sesja, "Alrizo.EditZlecenie", "<lista/>", wybor.wybranaRola);
                     Assert.Equal("<lista/>", XpoKonfiguracja.znajdzKonfig(sesja, wybor.przedrostekKonfigu + "Alrizo.EditZlecenie").Konfiguracja);
                 }
+            }
+        }
+
+        [Fact]
+        public void SecondScreenWithoutFieldsDoesNotOpenALookupEditor()
+        {
+            using (var ekran = new EkranKonfiguracjiEdycji(typeof(XpoTowary), null, null, null, "Alrizo.EditTowar"))
+            {
+                ekran.Show();
+                ((Button)ekran.Controls.Find("buttonDalejEkran1", true)[0]).PerformClick();
+                // no field was picked, so there is no field whose lookup could be edited
+                ((Button)ekran.Controls.Find("buttonEdycjaSlownika", true)[0]).PerformClick();
             }
         }
     }

@@ -1145,7 +1145,7 @@ namespace Alrizo.Pririlia.Narzedzia
 
 
 				XPClassInfo classInfo = Session.DefaultSession.Dictionary.GetClassInfo(this.typEdytowanegoObiektu);
-				XPMemberInfo memberInfo = classInfo.GetMember(wybranePoleDoEdycji.NazwaPola);
+				XPMemberInfo memberInfo = classInfo.FindMember(wybranePoleDoEdycji.NazwaPola);
 				this.groupBoxEdycja.Enabled = true;
 				if(memberInfo != null)
 				{
