@@ -756,6 +756,11 @@ namespace Alrizo.Baza.Serwisy
                     }
                 }
 
+                if (zlecenieProdukcyjne != null)
+                {
+                    ZleceniaProdukcyjneSerwis.PrzeliczZlecenieNaPodstawieDokumentow(zlecenieProdukcyjne);
+                }
+
                 odlozonyDokument.Wykonany = true;
                 odlozonyDokument.Bledny = false;
                 odlozonyDokument.BledyRaportowania = string.Empty;
@@ -780,11 +785,6 @@ namespace Alrizo.Baza.Serwisy
                             noweRodzenstwo.Save();
                         }
                     }
-                }
-
-                if (zlecenieProdukcyjne != null)
-                {
-                    ZleceniaProdukcyjneSerwis.PrzeliczZlecenieNaPodstawieDokumentow(zlecenieProdukcyjne);
                 }
 
                 // Confirmation has to come last. Anything that throws before it still lets the

@@ -129,6 +129,21 @@ namespace Alrizo.Tests.Baza
                     Assert.True(dokument.Wykonany);
                     Assert.Equal(new[] { 8301, 8302 }, magazyn.WystawionePozycje.SelectMany(p => p).Select(p => p.TowId).OrderBy(t => t));
                 }
+
+                using (var sesja = FabrykaSesjiXpo.PobierzNowaSesje())
+                {
+                    // a deferred receipt whose order another user deletes meanwhile: its recalculation fails
+                    var zlecenie = new XpoZleceniaProdukcyjne(sesja) { Ilosc = 1 };
+                    zlecenie.Save();
+                    var dokument = new OdlozonyDokument(sesja) { Typ = TypDokumentu.Przychodowy, IdMagazynu = 2, ZlecenieProdukcyjne = zlecenie };
+                    dokument.Pozycje.Add(new PozycjaDokumentu(sesja) { Towar = Alrizo.Tests.Prognoza.ZamowieniaTests.Produkt(sesja, 8303, "SZAFA", "P"), Ilosc = 1, IdMagazynu = 2 });
+                    dokument.Save();
+                    using (var inna = FabrykaSesjiXpo.PobierzNowaSesje())
+                        inna.Delete(inna.GetObjectByKey<XpoZleceniaProdukcyjne>(zlecenie.Oid));
+
+                    Assert.ThrowsAny<Exception>(() => DokumentySerwis.ZrealizujOdlozonyDokument(dokument));
+                    Assert.False(dokument.Wykonany);
+                }
             }
             finally
             {
