@@ -1980,6 +1980,7 @@ namespace Alrizo.Baza.Serwisy
             {
                 rap.CzasPracy = czasPracy;
             }
+            var czasPracyRaportu = rap.CzasPracy;
 
 
             if (rPracownik != null)
@@ -2069,9 +2070,9 @@ namespace Alrizo.Baza.Serwisy
                         raport.Data = DateTime.Now;
                         raport.CzasOd = rOp.DataStartu;
                         raport.CzasDo = rOp.DataKonca;
-                        // Assigned workers copy the main report's time as it stands at this point.
-                        // It may already be zero after the helper step above.
-                        raport.CzasPracy = rap.CzasPracy;
+                        // Assigned workers copy the main report's time from before the helper step
+                        // above cleared it.
+                        raport.CzasPracy = czasPracyRaportu;
                         raport.RaportGlowny = rap;
                         rap.PodRaporty.Add(raport);
                         wynik.Add(raport);

@@ -124,6 +124,22 @@ namespace Alrizo.Tests.Desktop
                 Assert.Equal(EnumStatus.Zatwierdzona, raport.Status);
                 Assert.NotNull(przerwa.KoniecPrzerwy);
             }
+
+            // a worker with a co-worker closes an operation that also has an assigned worker: each gets the operation's time
+            using (var uow = new UnitOfWork(XpoDefault.DataLayer))
+            {
+                var szef = new Pracownik(uow);
+                var przypisany = new Pracownik(uow);
+                new Alrizo.Baza.Tabele.Pracownicy.Wspolpracownik(uow) { Szef = szef, Pracownik = new Pracownik(uow), WspolpracujeOd = DateTime.Now.AddDays(-1) };
+                var operacja = new XpoZleceniaOperacje(uow) { Zlecenie = new XpoZleceniaProdukcyjne(uow) { Zlecenie = new XpoZlecenia(uow) { ProduktGlowny = new XpoTowary(uow) { MagazynId = 1 } }, ZlecenieGlowne = true, Ilosc = 1 }, Operacja = OperacjeSerwis.UtworzNowaOperacje(uow), Ilosc = 1 };
+                var raport = new XpoRapOper(uow) { Status = EnumStatus.Rozpoczeta, Operacja = operacja };
+                raport.PrzypisaniPracownicy.Add(new PracownikRaportuOperacji(uow) { PrzypisanyPracownik = przypisany });
+                uow.CommitChanges();
+
+                var raporty = RaportySerwis.ZamknijRaportOperacjiIWygenerujRaport(raport, null, szef, 1m, TimeSpan.FromHours(2), uow);
+
+                Assert.Equal(TimeSpan.FromHours(2), raporty.Single(r => r.PracId == przypisany).CzasPracy);
+            }
         }
     }
 }
