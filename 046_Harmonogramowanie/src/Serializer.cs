@@ -1962,9 +1962,9 @@ namespace Harmonogramowanie
             {
                 split = new Dictionary<int, bool>();
             }
-            // Planning backwards from the deadline is requested by making the priority negative.
-            // PreSerialize reads the sign.
-            if (right) jprio = - Math.Abs(jprio);
+            // Planning backwards from the deadline is requested by making the priority negative,
+            // priority 0 included. PreSerialize reads the sign.
+            if (right) jprio = - Math.Abs(jprio) - 1;
             deadline[jobnr] = jdeadline;
             prio[jobnr] = jprio;
             tol[jobnr] = jtol;

@@ -135,6 +135,19 @@ namespace Alrizo.Tests.AddOns
         }
 
         [Fact]
+        public void Serializer_PlansABackwardJobOfPriorityZeroToEndAtItsDeadline()
+        {
+            var s = new Serializer();
+            s.SetJobParams(1, 0, 100, 0, 0, true, false);
+            s.AddNewOperation(1, 10, -1, 0, 5, 0, new[] { 1 });
+            s.PrepareData();
+            s.Serialize(0, 0);
+
+            s.RetrieveData(1, 10, out _, out _, out _, out _, out _, out long[] aStart, out _);
+            Assert.Equal(95, aStart[0]);
+        }
+
+        [Fact]
         public void Serializer_ReplanningOldOperationsPlacesAJobThatStartsWithOne()
         {
             // job 1: old operation 10 (recorded at 50 on machine 1), then new operation 20
