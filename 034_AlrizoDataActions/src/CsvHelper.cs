@@ -76,7 +76,7 @@ namespace Alrizo.DataActions
   {
     public static IDataReader ImportCsv(DataTable schema, TextReader reader, CsvFormat format = null, bool hasHeaders = true)
     {
-      var csv = new CsvDataReader(reader);
+      var csv = new CsvDataReader(reader, format?.Delimiter ?? ',');
       // extended format
       if( format != null )
       {
@@ -119,7 +119,7 @@ namespace Alrizo.DataActions
     public static int ExportCsv(DataTable schema, IDataReader dr, TextWriter writer,
       CsvFormat format = null, bool writeHeaders = true)
     {
-      using( var csvWriter = new CsvWriter(writer) )
+      using( var csvWriter = new CsvWriter(writer, format?.Delimiter ?? ',') )
       {
         // extended format
         if( format != null && format.NeedsNewSchema )
@@ -133,7 +133,7 @@ namespace Alrizo.DataActions
     public static int ExportCsv<T>(DataTable schema, IEnumerable<T> dr, TextWriter writer,
       CsvFormat format = null, bool writeHeaders = true)
     {
-      using( var csvWriter = new CsvWriter(writer) )
+      using( var csvWriter = new CsvWriter(writer, format?.Delimiter ?? ',') )
       {
         var st = schema;
         var md = MappingSchema.Default.GetEntityDescriptor(typeof(T));
@@ -222,7 +222,7 @@ namespace Alrizo.DataActions
 
       // The file is overwritten and written as UTF-8.
       using( var writer = new StreamWriter(FileName, false, Encoding.UTF8) )
-      using( var csv = new CsvWriter(writer) )
+      using( var csv = new CsvWriter(writer, Delimiter) )
       {
         var st = CreateTable(info.Handler.GetSchema());
         if( st != null )

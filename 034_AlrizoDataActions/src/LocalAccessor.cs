@@ -246,7 +246,7 @@ public class LocalAccessor : IDataAccessor, ICanRetry, ILocalAccessor
     int ILocalAccessor.ImportCsv(TextReader reader, CsvFormat format, bool hasHeaders)
     {
         var schema = _item.Schema;
-        using (var rdr = new CsvDataReader(reader))
+        using (var rdr = new CsvDataReader(reader, format?.Delimiter ?? ','))
         {
             if (format != null)
             {
@@ -271,7 +271,7 @@ public class LocalAccessor : IDataAccessor, ICanRetry, ILocalAccessor
     int ILocalAccessor.ExportCsv(TextWriter writer, CsvFormat format, bool writeHeaders)
     {
         var schema = _item.Schema;
-        using (var wtr = new CsvWriter(writer))
+        using (var wtr = new CsvWriter(writer, format?.Delimiter ?? ','))
         using (var rdr = this.Query())
         {
             // Rows are remapped only when the format requires a different output schema; otherwise

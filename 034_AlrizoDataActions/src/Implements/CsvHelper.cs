@@ -55,7 +55,7 @@ namespace Alrizo.DataActions.Implements
                 // Overwrites any existing file and writes UTF-8.
                 using (var sw = new StreamWriter(FileName, false, System.Text.Encoding.UTF8))
                 {
-                    using (var wr = new CsvWriter(sw))
+                    using (var wr = new CsvWriter(sw, Delimiter))
                     {
                         var dt = CreateTable(info.Layer.Schema);
 

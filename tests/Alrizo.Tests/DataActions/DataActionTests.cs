@@ -163,22 +163,24 @@ namespace Alrizo.Tests.DataActions
             Assert.Equal(new[] { "washer" }, Names(sources));
         }
 
-        [Fact]
-        public void CsvDataActionsCopyRowsFromOneFileToAnother()
+        [Theory]
+        [InlineData(',')]
+        [InlineData(';')]
+        public void CsvDataActionsCopyRowsFromOneFileToAnother(char delimiter)
         {
             var source = Path.Combine(dir, "in.csv");
             var target = Path.Combine(dir, "out.csv");
-            File.WriteAllText(source, "Id,Name\r\n1,bolt\r\n2,\"nut, hex\"\r\n");
+            File.WriteAllText(source, "Id,Name\r\n1,bolt\r\n2,\"nut, hex\"\r\n".Replace(',', delimiter));
             var meta = new Alrizo.DataActions.Metadata.DataMetaInfo("Parts");
             meta.AddProperty("Id", typeof(int));
             meta.AddProperty("Name", typeof(string));
 
             var read = new DataAction("file");
-            read.Commands.Add(new DataCommand("read", CommandType.Text, "file-name=" + source, null) { ExtendedType = ExtendedType.Csv });
+            read.Commands.Add(new DataCommand("read", CommandType.Text, "file-name=" + source + "\ndelimiter=" + delimiter, null) { ExtendedType = ExtendedType.Csv });
             var input = Item("Parts", read, new InputItemOptions());
             input.MetaInfo = meta;
             var write = new DataAction("file");
-            write.Commands.Add(new DataCommand("write", CommandType.Text, "file-name=" + target, null) { ExtendedType = ExtendedType.Csv, IsBindTable = true });
+            write.Commands.Add(new DataCommand("write", CommandType.Text, "file-name=" + target + "\ndelimiter=" + delimiter, null) { ExtendedType = ExtendedType.Csv, IsBindTable = true });
             var output = Item("Parts", write, new OutputItemOptions());
             output.MetaInfo = meta.Clone();
 
@@ -207,12 +209,16 @@ namespace Alrizo.Tests.DataActions
             rows.Rows.Add(1, "bolt");
             rows.Rows.Add(2, null);
             new OutputLayer(Store("outputs", output), null, storage).Save("Parts", rows, null);
-            var read = new InputLayer(Store("inputs", input), null, storage).QueryTable("Parts", null);
+            var inputs = new InputLayer(Store("inputs", input), null, storage);
+            var read = inputs.QueryTable("Parts", null);
 
             Assert.True(File.Exists(Path.Combine(dir, "Parts.vdat")));
             Assert.Equal(2, read.Rows.Count);
             Assert.Equal("bolt", read.Rows[0]["Name"]);
             Assert.Equal(DBNull.Value, read.Rows[1]["Name"]);
+            var csv = new StringWriter();
+            Assert.Equal(2, inputs.ExportCsv("Parts", csv, new CsvFormat { Delimiter = ';' }));
+            Assert.StartsWith("Id;Name", csv.ToString());
         }
 
         [Fact]
