@@ -243,7 +243,7 @@ namespace Alrizo.TorraTec.Pegging
 
             // Must run before capacity is computed: fixed orders leave the list here so
             // SumQty(false) sees only the rest.
-            List<MoPlan> fix = SetFixPlan(startTime.AddDays(fixDays));
+            List<MoPlan> fix = SetFixPlan(startTime.AddDays(fixDays), failed);
             displacedMoPlanList.AddRange(fix);
 
             DateTime fenceStart = _bucketStartDate;                 //덮는 주차의 시작일
@@ -325,7 +325,7 @@ namespace Alrizo.TorraTec.Pegging
                 _moPlanList.Sort(moPlanComparerForSmoothing);
             }
 
-            List<MoPlan> fix = SetFixPlan(startTime.AddDays(fixDays));
+            List<MoPlan> fix = SetFixPlan(startTime.AddDays(fixDays), failed);
             displacedMoPlanList.AddRange(fix);
 
             // Week zero starts at the planning start; other weeks open at the bucket start, moved
@@ -455,9 +455,9 @@ namespace Alrizo.TorraTec.Pegging
 
         /// <summary>
         /// Removes every fixed order from the list, but returns only those due on or before the
-        /// fence; later fixed orders are dropped.
+        /// fence; later fixed orders are failed.
         /// </summary>
-        private List<MoPlan> SetFixPlan(DateTime fixFense)
+        private List<MoPlan> SetFixPlan(DateTime fixFense, List<MoPlan> failed)
         {
             List<MoPlan> fixedList = new List<MoPlan>();
             for (int i = 0; i < _moPlanList.Count; i++)
@@ -467,6 +467,8 @@ namespace Alrizo.TorraTec.Pegging
                 {
                     if (moPlan.DueDate <= fixFense)
                         fixedList.Add(moPlan);
+                    else
+                        failed.Add(moPlan);
                     // Index is stepped back after removal so the next element is not skipped.
                     _moPlanList.RemoveAt(i);
                     i--;

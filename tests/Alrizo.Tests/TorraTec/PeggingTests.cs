@@ -131,5 +131,19 @@ namespace Alrizo.Tests.TorraTec
             Assert.Equal(new[] { "A2:40" }, acts.Pegs);
             Assert.Equal(60, acts.Acts[0].Qty);
         }
+
+        [Fact]
+        public void A_fixed_order_due_after_the_fix_fence_comes_back_as_failed()
+        {
+            var start = new DateTime(2026, 12, 14);
+            var late = new MoPlan(10, start.AddDays(5)) { IsFixed = true };
+            var bucket = new InnerBucket("K", late, start, false);
+            bucket.MoPlanList.Add(late);
+
+            var placed = bucket.Smooth1(start, 2, false, 0, 0, null, out var failed);
+
+            Assert.Empty(placed);
+            Assert.Same(late, Assert.Single(failed));
+        }
     }
 }
