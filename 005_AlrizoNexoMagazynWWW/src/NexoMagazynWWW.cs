@@ -1003,9 +1003,9 @@ FROM xpoTowView JOIN xpoTowViewMag m ON m.TowId = xpoTowView.TowId";
                 SqlCommand cmd = conn.CreateCommand();
                 cmd.CommandType = CommandType.Text;
                 cmd.CommandText = $@"
-                    SELECT [grt_Nazwa] AS Nazwa
-                      FROM [{sqlBaza.Trim()}].[dbo].[sl_GrupaTw]                    
-                     WHERE [grt_Id] = {argGrId}
+                    SELECT [Nazwa] AS Nazwa
+                      FROM [{sqlBaza.Trim()}].[ModelDanychContainer].[GrupyAsortymentu]                    
+                     WHERE [Id] = {argGrId}
 			    ";
                 cmd.Connection.Open();
                 object oNazwa = cmd.ExecuteScalar();
@@ -1053,8 +1053,8 @@ FROM xpoTowView JOIN xpoTowViewMag m ON m.TowId = xpoTowView.TowId";
                 SqlCommand cmd = conn.CreateCommand();
                 cmd.CommandType = CommandType.Text;
                 cmd.CommandText = $@"
-                    SELECT [grt_Id] as Id, [grt_Nazwa] AS Nazwa
-                      FROM [{sqlBaza.Trim()}].[dbo].[sl_GrupaTw]                                         
+                    SELECT [Id] as Id, [Nazwa] AS Nazwa
+                      FROM [{sqlBaza.Trim()}].[ModelDanychContainer].[GrupyAsortymentu]                                         
 			    ";
                 cmd.Connection.Open();
                 SqlDataReader reader = cmd.ExecuteReader();
@@ -1083,7 +1083,7 @@ FROM xpoTowView JOIN xpoTowViewMag m ON m.TowId = xpoTowView.TowId";
                 SqlCommand cmd = conn.CreateCommand();
                 cmd.CommandType = CommandType.Text;
                 cmd.CommandText =
-                    $@"INSERT INTO [{sqlBaza.Trim()}].[dbo].[sl_GrupaTw] ([grt_Id],[grt_Nazwa]) VALUES (@idGrupy, @nazwaGrupy);";
+                    $@"INSERT INTO [{sqlBaza.Trim()}].[ModelDanychContainer].[GrupyAsortymentu] ([Id],[Nazwa]) VALUES (@idGrupy, @nazwaGrupy);";
 
                 cmd.Parameters.AddWithValue("@nazwaGrupy", nazwaGrupy);
                 cmd.Parameters.AddWithValue("@idGrupy", maxId);

@@ -53,6 +53,21 @@ namespace Alrizo.Tests.Companies
             Assert.Equal("Anna Nowak", nexo.GetPrac(2, PolePracownikaEnum.ImieNazwisko));
         }
 
+        /// <summary>The goods groups are the company's own (GrupyAsortymentu), and a group added joins them.</summary>
+        [Fact]
+        public void GroupsAreListedAndAddedAmongTheGoodsGroupsOfTheCompany()
+        {
+            string baza = SerwerSql.NowaBaza("FirmaNexoGrupy");
+            FirmaSql.Wykonaj(baza, "firma-nexo.sql");
+            var loader = new Alrizo.Nexo.MagazynWWW.MagazynLoader();
+            var magazyn = new Magazyn();
+            Assert.True(loader.ZalogujDoMagazynu(magazyn, baza, "Alrizo", SerwerSql.Polaczenie("Alrizo"), "Szef", "", "alrizo", "alrizo", false, SerwerSql.Serwer));
+            var nexo = (Alrizo.Nexo.MagazynWWW.NexoMagazynWWW)loader.UtworzKonkretnyMagazyn(magazyn);
+
+            Assert.Equal(3, nexo.DodajGrupe("Półprodukty").Key);
+            Assert.Equal(new[] { "Surowce", "Wyroby", "Półprodukty" }, nexo.PobierzListeGrup().Select(g => g.Value));
+        }
+
         /// <summary>The nexo PRO connector (051) finds the operators of the same nexo company database with its own SQL (before its SDK login).</summary>
         [Fact]
         public void NexoProConnectorReadsTheOperatorsOfTheCompanyDatabase()
