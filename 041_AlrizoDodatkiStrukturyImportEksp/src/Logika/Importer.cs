@@ -680,7 +680,7 @@ namespace Alrizo.Dodatki.StrukturyImportEksportJson.Logika
 
         public void ImportujSkladnikiOperacji(Session session)
         {
-
+            var zaimportowane = new HashSet<SkladnikOperacjiWariantu>();
             foreach (var wierszSO in ZserializowaneDane.SkladnikiOperacji)
             {
                 var towar = ZnajdzTowarPoKodzie(wierszSO.KodTowaru, session);
@@ -717,20 +717,19 @@ namespace Alrizo.Dodatki.StrukturyImportEksportJson.Logika
                             skladnikOperacji.Wariant = wariantSkladnika;
                         }
 
-                        // Quantities are added to what is already stored, not replaced. Importing
-                        // the same data twice doubles Ilosc, and duplicate rows in one set are
-                        // summed.
-                        skladnikOperacji.Ilosc = skladnikOperacji.Ilosc + wierszSO.Ilosc;
+                        // The first row of a component in this set replaces its stored quantities;
+                        // duplicate rows in one set are summed.
+                        var pierwszyWiersz = zaimportowane.Add(skladnikOperacji);
+                        skladnikOperacji.Ilosc = (pierwszyWiersz ? 0 : skladnikOperacji.Ilosc) + wierszSO.Ilosc;
                         
-                        // Nullable addition: if the stored value is null, the sum stays null even
-                        // when the row carries a value.
+                        // A row without a value leaves the stored one as it is.
                         if(wierszSO.IloscNaPartie != null)
                         {
-                            skladnikOperacji.IloscNaPartie = skladnikOperacji.IloscNaPartie + wierszSO.IloscNaPartie;
+                            skladnikOperacji.IloscNaPartie = (pierwszyWiersz ? 0 : skladnikOperacji.IloscNaPartie ?? 0) + wierszSO.IloscNaPartie;
                         }
                         if (wierszSO.IloscWProcentach != null)
                         {
-                            skladnikOperacji.IloscWProcentach = skladnikOperacji.IloscWProcentach + wierszSO.IloscWProcentach;
+                            skladnikOperacji.IloscWProcentach = (pierwszyWiersz ? 0 : skladnikOperacji.IloscWProcentach ?? 0) + wierszSO.IloscWProcentach;
                         }
 
                         skladnikOperacji.Save();

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Alrizo.Baza.Tabele;
+using Alrizo.Baza.Tabele.Operacje;
 using Alrizo.Dodatki.StrukturyImportEksportJson.Logika;
 using Alrizo.Dodatki.KonwerterPlikowImportuJsonXlsx.Helpers;
 using Alrizo.Dodatki.KonwerterPlikowImportuJsonXlsx.Logika;
@@ -58,6 +59,31 @@ namespace Alrizo.Tests.AddOns
             Assert.Equal("W1", zaimportowany.ParentWariant.Nazwa);
             Assert.Equal("PROD", zaimportowany.ParentWariant.Produkt.Kod);
             Assert.Equal(3.5m, zaimportowany.Ilosc);
+        }
+
+        [Fact]
+        public void PonownyImportSkladnikowOperacjiZastepujeIchIlosci()
+        {
+            var plik = Path.Combine(Path.GetTempPath(), "AddOns3SkladnikiOperacji" + Guid.NewGuid().ToString("N") + ".json");
+            File.WriteAllText(plik, @"{ ""SkladnikiOperacji"": [ { ""KodTowaru"": ""PROD"", ""NazwaWariantuTowaru"": ""W1"", ""KodOperacji"": ""OP"",
+                ""NumerOperacji"": ""10"", ""Ilosc"": 2, ""IloscNaPartie"": 4, ""IloscWProcentach"": 5, ""KodSkladnik"": ""ELEM"" } ] }");
+            var cel = NowaBaza("AddOns3.SkladnikiOperacji");
+
+            MagazynTestowy.ZMagazynem(() =>
+            {
+                var wariant = new XpoWarianty(cel) { Nazwa = "W1", Produkt = Kartoteka(cel, 1, "PROD"), AktywnyWariant = true, WielkoscPartii = 2 };
+                wariant.Save();
+                Kartoteka(cel, 2, "ELEM");
+                var operacja = new XpoOperacje(cel) { Symbol = "OP" };
+                operacja.Save();
+                new OperacjaWariantu(cel) { Operacja = operacja, Wariant = wariant, NrOperacji = "10" }.Save();
+                var importer = new Importer { ZserializowaneDane = JsonManagementHelper.OdczytajDaneZPlikuJson(plik) };
+                importer.ImportujSkladnikiOperacji(cel);
+                importer.ImportujSkladnikiOperacji(cel);
+            });
+
+            var skladnik = Assert.Single(cel.Query<SkladnikOperacjiWariantu>().ToList());
+            Assert.Equal(new decimal?[] { 2m, 4m, 5m }, new decimal?[] { skladnik.Ilosc, skladnik.IloscNaPartie, skladnik.IloscWProcentach });
         }
 
         [Fact]
