@@ -7,10 +7,12 @@ using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
 using Alrizo.Baza;
 using Alrizo.Baza.Tabele;
+using Alrizo.Baza.Tabele.Operacje;
 using Alrizo.Types;
 using Alrizo.Dodatki.StrukturyImportEksport.Logika;
 using DevExpress.Xpo;
 using DevExpress.Xpo.DB;
+using NPOI.XSSF.UserModel;
 using Xunit;
 
 namespace Alrizo.Tests.AddOns
@@ -97,6 +99,37 @@ namespace Alrizo.Tests.AddOns
             Assert.Equal("W1", zaimportowany.ParentWariant.Nazwa);
             Assert.Equal("PROD", zaimportowany.ParentWariant.Produkt.Kod);
             Assert.Equal(3m, zaimportowany.Ilosc);
+        }
+
+        [Fact]
+        public void PonownyImportSkladnikowOperacjiZastepujeIchIlosci()
+        {
+            var plik = Path.Combine(Path.GetTempPath(), "AddOns2SkladnikiOperacji" + Guid.NewGuid().ToString("N") + ".xlsx");
+            var skoroszyt = new XSSFWorkbook();
+            var arkusz = skoroszyt.CreateSheet("skladnikiOperacji");
+            arkusz.CreateRow(0).CreateCell(0).SetCellValue("kodTowaru");
+            var wiersz = arkusz.CreateRow(1);
+            var komorki = new[] { "PROD", "W1", "OP", "10", "2", "4", "5", "ELEM" };
+            for (var i = 0; i < komorki.Length; i++)
+                wiersz.CreateCell(i).SetCellValue(komorki[i]);
+            using (var strumien = File.Create(plik))
+                skoroszyt.Write(strumien);
+            var cel = NowaBaza("AddOns2.SkladnikiOperacji");
+
+            Alrizo.Tests.AddOns.MagazynTestowy.ZMagazynem(() =>
+            {
+                var wariant = new XpoWarianty(cel) { Nazwa = "W1", Produkt = Kartoteka(cel, 1, "PROD"), AktywnyWariant = true, WielkoscPartii = 2 };
+                wariant.Save();
+                Kartoteka(cel, 2, "ELEM");
+                var operacja = new XpoOperacje(cel) { Symbol = "OP" };
+                operacja.Save();
+                new OperacjaWariantu(cel) { Operacja = operacja, Wariant = wariant, NrOperacji = "10" }.Save();
+                new Importer().ImportujSkladnikiOperacji(plik, cel);
+                new Importer().ImportujSkladnikiOperacji(plik, cel);
+            });
+
+            var skladnik = Assert.Single(cel.Query<SkladnikOperacjiWariantu>().ToList());
+            Assert.Equal(new decimal?[] { 2m, 4m, 5m }, new decimal?[] { skladnik.Ilosc, skladnik.IloscNaPartie, skladnik.IloscWProcentach });
         }
     }
 }

@@ -1161,6 +1161,7 @@ namespace Alrizo.Dodatki.StrukturyImportEksport.Logika
             }
 
             AppTools.MyMsgBox.Wait();
+            var zaimportowane = new HashSet<SkladnikOperacjiWariantu>();
             foreach (var wczytanyWiersz in stworzonyPlikiWierszeWszystkie)
             {
                 var towarZSubiekta = ZnajdzTowarPoKodzie(wczytanyWiersz.KodTowaru, session);
@@ -1192,16 +1193,17 @@ namespace Alrizo.Dodatki.StrukturyImportEksport.Logika
                                 skladnikOperacji.Skladnik = skladnikZSubiekta.Towar;
                                 skladnikOperacji.Wariant = wariantSkladnikaZSubiekta;
                             }
-                            // Quantities are added to the stored values, not assigned. Importing
-                            // the same sheet twice doubles them, and duplicate rows in one file
-                            // add up. For example, a stored 2 plus a row of 3 gives 5.
-                            skladnikOperacji.Ilosc = skladnikOperacji.Ilosc + wczytanyWiersz.Ilosc;
+                            // The first row of a component in this file replaces its stored
+                            // quantities; duplicate rows in one file add up. For example, rows of
+                            // 2 and 3 give 5, whatever was stored.
+                            var pierwszyWiersz = zaimportowane.Add(skladnikOperacji);
+                            skladnikOperacji.Ilosc = (pierwszyWiersz ? 0 : skladnikOperacji.Ilosc) + wczytanyWiersz.Ilosc;
                             // IloscNaPartie and IloscWProcentach change only when the cell gave a
                             // value. A null row value leaves the stored amount as it is.
                             if (wczytanyWiersz.IloscNaPartie != null)
-                                skladnikOperacji.IloscNaPartie = skladnikOperacji.IloscNaPartie + (decimal)wczytanyWiersz.IloscNaPartie;
+                                skladnikOperacji.IloscNaPartie = (pierwszyWiersz ? 0 : skladnikOperacji.IloscNaPartie ?? 0) + (decimal)wczytanyWiersz.IloscNaPartie;
                             if (wczytanyWiersz.IloscWProcentach != null)
-                                skladnikOperacji.IloscWProcentach = skladnikOperacji.IloscWProcentach + (decimal)wczytanyWiersz.IloscWProcentach;
+                                skladnikOperacji.IloscWProcentach = (pierwszyWiersz ? 0 : skladnikOperacji.IloscWProcentach ?? 0) + (decimal)wczytanyWiersz.IloscWProcentach;
                             skladnikOperacji.Save();
                         }
                     }
