@@ -59,5 +59,56 @@ namespace Alrizo.Tests.DokumentyZlecen
                 return true;
             });
         }
+
+        /// <summary>
+        /// "Wydanie" keeps the reservations of the rows it does not transfer: pressed with no quantity the order keeps
+        /// its reserved 6 kg of BLACHA-2 and 3 l of FARBA; with only BLACHA-2 transferred, FARBA stays reserved.
+        /// </summary>
+        [Fact]
+        public void WydanieSkladnikowNaProdukcje_ZachowujeRezerwacjeNieprzesunietych()
+        {
+            int okna = 0;
+            object magazynProdukcji = null;
+            NaZleceniu((firma, lista, zlecenie, podzlecenie) =>
+            {
+                magazynProdukcji = SerwerSql.Wykonaj(firma, "SELECT mag_Id FROM sl_Magazyn WHERE mag_Symbol = 'PRD'");
+                Func<string, decimal> rezerwacja = kod => Convert.ToDecimal(SerwerSql.Wykonaj(firma, "SELECT COALESCE(SUM(ob_Ilosc), 0) FROM dok_Pozycja JOIN dok__Dokument ON dok_Id = ob_DokHanId JOIN tw__Towar ON tw_Id = ob_TowId WHERE dok_Typ = 16 AND tw_Symbol = '" + kod + "'"));
+                // balanced again with the reservation document ticked
+                Alrizo.Baza.Param.SetCzyWystawiac(Alrizo.Types.TypDokumentu.RP, true);
+                zlecenie.Reload();
+                Akcja(lista, "wykonajBilansowanieWlasciwe");
+                Assert.Equal(new[] { 6m, 3m }, new[] { rezerwacja("BLACHA-2"), rezerwacja("FARBA") });
+                Akcja(lista, "cmdWydanieSkladnikowNaProdukcje");
+                Assert.Equal(new[] { 6m, 3m }, new[] { rezerwacja("BLACHA-2"), rezerwacja("FARBA") });
+                Akcja(lista, "cmdWydanieSkladnikowNaProdukcje");
+                Assert.Equal(3m, rezerwacja("FARBA"));
+            }, okno =>
+            {
+                if (!(okno is Alrizo.GUI.Forms.Dokumenty.PrzesuniecieMMSurowcowView przesuniecie))
+                    return false;
+                T Pole<T>(string nazwa) => (T)typeof(Alrizo.GUI.Forms.Dokumenty.DodajDokumentView).GetField(nazwa,
+                    System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(przesuniecie);
+                var widok = Pole<DevExpress.XtraGrid.Views.Grid.GridView>("gridViewSkladniki");
+                var blacha = Enumerable.Range(0, widok.DataRowCount).Select(i => (Alrizo.GUI.Modele.PozycjaDokumentuDTO)widok.GetRow(i)).Single(p => p.Towar.Kod == "BLACHA-2");
+                if (okna++ > 0)
+                {
+                    blacha.MagazynDocelowy = Convert.ToInt32(magazynProdukcji);
+                    blacha.IloscDoRozchodu = 6m;
+                }
+                przesuniecie.BeginInvoke(new System.Action(() =>
+                {
+                    try { Pole<DevExpress.XtraEditors.SimpleButton>("btnWydanie").PerformClick(); }
+                    finally { if (!przesuniecie.IsDisposed) przesuniecie.Close(); }
+                }));
+                return true;
+            }, (sesja, produkt, material) =>
+            {
+                var farba = sesja.FindObject<Alrizo.Baza.Tabele.XpoTowView>(new DevExpress.Data.Filtering.BinaryOperator("Kod", "FARBA")).Towar;
+                farba.TypSkladnika = "M";
+                farba.Save();
+                produkt.DomyslnyWariant.AddSklad(material, null, 2m, 2m, null, 0m);
+                produkt.DomyslnyWariant.AddSklad(farba, null, 1m, 1m, null, 0m);
+            });
+        }
     }
 }

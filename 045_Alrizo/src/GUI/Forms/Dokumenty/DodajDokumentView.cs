@@ -364,11 +364,20 @@ namespace Alrizo.GUI.Forms.Dokumenty
                 odebralId = (int)lookUpEditOdebral.EditValue;
             }
      
+            var pozostaleRezerwacje = new Dictionary<XpoZleceniaProdukcyjne, List<(string Typ, bool CzyPp, ZawDok[] Zawartosc)>>();
             foreach (var zlProd in listaPozycji.Keys)
             {
-                // Reservation documents of each order are deleted before its transfers are issued.
-                // This runs even when the order ends up with no document.
-                zlProd.DelDokRez();
+                // Reservation documents of an order with rows to transfer are deleted before its
+                // transfers are issued; the lines of the goods it does not transfer are kept aside
+                // to be reserved again.
+                var przesuwane = listaPozycji[zlProd].Where(p => p.IloscDoRozchodu > 0m && p.MagazynDocelowy != null).Select(p => p.Towar.TowId).ToList();
+                if (przesuwane.Count > 0)
+                {
+                    pozostaleRezerwacje[zlProd] = zlProd.Dokumenty.Cast<XpoDokumenty>().Where(d => d.Typ == TypDokumentu.RP || d.Typ == TypDokumentu.PP)
+                        .Select(d => (d.Zrodlo == ZrodloDokumentu.Produkcja2 ? "P" : "M", d.Typ == TypDokumentu.PP,
+                            d.Pozycje.Select(p => p.ZwrocPozycjeDokumentu()).Where(z => !przesuwane.Contains(z.TowId)).ToArray())).ToList();
+                    zlProd.DelDokRez();
+                }
                 var pozycjeGrupowaneWgMagazynu =
                     listaPozycji[zlProd].Where(p => p.IloscDoRozchodu > 0m && p.MagazynDocelowy != null)
                         .GroupBy(p => p.MagazynDocelowy.Value)
@@ -414,7 +423,8 @@ namespace Alrizo.GUI.Forms.Dokumenty
                 AppTools.MyMsgBox.Mess($"Wystawiłem dokumenty : {Environment.NewLine} {komunikat.ToString()}");
             }
 
-            // Builds the new reservations from the same rows that were transferred.
+            // Builds the new reservations from the same rows that were transferred, and reserves
+            // again what the order's other goods had reserved.
             foreach (var zlProd in listaPozycji.Keys)
             {
                 var pozycje = listaPozycji[zlProd].Where(p => p.IloscDoRozchodu > 0m && p.MagazynDocelowy != null)
@@ -443,6 +453,13 @@ namespace Alrizo.GUI.Forms.Dokumenty
                     ZleceniaProdukcyjneSerwis.PutRez("P", zlProd, false,
                     zawartoscDokumentu.Where(zd => zd.Typ == "P").ToArray()
                 );
+                }
+                if (pozostaleRezerwacje.TryGetValue(zlProd, out var pozostale))
+                {
+                    foreach (var rezerwacja in pozostale)
+                    {
+                        ZleceniaProdukcyjneSerwis.PutRez(rezerwacja.Typ, zlProd, rezerwacja.CzyPp, rezerwacja.Zawartosc);
+                    }
                 }
 
                 // The order's product record is created if missing, then repointed to the target
