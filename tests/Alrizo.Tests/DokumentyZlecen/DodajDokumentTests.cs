@@ -50,6 +50,48 @@ namespace Alrizo.Tests.DokumentyZlecen
         }
 
         /// <summary>
+        /// "Wydanie" of an RW keeps the reservations of the rows it does not issue: pressed with no quantity the order
+        /// keeps its reserved 6 kg of BLACHA-2 and 3 l of FARBA; with only BLACHA-2 issued, FARBA stays reserved.
+        /// </summary>
+        [Fact]
+        public void DodajDokumentRw_ZachowujeRezerwacjeNiewydanych()
+        {
+            int okna = 0;
+            NaZleceniu((firma, lista, zlecenie, podzlecenie) =>
+            {
+                Func<string, decimal> rezerwacja = kod => Convert.ToDecimal(SerwerSql.Wykonaj(firma, "SELECT COALESCE(SUM(ob_Ilosc), 0) FROM dok_Pozycja JOIN dok__Dokument ON dok_Id = ob_DokHanId JOIN tw__Towar ON tw_Id = ob_TowId WHERE dok_Typ = 16 AND tw_Symbol = '" + kod + "'"));
+                // balanced again with the reservation document ticked
+                Alrizo.Baza.Param.SetCzyWystawiac(Alrizo.Types.TypDokumentu.RP, true);
+                zlecenie.Reload();
+                Akcja(lista, "wykonajBilansowanieWlasciwe");
+                Akcja(lista, "dodajDokumentRWDoZleceniaProdukcyjnego");
+                Assert.Equal(new[] { 6m, 3m }, new[] { rezerwacja("BLACHA-2"), rezerwacja("FARBA") });
+                Akcja(lista, "dodajDokumentRWDoZleceniaProdukcyjnego");
+                Assert.Equal(3m, rezerwacja("FARBA"));
+            }, okno =>
+            {
+                if (!(okno is Alrizo.GUI.Forms.Dokumenty.DodajDokumentView dodaj))
+                    return false;
+                var widok = Pole<DevExpress.XtraGrid.Views.Grid.GridView>(dodaj, "gridViewSkladniki");
+                if (okna++ > 0)
+                    Enumerable.Range(0, widok.DataRowCount).Select(i => (Alrizo.GUI.Modele.PozycjaDokumentuDTO)widok.GetRow(i)).Single(p => p.Towar.Kod == "BLACHA-2").IloscDoRozchodu = 6m;
+                dodaj.BeginInvoke(new System.Action(() =>
+                {
+                    try { Pole<DevExpress.XtraEditors.SimpleButton>(dodaj, "btnWydanie").PerformClick(); }
+                    finally { if (!dodaj.IsDisposed) dodaj.Close(); }
+                }));
+                return true;
+            }, (sesja, produkt, material) =>
+            {
+                var farba = sesja.FindObject<Alrizo.Baza.Tabele.XpoTowView>(new DevExpress.Data.Filtering.BinaryOperator("Kod", "FARBA")).Towar;
+                farba.TypSkladnika = "M";
+                farba.Save();
+                produkt.DomyslnyWariant.AddSklad(material, null, 2m, 2m, null, 0m);
+                produkt.DomyslnyWariant.AddSklad(farba, null, 1m, 1m, null, 0m);
+            });
+        }
+
+        /// <summary>
         /// The list's menu "Wysyłka" on the produced order: the window lists the order's product; "Wszystko" and "Wystaw
         /// WZ" write a WZ of the whole quantity for the order's customer into the company's documents (issuing WZ ticked
         /// in the settings).

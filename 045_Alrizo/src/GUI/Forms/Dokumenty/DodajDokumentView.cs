@@ -291,11 +291,20 @@ namespace Alrizo.GUI.Forms.Dokumenty
                 odebralId = (int)lookUpEditOdebral.EditValue;
             }
 
+            var pozostaleRezerwacje = new Dictionary<XpoZleceniaProdukcyjne, List<(string Typ, bool CzyPp, ZawDok[] Zawartosc)>>();
             foreach (var zlProd in listaPozycji.Keys)
             {
-                // Old reservations are removed before the order's documents are issued, even for
-                // an order with no rows to issue.
-                zlProd.DelDokRez();
+                // Old reservations of an order with rows to issue are removed before its documents
+                // are issued; the lines of the goods it does not issue are kept aside to be
+                // reserved again.
+                var wydawane = listaPozycji[zlProd].Where(p => p.IloscDoRozchodu > 0m).Select(p => p.Towar.TowId).ToList();
+                if (wydawane.Count > 0)
+                {
+                    pozostaleRezerwacje[zlProd] = zlProd.Dokumenty.Cast<XpoDokumenty>().Where(d => d.Typ == TypDokumentu.RP || d.Typ == TypDokumentu.PP)
+                        .Select(d => (d.Zrodlo == ZrodloDokumentu.Produkcja2 ? "P" : "M", d.Typ == TypDokumentu.PP,
+                            d.Pozycje.Select(p => p.ZwrocPozycjeDokumentu()).Where(z => !wydawane.Contains(z.TowId)).ToArray())).ToList();
+                    zlProd.DelDokRez();
+                }
                 var pozycje = listaPozycji[zlProd].Where(p => p.IloscDoRozchodu > 0m);
 
                 var pozycjeGrupowaneWgMagazynu =
@@ -333,6 +342,14 @@ namespace Alrizo.GUI.Forms.Dokumenty
             else
             {
                 AppTools.MyMsgBox.Mess($"Wystawiłem dokumenty : {Environment.NewLine} {komunikat.ToString()}");
+            }
+
+            foreach (var rezerwacje in pozostaleRezerwacje)
+            {
+                foreach (var rezerwacja in rezerwacje.Value)
+                {
+                    ZleceniaProdukcyjneSerwis.PutRez(rezerwacja.Typ, rezerwacje.Key, rezerwacja.CzyPp, rezerwacja.Zawartosc);
+                }
             }
 
             AppTools.MyMsgBox.Wait("Przeliczam rezerwacje");
