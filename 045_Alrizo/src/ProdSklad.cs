@@ -477,12 +477,10 @@ namespace Alrizo
                 item.Delete();
                 item.Save();
 
-                // Quantity is converted to a per-batch share: Ilosc 12 with batch size 4 gives 3,
-                // and 300 percent. With a batch size of 0 the quantity is copied unchanged and the
-                // percentage is not set.
+                // The quantity per piece is copied unchanged: Ilosc 3 gives 300 percent. With a
+                // batch size of 0 the percentage is not set.
                 if (wielkoscPartii != 0)
                 {
-                    newSop.Ilosc = newSop.Ilosc / wielkoscPartii;
                     newSop.IloscWProcentach = newSop.Ilosc * 100;
                 }
 

@@ -267,6 +267,68 @@ namespace Alrizo.Tests.Desktop
             });
         }
 
+        /// <summary>
+        /// "Gdzie użyty" (ProdSklad), "Zmień" on a structure whose variant makes batches of 4: the operation's material
+        /// taken over by the new component keeps its quantity per piece (2), not divided by the batch size.
+        /// </summary>
+        [Fact]
+        public void ZamianaSkladnikaZachowujeIloscMaterialuOperacji()
+        {
+            MagazynTestowy.ZMagazynem(() =>
+            {
+            var sufiks = Guid.NewGuid().ToString("N").Substring(0, 6);
+            var oid = ZapiszWariant(sufiks);
+            var operatorTestow = Db.Upraw.User;
+            using (var sesja = FabrykaSesjiXpo.PobierzNowaSesje())
+            {
+                var wariant = sesja.GetObjectByKey<XpoWarianty>(oid);
+                wariant.WielkoscPartii = 4;
+                wariant.Save();
+                var a = wariant.Skladniki.Cast<XpoSkladniki>().Single(s => s.Ilosc == 2).Skladnik;
+                new SkladnikOperacjiWariantu(sesja) { Operacja = wariant.Operacje.Single(), Skladnik = a, Ilosc = 2 }.Save();
+                var c = Kartoteka(sesja, wariant.Produkt.TowId + 3, "C" + sufiks, "M");
+                new XpoOperator(sesja) { Nazwa = "Szef" + sufiks, Rola = sesja.GetObjectByKey<XpoRole>(1) }.Save();
+                typeof(Db).GetProperty("Upraw").SetValue(null, AuthorizationClass.GetAuthorization("Szef" + sufiks, sesja));
+                try
+                {
+                    using (var lista = new ProdSklad(a))
+                    {
+                        lista.Show();
+                        Pole<DevExpress.XtraGrid.Views.Grid.GridView>(lista, "gridView").SelectAll();
+                        bool wyborWidziany = false;
+                        Alrizo.Tests.PlanIRaportowanie.NaFirmie.ZOdpowiedziami(okno =>
+                        {
+                            if (okno is WybSkladnik wybor)
+                            {
+                                if (!wyborWidziany) return !(wyborWidziany = true);
+                                wybor.BeginInvoke(new System.Action(() => { wybor.WybranySkladnik = c; wybor.DialogResult = System.Windows.Forms.DialogResult.OK; }));
+                            }
+                            else if (okno.GetType().Name == "MessageBoxForm") okno.DialogResult = System.Windows.Forms.DialogResult.Yes;
+                            else return false;
+                            return true;
+                        }, () => Pole<SimpleButton>(lista, "cmdZmien").PerformClick());
+                    }
+                }
+                finally
+                {
+                    typeof(Db).GetProperty("Upraw").SetValue(null, AuthorizationClass.GetAuthorization(operatorTestow, Db.Sesja));
+                }
+            }
+            using (var sesja = FabrykaSesjiXpo.PobierzNowaSesje())
+            {
+                var wariant = sesja.GetObjectByKey<XpoWarianty>(oid);
+                Assert.Equal(2m, Assert.Single(wariant.Operacje.Single().Skladniki).Ilosc);
+                // A, replaced, is no longer among the variant's components that UsunKartoteki removes
+                var a = sesja.FindObject<XpoTowary>(new DevExpress.Data.Filtering.BinaryOperator("TowId", wariant.Produkt.TowId + 1));
+                var widok = a.TowarWidok;
+                a.TowarWidok = null;
+                a.Save();
+                widok.Delete();
+            }
+            UsunKartoteki(oid);
+            });
+        }
+
         [Fact]
         public void ZmianaIlosciSkladnikaUstawiaMnozyLubDodaje()
         {
